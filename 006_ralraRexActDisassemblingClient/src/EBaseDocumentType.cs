@@ -1,0 +1,18 @@
+using ralraRex.CommonEx.Dictionaries;
+
+namespace ralraRex.ActDisassembling.Client
+{
+    /// <summary>
+    /// Kinds of base document a new movement can be created from.
+    /// </summary>
+    public enum EBaseDocumentType
+    {
+        Movement,
+
+        Invoice,
+
+        Disassembling,
+
+        ActReturnBuyer
+    }
+}

@@ -1,0 +1,22 @@
+#region
+
+using ralraRex.ARMCommon.IO;
+using ralraRex.ARMCommon.Utils;
+
+#endregion
+
+namespace ralraRex.ARMCasher.ShtrihDriverUnified
+{
+    public class ShtrihResponseData : ResponseData
+    {
+        /// <summary>
+        /// Stays null unless the caller sets it.
+        /// </summary>
+        public ShtrihResultDescripion ErrorDescription;
+
+        public ShtrihResponseData(byte[] data)
+            : base(data)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ralraRex.ARMCasherNew.Forms.AP
+{
+    /// <summary>
+    /// Field a product search matches against; None means no condition.
+    /// </summary>
+    public enum SearchCondition
+    {
+        MNN,
+        TradeName,
+        None
+    }
+}

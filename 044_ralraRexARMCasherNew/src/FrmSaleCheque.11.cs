@@ -1,0 +1,119 @@
+using System;
+using ralraRex.CommonEx;
+using ralraRex.CommonEx.Const.Registry;
+using System.Drawing.Text;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+using ralraRex.CommonEx.Compat;
+using ralraRex.CommonEx.SysDictionary;
+using ralraRex.DemoPharmacy.DataBase;
+using ralraRex.DemoPharmacy.RemoteClient;
+using ralraRex.DemoPharmacy.Utility;
+using ralraRex.Hosts;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Service;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.ARMCasher.Loyalty;
+using ralraRex.Controls;
+using ralraRex.Controls.Paging;
+using ralraRex.Interfaces.Common;
+using ralraRex.ARMSecurity;
+using ralraRex.ARMMetaData;
+using ralraRex.ARMCommon;
+using ralraRex.ARMCasher_CALROREX;
+using ralraRex.ARMCasher_CALROREX.Reports;
+using ralraRex.ARMCacheManager;
+using ralraRex.ARMCacheManager.Managers;
+using ralraRex.ARMCasherNew.Properties;
+using ralraRex.ARMCasherNew.Utils;
+using ralraRex.ARMCasherNew.Forms;
+using ralraRex.ARMUtils;
+using ralraRex.ARMCasher.Drivers.CustomerDisplay;
+using ralraRex.ARMPinpad;
+using ralraRex.ARMNetworkCheck;
+using ralraRex.ARMSearch;
+using ralraRex.ARMUtilityLib;
+using ralraRex.Extensions.UI;
+using ralraRex.Dictionary.Server;
+using ralraRex.PharmacyWallet;
+using ralraRex.NortaVel;
+using Gma.System.MouseKeyHook;
+using DevExpress.XtraGrid.Blending;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Layout.Events;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using LoyaltyConst = ralraRex.Loyalty.Mindbox.LoyaltyConst;
+using LoyaltyOrder = ralraRex.Loyalty.Mindbox.LoyaltyOrder;
+using ralraRex.CommonEx.Misc;
+using static System.Net.WebRequestMethods;
+using Microsoft.SqlServer.Server;
+using static ralraRex.ARMCasherNew.FrmSearchDrugs;
+using ralraRex.CommonEx.UiCallAction;
+using ralraRex.MetaData.Core.ViewAttribute;
+using ralraRex.DemoPharmacy.Device;
+using ralraRex.Kiz.Presentations.Models;
+using ralraRex.ARMCasherNew.MP;
+using ralraRex.ARMCommon.ServiceAdapter;
+using static ralraRex.ARMLegacy.FlashMessage;
+using System.CodeDom;
+using static ralraRex.ARMNetworkCheck.ConnectionCheckService;
+using ralraRex.ChainStock.Common;
+using System.Net;
+using ralraRex.Dictionary.BusinessObjects.FiltredTorg;
+using static ralraRex.ARMCasherNew.FrmDrugsPageAndRealName;
+using ralraRex.EShop.Interfaces.Helpers;
+using ralraRex.EShop;
+using ralraRex.ARMLegacy;
+
+namespace ralraRex.ARMCasherNew
+{
+    /// <summary>
+    /// Основная форма для продажи товаров
+    /// </summary>
+    public partial class FrmSaleCheque : BaseFocusedForm, IKeysInterceptorForm
+    {
+        /// <summary>
+        /// Same parameters as EventHandler, so a device event handler's arguments can be forwarded
+        /// unchanged through this delegate, for example to Control.Invoke.
+        /// </summary>
+        private delegate void DeviceConnectedDelegate(object sender, EventArgs e);
+        private delegate void DeviceDisconnectedDelegate(object sender, EventArgs e);
+
+        /// <summary>
+        /// Chooses whether the workstation's reserved stock is cleared after the screen starts up.
+        /// Because NotClearArmReserve is 0, a default or uninitialised value of this enum leaves
+        /// the reserve untouched; renumbering the members would change that default.
+        /// </summary>
+        public enum FormPostInitParam
+        {
+            NotClearArmReserve = 0,
+            /// <summary>
+            /// Value 1 requests clearing. Keep the explicit numbers if the value is ever stored or
+            /// passed as an int.
+            /// </summary>
+            ClearArmReserve = 1,
+        }
+
+        /// <summary>
+        /// Callback signature for building the promotion buttons. acts holds the programs to offer
+        /// and maxDisplay is the button limit.
+        /// </summary>
+        private delegate void InitDiscount2MarketActButtonsDelegate(Discount2ProgramOnStartup[] acts, int maxDisplay);
+        /// <summary>
+        /// Callback signature for showing an on-screen message, with a timeout and a flag for
+        /// restarting it on click.
+        /// </summary>
+        private delegate void DisplayMessageCallback(string message, int timeout, bool restartOnClick);
+        /// <summary>
+        /// Callback signature for hiding an on-screen message, taking the message text.
+        /// </summary>
+        private delegate void HideMessageCallback(string message);
+    }
+}

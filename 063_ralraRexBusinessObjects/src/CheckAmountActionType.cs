@@ -1,0 +1,13 @@
+namespace ralraRex.BusinessObjects
+{
+    public enum CheckAmountActionType
+    {
+        Process = 0,
+        Save = 1,
+        SetSign = 2,
+        /// <summary>
+        /// NotDefined sits apart at 100 from the ordered actions.
+        /// </summary>
+        NotDefined = 100
+    }
+}

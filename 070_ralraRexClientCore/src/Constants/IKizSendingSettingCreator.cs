@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Core;
+
+namespace ralraRex.Client.Core.Constants
+{
+    /// <summary>
+    /// Builds KIZ sending setting items for the given current node, parent and path of id pairs.
+    /// </summary>
+    public interface IKizSendingSettingCreator
+    {
+        IEnumerable<SysOptionKizSendingSettingEventItem> Create(object current, object parent, IEnumerable<Tuple<Guid, Guid>> path, UCSysOptionKizSendingSettingPresenter presenter);
+    }
+}

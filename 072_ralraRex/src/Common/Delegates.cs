@@ -1,0 +1,63 @@
+using System.Data;
+
+namespace ralraRex.Common
+{
+	/// <summary>
+	/// Ordered from ALL to OFF by value. Inserting a member shifts the values of every later
+	/// member.
+	/// </summary>
+	public enum MessageLevel {ALL,DEBUG,INFO,WARN,ERROR,FATAL,OFF}
+	/// <summary>
+	/// The explicit values 3 and 4 are part of the contract. Changing them changes any number cast
+	/// to or from this enum.
+	/// </summary>
+	public enum ConfirmButtons { YesNoCancel = 3, YesNo = 4 }
+	public enum ConfirmLevel {Yes, No, Cancel}
+	public delegate object ConvertDelegate(object value);
+	public interface IConnectionManager
+	{
+		IDbConnection GetConnection(DbProvider dbProvider);
+		IDbCommand GetCommand(string commandText, DbProvider dbProvider);
+		void OpenConnection(IDbConnection dbConnection);
+		void CloseConnection(IDbConnection dbConnection);
+	}
+
+	public interface ITransactionManager
+	{
+		void BeginTransaction();
+		void Commit();
+		void Rollback();
+	}
+
+	public enum DbProviderType {SqlDbProvider, OleDbProvider}
+
+	/// <summary>
+	/// The values come from position, 0 to 4. Reordering members changes stored or cast numbers.
+	/// </summary>
+	public enum UpdateMode 
+	{ 
+		None,
+		UpdateOnly,
+		InsertOnNotExist,
+		InsertOnly,
+		UseAltUniqueKey
+	}
+}
+
+namespace ralraRex.Common.Data
+{
+	public interface IDataMapper
+	{
+		object LoadObject(IDataRecord _reader, int readerOffset);
+		ClassValuedDictionary<string, BindingInfo> BindedFields { get; }
+		int ReaderFieldCount { get; }
+		string[] BindedFieldNames { get; }
+		object GetObjectFieldByName(object obj, string fieldName);
+		void SetObjectFieldByName(object obj, string fieldName, object value);
+		object GetObjectFieldValue(object obj, BindingInfo bindingInfo);
+		object GetObjectFieldValue(object obj, BindingInfo bindingInfo, bool convert);
+		void SetObjectFieldValue(object obj, BindingInfo bindingInfo, object value);
+	}
+
+	public delegate object LoaderDelegate(IDataRecord reader, int readerOffset);
+}

@@ -1,0 +1,23 @@
+namespace ralraRex.Common.ImpExp
+{
+	/// <summary>
+	/// Each enum keeps 0 for Empty, so an unset value means no choice.
+	/// </summary>
+	public enum EFileDialogsType
+	{
+		Empty = 0,
+		OpenFileDialog = 1,
+		SaveFileDialog = 2,
+		OpenFolderDialog = 3
+	}
+
+	public enum EImpExpTypeProvider
+	{
+		Empty = 0,
+		XML = 1,
+		DBF = 2,
+		TXT = 3,
+		CSV_D = 4,
+		CSV_F = 5
+	}
+}

@@ -1,0 +1,15 @@
+namespace ralraRex.Dictionary.Client.Controls
+{
+    /// <summary>
+    /// Which lookup path found the goods item; Empty and KIZ_ERR are part of the same set.
+    /// </summary>
+    public enum GoodsFoundSource
+    {
+        EXTERNAL_BARCODE,
+        INTERNAL_BARCODE,
+        STU_CODE,
+        KIZ,
+        Empty,
+        KIZ_ERR
+    }
+}

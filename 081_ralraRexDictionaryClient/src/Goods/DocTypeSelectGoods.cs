@@ -1,0 +1,16 @@
+using ralraRex.Dictionary.Client.Settings;
+using ralraRex.MetaData.Core;
+using System.Collections.Generic;
+
+namespace ralraRex.Dictionary.Client.Goods
+{
+    /// <summary>
+    /// Document type the goods selection is made for.
+    /// </summary>
+    public enum DocTypeSelectGoods
+    {
+        None,
+        Invoice,
+        Request
+    }
+}

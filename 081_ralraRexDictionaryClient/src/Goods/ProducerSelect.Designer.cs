@@ -1,0 +1,6 @@
+namespace ralraRex.Dictionary.Client.Goods
+{
+    partial class ProducerSelect
+    {
+    }
+}

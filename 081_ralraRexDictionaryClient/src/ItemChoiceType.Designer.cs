@@ -1,0 +1,14 @@
+namespace ralraRex.Dictionary.Client
+{
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false)]
+    public enum ItemChoiceType {
+        
+        SWIFT,
+        
+        БИК,
+    }
+}

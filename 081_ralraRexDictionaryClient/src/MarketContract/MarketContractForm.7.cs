@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Dictionary.Client.MarketContract.Plan;
+using ralraRex.Dictionary.Client.MarketProgram;
+using ralraRex.Dictionary.Client.Reports;
+using ralraRex.Dictionary.Client.Tender;
+using ralraRex.Dictionary.Client.Units;
+using ralraRex.Dictionary.Extensions;
+using ralraRex.Dictionary.Server;
+using ralraRex.Common.Enums;
+using ralraRex.Common.Metadata;
+using ralraRex.Common.Presentation;
+using ralraRex.Common.Server;
+using ralraRex.Common.Utils;
+using ralraRex.Common.Utils.Excels;
+using ralraRex.CommonEx.Base.CustomUf.Categories;
+using ralraRex.CommonEx.Base.CustomUf.Conditions;
+using ralraRex.CommonEx.Base.ObjectController;
+using ralraRex.CommonEx.Base.ObjectController.BarButton;
+using ralraRex.CommonEx.Base.ObjectController.ObjectSearch;
+using ralraRex.CommonEx.Constants;
+using ralraRex.CommonEx.Converters;
+using ralraRex.Controls;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Meta;
+using ralraRex.MetaData.Meta.Criteria;
+using ralraRex.MetaData.Meta.Exec;
+using ralraRex.PList.Data;
+using ralraRex.StockRobot.Server;
+using ralraRex.Dictionary.Client.MarketContract.Enums;
+using ralraRex.MetaData.Server;
+using ParameterDirection = ralraRex.MetaData.Meta.Exec.ParameterDirection;
+using ralraRex.Interfaces.MarketContracts.Enums;
+using Enum = System.Enum;
+using Image = System.Drawing.Image;
+using Statuses = ralraRex.Common.Enums.Statuses;
+
+namespace ralraRex.Dictionary.Client.MarketContract {
+public partial class MarketContractForm : BaseForm, IBaseFormMethods    {
+
+        /// <summary>
+        /// Both prefixes end in a trailing space, so concatenating a name directly after them
+        /// yields a separated label; trimming or dropping the space would glue the prefix to the
+        /// name.
+        /// </summary>
+        public static readonly string AC = "АС ";
+        /// <summary>
+        /// Kept as static readonly rather than const, so other assemblies read the value at run
+        /// time instead of baking it in at compile time.
+        /// </summary>
+        public static readonly string APT = "АПТ ";
+    }
+}

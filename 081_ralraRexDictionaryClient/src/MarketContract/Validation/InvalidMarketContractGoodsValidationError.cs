@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using ralraRex.CommonEx.Base.Validation;
+
+namespace ralraRex.Dictionary.Client.MarketContract.Validation
+{
+    class InvalidMarketContractGoodsValidationError : BaseValidationError
+    {
+        /// <summary>
+        /// Error message is set only when the goods list is empty.
+        /// </summary>
+        public InvalidMarketContractGoodsValidationError(MarketContract mc)
+        {
+            if (mc.GoodsValue.Count == 0)
+            {
+                _message = "Не указан список товаров";
+            }
+        }
+    }
+}

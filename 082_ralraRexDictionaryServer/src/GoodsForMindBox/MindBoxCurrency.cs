@@ -1,0 +1,9 @@
+namespace ralraRex.Dictionary.Server.GoodsForMindBox
+{
+    internal class MindBoxCurrency
+    {
+        public string Code { get; set; }
+
+        public int Rate { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+[System.Runtime.InteropServices.ComVisible(true)]
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+    /// <summary>
+    /// Always returns this same fixed value, whatever the build time.
+    /// </summary>
+    private static readonly DateTime dt = new DateTime(2021, 12, 1);
+    public DateTime AssemblyDate
+    {
+        get { return dt; }
+    }
+}

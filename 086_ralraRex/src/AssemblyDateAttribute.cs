@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.InteropServices;
+
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+[ComVisible(true)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+    /// <summary>
+    /// This fixed date is returned for every assembly carrying the attribute; nothing sets it from
+    /// the build.
+    /// </summary>
+    private static readonly DateTime dt = new DateTime(2021, 12, 1);
+
+    public AssemblyDateAttribute()
+    {
+    }
+
+    public DateTime AssemblyDate
+    {
+        get
+        {
+            return dt;
+        }
+    }
+}

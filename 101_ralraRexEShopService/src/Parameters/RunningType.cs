@@ -1,0 +1,11 @@
+namespace ralraRex.EShop.Service.Parameters
+{
+	/// <summary>
+	/// How the process is hosted.
+	/// </summary>
+	public enum RunningType
+	{
+		Console,
+		Service
+	}
+}

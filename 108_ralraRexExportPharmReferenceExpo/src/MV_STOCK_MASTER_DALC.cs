@@ -1,0 +1,15 @@
+using System.Data.SqlClient;
+using ralraRex.Common;
+using ralraRex.Export.PharmReferenceExport.BusinessObjects;
+
+namespace ralraRex.Export.PharmReferenceExport.BusinessLogic
+{
+    public class MV_STOCK_MASTER_DALC : ralraRex.Common.DALCBase
+    {
+        public MV_STOCK_MASTER_DALC()
+            : base(typeof(MV_STOCK_MASTER), "MV_EGK_STOCK_MASTER", "MV_EGK_STOCK_MASTER")
+        {
+            mapper = new ralraRex.Common.DALCBase.GoodMapper();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using ralraRex.Client.Core.DataExchange;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Client;
+using System.Windows.Forms;
+
+namespace ralraRex.Export1c.Client
+{
+    /// <summary>
+    /// Code page used for text in exported DBF files.
+    /// </summary>
+    public enum EDbfCodePage
+    {
+        WIN,
+        DOS,
+        DEFAULT
+    }
+}

@@ -1,0 +1,30 @@
+using System.Data;
+using System.Text;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Client;
+
+namespace ralraRex.Export1c.Client
+{
+    public class SubcontoRuleAccountCopy : IPluginGridAction
+    {
+        public void Execute(IGridController grid, DataRow row)
+        {
+            long id_rule_account = grid.RowId();
+            
+            SubcontoRuleAccountForm frm = new SubcontoRuleAccountForm();
+            // Pre-fills the names of the selected row; the save goes through the same procedure as
+            // Add.
+            frm.InitForm(Utils.GetLong(grid.PluginForm.Grid(grid.PluginForm.MetaPlugin.Mnemocode).SelectedRow()["ID_RULE_ACCOUNT"]), Utils.GetString(grid.SelectedRow()["SUBCONTO_NAME"]), Utils.GetString(grid.SelectedRow()["REPORT_GOODS_NAME"]));
+            if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                grid.RefreshData();
+            }
+        }
+
+        public bool IsEnabled(IGridController grid, DataRow row)
+        {
+            // Needs a selected row, because the names are read from it.
+            return grid != null && row != null;
+        }
+    }
+}

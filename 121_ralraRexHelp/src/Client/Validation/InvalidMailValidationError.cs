@@ -1,0 +1,16 @@
+using ralraRex.Help.BusinessObjects;
+
+namespace ralraRex.Help.Client.Validation
+{
+    class InvalidMailValidationError : ralraRex.CommonEx.Base.Validation.BaseValidationError
+    {
+        public InvalidMailValidationError(Help item)
+        {
+            // Both null and empty strings are rejected; whitespace-only input passes this check.
+            if (string.IsNullOrEmpty(item.MAIL))
+            {
+                _message = "Не задана почта";
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ralraRex.Help.BusinessObjects;
+
+namespace ralraRex.Help.Client.Validation
+{
+    class InvalidNameValidationError : ralraRex.CommonEx.Base.Validation.BaseValidationError
+    {
+        public InvalidNameValidationError(Help item)
+        {
+            // Both null and empty strings are rejected; whitespace-only input passes this check.
+            if (string.IsNullOrEmpty(item.NAME))
+            {
+                _message = "Не задано имя";
+            }
+        }
+    }
+}

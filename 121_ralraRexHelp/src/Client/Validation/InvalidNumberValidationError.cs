@@ -1,0 +1,16 @@
+using ralraRex.Help.BusinessObjects;
+
+namespace ralraRex.Help.Client.Validation
+{
+    class InvalidNumberValidationError : ralraRex.CommonEx.Base.Validation.BaseValidationError
+    {
+        public InvalidNumberValidationError(Help item)
+        {
+            // Both null and empty strings are rejected; whitespace-only input passes this check.
+            if (string.IsNullOrEmpty(item.NUMBER))
+            {
+                _message = "Не задан номер";
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Xml.Serialization;
+
+using ralraRex.MetaData;
+
+namespace ralraRex.Hosts
+{
+	/// <summary>
+	/// Incoming statuses start with Unknown, so a default value is not mistaken for New.
+	/// </summary>
+	public enum TorviLorIncomingStatus
+	{
+		Unknown, 
+		New,
+		Reject
+	}
+	public enum TorviLorOutgoingStatus
+	{
+		New,
+		Proc,
+		Sold,
+		Error
+	}
+	/// <summary>
+	/// Members have no explicit values, so inserting one mid-list changes the stored numbers of
+	/// every later member.
+	/// </summary>
+	[Serializable]
+	public enum LgotaRecipeStatusCode
+	{
+        /// <summary>
+        /// Неизвестная ошибка
+        /// </summary>
+        [EnumDescription("Неизвестная ошибка")]
+		E_UNKNOWN,
+
+        /// <summary>
+        /// Недостаточно товара
+        /// </summary>
+        [EnumDescription("Недостаточно товара")]
+		E_NOTENOUGHQTY,
+		
+        /// <summary>
+        /// Рецепт не найден
+        /// </summary>
+        [EnumDescription("Рецепт не найден")]
+		E_NORECIPE,
+		
+        /// <summary>
+        /// Рецепт не забронирован
+        /// </summary>
+        [EnumDescription("Рецепт не забронирован")]
+		NORESERVE,
+		
+        /// <summary>
+        /// Рецепт уже отпущен
+        /// </summary>
+        [EnumDescription("Рецепт уже отпущен")]
+		E_SOLD,
+		
+        /// <summary>
+        /// Рецепт успешно забронирован
+        /// </summary>
+        [EnumDescription("Рецепт успешно забронирован")]
+		RESERVE,
+		
+        /// <summary>
+        /// Рецепт отпущен
+        /// </summary>
+        [EnumDescription("Рецепт отпущен")]
+		SOLD,
+
+        /// <summary>
+        /// Рецепт просрочен
+        /// </summary>
+        [EnumDescription("Рецепт просрочен")]
+		E_EXPIRED,
+
+        /// <summary>
+        /// По рецепту был выбит кассовый чек
+        /// </summary>
+        [EnumDescription("По рецепту был выбит кассовый чек")]
+		PRINTED
+	}
+}

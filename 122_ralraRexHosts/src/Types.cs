@@ -1,0 +1,169 @@
+using System;
+
+using ralraRex.MetaData;
+
+namespace ralraRex.Hosts
+{
+	public delegate void RemotingOperationDelegate();
+
+	public interface IAppSettings
+	{
+		string[] Keys { get; }
+		string GetValue(string key);
+		void SetValue(string key, string value);
+		void DeleteKey(string key);
+	}
+
+	public interface IHost
+	{
+		void Connect(IHostClient client);
+		void Disconnect(IHostClient client);
+		/// <summary>
+		/// Mirrors MarshalByRefObject's method, so a remoting host can control its lease lifetime.
+		/// </summary>
+		object InitializeLifetimeService();
+		string Id { get; }
+		void CheckConnection(IHostClient client);
+	}
+
+	public enum BusyStatus
+	{
+		UpdatesJobStandBy,
+		Busy,
+		Free
+	}
+
+	/// <summary>
+	/// Older client kinds; the service roles are not split into client and service here.
+	/// </summary>
+	public enum ClientType
+	{
+		prinoTo2,
+		DownloadManager,
+		UpdateServer,
+		ARM,
+		ReplicationApp,
+		ReplicationTransportApp,
+		ReplicationTransportAppEx,
+        BackupAgent,
+        F3TailKIZClient,
+        F3TailKIZServer
+	}
+
+	/// <summary>
+	/// Second-generation client kinds, used by IUpdateHostClient2, where managers and agents are
+	/// listed separately as client and service.
+	/// </summary>
+	public enum ClientType2
+	{
+		prinoTo2,
+		ARM,
+		DownloadManagerClient,
+		DownloadManagerService,
+		UpdateServerClient,
+		BackupAgentClient,
+		BackupAgentService,
+		ReplicationApp,
+		ReplicationTransportApp,
+		ReplicationTransportAppEx,
+        F3TailKIZClient,
+        F3TailKIZServer
+	}
+
+	public enum VersionedPathType
+	{
+		Update,
+		Patch
+	}
+
+	public enum VersionedPathEntry
+	{
+		File,
+		Dir
+	}
+
+	/// <summary>
+	/// Kinds of update folders; beyond the client kinds, it also covers scripts and replicas.
+	/// </summary>
+	public enum UpdateDir
+	{
+		Client,
+		ARM,
+		DownloadManager,
+		DownloadManagerService,
+		Server,
+		UpdateServerService,
+		BackupAgent,
+		BackupAgentService,
+		ReplicationApp,
+		ReplicationTransportApp,
+		ReplicationTransportAppEx,
+		Script,
+		Replica,
+		F3TailKIZClient,
+        F3TailKIZServer
+	}
+
+	public enum UpdateNotifyEvent
+	{
+		Start,
+		Finish,
+		Error,
+		Progress,
+		FinishError
+	}
+	public enum UpdateProgressState
+	{
+		Start,
+		Progress,
+		Stop
+	}
+
+	#region Event args
+
+	public enum CustomMessageType
+	{ 
+		Warning,
+		Info,
+		Error
+	}
+	public delegate void CustomMessageHandler(CustomMessageArgs e);
+	#endregion
+
+    /// <summary>
+	/// Способы сопоставления серии мед препарата
+	/// для строки накладной на расход
+	/// </summary>
+	public enum MovementGKAction
+	{
+        /// <summary>
+        /// Привязывать-не отвязывать
+        /// </summary>
+        [EnumDescription("Привязывать-не отвязывать")]
+		Bind,
+
+        /// <summary>
+        /// Привязывать-отвязывать
+        /// </summary>
+        [EnumDescription("Привязывать-отвязывать")]
+		BindUnbind
+	}
+
+	/// <summary>
+	/// Способ формирования документа расход по заказу 
+	/// </summary>
+	public enum DocumentOnBasisOrders
+	{
+		/// <summary>
+		/// Счёт и Расходная накладная
+		/// </summary>
+        [EnumDescription("Счёт и Расходная накладная")]
+        BillAndInvoiceOut,
+
+		/// <summary>
+		/// Перемещение между подразделениями
+		/// </summary>
+        [EnumDescription("Перемещение между подразделениями")]
+		InterfirmMoving
+	}
+}

@@ -1,0 +1,18 @@
+namespace ralraRex.InternalBarcoding
+{
+    /// <summary>
+    /// Тип принтера
+    /// </summary>
+    public enum PrinterType
+    {
+        /// <summary>
+        /// Обычный принтер
+        /// </summary>
+        CommonPrinter,
+
+        /// <summary>
+        /// Термопринтер
+        /// </summary>
+        ThermoPrinter
+    }
+}

@@ -1,0 +1,32 @@
+using System.Data;
+using System.Windows.Forms;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Server;
+using ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur;
+
+namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
+{
+	public class InvoiceImportSynonimEdit : IPluginGridAction
+	{
+		#region IPluginGridAction Members
+
+		public void Execute(IGridController gridController, DataRow row)
+		{
+			using (InvoiceImportSynonimForm editForm = new InvoiceImportSynonimForm())
+			{
+				editForm.Init(gridController, EEditMode.Edit);
+				if (editForm.ShowDialog() == DialogResult.OK)
+				{
+					gridController.RefreshRow(gridController.RowGuid(row));
+				}
+			}
+		}
+
+		public bool IsEnabled(IGridController gridController, DataRow row)
+		{
+			return (row != null);
+		}
+
+		#endregion
+	}
+}

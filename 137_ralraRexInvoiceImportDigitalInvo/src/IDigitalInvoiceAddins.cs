@@ -1,0 +1,26 @@
+using System;
+using ralraRex.Common;
+using ralraRex.Common.Interfaces;
+using ralraRex.Common.DigitalInvoice.Interfaces;
+using ralraRex.Common.BlockInvoiceLoad;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Dictionary.Server;
+using ralraRex.Invoice.BusinessObjects;
+using ralraRex.MetaData.Server;
+using ralraRex.MetaData.Server.DataObjects;
+
+using ralraRex.Invoice.Import.DigitalInvoicesImport.Import;
+
+namespace ralraRex.Invoice.Import.DigitalInvoicesImport 
+{
+    public interface IDigitalInvoiceAddins
+    {
+        /// <summary>
+        /// Null when no date is given.
+        /// </summary>
+        System.Nullable<DateTime> DATE_ENTER_CIRCULATION
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using ralraRex.Invoice.BusinessObjects;
+using ralraRex.Dictionary.BusinessObjects;
+
+namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
+{
+	/// <summary>
+	/// Status of a supplier code link to catalogue goods.
+	/// </summary>
+	public enum GoodsCodeLinkStatus
+	{
+		Create,
+		AutoCreate,
+		Delete,
+        OneTimeImport
+	}
+
+}

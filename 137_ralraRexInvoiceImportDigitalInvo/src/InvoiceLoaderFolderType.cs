@@ -1,0 +1,21 @@
+namespace ralraRex.Invoice.Import.DigitalInvoicesImport
+{
+    /// <summary>
+    /// Тип папки
+    /// </summary>
+    public enum InvoiceLoaderFolderType
+    {
+        /// <summary>
+        /// Базовая - куда загружаются входящие файлы
+        /// </summary>
+        Base,
+        /// <summary>
+        /// Расположение файлов, разбираемых  в данный момент
+        /// </summary>
+        Archive,
+        /// <summary>
+        /// Расположение файлов, которые не могут быть разобраны
+        /// </summary>
+        Deleted
+    }
+}

@@ -1,0 +1,31 @@
+namespace ralraRex.InvoiceOut
+{
+    public delegate void GetItemPriceHandler(INVOICE_OUT_ITEM item);
+
+	public enum ECreateDocReserve
+	{
+		None,
+		Create
+	}
+
+	public enum AccessPointResult
+	{
+		Contractor,
+		Custom,
+		Default
+	}
+
+	/// <summary>
+	/// Explicit values are kept, so members must not be renumbered.
+	/// </summary>
+	public enum EBaseDocumentType
+	{
+		Movement = 0,
+		Invoice = 1,
+		Disassembling = 2,
+		ActReturnBuyer = 3,
+		Revaluation = 4,
+		Bill = 5
+	}
+	
+}

@@ -1,0 +1,9 @@
+using ralraRex.OnlineTerminal.MiveNix;
+
+namespace ralraRex.OnlineTerminal.Common
+{
+    public interface ISetRequest:IRequest
+    {
+        void SetRequest(Order requestOrder, MiveNixSettings settings);
+    }
+}

@@ -1,0 +1,13 @@
+namespace ralraRex.Pricing.BusinessObjects
+{
+    public enum TypePriceSelectRule
+    {
+        /// <summary>
+        /// Numbering starts at 1, so a stored 0 matches no member.
+        /// </summary>
+        UseMin = 1,
+
+        UseMax = 2
+    }
+
+}

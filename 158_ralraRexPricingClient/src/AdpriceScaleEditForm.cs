@@ -1,0 +1,21 @@
+namespace ralraRex.Pricing.Client
+{
+    using ralraRex.MetaData.Core;
+    using System.Data;
+
+    /// <summary>
+    /// Edit needs a selected scale, which the manager reads from the current row.
+    /// </summary>
+    public class AdpriceScaleEditForm : IPluginGridAction
+    {
+        public void Execute(IGridController gridController, DataRow row)
+        {
+            AdpriceScaleEditFormManager.Edit(gridController, EEditMode.Edit);
+        }
+
+        public bool IsEnabled(IGridController gridController, DataRow row)
+        {
+            return (row != null);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ralraRex.Pricing.Compilation
+{
+    /// <summary>
+    /// Exposes the calculator used for opt prices.
+    /// </summary>
+    interface IOptPrice
+    { 
+        OptPriceItemCalculator Calculator { get; }
+    }
+}

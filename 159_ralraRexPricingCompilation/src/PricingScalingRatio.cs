@@ -1,0 +1,20 @@
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Server;
+using ralraRex.MetaData.Services;
+
+namespace ralraRex.Pricing.Compilation
+{
+    /// <summary>
+    /// A ratio held as NUMERATOR over DENOMINATOR.
+    /// </summary>
+    public class PricingScalingRatio
+    {
+        [DataPropertyAttribute]
+        [TableFieldAttribute]
+        public int NUMERATOR { get; set; }
+
+        [DataPropertyAttribute]
+        [TableFieldAttribute]
+        public int DENOMINATOR { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using ralraRex.Common;
+using ralraRex.Pricing.BusinessObjects;
+using ralraRex.Pricing.BusinessObjects.Resources;
+using ralraRex.MetaData.Core;
+using Common = ralraRex.MetaData.Server.Common;
+
+
+namespace ralraRex.Pricing.Server
+{
+    /// <summary>
+    /// Класс PRICING_ROUND_PRECISION_DALC
+    /// </summary>
+    public class PRICING_ROUND_PRECISION_DALC : DALCBase
+    {
+        /// <summary>
+        /// Конструктор класса PRICING_ROUND_PRECISION_DALC
+        /// </summary>
+        public PRICING_ROUND_PRECISION_DALC()
+            : base(typeof(object))
+        {
+            // This DALC is bound to object, not to an entity type, and is given no table name.
+            mapper = new GoodMapper();
+        }
+
+    }
+}

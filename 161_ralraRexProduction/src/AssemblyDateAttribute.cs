@@ -1,0 +1,21 @@
+using System;
+using System.Runtime.InteropServices;
+
+[ComVisible(true)]
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+    /// <summary>
+    /// Fixed value; every instance reports the same date regardless of build time.
+    /// </summary>
+    private static readonly DateTime dt = new DateTime(2021, 12, 1);
+
+    public DateTime AssemblyDate
+    {
+        get { return dt; }
+    }
+
+    public AssemblyDateAttribute()
+    {
+    }
+}

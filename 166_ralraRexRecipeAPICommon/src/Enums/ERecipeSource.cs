@@ -1,0 +1,22 @@
+namespace ralraRex.RecipeAPI.Common.Enums
+{
+	/// <summary>
+	/// Перечисление источников
+	/// </summary>
+	public enum ERecipeSource
+	{
+		/// <summary>
+		/// Пустое значение - когда обрабатывающая величина не задана
+		/// </summary>
+		None,
+		EVVAVO = 1,
+		/// <summary>
+		/// Источник Emias
+		/// </summary>
+		EMIAS = 2,
+		/// <summary>
+		/// Источник Medicata
+		/// </summary>
+		MEDICATA = 3
+	}
+}

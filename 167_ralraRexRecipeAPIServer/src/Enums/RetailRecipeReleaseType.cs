@@ -1,0 +1,24 @@
+using System.ComponentModel;
+using ralraRex.Common;
+
+namespace ralraRex.RecipeAPI.Server.Enums
+{
+    /// <summary>
+    /// How a prescription was handed over; the stored value comes from EnumDbStoreValue.
+    /// </summary>
+    public enum RetailRecipeReleaseType : int
+    {
+		[Description("Оффлайн")]
+		[EnumDbStoreValue("OFFLINE")]
+        Offline = 0,
+
+        [Description("Самовывоз")]
+        [EnumDbStoreValue("PICKUP")]
+        Pickup = 1,
+
+        [Description("Доставка")]
+        [EnumDbStoreValue("DELIVERY")]
+        Delivery = 2,
+
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace ralraRex.Replication.Domain
+{
+    /// <summary>
+    /// Варианты работы конфигурации репликации Rabbit.
+    /// </summary>
+    public enum EReplicationRmDirection
+    {
+        /// <summary>
+        /// Выгрузка.
+        /// </summary>
+        [Description("Выгрузка.")]
+        Send,
+        /// <summary>
+        /// Загрузка.
+        /// </summary>
+        [Description("Загрузка.")]
+        Receive,
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+
+
+
+namespace ralraRex.Replication.Domain.GARRONEX
+{
+    public class GARRONEX_FACING_PLACE : IBaseRepl2Entity
+    {
+        public int ID { get; set; }
+        public string CODE { get; set; }
+        public string NAME { get; set; }
+        public string DESCRIPTION { get; set; }
+        public bool DELETED { get; set; }
+        public System.Guid GID { get; set; }
+        public System.Nullable<System.DateTime> DATE_MODIFIED { get; set; }
+
+        /// <summary>
+        /// The staging table has no key. DESCRIPTION is NOT NULL, and CODE and NAME allow up to 50
+        /// characters.
+        /// </summary>
+        public static new string GetTempTableScript()
+        {
+            return
+            @"CREATE TABLE #T
+(
+    [ID] [int] NOT NULL,
+	[CODE] [nvarchar](50) NOT NULL,
+	[NAME] [nvarchar](50) NOT NULL,
+	[DESCRIPTION] [nvarchar](255) NOT NULL,
+	[DELETED] [bit] NOT NULL,
+	[GID] [uniqueidentifier] NOT NULL,
+	[DATE_MODIFIED] [datetime] NULL
+)";
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+namespace ralraRex.Replication.Domain
+{
+    using System;
+
+    /// <summary>
+    /// One accepted line of an acceptance act, with its quantity, lots and amounts.
+    /// </summary>
+    [Serializable]
+    public class INTERFIRM_MOVING_ACCEPTANCE_ACT_ITEM : IBaseRepl2Entity
+    {
+        public Guid ID_INTERFIRM_MOVING_ACCEPTANCE_ACT_ITEM_GLOBAL { get; set; }
+        public Guid ID_INTERFIRM_MOVING_ACCEPTANCE_ACT_GLOBAL { get; set; }
+        /// <summary>
+        /// Quantity is decimal, so fractional amounts are allowed.
+        /// </summary>
+        public decimal QUANTITY { get; set; }
+
+        public Guid? ID_LOT_FROM_GLOBAL { get; set; }
+        public Guid? ID_LOT_TO_GLOBAL { get; set; }
+        
+        public decimal SUM_SUPPLIER { get; set; }
+        public decimal SVAT_SUPPLIER { get; set; }
+        public decimal PVAT_RETAIL { get; set; }
+        public decimal VAT_RETAIL { get; set; }
+    }
+}

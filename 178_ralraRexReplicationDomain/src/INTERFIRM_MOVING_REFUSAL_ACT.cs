@@ -1,0 +1,29 @@
+namespace ralraRex.Replication.Domain
+{
+    using System;
+
+    /// <summary>
+    /// Act of refusal for a transfer. As in the transfer itself, the receiving stores may be null
+    /// while the receiving contractor is required.
+    /// </summary>
+    [Serializable]
+    public class INTERFIRM_MOVING_REFUSAL_ACT : IBaseRepl2Entity
+    {
+        public Guid ID_INTERFIRM_MOVING_REFUSAL_ACT_GLOBAL { get; set; } 
+        public string MNEMOCODE { get; set; } 
+        public Guid ID_STORE_FROM_MAIN_GLOBAL { get; set; } 
+        public Guid ID_STORE_FROM_TRANSIT_GLOBAL { get; set; } 
+        public Guid? ID_STORE_TO_MAIN_GLOBAL { get; set; } 
+        public Guid? ID_STORE_TO_TRANSIT_GLOBAL { get; set; } 
+        public DateTime DATE { get; set; } 
+        public DateTime DATE_MODIFIED { get; set; } 
+        public string DOCUMENT_STATE { get; set; } 
+        public string COMMENT { get; set; } 
+        public decimal SUM_SUPPLIER { get; set; } 
+        public decimal SVAT_SUPPLIER { get; set; } 
+        public decimal SUM_RETAIL { get; set; } 
+        public decimal SVAT_RETAIL { get; set; } 
+        public Guid ID_INTERFIRM_MOVING_GLOBAL { get; set; } 
+        public Guid ID_CONTRACTOR_TO_GLOBAL { get; set; } 
+    }
+}

@@ -1,0 +1,9 @@
+namespace ralraRex.Replication.Domain.Service
+{
+    /// <summary>
+    /// Empty class. It has no members, so it defines no behaviour here.
+    /// </summary>
+    public class PurgeGarronexPromotion
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using ralraRex.Request.BusinessObjects;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Client;
+using ralraRex.Dictionary.Client.BusinessObjects;
+using System.Data.SqlClient;
+using ralraRex.MetaData.Server;
+
+namespace ralraRex.Request.Client
+{
+    /// <summary>
+    /// Событие для обработки запроса фильтра
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    public delegate void RequestFilterNeededEventHandler(object sender, RequestFilterNeededEventArgs e);
+}

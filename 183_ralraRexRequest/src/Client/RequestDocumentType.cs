@@ -1,0 +1,21 @@
+namespace ralraRex.Request.Client
+{
+    /// <summary>
+    /// Типы документов заявок
+    /// </summary>
+    public enum RequestDocumentType
+    {
+        /// <summary>
+        /// Накладная
+        /// </summary>
+        Invoice = 0,
+        /// <summary>
+        /// Перемещение
+        /// </summary>
+        Movement,
+        /// <summary>
+        /// Накладная расхода
+        /// </summary>
+        InvoiceOut
+    }
+}

@@ -1,0 +1,14 @@
+using ralraRex.Common;
+using ralraRex.BusinessObjects;
+
+namespace ralraRex.Server.Core.LgotaMovings
+{
+    public enum MovingGrants
+    {
+        /// <summary>
+        /// Explicit values fix the states as 0 and 1.
+        /// </summary>
+        Forbidden = 0,
+        Allowed = 1
+    }
+}

@@ -1,0 +1,44 @@
+namespace ralraRex.Server.Core
+{
+    using System.Collections;
+    using System.Data;
+
+    using ralraRex.BusinessObjects.Store;
+    using ralraRex.Common;
+    using ralraRex.Interfaces;
+
+    [DisplayNameEx("Склад")]
+    [BLCategory("Системные")]
+    public class STORE_BL : BusinessLogicBase, ISTORE_BL
+    {
+        private StoreDALC dalc = new StoreDALC();
+        public override DALCBase mainDALC { get { return dalc; } }
+
+        [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]
+        public IList GetStoreList()
+        {
+            return dalc.GetStoreList();
+        }
+
+        [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]
+        public long GetDefaultStoreId()
+        {
+            return dalc.GetDefaultStoreId();
+        }
+
+        // получить список остатков по указанному товару и складу
+        [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]
+        public IList GetGoodsRemains(long goodId, long storeId, long contractorId, bool showNotNullRemain)
+        {
+            // All four filters, including showNotNullRemain, go to the data layer unchanged, and
+            // nothing is validated here.
+            return dalc.GetGoodsRemains(goodId, storeId, contractorId, showNotNullRemain);
+        }
+
+        [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]
+        public DataSet GetGoodsMovement(long storeId, long goodsId, long lotId)
+        {
+            return dalc.GetGoodsMovement(storeId, goodsId, lotId);
+        }
+    }
+}

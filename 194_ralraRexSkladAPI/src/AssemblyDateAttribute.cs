@@ -1,0 +1,10 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+[System.Runtime.InteropServices.ComVisible(true)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+    private static readonly DateTime dt = new DateTime(2021, 12, 1);
+
+    public DateTime AssemblyDate { get { return dt; } }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace ralraRex.StockRobot.Common.Enum
+{
+    /// <summary>
+    /// No explicit values, so the numbers follow declaration order. Inserting a member shifts every
+    /// later code.
+    /// </summary>
+    public enum GetArticlesResultType{
+        NotConnected,
+        MatrixIsEmpty,
+        NothingFind,
+        Ok,
+        Canceled,
+        Timeout,
+        StoreOrRobotNotFound
+    }
+}

@@ -1,0 +1,28 @@
+namespace ralraRex.StockRobot.Common.Enum
+{
+    using System.Xml.Serialization;
+
+    /// <seealso>
+    ///    <cref>ICommandState</cref>
+    /// </seealso>
+    [System.Serializable]
+    public enum ICommandState
+    {
+        /// <summary>
+        /// Code 3 is not defined. XML deserialization of "3" fails rather than mapping to a member.
+        /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        ArticleMayBeInput = 0,
+        [System.Xml.Serialization.XmlEnumAttribute("1")]
+        ArticleMayNotToBeInput = 1,
+        [System.Xml.Serialization.XmlEnumAttribute("2")]
+        ArticleMustBeInputWithExpirationDate = 2,
+        [System.Xml.Serialization.XmlEnumAttribute("4")]
+        NoStockLocationNumberSet = 4,
+        /// <summary>
+        /// Serialized as "5", since code 3 is skipped.
+        /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("5")]
+        ArticleHasToGoToRefrigeratedUnit = 5,
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Reflection;
+
+namespace ralraRex.StockRobot.Common.Events
+{
+	public class StockRobotEvents
+	{
+		private static StockRobotEvents _instance;
+
+		public static StockRobotEvents Instance
+		{
+			get
+			{
+				return _instance ?? (_instance = new StockRobotEvents());
+			}
+		}
+
+		public event EventHandler<StockRobotPickCompleteEventArgs> StockRobotPickCompleteEvent;
+
+		public event EventHandler<StockRobotPickStartEventArgs> StockRobotPickStartEvent;
+
+		public static void OnCompleteEvent<T>(T e) where T : EventArgs
+		{
+			InvokeEventHandler<T>(e);
+		}
+
+		private static void InvokeEventHandler<T>(T e) where T : EventArgs
+		{
+			// Looks up a private instance field named exactly like T's type name. If no such field
+			// exists or it holds no handlers, nothing is raised.
+			FieldInfo field = Instance.GetType().GetField(typeof(T).Name, BindingFlags.Instance | BindingFlags.NonPublic);
+			if (field != null)
+			{
+				EventHandler<T> eventHandler = (EventHandler<T>)field.GetValue(Instance);
+				if (eventHandler != null)
+				{
+					eventHandler(Instance, e);
+				}
+			}
+		}
+
+		public void OnStockRobotPickCompleteEvent(StockRobotPickCompleteEventArgs e)
+		{
+			// The local copy keeps the null check and the call on the same delegate, even if a
+			// handler unsubscribes in between.
+			EventHandler<StockRobotPickCompleteEventArgs> stockRobotPickCompleteEvent = this.StockRobotPickCompleteEvent;
+			if (stockRobotPickCompleteEvent != null)
+			{
+				stockRobotPickCompleteEvent(this, e);
+			}
+		}
+
+		public void OnStockRobotPickStartEvent(StockRobotPickStartEventArgs e)
+		{
+			EventHandler<StockRobotPickStartEventArgs> stockRobotPickStartEvent = this.StockRobotPickStartEvent;
+			if (stockRobotPickStartEvent != null)
+			{
+				stockRobotPickStartEvent(this, e);
+			}
+		}
+	}
+}

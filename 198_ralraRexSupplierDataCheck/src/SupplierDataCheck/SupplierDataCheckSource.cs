@@ -1,0 +1,20 @@
+namespace ralraRex.SupplierDataCheck.SupplierDataCheck
+{
+	/// <summary>
+	/// Unknown is 0 and therefore the default value of this type.
+	/// </summary>
+	public enum SupplierDataCheckSource
+	{
+		Unknown = 0,
+		Invoice = 1,
+		Movement = 2,
+		InterfirmMovement = 3,
+		LabelPrint = 4,
+		Revaluation = 5,
+		ImportRemains = 6,
+		ActReturnFromBuyer = 7,
+		InventoryVed = 8,
+		InvoiceOut = 9,
+		InterfirmMovementAcceptanceAct = 10
+	}
+}

@@ -1,0 +1,68 @@
+namespace ralraRex.SupplierDataCheck
+{
+	/// <summary>
+	/// Every member has an explicit number, and the real checks run from 0 to 49 with no gaps.
+	/// Renumbering a member changes the number it stands for, so any value already stored or
+	/// compared as a number would then point to a different check.
+	/// </summary>
+	public enum TypeSupplierDataCheck
+	{
+		/// <summary>
+		/// None is int.MaxValue, far outside the range of real checks. The default of this type is
+		/// therefore SupplierVatDiffersGoodsVat (0), not None. A field that was never set names a
+		/// real check, so "no check" has to be written as None explicitly.
+		/// </summary>
+		None = 2147483647,
+		SupplierVatDiffersGoodsVat = 0,     //NDS пост не соответствует номенклАтурной. Проверка на Приходной накладной и Перемещении. Проверяем при загрузке документа.
+		RetailVatDiffersGoodsVat = 1,   //NDS розн не соотв номенкл. Проверка на Приходной накладной и Перемещении. Проверяем при загрузке документа.
+		SupplierAdpriceOverMax4ImportantGoods = 2,  //Нарушены макс ценовые гранницы надбавки с зарегистр для жизненно н\пр.
+		EmptyProducerPrice4ImportantGoods = 3,  //Не введена цена производителя для жизнен нужных
+		AbsentAPAUGoods = 4,    //Не указана АП и АУ
+		ProducerPriceGTRegisterPrice4ImportantGoods = 5,    //Цена вроизв выше зарегистрир для жизнен нужных
+		AbsentRegisterPrice4ImportantGoods = 6, //Отс зарегистированная цена для жизнен нужных
+		SupplierAdpriceOverMax4GoodsKind = 7,   //Нарушены макс надбавки для одного вида товара
+		SupplierAdpriceOverMax4GoodsGroup = 8,  //Нарушены макс надбавки для одной товарной группы
+		InvoiceAlreadyLoaded = 9,   //Накладная с указанным номером уже введена в систему! Дата документа.
+		ProdPrGtReestrPrAndSupAdprFromReestrPrGtMaxSupAdpr = 10,//Цена произв.(опт.) > Реестр.цены и Надбавка пост.от Реестр.цены > Максимальной надбавки пост.
+		MaxPrice4ImportantGoods = 11,   //Нарушены макс_цены по жиз нужным
+		EmptyBestBefore = 12,   //Введите срок годности!
+		AbsentAPAUABCDSGoods = 13,  //Не указан АП.АУ.АБКД.ДС
+		AbsentRKGoods = 14, //Не указано РК
+		WarnGoodsDefect = 15,   //у товара есть бракХ
+		VatDoesNotMatchNoVat = 16, //НДС не соответсвует отсутсвию НДС
+		// Проверка по лимиту сумм
+		SumLimitExceeding = 17, // Итоговая сумма документа поставщика превышает установленный лимит !
+        BelowCostPrice = 18, //проверка на цену меньше себестоимости
+		MedLicense = 19, // У Поставщика \ Подразделения нет лицензии на осуществление фарм.деятельности (мед. лицензия)
+		FarmLicense = 20, // У Поставщика \ Подразделения нет лицензии на осуществление фарм.деятельности (фарм. лицензия)
+		IncorrectRegisterPriceOfImportantGoods = 21, // Некорректная зарег. цена для жизненно необходимого товара
+		RetailPriceNotMatchGosContract = 22, // Цена отличается от госконтрактной цены для данного товара
+		SupplierPriceVatOverMax4ImportantGoods = 23, // Цена с НДС выше допустимых пределов для жизненно важного товара
+		RetailAdpriceOverMax4ImportantGoods = 24, // Превышена макс. цена для жизненно необходимого товара
+		RetailPriceVatOverMax4ImportantGoods = 25, // Превышена максимальная цена для жизненно необходимого товара
+		SameStoreType = 26,	// Перемещение между магазином и другом типом
+		GosContractSpecification = 27, // Спецификация товара с таким идентификатором не найдена в выбранном государственном контракте
+		RetailOverGosContractSpec = 28, // Розничная цена выше цены спецификации
+		MinPercMarkupOfOutsideOrders = 29,//Надбавка не соответствует надбавке из заявок вне мин
+		Supplier18To20Vat = 30,	// Превышение снабженческой надбавки 18% на товар с 20% НДС без учета надбавок в КПН и Оптовой ЦПН
+		RetailPriceOverGosContractPrice = 31, // Цена с НДС выше либо ниже допустимых пределов госконтракта
+		RegisterPriceNotExistsInDb = 32, // Зарегистрированная цена более недействительна
+		RegisterPriceFaultByDate = 33, // Проводится на дату, отличную от даты установления зарегистрированной цены
+		MovementOfXGroupGoods = 34, // Невозможно перемещать товар, группа которого не вошла в мин
+		SupplierPriceVatNotMatchGoscontractPrice = 35, // Поставщик 18% НДС, цена отличается от ГК по конкурсу
+		MatchingDetailsElectronicDocumentAndIncomingDocument = 36, // Реквизиты из электронного документа не соответствуют реквизитам входящих накладных
+		SpecialGoodsChecker = 37, // Проверки для некоторых товаров
+		DiscrepancyBetweenIsKizValueInGoodsAndInInvoiceItem = 38, // Несоответствие признака прослеживаемости между справочником товаров и строкой накладной
+		CheckKizCode = 39, // Проверка длины кода КИЗ
+		CheckKizCodeSup = 40, // Проверка длины цифрового кода КИЗ
+		CheckKizAcceptionType = 41, // Проверка заполнения типа считывания
+		CheckKizGTINDirectAccept = 42, // Проверка идентичности GTIN в КИЗ и GTIN в товаре для прямого потока
+		CheckKizAccessible = 43, // Проверка существования КИЗа в системе и доступности его для текущего сотрудника
+		CheckKizGTINBackAccept = 44, // Проверка идентичности GTIN в КИЗ и GTIN в товаре для обратного потока
+		ProductionGoodsCheckGkSpecification = 45, // Проверка производственного(оптового) аналога при снятии товара с конкурса
+		CheckKizScanOnImportRemainsProc = 46, // Проверка сканирования КИЗ при проведении ВЕД в новой версии процесса
+		CompareSupplierToLotWinnerGosContract = 47, // Проверка идентичность поставщика из данных ГК и ГПО при добавлении товара в Государственный контракт
+		CheckAgentContractStore = 48, // Проверка наличия значения в дополнительно свойстве AgentContractStore в справочнике контрагентов для ДС агентских договоров
+		CheckKizDoubleInInvoice = 49, // Проверка наличия дубликата КИЗа в Накладной поставщика
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+
+namespace ralraRex.UpdateServer
+{
+    /// <summary>
+    /// Internal delegates and enums for service, server and job notifications and for job status.
+    /// </summary>
+    public delegate void RemoteClientDelegate(HostClientWrapper wrapper);
+
+    delegate void JobDelegate(Job job);
+    delegate void JobCompleteDelegate(string jobId, Exception ex);
+    
+    public enum ServiceNotifyEvent
+    {
+        Starting,
+        Started,
+        Stop,
+        Exception,
+        Progress,
+    }
+
+    public enum ServerNotifyEvent
+    {
+        Untyped,
+        Exception,
+        ConfigReset
+    }
+
+    public enum JobStatus
+    {
+        Started,
+        Finished
+    }
+
+    public enum JobNotifyEvent
+    {
+        JobStart,
+        JobFinish,
+        TaskStart,
+        TaskFinish,
+        TaskException,
+        TaskProgress,
+    }
+
+    public enum JobManagerStatus
+    {
+        Unknown,
+        Stopping,
+        Stopped,
+        Running
+    }
+
+    public enum ReportUpdateTaskType
+    {
+        File,
+        Base,
+        Custom
+    }
+}

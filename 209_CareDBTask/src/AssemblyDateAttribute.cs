@@ -1,0 +1,23 @@
+using System;
+
+[System.AttributeUsage(System.AttributeTargets.Assembly,
+                        AllowMultiple = false)]
+[System.Runtime.InteropServices.ComVisible(true)]
+public sealed class AssemblyDateAttribute : System.Attribute
+{
+    /// <summary>
+    /// The date is fixed in code, so every assembly carrying this attribute reports the same value
+    /// whatever its build time.
+    /// </summary>
+    private static readonly DateTime dt = new DateTime(2021, 12, 01);
+    
+    public DateTime AssemblyDate
+    {
+        get { return dt; }
+    }
+
+    public AssemblyDateAttribute()
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Reflection;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+[ComVisible(true)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+  private static readonly DateTime dt = new DateTime(2021, 12, 1);
+  public DateTime AssemblyDate
+  {
+    get
+    {
+      return AssemblyDateAttribute.dt;
+    }
+  }
+}

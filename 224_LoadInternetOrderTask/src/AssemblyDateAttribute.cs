@@ -1,0 +1,20 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System;
+using System.Runtime.InteropServices;
+
+
+
+
+#region Глобальное определение даты сборки assembly [assembly: AssemblyDate]
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false) ]
+[ComVisible(true)]
+public sealed class AssemblyDateAttribute : Attribute
+{
+    private static readonly DateTime dt = new DateTime(2021, 12, 1);
+
+    public DateTime AssemblyDate { get { return dt; } }
+
+}
+
+#endregion

@@ -1,0 +1,15 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+[ComVisible(true)]
+public sealed class AssemblyDateAttribute : Attribute {
+  public DateTime AssemblyDate { get { return dt; } }
+
+  public AssemblyDateAttribute() {
+  }
+
+  private static readonly DateTime dt = new DateTime(2021, 12, 1);
+}

@@ -1,0 +1,308 @@
+using System.ComponentModel;
+
+namespace ralraRex.Replication
+{
+    #region Типы репликаций
+    /// <summary>
+    /// Типы репликаций
+    /// </summary>
+    public enum EReplicationType
+    {
+        /// <summary>
+        /// Репликация.
+        /// </summary>
+        [Description("Репликация")]
+        General,
+        /// <summary>
+        /// Начальная выгрузка.
+        /// </summary>
+        [Description("Начальная выгрузка")]
+        Snapshot
+    }
+    #endregion
+
+    #region Вид моделей
+    /// <summary>
+    /// Вид моделей
+    /// </summary>
+    public enum EReplicationModel
+    {
+        /// <summary>
+        /// Все модели
+        /// </summary>
+        [Description("Все модели")]
+        ALL,
+        /// <summary>
+        /// Документы
+        /// </summary>
+        [Description("Документы")]
+        DOC,
+        /// <summary>
+        /// Справочники
+        /// </summary>
+        [Description("Справочники")]
+        DCT,
+        /// <summary>
+        /// Справочники для всех
+        /// </summary>
+        [Description("Справочники для всех")]
+        DCT_FOR_ALL,
+        /// <summary>
+        /// Остатки
+        /// </summary>
+        [Description("Остатки")]
+        REST
+    }
+    #endregion
+
+    #region Тип данных репликации - Сессия / Ответ
+    /// <summary>
+    /// Тип данных репликации - Сессия / Ответ.
+    /// </summary>
+    public enum EReplicationSessionFileType
+    {
+        /// <summary>
+        /// Сессия.
+        /// </summary>
+        [Description("Сессия")]
+        Session,
+        /// <summary>
+        /// Ответка.
+        /// </summary>
+        [Description("Ответка")]
+        Resp
+    }
+    #endregion
+
+    #region Направление репликации - Выгрузка / Загрузка
+    /// <summary>
+    /// Направление репликации - Выгрузка / Загрузка.
+    /// </summary>
+    public enum EReplicationSessionDirection
+    {
+        /// <summary>
+        /// Выгрузка.
+        /// </summary>
+        [Description("Экспорт")]
+        Export,
+        /// <summary>
+        /// Загрузка.
+        /// </summary>
+        [Description("Импорт")]
+        Import
+    }
+    #endregion
+
+    #region Состояния сессии
+    /// <summary>
+    /// Состояния сессии.
+    /// </summary>
+    public enum EReplicationSessionState
+    {
+        /// <summary>
+        /// ОТСУТСТВУЕТ СЕССИЯ В БД.
+        /// </summary>
+        [Description("Сессия в бд отсутствует")]
+        NONE,
+        /// <summary>
+        /// СОЗДАНА, ГОТОВА К ОТПРАВКЕ.
+        /// </summary>
+        [Description("Сессия готова к отправке")]
+        NEW,
+        /// <summary>
+        /// ОТПРАВЛЕНА.
+        /// </summary>
+        [Description("Сессия отправлена")]
+        SENT_OK,
+        /// <summary>
+        /// ОШИБКА ПРИ ОТПРАВКЕ.
+        /// </summary>
+        [Description("Ошибка при отправке сессии")]
+        SENT_ERR,
+        /// <summary>
+        /// ЭКСПОРТИРОВАНА OK.
+        /// </summary>
+        [Description("Сессия экспортирована")]
+        RESP_OK,
+        /// <summary>
+        /// ОШИБКА ПРИ ЭКСПОРТЕ.
+        /// </summary>
+        [Description("Ошибка при экспорте сессии")]
+        RESP_ERR,
+        /// <summary>
+        /// ИМПОРТИРОВАНА OK.
+        /// </summary>
+        [Description("Сессия импортирована")]
+        IMP_OK,
+        /// <summary>
+        /// ОШИБКА ПРИ ИМПОРТЕ.
+        /// </summary>
+        [Description("Ошибка при импорте сессии")]
+        IMP_ERR
+    }
+    #endregion
+
+    #region Состояния сессии ВХОДЯЩАЯ
+    /// <summary>
+    /// Состояния сессии ВХОДЯЩАЯ.
+    /// </summary>
+    public enum EReplicationSessionStateIn
+    {
+        /// <summary>
+        /// СЕССИЯ СОЗДАНА, ГОТОВА К ИМПОРТУ.
+        /// </summary>
+        New = 0,
+        /// <summary>
+        /// ИМПОРТИРОВАНА OK.
+        /// </summary>
+        ImportedOk = 1,
+        /// <summary>
+        /// ОШИБКА ПРИ ИМПОРТЕ.
+        /// </summary>
+        ImportedErr = 2
+    }
+    #endregion
+
+    #region Состояния сессии ИСХОДЯЩАЯ
+    /// <summary>
+    /// Состояния сессии ИСХОДЯЩАЯ.
+    /// </summary>
+    public enum EReplicationSessionStateOut
+    {
+        /// <summary>
+        /// СЕССИЯ СОЗДАНА, ГОТОВА К ОТПРАВКЕ.
+        /// </summary>
+        New = 0,
+        /// <summary>
+        /// ОТПРАВЛЕНА OK.
+        /// </summary>
+        SentOk = 1,
+        /// <summary>
+        /// ОШИБКА ПРИ ОТПРАВКЕ.
+        /// </summary>
+        SentErr = 2,
+        /// <summary>
+        /// ОТВЕТКА СФОРМИРОВАНА.
+        /// </summary>
+        RespOk = 3,
+        /// <summary>
+        /// ОШИБКА ЭКСПОРТА.
+        /// </summary>
+        RespErr = 4
+    }
+    #endregion
+
+    #region Типы ресурсов Lock
+    /// <summary>
+    /// Типы ресурсов Lock.
+    /// </summary>
+    public enum EReplicationLockResource
+    {
+        /// <summary>
+        /// Файлы сессии на сервере после приема в БД.
+        /// </summary>
+        AP_I,
+        /// <summary>
+        /// Импорт
+        /// </summary>
+        R_IM,
+        /// <summary>
+        /// Экспорт
+        /// </summary>
+        R_EX,
+        /// <summary>
+        /// Формирование сессий
+        /// </summary>
+        R_CR,
+        /// <summary>
+        /// Проверка прав доступа в транспорте
+        /// </summary>
+        R_CH,
+        /// <summary>
+        /// Синхронизация сессий
+        /// </summary>
+        R_RS,
+        /// <summary>
+        /// Согласование ответок
+        /// </summary>
+        R_RR,
+        /// <summary>
+        /// Резервное копирование
+        /// </summary>
+        RDWH
+    }
+    #endregion
+
+    #region Типы партнеров
+    /// <summary>
+    /// Типы партнеров
+    /// </summary>
+    public enum EReplicationPartnerType
+    {
+        /// <summary>
+        /// Не задано
+        /// </summary>
+        [Description("Не задано")]
+        None,
+        /// <summary>
+        /// Центр
+        /// </summary>
+        [Description("Центр")]
+        Center,
+        /// <summary>
+        /// Перефирия
+        /// </summary>
+        [Description("Перефирия")]
+        Periferia,
+        /// <summary>
+        /// Аудитор
+        /// </summary>
+        [Description("Аудитор")]
+        Auditor
+    }
+    #endregion
+
+    #region Типы закрытия старых сессий
+    /// <summary>
+    /// Типы закрытия старых сессий
+    /// </summary>
+    public enum EReplicationCloseSession
+    {
+        /// <summary>
+        /// Старые сессии
+        /// </summary>
+        [Description("Старые сессии")]
+        Old,
+        /// <summary>
+        /// Дыры в сессиях
+        /// </summary>
+        [Description("Дыры в сессиях")]
+        Hole
+    }
+    #endregion
+
+    #region  Состояния транспорта
+    /// <summary>
+    /// Состояния транспорта.
+    /// </summary>
+    public enum EReplicationTransport
+    {
+        /// <summary>
+        /// Не запускать транспорт на импорт
+        /// </summary>
+        [Description("Не запускать транспорт на импорт")]
+        NoRunTransportImport,
+        /// <summary>
+        /// Не запускать транспорт на экспорт
+        /// </summary>
+        [Description("Не запускать транспорт на экспорт")]
+        NoRunTransportExport,
+        /// <summary>
+        /// Не запускать транспорт
+        /// </summary>
+        [Description("Не запускать транспорт")]
+        NoRunTransportAny
+    }
+    #endregion
+
+}
