@@ -1,4 +1,3 @@
-using ralraRex.RecipeAPI.Common.Extensions;
 
 namespace ralraRex.SyvoVex.Interfaces.Interfaces
 {
