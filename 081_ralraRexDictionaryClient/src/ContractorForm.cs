@@ -18,19 +18,11 @@ using ralraRex.GenericInvoiceLoader;
 using ralraRex.Controls.NewControls;
 using ralraRex.SerialPortEx;
 using ralraRex.MetaData.Visual;
-using Kiz.KiviBox;
 using ralraRex.MetaData.Core.Collections;
 using ralraRex.Dictionary.Client.Reports;
 using ralraRex.Dictionary.Client.Forms.InternetOrderAddress;
-using Kiz.KiviBox.Dto;
-using Kiz.KiviBox.Enum;
-using Kiz.KiviBox.Exception;
-using Kiz.KiviBox.Module.MarkirovkaUpd;
 using ralraRex.Dictionary.Client.Forms.Kazakhstan.KzContractor;
 using DevExpress.XtraGrid.Views.Grid;
-using CheckLicense.Services.Managers;
-using CheckLicense.Services.Entities;
-using ru.crptech.edi.client.dto.integration;
 
 namespace ralraRex.Dictionary.Client
 {

@@ -33,7 +33,7 @@ namespace ralraRex.EDM.Sbis.Mappings
                 .ForMember(d => d.Signer, s)
                 .ForMember(
                     d => d.SupplierSumWithVat,
-                    opt => opt.ResolveUsing(src =>
+                    opt => opt.MapFrom((src, dest) =>
                     {
                         // Returns 0 when neither the Sum field nor an attachment name yields a
                         // number.
@@ -41,14 +41,14 @@ namespace ralraRex.EDM.Sbis.Mappings
                     }))
                 .ForMember(
                     d => d.SupplierSumVat,
-                    opt => opt.ResolveUsing(src =>
+                    opt => opt.MapFrom((src, dest) =>
                     {
                         // Returns 0 when no attachment mentions VAT, when one says "без НДС", or
                         // when nothing parses.
                         return parser.ParseVat(src);
                     }))
 
-                .ForMember(d => d.ContractNumber, opt => opt.ResolveUsing(src => src.ContractNumber))
+                .ForMember(d => d.ContractNumber, opt => opt.MapFrom((src, dest) => src.ContractNumber))
                 .ReverseMap();
         }
     }

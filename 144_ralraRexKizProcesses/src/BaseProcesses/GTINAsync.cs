@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Traces;
-using Microsoft.Runtime.CompilerServices;
 using IAsyncExpander = ralraRex.Kiz.Extensions.Bases.Kz.IAsyncExpander;
 
 #pragma warning disable 4014

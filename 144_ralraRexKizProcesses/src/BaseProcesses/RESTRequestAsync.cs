@@ -1,5 +1,4 @@
 using ralraRex.Kiz.Extensions.Bases;
-using Microsoft.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace ralraRex.Kiz.Processes.BaseProcesses

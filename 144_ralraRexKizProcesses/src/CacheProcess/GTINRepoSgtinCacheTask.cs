@@ -4,7 +4,6 @@ using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using Microsoft.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Data;

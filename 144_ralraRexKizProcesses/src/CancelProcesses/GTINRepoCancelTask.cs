@@ -1,4 +1,3 @@
-using Microsoft.Runtime.CompilerServices;
 using System;
 using System.Data.SqlClient;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Microsoft.Runtime.CompilerServices;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;

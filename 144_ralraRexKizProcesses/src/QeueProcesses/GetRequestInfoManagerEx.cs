@@ -7,7 +7,6 @@ using ralraRex.Kiz.AppConfig;
 using ralraRex.Kiz.Extensions.ExchangeInfo;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Structures;
-using Microsoft.Threading.Tasks.Extensions;
 
 namespace ralraRex.Kiz.Processes.QeueProcesses
 {

@@ -12,7 +12,6 @@ using ralraRex.Kiz.Processes.MovingProcess;
 using ralraRex.Kiz.Processes.RecipeProcess;
 using ralraRex.Kiz.Processes.RetailProcess;
 using ralraRex.Kiz.Processes.ActReturn;
-using Microsoft.Threading.Tasks.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using System.Modeling;
 
 using ralraRex.CommonEx.Controls;
 using ralraRex.MetaData.Client;

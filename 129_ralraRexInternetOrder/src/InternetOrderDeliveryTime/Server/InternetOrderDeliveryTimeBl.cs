@@ -7,7 +7,6 @@ using ralraRex.InternetOrder.InternetOrderDeliveryTime.BusinessObjects;
 
 using System.Collections.Generic;
 
-using System.Modeling;
 
 namespace ralraRex.InternetOrder.InternetOrderDeliveryTime.Server
 {

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Server;
-using System.Modeling;
 
 namespace ralraRex.InternetOrder.InternetOrderMetro.BusinessObjects
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Modeling;
 
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;

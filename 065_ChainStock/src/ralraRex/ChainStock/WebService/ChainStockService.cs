@@ -6,7 +6,6 @@ using System.ServiceProcess;
 using System.IdentityModel.Selectors;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
-using System.Web.Http.SelfHost.Channels;
 using ralraRex.MetaData;
 
 namespace ralraRex.ChainStock.WebService

@@ -17,7 +17,6 @@ using NLog;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
 using RabbitMQ.Client.Exceptions;
-using RabbitMQ.Client.MessagePatterns;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -24,7 +24,7 @@ namespace ralraRex.EDM.Diadoc.Mappings
 				{
 					// Parsing uses the current culture; a missing or unparseable date becomes
 					// DateTime.MinValue instead of failing the map.
-					opt.ResolveUsing((DocumentList src) => DateTime.TryParse(src.Documents[0].DocumentDate, out DateTime result) ? result : DateTime.MinValue);
+					opt.MapFrom((DocumentList src, DocumentEntity dest) => DateTime.TryParse(src.Documents[0].DocumentDate, out DateTime result) ? result : DateTime.MinValue);
 				})
 				.ForMember((DocumentEntity d) => d.Number, opt =>
 				{
@@ -34,7 +34,7 @@ namespace ralraRex.EDM.Diadoc.Mappings
 				{
 					// Throws ArgumentOutOfRangeException for any status the converter does not
 					// list.
-					opt.ResolveUsing((DocumentList src) => new DocumentStatusConverter().ConvertToDocumentStatus(src.Documents[0].SenderSignatureStatus));
+					opt.MapFrom((DocumentList src, DocumentEntity dest) => new DocumentStatusConverter().ConvertToDocumentStatus(src.Documents[0].SenderSignatureStatus));
 				})
 				.ForMember((DocumentEntity d) => d.Comment, opt =>
 				{
@@ -46,7 +46,7 @@ namespace ralraRex.EDM.Diadoc.Mappings
 				})
 				.ForMember((DocumentEntity d) => d.SupplierSumWithVat, opt =>
 				{
-					opt.ResolveUsing((DocumentList src) =>
+					opt.MapFrom((DocumentList src, DocumentEntity dest) =>
 					{
 						// A Torg12 total wins; the first invoice total is used only when no Torg12
 						// exists or its total is null.
@@ -64,7 +64,7 @@ namespace ralraRex.EDM.Diadoc.Mappings
 				})
 				.ForMember((DocumentEntity d) => d.SupplierSumVat, opt =>
 				{
-					opt.ResolveUsing((DocumentList src) =>
+					opt.MapFrom((DocumentList src, DocumentEntity dest) =>
 					{
 						string text = (from document in src.Documents
 							where document.Type == ComDocumentType.XmlTorg12

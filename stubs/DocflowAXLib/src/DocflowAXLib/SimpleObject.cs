@@ -1,0 +1,7 @@
+// Stand-in for the SBIS DocflowAX library's SimpleObject (its coclass interface).
+namespace DocflowAXLib
+{
+    public interface SimpleObject : ISimpleObject
+    {
+    }
+}
