@@ -12,7 +12,6 @@ using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMCommon.UI.Forms;
-using ralraRex.Interfaces.UI.Forms.Base;
 using ralraRex.MetaData.Cache;
 using ralraRex.MetaData.Client;
 

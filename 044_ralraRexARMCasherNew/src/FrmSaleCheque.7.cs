@@ -47,7 +47,6 @@ using ralraRex.Controls;
 using ralraRex.Discount2;
 using ralraRex.EShop.Data;
 using ralraRex.EShop.Interfaces;
-using ralraRex.Extensions.UI;
 using ralraRex.Hosts;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Extensions.DriverCommands;
@@ -74,8 +73,6 @@ using ralraRex.StockRobot;
 using KellermanSoftware.CompareNetObjects;
 using Timer = System.Windows.Forms.Timer;
 using ralraRex.ARMCasherNew.DecompositionConfirm;
-using ralraRex.Interfaces.Kontur.Markings;
-using ralraRex.Interfaces.Kontur.Markings.Models.CommandsResponses;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -40,8 +40,6 @@ using ralraRex.EShop.Data.ServiceClient.ServiceClients;
 using ralraRex.EShop.Data.ServiceClient.ServiceClients.EShopChequeType;
 using ralraRex.EShop.Data.ServiceClient.ServiceClients.OrderFinal;
 using ralraRex.EShop.Interfaces;
-using ralraRex.Extensions;
-using ralraRex.Extensions.Domain;
 using ralraRex.Hosts;
 using ralraRex.Interfaces;
 using ralraRex.KKMWrapper;

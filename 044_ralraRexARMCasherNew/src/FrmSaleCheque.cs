@@ -11,7 +11,6 @@ using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Controls;
 using ralraRex.CommonEx.Controls;
-using ralraRex.Extensions.UI.Forms;
 using ralraRex.Interfaces;
 using KellermanSoftware.CompareNetObjects;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using ralraRex.Common;
-using ralraRex.Common.Utils;
 using ralraRex.Discount2.BusinessObjects;
 using ralraRex.Discount2.Client.TrustLetter.New.BusinessObjects;
 using ralraRex.MetaData;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using ralraRex.Common.Contracts.Config;
-using ralraRex.Common.Controls;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.MetaData.Core;

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Controls;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Proxy;
 using ralraRex.CommonEx.UserSession;
-using ralraRex.Configuration;
 using ralraRex.Controls;
 using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;

@@ -7,14 +7,11 @@ namespace ralraRex.Dictionary.Client
     using ralraRex.Controls.Windows;
     using ralraRex.CommonEx;
     using ralraRex.CommonEx.BLModels;
-    using ralraRex.Common.BL;
     using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Dictionary.Client.Contractor;
     using ralraRex.Dictionary.Client.Contractor.Actions;
     using ralraRex.Dictionary.Client.Tools;
     using ralraRex.Dictionary.Server;
-    using ralraRex.Extensions.UI;
-    using ralraRex.Extensions.UI.Windows.Forms.Extensions;
     using ralraRex.Interfaces;
     using ralraRex.MetaData;
     using ralraRex.MetaData.Client;

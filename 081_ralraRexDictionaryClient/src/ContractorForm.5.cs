@@ -13,7 +13,6 @@ using ralraRex.Controls.Windows;
 using ralraRex.CommonEx;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.Extensions.UI;
 using ralraRex.Interfaces;
 using ralraRex.Common.DigitalInvoice;
 using ralraRex.DigitalInvoice;

@@ -18,7 +18,6 @@ using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Data;
 using ralraRex.Dictionary.Server;
-using ralraRex.Extensions.UI.Log;
 using ralraRex.GenericInvoiceLoader;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.InternetOrder.Client;

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using ralraRex.Common;
-using ralraRex.Common.Type;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Interfaces;
 using ralraRex.Dictionary.Server.Common;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Data;
 using ralraRex.MetaData.Server;
 using System.Collections;
 

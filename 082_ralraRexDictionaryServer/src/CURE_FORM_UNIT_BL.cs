@@ -4,11 +4,9 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
 using ralraRex.Common;
-using ralraRex.Interfaces.MetaData.QueryModel;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 using ralraRex.Interfaces.DAO;
-using ralraRex.Interfaces.MetaData.EntityModel;
 
 namespace ralraRex.Dictionary.Server
 {

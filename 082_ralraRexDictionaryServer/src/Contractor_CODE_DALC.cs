@@ -8,7 +8,6 @@ using ralraRex.Common;
 using ralraRex.Common.ConfigSystem;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Data;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Dictionary.Server

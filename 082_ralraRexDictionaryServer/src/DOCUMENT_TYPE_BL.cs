@@ -3,7 +3,6 @@ using System.Collections;
 using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.MetaData.EntityModel;
 using ralraRex.Common.Params;
 
 

@@ -5,7 +5,6 @@ using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 using ralraRex.BusinessObjects;
-using ralraRex.Interfaces.MetaData.QueryModel;
 
 namespace ralraRex.Dictionary.Server
 {

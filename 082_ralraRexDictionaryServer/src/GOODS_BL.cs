@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using ralraRex.Common;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.MetaData.EntityModel;
 using ralraRex.Dictionary.BusinessObjects;
 
 using System.Data;
@@ -12,7 +11,6 @@ using System.Data.SqlClient;
 using ralraRex.Common.Params;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.Interfaces;
-using ralraRex.Interfaces.MetaData.QueryModel;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Dictionary.Server

@@ -6,7 +6,6 @@ using System.Text;
 
 using Dapper;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Interfaces.MetaData.QueryModel;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Dictionary.Server

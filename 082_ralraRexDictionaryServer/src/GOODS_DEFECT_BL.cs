@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Data;
 using Dapper;
 using ralraRex.MetaData.Extensions;
-using ralraRex.Common.BusinessObjects;
 using ralraRex.Common.Exceptions;
 using System.Threading.Tasks;
 using System.Runtime.Caching;

@@ -7,7 +7,6 @@ namespace ralraRex.Dictionary.Server
     using System.Data.SqlClient;
 	using System.Xml;
 
-	using ralraRex.Common.CommandText;
 	using ralraRex.Common.ConfigSystem;
 	using ralraRex.Common;
 	using ralraRex.Common.Params;

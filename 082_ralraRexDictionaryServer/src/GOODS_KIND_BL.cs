@@ -2,12 +2,10 @@ using System.Collections;
 using ralraRex.Interfaces;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Common;
-using ralraRex.Common.MessageServices;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.ClientEntities;
 using ralraRex.MetaData.Server;
-using ralraRex.Configuration;
 using ralraRex.CommonEx.ClientServer;
 using ralraRex.MetaData.Client;
 

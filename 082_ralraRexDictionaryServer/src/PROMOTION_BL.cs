@@ -6,7 +6,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects.Promotion;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Server;
-using ralraRex.Common.Security;
 
 namespace ralraRex.Dictionary.Server
 {

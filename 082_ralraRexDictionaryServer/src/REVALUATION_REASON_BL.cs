@@ -5,7 +5,6 @@ using ralraRex.Common.Params;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Server;
-using ralraRex.Common.Security;
 
 namespace ralraRex.Dictionary.Server
 {

@@ -8,7 +8,6 @@ using ralraRex.Common.Params;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core.Metadata;
 using ralraRex.MetaData.Core.XMLUtils;
-using ralraRex.Common.Queries;
 
 using ralraRex.Dictionary.BusinessObjects;
 

@@ -6,7 +6,6 @@ using System.Linq;
 
 using ralraRex.Common;
 using ralraRex.Common.Params;
-using ralraRex.Common.Queries;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core.Metadata;
 using ralraRex.MetaData.Core.XMLUtils;

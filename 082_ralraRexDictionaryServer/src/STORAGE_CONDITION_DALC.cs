@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using ralraRex.Common;
-using ralraRex.Common.Queries;
 using ralraRex.Common.Params;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core.Metadata;

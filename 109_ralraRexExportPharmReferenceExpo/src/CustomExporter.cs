@@ -5,15 +5,7 @@ using System.Collections;
 
 using ralraRex.CommonEx;
 using ralraRex.Common;
-using ralraRex.Common.Constants;
-using ralraRex.Common.BaseDictionary;
-using ralraRex.Common.BaseDictionary.BaseDictionaryClient;
-using ralraRex.Common.WinApi;
-using ralraRex.Common.WinControls;
-using ralraRex.Common.Security;
-using ralraRex.Common.Dialogs;
 using ralraRex.Common.Params;
-using ralraRex.Configuration;
 using ralraRex.Export.PharmReferenceExport.BusinessLogic;
 using ralraRex.Export.PharmReferenceExport.BusinessObjects;
 

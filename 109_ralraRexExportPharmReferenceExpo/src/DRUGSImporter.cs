@@ -7,14 +7,6 @@ using System.ComponentModel;
 
 using ralraRex.CommonEx;
 using ralraRex.Common;
-using ralraRex.Common.Constants;
-using ralraRex.Common.BaseDictionary;
-using ralraRex.Common.BaseDictionary.BaseDictionaryClient;
-using ralraRex.Common.WinApi;
-using ralraRex.Common.WinControls;
-using ralraRex.Common.Security;
-using ralraRex.Common.Dialogs;
-using ralraRex.Configuration;
 using System.Data.SqlClient;
 
 using ralraRex.Export.PharmReferenceExport.BusinessLogic;

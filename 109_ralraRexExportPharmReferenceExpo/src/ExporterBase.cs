@@ -6,14 +6,6 @@ using System.Text;
 
 using ralraRex.CommonEx;
 using ralraRex.Common;
-using ralraRex.Common.Constants;
-using ralraRex.Common.BaseDictionary;
-using ralraRex.Common.BaseDictionary.BaseDictionaryClient;
-using ralraRex.Common.WinApi;
-using ralraRex.Common.WinControls;
-using ralraRex.Common.Security;
-using ralraRex.Common.Dialogs;
-using ralraRex.Configuration;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Export.PharmReferenceExport.BusinessLogic;

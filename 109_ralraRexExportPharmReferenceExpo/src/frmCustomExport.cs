@@ -3,13 +3,6 @@ using System.Windows.Forms;
 
 using ralraRex.CommonEx;
 using ralraRex.Common;
-using ralraRex.Common.Constants;
-using ralraRex.Common.BaseDictionary;
-using ralraRex.Common.WinApi;
-using ralraRex.Common.WinControls;
-using ralraRex.Common.Security;
-using ralraRex.Common.Dialogs;
-using ralraRex.Configuration;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Export.PharmReferenceExport.Client

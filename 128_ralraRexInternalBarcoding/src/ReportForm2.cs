@@ -6,13 +6,11 @@ using System.ComponentModel;
 
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.Common.Utils;
 using ralraRex.MetaData.Service;
 using ralraRex.MetaData.BusinessObject;
 using ralraRex.MetaData.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.Common.FormResource;
 using ralraRex.Controls.Common;
 using ralraRex.Parameter.Server;
 

@@ -5,7 +5,6 @@ using ralraRex.Request.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects.Enums;
 using System;
 using ralraRex.CommonEx.BusinessObjects;
-using ralraRex.Common.Ifaces;
 
 
 namespace ralraRex.Invoice.BusinessObjects

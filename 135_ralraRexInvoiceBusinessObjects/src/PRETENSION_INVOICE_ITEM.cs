@@ -1,4 +1,3 @@
-using ralraRex.Common.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Dictionary.BusinessObjects;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using ralraRex.MetaData.Core;
-using ralraRex.Common.BusinessObjects;
 
 namespace ralraRex.Invoice.BusinessObjects
 {

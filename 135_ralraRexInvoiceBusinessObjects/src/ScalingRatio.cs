@@ -2,7 +2,6 @@ using System;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Common.BusinessObjects;
 
 namespace ralraRex.Invoice.BusinessObjects
 {

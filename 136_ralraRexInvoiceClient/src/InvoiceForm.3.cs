@@ -28,7 +28,6 @@ using ralraRex.Dictionary.Client.Widgets;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Server.Consolidation;
 using ralraRex.Enums;
-using ralraRex.Extensions;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Client.Actions;

@@ -22,11 +22,9 @@ using ralraRex.Dictionary.Client.Analyzers;
 using ralraRex.Dictionary.Client.ExportImport;
 using ralraRex.MetaData.Extensions;
 
-using ralraRex.Extensions.ErrorHandling;
 using ralraRex.Controls.Client;
 using ralraRex.Invoice.Server.Invoices;
 using ralraRex.Controls.NewControls;
-using ralraRex.Extensions;
 using KellermanSoftware.CompareNetObjects;
 using ralraRex.SupplierDataCheck;
 using ralraRex.Invoice.Client.Validation;
@@ -35,7 +33,6 @@ using ralraRex.Invoice.Client.Views;
 using ralraRex.Dictionary.Server;
 
 using System.Runtime.CompilerServices;
-using ralraRex.Common.Sql;
 using ralraRex.Dictionary.Saving;
 using ralraRex.MetaData.Browse;
 using ralraRex.MetaData.Filter;

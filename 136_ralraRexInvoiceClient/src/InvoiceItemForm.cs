@@ -39,7 +39,6 @@ using ralraRex.Pricing.Server;
 using ralraRex.SupplierDataCheck;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Extensions;
 using ralraRex.Invoice.Import.Integrations;
 using TabOrder = ralraRex.MetaData.TabOrder;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.Common.DigitalInvoice.Schema;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Core.Business;
 using ralraRex.Invoice.Server;

@@ -1,11 +1,9 @@
-using ralraRex.Common.DigitalInvoice.Constants;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.MetaData.Core.DataModel;
 using ralraRex.MetaData.Core.RuleEngine;
 using ralraRex.MetaData.Core.RuleEngine.GeneralValidator;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
-using ralraRex.Common.Constants;
 using ralraRex.Contracts;
 using ralraRex.CommonEx.Base.ObjectCopy;
 using ralraRex.Dictionary.BusinessObjects;

@@ -1,8 +1,6 @@
 using System;
 using ralraRex.Common;
-using ralraRex.Common.Interfaces;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.Common.BlockInvoiceLoad;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Invoice.BusinessObjects;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ralraRex.Common.Interfaces;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Import;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur;
 

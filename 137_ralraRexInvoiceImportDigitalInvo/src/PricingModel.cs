@@ -1,5 +1,4 @@
 using ralraRex.Common;
-using ralraRex.Common.Interfaces.Core;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport

@@ -14,7 +14,6 @@ using ralraRex.MetaData.Server;
 using System.Text;
 using System.Security.Cryptography;
 using System.Globalization;
-using ralraRex.Extensions;
 
 namespace ralraRex.InvoiceOut
 {

@@ -17,7 +17,6 @@ using ralraRex.MetaData.FormGenerator;
 using ralraRex.MetaData.TabOrder;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Server;
-using ralraRex.Interfaces.BusinessObjects;
 using ralraRex.Controls;
 using System;
 using System.Collections.Generic;

@@ -12,7 +12,6 @@ using ralraRex.Dictionary;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.ServiceContracts;
-using ralraRex.Extensions;
 using ralraRex.HDQManager.Client;
 using ralraRex.Interfaces;
 using ralraRex.InvoiceOut.Bill.New.Client;

@@ -11,7 +11,6 @@ using ralraRex.Contracts.Client.GosContract.Server;
 using ralraRex.Contracts.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.Goods.Validation;
-using ralraRex.Extensions.Extensions;
 using ralraRex.InvoiceOut.Validation;
 using ralraRex.MetaData.Cache;
 using ralraRex.MetaData.Core;

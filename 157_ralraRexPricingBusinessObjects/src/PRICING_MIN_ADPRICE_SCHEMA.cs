@@ -2,8 +2,6 @@ using System;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Data;
-using ralraRex.Interfaces.Core.Events;
 using System.Xml;
 
 namespace ralraRex.Pricing.BusinessObjects

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 
 using ralraRex.Common;
-using ralraRex.Common.Download;
 using ralraRex.Common.Params;
 using ralraRex.Common.ContextBound;
 

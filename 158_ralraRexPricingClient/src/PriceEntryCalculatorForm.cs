@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using ralraRex.MetaData.Client;
 using ralraRex.Common;
 using ralraRex.MetaData.Core;
-using ralraRex.Common.Core;
 using ralraRex.Controls;
 using ralraRex.Controls.Controls;
 using ralraRex.Pricing.Compilation;

@@ -5,7 +5,6 @@ using ralraRex.Common.ConfigSystem;
 using ralraRex.MetaData.Server;
 using System.Data.SqlClient;
 using System.Data;
-using ralraRex.Common.BusinessObjects;
 
 namespace ralraRex.Pricing.Server
 {

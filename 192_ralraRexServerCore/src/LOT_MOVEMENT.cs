@@ -5,7 +5,6 @@ using ralraRex.MetaData.Core;
 using System.Xml;
 using ralraRex.Common;
 using ralraRex.Common.Params;
-using ralraRex.Common.BusinessObjects;
 using ralraRex.BusinessObjects.Documents;
 using ralraRex.Dictionary.BusinessObjects;
 

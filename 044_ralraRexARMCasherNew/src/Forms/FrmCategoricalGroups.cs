@@ -16,7 +16,6 @@ using ralraRex.ARMCommon.Controls;
 using ralraRex.ARMCommon.DAL;
 using ralraRex.CommonEx.Controls;
 using ralraRex.Dictionary.BusinessObjects.CategoricalGroups;
-using ralraRex.Extensions;
 using ralraRex.MetaData.Core;
 using ralraRex.NortaVel.UI;
 using ralraRex.NortaVel.UI.Grid.Cells;

@@ -6,7 +6,6 @@ using ralraRex.ARMCasher.BusinessLogic;
 
 using ralraRex.Common.Exceptions;
 using ralraRex.KKMWrapper;
-using ralraRex.Reporting.Core.EmbeddedResources;
 using ralraRex.Reports.Client;
 
 namespace ralraRex.ARMCasherNew.Reports

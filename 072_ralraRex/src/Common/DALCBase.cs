@@ -11,7 +11,6 @@ using System.Text;
 
 using ralraRex.Interfaces;
 using ralraRex.Common.Data;
-using ralraRex.Common.MetaData;
 using ralraRex.Common.Params;
 using ralraRex.Kiz.Extensions;
 

@@ -13,6 +13,10 @@ namespace ralraRex.Common
 		{
 		}
 
+		public abstract void Process(long id);
+
+		public abstract void CancelProcess(long id);
+
 		/// <summary>
 		/// Lot movements are attached only on a full load whose data access also loads references.
 		/// Lazy lists leave them unset.

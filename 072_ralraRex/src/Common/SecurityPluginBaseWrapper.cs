@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Remoting.Contexts;
 using System.Reflection;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Security;
 using ralraRex.Common.ContextBound;
 using ralraRex.Security.BusinessObjects;
 using ralraRex.Security.BusinessObjects.Interfaces;

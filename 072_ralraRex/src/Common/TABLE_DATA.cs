@@ -1,6 +1,4 @@
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Report;
-using ralraRex.Messaging;
 
 namespace ralraRex.Common
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using ralraRex.Common.Contracts.Config;
-using ralraRex.Common.Controls;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract;

@@ -8,16 +8,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using ralraRex.Common.Basic;
-using ralraRex.Common.Expression.Expressions;
 using Common;
-using ralraRex.Common.Expression;
-using ralraRex.Common.Lookup;
 using System.Windows.Forms.Design;
 using ralraRex.Common;
 using ralraRex.MetaData.Service;
 using ralraRex.MetaData.Core;
-using ralraRex.Common.Expression.Parser;
 
 namespace ralraRex.Controls.NewControls
 {

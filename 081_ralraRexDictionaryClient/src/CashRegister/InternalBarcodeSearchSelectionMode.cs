@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using ralraRex.Extensions.ComponentModel;
 
 namespace ralraRex.Dictionary.Client.CashRegister
 {

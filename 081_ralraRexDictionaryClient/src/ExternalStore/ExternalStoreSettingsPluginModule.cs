@@ -11,13 +11,11 @@ using ralraRex.MetaData.Client;
 using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.Server;
 using System.IO;
-using ralraRex.Common.DateProvider;
 using ralraRex.CommonEx.ApplicationContext;
 using System.ComponentModel;
 using ralraRex.Kiz.Extensions;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.Common;
-using ralraRex.Common.Servers;
 
 namespace ralraRex.Dictionary.Client.ExternalStore
 {

@@ -10,10 +10,6 @@ using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.Stores;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.Extensions;
-using ralraRex.Extensions.Text;
-using ralraRex.Extensions.UI;
-using ralraRex.Extensions.Collections;
 
 namespace ralraRex.Dictionary.Client.ExternalStore
 {

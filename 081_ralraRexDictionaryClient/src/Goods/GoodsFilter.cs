@@ -11,7 +11,6 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.GoodsConcurrence;
 using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Extensions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

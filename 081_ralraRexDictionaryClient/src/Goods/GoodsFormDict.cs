@@ -15,7 +15,6 @@ using ralraRex.Dictionary.Client.OKDP;
 using ralraRex.Dictionary.Client.StorePlace;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Dictionary.Server;
-using ralraRex.Extensions.UI.Forms;
 using ralraRex.GenericInvoiceLoader.Core;
 using ralraRex.Interfaces;
 using ralraRex.Kiz.Extensions.Markings;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.Common.Client;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Dictionary.Client.ImportGoodsExcel

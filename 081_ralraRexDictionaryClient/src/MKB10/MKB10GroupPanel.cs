@@ -2,8 +2,6 @@ using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
 using ralraRex.MetaData.Client.Action;
-using ralraRex.Interfaces.Attributes;
-using ralraRex.Interfaces.Enums;
 using System.Data;
 using ralraRex.Common;
 using ralraRex.MetaData.Service;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ralraRex.Common.Utility;
 using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.Core;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
@@ -12,8 +11,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
-using ralraRex.Common.BO;
-using ralraRex.Common.Client;
 using ralraRex.Services.Proxy;
 using ralraRex.Dictionary.Client.MarketContract;
 using ralraRex.Dictionary.Common;

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using ralraRex.Common.Utils;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Dictionary.Client.MarketContract

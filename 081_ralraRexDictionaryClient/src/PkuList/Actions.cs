@@ -1,7 +1,6 @@
 namespace ralraRex.Dictionary.Client.PkuList
 {
     using ralraRex.Common;
-    using ralraRex.Common.UI;
     using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Dictionary.Client.Tools.DictionaryActions;
     using ralraRex.Dictionary.Server;

@@ -4,7 +4,6 @@ namespace ralraRex.Dictionary.Client.TypalRoute
     using ralraRex.Common;
     using ralraRex.Interfaces;
     using System.Collections;
-    using ralraRex.Common.Security;
 
     using System;
     using System.Collections.Generic;

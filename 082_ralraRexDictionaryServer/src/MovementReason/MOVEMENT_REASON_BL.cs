@@ -3,11 +3,9 @@ using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 using System.Data.SqlClient;
-using ralraRex.Common.MessageServices;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.ClientEntities;
 using ralraRex.MetaData.Server;
-using ralraRex.Configuration;
 using ralraRex.CommonEx.ClientServer;
 using ralraRex.MetaData.Client;
 

@@ -12,8 +12,6 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using ralraRex.Dictionary.Client;
 using ralraRex.Controls;
-using ralraRex.Common.Base.Filter;
-using ralraRex.Common.DataAccess;
 using ralraRex.ImportTaltalia;
 
 namespace ralraRex.ImportExport

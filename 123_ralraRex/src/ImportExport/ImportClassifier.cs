@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.Common;
-using ralraRex.Common.DataAccess;
 using ralraRex.MetaData;
 
 

@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.Diagnostics;
 
 using ralraRex.MetaData.Core;
-using ralraRex.Common.DataAccess;
 using ralraRex.ImportTaltalia;
 
 

@@ -22,7 +22,6 @@ using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.TabOrder;
-using ralraRex.Common.EventArgs;
 using ralraRex.ImportRemains.Server;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;

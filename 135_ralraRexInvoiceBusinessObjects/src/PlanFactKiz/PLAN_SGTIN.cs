@@ -1,5 +1,4 @@
 using System;
-using ralraRex.Common.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData.Core;
-using ralraRex.Common.BusinessObjects;
 using ralraRex.MetaData.Core.MetaGe;
 
 namespace ralraRex.Invoice.BusinessObjects.PlanFactKiz {

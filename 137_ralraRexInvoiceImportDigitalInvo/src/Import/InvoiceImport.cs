@@ -1,8 +1,5 @@
 using System.Data.SqlClient;
 using ralraRex.Common;
-using ralraRex.Common.BusinessObjects;
-using ralraRex.Common.Core;
-using ralraRex.Common.Query;
 using ralraRex.CommonEx;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;

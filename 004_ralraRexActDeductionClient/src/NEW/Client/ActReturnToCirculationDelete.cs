@@ -5,7 +5,6 @@ using System.Data;
 using ralraRex.MetaData.Client;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using ralraRex.ActDeduction.Client.NEW.Client;
-using ralraRex.BackgroundOperation;
 
 
 namespace ralraRex.ActDeduction.Client.NEW.Client

@@ -5,7 +5,6 @@ using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using ralraRex.ActDeduction.Client.NEW.Client;
-using ralraRex.BackgroundOperation;
 using ralraRex.Gardelia;
 
 namespace ralraRex.ActDeduction.Client.NEW.Client

@@ -24,7 +24,6 @@ using ralraRex.MetaData.Core.Logging;
 using ralraRex.MetaData.ReplicationInfo;
 using ralraRex.MetaData.Security;
 using ralraRex.MetaData.Server;
-using ralraRex.Model.ServicePrice.Server;
 using ralraRex.News.Client;
 using ralraRex.GarroNex.Business;
 using ralraRex.Rest;

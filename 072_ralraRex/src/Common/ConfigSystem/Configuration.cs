@@ -31,9 +31,9 @@ namespace ralraRex.Common.ConfigSystem
             Console.WriteLine("static Configuration(). Connection string loaded: {0}", cs != null);
             
             // The user is added to the decrypted text, so decryption must come first.
-            connectionString = MetaData.Core.Utils.AddUserToAppNameInConnectionString(Security.RijndaelSimple2.DecryptWithMarker(cs));
+            connectionString = MetaData.Core.Utils.AddUserToAppNameInConnectionString(RijndaelSimple2.DecryptWithMarker(cs));
             // Unlike the main string, no user is added here.
-            connectionStringCod = Security.RijndaelSimple2.DecryptWithMarker(ConfigurationManager.AppSettings["ConnectionStringCod"]);
+            connectionStringCod = RijndaelSimple2.DecryptWithMarker(ConfigurationManager.AppSettings["ConnectionStringCod"]);
 				referenceManagerConfigFile = ConfigurationManager.AppSettings["ReferenceManagerConfigFile"];
         }
         private Configuration()

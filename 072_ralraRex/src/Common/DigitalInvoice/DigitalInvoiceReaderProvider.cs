@@ -6,7 +6,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Xml;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.Common.Interfaces;
 using ralraRex.DigitalInvoice;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;

@@ -2,9 +2,6 @@ using System;
 using System.Reflection.Emit;
 using System.Reflection;
 using ralraRex.Interfaces;
-using Converters = ralraRex.Interfaces.Converters;
-using Enums = ralraRex.Interfaces.Enums;
-using Characters = ralraRex.Interfaces.Characters;
 namespace ralraRex.Common.EnumConverters
 {
 	/// <summary>

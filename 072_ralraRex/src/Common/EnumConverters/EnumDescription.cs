@@ -4,9 +4,6 @@ using System.Reflection;
 using System.Reflection.Emit;
 
 using ralraRex.Interfaces;
-using Converters = ralraRex.Interfaces.Converters;
-using Enums = ralraRex.Interfaces.Enums;
-using Characters = ralraRex.Interfaces.Characters;
 using ralraRex.Common.EnumConverters;
 
 

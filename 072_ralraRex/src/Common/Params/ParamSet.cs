@@ -238,7 +238,7 @@ namespace ralraRex.Common.Params
 	    public ParamSet(string name, object val) : this(name, Predicate.Equal, val){}
 
 		public ParamSet(string name, Predicate pred, object val) 
-            : this(new SingleParamSet(name, pred, val)) { }
+            : this((ParamSetBase)new SingleParamSet(name, pred, val)) { }
 
 		public ParamSet(ISingleParamSet singleParamSet)
 		{

@@ -1,7 +1,5 @@
 using System;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Report;
-using ralraRex.Messaging;
 using ralraRex.Security.BusinessObjects.Interfaces;
 
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Report;
-using ralraRex.Messaging;
 
 namespace ralraRex.Security.BusinessObjects
 {

@@ -1,6 +1,4 @@
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Report;
-using ralraRex.Messaging;
 using ralraRex.Security.BusinessObjects.Interfaces;
 
 namespace ralraRex.Security.BusinessObjects

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using ralraRex.Interfaces;
-using ralraRex.Interfaces.Report;
-using ralraRex.Messaging;
 using ralraRex.Security.BusinessObjects.Interfaces;
 
 namespace ralraRex.Security.BusinessObjects

@@ -4,12 +4,8 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Client;
-using ralraRex.Extensions;
-using ralraRex.Extensions.Text;
-using ralraRex.Extensions.Collections;
 
 using ralraRex.Dictionary.Client;
-using ralraRex.Extensions.Collections.Generic;
 
 namespace ralraRex.Dictionary.Client.Contractor.Actions
 {

@@ -3,7 +3,6 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
-using ralraRex.Common.Utils;
 
 namespace ralraRex.Dictionary.Client.MarketContract.TableEditorItems
 {

@@ -1,6 +1,5 @@
 using System.Data;
 using ralraRex.MetaData.Core;
-using ralraRex.Configuration;
 using ralraRex.InternetOrder.InternetOrderMetro.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Client.Security;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ralraRex.Configuration;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.Configuration;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;

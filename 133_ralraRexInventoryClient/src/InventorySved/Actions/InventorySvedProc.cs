@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.Common.Bits;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using Utils = ralraRex.MetaData.Core.Utils;

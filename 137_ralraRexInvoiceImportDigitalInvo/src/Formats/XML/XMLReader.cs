@@ -1,5 +1,4 @@
 using ralraRex.Common;
-using ralraRex.Common.DigitalInvoice.Entities;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Contracts.Common.Extensions;
 using ralraRex.DataSQLBase;

@@ -9,7 +9,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Server.Core;
-using ralraRex.Common.Params.xml;
 using ralraRex.Common.Params;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core.Classes;
@@ -17,7 +16,6 @@ using ralraRex.MetaData.Core.Interfaces;
 using System.Xml;
 
 using ralraRex.ActDisassembling.BusinessObjects;
-using ralraRex.Common.BusinessObjects;
 
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;
@@ -25,8 +23,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Markings.SscsBase;
 using ralraRex.Kiz.Presentations.BasePresentations;
-using ralraRex.Common.Utils;
-using ralraRex.Common.Utils.User;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Classes;
 using ralraRex.CommonEx.Tests;

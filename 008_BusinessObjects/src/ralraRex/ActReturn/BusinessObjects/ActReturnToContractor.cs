@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using ralraRex.Interfaces;
 using ralraRex.Common;
-using ralraRex.Common.Core;
 using ralraRex.Common.ComponentModel;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.BusinessObjects;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using ralraRex.Common;
-using ralraRex.Common.Core;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.BusinessObjects;

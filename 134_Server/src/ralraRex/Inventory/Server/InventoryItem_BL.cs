@@ -1,5 +1,3 @@
-using ralraRex.Common.Core;
-using ralraRex.Common.Errors;
 using ralraRex.Inventory.BusinessObjects;
 using ralraRex.Common;
 

@@ -1,4 +1,3 @@
-using ralraRex.Common.Diagnostics;
 using ralraRex.Common.Exceptions;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.BusinessObjects.RobotConfigDialog;

@@ -1,0 +1,44 @@
+namespace ralraRex.Interfaces
+{
+	/// <summary>
+	/// What an edit form opens for. The forms name the modes in several ways; each name below
+	/// stands for one of the modes.
+	/// </summary>
+	public enum EEditMode
+	{
+		None = 0,
+
+		/// <summary>A new item.</summary>
+		Insert = 1,
+		Add = Insert,
+		ADD = Insert,
+		emAdd = Insert,
+		emInsert = Insert,
+		dmAdd = Insert,
+
+		/// <summary>An existing item.</summary>
+		Edit = 2,
+		EDIT = Edit,
+		Update = Edit,
+		emEdit = Edit,
+		dmEdit = Edit,
+
+		/// <summary>A new item made from an existing one.</summary>
+		Copy = 3,
+		COPY = Copy,
+		emCopy = Copy,
+		dmCreateCopy = Copy,
+
+		/// <summary>An item shown read-only.</summary>
+		View = 4,
+		VIEW = View,
+		Details = View,
+
+		/// <summary>An item to delete.</summary>
+		Delete = 5,
+		DELETE = Delete,
+
+		/// <summary>A query that has been run.</summary>
+		Executed = 10
+	}
+}

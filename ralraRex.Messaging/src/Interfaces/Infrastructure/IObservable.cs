@@ -1,0 +1,14 @@
+using ralraRex.Messaging.Interfaces.Handlers;
+
+namespace ralraRex.Messaging.Interfaces.Infrastructure
+{
+	/// <summary>
+	/// A source of messages that hands each of them to its subscribers.
+	/// </summary>
+	public interface IObservable<out T>
+	{
+		object Id { get; set; }
+
+		void Subscribe(ISubscriber<T> subscriber);
+	}
+}
