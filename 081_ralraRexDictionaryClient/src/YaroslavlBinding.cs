@@ -2,7 +2,6 @@ using System.Data;
 
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using DevExpress.XtraSplashScreen;
 
 namespace ralraRex.Dictionary.Client
 {

@@ -1,4 +1,3 @@
-using DevExpress.XtraDialogs;
 using ralraRex.Auction;
 using ralraRex.BusinessObjects.SysOptions;
 using ralraRex.Client.Core;

@@ -6,7 +6,6 @@ using ralraRex.Dictionary.Client.DictionaryBaseForms.DetailsForms;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Controls.Windows;
-using DevExpress.XtraEditors.DXErrorProvider;
 using ralraRex.CommonEx.Controls;
 using System.Collections.Generic;
 using ralraRex.MetaData.Core;

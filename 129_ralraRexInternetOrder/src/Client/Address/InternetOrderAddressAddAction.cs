@@ -12,7 +12,6 @@ using ralraRex.MetaData.Client.Grid;
 using ralraRex.MetaData.Core.CommonExecution;
 using ralraRex.MetaData.Client.CommonExecution;
 using ralraRex.CommonEx.Core.GenericTypeEx.ObjectDataProvider;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 
 #endregion using ...

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.UserDesigner;
 using ralraRex.MetaData;
@@ -17,7 +16,6 @@ using ralraRex.MetaData.ExternReport;
 using ralraRex.MetaData.Server;
 using ralraRex.Reporting.Core.Designer;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraReports.Parameters;
 using System.ComponentModel;
 
 namespace ralraRex.Reporting

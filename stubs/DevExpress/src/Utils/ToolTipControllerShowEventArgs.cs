@@ -1,0 +1,23 @@
+// Stand-in for DevExpress.Utils.ToolTipControllerShowEventArgs: the hint about to be shown and the
+// control it is for.
+using System;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
+
+    public class ToolTipControllerShowEventArgs : EventArgs
+    {
+        public ToolTipControllerShowEventArgs() { }
+
+        public ToolTipControllerShowEventArgs(Control control, object obj) { SelectedControl = control; SelectedObject = obj; }
+
+        public Control SelectedControl { get; set; }
+        public object SelectedObject { get; set; }
+        public string ToolTip { get; set; }
+        public string Title { get; set; }
+        public ToolTipIconType IconType { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+    }
+}

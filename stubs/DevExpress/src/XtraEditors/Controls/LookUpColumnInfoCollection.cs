@@ -1,0 +1,10 @@
+// Stand-in for DevExpress.XtraEditors.Controls.LookUpColumnInfoCollection: the drop-down columns of a LookUpEdit.
+using System.Collections.ObjectModel;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
+    {
+        public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) Add(c); }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the DevExpress enum DevExpress.XtraEditors.SplitFixedPanel: the panel of a split container that keeps its size.
+namespace DevExpress.XtraEditors
+{
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+}

@@ -1,0 +1,13 @@
+// Stand-in for DevExpress.XtraGrid.GridLevelNode: a master-detail level of a grid (a relation and the
+// view that shows it). The stand-in grid shows the master level only.
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridLevelNode
+    {
+        public string RelationName { get; set; }
+        public BaseView LevelTemplate { get; set; }
+        public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for DevExpress.XtraGrid.GridSummaryItem: a summary (sum, count ...) of a column's values.
+using DevExpress.Data;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridSummaryItem
+    {
+        public GridSummaryItem() { }
+
+        public GridSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
+        {
+            SummaryType = summaryType; FieldName = fieldName; DisplayFormat = displayFormat;
+        }
+
+        public SummaryItemType SummaryType { get; set; }
+        public string FieldName { get; set; } = "";
+        public string DisplayFormat { get; set; } = "";
+        public object Tag { get; set; }
+    }
+}

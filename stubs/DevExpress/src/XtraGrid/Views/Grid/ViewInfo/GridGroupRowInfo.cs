@@ -1,0 +1,10 @@
+// Stand-in for DevExpress.XtraGrid.Views.Grid.ViewInfo.GridGroupRowInfo: a painted group row (the
+// stand-in grid shows none).
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridGroupRowInfo : GridRowInfo
+    {
+        public string GroupText { get; set; }
+        public object EditValue { get; set; }
+    }
+}
