@@ -1,5 +1,5 @@
 using System;
-using SymeVanEntity;
+using ProAptekaEntity;
 
 namespace ralraRex.prinoTo.API.SymeVan
 {

@@ -1,6 +1,5 @@
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using Aspose.Cells;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 using ralraRex.Server.Core;

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using WrClientLib.AuxClasses;
 using WrClientLib;
 using ralraRex.MetaData.Core;
 using ralraRex.CommonEx.UpdatePlan;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using ralraRex.MetaData;
 using ralraRex.UpdateServer.Common.Tasks.ReportUpdateTask;
-using ralraRex.WrClientLib.WCF;
 using ralraRex.Hosts;
 using ralraRex.StockRobot.Commands.Download;
 

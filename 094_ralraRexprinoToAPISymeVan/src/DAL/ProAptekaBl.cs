@@ -244,7 +244,7 @@ namespace ralraRex.prinoTo.API.SymeVan.DAL
                 EntityToXml(departmentList));
         }
 
-        public PrinoToApiResponse SaveCompany(List<v2.Company> companyList)
+        public PrinoToApiResponse SaveCompany(List<ProAptekaEntity.v2.Company> companyList)
         {
             return SaveIntegrationMessage(IntegrationSystem.ProApteka,
                 IntegrationSystem.PrinoToCorp,

@@ -7,7 +7,6 @@ using System.Collections;
 using ralraRex.MetaData.Core;
 using ralraRex.UnifiedReferenceBook.Controls;
 using ralraRex.MetaData.Visual;
-using ralraRex.WrClientService;
 using ralraRex.Dictionary.Common.Services;
 using ralraRex.Dictionary.Client;
 

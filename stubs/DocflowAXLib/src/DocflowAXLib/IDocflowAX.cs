@@ -5,7 +5,6 @@ namespace DocflowAXLib
     /// values on its members. Changing either, or adding a member without its DispId, breaks the
     /// binding to the registered component.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("22312D9E-FB2D-4F36-B8A8-CC37258EA6E8", null)]
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("22312D9E-FB2D-4F36-B8A8-CC37258EA6E8")]
     public interface IDocflow
@@ -111,7 +110,6 @@ namespace DocflowAXLib
         string LoadBinaryDataFromURI([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string uri_in);
     }
 
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("B0543731-02D7-4C30-9932-BC70A5B43996", null)]
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("B0543731-02D7-4C30-9932-BC70A5B43996")]
     public interface ISimpleObjectList

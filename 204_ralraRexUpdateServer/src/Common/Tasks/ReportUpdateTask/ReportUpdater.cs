@@ -5,7 +5,6 @@ using ralraRex.CommonEx.Reporting.CSVExport;
 using ralraRex.MetaData;
 using ralraRex.MetaData.ExternReport;
 using ralraRex.Reporting.Core;
-using ralraRex.WrClientLib.WCF;
 using System.Xml;
 
 namespace ralraRex.UpdateServer.Common.Tasks.ReportUpdateTask

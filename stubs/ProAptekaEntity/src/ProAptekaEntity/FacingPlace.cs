@@ -1,0 +1,8 @@
+// Stand-in for ProAptekaEntity's FacingPlace (a data class of the ProApteka partner API): passed on whole
+// to the integration message; the callers read none of its members.
+namespace ProAptekaEntity
+{
+    public class FacingPlace
+    {
+    }
+}
