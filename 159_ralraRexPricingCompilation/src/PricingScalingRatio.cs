@@ -10,11 +10,11 @@ namespace ralraRex.Pricing.Compilation
     public class PricingScalingRatio
     {
         [DataPropertyAttribute]
-        [TableFieldAttribute]
+        [TableField]
         public int NUMERATOR { get; set; }
 
         [DataPropertyAttribute]
-        [TableFieldAttribute]
+        [TableField]
         public int DENOMINATOR { get; set; }
     }
 }

@@ -1,0 +1,9 @@
+namespace ralraRex.MetaData.Core
+{
+    /// <summary>
+    /// Действие таблицы, доступ к которому проверяется по правам пользователя.
+    /// </summary>
+    public interface IPluginGridSecurityAction : IPluginGridAction
+    {
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using ralraRex.MetaData.Core.Enums;
+
+namespace ralraRex.MetaData.Core
+{
+    /// <summary>
+    /// Таблица формы плагина в метаданных: запрос, ключевые поля, колонки, фильтры, действия и
+    /// обработчики событий.
+    /// </summary>
+    [Serializable]
+    public class MetaGrid : MetaBaseObject
+    {
+        private EGridPosition gridPosition;
+        private string queryCommon;
+        private string rowId;
+        private string rowGuid;
+        private string rowText;
+        private string rowCode;
+        private List<MetaGridColumn> columns = new List<MetaGridColumn>();
+        private List<MetaFilter> metaFilterList = new List<MetaFilter>();
+        private List<MetaActionPluginGrid> metaActionGrid = new List<MetaActionPluginGrid>();
+        private List<MetaBaseObject> events = new List<MetaBaseObject>();
+
+        public EGridPosition GridPosition
+        {
+            get { return gridPosition; }
+            set { gridPosition = value; }
+        }
+
+        /// <summary>
+        /// Запрос, который заполняет таблицу.
+        /// </summary>
+        public string QueryCommon
+        {
+            get { return queryCommon; }
+            set { queryCommon = value; }
+        }
+
+        /// <summary>
+        /// Поле числового ключа строки.
+        /// </summary>
+        public string RowId
+        {
+            get { return rowId; }
+            set { rowId = value; }
+        }
+
+        /// <summary>
+        /// Поле глобального ключа строки.
+        /// </summary>
+        public string RowGuid
+        {
+            get { return rowGuid; }
+            set { rowGuid = value; }
+        }
+
+        /// <summary>
+        /// Поле с текстом строки.
+        /// </summary>
+        public string RowText
+        {
+            get { return rowText; }
+            set { rowText = value; }
+        }
+
+        /// <summary>
+        /// Поле с кодом строки.
+        /// </summary>
+        public string RowCode
+        {
+            get { return rowCode; }
+            set { rowCode = value; }
+        }
+
+        public List<MetaGridColumn> Columns
+        {
+            get { return columns; }
+            set { columns = value ?? new List<MetaGridColumn>(); }
+        }
+
+        public List<MetaFilter> MetaFilterList
+        {
+            get { return metaFilterList; }
+            set { metaFilterList = value ?? new List<MetaFilter>(); }
+        }
+
+        public List<MetaActionPluginGrid> MetaActionGrid
+        {
+            get { return metaActionGrid; }
+            set { metaActionGrid = value ?? new List<MetaActionPluginGrid>(); }
+        }
+
+        /// <summary>
+        /// Обработчики событий таблицы (раскраска строк и ячеек, отрисовка).
+        /// </summary>
+        public List<MetaBaseObject> Events
+        {
+            get { return events; }
+            set { events = value ?? new List<MetaBaseObject>(); }
+        }
+
+        public override void Serialize(XmlNode node)
+        {
+            base.Serialize(node);
+            Utils.AddNode(node, "GRID_POSITION", gridPosition.ToString());
+            Utils.AddNode(node, "QUERY_COMMON", queryCommon);
+            Utils.AddNode(node, "ROW_ID", rowId);
+            Utils.AddNode(node, "ROW_GUID", rowGuid);
+            Utils.AddNode(node, "ROW_TEXT", rowText);
+            Utils.AddNode(node, "ROW_CODE", rowCode);
+            SerializeList(node, "COLUMNS", "COLUMN", columns);
+            SerializeList(node, "FILTERS", "FILTER", metaFilterList);
+            SerializeList(node, "ACTIONS", "ACTION", metaActionGrid);
+            SerializeList(node, "EVENTS", "EVENT", events);
+        }
+
+        public override void Deserialize(XmlNode node)
+        {
+            base.Deserialize(node);
+            EGridPosition position;
+            gridPosition = Enum.TryParse(Utils.GetString(node, "GRID_POSITION"), out position) ? position : EGridPosition.One;
+            queryCommon = Utils.GetString(node, "QUERY_COMMON");
+            rowId = Utils.GetString(node, "ROW_ID");
+            rowGuid = Utils.GetString(node, "ROW_GUID");
+            rowText = Utils.GetString(node, "ROW_TEXT");
+            rowCode = Utils.GetString(node, "ROW_CODE");
+            DeserializeList(node, "COLUMNS", "COLUMN", columns, typeof(MetaGridColumn));
+            DeserializeList(node, "FILTERS", "FILTER", metaFilterList, typeof(MetaFilter));
+            DeserializeList(node, "ACTIONS", "ACTION", metaActionGrid, typeof(MetaActionPluginGrid));
+            DeserializeList(node, "EVENTS", "EVENT", events, typeof(MetaBaseObject));
+        }
+    }
+}
