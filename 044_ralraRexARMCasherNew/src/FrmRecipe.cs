@@ -26,8 +26,6 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Parsers;
-using ralraRex.Kiz.Extensions.Scales;
-using ralraRex.Kiz.Extensions.Scanners;
 using ralraRex.Kiz.Presentations;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData.Core.Enums;

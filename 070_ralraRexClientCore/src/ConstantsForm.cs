@@ -30,7 +30,6 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using KizRegimeEnum = ralraRex.BusinessObjects.KizRegimeEnum;
 using DevExpress.Data.PLinq;
-using ralraRex.Kiz.Extensions.CompareNetObject;
 using ralraRex.Client.Core.OptionsEx;
 
 namespace ralraRex.Client.Core

@@ -17,7 +17,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.Goods;
 using ralraRex.Invoice.BusinessObjects;
-using ralraRex.Kiz.Extensions.Bases.Kz;
+using static ralraRex.Kiz.Extensions.Bases.Kz;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;

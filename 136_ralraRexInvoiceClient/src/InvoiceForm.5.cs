@@ -41,12 +41,7 @@ using ralraRex.MetaData.Filter.Controls;
 
 using ralraRex.Kiz.Core.Markings;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Bases.UI;
-using ralraRex.Kiz.Extensions.Bindings;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Resources;
-using ralraRex.Kiz.Extensions.ErrorHandling;
-using ralraRex.Kiz.Extensions.BarcodeParsing;
 using ralraRex.Kiz.Presentations;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.Kiz.Presentations.Bindings;

@@ -8,7 +8,6 @@ using Document = ralraRex.SkladAPI.ExchangeEntities.Document;
 using DocumentItem = ralraRex.SkladAPI.ExchangeEntities.DocumentItem;
 using Goods = ralraRex.SkladAPI.ExchangeEntities.Goods;
 using GoodsGroup = ralraRex.SkladAPI.ExchangeEntities.GoodsGroup;
-using KizContainer = ralraRex.Kiz.Extensions.KizContainer;
 using KizInfoListRow = ralraRex.SkladAPI.ExchangeEntities.KizInfoListRow;
 using KizInfoListRowEx = ralraRex.SkladAPI.ExchangeEntities.KizInfoListRowEx;
 using Lot = ralraRex.SkladAPI.ExchangeEntities.Lot;

@@ -39,7 +39,6 @@ namespace ralraRex.ARMCasherNew.Presenter
     using ralraRex.Interfaces;
     using ralraRex.Kiz.Extensions;
     using ralraRex.Kiz.Extensions.Bases;
-    using ralraRex.Kiz.Extensions.Marking;
     using ralraRex.Kiz.Extensions.Markings;
     using ralraRex.Kiz.Extensions.Parsers;
     using ralraRex.Kiz.Extensions.Structures;

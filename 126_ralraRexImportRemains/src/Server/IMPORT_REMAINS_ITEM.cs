@@ -10,7 +10,6 @@ using ralraRex.Contracts.Client;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Kiz.Extensions.Bases.Kz;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;

@@ -7,7 +7,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Works;
 using ralraRex.Kiz.Extensions.Commands;
 using ralraRex.Kiz.Extensions.Traces;
-using ralraRex.Kiz.Extensions.Aspects;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.InfoProcesses;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using ralraRex.MetaData.Client;
 using ralraRex.Kiz.Extensions.Traces;
-using ralraRex.Kiz.Extensions.Aspects;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Commands;

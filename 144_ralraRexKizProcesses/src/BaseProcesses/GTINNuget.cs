@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Bases.Kz;
+using static ralraRex.Kiz.Extensions.Bases.Kz;
 
 
 namespace ralraRex.Kiz.Processes.BaseProcesses

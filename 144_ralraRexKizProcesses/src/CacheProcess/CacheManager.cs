@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Bases.Kz;
 using ralraRex.Kiz.Extensions.Markings;
 using Newtonsoft.Json;
 

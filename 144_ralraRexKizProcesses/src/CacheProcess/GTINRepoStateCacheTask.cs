@@ -1,7 +1,5 @@
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Requests;
-using ralraRex.Kiz.Extensions.Settings;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.MarkingProcesses;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ralraRex.Kiz.DatabaseLayer.Entities.GTIN;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Local;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;

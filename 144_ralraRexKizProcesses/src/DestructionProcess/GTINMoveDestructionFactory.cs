@@ -1,6 +1,5 @@
 using System;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Converters;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;

@@ -1,5 +1,4 @@
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Bases.Handlers.ProcessState;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;

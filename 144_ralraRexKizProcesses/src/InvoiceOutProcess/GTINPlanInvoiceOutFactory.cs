@@ -4,7 +4,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;
-using ralraRex.Kiz.Extensions.Traces.Exceptions;
 using ralraRex.Kiz.Processes.EfApiProcess;
 using ralraRex.Kiz.Processes.MarkingProcesses;
 using kassa.Entities;

@@ -1,6 +1,5 @@
-using ralraRex.Kiz.Extensions.Bases.Kz;
+using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Observers;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Processes.EfApiProcess;
 using ralraRex.Kiz.Processes.MarkingProcesses;

@@ -1,4 +1,4 @@
-using ralraRex.Kiz.Extensions.Bases.Kz;
+using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Processes.InvoiceOutProcess;
 using ralraRex.Kiz.Processes.MarkingProcesses;

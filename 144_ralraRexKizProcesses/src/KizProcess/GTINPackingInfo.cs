@@ -1,4 +1,3 @@
-using ralraRex.Kiz.Extensions.Attributes;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;

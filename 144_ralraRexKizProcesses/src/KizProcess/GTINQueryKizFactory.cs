@@ -1,9 +1,6 @@
 using System;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Messages;
-using ralraRex.Kiz.Extensions.Requests;
-using ralraRex.Kiz.Extensions.Responses;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.EfApiProcess;

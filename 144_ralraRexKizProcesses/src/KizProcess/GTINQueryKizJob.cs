@@ -1,7 +1,6 @@
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using ralraRex.Kiz.Extensions.Attributes;
 
 namespace ralraRex.Kiz.Processes.KizProcess
 {

@@ -11,7 +11,6 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
     using ralraRex.Kiz.Extensions.Markings;
     using ralraRex.Kiz.Extensions.Structures;
     using ralraRex.Kiz.Extensions.MarkingIntervals;
-    using ralraRex.Kiz.Extensions.GTINScriptFaults;
     using ralraRex.Kiz.Processes.BaseProcesses;
 
     /// <summary>

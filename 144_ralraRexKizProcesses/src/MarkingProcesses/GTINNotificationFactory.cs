@@ -1,7 +1,6 @@
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Traces;
-using ralraRex.Kiz.Extensions.Traces.Exceptions;
 using ralraRex.Kiz.Processes.EfApiProcess;
 
 namespace ralraRex.Kiz.Processes.MarkingProcesses

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Markings.Interactions;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.EfApiProcess;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Text;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Markings.Interactions;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.MarkingProcesses;

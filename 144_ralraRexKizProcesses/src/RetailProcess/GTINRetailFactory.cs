@@ -1,6 +1,5 @@
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Markings.Interactions;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.EfApiProcess;

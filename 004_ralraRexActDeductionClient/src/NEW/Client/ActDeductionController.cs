@@ -12,7 +12,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.Validation;
 using ralraRex.Dictionary.Client.Goods.Validation;
-using ralraRex.Kiz.Extensions.Extensions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

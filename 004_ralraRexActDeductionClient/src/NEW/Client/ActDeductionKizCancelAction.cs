@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using ralraRex.ActDeduction.Client.NEW.Server;
-using ralraRex.Kiz.Extensions.Bases.Model.DataStatics;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;

@@ -3,7 +3,6 @@ using System.Text;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using ralraRex.ActDeduction.Client.NEW.Client;
 using ralraRex.ActDeduction.Client.NEW.Server;
-using ralraRex.Kiz.Extensions.Bases.Model.DataStatics;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;

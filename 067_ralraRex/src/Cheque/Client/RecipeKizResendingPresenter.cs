@@ -8,7 +8,6 @@ using ralraRex.Cheque.BusinessObjects;
 using ralraRex.Cheque.Client.Validation;
 using ralraRex.CommonEx;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Messaging.Documents;
 using ralraRex.Kiz.Extensions.Works;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

@@ -12,7 +12,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Security;
 using ralraRex.MetaData.Server;
 using ralraRex.Common;
-using ralraRex.Kiz.Extensions.Debug;
 
 namespace ralraRex.Dictionary.Client.Contractor.Actions
 {

@@ -30,7 +30,7 @@ namespace ralraRex.Invoice.Client.Views.InvoiceControl
 		{
 			// The check reads the GTINEfHost setting, but the value returned below comes from
 			// Kz.Config.EfHost.
-			if (string.IsNullOrWhiteSpace(Kz<AppConfig.GTINEfHost>.As))
+			if (string.IsNullOrWhiteSpace(Kz<ralraRex.Kiz.AppConfig.GTINEfHost>.As))
 			{
 				GTINGuard.Throw(Kz.Guard, "В конфиге не указан url сервиса KIZAPI (нода <GTINEfHost>)");
 			}

@@ -9,7 +9,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.Kiz.Extensions.Markings;
-using NSI = ralraRex.Kiz.Extensions.Nsi;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.CommonEx.Base.Validation;

@@ -21,7 +21,6 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.Markings.SscsBase;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Classes;

@@ -20,7 +20,7 @@ using ralraRex.Contracts.OData.EntityStates;
 using ralraRex.Dictionary.Client.OData;
 using ralraRex.Dictionary.Client.Server.Restrictions;
 using ralraRex.Dictionary.Server.Restrictions;
-using ralraRex.MetaData.OData.Storage;using ralraRex.Kiz.Extensions.Marking;
+using ralraRex.MetaData.OData.Storage;
 
 namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 {

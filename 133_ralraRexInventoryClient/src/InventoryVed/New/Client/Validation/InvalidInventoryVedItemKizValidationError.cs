@@ -7,9 +7,7 @@ using ralraRex.Kiz.Presentations.BasePresentations;
 using System.Linq;
 using ralraRex.MetaData;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.Extensions.Marking;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Extensions.UI;
 
 namespace ralraRex.Inventory.Client.InventoryVed.New.Client.Validation
 {

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using ralraRex.Kiz.Extensions.Structures;
+
+namespace ralraRex.Kiz.Extensions.Bases
+{
+    /// <summary>
+    /// Документы, созданные по идентификатору запроса (ответ ГИС "Маркировка" на /documents/request/{id}).
+    /// </summary>
+    [Serializable]
+    public class request_documents
+    {
+        public request_documents()
+        {
+            documents = new List<document>();
+        }
+
+        public List<document> documents { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace ralraRex.Kiz.Extensions.Markings
+{
+    /// <summary>
+    /// КИЗ партии товара на остатке: код, доля упаковки и остаток.
+    /// </summary>
+    [Serializable]
+    public class KizLot
+    {
+        public Guid ID_KIZ_GLOBAL { get; set; }
+
+        public Guid ID_LOT_GLOBAL { get; set; }
+
+        public Guid? ID_KIZ_PARENT { get; set; }
+
+        public Guid? ID_KIZ_PALLET { get; set; }
+
+        public string BARCODE { get; set; }
+
+        public string GTIN_SGTIN { get; set; }
+
+        public int NUMERATOR { get; set; }
+
+        public int DENOMINATOR { get; set; }
+
+        public decimal QUANTITY { get; set; }
+
+        public decimal REMAIN { get; set; }
+
+        /// <summary>КИЗ готов к выбытию (упаковка не вскрыта частично).</summary>
+        public bool IS_READY { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Подтверждение (схема 701)
+    /// </summary>
+    [Serializable]
+    public class accept_header
+    {
+        public accept_header()
+        {
+            accepts = new List<accept>();
+        }
+
+        [XmlElement]
+        public List<accept> accepts { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Уведомление о подтверждении
+    /// </summary>
+    [Serializable]
+    public class accept_notification_header
+    {
+        public accept_notification_header()
+        {
+            accept_notifications = new List<accept_notification>();
+        }
+
+        public Guid document_id { get; set; }
+
+        [XmlElement]
+        public List<accept_notification> accept_notifications { get; set; }
+    }
+}

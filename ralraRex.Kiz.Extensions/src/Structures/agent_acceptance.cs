@@ -1,0 +1,29 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Приемка от агента
+    /// </summary>
+    [Serializable]
+    public class agent_acceptance
+    {
+        public agent_acceptance()
+        {
+            order_details = new sgtin_sscc_list();
+        }
+
+        public string subject_id { get; set; }
+
+        public string shipper_id { get; set; }
+
+        public string doc_num { get; set; }
+
+        public string doc_date { get; set; }
+
+        public int receive_type { get; set; }
+
+        public string operation_date { get; set; }
+
+        public sgtin_sscc_list order_details { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Уведомление об отгрузке
+    /// </summary>
+    [Serializable]
+    public class move_order_notification
+    {
+        public move_order_notification()
+        {
+            order_details = new List<move_order_notification_union>();
+        }
+
+        public int action_id { get; set; }
+
+        public string subject_id { get; set; }
+
+        public string shipper_id { get; set; }
+
+        public string receiver_id { get; set; }
+
+        public int turnover_type { get; set; }
+
+        public string operation_date { get; set; }
+
+        public string doc_num { get; set; }
+
+        public string doc_date { get; set; }
+
+        public int receive_type { get; set; }
+
+        public int source { get; set; }
+
+        public int contract_type { get; set; }
+
+        public string contract_num { get; set; }
+
+        [XmlElement]
+        public List<move_order_notification_union> order_details { get; set; }
+    }
+}

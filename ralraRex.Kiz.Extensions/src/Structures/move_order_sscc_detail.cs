@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Короб отгрузки
+    /// </summary>
+    [Serializable]
+    public class move_order_sscc_detail
+    {
+        public move_order_sscc_detail()
+        {
+            detail = new List<move_order_detail>();
+        }
+
+        public string sscc { get; set; }
+
+        [XmlElement]
+        public List<move_order_detail> detail { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Перемещение между местами деятельности
+    /// </summary>
+    [Serializable]
+    public class move_place_header
+    {
+        public move_place_header()
+        {
+            move_places = new List<move_place>();
+        }
+
+        [XmlElement]
+        public List<move_place> move_places { get; set; }
+    }
+}

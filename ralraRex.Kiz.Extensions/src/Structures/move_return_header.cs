@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Возврат
+    /// </summary>
+    [Serializable]
+    public class move_return_header
+    {
+        public move_return_header()
+        {
+            move_returns = new List<move_return>();
+        }
+
+        [XmlElement]
+        public List<move_return> move_returns { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Серия товара в коробе перемещения
+    /// </summary>
+    [Serializable]
+    public class move_state_dispatch_detail
+    {
+        public string gtin { get; set; }
+
+        public string series_number { get; set; }
+
+        public decimal n_cost { get; set; }
+
+        public decimal n_vat_value { get; set; }
+    }
+}

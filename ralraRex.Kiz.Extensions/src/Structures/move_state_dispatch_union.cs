@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Позиция перемещения по льготе
+    /// </summary>
+    [Serializable]
+    public class move_state_dispatch_union
+    {
+        public string sgtin { get; set; }
+
+        public move_state_dispatch_sscc_detail sscc_detail { get; set; }
+
+        public decimal n_cost { get; set; }
+
+        public decimal n_vat_value { get; set; }
+    }
+}

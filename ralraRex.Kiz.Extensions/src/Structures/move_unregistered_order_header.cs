@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Отгрузка незарегистрированному участнику
+    /// </summary>
+    [Serializable]
+    public class move_unregistered_order_header
+    {
+        public move_unregistered_order_header()
+        {
+            move_unregistered_orders = new List<move_unregistered_order>();
+        }
+
+        [XmlElement]
+        public List<move_unregistered_order> move_unregistered_orders { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Позиция оприходования
+    /// </summary>
+    [Serializable]
+    public class posting_union
+    {
+        public string sgtin { get; set; }
+
+        public posting_sscc_detail sscc_detail { get; set; }
+
+        public decimal n_cost { get; set; }
+
+        public decimal n_vat_value { get; set; }
+    }
+}

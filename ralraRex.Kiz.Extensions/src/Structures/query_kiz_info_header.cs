@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Запрос информации о КИЗ (схема 210)
+    /// </summary>
+    [Serializable]
+    public class query_kiz_info_header
+    {
+        public query_kiz_info_header()
+        {
+            query_kiz_infos = new List<query_kiz_info>();
+        }
+
+        [XmlElement]
+        public List<query_kiz_info> query_kiz_infos { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Серия товара в коробе приемки
+    /// </summary>
+    [Serializable]
+    public class receive_order_detail
+    {
+        public string gtin { get; set; }
+
+        public string series_number { get; set; }
+
+        public decimal n_cost { get; set; }
+
+        public decimal n_vat_value { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Уведомление о приемке
+    /// </summary>
+    [Serializable]
+    public class receive_order_notification
+    {
+        public receive_order_notification()
+        {
+            order_details = new List<receive_order_notification_union>();
+        }
+
+        public int action_id { get; set; }
+
+        public string subject_id { get; set; }
+
+        public string shipper_id { get; set; }
+
+        public string operation_date { get; set; }
+
+        public string doc_num { get; set; }
+
+        public string doc_date { get; set; }
+
+        public int receive_type { get; set; }
+
+        public int source { get; set; }
+
+        public int contract_type { get; set; }
+
+        public string contract_num { get; set; }
+
+        [XmlElement]
+        public List<receive_order_notification_union> order_details { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Позиция уведомления о приемке
+    /// </summary>
+    [Serializable]
+    public class receive_order_notification_union
+    {
+        public string sgtin { get; set; }
+
+        public receive_order_notification_sscc_detail sscc_detail { get; set; }
+
+        public decimal cost { get; set; }
+
+        public decimal vat_value { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Уведомление об отгрузке по льготе
+    /// </summary>
+    [Serializable]
+    public class state_dispatch_notification
+    {
+        public string subject_id { get; set; }
+
+        public string operation_date { get; set; }
+
+        public sgtin_sscc_list order_details { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Вывод из оборота
+    /// </summary>
+    [Serializable]
+    public class withdrawal_header
+    {
+        public withdrawal_header()
+        {
+            withdrawals = new List<withdrawal>();
+        }
+
+        [XmlElement]
+        public List<withdrawal> withdrawals { get; set; }
+    }
+}

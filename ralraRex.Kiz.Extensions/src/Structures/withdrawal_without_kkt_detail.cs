@@ -1,0 +1,18 @@
+using System;
+namespace ralraRex.Kiz.Extensions.Structures
+{
+    /// <summary>
+    /// Позиция продажи без ККТ
+    /// </summary>
+    [Serializable]
+    public class withdrawal_without_kkt_detail
+    {
+        public string sgtin { get; set; }
+
+        public string sold_part { get; set; }
+
+        public decimal n_cost { get; set; }
+
+        public decimal n_vat_value { get; set; }
+    }
+}
