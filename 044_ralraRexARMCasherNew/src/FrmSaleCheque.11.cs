@@ -60,7 +60,6 @@ using System.CodeDom;
 using static ralraRex.ARMNetworkCheck.ConnectionCheckService;
 using ralraRex.ChainStock.Common;
 using System.Net;
-using ralraRex.Dictionary.BusinessObjects.FiltredTorg;
 using static ralraRex.ARMCasherNew.FrmDrugsPageAndRealName;
 using ralraRex.EShop.Interfaces.Helpers;
 using ralraRex.EShop;

@@ -43,8 +43,8 @@ namespace ralraRex.Communication
 			int ftpClientTimeoutMiliSeconds = 1000 * GetFtpClientTimeoutSeconds();
 			
 			Internet.OpenInternet();
-			// A null proxy or ProxyType.No connects directly.
-			if ((proxy == null) || (proxy.ProxyType == ProxyType.No)) {
+			// A null proxy or EProxyType.None connects directly.
+			if ((proxy == null) || (proxy.ProxyType == EProxyType.None)) {
 				_client = new FtpClient {
 					ConnectTimeout = ftpClientTimeoutMiliSeconds,
 					ReadTimeout = ftpClientTimeoutMiliSeconds,

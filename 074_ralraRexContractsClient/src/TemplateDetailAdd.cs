@@ -5,7 +5,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.Dictionary.BusinessObjects.MetaData;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Server;

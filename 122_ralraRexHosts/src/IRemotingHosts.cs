@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 
 using ralraRex.MetaData;
+using ralraRex.TorviLor.Server;
 using WrClientLib;
 
 namespace ralraRex.Hosts

@@ -2,7 +2,6 @@ using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.Request.BusinessObjects;
-using ralraRex.Dictionary.BusinessObjects.Enums;
 using System;
 using ralraRex.CommonEx.BusinessObjects;
 

@@ -6,9 +6,6 @@ using ralraRex.Common.ContextBound;
 using ralraRex.Interfaces;
 using ralraRex.Common;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Flags;
-using ralraRex.CommonEx.MetaData;
-using ralraRex.CommonEx.WaitStates;
 using ralraRex.Dictionary.BusinessObjects;
 using Newtonsoft.Json;
 

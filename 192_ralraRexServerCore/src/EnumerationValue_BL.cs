@@ -2,8 +2,6 @@ using System.Collections;
 
 using ralraRex.BusinessObjects;
 using ralraRex.Common;
-using ralraRex.CommonEx.DBUtils;
-using ralraRex.CommonEx.SearchObject;
 using ralraRex.Interfaces;
 
 namespace ralraRex.Server.Core

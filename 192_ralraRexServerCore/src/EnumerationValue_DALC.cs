@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using ralraRex.BusinessObjects;
 using ralraRex.Common;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.DBUtils;
 using ralraRex.Server.Core.Provider;
 
 namespace ralraRex.Server.Core

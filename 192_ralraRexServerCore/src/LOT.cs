@@ -8,7 +8,6 @@ using ralraRex.BusinessObjects.Documents;
 using ralraRex.Common;
 using ralraRex.Common.Params;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Flags;
 using ralraRex.Interfaces;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Server.Core.Provider;

@@ -2,6 +2,7 @@ using ralraRex.Interfaces;
 using System;
 using System.ComponentModel;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using System.Xml;
 using ralraRex.Common;
 using ralraRex.Common.Params;

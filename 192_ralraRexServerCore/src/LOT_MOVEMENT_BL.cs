@@ -16,8 +16,19 @@ namespace ralraRex.Server.Core
 	/// </summary>
 	[DisplayNameEx("Движение партии")]
 	[BLCategory("Системные")]
-	public class LOT_MOVEMENT_BL : ServerComponent
+	public class LOT_MOVEMENT_BL : BusinessLogicBase
 	{
+		private LOT_MOVEMENT_DALC dalc = new LOT_MOVEMENT_DALC();
+
+		/// <summary>
+		/// The movements of the documents' items, which the documents' business logic lists and
+		/// deletes through it (DocumentBusinessLogicBase).
+		/// </summary>
+		public override DALCBase mainDALC
+		{
+			get { return dalc; }
+		}
+
 		/// <summary>
 		/// With isRepair the procedure repairs stock data, otherwise it only reports it; output is
 		/// one line per row with columns separated by " | ".

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using ralraRex.Common;
 using ralraRex.Common.ConfigSystem;
+using ralraRex.Interfaces;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Server.Core

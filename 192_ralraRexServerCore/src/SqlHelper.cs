@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
-using ralraRex.MetaData.Expressions;
 using ralraRex.Interfaces;
 using ralraRex.Common;
 

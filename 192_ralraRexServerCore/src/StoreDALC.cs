@@ -5,7 +5,6 @@ using ralraRex.Common.Params;
 using ralraRex.Common;
 using System.Data;
 using ralraRex.BusinessObjects.Store;
-using ralraRex.Dictionary.Server;
 
 namespace ralraRex.Server.Core
 {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Text;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.BusinessObjects.Store
 {

@@ -64,7 +64,7 @@ namespace ralraRex.Common
 				}
 			}
 
-			public Index(string[] members, bool useProperties, Type[] memberTypes)
+			public Index(string[] members, bool useProperties, params Type[] memberTypes)
 			{
 				this.members = members;
 				this.useProperties = useProperties;

@@ -176,6 +176,16 @@ namespace ralraRex.Common
 
         #region Конструкторы XML-строк
 
+        /// <summary>
+        /// An empty element, to be filled by the caller (a header, a list of rows).
+        /// </summary>
+        public static XmlNode AddNode(XmlDocument doc, XmlNode root, string nodeName)
+        {
+            XmlNode newnode = doc.CreateNode(XmlNodeType.Element, nodeName, null);
+            root.AppendChild(newnode);
+            return newnode;
+        }
+
         public static XmlNode AddNode(XmlDocument doc, XmlNode root,
             string nodeName, long nodeValue)
         {

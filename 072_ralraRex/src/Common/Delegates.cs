@@ -32,7 +32,8 @@ namespace ralraRex.Common
 	public enum DbProviderType {SqlDbProvider, OleDbProvider}
 
 	/// <summary>
-	/// The values come from position, 0 to 4. Reordering members changes stored or cast numbers.
+	/// The values come from position, 0 to 5. Reordering members changes stored or cast numbers.
+	/// ViewOnly: the data access only reads; inserts, updates and deletes are skipped.
 	/// </summary>
 	public enum UpdateMode 
 	{ 
@@ -40,7 +41,8 @@ namespace ralraRex.Common
 		UpdateOnly,
 		InsertOnNotExist,
 		InsertOnly,
-		UseAltUniqueKey
+		UseAltUniqueKey,
+		ViewOnly
 	}
 }
 

@@ -39,6 +39,16 @@ namespace ralraRex.Common
             ralraRex.MetaData.Core.Logger.Info(ex);
         }
 
+        public static void Info(string message)
+        {
+            ralraRex.MetaData.Core.Logger.Info(message);
+        }
+
+        public static void ErrorException(Exception ex)
+        {
+            ralraRex.MetaData.Core.Logger.ErrorException(ex);
+        }
+
         public static void Error(string message, Exception ex)
         {
             ralraRex.MetaData.Core.Logger.Error(message);

@@ -6,7 +6,6 @@ using ralraRex.Common.ContextBound;
 using ralraRex.Security.BusinessObjects;
 using ralraRex.Security.BusinessObjects.Interfaces;
 using ralraRex.Security.BusinessLogic;
-using ralraRex.Metadata.BusinessLogic;
 
 namespace ralraRex.Common
 {

@@ -12,8 +12,6 @@ using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Security;
 using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.BusinessObjects.GoodsBase;
-using ralraRex.Dictionary.BusinessObjects.Store;
 using ralraRex.Dictionary.Client.Business;
 using ralraRex.Client.Core.Store;
 using ralraRex.Client.Core;

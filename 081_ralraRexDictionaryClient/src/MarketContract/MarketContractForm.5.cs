@@ -20,7 +20,6 @@ using System.ComponentModel;
 using ralraRex.MetaData.Extensions;
 using ralraRex.CommonEx.Reports.ContractReports;
 using ralraRex.Dictionary.Client.MarketContract.Plan;
-using ralraRex.Dictionary.BusinessObjects.Types;
 using System.Data.SqlClient;
 using ralraRex.Dictionary.Client.MarketContract.SubEntities;
 using DevExpress.XtraEditors.Repository;

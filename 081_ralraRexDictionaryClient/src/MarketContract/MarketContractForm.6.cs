@@ -17,7 +17,6 @@ using ralraRex.Dictionary.Common;
 using ralraRex.MetaData.Services;
 using ralraRex.CommonEx.Core.StockSql;
 using ralraRex.Services;
-using ralraRex.Dictionary.BusinessObjects.DAO;
 using System.Collections.Generic;
 using ralraRex.CommonEx.Core.Session;
 

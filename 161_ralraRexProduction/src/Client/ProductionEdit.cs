@@ -2,8 +2,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.Dictionary.BusinessObjects.Configuration;
-using ralraRex.Dictionary.BusinessObjects.TBP;
 
 namespace ralraRex.Production.Client
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Server;
 
 namespace ralraRex.MetaData.Client
 {
@@ -45,24 +46,28 @@ namespace ralraRex.MetaData.Client
             text = gridController.RowText(row);
         }
 
+        [XmlProperty("ID")]
         public long Id
         {
             get { return id; }
             set { id = value; }
         }
 
+        [XmlProperty("GUID")]
         public Guid Guid
         {
             get { return guid; }
             set { guid = value; }
         }
 
+        [XmlProperty("CODE")]
         public string Code
         {
             get { return code; }
             set { code = value; }
         }
 
+        [XmlProperty("TEXT")]
         public string Text
         {
             get { return text; }

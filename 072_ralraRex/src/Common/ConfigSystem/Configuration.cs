@@ -1,5 +1,3 @@
-using ralraRex.CopyProtection;
-using ralraRex.Data;
 using Microsoft.Win32;
 using System;
 using System.Configuration;

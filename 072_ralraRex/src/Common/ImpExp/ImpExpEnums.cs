@@ -8,7 +8,8 @@ namespace ralraRex.Common.ImpExp
 		Empty = 0,
 		OpenFileDialog = 1,
 		SaveFileDialog = 2,
-		OpenFolderDialog = 3
+		OpenFolderDialog = 3,
+		OpenFileAndCheckExistDialog = 4
 	}
 
 	public enum EImpExpTypeProvider

@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using ralraRex.Interfaces;
 using System.Runtime.Serialization.Formatters.Soap;
-using ralraRex.MetaData.DbProviders;
 
 namespace ralraRex.Common.Params
 {	
@@ -234,6 +233,11 @@ namespace ralraRex.Common.Params
         {
             return ParamSet.Between(name, period, true);
         }
+
+	    /// <summary>
+	    /// The condition "name is null".
+	    /// </summary>
+	    public ParamSet(string name) : this(name, Predicate.Equal, null){}
 
 	    public ParamSet(string name, object val) : this(name, Predicate.Equal, val){}
 

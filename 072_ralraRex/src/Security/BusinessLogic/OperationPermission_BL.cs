@@ -42,7 +42,7 @@ namespace ralraRex.Security.BusinessLogic
         {
             IParamSet ps = new ParamSet("ID_OPERATION");
             ps.And(new ParamSet("CATEGORY", Predicate.Like, category + "\\%").Or("CATEGORY", category));
-            ArrayList list = (ArrayList)GetList(ps);
+            ArrayList list = (ArrayList)base.GetList(ps, true);
             list.Sort(new OperationComparer());
             OperationPermission lastOperation = null;
             for (int i = 0; i < list.Count; i++)

@@ -23,6 +23,11 @@ namespace ralraRex.Data.Interchange
         /// All is Unprocess, Save and Process (1+2+4=7) and does not include ProcessLotMovements
         /// (8).
         /// </summary>
-        All = 7
+        All = 7,
+
+        /// <summary>
+        /// The lot movements of the local copy are deleted before it is saved again.
+        /// </summary>
+        ClearDeltas = 16
     }
 }

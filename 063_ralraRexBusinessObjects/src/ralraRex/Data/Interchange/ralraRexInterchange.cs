@@ -15,9 +15,11 @@ using ralraRex.Common;
 using ralraRex.Common.Params;
 using ralraRex.Common.ContextBound;
 using ralraRex.MetaData.Core;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Data.Interchange
 {
+	using ConnectionManager = ralraRex.Common.ConnectionManager;
 	#region ralraRexExchange document interchange infracstructure
 	/// <summary>
 	/// Класс, отвечающий за загрузку документов и словарей из пакета в указанное
@@ -198,7 +200,7 @@ namespace ralraRex.Data.Interchange
 				// restored afterwards.
 				if (inSavedState)
 					document.State = EDocumentState.NotSaved;
-				UpdateMode srcUpdateMode = UpdateMode.Update;
+				UpdateMode srcUpdateMode = UpdateMode.UpdateOnly;
                 BusinessLogicBase bl = null;
                 try
                 {
@@ -207,7 +209,7 @@ namespace ralraRex.Data.Interchange
 
                     // The detail mode is overridden for this save only. The finally block restores
                     // it and the document state even when the save throws.
-                    bl.mainDALC.DetailUpdateMode = UpdateMode.Insert;
+                    bl.mainDALC.DetailUpdateMode = UpdateMode.InsertOnly;
                     if (update)
                         bl.Update((DomainObject)document);
                     else

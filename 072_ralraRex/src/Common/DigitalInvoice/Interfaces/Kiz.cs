@@ -1,7 +1,5 @@
-using ralraRex.Kiz.Extensions.GS1;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Interfaces;
-using ralraRex.Converters;
 
 namespace ralraRex.Common.DigitalInvoice.Interfaces
 {

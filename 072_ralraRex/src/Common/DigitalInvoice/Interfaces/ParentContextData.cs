@@ -1,4 +1,3 @@
-using ralraRex.Converters;
 
 namespace ralraRex.Common.DigitalInvoice.Interfaces
 {

@@ -1,0 +1,21 @@
+namespace ralraRex.CommonEx.Base.Validation
+{
+	/// <summary>
+	/// A check of a document that the user may go past: the check's constructor sets the message,
+	/// and an empty message means the document passed.
+	/// </summary>
+	public class BaseValidationWarning
+	{
+		protected string _message;
+
+		public virtual string Message
+		{
+			get { return _message; }
+		}
+
+		public override string ToString()
+		{
+			return Message;
+		}
+	}
+}

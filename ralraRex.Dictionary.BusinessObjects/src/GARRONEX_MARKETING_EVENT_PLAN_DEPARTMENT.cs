@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using ralraRex.Interfaces;
+using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
+
+namespace ralraRex.Dictionary.BusinessObjects
+{
+	/// <summary>
+	/// План мероприятия в разрезе подразделений.
+	/// </summary>
+	[Serializable]
+	public class GARRONEX_MARKETING_EVENT_PLAN_DEPARTMENT : BusinessObject
+	{
+		#region Private fields
+		private long id_garronex_marketing_event_plan_department;
+		#endregion
+
+		#region Public attributes
+		/// <summary>
+		/// ID_GARRONEX_MARKETING_EVENT_PLAN_DEPARTMENT
+		/// </summary>
+		[TableKeyField()]
+		public long ID_GARRONEX_MARKETING_EVENT_PLAN_DEPARTMENT
+		{
+			get { return id_garronex_marketing_event_plan_department; }
+			set { id_garronex_marketing_event_plan_department = value; }
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Linq;
+using ralraRex.Interfaces;
+using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
+
+namespace ralraRex.Dictionary.BusinessObjects
+{
+	/// <summary>
+	/// Причина перемещения.
+	/// </summary>
+	[Serializable]
+	public class MOVEMENT_REASON : BusinessObject
+	{
+		#region Private fields
+		private long id_movement_reason;
+		#endregion
+
+		#region Public attributes
+		/// <summary>
+		/// ID_MOVEMENT_REASON
+		/// </summary>
+		[TableKeyField()]
+		public long ID_MOVEMENT_REASON
+		{
+			get { return id_movement_reason; }
+			set { id_movement_reason = value; }
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The element MOVEMENT_REASON with one child element per stored field, named as its property.
+		/// </summary>
+		public XElement ToXmlElement()
+		{
+			return new XElement("MOVEMENT_REASON",
+				new XElement("ID_MOVEMENT_REASON", ID_MOVEMENT_REASON));
+		}
+
+		/// <summary>
+		/// The XML the saving procedure takes: root XML holding the MOVEMENT_REASON element.
+		/// </summary>
+		public string ToXml()
+		{
+			return new XDocument(new XElement("XML", ToXmlElement())).ToString();
+		}
+	}
+}

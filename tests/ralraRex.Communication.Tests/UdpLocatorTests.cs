@@ -1,0 +1,34 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ralraRex.Communication.UdpLocator;
+using Xunit;
+
+namespace ralraRex.Communication.Tests
+{
+	public class UdpLocatorTests
+	{
+		[Fact]
+		public void ClientFindsTheServerThatAnswersItsBroadcast()
+		{
+			var server = new UdpLocatorServer(47811);
+			server.Run();
+			try
+			{
+				IPAddress found = null;
+				var done = new ManualResetEvent(false);
+				UdpLocatorClient.Start(47812, 47811, (sender, e) => { found = e.ServerIp; done.Set(); });
+
+				Assert.True(done.WaitOne(5000));
+				Assert.NotNull(found);
+			}
+			finally
+			{
+				server.Stop();
+				// The server sees the stop after its next datagram.
+				using (var wake = new UdpClient())
+					wake.Send(new byte[1], 1, new IPEndPoint(IPAddress.Loopback, 47811));
+			}
+		}
+	}
+}
