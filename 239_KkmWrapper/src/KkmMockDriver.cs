@@ -7,7 +7,7 @@ using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
 using ralraRex.KKMWrapper;
 
-namespace KkmWrapper {
+namespace ralraRex.KKMWrapper {
 	/// <summary>
 	/// Test driver: cash operations, receipts and reports are shown in message boxes instead of
 	/// reaching a device.

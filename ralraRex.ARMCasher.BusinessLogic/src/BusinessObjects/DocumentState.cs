@@ -1,0 +1,43 @@
+using System.ComponentModel;
+using ralraRex.Common;
+
+namespace ralraRex.ARMCasher.BusinessObjects
+{
+    /// <summary>
+    /// Состояние чека; в БД хранится код (CHEQUE.DOCUMENT_STATE), те же коды, что у серверного чека.
+    /// </summary>
+    public enum DocumentState
+    {
+        [Description("Сохранен")]
+        [EnumDbStoreValue("SAVE")]
+        Save = 0,
+
+        [Description("Отработан")]
+        [EnumDbStoreValue("PROC")]
+        PROC = 1,
+
+        [Description("Напечатан")]
+        [EnumDbStoreValue("PRINTED")]
+        Printed = 2,
+
+        [Description("Сохранен на сервер")]
+        [EnumDbStoreValue("SAVE_SERVER")]
+        SaveServer = 3,
+
+        [Description("Отложен")]
+        [EnumDbStoreValue("DEPOSITED")]
+        Deposite = 4,
+
+        [Description("Интернет-заказ")]
+        [EnumDbStoreValue("INTERNET_ORDER")]
+        InternetOrder = 5,
+
+        [Description("Предпросмотр")]
+        [EnumDbStoreValue("PREVIEW")]
+        Preview = 6,
+
+        [Description("Интернет-магазин")]
+        [EnumDbStoreValue("ESHOP")]
+        EShop = 7
+    }
+}

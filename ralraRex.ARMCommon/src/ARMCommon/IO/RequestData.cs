@@ -1,0 +1,10 @@
+namespace ralraRex.ARMCommon.IO
+{
+    /// <summary>
+    /// Данные запроса к устройству.
+    /// </summary>
+    public class RequestData
+    {
+        public byte[] Data { get; set; }
+    }
+}
