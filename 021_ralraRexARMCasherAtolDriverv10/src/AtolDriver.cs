@@ -12,7 +12,6 @@ using System.Xml;
 using System.Xml.Linq;
 using ralraRex.KKMWrapper;
 using ralraRex.ARMCasher.BusinessLogic;
-using ralraRex.ARMCasher.BusinessLogic.CalcEngine.Cheques;
 using ralraRex.ARMCommon.Config;
 
 namespace ralraRex.ARMCasher.AtolDriver_v10

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using ralraRex.ARMBusinessLogic.Cashmachines.Interfaces.DataObjects;
 using ralraRex.ARMCommon.IO;
 using ralraRex.KKMWrapper;
 

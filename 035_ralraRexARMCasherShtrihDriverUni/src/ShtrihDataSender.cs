@@ -2,7 +2,6 @@
 
 using System;
 using ralraRex.ARMCommon.IO;
-using ralraRex.ARMCommon.Utils;
 
 #endregion
 

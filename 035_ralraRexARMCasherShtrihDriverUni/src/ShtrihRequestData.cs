@@ -1,7 +1,6 @@
 #region
 
 using ralraRex.ARMCommon.IO;
-using ralraRex.ARMCommon.Utils;
 
 #endregion
 

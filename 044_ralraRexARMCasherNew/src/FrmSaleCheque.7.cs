@@ -63,7 +63,6 @@ using ralraRex.SyvoVex.Interfaces;
 using ralraRex.SyvoVexAPI.Common;
 using ralraRex.SyvoVexAPI.Common.Responses;
 using ralraRex.Reporting.Core;
-using ralraRex.SerialPortEx;
 using ralraRex.StockRobot;
 using KellermanSoftware.CompareNetObjects;
 using Timer = System.Windows.Forms.Timer;

@@ -16,7 +16,6 @@ using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.GenericInvoiceLoader;
 using ralraRex.Controls.NewControls;
-using ralraRex.SerialPortEx;
 using ralraRex.MetaData.Visual;
 using ralraRex.MetaData.Core.Collections;
 using ralraRex.Dictionary.Client.Reports;

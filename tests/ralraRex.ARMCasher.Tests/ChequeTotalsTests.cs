@@ -1,5 +1,6 @@
 using System;
 using ralraRex.ARMCasher.BusinessObjects;
+using ralraRex.ARMCommon;
 using ralraRex.Discount2.BusinessObjects;
 using ralraRex.KKMWrapper;
 using Xunit;
@@ -98,6 +99,18 @@ namespace ralraRex.ARMCasher.Tests
 
             Assert.Equal(15m, vat[10]);
             Assert.Equal(20m, vat[20]);
+        }
+
+        [Fact]
+        public void PaymentTypeSynonymsStoreTheCodeOfTheirValue()
+        {
+            var payment = new CHEQUE_PAYMENT(10m, PaymentType.CardPayment);
+            Assert.Equal("TYPE2", payment.SEPARATE_TYPE);
+
+            var cheque = new CHEQUE();
+            cheque.AddChequePayment(payment);
+            Assert.Equal(10m, cheque.SUM_CARD);
+            Assert.Equal("Безналичная", cheque.CHEQUE_PAYMENT_TYPE_NAME);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.KKMWrapper;
 using Xunit;
@@ -38,9 +39,18 @@ namespace ralraRex.ARMCasher.Tests
         }
 
         [Fact]
-        public void InitComComponent_TestDriverOfWrapperAssembly()
+        public void InitComComponent_TestDriverNamedInCashRegisterSettings()
         {
-            KkmWrapper.InitComComponent("ralraRex.KKMWrapper", "KkmMockDriver", null, 0, 0, null, null, 0, null, true, false, 0, 0, null);
+            AppConfigurator.Apply(new Dictionary<string, string>
+            {
+                { "kkmEnable", "1" }, { "kkmDriverDllPath", "ralraRex.KKMWrapper" }, { "Name", "KkmMockDriver" }, { "portNumber", "4" }
+            });
+            KKMSettings settings = AppConfigurator.KKMSettings;
+            Assert.True(settings.kkmEnable);
+
+            KkmWrapper.InitComComponent(settings.kkmDriverDllPath, settings.Name, settings.password, settings.baudRate, settings.portNumber,
+                settings.HeaderText, settings.EndText, settings.ipPortNumber, settings.ipAddress, settings.DiscountPrinting, settings.writeLog,
+                settings.sleepTime, settings.timeout, settings.connectionType);
 
             Assert.Equal("KkmMockDriver", KkmWrapper.Driver.GetType().Name);
             Assert.Equal("0123456789", KkmWrapper.Driver.GetKKMNumber());

@@ -80,7 +80,6 @@ using ralraRex.RecipeAPI.Common.EvvavoRecipeValidating;
 using ralraRex.RecipeReserve.Infrastructure;
 using ralraRex.SyvoVex;
 using ralraRex.SyvoVex.Entities;
-using ralraRex.SerialPortEx;
 using ralraRex.NortaVel.Discount.Forms;
 using ralraRex.NortaVel.UI.Views;
 using ralraRex.NortaVel;

@@ -58,7 +58,6 @@ namespace ralraRex.ARMCasherNew.Presenter
     using ralraRex.MetaData.Extensions.UI;
     using ralraRex.Reporting.Core;
     using ralraRex.StockRobot;
-    using ralraRex.SerialPortEx;
     using ralraRex.NortaVel.MarkingInterfaces;
     using ralraRex.NortaVel.UI;
     using ralraRex.NortaVel.UI.ZdravMarkSkuUI.Data.SupplyOrders;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using ralraRex.ARMCommon;
 using ralraRex.ARMUtils;
 
 namespace ralraRex.ARMCasher.BusinessObjects
@@ -129,6 +130,20 @@ namespace ralraRex.ARMCasher.BusinessObjects
             get { return _payments.Sum(p => p.SUMM); }
         }
 
+        /// <summary>Сумма позиций, оплаченная ранее внесённой предоплатой.</summary>
+        public decimal SumUsedAsPrepayment
+        {
+            get { return CHEQUE_ITEMS.Where(i => i.PREPAYMENTDEST != null).Sum(i => i.PREPAYMENTDEST.Summ); }
+        }
+
+        /// <summary>
+        /// В чеке есть позиции, связанные с предоплатой (зачтённой или зачитываемой).
+        /// </summary>
+        public bool HasPrepaymentItems()
+        {
+            return CHEQUE_ITEMS.Any(i => i.PREPAYMENTDEST != null || i.PREPAYMENTSOURCE != null);
+        }
+
         /// <summary>Получено от покупателя наличными.</summary>
         public decimal Recive { get; set; }
 
@@ -160,8 +175,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
             get
             {
                 PaymentType type = CHEQUE_PAYMENT_TYPE;
-                DescriptionAttribute description = (DescriptionAttribute)Attribute.GetCustomAttribute(
-                    typeof(PaymentType).GetField(type.ToString()), typeof(DescriptionAttribute));
+                DescriptionAttribute description = EnumStoreValue.GetAttribute<PaymentType, DescriptionAttribute>(type);
                 return description != null ? description.Description : type.ToString();
             }
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.ARMUtils;
 using ralraRex.Discount2.BusinessObjects;
+using ralraRex.Kiz.Extensions.Markings;
 
 namespace ralraRex.ARMCasher.BusinessObjects
 {
@@ -17,6 +18,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
         {
             ID_CHEQUE_ITEM_GLOBAL = Guid.NewGuid();
             Discount2MakeItemList = new List<DISCOUNT2_MAKE_ITEM>();
+            Kiz = new List<KizItem>();
             Numerator = 1;
             Denominator = 1;
             ItemType = ChequeItemType.NormalItem;
@@ -100,6 +102,66 @@ namespace ralraRex.ARMCasher.BusinessObjects
         /// <summary>Скидки программ дисконтирования на позицию.</summary>
         public List<DISCOUNT2_MAKE_ITEM> Discount2MakeItemList { get; private set; }
 
+        /// <summary>Весовой товар (количество — в килограммах).</summary>
+        public bool IS_WEIGHT { get; set; }
+
+        /// <summary>Цена задана покупателем (не пересчитывается скидками).</summary>
+        public bool KEEP_CLIENT_PRICE { get; set; }
+
+        #region Поставщик (комиссионный товар)
+
+        public string SUPPLIER_NAME { get; set; }
+
+        public string SUPPLIER_FULL_NAME { get; set; }
+
+        public string SUPPLIER_INN { get; set; }
+
+        public string SUPPLIER_PHONE { get; set; }
+
+        /// <summary>Поставщик — комитент.</summary>
+        public bool SUPPLIER_IS_COMITTENT { get; set; }
+
+        #endregion
+
+        #region Коды маркировки
+
+        /// <summary>Коды маркировки позиции.</summary>
+        public List<KizItem> Kiz { get; private set; }
+
+        /// <summary>Числитель доли упаковки маркированного товара.</summary>
+        public int KIZ_NUMERATOR { get; set; }
+
+        /// <summary>Знаменатель доли упаковки маркированного товара (1 — целая упаковка).</summary>
+        public int KIZ_DENOMINATOR { get; set; }
+
+        /// <summary>Признак маркировки взят из карточки товара.</summary>
+        public bool IS_KIZ_FROM_GOODS { get; set; }
+
+        public bool IS_KIZ_READY { get; set; }
+
+        /// <summary>Код маркировки — код транспортной упаковки (SSCC).</summary>
+        public bool IS_KIZ_SSCC { get; set; }
+
+        /// <summary>
+        /// Маркированная упаковка продаётся частями: каждый код несёт свою долю количества.
+        /// </summary>
+        public bool IsKizDisassembled
+        {
+            get { return KIZ_DENOMINATOR > 1 && KIZ_NUMERATOR < KIZ_DENOMINATOR; }
+        }
+
+        #endregion
+
+        #region Предоплата
+
+        /// <summary>Позиция оплачена (частично) ранее внесённой предоплатой.</summary>
+        public CHEQUE_ITEM_PREPAYMENT PREPAYMENTDEST { get; set; }
+
+        /// <summary>Позиция чека предоплаты, зачтённая в другом чеке.</summary>
+        public CHEQUE_ITEM_PREPAYMENT PREPAYMENTSOURCE { get; set; }
+
+        #endregion
+
         /// <summary>
         /// Пересчёт скидки и суммы позиции.
         /// </summary>
@@ -116,6 +178,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
         {
             CHEQUE_ITEM copy = (CHEQUE_ITEM)MemberwiseClone();
             copy.Discount2MakeItemList = Discount2MakeItemList.Select(d => (DISCOUNT2_MAKE_ITEM)d.Clone()).ToList();
+            copy.Kiz = Kiz.Select(k => new KizItem(k)).ToList();
             return copy;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using ralraRex.ARMCommon;
 
 namespace ralraRex.ARMCasher.BusinessObjects
 {

@@ -4,17 +4,20 @@ using ralraRex.Common;
 namespace ralraRex.ARMCasher.BusinessObjects
 {
     /// <summary>
-    /// Тип чека рабочего места кассира; в БД хранится код (CHEQUE.CHEQUE_TYPE).
+    /// Тип чека рабочего места кассира; в БД хранится код (CHEQUE.CHEQUE_TYPE). Синонимы — имена,
+    /// которыми тип называют вызывающие.
     /// </summary>
     public enum ChequeType
     {
         [Description("Продажа")]
         [EnumDbStoreValue("SALE")]
         Sale = 0,
+        Armsale = Sale,
 
         [Description("Возврат")]
         [EnumDbStoreValue("RETURN")]
         Refund = 1,
+        ReturnSale = Refund,
 
         [Description("Внесение")]
         [EnumDbStoreValue("CASH_IN")]

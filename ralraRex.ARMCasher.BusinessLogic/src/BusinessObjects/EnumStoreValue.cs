@@ -1,20 +1,19 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using ralraRex.Common;
 
 namespace ralraRex.ARMCasher.BusinessObjects
 {
     /// <summary>
-    /// Перевод значений перечислений в строковые коды БД (EnumDbStoreValue) и обратно.
+    /// Перевод значений перечислений в строковые коды БД (EnumDbStoreValue) и обратно. У значения
+    /// может быть несколько имён (синонимы без атрибутов): атрибут ищется у всех имён значения.
     /// </summary>
     internal static class EnumStoreValue
     {
         public static string ToStore<T>(T value) where T : struct
         {
-            FieldInfo field = typeof(T).GetField(value.ToString());
-            EnumDbStoreValueAttribute attribute = field == null
-                ? null
-                : (EnumDbStoreValueAttribute)Attribute.GetCustomAttribute(field, typeof(EnumDbStoreValueAttribute), false);
+            EnumDbStoreValueAttribute attribute = GetAttribute<T, EnumDbStoreValueAttribute>(value);
             return attribute != null ? attribute.Value : value.ToString();
         }
 
@@ -29,6 +28,17 @@ namespace ralraRex.ARMCasher.BusinessObjects
                     return (T)field.GetValue(null);
             }
             return defaultValue;
+        }
+
+        /// <summary>
+        /// Атрибут A первого из имён значения, у которого он есть.
+        /// </summary>
+        public static A GetAttribute<T, A>(T value) where T : struct where A : Attribute
+        {
+            return typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => f.GetValue(null).Equals(value))
+                .Select(f => (A)Attribute.GetCustomAttribute(f, typeof(A), false))
+                .FirstOrDefault(a => a != null);
         }
     }
 }

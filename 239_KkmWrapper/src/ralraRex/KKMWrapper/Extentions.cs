@@ -10,9 +10,9 @@ namespace ralraRex.KKMWrapper
     public static class Extentions
     {
         /// <summary>
-        /// Число с digits знаками после точки: 12.5 и 2 дают "12.50".
+        /// Число с digits знаками после точки (по умолчанию два): 12.5 даёт "12.50".
         /// </summary>
-        public static string FormatDecimal(this decimal value, int digits)
+        public static string FormatDecimal(this decimal value, int digits = 2)
         {
             return value.ToString("F" + digits, CultureInfo.InvariantCulture);
         }

@@ -9,6 +9,19 @@ namespace ralraRex.KKMWrapper
         {
         }
 
+        /// <summary>
+        /// Отчёт ККМ, в котором номер отчёта и номер смены совпадают.
+        /// </summary>
+        public KKMZReport(int zReportNumber, decimal notResetSum, int salesCount, int returnsCount,
+            decimal cashInSum, decimal cashOutSum, decimal salesSumCash, decimal salesSumCard, decimal returnsSumCash,
+            decimal returnsSumCard, decimal cashSum, decimal salesSumVAT10, decimal salesSumVAT18, decimal returnsSumVAT10,
+            decimal returnsSumVAT18, string eklzNum, KKMOFDStatus ofdStatus)
+            : this(zReportNumber, zReportNumber, notResetSum, salesCount, returnsCount, cashInSum, cashOutSum, salesSumCash,
+                salesSumCard, returnsSumCash, returnsSumCard, cashSum, salesSumVAT10, salesSumVAT18, returnsSumVAT10,
+                returnsSumVAT18, eklzNum, ofdStatus)
+        {
+        }
+
         public KKMZReport(int reportNumber, int zReportNumber, decimal notResetSum, int salesCount, int returnsCount,
             decimal cashInSum, decimal cashOutSum, decimal salesSumCash, decimal salesSumCard, decimal returnsSumCash,
             decimal returnsSumCard, decimal cashSum, decimal salesSumVAT10, decimal salesSumVAT18, decimal returnsSumVAT10,

@@ -33,6 +33,7 @@ namespace ralraRex.KKMWrapper
             NoPrint = noPrint;
             ClientID = clientId;
             ClientEmail = clientEmail;
+            CashierInfo = new KkmCashierInfo(KkmWrapper.OperatorName, KkmWrapper.OperatorInn);
             if (cheque != null)
             {
                 IdChequeGlobal = cheque.ID_CHEQUE_GLOBAL;
@@ -127,6 +128,9 @@ namespace ralraRex.KKMWrapper
         public string ContractorName { get; set; }
 
         public KkmContractorInfo ContractorInfo { get; set; }
+
+        /// <summary>Кассир: текущий оператор ККМ на момент создания документа.</summary>
+        public KkmCashierInfo CashierInfo { get; set; }
 
         public KkmLgotaInfo LgotaInfo { get; set; }
 

@@ -11,6 +11,9 @@ namespace ralraRex.KKMWrapper
         /// <summary>Подакцизный товар.</summary>
         ChequeItemExciseGoods = 2,
 
+        /// <summary>Товар, оплаченный авансом.</summary>
+        ChequeItemGoodsBeenSold = 3,
+
         /// <summary>Услуга.</summary>
         ChequeItemService = 4
     }

@@ -1,6 +1,5 @@
 namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
 {
-    using ralraRex.ARMBusinessLogic;
     using ralraRex.ARMCommon;
     using System.ComponentModel;
     using System.Windows.Forms;
