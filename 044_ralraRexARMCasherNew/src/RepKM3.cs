@@ -23,7 +23,7 @@ namespace ralraRex.ARMCasherNew
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                var LBL = BLProviderEx.Instance.GetBL(typeof(ralraRex.MetaData.Server.REPORTS_BL)) as ralraRex.MetaData.Server.IREPORTS_BL;
+                var LBL = BLProviderEx.Instance.GetBL(typeof(ralraRex.Server.Core.REPORTS_BL)) as ralraRex.Server.Core.IREPORTS_BL;
                 string sXml = "<xml><id_global>{0}</id_global><chek>{1}</chek></xml>";
                 sXml = string.Format(sXml, id_global, (reportForSession ? 1 : 0));
                 System.Data.DataSet ds = LBL.GetData("rep_KM3", sXml, MultiServerBL.ServerConnectionString);

@@ -8,7 +8,6 @@ using ralraRex.ExpandedRangeImport.BusinessObjects.InnerBusinessObjects;
 using ralraRex.ExpandedRangeImport.Client.Extension;
 using ralraRex.ExpandedRangeImport.Client.Interfases;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Extension;
 
 namespace ralraRex.ExpandedRangeImport.Client
 {

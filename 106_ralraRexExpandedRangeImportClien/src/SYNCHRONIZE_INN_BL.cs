@@ -7,7 +7,6 @@ using ralraRex.ExpandedRangeImport.BusinessObjects;
 using ralraRex.ExpandedRangeImport.Client.Extension;
 using ralraRex.ExpandedRangeImport.Client.Interfases;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Extension;
 using ralraRex.ExpandedRangeImport.BusinessObjects.InnerBusinessObjects;
 
 namespace ralraRex.ExpandedRangeImport.Client

@@ -33,7 +33,6 @@ using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Helpers;
 using ralraRex.MetaData.Interfaces;
 using ralraRex.MetaData.Interfaces.View;
-using ralraRex.MetaData.Server.Syntax;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client.UIControls;
 using ralraRex.Pricing.Common;

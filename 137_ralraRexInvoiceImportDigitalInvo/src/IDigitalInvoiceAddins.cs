@@ -5,7 +5,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.DataObjects;
 
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Import;
 

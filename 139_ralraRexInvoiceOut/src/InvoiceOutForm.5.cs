@@ -389,7 +389,7 @@ namespace ralraRex.InvoiceOut
                 {
                     mbl.Lock();
                 }
-                catch (ralraRex.MetaData.Server.LockException ex)
+                catch (ralraRex.MetaData.LockException ex)
                 {
                     ralraRex.CommonEx.Base.ObjectController.UnlockOption option = ralraRex.CommonEx.Base.ObjectController.UnlockForm.Show(ex);
                     if (option == ralraRex.CommonEx.Base.ObjectController.UnlockOption.Unlock)

@@ -2,7 +2,6 @@ using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Core;
-using Common = ralraRex.MetaData.Server.Common;
 
 
 namespace ralraRex.Pricing.Server

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.MetaData.Server.Common;
 using ralraRex.Interfaces;
 using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
@@ -11,7 +10,6 @@ using ralraRex.MetaData.Core;
 using System.Data.SqlClient;
 using System.Data;
 using ralraRex.MetaData.Presentation.Dictionaries;
-using ralraRex.MetaData.Server.Common.Resources;
 using ralraRex.Common.Params;
 using System.Collections;
 

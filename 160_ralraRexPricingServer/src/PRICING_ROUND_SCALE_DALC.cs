@@ -5,7 +5,6 @@ using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Presentation.Dictionaries;
 using ralraRex.MetaData.Core;
-using Common = ralraRex.MetaData.Server.Common;
 
 
 namespace ralraRex.Pricing.Server

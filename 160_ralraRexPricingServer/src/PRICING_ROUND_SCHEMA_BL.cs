@@ -1,7 +1,6 @@
 using System;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.MetaData.Server.Common;
 using ralraRex.Interfaces;
 using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
@@ -9,7 +8,6 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Presentation.Dictionaries;
-using ralraRex.MetaData.Server.Common.Resources;
 using ralraRex.Common.Params;
 
 

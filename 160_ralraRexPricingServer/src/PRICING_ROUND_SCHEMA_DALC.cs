@@ -1,7 +1,6 @@
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.BusinessObjects.Resources;
-using Common = ralraRex.MetaData.Server.Common;
 
 
 namespace ralraRex.Pricing.Server

@@ -14,7 +14,7 @@ namespace ralraRex.MetaData.Server
 	/// procedures read them: numbers and dates in the invariant form, booleans as 1 and 0, enums by
 	/// name.
 	/// </summary>
-	public class ObjectXmlSerializer
+	public static class ObjectXmlSerializer
 	{
 		public const string RootName = "XML";
 
@@ -34,12 +34,34 @@ namespace ralraRex.MetaData.Server
 		/// <summary>
 		/// One element named elementName per item under the root XML.
 		/// </summary>
-		public static XmlDocument ToXml(IEnumerable items, string elementName)
+		public static XmlDocument ToXml(this IEnumerable items, string elementName)
 		{
 			XmlDocument doc = new XmlDocument();
 			XmlNode root = doc.AddNode(RootName);
 			WriteItems(root, items, elementName);
 			return doc;
+		}
+
+		/// <summary>
+		/// The value as the element elementName under the root XML (a list as one element per
+		/// item).
+		/// </summary>
+		public static XmlDocument ToXml(object value, string elementName)
+		{
+			XmlDocument doc = new XmlDocument();
+			ToXml(doc.AddNode(RootName), value, elementName, true);
+			return doc;
+		}
+
+		/// <summary>
+		/// Adds the value under parent as the element name, a list as one element name per item.
+		/// </summary>
+		public static void ToXml(XmlNode parent, object value, string name, bool emptyValueIsNull)
+		{
+			if (value is IEnumerable && !(value is string))
+				WriteItems(parent, (IEnumerable)value, name);
+			else
+				WriteValue(parent, name, value, emptyValueIsNull);
 		}
 
 		private static void WriteItems(XmlNode parent, IEnumerable items, string elementName)
@@ -106,7 +128,7 @@ namespace ralraRex.MetaData.Server
 		/// The object of objectType built from the root XML of the document; null when the
 		/// document has no such root.
 		/// </summary>
-		public static object FromXml(XmlDocument doc, Type objectType)
+		public static object FromXml(this XmlDocument doc, Type objectType)
 		{
 			XmlNode root = doc.SelectSingleNode(RootName);
 			return FromXml(root, objectType, null);

@@ -62,6 +62,14 @@ namespace ralraRex.MetaData.Server
 			DalcUtils.AddParameterIO(sqlCommand, name, type, size, value);
 		}
 
+		/// <summary>
+		/// The procedure's return value, read from the parameter after the run.
+		/// </summary>
+		public void AddParameterRet(string name)
+		{
+			DalcUtils.AddParameterRet(sqlCommand, name);
+		}
+
 		public int ExecuteNonQuery()
 		{
 			return sqlCommand.ExecuteNonQuery();

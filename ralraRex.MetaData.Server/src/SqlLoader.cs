@@ -16,6 +16,9 @@ namespace ralraRex.MetaData.Server
 	/// properties of T marked TableField, the key is the one marked TableKeyField (the column is
 	/// named as the property unless the attribute names it). Every value the loader puts into its
 	/// SQL goes as a parameter; a filter or a command the caller hands in is run as given.
+	/// A row read fills the properties marked TableKeyField, TableField or DataProperty from the
+	/// columns they name, and the unmarked ones from the columns of their names (values a
+	/// procedure returns beside the table's, such as a contractor's name).
 	/// </summary>
 	public class SqlLoader<T> where T : new()
 	{
@@ -23,6 +26,7 @@ namespace ralraRex.MetaData.Server
 		private readonly IDataService dataService;
 		private readonly List<Column> columns = new List<Column>();
 		private readonly Column key;
+		private static readonly List<ColumnMapping> rowMappings = ColumnMapping.ForTableRows(typeof(T));
 
 		private class Column
 		{
@@ -100,12 +104,13 @@ namespace ralraRex.MetaData.Server
 			return result;
 		}
 
-		public T LoadById(long id)
+		/// <summary>
+		/// The row of the key; the id is taken as the key's type (a Guid key may be given as
+		/// text).
+		/// </summary>
+		public T LoadById(object id)
 		{
-			SqlCommand command = Select(null);
-			command.CommandText += " where " + Quote(KeyColumn.Name) + " = @id";
-			command.Parameters.AddWithValue("@id", id);
-			return First(GetList(command));
+			return First(GetList(CreateLoadByIdCommand(id)));
 		}
 
 		public T LoadByFilter(string filter)
@@ -137,7 +142,7 @@ namespace ralraRex.MetaData.Server
 			{
 				long id = Convert.ToInt64(result, CultureInfo.InvariantCulture);
 				if (KeyColumn.Property.CanWrite)
-					KeyColumn.Property.SetValue(item, ConvertValue(id, KeyColumn.Property.PropertyType), null);
+					KeyColumn.Property.SetValue(item, ColumnMapping.ConvertValue(id, KeyColumn.Property.PropertyType), null);
 				return id;
 			}
 			return 0;
@@ -193,6 +198,14 @@ namespace ralraRex.MetaData.Server
 			return command;
 		}
 
+		internal SqlCommand CreateLoadByIdCommand(object id)
+		{
+			SqlCommand command = Select(null);
+			command.CommandText += " where " + Quote(KeyColumn.Name) + " = @id";
+			command.Parameters.AddWithValue("@id", ColumnMapping.ConvertValue(id, KeyColumn.Property.PropertyType));
+			return command;
+		}
+
 		internal SqlCommand Select(string filter)
 		{
 			string text = "select * from " + Quote(Table);
@@ -221,45 +234,21 @@ namespace ralraRex.MetaData.Server
 		#region Mapping
 
 		/// <summary>
-		/// The columns of the row that T marks fill its properties; a column the row lacks or a
-		/// NULL leaves the property at its default.
+		/// A column the row lacks or a NULL leaves the property at its default.
 		/// </summary>
 		private T Map(DataRow row)
 		{
-			T item = new T();
+			object item = new T();
 			DataColumnCollection tableColumns = row.Table.Columns;
-			foreach (Column column in AllColumns())
+			foreach (ColumnMapping mapping in rowMappings)
 			{
-				if (!column.Property.CanWrite || !tableColumns.Contains(column.Name))
+				if (!tableColumns.Contains(mapping.Column))
 					continue;
-				object value = row[column.Name];
-				if (value == DBNull.Value)
-					continue;
-				column.Property.SetValue(item, ConvertValue(value, column.Property.PropertyType), null);
+				object value = row[mapping.Column];
+				if (value != DBNull.Value)
+					mapping.Set(item, value);
 			}
-			return item;
-		}
-
-		private static object ConvertValue(object value, Type type)
-		{
-			Type target = Nullable.GetUnderlyingType(type) ?? type;
-			if (target.IsInstanceOfType(value))
-				return value;
-			if (target.IsEnum)
-				return value is string ? Enum.Parse(target, (string)value) : Enum.ToObject(target, value);
-			if (target == typeof(Guid))
-				return value is byte[] ? new Guid((byte[])value) : new Guid(value.ToString());
-			if (target == typeof(bool) && value is string)
-				return value.GetBool();
-			return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
-		}
-
-		private IEnumerable<Column> AllColumns()
-		{
-			if (key != null)
-				yield return key;
-			foreach (Column column in columns)
-				yield return column;
+			return (T)item;
 		}
 
 		#endregion

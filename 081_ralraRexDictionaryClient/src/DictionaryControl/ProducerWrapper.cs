@@ -7,7 +7,6 @@ using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Server;
 using ralraRex.CommonEx.Controls;
 using System.Windows.Forms;
-using ralraRex.MetaData.Server.BusinessObjects;
 using System.Collections;
 using ralraRex.Client.WinForms;
 

@@ -8,7 +8,7 @@ namespace ralraRex.MetaData.Server
 	/// is named Name (the property's name when Name is empty); a list property gives one element
 	/// of that name per item, directly under the object's element.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
 	public class XmlPropertyAttribute : Attribute
 	{
 		private string name;

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 
-namespace ralraRex.MetaData.Server
+namespace ralraRex.MetaData
 {
 	public static class SqlConnectionExtensions
 	{

@@ -14,7 +14,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Extensions.Kiz;
 using ralraRex.Gardelia;
 
 namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Server

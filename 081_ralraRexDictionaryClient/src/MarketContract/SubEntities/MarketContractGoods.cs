@@ -4,7 +4,6 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Settings.Validation;
 
 namespace ralraRex.Dictionary.Client.MarketContract.SubEntities
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using ralraRex.Export1c.Client;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Interface;
 
 namespace ralraRex.UpdateServer.Tasks.Export1C
 {

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Client.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;
 using System.Data.SqlClient;
-using ralraRex.MetaData.Server.Core;
 using System.Security.Cryptography;
 using System.Data;
 using System.Text;
