@@ -8,7 +8,7 @@ using ralraRex.ARMCasher.Server;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx.Helpers;
-using ralraRex.MetaData.LicenseChecker;
+using static ralraRex.MetaData.LicenseChecker;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -12,7 +12,6 @@ using ralraRex.DemoPharmacy.Utility;
 using ralraRex.Hosts;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Service;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.Controls;

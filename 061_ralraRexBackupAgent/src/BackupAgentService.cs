@@ -14,7 +14,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Providers;
 using System.Data;
 using Environment=System.Environment;
 

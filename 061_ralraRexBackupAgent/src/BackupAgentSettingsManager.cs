@@ -2,7 +2,6 @@ using System;
 using ralraRex.Hosts;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Providers;
 using System.Threading;
 using System.Runtime.Remoting;
 using System.ServiceProcess;

@@ -24,7 +24,6 @@ using ralraRex.Dictionary.Client.DataComponents;
 using System.Linq;
 using System.Collections.Generic;
 using ralraRex.BusinessObjects;
-using IBusinessObjectBase = ralraRex.MetaData.Client.DataComponents.IBusinessObjectBase;
 using ISysOptionEditor = ralraRex.BusinessObjects.ISysOptionEditor;
 using System.Drawing;
 using DevExpress.XtraEditors;

@@ -19,6 +19,11 @@ namespace ralraRex.Controls {
         Short,
 
         /// <summary>
+        /// Дата (так формат называет SmartDate) - то же, что Short
+        /// </summary>
+        Date = Short,
+
+        /// <summary>
         /// Полный: два знака числа и месяца, 4 знака года, 3:15 
         /// </summary>
         DateTime,
@@ -46,6 +51,11 @@ namespace ralraRex.Controls {
         Num0,
 
         /// <summary>
+        /// То же, что Num0 (так формат называет ralraRexGridEditEx)
+        /// </summary>
+        Num = Num0,
+
+        /// <summary>
         /// С двумя знаками после запятой и несколькими разделителями разрядов
         /// </summary>
         Num2,
@@ -54,6 +64,11 @@ namespace ralraRex.Controls {
         /// Округленное значение, целое число, несколько разделителей разрядов
         /// </summary>
         NumAllRoundInt,
+
+        /// <summary>
+        /// Десятичное число с маской, заданной полю (SmartDecimal её не меняет)
+        /// </summary>
+        Decimal,
     } // Enum ENumFormat
 
     /// <summary>

@@ -12,7 +12,6 @@ using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.UI.DialogForms.Contractors;
 using ralraRex.Kiz.Bl.Rests;
-using ralraRex.MetaData.Services;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.DataMemmory;
 using ralraRex.MetaData.Core.MetaGe;

@@ -7,9 +7,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
-using ralraRex.MetaData.Service;
-using ralraRex.MetaData.Service.Client;
 using ralraRex.CommonEx;
 
 

@@ -10,7 +10,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.ObjectTemplate;
-using ralraRex.MetaData.Services;
 using ralraRex.Services;
 using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.Server;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.Contractor.Actions;
-using ralraRex.MetaData.LicenseChecker;
+using ralraRex.MetaData;
 #endregion
 
 namespace ralraRex.Dictionary.Client

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using ralraRex.Common;
-using ralraRex.MetaData.Services;
 using ralraRex.MetaData.Extensions;
 using ralraRex.Dictionary.BusinessObjects;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using ralraRex.Common;
-using ralraRex.MetaData.Services;
 using System.Data;
 using ralraRex.MetaData.Extensions;
 using ralraRex.Dictionary.BusinessObjects;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Collections;
 using System.Data;
 using ralraRex.Common;
-using ralraRex.MetaData.Services;
 using ralraRex.Dictionary.BusinessObjects;
 
 namespace ralraRex.Dictionary.Server

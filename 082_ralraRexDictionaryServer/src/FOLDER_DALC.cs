@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ralraRex.Common;
-using ralraRex.MetaData.Services;
 
 namespace ralraRex.Dictionary.Server
 {

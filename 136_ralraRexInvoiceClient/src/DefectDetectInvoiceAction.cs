@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service.Core;
 
 namespace ralraRex.Invoice.Client
 {

@@ -4,7 +4,6 @@ using ralraRex.Invoice.Server;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service.Core;
 
 namespace ralraRex.Invoice.Client
 {

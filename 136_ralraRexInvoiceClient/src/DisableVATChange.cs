@@ -1,6 +1,5 @@
 using System.Data;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service.Core;
 
 namespace ralraRex.Invoice.Client
 {

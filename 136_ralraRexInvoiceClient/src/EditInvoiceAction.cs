@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service.Core;
 using ralraRex.Gardelia;
 
 namespace ralraRex.Invoice.Client

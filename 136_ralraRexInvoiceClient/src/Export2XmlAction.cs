@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using ralraRex.Client.Core.Export2Sst;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service.Core;
 
 namespace ralraRex.Invoice.Client
 {

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Text;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Service.Core;
 
 namespace ralraRex.Invoice.Client
 {

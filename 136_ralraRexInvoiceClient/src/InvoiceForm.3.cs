@@ -39,7 +39,6 @@ using ralraRex.Kiz.Presentations.ProcessingTareBoxes;
 using ralraRex.Kiz.Presentations.ProcessingTareBoxes.Models;
 using ralraRex.LabelPrintingEx;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Printing;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Interfaces;
 using ralraRex.Pricing.BusinessObjects;

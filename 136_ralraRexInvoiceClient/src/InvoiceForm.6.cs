@@ -32,7 +32,6 @@ using ralraRex.MetaData.Core.Types;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Helpers;
 using ralraRex.MetaData.Interfaces;
-using ralraRex.MetaData.Interfaces.View;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client.UIControls;
 using ralraRex.Pricing.Common;

@@ -30,7 +30,6 @@ using ralraRex.Dictionary.Server;
 using System.Xml;
 using ralraRex.Invoice.BusinessObjects.DigitalInvoice;
 using ralraRex.Common;
-using ralraRex.MetaData.Client.Extensions;
 using ralraRex.Invoice.BusinessObjects.KizRusMarks;
 using ralraRex.Invoice.BusinessObjects.Enums;
 using ralraRex.Interfaces;

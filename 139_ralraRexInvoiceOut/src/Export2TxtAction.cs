@@ -11,7 +11,6 @@ using ralraRex.Client.Core;
 using System.Windows.Forms;
 
 using ralraRex.CommonEx.AccessPoint;
-using ralraRex.MetaData.Client.Presentations.Dialogs;
 
 namespace ralraRex.InvoiceOut
 {

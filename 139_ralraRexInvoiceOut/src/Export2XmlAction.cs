@@ -8,7 +8,6 @@ using ralraRex.Client.Core;
 using ralraRex.Client.Core.Export2Sst;
 using System.IO;
 using ralraRex.MetaData.Core.DataConverting;
-using ralraRex.MetaData.Client.Presentations.Dialogs;
 using System.Windows.Forms;
 using ralraRex.CommonEx.AccessPoint;
 

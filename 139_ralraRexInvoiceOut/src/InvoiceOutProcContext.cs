@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Base.Validation.ValidationError;
 using ralraRex.CommonEx.Validation;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract;

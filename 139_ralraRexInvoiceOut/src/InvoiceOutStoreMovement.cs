@@ -12,7 +12,6 @@ using ralraRex.Contracts.Client.Movement;
 using ralraRex.CommonEx;
 using ralraRex.Dictionary.Client;
 using ralraRex.Client.Core;
-using ralraRex.MetaData.Client.Dialogs;
 using ralraRex.MetaData;
 using ralraRex.Client.Core.Contracts;
 using ralraRex.Client.Core.Request;

@@ -730,7 +730,7 @@ namespace ralraRex.Movement.Client
                             break;
                     }
                     break;
-                case ValidationLevel.Item:
+                case ValidationLevel.Row:
                     args.AddError(new DuplicateGoodsValidationError(obj, item));
                     args.AddError(new DuplicateBarcodesValidationError(obj, item, IsDuplicateBarcode));
                     args.AddError(new DuplicateBarcodesValidationWarning(obj, item, IsDuplicateBarcode));

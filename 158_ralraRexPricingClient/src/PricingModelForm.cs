@@ -9,7 +9,6 @@ namespace ralraRex.Pricing.Client
     using ralraRex.Controls;
     using ralraRex.Controls.Controls;
     using ralraRex.MetaData.Client;
-    using ralraRex.MetaData.Client.Common;
     using ralraRex.MetaData.Core;
     using ralraRex.MetaData.TabOrder;
     using ralraRex.MetaData.Tools;

@@ -9,7 +9,6 @@ using Dapper;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Services;
 using ralraRex.Pricing.BusinessObjects;
 
 using NLog;

@@ -1,6 +1,5 @@
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Services;
 
 namespace ralraRex.Pricing.Compilation
 {

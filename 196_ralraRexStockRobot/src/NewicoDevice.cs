@@ -5,7 +5,6 @@ namespace ralraRex.StockRobot
     using ralraRex.CommonEx.Series.New.Server;
     using ralraRex.CommonEx.Utils;
     using ralraRex.MetaData.Core;
-    using ralraRex.MetaData.Service.Entity;
     using ralraRex.StockRobot.Client;
     using ralraRex.StockRobot.Common;
     using ralraRex.StockRobot.Common.Data.Base;

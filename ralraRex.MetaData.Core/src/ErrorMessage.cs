@@ -25,6 +25,14 @@ namespace ralraRex.MetaData.Core
         }
 
         /// <summary>
+        /// Текст сообщения (то же, что Text; так его читают обработчики оповещений).
+        /// </summary>
+        public string Message
+        {
+            get { return text; }
+        }
+
+        /// <summary>
         /// Строки подробностей в порядке показа.
         /// </summary>
         public List<string> Keys

@@ -100,7 +100,7 @@ namespace ralraRex.MetaData.Core
                 XmlAttribute typeAttr = itemNode.Attributes["type"];
                 if (typeAttr != null)
                 {
-                    Type named = typeof(MetaBaseObject).Assembly.GetType(typeAttr.Value);
+                    Type named = FindType(typeAttr.Value);
                     if (named != null && defaultType.IsAssignableFrom(named))
                         type = named;
                 }
@@ -108,6 +108,21 @@ namespace ralraRex.MetaData.Core
                 item.Deserialize(itemNode);
                 items.Add(item);
             }
+        }
+
+        /// <summary>
+        /// Тип по полному имени среди загруженных сборок: виды метаобъектов объявлены и вне этой
+        /// сборки (ralraRex.MetaData.Client, ralraRex.MetaData.MetaGe); null - если не найден.
+        /// </summary>
+        protected static Type FindType(string fullName)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(fullName);
+                if (type != null)
+                    return type;
+            }
+            return null;
         }
     }
 }

@@ -11,8 +11,6 @@ using ralraRex.ARMUtils;
 using ralraRex.CommonEx;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.KKMWrapper;
-using ralraRex.MetaData.Client.Enums;
-using ralraRex.MetaData.Client.Reporting;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Descriptions.LegalEntity;
 using ralraRex.MetaData.Core.Enums;

@@ -8,6 +8,7 @@ namespace ralraRex.AssortmentPlan.Client
     using System.Windows.Forms;
 
     using ralraRex.CommonEx.Controls;
+    using TextBoxEx = ralraRex.MetaData.Core.TextBoxEx;
     using ralraRex.MetaData.Core;
     using ralraRex.MetaData.Server;
 

@@ -6,7 +6,6 @@ using ralraRex.CollapseDb.BusinessObjects;
 using ralraRex.CollapseDb.Server;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.ClientCore;
-using ralraRex.MetaData.Client.Forms;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.CollapseDb.Client

@@ -5,7 +5,6 @@ using System.Data;
 using ralraRex.CollapseDb.BusinessObjects;
 using ralraRex.CollapseDb.Server;
 using ralraRex.Client.BusinessServices;
-using ralraRex.MetaData.Client.Office;
 using ralraRex.Client.Core;
 
 namespace ralraRex.CollapseDb.Client

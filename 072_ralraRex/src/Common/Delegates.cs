@@ -8,10 +8,10 @@ namespace ralraRex.Common
 	/// </summary>
 	public enum MessageLevel {ALL,DEBUG,INFO,WARN,ERROR,FATAL,OFF}
 	/// <summary>
-	/// The explicit values 3 and 4 are part of the contract. Changing them changes any number cast
-	/// to or from this enum.
+	/// The explicit values are part of the contract: Logger.Ask casts them to MessageBoxButtons.
+	/// Quit (MessageBoxButtons.OK) offers no choice: the process is wound up.
 	/// </summary>
-	public enum ConfirmButtons { YesNoCancel = 3, YesNo = 4 }
+	public enum ConfirmButtons { Quit = 0, YesNoCancel = 3, YesNo = 4 }
 	public enum ConfirmLevel {Yes, No, Cancel}
 	public delegate object ConvertDelegate(object value);
 	public interface IConnectionManager

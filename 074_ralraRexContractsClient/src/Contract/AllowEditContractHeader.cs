@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.SecurityContextEx;
 
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Server;

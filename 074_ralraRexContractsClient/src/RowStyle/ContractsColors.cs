@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Text;
 
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Client.SecurityContextEx;
+using static ralraRex.MetaData.Client.SecurityContextEx;
 
 namespace ralraRex.Contracts.Client.RowStyle
 {

@@ -8,10 +8,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Common;
 using System.Windows.Forms.Design;
 using ralraRex.Common;
-using ralraRex.MetaData.Service;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Controls.NewControls

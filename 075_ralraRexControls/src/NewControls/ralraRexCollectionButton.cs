@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using ralraRex.Common;
-using ralraRex.MetaData.ApplicationObjects.MobileApplications;
 
 namespace ralraRex.Controls.NewControls
 {

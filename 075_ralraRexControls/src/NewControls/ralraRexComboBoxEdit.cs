@@ -271,7 +271,7 @@ namespace ralraRex.Controls.NewControls
         #endregion
 
         #region ISupportBehavior Members
-        void ISupportBehavior.SetChildReadOnlyByParent(bool readOnly)
+        public void SetChildReadOnlyByParent(bool readOnly)
         {
             // Read-only is shown by disabling the control, which also blocks selection.
             this.Enabled = !readOnly;

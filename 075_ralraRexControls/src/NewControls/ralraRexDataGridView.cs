@@ -4,51 +4,17 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Collections.Generic;
-using ralraRex.CommonEx.Forms;
+using ralraRex.MetaData.Client.GridViewSettings;
 using System.ComponentModel;
-using ralraRex.MetaData.Visualizer;
 using System.Globalization;
 using ralraRex.CommonEx.Controls;
 using DevExpress.XtraEditors.Controls;
-using ralraRex.CommonEx.Interfaces;
 
 
 namespace ralraRex.Controls.NewControls
 {
-    /// <summary>
-    /// Аргументы события для контекстного меню
-    /// </summary>
-    public class DataGridViewMenuActionEventArgs : CancelEventArgs
-    {
-        public DataGridViewMenuActionEventArgs(EDataGridViewAction action, string name, int rowIndex, bool cancel)
-            : base(cancel)
-        {
-
-            _action = action;
-            _name = name;
-            _rowIndex = rowIndex;
-        }
-
-        private EDataGridViewAction _action = EDataGridViewAction.Empty;
-        public EDataGridViewAction Action
-        {
-            get { return _action; }
-            set { _action = value; }
-        }
-
-        private string _name = string.Empty;
-        public string Name
-        {
-            get { return _name; }
-            set { _name = value; }
-        }
-
-        private int _rowIndex = 0;
-        public int RowIndex
-        {
-            get { return _rowIndex; }
-        }
-    }
+    // DataGridViewMenuActionEventArgs and DataGridViewFocused{Cell,Column,Row}ChangedEventArgs stood here
+    // a second time; the copies built are those in their own files (DataGridViewMenuActionEventArgs.cs ...).
 
     /// <summary>
     /// Событие обновления содержимого сетки
@@ -73,63 +39,6 @@ namespace ralraRex.Controls.NewControls
         {
             get { return _dataOperation; }
             set { _dataOperation = value; }
-        }
-    }
-
-    /// <summary>
-    /// Событие изменения фокуса по ячейке
-    /// </summary>
-    public class DataGridViewFocusedCellChangedEventArgs : EventArgs
-    {
-        public DataGridViewFocusedCellChangedEventArgs(DataGridViewCell cell)
-            : base()
-        {
-            _focusedGridCell = cell;
-        }
-
-        private DataGridViewCell _focusedGridCell = null;
-        public DataGridViewCell FocusedGridCell
-        {
-            get { return _focusedGridCell; }
-            set { _focusedGridCell = value; }
-        }
-    }
-
-    /// <summary>
-    /// Событие изменения сфокусированной колонки
-    /// </summary>
-    public class DataGridViewFocusedColumnChangedEventArgs : EventArgs
-    {
-        public DataGridViewFocusedColumnChangedEventArgs(DataGridViewColumn column)
-            : base()
-        {
-            _focusedGridColumn = column;
-        }
-
-        private DataGridViewColumn _focusedGridColumn = null;
-        public DataGridViewColumn FocusedGridColumn
-        {
-            get { return _focusedGridColumn; }
-            set { _focusedGridColumn = value; }
-        }
-    }
-
-    /// <summary>
-    /// Событие изменения сфокусированной строки
-    /// </summary>
-    public class DataGridViewFocusedRowChangedEventArgs : EventArgs
-    {
-        public DataGridViewFocusedRowChangedEventArgs(DataGridViewRow row)
-            : base()
-        {
-            _focusedGridRow = row;
-        }
-
-        private DataGridViewRow _focusedGridRow = null;
-        public DataGridViewRow FocusedGridRow
-        {
-            get { return _focusedGridRow; }
-            set { _focusedGridRow = value; }
         }
     }
 

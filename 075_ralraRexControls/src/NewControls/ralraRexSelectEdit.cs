@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TabOrder;
-using ralraRex.MetaData.Types;
 
 #endregion
 

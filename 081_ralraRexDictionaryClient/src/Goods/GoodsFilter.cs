@@ -16,6 +16,7 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
 using ralraRex.MetaData.Server;
+using TabOrder = ralraRex.MetaData.TabOrder;
 
 namespace ralraRex.Dictionary.Client.Goods
 {

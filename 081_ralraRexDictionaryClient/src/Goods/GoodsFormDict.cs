@@ -22,7 +22,6 @@ using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Client.Controls.CustomAutoComplete;
-using ralraRex.MetaData.Client.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.SerialPortStuff;
 

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text.RegularExpressions;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Dialogs;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Dictionary.Client.ImportGoodsExcel

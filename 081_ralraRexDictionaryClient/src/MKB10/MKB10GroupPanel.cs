@@ -1,10 +1,8 @@
 using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
-using ralraRex.MetaData.Client.Action;
 using System.Data;
 using ralraRex.Common;
-using ralraRex.MetaData.Service;
 using ralraRex.Interfaces;
 
 namespace ralraRex.Dictionary.Client.MKB10

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Controls.Extensions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Controls;

@@ -14,7 +14,6 @@ using ralraRex.MetaData.Server;
 using ralraRex.Services.Proxy;
 using ralraRex.Dictionary.Client.MarketContract;
 using ralraRex.Dictionary.Common;
-using ralraRex.MetaData.Services;
 using ralraRex.CommonEx.Core.StockSql;
 using ralraRex.Services;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
-using ralraRex.MetaData.Service;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Common;

@@ -8,7 +8,6 @@ using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ralraRex.MetaData.Client.Forms;
 
 namespace ralraRex.Dictionary.Client.StorePlace
 {

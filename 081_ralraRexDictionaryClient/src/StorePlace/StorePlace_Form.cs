@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.Client.Core.Controls;
 using ralraRex.Dictionary.BusinessObjects;

@@ -7,7 +7,6 @@ namespace ralraRex.Dictionary.Client.UnsatisfiedDemand
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
     using ralraRex.Dictionary.Client.Tools.DictionaryActions;
-    using ralraRex.MetaData.Client.ClientActions;
     using ralraRex.Dictionary.Server;
     using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Common;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Meta;
-using ralraRex.MetaData.Meta.Descriptions;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core.MetaDescriptor;

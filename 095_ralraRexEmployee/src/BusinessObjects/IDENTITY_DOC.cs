@@ -1,8 +1,6 @@
 using System;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Meta;
-using ralraRex.MetaData.Meta.Descriptions;
 using System.Xml;
 using ralraRex.MetaData.Core;
 

@@ -2,8 +2,6 @@ using System;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Meta;
-using ralraRex.MetaData.Meta.Descriptions;
 using System.Xml;
 using ralraRex.MetaData.Core;
 

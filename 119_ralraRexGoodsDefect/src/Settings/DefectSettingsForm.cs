@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.SelectForms;
 using System.Xml;
-using ralraRex.MetaData.Service;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.GoodsDefect.Settings

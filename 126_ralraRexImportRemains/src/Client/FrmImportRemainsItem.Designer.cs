@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using ralraRex.CommonEx.Client.Controls;
 using ralraRex.Controls.NewControls;
 using ralraRex.MetaData;
+using TabOrder = ralraRex.MetaData.TabOrder;
 using ralraRex.Pricing.Client.Controls;
 
 namespace ralraRex.ImportRemains.Client

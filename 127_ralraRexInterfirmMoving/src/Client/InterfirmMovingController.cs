@@ -263,7 +263,7 @@ namespace ralraRex.InterfirmMoving.Client {
                         args.AddError(new InvalidLotDocDateValidationError(obj.DATE, item.LOT_DOC_DATE));
                     }
                     break;
-                case ValidationLevel.Item:
+                case ValidationLevel.Row:
                     args.AddError(new BalanceOffBalanceValidationError(EBalanceOffBalanceDocument.INTERFIRM_MOVING,
                                                                        obj.Items, item));
                     args.AddError(new InvalidLotTaskProgramStoreValidationError(_lotTaskProgramStoreCache, obj, item));

@@ -17,7 +17,6 @@ using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Controls.StoreContractor;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx.Helpers;
 using ralraRex.CommonEx.StockFilter;

@@ -4,8 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Exceptions;
-using ralraRex.MetaData.Client.UserData;
 using ralraRex.MetaData.Core.Descriptors;
 using ralraRex.MetaData.Server;
 

@@ -1,6 +1,5 @@
 using System;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Meta;
 using ralraRex.MetaData.Server;
 using System.Xml.Linq;
 using ralraRex.CommonEx;

@@ -3,9 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using ralraRex.InternetOrderDeliveryList.BusinessLogic;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Toolbar;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 using ralraRex.Gardelia;
 
 namespace ralraRex.InternetOrderDeliveryList.Client

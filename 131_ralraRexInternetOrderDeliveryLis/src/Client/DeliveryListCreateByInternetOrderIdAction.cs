@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 
 namespace ralraRex.InternetOrderDeliveryList.Client
 {

@@ -1,8 +1,6 @@
 using System.Data;
 using ralraRex.InternetOrderDeliveryList.BusinessLogic;
-using ralraRex.MetaData.Client.Toolbar;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 using ralraRex.Gardelia;
 
 namespace ralraRex.InternetOrderDeliveryList.Client

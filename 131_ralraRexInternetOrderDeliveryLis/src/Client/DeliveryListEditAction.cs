@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 using ralraRex.Gardelia;
 
 namespace ralraRex.InternetOrderDeliveryList.Client

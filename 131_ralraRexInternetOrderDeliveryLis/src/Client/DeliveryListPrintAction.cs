@@ -1,7 +1,5 @@
 using System.Data;
-using ralraRex.MetaData.Client.Toolbar;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 using ralraRex.Gardelia;
 
 namespace ralraRex.InternetOrderDeliveryList.Client

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using ralraRex.InternetOrderDeliveryList.BusinessLogic;
-using ralraRex.MetaData.Client.Toolbar;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 using ralraRex.Gardelia;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using ralraRex.CommonEx.Controls;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Service.Internal;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Invoice.Client.Controls

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Base.Validation.ValidationError;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Contracts.Server;
 using ralraRex.Request.Client;

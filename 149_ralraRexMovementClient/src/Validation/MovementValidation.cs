@@ -8,7 +8,7 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData;
-using ralraRex.MetaData.Client.SecurityContextEx;
+using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Movement.BusinessObjects;

@@ -10,6 +10,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.QueryExecutor.BusinessObject;
+using Role = ralraRex.QueryExecutor.BusinessObject.Role;
 
 namespace ralraRex.QueryExecutor.BusinessLogic
 {

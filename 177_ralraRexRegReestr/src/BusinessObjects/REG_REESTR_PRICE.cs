@@ -4,7 +4,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Core.Forms;
-using ralraRex.MetaData.Meta;
 
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base;

@@ -1,7 +1,6 @@
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Meta;
 
 namespace ralraRex.RegReestr.Client
 {

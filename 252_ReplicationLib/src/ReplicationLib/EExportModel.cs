@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Meta;
 
 namespace ReplicationLib
 {

@@ -9,7 +9,6 @@ namespace ReplicationLib
 	using System.ComponentModel;
 	using ralraRex.CommonEx;
 	using ralraRex.CommonEx.OldControls;
-	using ralraRex.MetaData.Services;
 
 	public class RepTableForm : BaseDialogForm
 	{

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using ralraRex.CommonEx.RepositoryCore;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Client;
-using ralraRex.MetaData.Services;
 using ralraRex.Replication;
 using ralraRex.API;
 

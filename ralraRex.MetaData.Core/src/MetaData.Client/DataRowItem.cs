@@ -75,11 +75,12 @@ namespace ralraRex.MetaData.Client
         }
 
         /// <summary>
-        /// Строка таблицы, из которой сделана ссылка; null для ссылки по ключам.
+        /// Строка таблицы, из которой сделана ссылка (или заданная для привязки отчёта); null для ссылки по ключам.
         /// </summary>
         public DataRow Row
         {
             get { return row; }
+            set { row = value; }
         }
 
         public override string ToString()

@@ -9,7 +9,7 @@ namespace ralraRex.MetaData
     /// лицензии он не делает.
     /// </summary>
     [Serializable]
-    public class License
+    public partial class License
     {
         private readonly string xml;
 

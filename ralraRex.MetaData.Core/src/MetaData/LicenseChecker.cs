@@ -7,7 +7,7 @@ namespace ralraRex.MetaData
     /// <summary>
     /// Файлы лицензии программы: *.lic в папке программы. Здесь только их поиск и чтение.
     /// </summary>
-    public static class LicenseChecker
+    public static partial class LicenseChecker
     {
         private const string LicenseFileMask = "*.lic";
 

@@ -52,6 +52,13 @@ namespace ralraRex.MetaData.Core.MetaGe
             get { return Utils.ParseDecimalCultureSafe(Text); }
         }
 
+        /// <summary>Число в поле (с его знаками после запятой); текст выделяется для замены.</summary>
+        public void SetValue(decimal value)
+        {
+            Text = value.ToString(CultureInfo.CurrentCulture);
+            SelectAll();
+        }
+
         #region IDataGridViewEditingControl
 
         public DataGridView EditingControlDataGridView

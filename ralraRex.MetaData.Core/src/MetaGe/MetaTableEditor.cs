@@ -68,7 +68,7 @@ namespace ralraRex.MetaData.Core.MetaGe
                 return;
             foreach (XmlNode columnNode in nodes)
             {
-                Type type = typeof(MetaGeColumn).Assembly.GetType(Utils.GetString(columnNode, "TYPE") ?? string.Empty);
+                Type type = FindType(Utils.GetString(columnNode, "TYPE") ?? string.Empty);
                 if (type == null || !typeof(MetaGeColumn).IsAssignableFrom(type))
                     type = typeof(MetaGeColumn);
                 MetaGeColumn column = (MetaGeColumn)Activator.CreateInstance(type);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.ActDeduction.Client.NEW.Server;
+using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;

@@ -6,7 +6,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.BindableObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.CommonEx.Services;
-using ralraRex.MetaData.Services;
 using ralraRex.Cheque.Server;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;

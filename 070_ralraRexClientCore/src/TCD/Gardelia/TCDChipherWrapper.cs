@@ -3,7 +3,6 @@ using ralraRex.Kiz.Extensions.Parsers;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Report;
 using ralraRex.MetaData.Report.Export;
-using ralraRex.MetaData.Service;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -22,9 +22,9 @@ namespace ralraRex.Controls.NewControls.MFS
         {
             this.components = new System.ComponentModel.Container();
             this.splcMain = new System.Windows.Forms.SplitContainer();
-            this.teValue = new ralraRex.Controls.NewControls.MFS.ralraRexTextEdit(this.components);
+            this.teValue = new ralraRex.Controls.NewControls.ralraRexTextEdit(this.components);
             this.pnlType = new System.Windows.Forms.Panel();
-            this.cbeType = new ralraRex.Controls.NewControls.MFS.ralraRexComboBoxEdit(this.components);
+            this.cbeType = new ralraRex.Controls.NewControls.ralraRexComboBoxEdit(this.components);
             this.pnlAuto = new System.Windows.Forms.Panel();
             this.chkAuto = new System.Windows.Forms.CheckBox();
             this.errProvider = new System.Windows.Forms.ErrorProvider(this.components);

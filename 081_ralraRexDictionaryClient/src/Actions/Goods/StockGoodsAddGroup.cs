@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Controls.Groups;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

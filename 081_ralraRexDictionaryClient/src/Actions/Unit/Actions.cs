@@ -6,7 +6,6 @@ namespace ralraRex.Dictionary.Client.Actions.Unit
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
     using ralraRex.Dictionary.Client.Tools.DictionaryActions;
-    using ralraRex.MetaData.Client.ClientActions;
     using ralraRex.Dictionary.Server;
     using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Common;

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.ContractorGroupTree.Actions;
 using ralraRex.Interfaces;
-using ralraRex.MetaData.Client.CatalogNode.Actions;
-using ralraRex.MetaData.Client.Core.Actions;
 using ralraRex.MetaData.CoreProxy.Client;
 using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;

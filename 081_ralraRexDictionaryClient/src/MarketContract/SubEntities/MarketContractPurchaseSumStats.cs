@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Client.DataTypes;
 
 namespace ralraRex.Dictionary.Client.MarketContract.SubEntities
 {

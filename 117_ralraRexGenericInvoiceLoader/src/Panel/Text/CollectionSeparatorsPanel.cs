@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Service;
 using ralraRex.GenericInvoiceLoader.Controls;
 using System.Collections.Generic;
 

@@ -8,9 +8,7 @@ using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Grid;
-using ralraRex.MetaData.Client.Grid;
 using ralraRex.MetaData.Core.CommonExecution;
-using ralraRex.MetaData.Client.CommonExecution;
 using ralraRex.CommonEx.Core.GenericTypeEx.ObjectDataProvider;
 using DevExpress.XtraGrid.Views.Grid;
 

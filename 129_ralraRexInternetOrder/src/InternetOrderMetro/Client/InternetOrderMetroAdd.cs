@@ -2,7 +2,6 @@ using System.Data;
 using ralraRex.MetaData.Core;
 using ralraRex.InternetOrder.InternetOrderMetro.BusinessObjects;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Client.Security;
 
 namespace ralraRex.InternetOrder.InternetOrderMetro.Client
 {

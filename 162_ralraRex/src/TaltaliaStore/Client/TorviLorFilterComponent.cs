@@ -306,7 +306,7 @@ namespace ralraRex.TaltaliaStore.Client
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.period = new global::ralraRex.MetaData.Controls.UCPeriod();
+            this.period = new global::ralraRex.MetaData.Client.UCPeriod();
             this.tbFilterValue = new System.Windows.Forms.TextBox();
             this.cbFilterType = new System.Windows.Forms.ComboBox();
             this.SuspendLayout();

@@ -4,9 +4,9 @@ namespace ralraRex.Request.Calculation.Client.Controls
 	{
 		private System.ComponentModel.IContainer components = null;
 
-		private ralraRex.MetaData.Controls.UCPeriod ucPeriod3;
-		private ralraRex.MetaData.Controls.UCPeriod ucPeriod2;
-		private ralraRex.MetaData.Controls.UCPeriod ucPeriod1;
+		private ralraRex.MetaData.Client.UCPeriod ucPeriod3;
+		private ralraRex.MetaData.Client.UCPeriod ucPeriod2;
+		private ralraRex.MetaData.Client.UCPeriod ucPeriod1;
 
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -30,9 +30,9 @@ namespace ralraRex.Request.Calculation.Client.Controls
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.ucPeriod3 = new ralraRex.MetaData.Controls.UCPeriod();
-            this.ucPeriod2 = new ralraRex.MetaData.Controls.UCPeriod();
-            this.ucPeriod1 = new ralraRex.MetaData.Controls.UCPeriod();
+            this.ucPeriod3 = new ralraRex.MetaData.Client.UCPeriod();
+            this.ucPeriod2 = new ralraRex.MetaData.Client.UCPeriod();
+            this.ucPeriod1 = new ralraRex.MetaData.Client.UCPeriod();
             this.SuspendLayout();
             // 
             // ucPeriod3

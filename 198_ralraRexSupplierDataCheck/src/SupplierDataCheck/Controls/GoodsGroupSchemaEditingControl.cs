@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;
-using ralraRex.CommonEx.Controls.Groups;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 

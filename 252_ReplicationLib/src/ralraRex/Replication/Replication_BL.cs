@@ -7,7 +7,7 @@ using System.Text;
 using System.Xml;
 using ralraRex.CommonEx.AccessPoint;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.LicenseChecker;
+using static ralraRex.MetaData.LicenseChecker;
 using ralraRex.MetaData.Server;
 using Dapper;
 using System.Windows.Forms;

@@ -4,18 +4,13 @@ namespace ralraRex.CommonEx.Base.Validation
 	/// A check of a document that stops it: the check's constructor sets the message, and an
 	/// empty message means the document passed.
 	/// </summary>
-	public class BaseValidationError
+	public class BaseValidationError : ValidationError
 	{
 		protected string _message;
 
-		public virtual string Message
+		public override string Message
 		{
 			get { return _message; }
-		}
-
-		public override string ToString()
-		{
-			return Message;
 		}
 	}
 }

@@ -4,18 +4,18 @@ namespace ralraRex.CommonEx.Base.Validation
 	/// A check of a document that the user may go past: the check's constructor sets the message,
 	/// and an empty message means the document passed.
 	/// </summary>
-	public class BaseValidationWarning
+	public class BaseValidationWarning : ValidationError
 	{
 		protected string _message;
 
-		public virtual string Message
+		public override string Message
 		{
 			get { return _message; }
 		}
 
-		public override string ToString()
+		public override ValidationErrorType ErrorType
 		{
-			return Message;
+			get { return ValidationErrorType.Warning; }
 		}
 	}
 }

@@ -85,6 +85,27 @@ namespace DevExpress.XtraEditors
             set { if (MaskBox != null) MaskBox.Text = value ?? ""; }
         }
 
+        private System.Drawing.Font font;
+        private System.Drawing.Color backColor;
+
+        /// <summary>
+        /// The editor's own font, not its container's: unset, the default font. (A container that
+        /// hands its Font on to the editor inside it, as the suite's SmartText does, would
+        /// otherwise ask itself again without end.)
+        /// </summary>
+        public override System.Drawing.Font Font
+        {
+            get { return font ?? DefaultFont; }
+            set { font = value; base.Font = value; }
+        }
+
+        /// <summary>The editor's own background, not its container's: unset, the window colour.</summary>
+        public override System.Drawing.Color BackColor
+        {
+            get { return backColor.IsEmpty ? System.Drawing.SystemColors.Window : backColor; }
+            set { backColor = value; base.BackColor = value; }
+        }
+
         public int SelectionStart { get { return MaskBox.SelectionStart; } set { MaskBox.SelectionStart = value; } }
         public int SelectionLength { get { return MaskBox.SelectionLength; } set { MaskBox.SelectionLength = value; } }
         public string SelectedText { get { return MaskBox.SelectedText; } set { MaskBox.SelectedText = value; } }

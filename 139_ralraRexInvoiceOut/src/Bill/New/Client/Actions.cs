@@ -1,4 +1,5 @@
 using ralraRex.Client.Core;
+using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client;

@@ -24,7 +24,6 @@ using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Extensions.UI;
 using ralraRex.Dictionary.Server;
-using help = ralraRex.MetaData.Extensions.Extensions;
 using ralraRex.CommonEx.Series.New.Client;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.LabelPrinting.Client;

@@ -3,7 +3,6 @@ using ralraRex.Hosts.Client;
 using System.Diagnostics;
 using ralraRex.Hosts;
 using System.IO;
-using ralraRex.MetaData.Client.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;
 using System.Data.SqlClient;

@@ -8,7 +8,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.PriceList.PriceList.Server;
 using ralraRex.PriceList.PriceList.BusinessObjects;
 using ralraRex.Pricing.Compilation;
-using ralraRex.MetaData.Client.Security;
 
 namespace ralraRex.PriceList.PriceList.Client
 {

@@ -1,0 +1,13 @@
+namespace ralraRex.Controls.NewControls
+{
+    /// <summary>
+    /// Вид обновления содержимого сетки (DataGridViewRefreshEventArgs).
+    /// </summary>
+    public enum ERefreshType
+    {
+        /// <summary>
+        /// Полное обновление
+        /// </summary>
+        Hard
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Server;
+
+namespace ralraRex.CommonEx.Controls
+{
+    /// <summary>
+    /// Описание вида документа-основания: название, форма плагина журнала, таблица и её колонки
+    /// (ключи, номер, дата, склад, состояние), по которым строка журнала становится ссылкой на
+    /// документ.
+    /// </summary>
+    public class BaseDocumentTypeDescription
+    {
+        private class Info
+        {
+            public string Name;
+            public string Plugin;
+            public string Table;
+            public string DateField;
+            public string StoreField;
+            public string StateField;
+            public long IdTableData;
+        }
+
+        private static readonly Dictionary<BaseDocumentType, Info> Infos = new Dictionary<BaseDocumentType, Info>
+        {
+            { BaseDocumentType.Invoice, new Info { Name = "Приходная накладная", Plugin = "INVOICE", Table = "INVOICE", DateField = "DOCUMENT_DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE", IdTableData = 2 } },
+            { BaseDocumentType.ProviderProtocol, new Info { Name = "Протокол поставщика", Plugin = "PROVIDER_PROTOCOL", Table = "PROVIDER_PROTOCOL", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE", IdTableData = 8 } },
+            { BaseDocumentType.InvoiceFact, new Info { Name = "Счёт-фактура", Plugin = "INVOICE_FACT", Table = "INVOICE_FACT", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.UPD, new Info { Name = "УПД", Plugin = "UPD", Table = "UPD", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.SalesInvoice, new Info { Name = "Товарная накладная", Plugin = "SALES_INVOICE", Table = "SALES_INVOICE", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.SALES_INVOICE_KIZ, new Info { Name = "Товарная накладная (маркировка)", Plugin = "SALES_INVOICE_KIZ", Table = "SALES_INVOICE", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.InvoiceOut, new Info { Name = "Расходная накладная", Plugin = "INVOICE_OUT", Table = "INVOICE_OUT", DateField = "DATE", StoreField = "ID_STORE", StateField = "STATE" } },
+            { BaseDocumentType.Movement, new Info { Name = "Перемещение", Plugin = "Movement", Table = "MOVEMENT", DateField = "DATE", StoreField = "ID_STORE_FROM", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.MovementIn, new Info { Name = "Входящее перемещение", Plugin = "MovementIn", Table = "MOVEMENT", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.Bill, new Info { Name = "Счёт", Plugin = "BILL", Table = "BILL", DateField = "DOC_DATE", StoreField = "ID_STORE", StateField = "DOC_STATE" } },
+            { BaseDocumentType.ActReturnToBuyer, new Info { Name = "Акт возврата от покупателя", Plugin = "ActReturnBuyer", Table = "ACT_RETURN_BUYER", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.CashSession, new Info { Name = "Кассовая смена", Plugin = "CASH_SESSION", Table = "CASH_SESSION", DateField = "DATE_OPEN", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.Production, new Info { Name = "Производство", Plugin = "PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ProductionOut, new Info { Name = "Выпуск продукции", Plugin = "PRODUCTION_OUT", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.AcceptanceProduction, new Info { Name = "Приёмка продукции", Plugin = "ACCEPTANCE_PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.REQUEST, new Info { Name = "Заявка", Plugin = "REQUEST", Table = "REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.RequestOperational, new Info { Name = "Оперативная заявка", Plugin = "REQUEST_OPERATIONAL", Table = "REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ORDER, new Info { Name = "Заказ", Plugin = "ORDERS", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ORDER_BUYER_OUT, new Info { Name = "Заказ покупателя", Plugin = "ORDER_BUYER_OUT", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ORDER_OUT_PROVISORY, new Info { Name = "Предварительный заказ", Plugin = "ORDER_OUT_PROVISORY", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ORDER_BUYER_OUT_PROVISORY, new Info { Name = "Предварительный заказ покупателя", Plugin = "ORDER_BUYER_OUT_PROVISORY", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.TorgProposal, new Info { Name = "Торговое предложение", Plugin = "TORG_PROPOSAL", Table = "TORG_PROPOSAL", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.SupplyContract, new Info { Name = "Договор поставки", Plugin = "CONTRACTS", Table = "CONTRACTS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.Eshop, new Info { Name = "Заказ интернет-магазина", Plugin = "INTERNET_ORDER", Table = "INTERNET_ORDER", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.RevaluationRequest, new Info { Name = "Заявка на переоценку", Plugin = "REVALUATION_REQUEST", Table = "REVALUATION_REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOC_STATE" } },
+            { BaseDocumentType.RevaluationSale, new Info { Name = "Переоценка продажи", Plugin = "ACT_REVALUATION2", Table = "ACT_REVALUATION2", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.CreationDocumentAsignment, new Info { Name = "Задание на создание документа", Plugin = "CREATION_DOCUMENT_ASIGNMENT", Table = "CREATION_DOCUMENT_ASIGNMENT", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } }
+        };
+
+        private readonly BaseDocumentType type;
+        private readonly Info info;
+        private string pluginMnemocode;
+
+        public BaseDocumentTypeDescription(BaseDocumentType type)
+        {
+            this.type = type;
+            if (!Infos.TryGetValue(type, out info))
+                info = new Info { Name = string.Empty, Plugin = string.Empty, Table = string.Empty, DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" };
+            pluginMnemocode = info.Plugin;
+        }
+
+        public static readonly BaseDocumentTypeDescription Empty = new BaseDocumentTypeDescription(BaseDocumentType.None);
+
+        public BaseDocumentType Type
+        {
+            get { return type; }
+        }
+
+        public string Name
+        {
+            get { return info.Name; }
+        }
+
+        /// <summary>
+        /// Форма плагина журнала документов вида.
+        /// </summary>
+        public string PluginMnemocode
+        {
+            get { return pluginMnemocode; }
+            set { pluginMnemocode = value; }
+        }
+
+        public string TableName
+        {
+            get { return info.Table; }
+        }
+
+        public string IdField
+        {
+            get { return "ID_" + info.Table; }
+        }
+
+        public string GuidField
+        {
+            get { return "ID_" + info.Table + "_GLOBAL"; }
+        }
+
+        public string IdStoreField
+        {
+            get { return info.StoreField; }
+        }
+
+        public string DocumentStateField
+        {
+            get { return info.StateField; }
+        }
+
+        public string DateField
+        {
+            get { return info.DateField; }
+        }
+
+        /// <summary>
+        /// Вид документа по коду формы журнала; None - не документ-основание.
+        /// </summary>
+        public static BaseDocumentType GetDocumentType(string pluginMnemocode)
+        {
+            foreach (KeyValuePair<BaseDocumentType, Info> pair in Infos)
+            {
+                if (string.Equals(pair.Value.Plugin, pluginMnemocode, StringComparison.OrdinalIgnoreCase))
+                    return pair.Key;
+            }
+            return BaseDocumentType.None;
+        }
+
+        /// <summary>
+        /// Ссылка на документ по строке журнала: ключи, номер и текст "вид № номер от даты";
+        /// false - в строке нет ключей документа.
+        /// </summary>
+        public bool ParseRow(DataRow row, out DataRowItem item)
+        {
+            item = null;
+            if (row == null)
+                return false;
+            DataColumnCollection columns = row.Table.Columns;
+            long id = columns.Contains(IdField) && row[IdField] != DBNull.Value ? Convert.ToInt64(row[IdField]) : 0;
+            Guid guid = columns.Contains(GuidField) && row[GuidField] != DBNull.Value ? (Guid)row[GuidField] : Guid.Empty;
+            if (id == 0 && guid == Guid.Empty)
+                return false;
+            string number = columns.Contains("MNEMOCODE") ? row["MNEMOCODE"] as string : null;
+            string text = string.IsNullOrEmpty(number) ? Name : string.Format("{0} № {1}", Name, number);
+            if (columns.Contains(info.DateField) && row[info.DateField] is DateTime)
+                text += string.Format(CultureInfo.GetCultureInfo("ru-RU"), " от {0:dd.MM.yyyy}", (DateTime)row[info.DateField]);
+            item = new DataRowItem(id, guid, number, text);
+            return true;
+        }
+
+        /// <summary>
+        /// Ключ таблицы документов вида в описании таблиц (TABLE_DATA); 0 - не найден.
+        /// </summary>
+        public long GetIdTableData()
+        {
+            if (info.IdTableData != 0)
+                return info.IdTableData;
+            if (string.IsNullOrEmpty(info.Table))
+                return 0;
+            object value = CustomDataService.ExecText("SELECT TOP 1 ID_TABLE_DATA FROM dbo.TABLE_DATA WHERE CODE = @CODE",
+                CustomDataService.CreateSqlParameter("@CODE", SqlDbType.VarChar, info.Table)).AsScalar();
+            return value == null || value == DBNull.Value ? 0 : Convert.ToInt64(value);
+        }
+
+        public static bool operator ==(BaseDocumentTypeDescription description, BaseDocumentType type)
+        {
+            return !ReferenceEquals(description, null) && description.type == type;
+        }
+
+        public static bool operator !=(BaseDocumentTypeDescription description, BaseDocumentType type)
+        {
+            return !(description == type);
+        }
+
+        public override bool Equals(object obj)
+        {
+            BaseDocumentTypeDescription other = obj as BaseDocumentTypeDescription;
+            if (other != null)
+                return other.type == type && other.pluginMnemocode == pluginMnemocode;
+            return obj is BaseDocumentType && (BaseDocumentType)obj == type;
+        }
+
+        public override int GetHashCode()
+        {
+            return type.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Core;
+
+namespace ralraRex.CommonEx.Controls
+{
+    /// <summary>
+    /// Поле выбора значения из справочника: текст выбранного значения и кнопки выбора ("...") и
+    /// очистки. Кнопка выбора, F4 (и Enter, пробел, если разрешены) вызывают SelectEntity, которое
+    /// наследник открывает своим справочником; Delete очищает значение. Смена значения
+    /// поднимает OnValueChanged.
+    /// </summary>
+    public class DictionarySelectControl : UserControl
+    {
+        /// <summary>
+        /// Назначение кнопки поля.
+        /// </summary>
+        public enum ButtonType
+        {
+            Select,
+            Clear,
+            Info
+        }
+
+        /// <summary>
+        /// Кнопка поля: рисует свой знак по ButtonType.
+        /// </summary>
+        public class ButtonEx : Button
+        {
+            private ButtonType buttonType = ButtonType.Select;
+
+            public ButtonEx()
+            {
+                TabStop = false;
+                FlatStyle = FlatStyle.Standard;
+            }
+
+            public ButtonType ButtonType
+            {
+                get { return buttonType; }
+                set
+                {
+                    buttonType = value;
+                    Text = value == ButtonType.Select ? "..." : value == ButtonType.Clear ? "x" : string.Empty;
+                    Invalidate();
+                }
+            }
+        }
+
+        protected readonly TextBox textBox;
+        protected readonly ButtonEx buttonSelect;
+        protected readonly ButtonEx buttonClear;
+        protected DataRowItem _selectedItem;
+        protected ELikeTextOption _eLikeTextOption = ELikeTextOption.Both;
+        private bool readOnly;
+
+        public DictionarySelectControl()
+        {
+            textBox = new TextBox { Dock = DockStyle.Fill };
+            buttonSelect = new ButtonEx { Dock = DockStyle.Right, Width = 22, ButtonType = ButtonType.Select };
+            buttonClear = new ButtonEx { Dock = DockStyle.Right, Width = 22, ButtonType = ButtonType.Clear };
+            Controls.Add(textBox);
+            Controls.Add(buttonClear);
+            Controls.Add(buttonSelect);
+            Height = textBox.PreferredHeight;
+            UseSpaceToOpenPlugin = false;
+            UseEnterToOpenPlugin = true;
+
+            buttonSelect.Click += delegate { OpenEntity(); };
+            buttonClear.Click += delegate { if (!ReadOnly) ClearData(); };
+            textBox.KeyDown += TextBoxKeyDown;
+            textBox.KeyPress += delegate(object sender, KeyPressEventArgs e) { OnKeyPress(e); };
+            textBox.KeyUp += delegate(object sender, KeyEventArgs e) { OnKeyUp(e); };
+            textBox.TextChanged += delegate { OnTextChanged(EventArgs.Empty); };
+            textBox.DoubleClick += delegate { if (textBox.ReadOnly) OpenEntity(); };
+        }
+
+        /// <summary>
+        /// Значение выбрано или очищено.
+        /// </summary>
+        public event EventHandler OnValueChanged;
+
+        /// <summary>
+        /// Как текст поля сравнивается со строками справочника при поиске.
+        /// </summary>
+        [DefaultValue(ELikeTextOption.Both)]
+        public ELikeTextOption ELikeTextOption
+        {
+            get { return _eLikeTextOption; }
+            set { _eLikeTextOption = value; }
+        }
+
+        /// <summary>
+        /// Выбранная строка справочника; null - ничего не выбрано.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DataRowItem SelectedItem
+        {
+            get { return _selectedItem; }
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual object Value
+        {
+            get { return _selectedItem; }
+        }
+
+        /// <summary>
+        /// Enter открывает справочник (или ищет набранный текст).
+        /// </summary>
+        [DefaultValue(true)]
+        public bool UseEnterToOpenPlugin { get; set; }
+
+        /// <summary>
+        /// Пробел в пустом поле открывает справочник.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool UseSpaceToOpenPlugin { get; set; }
+
+        [DefaultValue(false)]
+        public bool ReadOnly
+        {
+            get { return readOnly; }
+            set
+            {
+                readOnly = value;
+                textBox.ReadOnly = value;
+                buttonSelect.Enabled = !value;
+                buttonClear.Enabled = !value;
+            }
+        }
+
+        /// <summary>
+        /// Скрывает кнопку очистки.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool ButtonClearHidden
+        {
+            get { return !buttonClear.Visible; }
+            set { buttonClear.Visible = !value; }
+        }
+
+        [Browsable(true)]
+        [EditorBrowsable(EditorBrowsableState.Always)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        public override string Text
+        {
+            get { return textBox == null ? base.Text : textBox.Text; }
+            set
+            {
+                if (textBox == null)
+                    base.Text = value;
+                else
+                    textBox.Text = value;
+            }
+        }
+
+        public override Color BackColor
+        {
+            get { return textBox == null ? base.BackColor : textBox.BackColor; }
+            set
+            {
+                if (textBox == null)
+                    base.BackColor = value;
+                else
+                    textBox.BackColor = value;
+            }
+        }
+
+        public bool AcceptsReturn
+        {
+            get { return textBox.AcceptsReturn; }
+            set { textBox.AcceptsReturn = value; }
+        }
+
+        public TextBox TextBox
+        {
+            get { return textBox; }
+        }
+
+        /// <summary>
+        /// Открывает выбор значения; наследник показывает свой справочник.
+        /// </summary>
+        protected virtual void SelectEntity()
+        {
+        }
+
+        /// <summary>
+        /// Набранный текст: наследник ищет его в справочнике; здесь - открывает выбор.
+        /// </summary>
+        protected virtual void SearchText()
+        {
+            OpenEntity();
+        }
+
+        private void OpenEntity()
+        {
+            if (ReadOnly || !Enabled)
+                return;
+            SelectEntity();
+        }
+
+        /// <summary>
+        /// Очищает значение и текст и сообщает о смене.
+        /// </summary>
+        public virtual void ClearData()
+        {
+            _selectedItem = null;
+            ValueChanged();
+        }
+
+        /// <summary>
+        /// Показывает текст выбранного значения и поднимает OnValueChanged.
+        /// </summary>
+        protected void ValueChanged()
+        {
+            ShowSelectedText();
+            if (OnValueChanged != null)
+                OnValueChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Текст поля - текст выбранного значения.
+        /// </summary>
+        protected void ShowSelectedText()
+        {
+            textBox.Text = _selectedItem == null ? string.Empty : _selectedItem.Text;
+        }
+
+        /// <summary>
+        /// Текст поля отличается от текста значения - пользователь что-то набрал.
+        /// </summary>
+        protected bool TextTyped
+        {
+            get { return textBox.Text != (_selectedItem == null ? string.Empty : (_selectedItem.Text ?? string.Empty)); }
+        }
+
+        private void TextBoxKeyDown(object sender, KeyEventArgs e)
+        {
+            OnKeyDown(e);
+            if (e.Handled || ReadOnly || !Enabled)
+                return;
+            if (e.KeyCode == Keys.F4 || (e.KeyCode == Keys.Down && e.Alt))
+            {
+                e.Handled = e.SuppressKeyPress = true;
+                OpenEntity();
+            }
+            else if (e.KeyCode == Keys.Enter && UseEnterToOpenPlugin && !textBox.AcceptsReturn)
+            {
+                e.Handled = e.SuppressKeyPress = true;
+                if (TextTyped && textBox.Text.Trim().Length > 0)
+                    SearchText();
+                else
+                    OpenEntity();
+            }
+            else if (e.KeyCode == Keys.Space && UseSpaceToOpenPlugin && textBox.TextLength == 0)
+            {
+                e.Handled = e.SuppressKeyPress = true;
+                OpenEntity();
+            }
+            else if (e.KeyCode == Keys.Delete && (e.Control || textBox.SelectionLength == textBox.TextLength) && buttonClear.Visible)
+            {
+                e.Handled = e.SuppressKeyPress = true;
+                ClearData();
+            }
+        }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            textBox.Focus();
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Security;
+using Xunit;
+
+namespace ralraRex.MetaData.Client.Tests
+{
+    public class MenuByRoleTests : IDisposable
+    {
+        private const string OpenAction = "2f205815-d00d-4f73-90ac-1051a76e7c2a";
+
+        /// <summary>Users, roles and permissions kept in memory instead of the META_* tables.</summary>
+        private class MemoryProvider : ISecurityProvider
+        {
+            public readonly List<User> Users = new List<User>();
+            public readonly List<User2Role> Links = new List<User2Role>();
+            public readonly List<Permission> Permissions = new List<Permission>();
+
+            public List<User> UserList(bool withBlocked) { return Users; }
+            public User UserLoad(string idUser) { return Users.FirstOrDefault(u => u.Id_user == idUser); }
+            public User UserLoadByName(string name) { return Users.FirstOrDefault(u => u.Name == name); }
+            public void UserDelete(string idUser) { }
+            public void UserEnable(string idUser) { }
+            public void UserDisable(string idUser) { }
+            public void UserSetPassword(string idUser, string password) { }
+            public List<Role> RoleList() { return new List<Role>(); }
+            public Role RoleLoad(string idRole) { return null; }
+            public void RoleDelete(string idRole) { }
+            public List<User2Role> User2RoleByUser(Guid idUser) { return Links.Where(l => l.Id_user == idUser.ToString()).ToList(); }
+            public List<Permission> PermissionsLoad(string idPlugin) { return Permissions.Where(p => p.Id_plugin == idPlugin).ToList(); }
+            public List<Permission> PermissionsLoadByRoles(IEnumerable<string> idRoles) { return Permissions.Where(p => idRoles.Contains(p.Id_role)).ToList(); }
+            public void SavePermissions(string idPlugin, string xml) { }
+            public List<CatalogNode> CatalogList(string idPlugin) { return new List<CatalogNode>(); }
+        }
+
+        private readonly string storeFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private readonly MemoryProvider provider = new MemoryProvider();
+        private readonly MetaStore_BL previousStore = AppManager.MetaStoreBl;
+        private readonly string interfaceId = Guid.NewGuid().ToString();
+
+        public MenuByRoleTests()
+        {
+            var store = new MetaStore_BL(storeFile);
+            store.Save(new MetaPlugin { Id = "plugin-invoice", Mnemocode = "INVOICE", Name = "Приходные накладные" });
+            store.Save(new MetaPlugin { Id = "plugin-users", Mnemocode = "META_USER", Name = "Пользователи" });
+            var ui = new MetaUserInterface { Id = interfaceId, Name = "Аптека" };
+            ui.MenuItems.Add(new MetaAction { Text = "Накладные", PluginCode = "INVOICE" });
+            ui.MenuItems.Add(new MetaAction { Text = "Пользователи", PluginCode = "META_USER" });
+            ui.MenuItems.Add(new MetaActionAppMenu { Text = "О программе" });
+            store.Save(ui);
+            AppManager.MetaStoreBl = new MetaStore_BL(storeFile);
+
+            provider.Users.Add(NewUser("kassir", "1", false));
+            provider.Users.Add(NewUser("admin", "2", true));
+            var blocked = NewUser("old", "3", false);
+            blocked.Date_deleted = new DateTime(2020, 1, 1);
+            provider.Users.Add(blocked);
+            provider.Links.Add(new User2Role { Id_user = provider.Users[0].Id_user, Id_role = "role-pharmacist", Value = 1 });
+            provider.Permissions.Add(new Permission { Id_plugin = "plugin-invoice", Id_catalog = "0", Id_role = "role-pharmacist", Id_action = OpenAction, Value = 1 });
+            provider.Permissions.Add(new Permission { Id_plugin = "plugin-users", Id_catalog = "0", Id_role = "role-manager", Id_action = OpenAction, Value = 1 });
+        }
+
+        private User NewUser(string name, string password, bool admin)
+        {
+            Guid id = Guid.NewGuid();
+            return new User { Id_user = id.ToString(), Id_user_global = id, Name = name, Is_admin = admin, Id_interface = interfaceId, Password_hash = User.PasswordHash(name, password) };
+        }
+
+        public void Dispose()
+        {
+            AppManager.MetaStoreBl = previousStore;
+            File.Delete(storeFile);
+        }
+
+        private static string[] VisibleMenu(ISecurityContext context)
+        {
+            return context.UserInterface.MenuItems.Where(i => i.Visible).Select(i => i.Text).ToArray();
+        }
+
+        [Fact]
+        public void MenuHidesFormsTheUsersRolesMayNotOpen()
+        {
+            var context = new SqlSecurityContext(provider);
+            context.Login("kassir", "1");
+
+            Assert.Equal(new[] { "Накладные", "О программе" }, VisibleMenu(context));
+            Assert.True(context.TryPermission("plugin-invoice", "17", OpenAction));
+            Assert.False(context.TryPermissionActionExact("a1cfa283-8fd1-4867-8b19-ea276eb26a8b"));
+            Assert.Throws<SecurityException>(() => context.CheckPermission("plugin-users", "0", OpenAction));
+
+            var admin = new SqlSecurityContext(provider);
+            admin.Login("admin", "2");
+            Assert.Equal(3, VisibleMenu(admin).Length);
+        }
+
+        [Fact]
+        public void WrongPasswordAndBlockedUsersAreNotLoggedIn()
+        {
+            var context = new SqlSecurityContext(provider);
+
+            Assert.Throws<SecurityException>(() => context.Login("kassir", "2"));
+            Assert.Throws<SecurityException>(() => context.Login("nobody", "1"));
+            Assert.Throws<SecurityException>(() => context.Login("old", "3"));
+            Assert.Null(context.User);
+            Assert.False(context.TryPermission("plugin-invoice", "0", OpenAction));
+        }
+    }
+}
