@@ -170,10 +170,10 @@ namespace ralraRex.Kiz.ErrorNotify
                 // Он должен быть обязательно привязан к объекту печатной формы.
                 var tuple = metaReportBl.LoadWithAssemblyName(errorNotify.ID_META_REPORT_GLOBAL);
                 // Reports that are not document print forms are ignored silently.
-                if (tuple != null && tuple.Item1 is IExternalDocumentPrintForm)
+                if (tuple != null && tuple.Item1 is IDocumentPrintForm)
                 {
                     // Получаем отчет печатной формы
-                    IExternalDocumentPrintForm document = (IExternalDocumentPrintForm)tuple.Item1;
+                    IDocumentPrintForm document = (IDocumentPrintForm)tuple.Item1;
                     // Создаем строку таблицы для привязки её к отчету печатной формы.
                     DataRowItem dri = new DataRowItem();
                     // The message is converted to a table row so the print form can bind to it.

@@ -1,4 +1,3 @@
-using ralraRex.Kiz.DatabaseLayer.Entities.GTIN;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;

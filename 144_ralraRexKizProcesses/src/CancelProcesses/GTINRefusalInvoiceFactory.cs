@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ralraRex.Kiz.DatabaseLayer.Entities.GTIN;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;

@@ -5,7 +5,6 @@ using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.EfApiProcess;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using ralraRex.Kiz.Processes.Tools;
 using Newtonsoft.Json;
 
 namespace ralraRex.Kiz.Processes.DestructionProcess

@@ -1,6 +1,5 @@
 using ralraRex.Kiz.Extensions.Navigator;
 using ralraRex.Kiz.Extensions.Bases;
-using ralraRex.Kiz.DatabaseLayer.Extensions;
 
 namespace ralraRex.Kiz.Processes.EfApiProcess
 {

@@ -20,7 +20,6 @@ using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.MarkingProcesses;
 using ralraRex.Kiz.Processes.QeueProcesses;
-using MzReference.KizServMzSoap;
 
 namespace ralraRex.Kiz.Processes.EfApiProcess
 {

@@ -1,4 +1,3 @@
-using ralraRex.Kiz.DatabaseLayer.Extensions;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Navigator;
 

@@ -2,7 +2,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using ralraRex.Kiz.Processes.MarkingProcesses.Scripts;
 using System.Threading.Tasks;
 
 namespace ralraRex.Kiz.Processes.HealthCareProcess

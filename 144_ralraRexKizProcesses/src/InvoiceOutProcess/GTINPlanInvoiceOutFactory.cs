@@ -6,7 +6,6 @@ using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Traces;
 using ralraRex.Kiz.Processes.EfApiProcess;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using kassa.Entities;
 
 namespace ralraRex.Kiz.Processes.InvoiceOutProcess
 {

@@ -2,7 +2,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Structures;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using kassa.Entities;
 
 namespace ralraRex.Kiz.Processes.InvoiceOutProcess
 {

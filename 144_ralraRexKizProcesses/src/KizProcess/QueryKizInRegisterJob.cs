@@ -1,5 +1,3 @@
-using ralraRex.Kiz.Hosts;
-using ralraRex.Kiz.Hosts.Docs;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;

@@ -1,6 +1,5 @@
 #region
 
-using ralraRex.Kiz.DatabaseLayer.DatabaseFillers.FieldProcessor;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;

@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
-using ralraRex.Kiz.Lifetime;
 
 namespace ralraRex.Kiz.Processes.MarkingProcesses
 {

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using ralraRex.Kiz.Processes.CacheProcess;
 using System.Diagnostics;
 using ralraRex.Kiz.Processes.MarkingProcesses;
-using ralraRex.Kiz.Processes.IdentifierCacheService;
 using System.Threading;
 using ralraRex.Kiz.Extensions.ExchangeInfo;
 using ralraRex.Kiz.AppConfig;

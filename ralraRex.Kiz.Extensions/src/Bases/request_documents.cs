@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using ralraRex.Kiz.Extensions.Structures;
 
 namespace ralraRex.Kiz.Extensions.Bases
@@ -12,9 +11,9 @@ namespace ralraRex.Kiz.Extensions.Bases
     {
         public request_documents()
         {
-            documents = new List<document>();
+            documents = new document[0];
         }
 
-        public List<document> documents { get; set; }
+        public document[] documents { get; set; }
     }
 }

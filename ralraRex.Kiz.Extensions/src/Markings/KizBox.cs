@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using ralraRex.Kiz.Extensions.Bases;
+using ralraRex.MetaData.Core.MetaGe;
 
 namespace ralraRex.Kiz.Extensions.Markings
 {
@@ -42,8 +43,10 @@ namespace ralraRex.Kiz.Extensions.Markings
         /// <summary>Фактически отсканированное вложение.</summary>
         public Guid ID_KIZ_REAL { get; set; }
 
+        [Grid(Caption = "КИЗ в коробе")]
         public string GTIN_SGTIN_INFO { get; set; }
 
+        [Grid(Caption = "Отсканированный КИЗ")]
         public string GTIN_SGTIN_REAL { get; set; }
 
         public string BARCODE_REAL { get; set; }

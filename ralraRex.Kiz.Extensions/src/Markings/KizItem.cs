@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using ralraRex.Kiz.Extensions.Bases;
+using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.Kiz.Extensions.Parsers;
 
 namespace ralraRex.Kiz.Extensions.Markings
@@ -170,6 +171,7 @@ namespace ralraRex.Kiz.Extensions.Markings
         /// <summary>
         /// SGTIN, а для короба - SSCC.
         /// </summary>
+        [Grid(Caption = "КИЗ")]
         public string GTIN_SGTIN_SSCC
         {
             get { return string.IsNullOrWhiteSpace(GTIN_SGTIN) ? SSCC : GTIN_SGTIN; }
@@ -186,6 +188,7 @@ namespace ralraRex.Kiz.Extensions.Markings
         /// <summary>
         /// Серия товара.
         /// </summary>
+        [Grid(Caption = "Серия")]
         public string BATCH { get; set; }
 
         /// <summary>
@@ -196,6 +199,7 @@ namespace ralraRex.Kiz.Extensions.Markings
         /// <summary>
         /// Срок годности (из кода - ГГММДД, из ГИС - как передан).
         /// </summary>
+        [Grid(Caption = "Срок годности")]
         public string EXPIRATION_DATE { get; set; }
 
         /// <summary>
@@ -241,6 +245,7 @@ namespace ralraRex.Kiz.Extensions.Markings
 
         #region Количество и суммы
 
+        [Grid(Caption = "Количество", ReadOnly = false)]
         public decimal QUANTITY { get; set; }
 
         /// <summary>

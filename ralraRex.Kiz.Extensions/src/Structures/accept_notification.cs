@@ -11,7 +11,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string counterparty_id { get; set; }
 
-        public string operation_date { get; set; }
+        public DateTime operation_date { get; set; }
 
         public sgtin_sscc_list order_details { get; set; }
     }

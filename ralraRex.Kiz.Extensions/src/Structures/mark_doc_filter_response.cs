@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Xml.Serialization;
 
 namespace ralraRex.Kiz.Extensions.Structures
@@ -11,7 +10,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     public class mark_doc_filter_response
     {
         [XmlElement]
-        public List<document> documents { get; set; }
+        public document[] documents { get; set; }
 
         public int total { get; set; }
     }

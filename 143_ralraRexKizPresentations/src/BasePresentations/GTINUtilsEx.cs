@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using ralraRex.Kiz.Extensions.Bases;
+using ralraRex.Kiz.Extensions.Markings;
+using ralraRex.Kiz.Extensions.Parsers;
+using ralraRex.Kiz.Presentations.InvoicePresentation;
+using ralraRex.Kiz.Presentations.KizPresentation;
+using ralraRex.MetaData.Core.Interfaces;
+using ralraRex.MetaData.Server;
+
+namespace ralraRex.Kiz.Presentations.BasePresentations
+{
+    /// <summary>
+    /// Пользовательский интерфейс маркировки (служба Kz.UI): ввод и исправление кодов, окна
+    /// сканирования КИЗ и коробов, вызов в потоке окна.
+    /// </summary>
+    public static class GTINUtilsEx
+    {
+        /// <summary>
+        /// Раскладка клавиатуры: символ, набранный сканером при русской раскладке, и латинский
+        /// символ той же клавиши.
+        /// </summary>
+        private const string CyrillicKeys = "йцукенгшщзхъфывапролджэячсмитьбюЙЦУКЕНГШЩЗХЪФЫВАПРОЛДЖЭЯЧСМИТЬБЮё.Ё,\"№;:?";
+        private const string LatinKeys = "qwertyuiop[]asdfghjkl;'zxcvbnm,.QWERTYUIOP{}ASDFGHJKL:\"ZXCVBNM<>`/~?@#$^&";
+
+        private static string _waitString;
+
+        /// <summary>
+        /// Код маркировки, набранный сканером при русской раскладке, возвращается в латинице;
+        /// восстанавливаются разделители GS.
+        /// </summary>
+        public static string KizCorrect(string code)
+        {
+            if (string.IsNullOrEmpty(code))
+                return code;
+
+            var builder = new StringBuilder(code.Length);
+            foreach (char c in code)
+            {
+                int index = CyrillicKeys.IndexOf(c);
+                builder.Append(index >= 0 ? LatinKeys[index] : c);
+            }
+            return KizSpecialSymbolsVerifier.ProcessKiz(builder.ToString());
+        }
+
+        public static string KizCorrect(this Kz.IUIExpander ui, string code)
+        {
+            return KizCorrect(code);
+        }
+
+        /// <summary>
+        /// Вызов из чужого потока передается в поток окна (BeginInvoke) - true, вызывающий
+        /// должен выйти; в потоке окна - false.
+        /// </summary>
+        public static bool IsInvokeRequired(this Kz.IUIExpander ui, Control control, Action action)
+        {
+            if (control == null || !control.InvokeRequired)
+                return false;
+
+            if (!control.IsDisposed)
+                control.BeginInvoke(action);
+            return true;
+        }
+
+        /// <summary>
+        /// Картинка ожидания (PNG в Base64): кольцо из точек убывающей яркости.
+        /// </summary>
+        public static string GetWaitString(this Kz.IUIExpander ui)
+        {
+            if (_waitString != null)
+                return _waitString;
+
+            using (var bitmap = new Bitmap(64, 64))
+            {
+                using (var graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                    graphics.Clear(Color.Transparent);
+                    for (int i = 0; i < 8; i++)
+                    {
+                        double angle = Math.PI * 2 * i / 8;
+                        float x = 32 + (float)(22 * Math.Cos(angle)) - 5;
+                        float y = 32 + (float)(22 * Math.Sin(angle)) - 5;
+                        using (var brush = new SolidBrush(Color.FromArgb(255 - i * 28, 70, 110, 180)))
+                            graphics.FillEllipse(brush, x, y, 10, 10);
+                    }
+                }
+                using (var stream = new MemoryStream())
+                {
+                    bitmap.Save(stream, ImageFormat.Png);
+                    _waitString = Convert.ToBase64String(stream.ToArray());
+                }
+            }
+            return _waitString;
+        }
+
+        /// <summary>
+        /// Сканирование КИЗ в список <paramref name="items"/> (окно сканирования).
+        /// </summary>
+        public static bool LoadKiz(this Kz.IUIExpander ui, IList<KizItem> items)
+        {
+            return LoadKiz(ui, items, new List<KizItem>(), true, false, 0);
+        }
+
+        /// <summary>
+        /// Окно сканирования КИЗ позиции: <paramref name="items"/> - КИЗ позиции (заменяются по OK),
+        /// <paramref name="allItems"/> - КИЗ других позиций документа (повторы),
+        /// <paramref name="needCheckGtin"/> - КИЗ должны быть одного товара (<paramref name="needFullGtin"/>,
+        /// иначе первого отсканированного), <paramref name="totalQuantity"/> - требуемое количество (0 - любое),
+        /// <paramref name="cancelCallback"/> решает, закрывать ли окно при ошибках проверки,
+        /// <paramref name="beginCallback"/> вызывается при очистке списка, <paramref name="finishCallback"/> -
+        /// перед заменой КИЗ позиции. true - окно закрыто по OK.
+        /// </summary>
+        public static bool LoadKiz(this Kz.IUIExpander ui, IList<KizItem> items, IList<KizItem> allItems, bool enabled,
+            bool needCheckGtin, int totalQuantity, string needFullGtin = null, string goodsName = null,
+            KizItemValidationOrder validator = null, Func<KizItemValidation, bool> cancelCallback = null,
+            Action beginCallback = null, Action finishCallback = null)
+        {
+            using (var form = new GTINForm(items, allItems ?? new List<KizItem>(), enabled, totalQuantity, needFullGtin,
+                goodsName, validator, beginCallback, finishCallback, needCheckGtin))
+            {
+                if (cancelCallback != null)
+                    form.KizItemValidationFailed += cancelCallback;
+                return form.ShowDialog() == DialogResult.OK;
+            }
+        }
+
+        /// <summary>
+        /// Окно сканирования содержимого коробов; true - окно закрыто по OK.
+        /// </summary>
+        public static bool LoadKiz(this Kz.IUIExpander ui, IList<KizBox> boxes, bool enabled)
+        {
+            using (var form = new GTINFormUnpacks(boxes, enabled))
+            {
+                return form.ShowDialog() == DialogResult.OK;
+            }
+        }
+    
+
+        /// <summary>
+        /// Запрос строки (например, причины отзыва КИЗ); true - введено и подтверждено OK.
+        /// </summary>
+        public static bool ShowStringForm(this Kz.IUIExpander ui, string caption, string defaultValue, out string value)
+        {
+            var textBox = new TextBox { Left = 12, Top = 12, Width = 360, Text = defaultValue ?? string.Empty };
+            bool ok = ShowInputForm(caption, textBox);
+            value = ok ? textBox.Text : defaultValue;
+            return ok;
+        }
+
+        /// <summary>
+        /// Запрос числа в границах [<paramref name="minimum"/>, <paramref name="maximum"/>] с шагом
+        /// <paramref name="increment"/>; true - введено и подтверждено OK.
+        /// </summary>
+        public static bool ShowNumericForm(this Kz.IUIExpander ui, string caption, int decimalPlaces, decimal minimum,
+            decimal maximum, decimal increment, decimal defaultValue, out decimal value)
+        {
+            var numeric = new NumericUpDown
+            {
+                Left = 12,
+                Top = 12,
+                Width = 160,
+                DecimalPlaces = decimalPlaces,
+                Minimum = minimum,
+                Maximum = Math.Max(minimum, maximum),
+                Increment = increment
+            };
+            numeric.Value = Math.Min(Math.Max(defaultValue, numeric.Minimum), numeric.Maximum);
+            bool ok = ShowInputForm(caption, numeric);
+            value = ok ? numeric.Value : defaultValue;
+            return ok;
+        }
+
+        private static bool ShowInputForm(string caption, Control input)
+        {
+            using (var form = new Form())
+            {
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Left = 206, Top = 44, Width = 80 };
+                var cancel = new Button { Text = "Отмена", DialogResult = DialogResult.Cancel, Left = 292, Top = 44, Width = 80 };
+                form.Controls.AddRange(new[] { input, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                form.ClientSize = new Size(384, 80);
+                form.FormBorderStyle = FormBorderStyle.FixedDialog;
+                form.MaximizeBox = false;
+                form.MinimizeBox = false;
+                form.StartPosition = FormStartPosition.CenterParent;
+                form.Text = caption;
+                return form.ShowDialog() == DialogResult.OK;
+            }
+        }
+
+        /// <summary>
+        /// КИЗ из таблицы результата процедуры распределяются по строкам документа: КИЗ добавляется
+        /// к строке с тем же ID_DOCUMENT_ITEM. Таблицы нет (null) - строки не меняются.
+        /// </summary>
+        public static void AllocKiz<T>(this Kz.IExtExpander ext, IEnumerable<T> items, DataTable table)
+            where T : ISimpleKizEntity
+        {
+            if (items == null || table == null)
+                return;
+
+            var byId = items.GroupBy(x => x.ID_DOCUMENT_ITEM).ToDictionary(x => x.Key, x => x.First());
+            foreach (KizItem kiz in new SqlLoaderEx<KizItem>().GetList(table))
+            {
+                T item;
+                if (byId.TryGetValue(kiz.ID_DOCUMENT_ITEM, out item))
+                    item.Kiz.Add(kiz);
+            }
+        }
+
+        /// <summary>
+        /// То же, для загрузки через службу данных <paramref name="dataService"/> (таблица уже прочитана ею).
+        /// </summary>
+        public static void AllocKiz<T>(this Kz.IExtExpander ext, IEnumerable<T> items, DataTable table, IDataService dataService)
+            where T : ISimpleKizEntity
+        {
+            AllocKiz(ext, items, table);
+        }
+
+        public static void AllocKiz<T>(this IEnumerable<T> items, Kz.IExtExpander ext, DataTable table, IDataService dataService)
+            where T : ISimpleKizEntity
+        {
+            AllocKiz(ext, items, table);
+        }
+    }
+}
