@@ -22,7 +22,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.Dictionary.Client.RevaluationReason;
-using ralraRex.MetaData.Core.Mapping;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client;
 using ralraRex.StockRobot;

@@ -108,5 +108,9 @@ namespace ralraRex.BusinessObjects
         KizPeriodExpiration,
         ActDeductionValidationControl,
         ElectronicReceiptsPriority,
+        /// <summary>
+        /// The ValueType names no known type (the constants' own editor is chosen by name).
+        /// </summary>
+        Default,
     }
 }

@@ -27,8 +27,6 @@ using ralraRex.Kiz.BusinessObjects;
 using ralraRex.Kiz.Extensions;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Core.Syntax;
-using ralraRex.MetaData.Core.Types;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Helpers;
 using ralraRex.MetaData.Interfaces;

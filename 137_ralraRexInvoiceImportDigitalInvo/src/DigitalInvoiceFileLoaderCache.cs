@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Dictionary.Server;
-using ralraRex.MetaData.Core.Business;
 using ralraRex.Invoice.Server;
 using System.IO;
 

@@ -7,9 +7,6 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
     using ralraRex.CommonEx.Series;
     using ralraRex.CommonEx.Series.New;
     using ralraRex.CommonEx.Series.New.Client;
-    using ralraRex.CommonEx.Series.New.Controls.Client.Ctrl;
-    using ralraRex.CommonEx.Series01;
-    using ralraRex.CommonEx.Series02;
     using ralraRex.Contracts.Client.GosContract.BusinessObject;
     using ralraRex.Contracts.Client.GosContract.Client;
     using ralraRex.Dictionary.BusinessObjects;

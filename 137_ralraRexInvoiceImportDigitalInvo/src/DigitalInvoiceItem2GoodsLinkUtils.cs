@@ -1,7 +1,4 @@
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.MetaData.Core.DataModel;
-using ralraRex.MetaData.Core.RuleEngine;
-using ralraRex.MetaData.Core.RuleEngine.GeneralValidator;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 using ralraRex.Contracts;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using MetaPrimitives = ralraRex.MetaData.Core.Primitives;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport
 {

@@ -7,7 +7,6 @@ using ralraRex.Client.Core.Attributes;
 using ralraRex.Client.Core;
 using ralraRex.Client.Core.Export2Sst;
 using System.IO;
-using ralraRex.MetaData.Core.DataConverting;
 using System.Windows.Forms;
 using ralraRex.CommonEx.AccessPoint;
 

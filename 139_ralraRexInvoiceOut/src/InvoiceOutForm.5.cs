@@ -33,7 +33,6 @@ using ralraRex.MetaData.Interfaces;
 using ralraRex.PriceList.PrintUtils;
 using ralraRex.Registrator.Server;
 using ralraRex.StockRobot;
-using Dictionary = ralraRex.MetaData.Core.Dictionary;
 using Localizable = ralraRex.InvoiceOut.Bill.Localizable.Localizable;
 
 namespace ralraRex.InvoiceOut

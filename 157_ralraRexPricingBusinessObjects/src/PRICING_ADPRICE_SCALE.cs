@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Pricing.BusinessObjects

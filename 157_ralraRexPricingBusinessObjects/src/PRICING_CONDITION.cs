@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.Pricing.BusinessObjects

@@ -1,5 +1,6 @@
 using System;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using ralraRex.MetaData.Server;
 using ralraRex.Interfaces;
 

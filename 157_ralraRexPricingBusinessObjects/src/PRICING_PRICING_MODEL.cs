@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Server;
 

@@ -1,10 +1,13 @@
 namespace ralraRex.Server.Core
 {
     using System.Collections;
+    using System.Collections.Generic;
     using System.Data;
+    using System.Linq;
 
     using ralraRex.BusinessObjects.Store;
     using ralraRex.Common;
+    using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Interfaces;
 
     [DisplayNameEx("Склад")]
@@ -18,6 +21,15 @@ namespace ralraRex.Server.Core
         public IList GetStoreList()
         {
             return dalc.GetStoreList();
+        }
+
+        /// <summary>
+        /// Every store, as GetStoreList reads them.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]
+        public List<STORE> GetAll()
+        {
+            return dalc.GetStoreList().Cast<STORE>().ToList();
         }
 
         [OperationSecurityType(OperationSecurityTypes.DefaultViewAvailable)]

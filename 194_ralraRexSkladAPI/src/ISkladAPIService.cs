@@ -203,7 +203,7 @@ namespace ralraRex.SkladAPI
         void AttachKizesAtExpendingDocuments(KizContainer[] kiZzZ, string idUser);
 
         [OperationContract]
-        void UnlockLots(List<ralraRex.MetaData.Core.DocumentItem> lotInfoList);
+        void UnlockLots(List<ralraRex.SkladAPI.DocumentItem> lotInfoList);
 
         [OperationContract]
         List<ExchangeEntities.KizInfoListRow> GetKizesOfDocumentItem(Guid documentItemIdGlobal, long lotId, long offset);

@@ -17,7 +17,6 @@ using ralraRex.InvoiceOut;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.BusinessObjects;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Server;
 using ralraRex.Movement.BusinessObjects;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.CommonEx.Base.ObjectController;
 
 namespace ralraRex.Dictionary.BusinessObjects
 {
@@ -10,7 +11,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// значения XML-ом, по элементу на значение.
 	/// </summary>
 	[Serializable]
-	public class ATTRIBUTE
+	public class ATTRIBUTE : IBusinessObject
 	{
 		private List<AttributePermision> permisions = new List<AttributePermision>();
 
@@ -63,5 +64,25 @@ namespace ralraRex.Dictionary.BusinessObjects
 			}
 			return values;
 		}
+
+		#region IBusinessObject
+		/// <summary>
+		/// У свойства нет числового ключа: строку списка находит RowGuid.
+		/// </summary>
+		public long RowId
+		{
+			get { return 0; }
+		}
+
+		public Guid RowGuid
+		{
+			get { return ID_ATTRIBUTE; }
+		}
+
+		public string RowText
+		{
+			get { return NAME; }
+		}
+		#endregion
 	}
 }

@@ -70,6 +70,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		private decimal sum_premium_internet_order;
 		private List<CONTRACTOR_CODE> contractor_codes = new List<CONTRACTOR_CODE>();
 		private List<CONTRACTOR_2_CONTRACTOR_GROUP> contractor_group_list = new List<CONTRACTOR_2_CONTRACTOR_GROUP>();
+		private List<ralraRex.MetaData.Client.DataRowItem> users = new List<ralraRex.MetaData.Client.DataRowItem>();
 		#endregion
 
 		#region Public attributes
@@ -619,6 +620,14 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return contractor_group_list; }
 			set { contractor_group_list = value; }
+		}
+
+		/// <summary>
+		/// The users bound to the contractor (USP_CONTRACTOR_LOAD's second result set).
+		/// </summary>
+		public List<ralraRex.MetaData.Client.DataRowItem> Users
+		{
+			get { return users; }
 		}
 
 		#endregion

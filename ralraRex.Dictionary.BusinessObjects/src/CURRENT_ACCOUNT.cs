@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using Utils = ralraRex.MetaData.Core.Utils;
@@ -11,7 +12,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// Расчётный счёт контрагента.
 	/// </summary>
 	[Serializable]
-	public class CURRENT_ACCOUNT : BusinessObject
+	public class CURRENT_ACCOUNT : BusinessObject, IBusinessObject
 	{
 		#region Private fields
 		private long id_current_account;
@@ -97,5 +98,25 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "IS_PRIMARY", IS_PRIMARY);
 			Utils.AddNode(root, "DATE_DELETED", DATE_DELETED);
 		}
+
+		#region IBusinessObject
+		public long RowId
+		{
+			get { return ID_CURRENT_ACCOUNT; }
+		}
+
+		/// <summary>
+		/// Глобального кода у счёта в объекте нет: строку списка находит RowId.
+		/// </summary>
+		public Guid RowGuid
+		{
+			get { return Guid.Empty; }
+		}
+
+		public string RowText
+		{
+			get { return CURRENT_ACCOUNT_NAME; }
+		}
+		#endregion
 	}
 }

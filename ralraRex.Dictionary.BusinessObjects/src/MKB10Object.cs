@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using Utils = ralraRex.MetaData.Core.Utils;
@@ -12,7 +13,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// ID_PARENT.
 	/// </summary>
 	[Serializable]
-	public class MKB10Object : BusinessObject
+	public class MKB10Object : BusinessObject, IBusinessObject
 	{
 		#region Private fields
 		private long id_mkb10;
@@ -90,5 +91,25 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return "ID_MKB10"; }
 		}
+
+		#region IBusinessObject
+		public long RowId
+		{
+			get { return ID_MKB10; }
+		}
+
+		/// <summary>
+		/// Глобального кода у кода МКБ-10 нет: строку списка находит RowId.
+		/// </summary>
+		public Guid RowGuid
+		{
+			get { return Guid.Empty; }
+		}
+
+		public string RowText
+		{
+			get { return NAME; }
+		}
+		#endregion
 	}
 }

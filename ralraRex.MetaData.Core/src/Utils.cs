@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
@@ -13,6 +14,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Win32;
+using ralraRex.MetaData.Core.Enums;
+using ralraRex.MetaData.Core.Interfaces;
 
 namespace ralraRex.MetaData.Core
 {
@@ -964,6 +967,41 @@ namespace ralraRex.MetaData.Core
                 assembly = Assembly.Load(assemblyName);
             Type type = assembly.GetType(typeName, true);
             return Activator.CreateInstance(type);
+        }
+
+        #endregion
+
+        #region База данных
+
+        /// <summary>
+        /// База программы, из которой Utils читает данные предприятия (IsContractorSelf). Клиент
+        /// задаёт её при запуске (MetaData.Client, AppManager).
+        /// </summary>
+        public static IDataService DataService { get; set; }
+
+        /// <summary>
+        /// true, если контрагент с глобальным кодом idContractorGlobal - одно из своих юрлиц
+        /// предприятия (функция базы IS_CONTRACTOR_SELF); контрагента нет в базе - false.
+        /// </summary>
+        public static bool IsContractorSelf(Guid idContractorGlobal)
+        {
+            if (DataService == null)
+                throw new InvalidOperationException("Не задана база данных программы");
+            MetaParameter parameter = new MetaParameter();
+            parameter.Name = "@ID_CONTRACTOR_GLOBAL";
+            parameter.Type = EDbType.Guid;
+            parameter.Value2 = idContractorGlobal;
+            DataSet ds = DataService.Execute(
+                "SELECT dbo.IS_CONTRACTOR_SELF(C.ID_CONTRACTOR) FROM dbo.CONTRACTOR C WHERE C.ID_CONTRACTOR_GLOBAL = @ID_CONTRACTOR_GLOBAL",
+                new List<MetaParameter> { parameter });
+            if (ds == null || ds.Tables.Count == 0)
+                return false;
+            foreach (DataRow row in ds.Tables[0].Rows)
+            {
+                if (GetBool(row[0]))
+                    return true;
+            }
+            return false;
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace ralraRex.MetaData.Server
 		/// <summary>
 		/// The object's marked properties under the root XML.
 		/// </summary>
-		public static XmlDocument ToXml(object obj)
+		public static XmlDocument ToXml(this object obj)
 		{
 			XmlDocument doc = new XmlDocument();
 			XmlNode root = doc.AddNode(RootName);

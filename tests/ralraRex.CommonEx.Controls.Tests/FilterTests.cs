@@ -67,6 +67,10 @@ namespace ralraRex.CommonEx.Controls.Tests
 				Assert.Null(values.SelectSingleNode("XML/ID_CONTRACTOR"));
 				Assert.Equal("Movement", values.SelectSingleNode("XML/DOCUMENT_TYPE").InnerText);
 				Assert.Equal("BarCode", values.SelectSingleNode("XML/FILTER_TYPE").InnerText);
+				Assert.Null(values.SelectSingleNode("XML/OFF_BALANCE"));
+
+				filter.BalanceOffBalance = EBalanceOffBalance.OffBalanceOnly;
+				Assert.Equal("1", filter.GetValues().SelectSingleNode("XML/OFF_BALANCE").InnerText);
 			}
 		}
 	}

@@ -55,5 +55,28 @@ namespace ralraRex.MetaData.Core.Tests
                 Assert.Same(b, editor.FocusedItem());
             }
         }
+
+        private class Labels : IKizLabeling
+        {
+            public string GetLabel(int i) { return i == 0 ? "2 из 3" : null; }
+
+            public bool IsValid(int i) { return false; }
+        }
+
+        [Fact]
+        public void KizInfoOfARowIsTheCountOfItsLabel()
+        {
+            var first = new Line { GOODS_NAME = "А" };
+            var second = new Line { GOODS_NAME = "Б" };
+            using (var editor = new TableEditorControl())
+            {
+                editor.DataSource = new List<Line> { first, second };
+                var grid = (DataGridViewEx)editor.DataGridView;
+                grid.KizLabeling = new Labels();
+
+                Assert.Equal(System.Tuple.Create(2, 3), grid.GetKizInfo(first));
+                Assert.Null(grid.GetKizInfo(second));
+            }
+        }
     }
 }

@@ -10,7 +10,6 @@ namespace ralraRex.AssortmentPlan.Client
 	using ralraRex.CommonEx.Core;
 	using ralraRex.MetaData.Client;
 	using ralraRex.Dictionary.BusinessObjects;
-	using ralraRex.Dictionary.BusinessObjects.ViewObjects.Contractor;
 	using ralraRex.MetaData.Core;
 	using System.Collections.Generic;
 	using System.ComponentModel;

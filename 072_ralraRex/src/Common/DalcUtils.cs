@@ -108,11 +108,11 @@ namespace ralraRex.Common
         /// <param name="type">тип SqlDbType</param> 
         /// <param name="size">Размер. Бывает важно для типа nvarChar</param>
         /// <param name="val">значение</param> 
-        public static void AddParameterIO(SqlCommand cmd, string parName, SqlDbType type, int size, object val)
+        public static SqlParameter AddParameterIO(SqlCommand cmd, string parName, SqlDbType type, int size, object val)
         {
             // Size has to be set for variable-length types such as nvarchar, otherwise the
             // returned value of an in-out parameter may be cut short.
-            AddParameter(cmd, parName, System.Data.ParameterDirection.InputOutput, type, size, val);
+            return AddParameter(cmd, parName, System.Data.ParameterDirection.InputOutput, type, size, val);
         }
 
         /// <summary> 

@@ -5,7 +5,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Security.Data;
 using System.Windows.Forms;
 using ralraRex.MetaData.Gui;
-using ralraRex.MetaData.Core.MetaDescriptor;
 using ralraRex.CommonEx.MetaInterface;
 using System.Xml;
 using ralraRex.MetaData.Core;

@@ -12,7 +12,6 @@ using ralraRex.InterfirmMoving.Server;
 using ralraRex.MetaData.Controls;
 using ralraRex.MetaData.Core;
 using ralraRex.Client.Core.Store;
-using ralraRex.MetaData.Core.MetaGe.Columns;
 using ralraRex.MetaData.Client;
 
 namespace ralraRex.InterfirmMoving.Client

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Core.Descriptors;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.InterfirmMoving.Server

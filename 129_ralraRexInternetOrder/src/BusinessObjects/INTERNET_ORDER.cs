@@ -2,7 +2,6 @@ using System;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 using System.Xml;
-using ralraRex.MetaData.Core.GuidLinks;
 using System.Collections.Generic;
 using ralraRex.CommonEx.Base.Types;
 using ralraRex.CommonEx.Lsp.Methods.constants;

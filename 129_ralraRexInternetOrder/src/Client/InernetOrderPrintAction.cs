@@ -1,7 +1,6 @@
 using System;
 using ralraRex.Discount2.Entity;
 using ralraRex.Discount2.Private;
-using ralraRex.MetaData.Core.Drawing;
 using ralraRex.Discount2.Entity.NomenclatureValidators;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.InternetOrder.BusinessLogic;

@@ -8,7 +8,6 @@ using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.BusinessObjects;
-using ralraRex.MetaData.Core.Drawing;
 using DevExpress.XtraEditors;
 
 namespace ralraRex.InternetOrder.Client

@@ -5,7 +5,6 @@ using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Drawing;
 using ralraRex.Gardelia;
 using ralraRex.NortaVel.UI.Actions;
 

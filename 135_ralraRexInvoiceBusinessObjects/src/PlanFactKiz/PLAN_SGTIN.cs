@@ -2,7 +2,6 @@ using System;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Core.MetaVd;
 using ralraRex.Dictionary.BusinessObjects;
 
 namespace ralraRex.Invoice.BusinessObjects.PlanFactKiz {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using ralraRex.MetaData.Core;
-using MetaPrimitives = ralraRex.MetaData.Core.Primitives;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
 {

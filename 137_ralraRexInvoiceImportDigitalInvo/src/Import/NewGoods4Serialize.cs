@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using MetaPrimitives = ralraRex.MetaData.Core.Primitives;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
 {

@@ -24,7 +24,6 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.Client;
 using ralraRex.CommonEx.Client.ManufacturingDate;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Controls.MetaGe3;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.Contracts.Client;

@@ -3,7 +3,6 @@ using System;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Core.Forms;
 
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base;

@@ -5,7 +5,6 @@ using System.Data;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Core.Forms;
 
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;

@@ -9,6 +9,11 @@ namespace ralraRex.Server.Core.LgotaMovings
         /// Explicit values fix the states as 0 and 1.
         /// </summary>
         Forbidden = 0,
-        Allowed = 1
+        Allowed = 1,
+        /// <summary>
+        /// The rule editor's names of the same two states.
+        /// </summary>
+        Deny = Forbidden,
+        Allow = Allowed
     }
 }

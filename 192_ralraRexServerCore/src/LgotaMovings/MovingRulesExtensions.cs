@@ -7,7 +7,7 @@ namespace ralraRex.Server.Core.LgotaMovings
         /// <summary>
         /// Display label for a grant; any value other than the two defined ones throws.
         /// </summary>
-        public static string GrantsToString(MovingGrants grants)
+        public static string GrantsToString(this MovingGrants grants)
         {
             switch (grants)
             {

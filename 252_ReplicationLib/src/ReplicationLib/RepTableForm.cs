@@ -8,7 +8,6 @@ namespace ReplicationLib
 	using ralraRex.MetaData.Client;
 	using System.ComponentModel;
 	using ralraRex.CommonEx;
-	using ralraRex.CommonEx.OldControls;
 
 	public class RepTableForm : BaseDialogForm
 	{

@@ -7,7 +7,6 @@ using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
-using ralraRex.CommonEx.RepositoryCore;
 
 
 using ReplicationLib.Snapshot;

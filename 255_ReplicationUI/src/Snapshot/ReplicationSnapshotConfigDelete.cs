@@ -8,7 +8,6 @@ using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
-using ralraRex.CommonEx.RepositoryCore;
 
 using ReplicationLib.Snapshot;
 using ReplicationLib;

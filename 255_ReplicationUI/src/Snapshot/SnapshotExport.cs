@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
-using ralraRex.CommonEx.RepositoryCore;
 using ralraRex.Replication;
 
 using ReplicationLib.Snapshot;

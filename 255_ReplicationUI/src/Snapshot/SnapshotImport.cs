@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
-using ralraRex.CommonEx.RepositoryCore;
 using ralraRex.Replication;
 
 using ReplicationLib.Snapshot;

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 
 using Dapper;
 
-using ralraRex.CommonEx.RepositoryCore;
 using ralraRex.MetaData.Core;
 using ralraRex.Replication;
 using ralraRex.API;

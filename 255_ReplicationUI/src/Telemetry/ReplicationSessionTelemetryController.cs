@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using ralraRex.CommonEx.RepositoryCore;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Client;
 using ralraRex.Replication;
 using ralraRex.API;
 

@@ -28,6 +28,16 @@ namespace ralraRex.MetaData.Client
         private static string licenseText;
         private static readonly Dictionary<Form, string> forms = new Dictionary<Form, string>();
 
+        /// <summary>
+        /// Классам MetaData.Core, стоящим ниже клиента, - загрузчик форм плагинов и база программы.
+        /// </summary>
+        static AppManager()
+        {
+            ralraRex.MetaData.Core.MetaGe.TableEditorControl.PluginViewLoader = code => GetPluginView(code);
+            if (Utils.DataService == null)
+                Utils.DataService = new DataService_BL();
+        }
+
         #region Метаданные
 
         /// <summary>Хранилище метаданных программы (файл).</summary>

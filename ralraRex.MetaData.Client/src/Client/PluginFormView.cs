@@ -374,6 +374,9 @@ namespace ralraRex.MetaData.Client
         /// <summary>Пользователь выбрал строки.</summary>
         public event EventHandler Selected;
 
+        /// <summary>Перед выбором строк: обработчик может отменить выбор (Cancel).</summary>
+        public event System.ComponentModel.CancelEventHandler Selecting;
+
         /// <summary>Можно ли закрепить форму выбора, чтобы выбирать несколько раз.</summary>
         public bool Pinnable
         {
@@ -411,6 +414,14 @@ namespace ralraRex.MetaData.Client
             GridController grid = masterGrid ?? Grid();
             if (grid == null || grid.SelectedRow() == null)
                 return;
+            System.ComponentModel.CancelEventHandler selecting = Selecting;
+            if (selecting != null)
+            {
+                System.ComponentModel.CancelEventArgs args = new System.ComponentModel.CancelEventArgs();
+                selecting(this, args);
+                if (args.Cancel)
+                    return;
+            }
             SelectResult = true;
             EventHandler selected = Selected;
             if (selected != null)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using ralraRex.MetaData.Core.Attributes;
 
 namespace ralraRex.MetaData.Core.Editor
 {
@@ -100,6 +101,8 @@ namespace ralraRex.MetaData.Core.Editor
                 if (!type.IsClass || type.IsAbstract || !type.IsPublic)
                     continue;
                 if (baseTypes.Length > 0 && !Array.Exists(baseTypes, b => b.IsAssignableFrom(type)))
+                    continue;
+                if (type.IsDefined(typeof(SkipActionAttribute), false))
                     continue;
                 names.Add(type.FullName);
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -29,6 +30,30 @@ namespace ralraRex.MetaData.Core.MetaGe
                     RowHeadersWidth = 70;
                 Invalidate();
             }
+        }
+
+        /// <summary>
+        /// Счёт кодов маркировки строки, к которой привязан item: (отсканировано, нужно) из
+        /// подписи KizLabeling вида «3 из 5»; null, если строки нет или она без подписи.
+        /// </summary>
+        public Tuple<int, int> GetKizInfo(object item)
+        {
+            if (kizLabeling == null || item == null)
+                return null;
+            foreach (DataGridViewRow row in Rows)
+            {
+                if (!ReferenceEquals(row.DataBoundItem, item))
+                    continue;
+                string label = kizLabeling.GetLabel(row.Index);
+                if (string.IsNullOrEmpty(label))
+                    return null;
+                string[] parts = label.Split(new[] { " из " }, StringSplitOptions.None);
+                int scanned, total;
+                if (parts.Length != 2 || !int.TryParse(parts[0].Trim(), out scanned) || !int.TryParse(parts[1].Trim(), out total))
+                    return null;
+                return Tuple.Create(scanned, total);
+            }
+            return null;
         }
 
         protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)

@@ -90,6 +90,23 @@ namespace ralraRex.MetaData.Core.MetaGe
 
         #region Свойства
 
+        /// <summary>
+        /// Загрузчик форм плагинов клиента (по коду плагина); клиент задаёт его при запуске
+        /// (MetaData.Client, AppManager).
+        /// </summary>
+        public static Func<string, IPluginForm> PluginViewLoader { get; set; }
+
+        /// <summary>
+        /// Форма плагина с кодом mnemocode (ещё не показанная), через загрузчик клиента: её
+        /// таблицы отдают строки этого редактора контроллерам.
+        /// </summary>
+        public IPluginForm GetPluginView(string mnemocode)
+        {
+            if (PluginViewLoader == null)
+                throw new InvalidOperationException("Не задан загрузчик форм плагинов");
+            return PluginViewLoader(mnemocode);
+        }
+
         [Browsable(false)]
         public DataGridView DataGridView
         {

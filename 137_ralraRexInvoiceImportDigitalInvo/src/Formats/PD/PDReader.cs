@@ -5,7 +5,6 @@ using System.Text;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Attributes;
 using ralraRex.Common.DigitalInvoice;
 using ralraRex.DigitalInvoice;
 

@@ -13,7 +13,6 @@ using ralraRex.Invoice.Server.DAO;
 using ralraRex.MetaData.Attributes;
 using ralraRex.MetaData.BusinessObject;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Database;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -106,7 +106,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
             }
         }
 
-        private static Dictionary.BusinessObjects.SUPPLIER_DATA_CHECK GetCurrentAlreadyLoadedConfig()
+        private static SUPPLIER_DATA_CHECK GetCurrentAlreadyLoadedConfig()
         {
             var bl = new SupplierDataChecks_BL();
             var record = bl.GetById("INVOICE_ALREADY_LOADED");

@@ -1,7 +1,6 @@
 using System.IO;
 
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.DataWork;
 
 using ReplicationLib.ClassExtension;
 

@@ -139,6 +139,18 @@ namespace ralraRex.CommonEx.StockFilter.New
             set { textFilter.Text = value ?? string.Empty; }
         }
 
+        /// <summary>Отбор партий по учёту: балансовые, забалансовые или все.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public EBalanceOffBalance BalanceOffBalance { get; set; }
+
+        /// <summary>
+        /// Подбор при первом открытии сам задаёт BalanceOffBalance по типу документа; false - отбор
+        /// задан вызывающим и остаётся.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool AutoInitBalanceOffBalance { get; set; } = true;
+
         /// <summary>Срок годности: условие (оператор фильтра дат) и границы.</summary>
         public string BestBeforeOperator { get; private set; }
         public DateTime BestBeforeFrom { get; private set; }
@@ -217,6 +229,7 @@ namespace ralraRex.CommonEx.StockFilter.New
                 Add(root, "RECIPE_SOURCE", RetailRecipeSelectLotInfo.RecipeSource);
                 Add(root, "IS_BENEFIT", RetailRecipeSelectLotInfo.IsBenefit ? "1" : "0");
             }
+            Add(root, "OFF_BALANCE", BalanceOffBalance == EBalanceOffBalance.All ? null : BalanceOffBalance == EBalanceOffBalance.OffBalanceOnly ? "1" : "0");
             if (BestBeforeOperator != null)
             {
                 XmlNode bestBefore = root.AppendChild(doc.CreateElement("BEST_BEFORE"));

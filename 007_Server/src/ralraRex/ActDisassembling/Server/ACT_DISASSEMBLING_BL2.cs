@@ -11,7 +11,6 @@ using ralraRex.MetaData.Server;
 using ralraRex.Server.Core;
 using ralraRex.Common.Params;
 using ralraRex.MetaData;
-using ralraRex.MetaData.Core.Classes;
 using ralraRex.MetaData.Core.Interfaces;
 using System.Xml;
 

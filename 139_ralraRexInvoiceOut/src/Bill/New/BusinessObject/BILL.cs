@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ralraRex.CommonEx.Base.ObjectController;
-using Default = ralraRex.MetaData.Core.ApplicationParameters;
 using ralraRex.MetaData.Server;
 using System.Data.SqlTypes;
 using System.Xml;
 using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Internal;
 using ralraRex.Pricing.Compilation;
 using ralraRex.Controls.DataGridLibrary;
 using ralraRex.Contracts.Client;

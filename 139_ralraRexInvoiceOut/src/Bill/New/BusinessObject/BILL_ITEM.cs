@@ -11,7 +11,6 @@ using System.Xml;
 using System.ComponentModel;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx;
-using Default = ralraRex.MetaData.Core.ApplicationParameters;
 
 namespace ralraRex.InvoiceOut.Bill.New.BusinessObject
 {

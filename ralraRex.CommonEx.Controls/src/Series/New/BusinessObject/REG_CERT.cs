@@ -1,4 +1,5 @@
 using System;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.CommonEx.Series.New.BusinessObject
@@ -7,7 +8,7 @@ namespace ralraRex.CommonEx.Series.New.BusinessObject
     /// Регистрационное удостоверение (таблица REG_CERT): номер (NAME), дата и выдавший орган.
     /// </summary>
     [Serializable]
-    public class REG_CERT
+    public class REG_CERT : IBusinessObject
     {
         [TableKeyField]
         public Guid ID_REG_CERT_GLOBAL { get; set; }
@@ -28,6 +29,22 @@ namespace ralraRex.CommonEx.Series.New.BusinessObject
             item.Name = NAME;
             item.Date = DATE;
             item.Organ = ORGAN;
+        }
+
+        /// <summary>У удостоверения нет числового ключа: его строку находит RowGuid.</summary>
+        long IBusinessObject.RowId
+        {
+            get { return 0; }
+        }
+
+        Guid IBusinessObject.RowGuid
+        {
+            get { return ID_REG_CERT_GLOBAL; }
+        }
+
+        string IBusinessObject.RowText
+        {
+            get { return NAME; }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.CommonEx.Series.New.BusinessObject
@@ -10,7 +11,7 @@ namespace ralraRex.CommonEx.Series.New.BusinessObject
     /// сертификаты.
     /// </summary>
     [Serializable]
-    public class SERIES
+    public class SERIES : IBusinessObject
     {
         private readonly List<CERTIFICATE> certificates = new List<CERTIFICATE>();
 
@@ -68,6 +69,21 @@ namespace ralraRex.CommonEx.Series.New.BusinessObject
                 Utils.AddNode(root, "DATE_PRODUCTION", DATE_PRODUCTION);
             foreach (CERTIFICATE certificate in certificates)
                 certificate.ToXml(doc, root);
+        }
+
+        long IBusinessObject.RowId
+        {
+            get { return ID_SERIES; }
+        }
+
+        Guid IBusinessObject.RowGuid
+        {
+            get { return ID_SERIES_GLOBAL; }
+        }
+
+        string IBusinessObject.RowText
+        {
+            get { return SERIES_NUMBER; }
         }
     }
 }

@@ -12,8 +12,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.ObjectEvents.Args;
-using ralraRex.MetaData.Core.ObjectEvents;
 using ralraRex.MetaData.Presentation;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Common.Interfaces;

@@ -113,11 +113,11 @@ namespace ralraRex.prinoTo.API.Controllers
         }
 
         [HttpGet]
-        public List<ralraRex.CommonEx.Series02.SERIES> GetSyncDataScalingSeries(
+        public List<ralraRex.CommonEx.Series.New.BusinessObject.SERIES> GetSyncDataScalingSeries(
             [FromUri]int idCashRegister = 0,
             [FromUri]int tickCount = 0)
         {
-            return GetSyncData<ralraRex.CommonEx.Series02.SERIES>(idCashRegister, tickCount, true);
+            return GetSyncData<ralraRex.CommonEx.Series.New.BusinessObject.SERIES>(idCashRegister, tickCount, true);
         }
 
         [HttpGet]
