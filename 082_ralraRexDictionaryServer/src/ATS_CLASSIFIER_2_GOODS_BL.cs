@@ -14,6 +14,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 #endregion Using
 namespace ralraRex.Dictionary.Server

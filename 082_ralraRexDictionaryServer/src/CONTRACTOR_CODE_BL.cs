@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Interfaces;
-using ralraRex.Dictionary.Server.Common;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Server;
 using System.Collections;

@@ -6,8 +6,6 @@ using System.Linq;
 using Dapper;
 using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Interfaces;
-using ralraRex.Dictionary.Server.Common;
 using ralraRex.Interfaces;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Extensions;

@@ -6,7 +6,7 @@ namespace ralraRex.Dictionary.Server
     public class FOLDER_DALC : DALCBase
     {
         public FOLDER_DALC()
-            : base(typeof(Dictionary.BusinessObjects.FOLDER), "FOLDER", "FOLDER")
+            : base(typeof(ralraRex.Security.BusinessObjects.Folder), "FOLDER", "FOLDER")
         {
             mapper = new GoodMapper();
         }

@@ -14,8 +14,6 @@ using ralraRex.EntityFramework;
 using System.Xml;
 using Microsoft.VisualBasic;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.DataAccess;
-using ralraRex.MetaData.DataAccess.Commands;
 using System.Globalization;
 
 namespace ralraRex.Dictionary.Server

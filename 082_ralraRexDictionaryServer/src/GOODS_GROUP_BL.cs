@@ -12,6 +12,7 @@ namespace ralraRex.Dictionary.Server
 	using ralraRex.Common.Params;
 	using ralraRex.Interfaces;
 	using ralraRex.MetaData.Core;
+	using Utils = ralraRex.MetaData.Core.Utils;
 
 
 	#endregion

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Collections;
 
 using ralraRex.Common;
+using ralraRex.Interfaces;
 
 using ralraRex.MetaData.Server;
 

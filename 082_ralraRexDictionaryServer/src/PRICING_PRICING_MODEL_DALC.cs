@@ -5,6 +5,7 @@ using ralraRex.Common;
 using ralraRex.MetaData.Server;
 
 using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Pricing.BusinessObjects;
 
 namespace ralraRex.Dictionary.Server
 {

@@ -8,7 +8,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
 using ralraRex.CommonEx;
 using System.Data.Common;
-using ralraRex.MetaData.Core.Extentions;
 using System.Data;
 
 namespace ralraRex.Dictionary.Server

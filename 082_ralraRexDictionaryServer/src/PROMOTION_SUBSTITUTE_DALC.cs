@@ -7,7 +7,6 @@ using ralraRex.Dictionary.BusinessObjects.Promotion;
 using System.Collections;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Extentions;
 using System.Data;
 
 

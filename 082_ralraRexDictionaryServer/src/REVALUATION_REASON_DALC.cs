@@ -6,8 +6,6 @@ using ralraRex.Interfaces;
 using ralraRex.Common;
 using ralraRex.Common.Params;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Core.Metadata;
-using ralraRex.MetaData.Core.XMLUtils;
 
 using ralraRex.Dictionary.BusinessObjects;
 

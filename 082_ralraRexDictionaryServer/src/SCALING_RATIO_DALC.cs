@@ -7,8 +7,6 @@ using System.Linq;
 using ralraRex.Common;
 using ralraRex.Common.Params;
 using ralraRex.Interfaces;
-using ralraRex.MetaData.Core.Metadata;
-using ralraRex.MetaData.Core.XMLUtils;
 using ralraRex.MetaData.Server;
 
 using ralraRex.Dictionary.BusinessObjects;

@@ -4,10 +4,9 @@ using System.Data;
 using System.Data.SqlClient;
 
 using ralraRex.Common;
+using ralraRex.Interfaces;
 using ralraRex.Common.Params;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Core.Metadata;
-using ralraRex.MetaData.Core.XMLUtils;
 using ralraRex.Dictionary.BusinessObjects;
 
 namespace ralraRex.Dictionary.Server {

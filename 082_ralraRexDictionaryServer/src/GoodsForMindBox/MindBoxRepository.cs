@@ -1,4 +1,3 @@
-using ralraRex.Dictionary.Server.GoodsForMindBox.Infrastructure.Mssql;
 using ralraRex.MetaData.Server;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Core;
-using ralraRex.Dictionary.ClientEntities;
 using ralraRex.MetaData.Server;
-using ralraRex.CommonEx.ClientServer;
 using ralraRex.MetaData.Client;
 
 namespace ralraRex.Dictionary.Server.MovementReason

@@ -12,6 +12,9 @@ namespace ralraRex.Kiz.Extensions.Markings
 
         public Guid ID_LOT_GLOBAL { get; set; }
 
+        /// <summary>Строка поступления КИЗ (KIZ_LOT_INPUT), из которой взят КИЗ партии.</summary>
+        public Guid ID_KIZ_LOT_INPUT { get; set; }
+
         public Guid? ID_KIZ_PARENT { get; set; }
 
         public Guid? ID_KIZ_PALLET { get; set; }
@@ -30,5 +33,11 @@ namespace ralraRex.Kiz.Extensions.Markings
 
         /// <summary>КИЗ готов к выбытию (упаковка не вскрыта частично).</summary>
         public bool IS_READY { get; set; }
+
+        /// <summary>КИЗ - код короба (SSCC).</summary>
+        public bool IS_SSCC { get; set; }
+
+        /// <summary>Состояние КИЗ в учетной системе.</summary>
+        public string STATE { get; set; }
     }
 }
