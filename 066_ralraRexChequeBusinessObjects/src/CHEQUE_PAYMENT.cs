@@ -5,6 +5,7 @@ using ralraRex.Common;
 using ralraRex.Interfaces;
 using System.Xml;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 #endregion 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Types;
 using System.IO;
 using ralraRex.MetaData.Client;
 

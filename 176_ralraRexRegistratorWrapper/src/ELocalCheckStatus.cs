@@ -15,6 +15,13 @@ namespace ralraRex.RegistratorWrapper
         [Description("код маркировки проверен, недостоверный")]
         KIZProvedUnreliable,
         [Description("проверка не проводилась (криптографическая система асимметричная, но в МБ РВ нет ключа с идентификатором КПКИЗ)")]
-        CheckNotDoneForAsymmetricCripto
+        CheckNotDoneForAsymmetricCripto,
+
+        // The driver's names of the statuses it counts as success: the code is proved reliable,
+        // or it is taken into the mark buffer unchecked (symmetric cryptosystem).
+        [Description("код маркировки проверен, достоверный")]
+        Ok = KIZProvedReliable,
+        [Description("проверка не проводилась (для симметричной криптографической системы)")]
+        MarkBufferOk = CheckNotDoneForSymmetricCripto
     }
 }

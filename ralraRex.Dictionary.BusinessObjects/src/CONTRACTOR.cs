@@ -71,6 +71,47 @@ namespace ralraRex.Dictionary.BusinessObjects
 		private List<CONTRACTOR_CODE> contractor_codes = new List<CONTRACTOR_CODE>();
 		private List<CONTRACTOR_2_CONTRACTOR_GROUP> contractor_group_list = new List<CONTRACTOR_2_CONTRACTOR_GROUP>();
 		private List<ralraRex.MetaData.Client.DataRowItem> users = new List<ralraRex.MetaData.Client.DataRowItem>();
+		private long a_cod;
+		private string code;
+		private string mcod;
+		private string sbis_code;
+		private string legal_pers;
+		private string legal_pers_short;
+		private string name_prefix;
+		private string name_suffix;
+		private string doc_prefix;
+		private string contract_name;
+		private string tax_reg_cert;
+		private string director_fio;
+		private string director_doc;
+		private string buh_fio;
+		private string buh_doc;
+		private Guid id_mol;
+		private bool is_filial;
+		private string filial_name;
+		private long id_contractor_parent;
+		private Guid id_contractor_parent_global;
+		private bool is_member_of_the_eec;
+		private bool make_schet_factura;
+		private bool check_contracts;
+		private bool check_crc;
+		private string med_lic;
+		private string farm_lic;
+		private string lic_2;
+		private string lic_3;
+		private string export_access_point;
+		private string update_inform_access_point;
+		private decimal motivation_percent;
+		private string kiz_host;
+		private string kiz_client_id;
+		private string kiz_client_secret;
+		private string kiz_ef_host;
+		private int kiz_ef_port;
+		private bool kiz_ef_use;
+		private bool kiz_is_fl;
+		private bool import_from_mdlp;
+		private DateTime date_deleted;
+		private CONTRACTOR_IMPORT_EXPORT import_export = new CONTRACTOR_IMPORT_EXPORT();
 		#endregion
 
 		#region Public attributes
@@ -630,6 +671,415 @@ namespace ralraRex.Dictionary.BusinessObjects
 			get { return users; }
 		}
 
+		/// <summary>
+		/// A_COD
+		/// </summary>
+		[TableField()]
+		public long A_COD
+		{
+			get { return a_cod; }
+			set { a_cod = value; }
+		}
+
+		/// <summary>
+		/// CODE
+		/// </summary>
+		[TableField()]
+		public string CODE
+		{
+			get { return code; }
+			set { code = value; }
+		}
+
+		/// <summary>
+		/// MCOD
+		/// </summary>
+		[TableField()]
+		public string MCOD
+		{
+			get { return mcod; }
+			set { mcod = value; }
+		}
+
+		/// <summary>
+		/// SBIS_CODE
+		/// </summary>
+		[TableField()]
+		public string SBIS_CODE
+		{
+			get { return sbis_code; }
+			set { sbis_code = value; }
+		}
+
+		/// <summary>
+		/// LEGAL_PERS
+		/// </summary>
+		[TableField()]
+		public string LEGAL_PERS
+		{
+			get { return legal_pers; }
+			set { legal_pers = value; }
+		}
+
+		/// <summary>
+		/// LEGAL_PERS_SHORT
+		/// </summary>
+		[TableField()]
+		public string LEGAL_PERS_SHORT
+		{
+			get { return legal_pers_short; }
+			set { legal_pers_short = value; }
+		}
+
+		/// <summary>
+		/// NAME_PREFIX
+		/// </summary>
+		[TableField()]
+		public string NAME_PREFIX
+		{
+			get { return name_prefix; }
+			set { name_prefix = value; }
+		}
+
+		/// <summary>
+		/// NAME_SUFFIX
+		/// </summary>
+		[TableField()]
+		public string NAME_SUFFIX
+		{
+			get { return name_suffix; }
+			set { name_suffix = value; }
+		}
+
+		/// <summary>
+		/// DOC_PREFIX
+		/// </summary>
+		[TableField()]
+		public string DOC_PREFIX
+		{
+			get { return doc_prefix; }
+			set { doc_prefix = value; }
+		}
+
+		/// <summary>
+		/// CONTRACT_NAME
+		/// </summary>
+		[TableField()]
+		public string CONTRACT_NAME
+		{
+			get { return contract_name; }
+			set { contract_name = value; }
+		}
+
+		/// <summary>
+		/// TAX_REG_CERT
+		/// </summary>
+		[TableField()]
+		public string TAX_REG_CERT
+		{
+			get { return tax_reg_cert; }
+			set { tax_reg_cert = value; }
+		}
+
+		/// <summary>
+		/// DIRECTOR_FIO
+		/// </summary>
+		[TableField()]
+		public string DIRECTOR_FIO
+		{
+			get { return director_fio; }
+			set { director_fio = value; }
+		}
+
+		/// <summary>
+		/// DIRECTOR_DOC
+		/// </summary>
+		[TableField()]
+		public string DIRECTOR_DOC
+		{
+			get { return director_doc; }
+			set { director_doc = value; }
+		}
+
+		/// <summary>
+		/// BUH_FIO
+		/// </summary>
+		[TableField()]
+		public string BUH_FIO
+		{
+			get { return buh_fio; }
+			set { buh_fio = value; }
+		}
+
+		/// <summary>
+		/// BUH_DOC
+		/// </summary>
+		[TableField()]
+		public string BUH_DOC
+		{
+			get { return buh_doc; }
+			set { buh_doc = value; }
+		}
+
+		/// <summary>
+		/// ID_MOL
+		/// </summary>
+		[TableField()]
+		public Guid ID_MOL
+		{
+			get { return id_mol; }
+			set { id_mol = value; }
+		}
+
+		/// <summary>
+		/// IS_FILIAL
+		/// </summary>
+		[TableField()]
+		public bool IS_FILIAL
+		{
+			get { return is_filial; }
+			set { is_filial = value; }
+		}
+
+		/// <summary>
+		/// FILIAL_NAME
+		/// </summary>
+		[TableField()]
+		public string FILIAL_NAME
+		{
+			get { return filial_name; }
+			set { filial_name = value; }
+		}
+
+		/// <summary>
+		/// ID_CONTRACTOR_PARENT
+		/// </summary>
+		[TableField()]
+		public long ID_CONTRACTOR_PARENT
+		{
+			get { return id_contractor_parent; }
+			set { id_contractor_parent = value; }
+		}
+
+		/// <summary>
+		/// ID_CONTRACTOR_PARENT_GLOBAL
+		/// </summary>
+		[TableField()]
+		public Guid ID_CONTRACTOR_PARENT_GLOBAL
+		{
+			get { return id_contractor_parent_global; }
+			set { id_contractor_parent_global = value; }
+		}
+
+		/// <summary>
+		/// IS_MEMBER_OF_THE_EEC
+		/// </summary>
+		[TableField()]
+		public bool IS_MEMBER_OF_THE_EEC
+		{
+			get { return is_member_of_the_eec; }
+			set { is_member_of_the_eec = value; }
+		}
+
+		/// <summary>
+		/// MAKE_SCHET_FACTURA
+		/// </summary>
+		[TableField()]
+		public bool MAKE_SCHET_FACTURA
+		{
+			get { return make_schet_factura; }
+			set { make_schet_factura = value; }
+		}
+
+		/// <summary>
+		/// CHECK_CONTRACTS
+		/// </summary>
+		[TableField()]
+		public bool CHECK_CONTRACTS
+		{
+			get { return check_contracts; }
+			set { check_contracts = value; }
+		}
+
+		/// <summary>
+		/// CHECK_CRC
+		/// </summary>
+		[TableField()]
+		public bool CHECK_CRC
+		{
+			get { return check_crc; }
+			set { check_crc = value; }
+		}
+
+		/// <summary>
+		/// MED_LIC
+		/// </summary>
+		[TableField()]
+		public string MED_LIC
+		{
+			get { return med_lic; }
+			set { med_lic = value; }
+		}
+
+		/// <summary>
+		/// FARM_LIC
+		/// </summary>
+		[TableField()]
+		public string FARM_LIC
+		{
+			get { return farm_lic; }
+			set { farm_lic = value; }
+		}
+
+		/// <summary>
+		/// LIC_2
+		/// </summary>
+		[TableField()]
+		public string LIC_2
+		{
+			get { return lic_2; }
+			set { lic_2 = value; }
+		}
+
+		/// <summary>
+		/// LIC_3
+		/// </summary>
+		[TableField()]
+		public string LIC_3
+		{
+			get { return lic_3; }
+			set { lic_3 = value; }
+		}
+
+		/// <summary>
+		/// EXPORT_ACCESS_POINT
+		/// </summary>
+		[TableField()]
+		public string EXPORT_ACCESS_POINT
+		{
+			get { return export_access_point; }
+			set { export_access_point = value; }
+		}
+
+		/// <summary>
+		/// UPDATE_INFORM_ACCESS_POINT
+		/// </summary>
+		[TableField()]
+		public string UPDATE_INFORM_ACCESS_POINT
+		{
+			get { return update_inform_access_point; }
+			set { update_inform_access_point = value; }
+		}
+
+		/// <summary>
+		/// MOTIVATION_PERCENT
+		/// </summary>
+		[TableField()]
+		public decimal MOTIVATION_PERCENT
+		{
+			get { return motivation_percent; }
+			set { motivation_percent = value; }
+		}
+
+		/// <summary>
+		/// KIZ_HOST
+		/// </summary>
+		[TableField()]
+		public string KIZ_HOST
+		{
+			get { return kiz_host; }
+			set { kiz_host = value; }
+		}
+
+		/// <summary>
+		/// KIZ_CLIENT_ID
+		/// </summary>
+		[TableField()]
+		public string KIZ_CLIENT_ID
+		{
+			get { return kiz_client_id; }
+			set { kiz_client_id = value; }
+		}
+
+		/// <summary>
+		/// KIZ_CLIENT_SECRET
+		/// </summary>
+		[TableField()]
+		public string KIZ_CLIENT_SECRET
+		{
+			get { return kiz_client_secret; }
+			set { kiz_client_secret = value; }
+		}
+
+		/// <summary>
+		/// KIZ_EF_HOST
+		/// </summary>
+		[TableField()]
+		public string KIZ_EF_HOST
+		{
+			get { return kiz_ef_host; }
+			set { kiz_ef_host = value; }
+		}
+
+		/// <summary>
+		/// KIZ_EF_PORT
+		/// </summary>
+		[TableField()]
+		public int KIZ_EF_PORT
+		{
+			get { return kiz_ef_port; }
+			set { kiz_ef_port = value; }
+		}
+
+		/// <summary>
+		/// KIZ_EF_USE
+		/// </summary>
+		[TableField()]
+		public bool KIZ_EF_USE
+		{
+			get { return kiz_ef_use; }
+			set { kiz_ef_use = value; }
+		}
+
+		/// <summary>
+		/// KIZ_IS_FL
+		/// </summary>
+		[TableField()]
+		public bool KIZ_IS_FL
+		{
+			get { return kiz_is_fl; }
+			set { kiz_is_fl = value; }
+		}
+
+		/// <summary>
+		/// IMPORT_FROM_MDLP
+		/// </summary>
+		[TableField()]
+		public bool IMPORT_FROM_MDLP
+		{
+			get { return import_from_mdlp; }
+			set { import_from_mdlp = value; }
+		}
+
+		/// <summary>
+		/// DATE_DELETED
+		/// </summary>
+		[TableField()]
+		public DateTime DATE_DELETED
+		{
+			get { return date_deleted; }
+			set { date_deleted = value; }
+		}
+
+		/// <summary>
+		/// Settings of the exchange with the external order module (paths, files and keys).
+		/// </summary>
+		public CONTRACTOR_IMPORT_EXPORT IMPORT_EXPORT
+		{
+			get { return import_export; }
+			set { import_export = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -693,6 +1143,45 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "PERIOD_REGL_BUILD_INTERNET_ORDER", PERIOD_REGL_BUILD_INTERNET_ORDER);
 			Utils.AddNode(root, "SUM_PENALTY_INTERNET_ORDER", SUM_PENALTY_INTERNET_ORDER);
 			Utils.AddNode(root, "SUM_PREMIUM_INTERNET_ORDER", SUM_PREMIUM_INTERNET_ORDER);
+			Utils.AddNode(root, "A_COD", A_COD);
+			Utils.AddNode(root, "CODE", CODE);
+			Utils.AddNode(root, "MCOD", MCOD);
+			Utils.AddNode(root, "SBIS_CODE", SBIS_CODE);
+			Utils.AddNode(root, "LEGAL_PERS", LEGAL_PERS);
+			Utils.AddNode(root, "LEGAL_PERS_SHORT", LEGAL_PERS_SHORT);
+			Utils.AddNode(root, "NAME_PREFIX", NAME_PREFIX);
+			Utils.AddNode(root, "NAME_SUFFIX", NAME_SUFFIX);
+			Utils.AddNode(root, "DOC_PREFIX", DOC_PREFIX);
+			Utils.AddNode(root, "CONTRACT_NAME", CONTRACT_NAME);
+			Utils.AddNode(root, "TAX_REG_CERT", TAX_REG_CERT);
+			Utils.AddNode(root, "DIRECTOR_FIO", DIRECTOR_FIO);
+			Utils.AddNode(root, "DIRECTOR_DOC", DIRECTOR_DOC);
+			Utils.AddNode(root, "BUH_FIO", BUH_FIO);
+			Utils.AddNode(root, "BUH_DOC", BUH_DOC);
+			Utils.AddNode(root, "ID_MOL", ID_MOL);
+			Utils.AddNode(root, "IS_FILIAL", IS_FILIAL);
+			Utils.AddNode(root, "FILIAL_NAME", FILIAL_NAME);
+			Utils.AddNode(root, "ID_CONTRACTOR_PARENT", ID_CONTRACTOR_PARENT);
+			Utils.AddNode(root, "ID_CONTRACTOR_PARENT_GLOBAL", ID_CONTRACTOR_PARENT_GLOBAL);
+			Utils.AddNode(root, "IS_MEMBER_OF_THE_EEC", IS_MEMBER_OF_THE_EEC);
+			Utils.AddNode(root, "MAKE_SCHET_FACTURA", MAKE_SCHET_FACTURA);
+			Utils.AddNode(root, "CHECK_CONTRACTS", CHECK_CONTRACTS);
+			Utils.AddNode(root, "CHECK_CRC", CHECK_CRC);
+			Utils.AddNode(root, "MED_LIC", MED_LIC);
+			Utils.AddNode(root, "FARM_LIC", FARM_LIC);
+			Utils.AddNode(root, "LIC_2", LIC_2);
+			Utils.AddNode(root, "LIC_3", LIC_3);
+			Utils.AddNode(root, "EXPORT_ACCESS_POINT", EXPORT_ACCESS_POINT);
+			Utils.AddNode(root, "UPDATE_INFORM_ACCESS_POINT", UPDATE_INFORM_ACCESS_POINT);
+			Utils.AddNode(root, "MOTIVATION_PERCENT", MOTIVATION_PERCENT);
+			Utils.AddNode(root, "KIZ_HOST", KIZ_HOST);
+			Utils.AddNode(root, "KIZ_CLIENT_ID", KIZ_CLIENT_ID);
+			Utils.AddNode(root, "KIZ_CLIENT_SECRET", KIZ_CLIENT_SECRET);
+			Utils.AddNode(root, "KIZ_EF_HOST", KIZ_EF_HOST);
+			Utils.AddNode(root, "KIZ_EF_PORT", KIZ_EF_PORT);
+			Utils.AddNode(root, "KIZ_EF_USE", KIZ_EF_USE);
+			Utils.AddNode(root, "KIZ_IS_FL", KIZ_IS_FL);
+			Utils.AddNode(root, "IMPORT_FROM_MDLP", IMPORT_FROM_MDLP);
 		}
 
 

@@ -12,6 +12,7 @@ namespace ralraRex.Interfaces
 		Insert = 1,
 		Add = Insert,
 		ADD = Insert,
+		INSERT = Insert,
 		emAdd = Insert,
 		emInsert = Insert,
 		dmAdd = Insert,
@@ -20,12 +21,14 @@ namespace ralraRex.Interfaces
 		Edit = 2,
 		EDIT = Edit,
 		Update = Edit,
+		UPDATE = Edit,
 		emEdit = Edit,
 		dmEdit = Edit,
 
 		/// <summary>A new item made from an existing one.</summary>
 		Copy = 3,
 		COPY = Copy,
+		COPY_RECORD = Copy,
 		emCopy = Copy,
 		dmCreateCopy = Copy,
 

@@ -54,6 +54,8 @@ namespace ralraRex.CommonEx.Controls
         protected readonly ButtonEx buttonSelect;
         protected readonly ButtonEx buttonClear;
         protected DataRowItem _selectedItem;
+        /// <summary>Код плагина-справочника, из которого наследник выбирает значение.</summary>
+        protected string _pluginMnemocode;
         protected ELikeTextOption _eLikeTextOption = ELikeTextOption.Both;
         private bool readOnly;
 
@@ -217,7 +219,7 @@ namespace ralraRex.CommonEx.Controls
         /// <summary>
         /// Показывает текст выбранного значения и поднимает OnValueChanged.
         /// </summary>
-        protected void ValueChanged()
+        protected virtual void ValueChanged()
         {
             ShowSelectedText();
             if (OnValueChanged != null)

@@ -86,7 +86,15 @@ namespace ralraRex.CommonEx.Controls
         [Browsable(false)]
         public bool ValueIsEmpty
         {
-            get { return _selectedItem == null || (_selectedItem.Id == 0 && _selectedItem.Guid == Guid.Empty && string.IsNullOrEmpty(_selectedItem.Code)); }
+            get { return ValueIsNullOrEmpty(_selectedItem); }
+        }
+
+        /// <summary>
+        /// Нет значения: строки нет или у неё нет ни ключа, ни Guid, ни кода.
+        /// </summary>
+        public static bool ValueIsNullOrEmpty(DataRowItem value)
+        {
+            return value == null || (value.Id == 0 && value.Guid == Guid.Empty && string.IsNullOrEmpty(value.Code));
         }
 
         /// <summary>
@@ -227,6 +235,12 @@ namespace ralraRex.CommonEx.Controls
         public override void ClearData()
         {
             SetValue(null);
+        }
+
+        /// <summary>Очищает значение (как ClearData).</summary>
+        public void Clear()
+        {
+            ClearData();
         }
 
         private DataRowItem LoadItem(Func<IGridController, DataRow> find)

@@ -72,6 +72,24 @@ namespace ralraRex.MetaData.Extensions
                 .AsQueryable();
         }
 
+        /// <summary>
+        /// Удаляет из списка элементы, отвечающие условию (как List.RemoveAll для любого IList);
+        /// число удалённых.
+        /// </summary>
+        public static int RemoveAll<T>(this IList<T> list, Predicate<T> match)
+        {
+            int removed = 0;
+            for (int i = list.Count - 1; i >= 0; i--)
+            {
+                if (match(list[i]))
+                {
+                    list.RemoveAt(i);
+                    removed++;
+                }
+            }
+            return removed;
+        }
+
         /// <summary>Имя свойства или поля из выражения (x => x.NAME даёт "NAME").</summary>
         public static string GetMemberName<T, TMember>(this T item, Expression<Func<T, TMember>> member)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
@@ -25,6 +26,8 @@ namespace ralraRex.CommonEx.StockFilter.New
         private MetaComponent metaComponent;
         private int updateCount;
         private bool refreshPending;
+        private bool filterTextEnabled = true;
+        private readonly List<long> deductionReasonGoodsKind = new List<long>();
 
         public UCStockFilter()
         {
@@ -67,6 +70,8 @@ namespace ralraRex.CommonEx.StockFilter.New
         public bool ContractorEnabled { get; set; }
         public long SupplierId { get; set; }
         public bool SupplierEnabled { get; set; }
+        /// <summary>Только партии этого товара (0 - любого).</summary>
+        public long IdGoods { get; set; }
 
         /// <summary>Договор, партии которого подбираются.</summary>
         public Guid Contract { get; set; }
@@ -139,6 +144,59 @@ namespace ralraRex.CommonEx.StockFilter.New
             set { textFilter.Text = value ?? string.Empty; }
         }
 
+        /// <summary>Место хранения партий (глобальный код); Guid.Empty - все.</summary>
+        public Guid IdStorePlace { get; set; }
+
+        /// <summary>Только маркированные партии.</summary>
+        public bool KizOnly { get; set; }
+
+        /// <summary>Не показывать разукомплектованные партии.</summary>
+        public bool HideDisassembled { get; set; }
+
+        /// <summary>Заявка на переоценку, по которой подбираются партии (0 - нет).</summary>
+        public int IdRevaluationRequest { get; set; }
+
+        /// <summary>Документ-основание, резерв которого доступен подбору (глобальный код).</summary>
+        public Guid IdReserveDoc { get; set; }
+
+        /// <summary>Только товары госконтракта с этим глобальным кодом.</summary>
+        public Guid GoodsFromGosContractWithId { get; set; }
+
+        /// <summary>Виды товаров причины списания, которыми ограничен подбор (пусто - все).</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public List<long> DeductionReasonGoodsKind
+        {
+            get { return deductionReasonGoodsKind; }
+        }
+
+        /// <summary>Строка калькуляционной карты, для которой подбирается сырьё.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CalculationCardItem CalculationCardItem { get; set; }
+
+        /// <summary>Строка поиска ищется в любом месте значения (false - с начала).</summary>
+        [DefaultValue(true)]
+        public bool IsSubstring { get; set; } = true;
+
+        /// <summary>Пользователь может менять строку поиска и её вид.</summary>
+        [DefaultValue(true)]
+        public bool FilterTextEnabled
+        {
+            get { return filterTextEnabled; }
+            set
+            {
+                filterTextEnabled = value;
+                comboFilterType.Enabled = textFilter.Enabled = value;
+            }
+        }
+
+        /// <summary>
+        /// Настройки фильтра пользователя (вид поиска и отбор по остатку) сохраняются при закрытии.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool AllowSettingsSave { get; set; } = true;
+
         /// <summary>Отбор партий по учёту: балансовые, забалансовые или все.</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -186,6 +244,48 @@ namespace ralraRex.CommonEx.StockFilter.New
         }
 
         /// <summary>
+        /// Применяет настройки фильтра (как их сохраняет SettingsText: вид поиска и отбор по
+        /// остатку через ';'); null - настройки по умолчанию.
+        /// </summary>
+        public void ApplySettings(string settings)
+        {
+            BeginUpdate();
+            try
+            {
+                QuickStockFilterType type = QuickStockFilterType.GoodsName;
+                bool remains = true;
+                string[] parts = (settings ?? string.Empty).Split(';');
+                int value;
+                if (parts.Length > 0 && int.TryParse(parts[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out value)
+                    && value >= 0 && value < comboFilterType.Items.Count)
+                    type = (QuickStockFilterType)value;
+                if (parts.Length > 1)
+                    remains = parts[1] != "0";
+                FilterType = type;
+                Remains = remains;
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        /// <summary>Текущие настройки фильтра для ApplySettings.</summary>
+        public string SettingsText
+        {
+            get { return ((int)FilterType).ToString(CultureInfo.InvariantCulture) + ";" + (Remains ? "1" : "0"); }
+        }
+
+        private const string SettingsKey = "StockFilter$Settings";
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && AllowSettingsSave && !SettingsDisabled && pluginForm != null)
+                Utils.RegistrySave(SettingsKey, SettingsText);
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Изменения фильтра копятся до EndUpdate без обновления формы.
         /// </summary>
         public void BeginUpdate()
@@ -209,6 +309,7 @@ namespace ralraRex.CommonEx.StockFilter.New
             Add(root, "ID_STORE", StoreEnabled && StoreId > 0 ? StoreId.ToString(CultureInfo.InvariantCulture) : null);
             Add(root, "ID_CONTRACTOR", ContractorEnabled && ContractorId > 0 ? ContractorId.ToString(CultureInfo.InvariantCulture) : null);
             Add(root, "ID_SUPPLIER", SupplierEnabled && SupplierId > 0 ? SupplierId.ToString(CultureInfo.InvariantCulture) : null);
+            Add(root, "ID_GOODS", IdGoods > 0 ? IdGoods.ToString(CultureInfo.InvariantCulture) : null);
             Add(root, "ID_CONTRACTS_GLOBAL", Contract != Guid.Empty ? Contract.ToString() : null);
             Add(root, "ID_GOS_CONTRACT_GLOBAL", IdGosContract != Guid.Empty ? IdGosContract.ToString() : null);
             Add(root, "ID_REQUEST_GLOBAL", Request != Guid.Empty ? Request.ToString() : null);
@@ -228,6 +329,26 @@ namespace ralraRex.CommonEx.StockFilter.New
             {
                 Add(root, "RECIPE_SOURCE", RetailRecipeSelectLotInfo.RecipeSource);
                 Add(root, "IS_BENEFIT", RetailRecipeSelectLotInfo.IsBenefit ? "1" : "0");
+            }
+            Add(root, "ID_STORE_PLACE_GLOBAL", IdStorePlace != Guid.Empty ? IdStorePlace.ToString() : null);
+            Add(root, "KIZ_ONLY", KizOnly ? "1" : null);
+            Add(root, "HIDE_DISASSEMBLED", HideDisassembled ? "1" : null);
+            Add(root, "ID_REVALUATION_REQUEST", IdRevaluationRequest > 0 ? IdRevaluationRequest.ToString(CultureInfo.InvariantCulture) : null);
+            Add(root, "ID_RESERVE_DOC_GLOBAL", IdReserveDoc != Guid.Empty ? IdReserveDoc.ToString() : null);
+            Add(root, "ID_GOS_CONTRACT_GOODS_GLOBAL", GoodsFromGosContractWithId != Guid.Empty ? GoodsFromGosContractWithId.ToString() : null);
+            Add(root, "IS_SUBSTRING", FilterText.Length > 0 ? (IsSubstring ? "1" : "0") : null);
+            if (deductionReasonGoodsKind.Count > 0)
+            {
+                XmlNode kinds = root.AppendChild(doc.CreateElement("DEDUCTION_REASON_GOODS_KIND"));
+                foreach (long kind in deductionReasonGoodsKind)
+                    Add(kinds, "ID_GOODS_KIND", kind.ToString(CultureInfo.InvariantCulture));
+            }
+            if (CalculationCardItem != null)
+            {
+                XmlNode card = root.AppendChild(doc.CreateElement("CALCULATION_CARD_ITEM"));
+                Add(card, "ID_GOODS", CalculationCardItem.IdGoods.ToString(CultureInfo.InvariantCulture));
+                Add(card, "ID_SCALING_RATIO", CalculationCardItem.IdScalingRatio.ToString(CultureInfo.InvariantCulture));
+                Add(card, "CAN_CONCUR_ANALOG", CalculationCardItem.CanConcurAnalog.ToString(CultureInfo.InvariantCulture));
             }
             Add(root, "OFF_BALANCE", BalanceOffBalance == EBalanceOffBalance.All ? null : BalanceOffBalance == EBalanceOffBalance.OffBalanceOnly ? "1" : "0");
             if (BestBeforeOperator != null)
@@ -292,6 +413,8 @@ namespace ralraRex.CommonEx.StockFilter.New
         {
             this.pluginForm = pluginForm;
             this.metaComponent = metaComponent;
+            if (!SettingsDisabled)
+                ApplySettings(Utils.RegistryLoad(SettingsKey, null));
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace ralraRex.CommonEx.Base.BlUtils
 		/// <summary>
 		/// The global id as a quoted SQL literal, e.g. '0f8fad5b-d9cb-469f-a165-70867728950e'.
 		/// </summary>
-		public static string GuidToString(Guid value)
+		public static string GuidToString(this Guid value)
 		{
 			return "'" + value.ToString() + "'";
 		}
@@ -19,7 +19,7 @@ namespace ralraRex.CommonEx.Base.BlUtils
 		/// <summary>
 		/// As above; NULL for no id.
 		/// </summary>
-		public static string GuidToString(Guid? value)
+		public static string GuidToString(this Guid? value)
 		{
 			return value.HasValue ? GuidToString(value.Value) : "NULL";
 		}

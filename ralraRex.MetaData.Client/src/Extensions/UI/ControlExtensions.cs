@@ -72,6 +72,12 @@ namespace ralraRex.MetaData.Extensions.UI
                 row.Height = font.Height + 6;
         }
 
+        /// <summary>Масштаб шрифта дерева (factor - доля обычного размера).</summary>
+        public static void ApplyScale(this TreeView tree, float factor)
+        {
+            tree.Font = Scaled(tree.Font, factor);
+        }
+
         /// <summary>Масштаб шрифта дерева: из previous в current.</summary>
         public static void ApplyScale(this TreeView tree, float previous, float current)
         {

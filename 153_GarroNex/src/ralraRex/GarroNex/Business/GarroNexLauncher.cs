@@ -105,7 +105,7 @@ namespace ralraRex.GarroNex.Business
                 Directory.CreateDirectory(EmbeddedInstallPath);
             }
 
-            var data = (byte[])Resources.ResourceManager.GetObject(resourceName);
+            var data = (byte[])Properties.Resources.ResourceManager.GetObject(resourceName);
 
             Logger.Info(string.Format("Извлечение файла {0} из ресурса {1}...", fileName, resourceName));
             File.WriteAllBytes(fileName, data);

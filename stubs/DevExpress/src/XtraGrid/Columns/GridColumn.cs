@@ -41,7 +41,7 @@ namespace DevExpress.XtraGrid.Columns
         public int Width { get { return width; } set { width = value; OnChanged(); } }
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
-        public string GroupFormat { get; set; } = "";
+        public FormatInfo GroupFormat { get; } = new FormatInfo();
         public string FieldNameSortGroup { get; set; } = "";
 
         /// <summary>Keeps a width the user dragged, without rebuilding the grid.</summary>
@@ -122,6 +122,32 @@ namespace DevExpress.XtraGrid.Columns
                 return View == null ? typeof(object) : View.GetFieldType(fieldName);
             }
         }
+
+        /// <summary>
+        /// The editor the column edits with: ColumnEdit, else the default editor for the column's
+        /// value type (check box for booleans, date edit for dates, text edit otherwise), made once.
+        /// </summary>
+        public RepositoryItem RealColumnEdit
+        {
+            get
+            {
+                if (columnEdit != null)
+                    return columnEdit;
+                if (defaultEdit == null)
+                {
+                    Type type = ColumnType;
+                    if (type == typeof(bool))
+                        defaultEdit = new RepositoryItemCheckEdit();
+                    else if (type == typeof(DateTime))
+                        defaultEdit = new RepositoryItemDateEdit();
+                    else
+                        defaultEdit = new RepositoryItemTextEdit();
+                }
+                return defaultEdit;
+            }
+        }
+
+        private RepositoryItem defaultEdit;
 
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
 
