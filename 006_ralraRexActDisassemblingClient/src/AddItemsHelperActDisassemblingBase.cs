@@ -5,8 +5,6 @@ namespace ralraRex.ActDisassembling.Client
     using ralraRex.Client.Core.Properties;
     using ralraRex.Client.Core.Utils;
     using ralraRex.CommonEx;
-    using ralraRex.CommonEx.ObjectModel;
-    using ralraRex.CommonEx.ProductionOrderDoc;
     using ralraRex.Dictionary.Client;
     using ralraRex.Dictionary.Client.ControlUtilities;
     using ralraRex.Dictionary.Client.Units;

@@ -1,4 +1,3 @@
-using ralraRex.CommonEx.Dictionaries;
 
 namespace ralraRex.ActDisassembling.Client
 {

@@ -11,7 +11,6 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.Gardelia;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.MetaBL;
 
 namespace ralraRex.ActReturn.Client
 {

@@ -7,7 +7,6 @@ using ralraRex.ActReturn.BusinessObjects;
 using ralraRex.ActReturn.Server;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.MetaBL;
 using ralraRex.Gardelia;
 
 namespace ralraRex.ActReturn.Client

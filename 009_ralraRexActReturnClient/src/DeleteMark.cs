@@ -6,7 +6,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.MetaBL;
 
 namespace ralraRex.ActReturn.Client
 {

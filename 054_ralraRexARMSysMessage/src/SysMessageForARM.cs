@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 using ralraRex.CommonEx;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMCacheManager;
-using ralraRex.CommonEx.Class;
 using ralraRex.ARMCommon;
 
 namespace ralraRex.ARMSysMessage

@@ -157,7 +157,7 @@ namespace ralraRex.Client.Core
 		private MetaData.Client.UCMetaPluginSelect pluginContractor;
         private ralraRex.Controls.NewControls.ralraRexCheckEdit сheckSelf;
         private ralraRex.Controls.NewControls.ralraRexCheckEdit checkActive;
-        private Controls.NewControls.ralraRexTextEdit txtDBCode;
-        private Controls.NewControls.ralraRexLabel lblDBCode;
+        private ralraRex.Controls.NewControls.ralraRexTextEdit txtDBCode;
+        private ralraRex.Controls.NewControls.ralraRexLabel lblDBCode;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.UIExtensions;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 

@@ -417,7 +417,12 @@ namespace ralraRex.Controls
 			IsAll,
 			IsNumber,
 			IsString,
-			IsEMail
+			IsEMail,
+
+			// Synonyms, as the forms name them: no check (IsAll), a string (IsString).
+			None = IsAll,
+			Normal = IsAll,
+			STR = IsString
 		}
 		private TextFormat textformat;
 	}

@@ -249,7 +249,11 @@ namespace ralraRex.Controls.NewControls {
 
         CloseButton,
 
-        DeleteButton
+        DeleteButton,
+
+        // Synonyms, as the forms name them.
+        Select = SelectButton,
+        Delete = DeleteButton
     }
 
     /// <summary>
@@ -396,5 +400,9 @@ namespace ralraRex.Controls.Windows {
         /// Кнопка Отмена
         /// </summary>
         dbCancel = 0x00000010,
+
+        // Synonyms, as the forms name them.
+        OK = dbOK,
+        Cancel = dbCancel,
     } // Enum EDialogButtons
 } // Namespace ralraRex.Controls.Windows

@@ -5,30 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Proxy;
-using ralraRex.CommonEx.UserSession;
 using ralraRex.Controls;
 using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Client.UI.DialogForms.Contractors;
-using ralraRex.Kiz.Bl.Rests;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Core.DataMemmory;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.MetaData.Visual;
-using ralraRex.Dictionary.Client.PrintForms;
-using ralraRex.Minsk.Phoenix.Client.BusinessObjects;
-using ralraRex.Controls.SmartLabel;
-using ralraRex.Dictionary.Client.UI.Contractors;
-using ralraRex.DButils.DALC;
-using ralraRex.CommonEx.DateTimeControl;
-using ralraRex.PList.Data.BL;
-using ralraRex.PList.Data.BL.Operations;
-using ralraRex.CommonEx.DocumentsLifetime;
-using ralraRex.CommonEx.DocumentsLifetime.Composers;
-using ralraRex.Minsk.Phoenix.Client.BusinessObjects.DocOperations;
-using ralraRex.Kiz.Presentations.Client.Contractor.Nortavel;
-using ralraRex.Kiz.Bl.Rests.Dto;
 namespace ralraRex.Dictionary.Client
 {
     public partial class ContractorForm : ralraRex.Controls.Windows.DialogBase

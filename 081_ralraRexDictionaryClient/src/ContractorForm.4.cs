@@ -6,7 +6,6 @@ namespace ralraRex.Dictionary.Client
     using ralraRex.Controls.NewControls;
     using ralraRex.Controls.Windows;
     using ralraRex.CommonEx;
-    using ralraRex.CommonEx.BLModels;
     using ralraRex.Dictionary.BusinessObjects;
     using ralraRex.Dictionary.Client.Contractor;
     using ralraRex.Dictionary.Client.Contractor.Actions;
@@ -26,6 +25,9 @@ namespace ralraRex.Dictionary.Client
     using System.Linq;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using EEditMode = ralraRex.Interfaces.EEditMode;
+    using Logger = ralraRex.MetaData.Core.Logger;
+    using ralraRex.Pricing.BusinessObjects;
 
     public partial class ContractorForm : DialogBase
     {

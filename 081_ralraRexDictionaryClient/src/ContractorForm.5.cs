@@ -18,6 +18,7 @@ using ralraRex.Common.DigitalInvoice;
 using ralraRex.DigitalInvoice;
 using ralraRex.PList.Data.Exporters;
 using ralraRex.Dictionary.Client.Contractor;
+using EnumConverters = ralraRex.Common.EnumConverters;
 
 namespace ralraRex.Dictionary.Client
 {

@@ -16,7 +16,6 @@ using ralraRex.Controls;
 using ralraRex.Controls.NewControls;
 using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Data;
 using ralraRex.Dictionary.Server;
 using ralraRex.GenericInvoiceLoader;
 using ralraRex.InternetOrder.BusinessObjects;
@@ -177,7 +176,7 @@ namespace ralraRex.Dictionary.Client
         /// <summary>
         /// Метод установки значений реквизитов
         /// </summary>
-        private void ManipulateWithXmlDetail(Control ctrl, object entity, bool set)
+        private void ManipulateWithXmlDetail(Control ctrl, object entity, bool set = false)
         {
             foreach (Control c in ctrl.Controls)
             {

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors.Repository;
-using ralraRex.Controls.SmartText;
 using ralraRex.CommonEx.Controls;
 using ralraRex.MetaData.Client;
 using System;

@@ -4,22 +4,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ralraRex.Controls.SmartText;
 using ralraRex.Controls.Windows;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.ObjectTemplate;
-using ralraRex.Services;
 using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.GenericInvoiceLoader;
 using ralraRex.Controls.NewControls;
-using ralraRex.MetaData.Visual;
-using ralraRex.MetaData.Core.Collections;
-using ralraRex.Dictionary.Client.Reports;
-using ralraRex.Dictionary.Client.Forms.InternetOrderAddress;
-using ralraRex.Dictionary.Client.Forms.Kazakhstan.KzContractor;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace ralraRex.Dictionary.Client

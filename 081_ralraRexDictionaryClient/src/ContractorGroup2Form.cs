@@ -1,15 +1,13 @@
 using System;
 using System.Windows.Forms;
 using ralraRex.CommonEx;
-using ralraRex.Dictionary.BP;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.JournalCall.Client;
-using ralraRex.MetaData.JournalCall.Core;
 using ralraRex.Common;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 
 

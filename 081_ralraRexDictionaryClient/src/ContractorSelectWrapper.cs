@@ -11,6 +11,8 @@ namespace ralraRex.Dictionary.Client
     using ralraRex.MetaData.Core;
     using System.Collections.Generic;
     using System.Windows.Forms;
+    using EEditMode = ralraRex.Interfaces.EEditMode;
+    using Logger = ralraRex.MetaData.Core.Logger;
 
     /// <summary>
     /// Обертка для справочника поставщиков

@@ -26,7 +26,7 @@ namespace ralraRex.Dictionary.Client
                 // Loads a fresh object through the business layer on every read, so repeated reads
                 // each hit the loader.
                 DOCUMENT_TYPE_BL _dtBl = (DOCUMENT_TYPE_BL)BLProvider.Instance.GetBL(typeof(DOCUMENT_TYPE_BL));
-                return _dtBl.Load(this.IdDocumentType);
+                return (DOCUMENT_TYPE)_dtBl.Load(this.IdDocumentType);
             }
         }
 

@@ -6,6 +6,10 @@ namespace ralraRex.Dictionary.Client
     public enum EChooseResult
     {
         OK,
-        Cancel
+        Cancel,
+
+        // Synonyms of OK, as the callers name it.
+        Ok = OK,
+        Yes = OK
     }
 }

@@ -220,7 +220,7 @@ namespace ralraRex.Dictionary.Client {
 			try {
 				using (StoreSelectWrapper wrapper = new StoreSelectWrapper()) {
 					wrapper.IdStore = this.textBoxStore.ValueId;
-					if (wrapper.Show() == DialogResult.OK) {
+					if (wrapper.Show() == EChooseResult.OK) {
 						STORE store = wrapper.Store;
 						if (store != null) {
 							this.textBoxStore.Value = store.NAME;

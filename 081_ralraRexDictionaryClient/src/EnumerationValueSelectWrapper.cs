@@ -56,7 +56,7 @@ namespace ralraRex.Dictionary.Client
             {
                 // Each read loads the record again by the current selected id.
                 ENUMERATION_VALUE_BL _evBl = (ENUMERATION_VALUE_BL)BLProvider.Instance.GetBL(typeof(ENUMERATION_VALUE_BL));
-                return _evBl.Load(this.IdEnumerationValue);
+                return (ENUMERATION_VALUE)_evBl.Load(this.IdEnumerationValue);
             }
         }
 

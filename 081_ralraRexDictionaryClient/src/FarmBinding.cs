@@ -1,19 +1,12 @@
 using System.Windows.Forms;
-using ralraRex.Dictionary.Server.FarmBinding.Services;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Extensions;
 using ralraRex.Dictionary.Client.Actions.ATS_Classifier;
 using System.Data;
-using ralraRex.Dictionary.Server.FarmBinding.Converters;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using ralraRex.CommonEx.Controls;
-using ralraRex.Dictionary.Server.FarmBinding.Repositories;
 using NPOI.HSSF.UserModel;
-using ralraRex.Dictionary.Server.FarmBinding.Extensions;
-using ralraRex.Dictionary.Server.FarmBinding.BindingModels;
-using ralraRex.Dictionary.Server.FarmBinding.Models.Local;
-using ZExcel = ralraRex.Dictionary.Server.FarmBinding.Services.Excel;
 
 namespace ralraRex.Dictionary.Client
 {

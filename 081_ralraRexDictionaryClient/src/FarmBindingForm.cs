@@ -364,7 +364,7 @@ namespace ralraRex.Dictionary.Client
             using (var wrapper = new StoreSelectWrapper())
             {
                wrapper.IdStore = textStore.ValueId;
-               if (wrapper.Show() == DialogResult.None)
+               if (wrapper.Show() == EChooseResult.OK)
                {
                   STORE store = wrapper.Store;
                   if (store != null)

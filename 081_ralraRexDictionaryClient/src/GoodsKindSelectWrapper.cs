@@ -27,7 +27,7 @@ namespace ralraRex.Dictionary.Client
             {
                 // A new load runs on every read; cache the result if it is used more than once.
                 GOODS_KIND_BL _evBl = (GOODS_KIND_BL)BLProvider.Instance.GetBL(typeof(GOODS_KIND_BL));
-                return _evBl.Load(this.IdGoodsKind);
+                return (GOODS_KIND)_evBl.Load(this.IdGoodsKind);
             }
         }
 

@@ -199,7 +199,7 @@ namespace ralraRex.Dictionary.Client
             get 
             {
                 GOODS_BL _gBl = (GOODS_BL)BLProvider.Instance.GetBL(typeof(GOODS_BL));
-                return _gBl.Load(this.IdGoods);
+                return (GOODS)_gBl.Load(this.IdGoods);
             }
         }
 
@@ -224,7 +224,7 @@ namespace ralraRex.Dictionary.Client
                     (SCALING_RATIO_BL)BLProvider.
                     Instance.
                     GetBL(typeof(SCALING_RATIO_BL));
-                return _srBl.Load(this.IdScalingRatio);
+                return (SCALING_RATIO)_srBl.Load(this.IdScalingRatio);
             }
         }
 

@@ -37,7 +37,7 @@ namespace ralraRex.Dictionary.Client
                 // The business object comes from the shared BLProvider and is cast to PRODUCER_BL;
                 // each read loads the producer again.
                 PRODUCER_BL _pBl = (PRODUCER_BL)BLProvider.Instance.GetBL(typeof(PRODUCER_BL));
-                return _pBl.Load(this.IdProducer);
+                return (PRODUCER)_pBl.Load(this.IdProducer);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using ralraRex.MetaData.Client;
-using ralraRex.Services.Client;
 
 namespace ralraRex.Dictionary.Client
 {

@@ -30,7 +30,7 @@ namespace ralraRex.Dictionary.Client
             get
             {
                 STORE_BL _sBl = (STORE_BL)BLProvider.Instance.GetBL(typeof(STORE_BL));
-                return _sBl.Load(this.IdStore);
+                return (STORE)_sBl.Load(this.IdStore);
             }
         }
 

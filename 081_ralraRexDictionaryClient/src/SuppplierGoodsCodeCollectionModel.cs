@@ -8,7 +8,6 @@ using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
 using System.Data;
 using System.Data.SqlClient;
-using ralraRex.CommonEx.Goods;
 using ralraRex.CommonEx.GoodsConcurrence;
 
 namespace ralraRex.Dictionary.Client

@@ -4,7 +4,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
-using ralraRex.Dictionary.Client.TradeName;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Client.Properties;
 using ralraRex.Interfaces;

@@ -238,7 +238,7 @@ namespace ralraRex.Dictionary.Client
                 using (var wrapper = new StoreSelectWrapper())
                 {
                     wrapper.IdStore = textBoxStore.ValueId;
-                    if (wrapper.Show() != DialogResult.OK) return;
+                    if (wrapper.Show() != EChooseResult.OK) return;
                     var item = wrapper.Store;
                     if (item == null) return;
                     textBoxStore.Value = item.NAME;
@@ -573,11 +573,11 @@ namespace ralraRex.Dictionary.Client
         private Label labelGoods;
         private Label labelGoodsName;
         private Label labelStore;
-        private Controls.NewControls.ralraRexTextEdit textBoxGoodsName;
-        private Controls.NewControls.ralraRexSelectEdit textBoxStore;
+        private ralraRex.Controls.NewControls.ralraRexTextEdit textBoxGoodsName;
+        private ralraRex.Controls.NewControls.ralraRexSelectEdit textBoxStore;
         private MetaData.Core.MetaGe.TableEditorControl goodsItems;
         private Button buttonRefresh;
-        private Controls.NewControls.ralraRexTextEdit tbGoodsNameLike;
+        private ralraRex.Controls.NewControls.ralraRexTextEdit tbGoodsNameLike;
         private Label label1;
         private Button bRefreshEgk;
         private CheckBox chkAutoSetFilter;

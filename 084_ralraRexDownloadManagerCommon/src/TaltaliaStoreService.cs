@@ -1,6 +1,5 @@
 using System;
 using ralraRex.Hosts;
-using ralraRex.CommonEx.Eventing;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ralraRex.DownloadManager.Common

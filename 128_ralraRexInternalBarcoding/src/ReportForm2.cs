@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.BusinessObject;
 using ralraRex.MetaData.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;

@@ -3,7 +3,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.Request.BusinessObjects;
 using System;
-using ralraRex.CommonEx.BusinessObjects;
 
 
 namespace ralraRex.Invoice.BusinessObjects

@@ -12,9 +12,7 @@ using ralraRex.ChangeLog.Viewer;
 using ralraRex.Client.Core.Controls;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Base.SerialPort;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Utils;
 using ralraRex.ContractDocs.Client.Common.DocValidation;
 using ralraRex.Controls;
 using ralraRex.Controls.Dictionary;
@@ -564,7 +562,7 @@ namespace ralraRex.Invoice.Client
                 if (!GridController.IsNullOrPluginFormDisposed(_gridController))
                 {
                     _gridController.RefreshRow(this.EditObject.ID_INVOICE_GLOBAL);
-                    _gridController.PluginForm.AutoSaveGetObject -= GetDocument;
+                    ((ralraRex.MetaData.Client.PluginFormView)_gridController.PluginForm).AutoSaveGetObject -= GetDocument;
 
                     if (this.EditMode == EEditMode.Add || this.EditMode == EEditMode.Copy)
                     {
@@ -618,7 +616,7 @@ namespace ralraRex.Invoice.Client
 
             // The handler is detached before the grid moves, and Init for the next row is expected
             // to attach it again; otherwise it would be attached twice.
-            _gridController.PluginForm.AutoSaveGetObject -= GetDocument;
+            ((ralraRex.MetaData.Client.PluginFormView)_gridController.PluginForm).AutoSaveGetObject -= GetDocument;
         }
 
         private void NextOrPrevItemAfter()

@@ -7,15 +7,12 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Interfaces;
-using ralraRex.MetaData.SpecialCellControls;
 using ralraRex.MetaData.Enums;
 using ralraRex.MetaData.MetaGe;
-using ralraRex.MetaData.View;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.Views;
-using ralraRex.CommonEx.ErrorHandling;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Generics.Convert;
 using ralraRex.Dictionary.Client.Analyzers;
@@ -34,10 +31,6 @@ using ralraRex.Dictionary.Server;
 
 using System.Runtime.CompilerServices;
 using ralraRex.Dictionary.Saving;
-using ralraRex.MetaData.Browse;
-using ralraRex.MetaData.Filter;
-using ralraRex.MetaData.Filter.Columns;
-using ralraRex.MetaData.Filter.Controls;
 
 using ralraRex.Kiz.Core.Markings;
 using ralraRex.Kiz.Extensions.Bases;

@@ -28,7 +28,6 @@ using ralraRex.Kiz.Extensions;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Extensions;
-using ralraRex.MetaData.Helpers;
 using ralraRex.MetaData.Interfaces;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client.UIControls;

@@ -6,7 +6,9 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
     using ralraRex.CommonEx.Base.ObjectController;
     using ralraRex.CommonEx.Series;
     using ralraRex.CommonEx.Series.New;
+    using ralraRex.CommonEx.Series.New.BusinessObject;
     using ralraRex.CommonEx.Series.New.Client;
+    using ralraRex.CommonEx.Series.New.Server;
     using ralraRex.Contracts.Client.GosContract.BusinessObject;
     using ralraRex.Contracts.Client.GosContract.Client;
     using ralraRex.Dictionary.BusinessObjects;
@@ -22,8 +24,6 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
     using ralraRex.Kiz.Extensions.Markings;
     using ralraRex.MetaData;
     using ralraRex.MetaData.Core;
-    using ralraRex.MetaData.Metadata;
-    using ralraRex.MetaData.Serialization;
     using ralraRex.MetaData.Server;
     using ralraRex.Pricing.Compilation;
     using ralraRex.SupplierDataCheck;

@@ -2,7 +2,6 @@ using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 using ralraRex.Contracts;
-using ralraRex.CommonEx.Base.ObjectCopy;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects.Constants;

@@ -34,10 +34,8 @@ using ralraRex.Invoice.BusinessObjects.KizRusMarks;
 using ralraRex.Invoice.BusinessObjects.Enums;
 using ralraRex.Interfaces;
 using ralraRex.ChangeLog;
-using ralraRex.MetaData.ContextBound;
 using ralraRex.ChangeLog.Interfaces;
 using ralraRex.ChangeLog.Models;
-using ralraRex.MetaData.Rbac;
 using ralraRex.Common.ContextBound;
 using ralraRex.Pricing.BusinessObjects.Settings;
 

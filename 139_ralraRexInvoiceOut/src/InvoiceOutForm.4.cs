@@ -13,7 +13,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.FormGenerator;
 using ralraRex.MetaData.TabOrder;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Server;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using ralraRex.CommonEx.Desktop;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 

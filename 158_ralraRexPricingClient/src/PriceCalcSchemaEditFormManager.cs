@@ -1,8 +1,6 @@
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
-using ralraRex.CommonEx.Session;
-using ralraRex.CommonEx.Catalogs;
 
 namespace ralraRex.Pricing.Client
 {

@@ -20,7 +20,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using System.Text.RegularExpressions;
-using ralraRex.CommonEx.PriceForms;
 
 namespace ralraRex.Pricing.Client
 {

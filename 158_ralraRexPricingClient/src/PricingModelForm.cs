@@ -11,7 +11,6 @@ namespace ralraRex.Pricing.Client
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
     using ralraRex.MetaData.TabOrder;
-    using ralraRex.MetaData.Tools;
     using ralraRex.Pricing.BusinessObjects;
     using ralraRex.Pricing.Compilation;
     using ralraRex.Pricing.Server;

@@ -9,7 +9,6 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using System.Data.SqlClient;
 using System.Data;
-using ralraRex.MetaData.Presentation.Dictionaries;
 using ralraRex.Common.Params;
 using System.Collections;
 

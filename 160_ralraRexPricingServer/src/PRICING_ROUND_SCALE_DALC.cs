@@ -3,7 +3,6 @@ using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Presentation.Dictionaries;
 using ralraRex.MetaData.Core;
 
 

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Server;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using System.Data.SqlClient;
-using ralraRex.MetaData.Presentation.Dictionaries;
 using ralraRex.Common.Params;
 
 

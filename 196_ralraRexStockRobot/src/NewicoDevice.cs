@@ -3,7 +3,6 @@ namespace ralraRex.StockRobot
     using ralraRex.CommonEx;
     using ralraRex.CommonEx.Series.New.BusinessObject;
     using ralraRex.CommonEx.Series.New.Server;
-    using ralraRex.CommonEx.Utils;
     using ralraRex.MetaData.Core;
     using ralraRex.StockRobot.Client;
     using ralraRex.StockRobot.Common;

@@ -7,7 +7,6 @@ namespace ralraRex.SupplierDataCheck {
 	using ralraRex.CommonEx;
 	using ralraRex.CommonEx.Base.Validation;
 	using ralraRex.CommonEx.Controls;
-	using ralraRex.CommonEx.Extensions;
 	using ralraRex.MetaData.Client;
 	using ralraRex.MetaData.Core;
 	using ralraRex.MetaData.Server;

@@ -17,6 +17,14 @@ namespace ralraRex.CommonEx
 		}
 
 		/// <summary>
+		/// A loader of the table tableName (its name for the loader's own queries).
+		/// </summary>
+		public ConnectionStateSqlLoader(string tableName)
+			: base(tableName, MultiServerBL.GetDataService())
+		{
+		}
+
+		/// <summary>
 		/// The objects of the table's rows.
 		/// </summary>
 		public List<T> List(DataTable table)

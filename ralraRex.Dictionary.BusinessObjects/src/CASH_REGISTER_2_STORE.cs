@@ -18,6 +18,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		private long id_cash_register;
 		private long id_store;
 		private string store_name;
+		private bool only_view;
 		#endregion
 
 		#region Public attributes
@@ -61,6 +62,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { store_name = value; }
 		}
 
+		/// <summary>
+		/// ONLY_VIEW: касса видит остатки склада, но не продаёт с него.
+		/// </summary>
+		[TableField()]
+		public bool ONLY_VIEW
+		{
+			get { return only_view; }
+			set { only_view = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -72,6 +83,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "ID_CASH_REGISTER", ID_CASH_REGISTER);
 			Utils.AddNode(root, "ID_STORE", ID_STORE);
 			Utils.AddNode(root, "STORE_NAME", STORE_NAME);
+			Utils.AddNode(root, "ONLY_VIEW", ONLY_VIEW);
 		}
 	}
 }

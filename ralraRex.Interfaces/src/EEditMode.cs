@@ -16,6 +16,8 @@ namespace ralraRex.Interfaces
 		emAdd = Insert,
 		emInsert = Insert,
 		dmAdd = Insert,
+		EM_ADD = Insert,
+		eemAdd = Insert,
 
 		/// <summary>An existing item.</summary>
 		Edit = 2,
@@ -24,6 +26,8 @@ namespace ralraRex.Interfaces
 		UPDATE = Edit,
 		emEdit = Edit,
 		dmEdit = Edit,
+		EM_EDIT = Edit,
+		eemEditFromAbove = Edit,
 
 		/// <summary>A new item made from an existing one.</summary>
 		Copy = 3,
@@ -31,11 +35,13 @@ namespace ralraRex.Interfaces
 		COPY_RECORD = Copy,
 		emCopy = Copy,
 		dmCreateCopy = Copy,
+		EM_CLONE = Copy,
 
 		/// <summary>An item shown read-only.</summary>
 		View = 4,
 		VIEW = View,
 		Details = View,
+		emView = View,
 
 		/// <summary>An item to delete.</summary>
 		Delete = 5,

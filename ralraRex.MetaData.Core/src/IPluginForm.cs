@@ -53,7 +53,7 @@ namespace ralraRex.MetaData.Core
         /// <summary>
         /// Компонент формы заданного типа; null, если его нет.
         /// </summary>
-        Control FindControl(Type controlType);
+        object FindControl(Type controlType);
 
         void SetCursorWait();
 

@@ -519,6 +519,20 @@ namespace ralraRex.MetaData.Core
         }
 
         /// <summary>
+        /// Имя файла, в котором недопустимые в имени символы заменены на replacement.
+        /// </summary>
+        public static string ReplaceInvalidFileNameChars(string fileName, char replacement)
+        {
+            if (string.IsNullOrEmpty(fileName))
+                return fileName;
+            char[] invalid = Path.GetInvalidFileNameChars();
+            StringBuilder result = new StringBuilder(fileName.Length);
+            foreach (char c in fileName)
+                result.Append(Array.IndexOf(invalid, c) >= 0 ? replacement : c);
+            return result.ToString();
+        }
+
+        /// <summary>
         /// Дата из значения; пустое значение даёт DateTime.MinValue.
         /// </summary>
         public static DateTime GetDate(this object date)

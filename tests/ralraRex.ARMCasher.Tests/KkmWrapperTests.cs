@@ -21,7 +21,7 @@ namespace ralraRex.ARMCasher.Tests
             KkmWrapper.InitComComponent(typeof(KkmWrapperTests).Assembly.GetName().Name, "RecordingDriver", "30", 115200, 3,
                 "Аптека", "Спасибо", 5555, "127.0.0.1", true, false, 10, 5, "COM3");
 
-            var driver = Assert.IsType<RecordingDriver>(KkmWrapper.Driver);
+            var driver = Assert.IsType<RecordingDriver>(KkmWrapper.DeviceDriver);
             Assert.True(driver.Initialized);
             Assert.Equal(3, driver.Port);
             Assert.Equal(115200, driver.BaudRate);
@@ -52,7 +52,7 @@ namespace ralraRex.ARMCasher.Tests
                 settings.HeaderText, settings.EndText, settings.ipPortNumber, settings.ipAddress, settings.DiscountPrinting, settings.writeLog,
                 settings.sleepTime, settings.timeout, settings.connectionType);
 
-            Assert.Equal("KkmMockDriver", KkmWrapper.Driver.GetType().Name);
+            Assert.Equal("KkmMockDriver", KkmWrapper.DeviceDriver.GetType().Name);
             Assert.Equal("0123456789", KkmWrapper.Driver.GetKKMNumber());
         }
 

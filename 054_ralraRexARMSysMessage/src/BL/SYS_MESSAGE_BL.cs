@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Class;
 using ralraRex.ARMSysMessage.Entities;
 using ralraRex.ARMSysMessage.SysMessageCaches;
 using ralraRex.ARMCacheManager;

@@ -3,9 +3,7 @@ namespace ralraRex.AssortmentPlan.Client
 	using System.Windows.Forms;
 	using ralraRex.AssortmentPlan.BusinessObjects;
 	using ralraRex.AssortmentPlan.Server;
-	using ralraRex.CommonEx.Base.Cache;
 	using ralraRex.CommonEx.Base.ObjectController;
-	using ralraRex.CommonEx.Catalogs;
 	using ralraRex.CommonEx.Controls;
 	using ralraRex.CommonEx.Core;
 	using ralraRex.MetaData.Client;

@@ -1,7 +1,5 @@
 using System;
 using ralraRex.Auction.Controls;
-using ralraRex.CommonEx.Base.Plugins;
-using ralraRex.CommonEx.ClientDictionary;
 using ralraRex.Dictionary.Client;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Auction.Client.SpecificationSummary.Validation;
-using ralraRex.CommonEx.Base.Utils;
 
 namespace ralraRex.Auction.Client
 {

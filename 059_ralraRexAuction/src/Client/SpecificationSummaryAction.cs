@@ -2,7 +2,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.CommonEx.Base.Dictionaries;
 using ralraRex.Dictionary.Client;
 
 namespace ralraRex.Auction.Client

@@ -1,7 +1,5 @@
 namespace ralraRex.Client.Core.Constants
 {
-    using ralraRex.CommonEx.MetaData;
-    using ralraRex.CommonEx.Serialization;
     using ralraRex.MetaData.Server;
     using System;
     using System.Xml;

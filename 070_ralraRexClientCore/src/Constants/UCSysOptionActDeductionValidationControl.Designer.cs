@@ -28,12 +28,12 @@ namespace ralraRex.Client.Core.Constants
             return null;
         }
 
-        public void Control2Object(BusinessObjects.SYS_OPTION item)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             item.VALUE = ControlToObject();
         }
 
-        public void Object2Control(BusinessObjects.SYS_OPTION item)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             ObjectToControl(item.VALUE);
         }

@@ -37,7 +37,7 @@ namespace ralraRex.Client.Core.Constants
             return null;
         }
 
-        public void Control2Object(BusinessObjects.SYS_OPTION item)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             // With no selection the option is saved as false, "0".
             var bool_value = (BoolValueDescription)cbBool.SelectedItem;
@@ -48,7 +48,7 @@ namespace ralraRex.Client.Core.Constants
             item.DISPLAY_VALUE = bool_value.Description;
         }
 
-        public void Object2Control(BusinessObjects.SYS_OPTION item)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             bool value = Utils.GetBool(item.VALUE);
             // The selection is found by equality with one of the two items added in the
@@ -109,14 +109,14 @@ namespace ralraRex.Client.Core.Constants
 
         #region ISysOptionEditor Members
 
-        public void Control2Object(BusinessObjects.SYS_OPTION sysOption)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION sysOption)
         {
             sysOption.VALUE = ObjectXmlSerializer.ToXml(ucPlugin.Value).InnerXml;
             // The display text is empty when nothing is chosen.
             sysOption.DISPLAY_VALUE = MetaPluginDictionarySelectControl.ValueIsNullOrEmpty(ucPlugin.Value) ? string.Empty : ucPlugin.Value.Text;
         }
         
-        public void Object2Control(BusinessObjects.SYS_OPTION sysOption)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION sysOption)
         {
             XmlDocument xml = new XmlDocument();
             // XML_DATA holds the editor setup: the plugin mnemocode and the SelectBy key name. A
@@ -203,7 +203,7 @@ namespace ralraRex.Client.Core.Constants
 
         #region ISysOptionEditor Members
 
-        public void Control2Object(BusinessObjects.SYS_OPTION item)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             SysOptionDataRowItemList so = new SysOptionDataRowItemList();
             so.PluginMnemocode = mpsItems.Mnemocode;
@@ -212,7 +212,7 @@ namespace ralraRex.Client.Core.Constants
         }
         
 
-        public void Object2Control(BusinessObjects.SYS_OPTION item)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             SysOptionDataRowItemList so = SysOptionDataRowItemList.FromXml(item.VALUE);
             // The control's plugin and caption come from the view registered for the stored
@@ -302,7 +302,7 @@ namespace ralraRex.Client.Core.Constants
             return null;
         }
 
-        public void Control2Object(BusinessObjects.SYS_OPTION item)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             var sb = new StringBuilder();
 
@@ -320,7 +320,7 @@ namespace ralraRex.Client.Core.Constants
             item.DISPLAY_VALUE = ralraRex.Dictionary.Client.Goods.DocTypeSelectGoodsDescription.ToString(level_1 | level_2);
         }
 
-        public void Object2Control(BusinessObjects.SYS_OPTION item)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             //Управление настроек для накладных и заявок
             var level_invoice_index = 0;
@@ -467,7 +467,7 @@ namespace ralraRex.Client.Core.Constants
             return color;
         }
 
-        public void Control2Object(BusinessObjects.SYS_OPTION item)
+        public void Control2Object(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             CommonEx.StockFilter.New.CellStyleSettings settings = new CommonEx.StockFilter.New.CellStyleSettings();
             Control2Object(settings);
@@ -482,7 +482,7 @@ namespace ralraRex.Client.Core.Constants
             settings.Color = GetColor(bColor);
         }
 
-        public void Object2Control(BusinessObjects.SYS_OPTION item)
+        public void Object2Control(ralraRex.BusinessObjects.SYS_OPTION item)
         {
             CommonEx.StockFilter.New.CellStyleSettings settings;
             XmlDocument xmlDoc = new XmlDocument();

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.BusinessObject;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

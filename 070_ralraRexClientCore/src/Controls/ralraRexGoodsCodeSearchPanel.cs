@@ -1,7 +1,6 @@
 using System;
 using ralraRex.Client.Core.BusinessObjects;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.BusinessObject;
 using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;

@@ -6,11 +6,12 @@ using System.Windows.Forms;
 
 using ralraRex.MetaData.Core.MFS;
 using ralraRex.Interfaces;
-using MetaData = ralraRex.MetaData.Core;
-using Controls = ralraRex.Controls.NewControls;
 
 namespace ralraRex.Client.Core.MetaComponents
 {
+    using MetaData = ralraRex.MetaData.Core;
+    using Controls = ralraRex.Controls.NewControls;
+
     /// <summary>
     /// Holds the stock list filter state: one search value (MFSValue) plus an expiry-date
     /// comparison, and turns each into a SQL condition on ID_GOODS or GOODS_NAME.

@@ -14,7 +14,7 @@ namespace ralraRex.Client.Core.TCD
     /// Reads documents from whichever terminal is connected and collects the stock lots the server
     /// finds for each one, with a progress dialog.
     /// </summary>
-    public class TCDProgressReader<T>
+    public class TCDProgressReader<T> where T : new()
     {
         public static List<T> Init(InitTcdLotData initTcdLotData)
         {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using System.Data;
 using System.Data.SqlClient;
-using ralraRex.Economy.Data;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using System.Windows.Forms;
@@ -13,7 +12,6 @@ using ralraRex.Kiz.Extensions.Parsers;
 
 
 using System.Data.Common;
-using ralraRex.Client.Core.Economy;
 
 namespace ralraRex.Client.Core.TCD
 {

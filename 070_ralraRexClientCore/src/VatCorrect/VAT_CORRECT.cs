@@ -8,7 +8,7 @@ using ralraRex.MetaData.Core;
 namespace ralraRex.Client.Core.VatCorrect
 {
     [Serializable]
-    public class VAT_CORRECT_ITEM : MetaGe.ITableEditorItem
+    public class VAT_CORRECT_ITEM : ralraRex.MetaData.Core.MetaGe.ITableEditorItem
     {
         private long id_vat_correct_item;
         private Guid id_vat_correct_global;

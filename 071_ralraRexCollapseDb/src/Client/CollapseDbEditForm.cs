@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ralraRex.CollapseDb.BusinessObjects;
 using ralraRex.CollapseDb.Server;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.ClientCore;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.CollapseDb.Client

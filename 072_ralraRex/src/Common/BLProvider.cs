@@ -51,6 +51,14 @@ namespace ralraRex.Common
 			return GetBL(type.FullName, type);
 		}
 
+		/// <summary>
+		/// Бизнес-логика типа T.
+		/// </summary>
+		public T GetBL<T>() where T : IServerPluginBase
+		{
+			return (T)GetBL(typeof(T));
+		}
+
 		public IServerPluginBase GetBL(string typeName)
 		{
 			if (string.IsNullOrEmpty(typeName))

@@ -32,6 +32,14 @@ namespace ralraRex.Common
 			return mainDALC.LoadUniversal(Params, lazyLoad);
 		}
 
+		/// <summary>
+		/// An empty list of the kind the business logic's lists are (to fill with its objects).
+		/// </summary>
+		public virtual IList GetEmptyList()
+		{
+			return mainDALC.EmptyList;
+		}
+
 		public override object GetObject(IParamSet Params, bool lazyLoad)
 		{
 			return mainDALC.GetObject(Params, lazyLoad);

@@ -2,11 +2,8 @@ using System;
 using System.Reflection;
 using System.Data;
 
-using ralraRex.CommonEx.Base.Msg;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.ObjectController;
-using ralraRex.CommonEx.Script;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Cache;
@@ -14,7 +11,6 @@ using ralraRex.Contracts.Metadata;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract.Validation;
 using ralraRex.Contracts.Client.ContractGoods;
-using ralraRex.CommonEx.Dictionary;
 
 namespace ralraRex.Contracts.Client.Contract
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using ralraRex.CommonEx.Base.Msg;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
@@ -10,7 +9,6 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Contracts.Metadata;
 using ralraRex.MetaData.Cache;
 using ralraRex.Contracts.BusinessObjects;
-using ralraRex.CommonEx.Dictionary;
 using ralraRex.Contracts.Client.Contract.Validation;
 
 namespace ralraRex.Contracts.Client.Contract {

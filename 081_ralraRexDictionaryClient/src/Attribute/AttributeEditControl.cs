@@ -8,6 +8,7 @@ using ralraRex.MetaData.Core;
 
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server.Attribute;
+using Enums = ralraRex.MetaData.Core.Enums;
 
 namespace ralraRex.Dictionary.Client.Attribute
 {

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.Barcode
 {

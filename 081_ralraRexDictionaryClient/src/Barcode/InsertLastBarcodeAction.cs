@@ -6,6 +6,7 @@ using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Client.Actions.Goods;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Barcode
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ralraRex.MetaData.Core;
 using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.Dictionary.Client.Parameters;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Client;
 using System.Windows.Forms;

@@ -17,6 +17,7 @@ using ralraRex.Client.Core.Controls;
 
 namespace ralraRex.Dictionary.Client.BarcodeMarketAct
 {
+    using Resources = ralraRex.Dictionary.Client.Properties.Resources;
     /// <summary>
     /// Edit form for a marketing promotion: header fields are bound through the IBaseFormMethods
     /// members, and the goods list is edited in place on the document's Items collection.

@@ -4,6 +4,7 @@ using ralraRex.Dictionary.Client.Properties;
 
 namespace ralraRex.Dictionary.Client.CategoricalGroups
 {
+    using Resources = ralraRex.Dictionary.Client.Properties.Resources;
     partial class CategoricalGroups2GoodsBindForm
     {
         private System.Windows.Forms.Panel panel4;

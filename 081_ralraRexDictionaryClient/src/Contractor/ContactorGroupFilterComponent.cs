@@ -6,6 +6,7 @@ using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Core;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.Contractor
 {

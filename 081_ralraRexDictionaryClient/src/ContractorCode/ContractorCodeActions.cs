@@ -9,6 +9,9 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.ContractorCode
 {

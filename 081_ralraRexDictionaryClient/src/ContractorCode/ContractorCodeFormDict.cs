@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ralraRex.Controls.NewControls;
-using ralraRex.Dictionary.Client.DictionaryBaseForms.ListForms;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 
@@ -118,7 +117,7 @@ namespace ralraRex.Dictionary.Client.ContractorCode
                     // The current id is passed in so the picker can open on the selected
                     // contractor; 0 means nothing is selected.
                     frmContractor.IdContractor = seContractorOut.ValueId;
-                    if (frmContractor.Show() == DialogResult.OK)
+                    if (frmContractor.Show() == EChooseResult.OK)
                     {
                         BusinessObjects.CONTRACTOR aContractor = frmContractor.Contractor;
                         if (aContractor != null)

@@ -10,6 +10,10 @@ namespace ralraRex.Dictionary.Client.Controls
         STU_CODE,
         KIZ,
         Empty,
-        KIZ_ERR
+        KIZ_ERR,
+
+        // Synonyms, as the search panel names them: found by the goods (external) barcode, source not known.
+        GOODS = EXTERNAL_BARCODE,
+        UNKNOWN = Empty
     }
 }

@@ -11,12 +11,9 @@ using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.MetaData.Barcode;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.StockRobot;
-using ralraRex.Wds.Finder;
 
 namespace ralraRex.Dictionary.Client.Controls
 {

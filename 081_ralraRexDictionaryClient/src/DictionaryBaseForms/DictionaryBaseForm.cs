@@ -10,6 +10,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
 using System.Data.SqlClient;
 using Logger = ralraRex.MetaData.Core.Logger;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.DictionaryBaseForms
 {
@@ -233,6 +234,52 @@ namespace ralraRex.Dictionary.Client.DictionaryBaseForms
                 case EEditMode.Edit: mHasChanges = false; mIsSaving = true; break;
                 case EEditMode.None: mHasChanges = true; mIsSaving = false; break;
                 default: throw new Exception(string.Format("Режим [{0}] не поддерживается!", mEditMode.ToString())); 
+            }
+        }
+
+        /// <summary>
+        /// Редактируемый объект для InitForm: при добавлении - новый (элемент детализации
+        /// привязывается к текущей строке мастер-грида), иначе - загруженный через БЛ по ID
+        /// (копия - без ID).
+        /// </summary>
+        protected virtual T_BO GetNewEditedItem()
+        {
+            if (mBL == null)
+            {
+                mBL = (T_BL)BLProvider.Instance.GetBL(typeof(T_BL));
+            }
+
+            long id = GetItemID();
+            if (mEditMode == EEditMode.Insert || id == 0)
+            {
+                T_BO item = new T_BO();
+                if (mGridController != null && mGridController.MetaGrid.GridPosition == EGridPosition.Detail)
+                {
+                    IGridController master = mGridController.PluginForm.Grid(0);
+                    item.ID_MASTER_ITEM = master.RowId();
+                    item.MASTER_ITEM_NAME = master.RowText();
+                }
+                return item;
+            }
+
+            T_BO loaded = (T_BO)mBL.Load(id, EMode.None);
+            if (mEditMode == EEditMode.Copy)
+            {
+                loaded.BusinessObjectId = 0;
+            }
+            return loaded;
+        }
+
+        /// <summary>
+        /// Блокировка контролов: в режиме просмотра недоступно все, кроме кнопок; связь с
+        /// мастер-элементом не меняется, если она уже задана.
+        /// </summary>
+        protected virtual void EnabledControls()
+        {
+            SetEnabledAllControls(mEditMode != EEditMode.View);
+            if (mMasterControl != null)
+            {
+                DisableMasterControl();
             }
         }
 

@@ -8,7 +8,6 @@ using ralraRex.MetaData.Server;
 using ralraRex.CommonEx.Controls;
 using System.Windows.Forms;
 using System.Collections;
-using ralraRex.Client.WinForms;
 
 namespace ralraRex.Dictionary.Client.DictionaryControl
 {

@@ -1,5 +1,6 @@
 using System;
 using ralraRex.MetaData.Core;
+using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using System.ComponentModel;
 using System.Windows.Forms;

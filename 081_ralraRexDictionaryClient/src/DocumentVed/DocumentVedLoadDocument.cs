@@ -3,7 +3,6 @@ using System.Data;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
-using ralraRex.MetaData.Details;
 
 namespace ralraRex.Dictionary.Client.DocumentVed
 {

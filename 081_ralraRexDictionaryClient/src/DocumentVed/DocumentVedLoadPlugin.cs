@@ -6,7 +6,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Controls;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
-using ralraRex.MetaData.Details;
 using ralraRex.Dictionary.BusinessObjects;
 
 namespace ralraRex.Dictionary.Client.DocumentVed

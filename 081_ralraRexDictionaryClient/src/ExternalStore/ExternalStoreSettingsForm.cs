@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Store;
 using ralraRex.Dictionary.Client.Properties;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;

@@ -11,7 +11,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.Server;
 using System.IO;
-using ralraRex.CommonEx.ApplicationContext;
 using System.ComponentModel;
 using ralraRex.Kiz.Extensions;
 using ralraRex.MetaData.Core.MetaGe;

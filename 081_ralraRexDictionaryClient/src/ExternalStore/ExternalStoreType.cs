@@ -7,7 +7,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData;
 
 using ralraRex.Dictionary.Client;
-using ralraRex.Dictionary.Client.Stores;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 

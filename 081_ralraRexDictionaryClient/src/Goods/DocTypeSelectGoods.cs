@@ -1,4 +1,3 @@
-using ralraRex.Dictionary.Client.Settings;
 using ralraRex.MetaData.Core;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.Dictionary.Client.Suppliers;
 
 namespace ralraRex.Dictionary.Client.Goods
 {

@@ -8,6 +8,7 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Common;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Client;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 namespace ralraRex.Dictionary.Client.Goods
 {
     /// <summary>

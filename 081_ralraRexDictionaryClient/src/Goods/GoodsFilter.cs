@@ -500,7 +500,7 @@ namespace ralraRex.Dictionary.Client.Goods
         using (var Forma = new ProducerSelectWrapper())
         {
           Forma.IdProducer = this.seFGProducer.ValueId;
-          if (Forma.Show() == DialogResult.OK)
+          if (Forma.Show() == EChooseResult.OK)
           {
             PRODUCER Producer = Forma.Producer;
             // A dialog can return OK without a producer; in that case the filter stays as it was.
@@ -526,7 +526,7 @@ namespace ralraRex.Dictionary.Client.Goods
         using (var Forma = new TradeNameSelectWrapper())
         {
           Forma.IdTradeName = this.seFGTradeMark.ValueId;
-          if (Forma.Show() == DialogResult.OK)
+          if (Forma.Show() == EChooseResult.OK)
           {
             this.FilterValues.TradeMark.Name = Forma.TextTradeName;
             this.FilterValues.TradeMark.ID = Forma.IdTradeName;
@@ -718,7 +718,7 @@ namespace ralraRex.Dictionary.Client.Goods
         using (var Forma = new GoodsKindSelectWrapper())
         {
           Forma.IdGoodsKind = this.teFGGoodsKind.ValueId;
-          if (Forma.Show() == DialogResult.OK)
+          if (Forma.Show() == EChooseResult.OK)
           {
             this.FilterValues.GoodsKind.Name = Forma.GoodsKind.NAME;
             this.FilterValues.GoodsKind.ID = Forma.IdGoodsKind;
@@ -769,7 +769,7 @@ namespace ralraRex.Dictionary.Client.Goods
         using (var Forma = new SubstanceSelectWrapper())
         {
           Forma.IdSubstance = this.teFGSubstance.ValueId;
-          if (Forma.Show() == DialogResult.OK)
+          if (Forma.Show() == EChooseResult.OK)
           {
             this.FilterValues.Substance.Name = Forma.Substance.NAME;
             this.FilterValues.Substance.ID = Forma.IdSubstance;

@@ -8,14 +8,12 @@ using System.Windows.Forms;
 
 using ralraRex.CommonEx.Controls;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.BusinessObjects.Authentification;
 using ralraRex.Dictionary.Client.Actions.Goods;
 using ralraRex.Dictionary.Client.DictionaryBaseForms.MasterForms;
 using ralraRex.Dictionary.Client.OKDP;
 using ralraRex.Dictionary.Client.StorePlace;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Dictionary.Server;
-using ralraRex.GenericInvoiceLoader.Core;
 using ralraRex.Interfaces;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
@@ -24,6 +22,7 @@ using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Client.Controls.CustomAutoComplete;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.SerialPortStuff;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Goods
 {

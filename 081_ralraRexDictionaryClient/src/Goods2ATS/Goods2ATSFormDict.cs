@@ -113,9 +113,9 @@ namespace ralraRex.Dictionary.Client.Goods2ATS
                 {
                     lAtsSelector.IdAtsClassifier = this.seATS.ValueId;
 
-                    // Only DialogResult.None counts as a confirmed choice here. Any other result,
-                    // or a null classifier, leaves the item untouched.
-                    if (lAtsSelector.Show() == System.Windows.Forms.DialogResult.None)
+                    // Only a confirmed choice counts here. Any other result, or a null
+                    // classifier, leaves the item untouched.
+                    if (lAtsSelector.Show() == EChooseResult.OK)
                     {
                         var lData = lAtsSelector.AtsClassifier;
                         if (lData != null)

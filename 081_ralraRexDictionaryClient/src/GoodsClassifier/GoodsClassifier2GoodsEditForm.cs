@@ -436,9 +436,9 @@ namespace ralraRex.Dictionary.Client.GoodsClassifier
 						}
 					}
 				};
-				// The save below runs only when the selector returns DialogResult.None. Any other
-				// result leaves without saving, and the using block disposes the wrapper.
-				if (gsw.Show() != DialogResult.None)
+				// The save below runs only when the user confirms a choice. Any other result
+				// leaves without saving, and the using block disposes the wrapper.
+				if (gsw.Show() != EChooseResult.OK)
 				{
 					return;
 				}

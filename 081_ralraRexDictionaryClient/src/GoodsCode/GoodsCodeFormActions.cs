@@ -10,6 +10,9 @@ using ralraRex.MetaData.Client;
 using ralraRex.Dictionary.Client.Actions.Goods;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Common;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.GoodsCode
 {

@@ -1,11 +1,8 @@
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Base.ObjectController.MetaGe;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.MetaGe;
 using ralraRex.Controls;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.Services.Base;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -5,10 +5,12 @@ using ralraRex.Common.Enumeration;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
-using ralraRex.MetaData.Editors;
 using ralraRex.Dictionary.Client.Actions.Goods;
 using ralraRex.Dictionary.Client.Tools;
 using System.Data;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.GoodsReference
 {

@@ -11,10 +11,12 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
-using ralraRex.MetaData.Editors;
 using System;
 using System.Data;
 using System.Windows.Forms;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.GoodsReference
 {

@@ -57,7 +57,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
                     wrapper.IdContractor = this.seContractor.ValueId;
                     // Nothing changes unless the dialog returns OK with a contractor; cancelling
                     // keeps the current selection.
-                    if (wrapper.Show() == DialogResult.OK)
+                    if (wrapper.Show() == EChooseResult.OK)
                     {
                         BusinessObjects.CONTRACTOR Contractor = wrapper.Contractor;
                         if (Contractor != null)
@@ -172,7 +172,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
             EditedItem.INFORMATION.ObjectFromString(this.teInformation.Value);
             EditedItem.DESCRIPTION = (this.teDescription.Value);
             // This dialog always saves the information as plain text.
-            EditedItem.CONTENT_TYPE = EGoodsInformationContentType.PlainText;
+            EditedItem.CONTENT_TYPE = EGoodsInformationContentType.gictString;
         }
 
         private void GoodsReferenceStringDict_Load(object sender, EventArgs e)

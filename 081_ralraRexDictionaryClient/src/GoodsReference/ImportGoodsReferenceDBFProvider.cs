@@ -9,6 +9,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Core;
 using Utils = ralraRex.Interfaces.Utils;
+using Logger = ralraRex.Common.Logger;
 
 namespace ralraRex.Dictionary.Client.GoodsReference
 {
@@ -56,7 +57,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
 			{
 				GOODS_INFORMATION reference = new GOODS_INFORMATION();
 				reference.ID_CONTRACTOR = Utils.GetLong(mContractorId);
-				reference.CONTENT_TYPE = EGoodsInformationContentType.TXT;
+				reference.CONTENT_TYPE = EGoodsInformationContentType.gictString;
 				reference.CODE = Utils.GetLong(dr[SC_CODE]);
 				// The description is the trimmed text cut to 128 characters, e.g. a 300-character
 				// text keeps its first 128, a 50-character one stays whole.

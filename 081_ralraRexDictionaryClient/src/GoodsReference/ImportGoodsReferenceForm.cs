@@ -114,7 +114,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
                 // below.
                 view.IdContractor = 0;
                 //Если диалог был закрыт по кнопке ОК
-                if (view.Show() == System.Windows.Forms.DialogResult.OK)
+                if (view.Show() == EChooseResult.OK)
                 {
                     //Получить информацию о выбранном поставщике
                     CONTRACTOR newValue = view.Contractor;

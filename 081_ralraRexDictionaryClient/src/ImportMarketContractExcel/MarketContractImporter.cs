@@ -518,7 +518,7 @@ namespace ralraRex.Dictionary.Client.ImportMarketContractExcel
 
             public XmlContractData xmlContractData { get; set; }
 
-            public Contractor contractor { get; set; }
+            public Models.Contractor contractor { get; set; }
             public PlannedValue plannedValue { get; set; }
 
         }

@@ -6,6 +6,7 @@ using ralraRex.MetaData.Core;
 
 namespace ralraRex.Dictionary.Client.MarketContract
 {
+    using Utils = ralraRex.MetaData.Core.Utils;
     /// <summary>
     /// Paints every cell of an act row red once the act has a deletion date.
     /// </summary>

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Xml;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Base.Tracking;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
 using ralraRex.Dictionary.Client.MarketContract.Plan;

@@ -1,24 +1,18 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ralraRex.CommonEx.Base.DB;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Extensions.UI;
-using ralraRex.CommonEx.Base.ObjectController.Cards;
 using System;
 using System.Drawing;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Base.Reports;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using ralraRex.CommonEx.Base.DataSourceMetaData;
-using ralraRex.CommonEx.Base.DB.Operations;
 using System.ComponentModel;
 using ralraRex.MetaData.Extensions;
-using ralraRex.CommonEx.Reports.ContractReports;
 using ralraRex.Dictionary.Client.MarketContract.Plan;
 using System.Data.SqlClient;
 using ralraRex.Dictionary.Client.MarketContract.SubEntities;
@@ -26,11 +20,10 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
-using static ralraRex.Dictionary.Client.MarketContract.TableEditorItems;
+using ralraRex.Dictionary.Client.MarketContract.TableEditorItems;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
 using System.Threading.Tasks;
-using ralraRex.Dictionary.Client.MarketContract.Dictionaries;
 
 
 namespace ralraRex.Dictionary.Client.MarketContract

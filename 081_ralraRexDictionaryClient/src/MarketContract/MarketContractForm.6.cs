@@ -11,13 +11,8 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
-using ralraRex.Services.Proxy;
 using ralraRex.Dictionary.Client.MarketContract;
-using ralraRex.Dictionary.Common;
-using ralraRex.CommonEx.Core.StockSql;
-using ralraRex.Services;
 using System.Collections.Generic;
-using ralraRex.CommonEx.Core.Session;
 
 namespace ralraRex.Dictionary.Client.MarketContract
 {

@@ -6,28 +6,15 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.MarketContract.Plan;
-using ralraRex.Dictionary.Client.MarketProgram;
-using ralraRex.Dictionary.Client.Reports;
-using ralraRex.Dictionary.Client.Tender;
-using ralraRex.Dictionary.Client.Units;
-using ralraRex.Dictionary.Extensions;
 using ralraRex.Dictionary.Server;
-using ralraRex.CommonEx.Base.CustomUf.Categories;
-using ralraRex.CommonEx.Base.CustomUf.Conditions;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Base.ObjectController.BarButton;
-using ralraRex.CommonEx.Base.ObjectController.ObjectSearch;
-using ralraRex.CommonEx.Constants;
-using ralraRex.CommonEx.Converters;
 using ralraRex.Controls;
 using ralraRex.MetaData.Client;
 using ralraRex.PList.Data;
-using ralraRex.StockRobot.Server;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
 using ralraRex.MetaData.Server;
 using Enum = System.Enum;
 using Image = System.Drawing.Image;
-using Statuses = ralraRex.Common.Enums.Statuses;
 
 namespace ralraRex.Dictionary.Client.MarketContract {
 public partial class MarketContractForm : BaseForm, IBaseFormMethods    {

@@ -10,6 +10,7 @@ using NPOI.HSSF.UserModel;
 
 namespace ralraRex.Dictionary.Client.MarketContract
 {
+    using Utils = ralraRex.MetaData.Core.Utils;
     /// <summary>
     /// Grid action that builds the three-sheet purchase and sales report for the selected contract
     /// and saves it as an .xls file.

@@ -1,5 +1,6 @@
 namespace ralraRex.Dictionary.Client.MarketContract
 {
+    using Utils = ralraRex.MetaData.Core.Utils;
     using System;
     using System.Data;
     using ralraRex.MetaData.Client;

@@ -1,6 +1,5 @@
 using ralraRex.Common;
 using ralraRex.Controls.Windows;
-using ralraRex.Dictionary.Client.Controls.Forms;
 using ralraRex.Dictionary.Client.MovementReason.Actions;
 using ralraRex.Dictionary.Client.Tools.DictionaryActions;
 using ralraRex.Dictionary.Server.MovementReason;

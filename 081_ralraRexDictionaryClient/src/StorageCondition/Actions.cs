@@ -9,6 +9,8 @@ using ralraRex.Common;
 using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using System.Windows.Forms;
+using Logger = ralraRex.Common.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.StorageCondition
 {

@@ -3,7 +3,6 @@ namespace ralraRex.Dictionary.Client.Store
     using ralraRex.CommonEx.StockFilter.New;
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
-    using ralraRex.MetaData.Core.Filter;
     using System;
     using System.Data;
     using System.Windows.Forms;

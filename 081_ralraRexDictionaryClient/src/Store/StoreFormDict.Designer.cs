@@ -567,24 +567,24 @@ namespace ralraRex.Dictionary.Client.Store
 
         #endregion
 
-        private Controls.NewControls.ralraRexTextEdit teName;
-        private Controls.NewControls.ralraRexLabel lblFullName;
-        private Controls.NewControls.ralraRexTextEdit textMnemocode;
-        private Controls.NewControls.ralraRexLabel ralraRexLabel1;
+        private ralraRex.Controls.NewControls.ralraRexTextEdit teName;
+        private ralraRex.Controls.NewControls.ralraRexLabel lblFullName;
+        private ralraRex.Controls.NewControls.ralraRexTextEdit textMnemocode;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel1;
         private CommonEx.Controls.MetaPluginDictionarySelectControl mpsPricingModel;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Button buttonOk;
         private System.Windows.Forms.Button buttonCancel;
-        private Controls.NewControls.ralraRexCheckEdit chkIsAccountable;
-        private Controls.NewControls.ralraRexSelectEdit selectContractor;
-        private Controls.NewControls.ralraRexLabel ralraRexLabel2;
-        private Controls.NewControls.ralraRexLabel ralraRexLabel3;
+        private ralraRex.Controls.NewControls.ralraRexCheckEdit chkIsAccountable;
+        private ralraRex.Controls.NewControls.ralraRexSelectEdit selectContractor;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel2;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel3;
         private CommonEx.Controls.MetaPluginDictionarySelectControl storeTypeSelector;
         private CommonEx.Controls.MetaPluginDictionarySelectControl invCustSelector;
-        private Controls.NewControls.ralraRexLabel labelInvCust;
-        private Controls.NewControls.ralraRexLabel ralraRexLabel4;
+        private ralraRex.Controls.NewControls.ralraRexLabel labelInvCust;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel4;
         private CommonEx.Controls.ralraRexNumericBox tbPropertyMainStore;
-        private Controls.NewControls.ralraRexLabel ralraRexLabel5;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel5;
         private System.Windows.Forms.ComboBox cbIsInternalBarcode;
         private System.Windows.Forms.CheckBox DefaultCheckBox;
         private CommonEx.Controls.MetaPluginDictionarySelectControl mpsPricingModelOptPrice;
@@ -597,9 +597,9 @@ namespace ralraRex.Dictionary.Client.Store
         private System.Windows.Forms.Label labelNetwork;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox snoTypesComboBox;
-        private Controls.NewControls.ralraRexLabel lblExternalContractor;
+        private ralraRex.Controls.NewControls.ralraRexLabel lblExternalContractor;
         private CommonEx.Controls.MetaPluginDictionarySelectControl mpsExternalContractor;
-        private Controls.NewControls.ralraRexLabel edmSendingTypeLabel;
+        private ralraRex.Controls.NewControls.ralraRexLabel edmSendingTypeLabel;
         private System.Windows.Forms.ComboBox edmSendingTypeComboBox;
         private System.Windows.Forms.CheckBox chbKizScanning;
         private System.Windows.Forms.CheckBox chbHospitalApteka;

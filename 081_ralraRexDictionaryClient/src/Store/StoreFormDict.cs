@@ -7,6 +7,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Store
 {
@@ -311,7 +312,7 @@ namespace ralraRex.Dictionary.Client.Store
 			using (ContractorSelectWrapper contractorSelect = new ContractorSelectWrapper())
 			{
 				contractorSelect.SetFilter(selectContractor.Value);
-				if (contractorSelect.Show() == DialogResult.OK)
+				if (contractorSelect.Show() == EChooseResult.OK)
 				{
 					// OK with no contractor chosen leaves the current contractor unchanged.
 					if (contractorSelect.Contractor != null)

@@ -53,9 +53,8 @@ namespace ralraRex.Dictionary.Client.Store
                     wrapper.IdContractor = 0;
                 };
 
-                // The dialog result is compared with None, not OK; the selected store is loaded
-                // only when Show returns None.
-                if (wrapper.Show() == System.Windows.Forms.DialogResult.None)
+                // The selected store is loaded only when the user confirms a choice.
+                if (wrapper.Show() == EChooseResult.OK)
                 {
                     LoadStore(wrapper.Store.ID_STORE);
                 }

@@ -5,6 +5,8 @@ using ralraRex.Interfaces;
 using System.Data;
 using ralraRex.Dictionary.Client.Contractor.Actions;
 using ralraRex.MetaData.Core.Enums;
+using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.StoreCodeContractor
 {

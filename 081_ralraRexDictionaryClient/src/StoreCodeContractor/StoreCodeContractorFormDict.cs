@@ -129,7 +129,7 @@ namespace ralraRex.Dictionary.Client.StoreCodeContractor
                 {
                     wrapp.IdContractor = this.seContractorOut.ValueId;
 
-                    if (wrapp.Show() == System.Windows.Forms.DialogResult.OK)
+                    if (wrapp.Show() == EChooseResult.OK)
                     {
                         CONTRACTOR contr = wrapp.Contractor;
                         if(contr == null)

@@ -6,7 +6,6 @@ using ralraRex.Dictionary.Client.StorePlace.Validation;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Logging;
 
 namespace ralraRex.Dictionary.Client.StorePlace
 {

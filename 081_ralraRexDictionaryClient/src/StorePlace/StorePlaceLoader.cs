@@ -1,9 +1,7 @@
 using ralraRex.MetaData.Server;
 using System.Data.SqlClient;
-using ralraRex.MetaData.Core.Data;
 using ralraRex.MetaData.Core.Enums;
 using System.Collections.Generic;
-using ralraRex.MetaData.Core.Dictionary;
 
 namespace ralraRex.Dictionary.Client.StorePlace
 {

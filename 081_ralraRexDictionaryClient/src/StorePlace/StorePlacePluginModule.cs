@@ -1,8 +1,6 @@
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Client;
-using ralraRex.MetaData.Core.Data;
 using ralraRex.MetaData.Core.Enums;
 using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;

@@ -1,12 +1,10 @@
 using ralraRex.MetaData;
 using ralraRex.MetaData.Server;
 using System.Collections.Generic;
-using ralraRex.MetaData.Core.Data;
 using ralraRex.MetaData.Core;
 using System.Data;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.Core.Dictionary;
 using ralraRex.Dictionary.BusinessObjects;
 
 namespace ralraRex.Dictionary.Client.StorePlace

@@ -7,6 +7,8 @@ namespace ralraRex.Dictionary.Client.StoreType
     using System;
     using System.Data;
     using System.Windows.Forms;
+    using EEditMode = ralraRex.Interfaces.EEditMode;
+    using Utils = ralraRex.MetaData.Core.Utils;
 
     /// <summary>
     /// Opens the store type form in the mode given to the constructor and reloads the grid only

@@ -1,6 +1,5 @@
 namespace ralraRex.Dictionary.Client.TypalRoute
 {
-    using MetaPlugin;
 
     using ralraRex.Controls.Windows;
     using ralraRex.Dictionary.Client.Tools.DictionaryActions;

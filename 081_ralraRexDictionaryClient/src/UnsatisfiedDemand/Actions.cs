@@ -17,7 +17,7 @@ namespace ralraRex.Dictionary.Client.UnsatisfiedDemand
     /// </summary>
     class UnsatisfiedDemandReasonDictionaryConfiguration : DictionaryActionConfiguration
     {
-        public override Controls.Windows.DialogBase CreateNewEditForm()
+        public override ralraRex.Controls.Windows.DialogBase CreateNewEditForm()
         {
             return new UnsatisfiedDemandReasonForm();
         }

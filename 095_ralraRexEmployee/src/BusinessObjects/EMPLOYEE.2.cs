@@ -4,7 +4,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.MetaInterface;
 using System.Xml;
 
 namespace ralraRex.Employee.BusinessObjects

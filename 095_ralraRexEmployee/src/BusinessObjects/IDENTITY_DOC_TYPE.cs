@@ -2,10 +2,7 @@ using System;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.Security.Data;
 using System.Windows.Forms;
-using ralraRex.MetaData.Gui;
-using ralraRex.CommonEx.MetaInterface;
 using System.Xml;
 using ralraRex.MetaData.Core;
 

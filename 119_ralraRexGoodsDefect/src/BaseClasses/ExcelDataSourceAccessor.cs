@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using ralraRex.GoodsDefect.BusinessObjects;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.DataAccess;
-using ralraRex.CommonEx.SysDialogs;
 
 namespace ralraRex.GoodsDefect.BaseClasses
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ralraRex.MetaData.Core;
 using System.Xml;
-using ralraRex.MetaData.Reports;
 using ralraRex.MetaData.Client;
 
 namespace ralraRex.GoodsDefect.Client

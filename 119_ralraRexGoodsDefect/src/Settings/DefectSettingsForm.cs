@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Client;
-using ralraRex.CommonEx.SelectForms;
 using System.Xml;
 using ralraRex.MetaData.Server;
 

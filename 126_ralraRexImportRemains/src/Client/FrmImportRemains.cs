@@ -25,8 +25,6 @@ using ralraRex.MetaData.TabOrder;
 using ralraRex.ImportRemains.Server;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;
-using ralraRex.CommonEx.Base.Misc;
-using ralraRex.MetaData.Plugin;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;

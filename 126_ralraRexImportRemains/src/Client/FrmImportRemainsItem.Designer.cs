@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ralraRex.CommonEx.Client.Controls;
 using ralraRex.Controls.NewControls;
 using ralraRex.MetaData;
 using TabOrder = ralraRex.MetaData.TabOrder;

@@ -18,7 +18,6 @@ using ralraRex.ImportRemains.Client.Client.Validation;
 using ralraRex.ImportRemains.Server;
 using System.Data;
 using ralraRex.MetaData.Client;
-using ralraRex.CommonEx.Mvc;
 using ralraRex.Dictionary.Client.Kizs;
 using ralraRex.Pricing.Compilation;
 using ralraRex.Pricing.BusinessObjects;

@@ -1,5 +1,4 @@
 using ralraRex.CommonEx.Base.BlUtils;
-using ralraRex.CommonEx.ExchangeDocuments;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Client;

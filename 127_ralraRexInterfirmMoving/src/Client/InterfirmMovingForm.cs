@@ -18,7 +18,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.DocumentReserve;
-using ralraRex.CommonEx.Helpers;
 using ralraRex.CommonEx.StockFilter;
 using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.Controls.NewControls;

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using ralraRex.CommonEx.Base;
-using ralraRex.CommonEx.Base.BusinessObjects;
 using ralraRex.CommonEx.Base.BlUtils;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;

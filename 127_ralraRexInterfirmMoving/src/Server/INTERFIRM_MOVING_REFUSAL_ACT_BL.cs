@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using ralraRex.CommonEx.Base;
-using ralraRex.CommonEx.Base.BusinessObjects;
 using ralraRex.CommonEx.Base.BlUtils;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;

@@ -6,7 +6,6 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
 using ralraRex.CommonEx.DocumentReserve;
-using ralraRex.CommonEx.Base.Blank;
 
 namespace ralraRex.InterfirmMoving.Server
 {

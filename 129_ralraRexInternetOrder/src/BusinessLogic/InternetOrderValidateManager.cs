@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.ClientCore;
 using ralraRex.InternetOrder.BusinessLogic.Validation;
 using ralraRex.InternetOrder.BusinessObjects;
 

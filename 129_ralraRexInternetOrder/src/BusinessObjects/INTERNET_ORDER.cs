@@ -3,8 +3,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 using System.Xml;
 using System.Collections.Generic;
-using ralraRex.CommonEx.Base.Types;
-using ralraRex.CommonEx.Lsp.Methods.constants;
 using ralraRex.MetaData.Core.MetaGe;
 using System.ComponentModel;
 using ralraRex.CommonEx.Base.Validation;

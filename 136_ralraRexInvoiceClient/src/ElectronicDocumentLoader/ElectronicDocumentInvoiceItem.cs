@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.CommonEx.Helpers;
 using ralraRex.CommonEx.Series.New.BusinessObject;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.Common;
-using ralraRex.CommonEx.Presentations;
 using ralraRex.Dictionary.Client;
 
 namespace ralraRex.Invoice.Client.GardeliaLoader {

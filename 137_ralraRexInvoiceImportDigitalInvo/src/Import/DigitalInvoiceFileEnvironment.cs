@@ -1,5 +1,4 @@
 using System;
-using ralraRex.CommonEx.API;
 using ralraRex.MetaData.Core;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
 

@@ -1,4 +1,3 @@
-using ralraRex.CommonEx.CodeTools;
 
 namespace ralraRex.LabelPrinting.BusinessObjects
 {

@@ -2,7 +2,6 @@ using System;
 using ralraRex.Client.Core.Controls;
 using ralraRex.Movement.BusinessObjects;
 using ralraRex.MetaData.Core;
-using ralraRex.CommonEx.OperationRights;
 
 
 namespace ralraRex.Movement.Client.Forms

@@ -21,8 +21,6 @@ using ralraRex.Client.Core.TCD_Gardelia;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Client;
-using ralraRex.CommonEx.Client.ManufacturingDate;
 using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx.StockFilter.New;

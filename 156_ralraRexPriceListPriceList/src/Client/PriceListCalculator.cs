@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Expressions;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Compilation;
 using Microsoft.CSharp;
@@ -52,7 +51,7 @@ namespace ralraRex.PriceList.PriceList.Client
 
         public decimal RoundPrice(decimal price)
         {
-            AuxiliaryMemberExpression memberByName = entries.Find("ЦРсНДС");
+            PricingEntry memberByName = entries.Find("ЦРсНДС");
             entries.validateProc(price, memberByName);
             return RoundRetailPrice();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using ralraRex.CommonEx.Base.MetaData;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.MetaData.Core.MetaGe;

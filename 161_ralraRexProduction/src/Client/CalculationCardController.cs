@@ -7,11 +7,9 @@ namespace ralraRex.Production.Client
 
     using CommonEx.Base.Validation;
     using CommonEx.Base.ObjectController;
-    using CommonEx.Base.Controls;
 
     using MetaData.Client;
     using MetaData.Core;
-    using MetaData.CodedValue;
 
     using BusinessObjects;
     using Server;

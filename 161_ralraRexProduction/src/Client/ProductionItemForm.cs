@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Settings;
 using ralraRex.Controls.Extension;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.ScalingRatio;

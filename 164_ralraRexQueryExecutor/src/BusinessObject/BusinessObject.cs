@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using ralraRex.CommonEx.ClientCore;
-using ralraRex.CommonEx.ClientCore.CommonRight;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.DbMapping;
 
 namespace ralraRex.QueryExecutor.BusinessObject
 {

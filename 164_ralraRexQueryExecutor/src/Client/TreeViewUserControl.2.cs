@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using ralraRex.CommonEx.ClientCore;
-using ralraRex.CommonEx.ClientCore.CommonRight;
 using ralraRex.MetaData.Core;
 using ralraRex.QueryExecutor.BusinessLogic;
 using ralraRex.QueryExecutor.BusinessObject;

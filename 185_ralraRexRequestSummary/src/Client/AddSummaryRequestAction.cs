@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.MetaData.ApplicationSpecific;
 using ralraRex.CommonEx.Base.ObjectController;
 
 namespace ralraRex.Request.Summary.Client

@@ -1,7 +1,6 @@
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.MetaData.ApplicationSpecific;
 using ralraRex.Request.Summary.BusinessObjects;
 using ralraRex.Request.Summary.Server;
 using ralraRex.MetaData;

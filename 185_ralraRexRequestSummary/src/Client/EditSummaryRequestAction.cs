@@ -2,7 +2,6 @@ using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.MetaData.ApplicationSpecific;
 
 namespace ralraRex.Request.Summary.Client
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.DDSNotification;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using ralraRex.CommonEx.Attributes;
 using ralraRex.MetaData.Core;
 using ralraRex.SyteTor.Client;
 using ralraRex.SyteTor.Server;

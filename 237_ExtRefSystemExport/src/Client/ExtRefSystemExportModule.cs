@@ -1,7 +1,6 @@
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ExtRefSystemExport.Client;
-using ralraRex.CommonEx.Data;
 
 namespace ExtRefSystemExport.Client
 {

@@ -1,7 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
+using System.Xml.Linq;
+using ralraRex.ARMBusinessLogic;
+using ralraRex.CommonEx.Base.Validation;
+using ralraRex.Discount2.BusinessObjects;
+using ralraRex.Loyalty;
+using ralraRex.MetaData.Core.Enums;
 using ralraRex.ARMCommon;
 using ralraRex.ARMUtils;
 
@@ -63,6 +70,16 @@ namespace ralraRex.ARMCasher.BusinessObjects
             set { DOCUMENT_STATE = EnumStoreValue.ToStore(value); }
         }
 
+        /// <summary>Название состояния чека.</summary>
+        public string DOCUMENT_STATE_NAME
+        {
+            get
+            {
+                DescriptionAttribute description = EnumStoreValue.GetAttribute<DocumentState, DescriptionAttribute>(DOCUMENT_STATE_ENUM);
+                return description != null ? description.Description : DOCUMENT_STATE_ENUM.ToString();
+            }
+        }
+
         /// <summary>Номер чека в ККМ.</summary>
         public long KKM_CHEQUE_NUMBER { get; set; }
 
@@ -93,6 +110,230 @@ namespace ralraRex.ARMCasher.BusinessObjects
         {
             get { return !string.IsNullOrEmpty(LGOTA_RECIPE_SERIA_NUMBER); }
         }
+
+        #region Скидки, карты и программы лояльности
+
+        private List<DISCOUNT2_CARD_POLICY> _discountCardPolicyList = new List<DISCOUNT2_CARD_POLICY>();
+        private List<DISCOUNT2_PROGRAM> _discountProgramList = new List<DISCOUNT2_PROGRAM>();
+        private Dictionary<LoyaltyType, ILoyaltyProgram> _loyaltyPrograms = new Dictionary<LoyaltyType, ILoyaltyProgram>();
+
+        /// <summary>Дисконтные карты и полисы, предъявленные к чеку.</summary>
+        public List<DISCOUNT2_CARD_POLICY> DiscountCardPolicyList
+        {
+            get { return _discountCardPolicyList; }
+            set { _discountCardPolicyList = value ?? new List<DISCOUNT2_CARD_POLICY>(); }
+        }
+
+        /// <summary>Программы дисконтирования, применённые к чеку.</summary>
+        public List<DISCOUNT2_PROGRAM> DiscountProgramList
+        {
+            get { return _discountProgramList; }
+            set { _discountProgramList = value ?? new List<DISCOUNT2_PROGRAM>(); }
+        }
+
+        /// <summary>Программы лояльности чека по виду (не больше одной каждого вида).</summary>
+        public IDictionary<LoyaltyType, ILoyaltyProgram> LoyaltyPrograms
+        {
+            get { return _loyaltyPrograms; }
+        }
+
+        /// <summary>Подключает к чеку программу лояльности (вместо программы того же вида).</summary>
+        public void AddLp(ILoyaltyProgram program)
+        {
+            if (program != null)
+                _loyaltyPrograms[program.LoyaltyType] = program;
+        }
+
+        /// <summary>Отключает от чека программы лояльности, подходящие под match.</summary>
+        public void RemoveAllLp(Predicate<ILoyaltyProgram> match)
+        {
+            foreach (LoyaltyType type in _loyaltyPrograms.Where(p => match(p.Value)).Select(p => p.Key).ToList())
+                _loyaltyPrograms.Remove(type);
+        }
+
+        /// <summary>Начинает транзакцию чека у всех его программ лояльности.</summary>
+        public void BeginTransactionLp()
+        {
+            foreach (ILoyaltyProgram program in _loyaltyPrograms.Values)
+                program.BeginTransaction();
+        }
+
+        /// <summary>Подтверждает операции программ лояльности (чек проведён).</summary>
+        public void CommitLp()
+        {
+            foreach (ILoyaltyProgram program in _loyaltyPrograms.Values)
+                program.Commit();
+        }
+
+        /// <summary>Отменяет операции программ лояльности (чек не проведён).</summary>
+        public void RollbackLp()
+        {
+            foreach (ILoyaltyProgram program in _loyaltyPrograms.Values)
+                program.Rollback();
+        }
+
+        /// <summary>
+        /// Бонус сотруднику по чеку: бонус провизора за единицу на количество по всем позициям.
+        /// </summary>
+        public void CalculateBonusMargin()
+        {
+            BONUS_SUM = UtilsArm.Round(CHEQUE_ITEMS.Sum(i => i.BONUS_PROVISOR_UNIT * i.QUANTITY));
+        }
+
+        /// <summary>
+        /// Доходность позиций из сохранённых записей (по позиции чека).
+        /// </summary>
+        public void SetChequeProfits(IEnumerable<PROFIT_CHEQUE_ITEM> profits)
+        {
+            if (profits == null)
+                return;
+            Dictionary<Guid, PROFIT_CHEQUE_ITEM> byItem = profits.GroupBy(p => p.ID_CHEQUE_ITEM_GLOBAL).ToDictionary(g => g.Key, g => g.First());
+            foreach (CHEQUE_ITEM item in CHEQUE_ITEMS)
+            {
+                PROFIT_CHEQUE_ITEM profit;
+                if (byItem.TryGetValue(item.ID_CHEQUE_ITEM_GLOBAL, out profit))
+                    item.PROFIT_CHEQUE_ITEM = profit;
+            }
+        }
+
+        #endregion
+
+        #region Документ и источник
+
+        /// <summary>Номер документа (мнемокод).</summary>
+        public string MNEMOCODE { get; set; }
+
+        /// <summary>Штрихкод чека (для поиска чека продажи при возврате).</summary>
+        public string BARCODE { get; set; }
+
+        /// <summary>Чек продажи, по которому оформлен возврат.</summary>
+        public CHEQUE ChequeBase { get; set; }
+
+        /// <summary>Чек не проведён из-за сбоя (сохранён для повторной печати).</summary>
+        public bool IS_FAULTY { get; set; }
+
+        /// <summary>Чек по интернет-заказу.</summary>
+        public bool IsInternetOrder { get; set; }
+
+        /// <summary>Чек по заказу интернет-магазина.</summary>
+        public bool IsEshopOrder { get; set; }
+
+        /// <summary>Интернет-заказ оформлен по рецепту.</summary>
+        public bool INTERNET_ORDER_IS_RECIPE { get; set; }
+
+        /// <summary>Рецепт интернет-заказа.</summary>
+        public Guid INTERNET_ORDER_RECIPE_GUID { get; set; }
+
+        /// <summary>Оплата интернет-заказа проведена онлайн (интернет-эквайринг).</summary>
+        public bool IS_ONLINE_INTERNET_AQUIRING { get; set; }
+
+        /// <summary>Склад, на который внесена предоплата.</summary>
+        public long ID_STORE_PREPAYMENT { get; set; }
+
+        /// <summary>Чек предоплаты.</summary>
+        public bool IS_PREPAYMENT { get; set; }
+
+        /// <summary>Признак предоплаты для показа: "Да" или "Нет".</summary>
+        public string IS_PREPAYMENT_STR
+        {
+            get { return IS_PREPAYMENT ? "Да" : "Нет"; }
+        }
+
+        /// <summary>Дата продажи по льготному рецепту.</summary>
+        public DateTime LgotaRecipeSaleDate { get; set; }
+
+        /// <summary>Согласие покупателя на электронный чек (null — не спрашивали).</summary>
+        public bool? OFD_PERMISSION { get; set; }
+
+        /// <summary>QR-код оплаты, показываемый покупателю.</summary>
+        public string PaymentQRCode { get; set; }
+
+        /// <summary>Чек участвует в программе "Подари жизнь".</summary>
+        public bool GiveLife { get; set; }
+
+        /// <summary>Начислено бонусов по чеку.</summary>
+        public decimal BONUS_SUM { get; set; }
+
+        /// <summary>Состояние выдачи товара роботом-складом.</summary>
+        public UnloadState UnloadState { get; set; }
+
+        public string UnloadStateText
+        {
+            get
+            {
+                DescriptionAttribute description = EnumStoreValue.GetAttribute<UnloadState, DescriptionAttribute>(UnloadState);
+                return description != null ? description.Description : UnloadState.ToString();
+            }
+        }
+
+        /// <summary>Число позиций.</summary>
+        public int PositionCount
+        {
+            get { return CHEQUE_ITEMS.Count; }
+        }
+
+        /// <summary>Количество единиц товара в чеке.</summary>
+        public decimal UnitCount
+        {
+            get { return CHEQUE_ITEMS.Sum(i => i.QUANTITY); }
+        }
+
+        /// <summary>Рейтинг (баллы) чека: рейтинг за единицу на количество.</summary>
+        public decimal RATING
+        {
+            get { return CHEQUE_ITEMS.Sum(i => i.RATING_PER_UNIT * i.QUANTITY); }
+        }
+
+        /// <summary>Скидки программ дисконтирования по всем позициям.</summary>
+        public IEnumerable<DISCOUNT2_MAKE_ITEM> DiscountList
+        {
+            get { return CHEQUE_ITEMS.SelectMany(i => i.Discount2MakeItemList); }
+        }
+
+        /// <summary>
+        /// Проверка позиции чека (позиции вызывают её при проверке с чеком в качестве отправителя).
+        /// </summary>
+        public ValidationHandler ValidateItem { get; set; }
+
+        /// <summary>
+        /// Помечает все позиции как позиции интернет-заказа.
+        /// </summary>
+        public void MarkItemsAsInternetOrder()
+        {
+            foreach (CHEQUE_ITEM item in CHEQUE_ITEMS)
+                item.IsInternetOrder = true;
+        }
+
+        /// <summary>
+        /// Чек, его позиции и оплаты в XML (для журнала).
+        /// </summary>
+        public string GetXmlString()
+        {
+            XElement root = new XElement("CHEQUE",
+                new XAttribute("ID_CHEQUE_GLOBAL", ID_CHEQUE_GLOBAL),
+                new XAttribute("CHEQUE_TYPE", CHEQUE_TYPE ?? string.Empty),
+                new XAttribute("DOCUMENT_STATE", DOCUMENT_STATE ?? string.Empty),
+                new XAttribute("DATE_CHEQUE", DATE_CHEQUE.ToString("s", CultureInfo.InvariantCulture)),
+                new XAttribute("SUMM", SUMM.ToString(CultureInfo.InvariantCulture)),
+                new XAttribute("SUM_DISCOUNT", SUM_DISCOUNT.ToString(CultureInfo.InvariantCulture)),
+                new XAttribute("KKM_CHEQUE_NUMBER", KKM_CHEQUE_NUMBER));
+            foreach (CHEQUE_ITEM item in CHEQUE_ITEMS)
+                root.Add(new XElement("CHEQUE_ITEM",
+                    new XAttribute("ID_CHEQUE_ITEM_GLOBAL", item.ID_CHEQUE_ITEM_GLOBAL),
+                    new XAttribute("ID_LOT_GLOBAL", item.ID_LOT_GLOBAL),
+                    new XAttribute("GOODS_NAME", item.GOODS_NAME ?? string.Empty),
+                    new XAttribute("QUANTITY", item.QUANTITY.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("PRICE", item.LOT_PRICE_VAT.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("SUMM", item.SUMM.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("SUMM_DISCOUNT", item.SUMM_DISCOUNT.ToString(CultureInfo.InvariantCulture))));
+            foreach (CHEQUE_PAYMENT payment in _payments)
+                root.Add(new XElement("CHEQUE_PAYMENT",
+                    new XAttribute("SEPARATE_TYPE", payment.SEPARATE_TYPE ?? string.Empty),
+                    new XAttribute("SUMM", payment.SUMM.ToString(CultureInfo.InvariantCulture))));
+            return root.ToString(SaveOptions.DisableFormatting);
+        }
+
+        #endregion
 
         /// <summary>Описания товаров, печатаемые после чека.</summary>
         public string FullDescription { get; set; }
@@ -249,7 +490,10 @@ namespace ralraRex.ARMCasher.BusinessObjects
             if (CHEQUE_ITEMS.Count > 0)
             {
                 foreach (CHEQUE_ITEM item in CHEQUE_ITEMS)
+                {
+                    item.Cheque = this;
                     item.CalculateFields();
+                }
                 SUMM = UtilsArm.Round(CHEQUE_ITEMS.Sum(i => i.SUMM));
                 SUM_DISCOUNT = UtilsArm.Round(CHEQUE_ITEMS.Sum(i => i.SUMM_DISCOUNT));
             }
@@ -268,7 +512,12 @@ namespace ralraRex.ARMCasher.BusinessObjects
         {
             CHEQUE copy = (CHEQUE)MemberwiseClone();
             copy.CHEQUE_ITEMS = CHEQUE_ITEMS.Select(i => i.Clone()).ToList();
+            foreach (CHEQUE_ITEM item in copy.CHEQUE_ITEMS)
+                item.Cheque = copy;
             copy._payments = _payments.Select(p => p.Clone()).ToList();
+            copy._discountCardPolicyList = new List<DISCOUNT2_CARD_POLICY>(_discountCardPolicyList);
+            copy._discountProgramList = new List<DISCOUNT2_PROGRAM>(_discountProgramList);
+            copy._loyaltyPrograms = new Dictionary<LoyaltyType, ILoyaltyProgram>(_loyaltyPrograms);
             return copy;
         }
 

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using ralraRex.ARMBusinessLogic.Interfaces;
+using ralraRex.ARMCommon;
+using ralraRex.CommonEx.Base.Validation;
+using ralraRex.MetaData.Core.Enums;
 using ralraRex.ARMUtils;
 using ralraRex.Discount2.BusinessObjects;
 using ralraRex.Kiz.Extensions.Markings;
@@ -12,7 +17,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
     /// программ дисконтирования (Discount2MakeItemList), с округлением до копеек; пересчитывается
     /// CalculateFields.
     /// </summary>
-    public class CHEQUE_ITEM : ICloneable
+    public class CHEQUE_ITEM : ICloneable, IValidatableItem, IDataErrorInfo, IChequeItemGoodsColor
     {
         public CHEQUE_ITEM()
         {
@@ -128,6 +133,12 @@ namespace ralraRex.ARMCasher.BusinessObjects
         /// <summary>Коды маркировки позиции.</summary>
         public List<KizItem> Kiz { get; private set; }
 
+        /// <summary>Коды маркировки (SGTIN) позиции через запятую.</summary>
+        public string KIZ_SGTINS
+        {
+            get { return string.Join(",", Kiz.Select(k => k.SGTIN).Where(s => !string.IsNullOrEmpty(s))); }
+        }
+
         /// <summary>Числитель доли упаковки маркированного товара.</summary>
         public int KIZ_NUMERATOR { get; set; }
 
@@ -152,6 +163,218 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         #endregion
 
+        #region Партия и товар (из STOCK_DETAIL)
+
+        /// <summary>Чек, в котором позиция (задаёт CHEQUE при пересчёте).</summary>
+        public CHEQUE Cheque { get; set; }
+
+        /// <summary>Глобальный идентификатор товара (то же, что ID_GOODS_GLOBAL).</summary>
+        public Guid idGoodsGlobal
+        {
+            get { return ID_GOODS_GLOBAL; }
+            set { ID_GOODS_GLOBAL = value; }
+        }
+
+        public string STORE_MNEMOCODE { get; set; }
+
+        /// <summary>Место хранения.</summary>
+        public string STORE_PLACE_NAME { get; set; }
+
+        public string BOX { get; set; }
+
+        public long ID_SCALING_RATIO { get; set; }
+
+        /// <summary>Доступное количество партии.</summary>
+        public decimal ACCESSIBLE { get; set; }
+
+        /// <summary>Цена партии с НДС до переоценки по программам.</summary>
+        public decimal LOT_PRICE_VAT_ORIGINAL { get; set; }
+
+        /// <summary>НДС в цене продажи.</summary>
+        public decimal LOT_PVAT { get; set; }
+
+        /// <summary>Ставка НДС поставщика, %.</summary>
+        public int VAT_SUP { get; set; }
+
+        public decimal PRICE_SUP { get; set; }
+
+        /// <summary>Рейтинг (баллы) за единицу.</summary>
+        public decimal RATING_PER_UNIT { get; set; }
+
+        /// <summary>Предметно-количественный учёт.</summary>
+        public bool PKKN { get; set; }
+
+        /// <summary>ЖНВЛП.</summary>
+        public bool IMPORTANT { get; set; }
+
+        /// <summary>Есть маркетинговые акции по партии ("1") или нет ("0").</summary>
+        public string IS_MARKET_ACTION { get; set; }
+
+        public string MARKET_ACTIONS { get; set; }
+
+        public string MOVEMENT_MNEMOCODE { get; set; }
+
+        public string LOT_NAME { get; set; }
+
+        public string PROGRAM_NAME { get; set; }
+
+        public string LOT_GOS_CONTRACT { get; set; }
+
+        public string LOT_GOS_CONTRACT_GOODS { get; set; }
+
+        public DateTime LOT_DOC_DATE { get; set; }
+
+        public DateTime INVOICE_DATE { get; set; }
+
+        public decimal MARGIN { get; set; }
+
+        public decimal MARGIN_DISPLAY { get; set; }
+
+        public decimal MARGIN_UNIT { get; set; }
+
+        public decimal MARGIN_LOT { get; set; }
+
+        public decimal MARGIN_BONUS { get; set; }
+
+        public decimal MARGIN_PCT { get; set; }
+
+        public decimal MARGIN_SUMMARY { get; set; }
+
+        public decimal MARGINALITY_SUMMARY { get; set; }
+
+        /// <summary>Бонус провизора за единицу.</summary>
+        public decimal BONUS_PROVISOR_UNIT { get; set; }
+
+        public bool IS_ACCEL { get; set; }
+
+        /// <summary>Признаки замены товара (флаги).</summary>
+        public int GARRONEX_STATUS { get; set; }
+
+        public bool IS_GARRONEX_MARKETING_EVENT_GOODS { get; set; }
+
+        /// <summary>Партия забракована.</summary>
+        public bool IsGoodsDefect { get; set; }
+
+        public string PROTECT_CODE { get; set; }
+
+        public string GTIN_OSU { get; set; }
+
+        /// <summary>Товарная группа маркировки.</summary>
+        public string KizGoodsGroup { get; set; }
+
+        public long ID_KIZ_LOT_INPUT { get; set; }
+
+        public Guid ID_KIZ_GLOBAL { get; set; }
+
+        public bool IS_MARKET_CONTRACT_GOODS { get; set; }
+
+        /// <summary>Повреждённая упаковка.</summary>
+        public bool IS_DAMAGED { get; set; }
+
+        public string SUBSTANCE { get; set; }
+
+        public string PRODUCER_NAME { get; set; }
+
+        public bool IS_MY_HEALTH_ONLY { get; set; }
+
+        /// <summary>Рецептурный товар.</summary>
+        public bool IS_PRESCRIPTION { get; set; }
+
+        public bool IN_DRUG { get; set; }
+
+        /// <summary>Ключевая фраза с количеством на курс лечения.</summary>
+        public string CourseDose { get; set; }
+
+        /// <summary>Система налогообложения позиции.</summary>
+        public int SNO { get; set; }
+
+        /// <summary>Доходность позиции, % (целое).</summary>
+        public int? MarginInt
+        {
+            get { return (int?)Math.Round(MARGINALITY_SUMMARY != 0 ? MARGINALITY_SUMMARY : MARGIN); }
+        }
+
+        /// <summary>
+        /// Продажа частью упаковки (числитель меньше знаменателя).
+        /// </summary>
+        public bool IsRatioDisassemled
+        {
+            get { return Denominator > 1 && Numerator < Denominator; }
+        }
+
+        /// <summary>Доходность позиции (null — нет данных).</summary>
+        public PROFIT_CHEQUE_ITEM PROFIT_CHEQUE_ITEM { get; set; }
+
+        /// <summary>Код вида продажи.</summary>
+        public string SALE_KIND { get; set; }
+
+        public SaleKind SALE_KIND_ENUM
+        {
+            get { return EnumStoreValue.FromStore(SALE_KIND, SaleKind.Ordinary); }
+            set { SALE_KIND = EnumStoreValue.ToStore(value); }
+        }
+
+        /// <summary>Состояние выдачи позиции роботом-складом.</summary>
+        public UnloadState UnloadState { get; set; }
+
+        /// <summary>Состояние позиции, продаваемой по электронному рецепту.</summary>
+        public RetailRecipeState RecipeState { get; set; }
+
+        #endregion
+
+        #region Рецепт, заказ, предзаказ
+
+        public string RECEPT_NO { get; set; }
+
+        public DateTime RECEPT_DATE { get; set; }
+
+        /// <summary>Позиция продаётся по электронному рецепту.</summary>
+        public bool IS_RECIPE_ISSUE { get; set; }
+
+        /// <summary>Позиция интернет-заказа.</summary>
+        public bool IsInternetOrder { get; set; }
+
+        public bool IS_INTERNET_ORDER_REQUEST_ITEM { get; set; }
+
+        /// <summary>Партия, закреплённая за позицией интернет-заказа.</summary>
+        public Guid IdAssignedLotGlobalForInternetOrder { get; set; }
+
+        /// <summary>Отобранное количество (интернет-заказ, робот).</summary>
+        public decimal? PICKED_QUANTITY { get; set; }
+
+        /// <summary>Количество, уже проверенное по льготному рецепту.</summary>
+        public decimal LgotaCheckedQuantity { get; set; }
+
+        /// <summary>Позиция предоплачена.</summary>
+        public bool ISPREPAYMENT { get; set; }
+
+        /// <summary>Цена предзаказа полной упаковки.</summary>
+        public decimal FULL_PRICE { get; set; }
+
+        /// <summary>Сумма предзаказа полностью: цена предзаказа на количество.</summary>
+        public decimal FULL_SUMM
+        {
+            get { return UtilsArm.Round(FULL_PRICE * QUANTITY); }
+        }
+
+        /// <summary>Ставка налога предзаказа.</summary>
+        public decimal TAX_RATE { get; set; }
+
+        /// <summary>Ожидаемая дата поставки предзаказа.</summary>
+        public DateTime? DELIVERY_DATE { get; set; }
+
+        /// <summary>Процент скидки на позицию от суммы без скидки.</summary>
+        public decimal DISCOUNT_PERC
+        {
+            get
+            {
+                decimal full = LOT_PRICE_VAT * QUANTITY;
+                return full == 0 ? 0m : Math.Round(SUMM_DISCOUNT * 100m / full, 2);
+            }
+        }
+
+        #endregion
+
         #region Предоплата
 
         /// <summary>Позиция оплачена (частично) ранее внесённой предоплатой.</summary>
@@ -159,6 +382,49 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Позиция чека предоплаты, зачтённая в другом чеке.</summary>
         public CHEQUE_ITEM_PREPAYMENT PREPAYMENTSOURCE { get; set; }
+
+        #endregion
+
+        #region Проверка
+
+        private ValidationHandler _validationHandler;
+
+        /// <summary>
+        /// Проверки позиции: заданные явно, иначе проверка позиции её чека (CHEQUE.ValidateItem).
+        /// </summary>
+        public ValidationHandler ValidationHandler
+        {
+            get
+            {
+                if (_validationHandler != null)
+                    return _validationHandler;
+                CHEQUE cheque = Cheque;
+                if (cheque == null || cheque.ValidateItem == null)
+                    return null;
+                return (sender, e) => cheque.ValidateItem(cheque, e);
+            }
+            set { _validationHandler = value; }
+        }
+
+        public ItemValidator Validator
+        {
+            get { return new ItemValidator(this); }
+        }
+
+        public string ItemText
+        {
+            get { return GOODS_NAME; }
+        }
+
+        string IDataErrorInfo.this[string columnName]
+        {
+            get { return Validator[columnName]; }
+        }
+
+        string IDataErrorInfo.Error
+        {
+            get { return Validator.Error; }
+        }
 
         #endregion
 

@@ -28,6 +28,9 @@ namespace ralraRex.ARMCasher.BusinessObjects
         [EnumDbStoreValue("DEPOSITED")]
         Deposite = 4,
 
+        /// <summary>Отложенный чек (то же, что Deposite).</summary>
+        Deferred = Deposite,
+
         [Description("Интернет-заказ")]
         [EnumDbStoreValue("INTERNET_ORDER")]
         InternetOrder = 5,

@@ -23,6 +23,14 @@ namespace ralraRex.CommonEx.AccessPoint
         {
         }
 
+        /// <summary>
+        /// Точка доступа по мнемокоду; showForm - как у Send: передача идёт без окна хода.
+        /// </summary>
+        public AccessPointManager(string mnemocode, bool showForm)
+            : this(mnemocode)
+        {
+        }
+
         public AccessPointManager(ACCESS_POINT accessPoint)
         {
             if (accessPoint == null)

@@ -53,6 +53,20 @@ namespace ralraRex.CommonEx.ComboFilter
             AddFilter(location, name, new SingleSelectFilter { Caption = name, Mnemocode = mnemocode, FieldName = fieldName, UseGuid = useGuid });
         }
 
+        /// <summary>Показаны условия первого ряда.</summary>
+        public bool GridFilterHostVisible
+        {
+            get { return firstLevel.Visible; }
+            set { firstLevel.Visible = value; }
+        }
+
+        /// <summary>Показаны раскрываемые условия.</summary>
+        public bool SwitchFilterHostVisible
+        {
+            get { return subfilters.Visible; }
+            set { subfilters.Visible = value; }
+        }
+
         public string WhereSection
         {
             get

@@ -119,6 +119,24 @@ namespace ralraRex.CommonEx.Controls
             get { return info.DateField; }
         }
 
+        /// <summary>Колонка даты документа в строке журнала (как DateField).</summary>
+        public string DocDateField
+        {
+            get { return info.DateField; }
+        }
+
+        /// <summary>Колонка номера документа в строке журнала.</summary>
+        public string DocNumField
+        {
+            get { return "MNEMOCODE"; }
+        }
+
+        /// <summary>Название вида документа (как Name).</summary>
+        public string Description
+        {
+            get { return info.Name; }
+        }
+
         /// <summary>
         /// Вид документа по коду формы журнала; None - не документ-основание.
         /// </summary>

@@ -200,11 +200,70 @@ namespace ralraRex.CommonEx.Controls
             OpenEntity();
         }
 
-        private void OpenEntity()
+        /// <summary>
+        /// Открывает выбор значения; после выбора нового значения фокус остаётся в поле
+        /// (FocusAfterSelectEntity), если он не должен перейти к следующему полю.
+        /// </summary>
+        protected void OpenEntity()
         {
             if (ReadOnly || !Enabled)
                 return;
+            DataRowItem before = _selectedItem;
             SelectEntity();
+            if (_selectedItem != null && !ReferenceEquals(_selectedItem, before)
+                && FocusAfterSelectEntity && !SelectNextControlAfterSelectEntity && CanFocus && !IsDisposed)
+                Focus();
+        }
+
+        /// <summary>
+        /// После выбора значения фокус остаётся в поле.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool FocusAfterSelectEntity { get; set; }
+
+        /// <summary>
+        /// После выбора значения фокус переходит к следующему полю формы.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool SelectNextControlAfterSelectEntity { get; set; }
+
+        /// <summary>
+        /// Есть куда перевести фокус после выбора: поле стоит на форме.
+        /// </summary>
+        protected bool CanSelectNextControlAfterSelectEntity
+        {
+            get { return Parent != null && !IsDisposed; }
+        }
+
+        /// <summary>
+        /// Переводит фокус к следующему полю формы (по порядку обхода).
+        /// </summary>
+        public void SelectNextControl()
+        {
+            if (Parent != null)
+                Parent.SelectNextControl(this, true, true, true, true);
+        }
+
+        [DefaultValue(false)]
+        public bool Multiline
+        {
+            get { return textBox.Multiline; }
+            set { textBox.Multiline = value; }
+        }
+
+        [DefaultValue(HorizontalAlignment.Left)]
+        public HorizontalAlignment TextAlign
+        {
+            get { return textBox.TextAlign; }
+            set { textBox.TextAlign = value; }
+        }
+
+        /// <summary>Наибольшая длина набираемого текста.</summary>
+        [DefaultValue(32767)]
+        public int MaxLength
+        {
+            get { return textBox.MaxLength; }
+            set { textBox.MaxLength = value; }
         }
 
         /// <summary>

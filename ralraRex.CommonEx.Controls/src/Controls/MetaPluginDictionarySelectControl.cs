@@ -32,6 +32,11 @@ namespace ralraRex.CommonEx.Controls
         public event CancelEventHandler BeforePluginShow;
 
         /// <summary>
+        /// Пользователь выбрал значение в справочнике (или набранным текстом).
+        /// </summary>
+        public event EventHandler ValueChangedByUser;
+
+        /// <summary>
         /// Значение вот-вот сменится; Cancel оставляет прежнее.
         /// </summary>
         public event ValueChangingEventHandler ValueChanging;
@@ -55,18 +60,6 @@ namespace ralraRex.CommonEx.Controls
                 DisposePluginForm();
             }
         }
-
-        /// <summary>
-        /// После выбора фокус остаётся в поле.
-        /// </summary>
-        [DefaultValue(true)]
-        public bool FocusAfterSelectEntity { get; set; }
-
-        /// <summary>
-        /// После выбора фокус переходит к следующему полю формы.
-        /// </summary>
-        [DefaultValue(false)]
-        public bool SelectNextControlAfterSelectEntity { get; set; }
 
         /// <summary>
         /// При уходе из поля набранный текст без выбранного значения стирается (иначе в поле
@@ -293,8 +286,7 @@ namespace ralraRex.CommonEx.Controls
             PluginFormView form = PluginForm;
             if (!OnBeforePluginShow())
                 return;
-            if (_selectedItem != null && _selectedItem.Id != 0)
-                form.Grid(0).SelectRowById(_selectedItem.Id);
+            FocusRowByValue(form);
             ShowForm(form);
         }
 
@@ -346,10 +338,26 @@ namespace ralraRex.CommonEx.Controls
 
         private void AfterSelect()
         {
-            if (SelectNextControlAfterSelectEntity && Parent != null)
-                Parent.SelectNextControl(this, true, true, true, true);
+            OnValueChangedByUser(EventArgs.Empty);
+            if (SelectNextControlAfterSelectEntity && CanSelectNextControlAfterSelectEntity)
+                SelectNextControl();
             else if (FocusAfterSelectEntity && CanFocus)
                 Focus();
+        }
+
+        protected virtual void OnValueChangedByUser(EventArgs e)
+        {
+            if (ValueChangedByUser != null)
+                ValueChangedByUser(this, e);
+        }
+
+        /// <summary>
+        /// Ставит форму справочника на строку текущего значения.
+        /// </summary>
+        protected void FocusRowByValue(PluginFormView form)
+        {
+            if (form != null && _selectedItem != null && _selectedItem.Id != 0)
+                form.Grid(0).SelectRowById(_selectedItem.Id);
         }
 
         private void TextBoxValidating(object sender, CancelEventArgs e)

@@ -162,6 +162,14 @@ namespace ralraRex.CommonEx.Controls
         }
 
         /// <summary>
+        /// Делает поле склада доступным или недоступным (кнопки выбора - по ReadOnly).
+        /// </summary>
+        public void SetTextStoreEnable(bool enable)
+        {
+            textStore.Enabled = enable;
+        }
+
+        /// <summary>
         /// Выбирает склад по ключу (0 - очищает).
         /// </summary>
         public void LoadByStoreId(long idStore)

@@ -35,6 +35,20 @@ namespace ralraRex.CommonEx.Controls
         public event ScannerDataReceivedHandler DataReceived;
 
         /// <summary>
+        /// Клавиши-команды поля (Enter, стрелки ...) до их обычной обработки; обработчик,
+        /// вернувший true, забирает клавишу.
+        /// </summary>
+        public event ProcessCmdKeyDelegate ProcessCmdKeyEvantHandler;
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            ProcessCmdKeyDelegate handler = ProcessCmdKeyEvantHandler;
+            if (handler != null && handler(ref msg, keyData))
+                return true;
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
         /// Последний считанный сканером код.
         /// </summary>
         public static string LastBarcode

@@ -27,10 +27,25 @@ namespace ralraRex.CommonEx.Document
 		}
 
 		/// <summary>
-		/// Writes the document's fields under root (the ROW node).
+		/// The document's global id.
+		/// </summary>
+		public Guid ID_DOCUMENT_GLOBAL { get; set; }
+
+		/// <summary>
+		/// The document's number.
+		/// </summary>
+		public string DOC_NUM { get; set; }
+
+		/// <summary>
+		/// Writes the document's fields under root (the ROW node): here the common ones, its global
+		/// id and number.
 		/// </summary>
 		public virtual void ToXml(XmlNode root)
 		{
+			XmlDocument doc = root.OwnerDocument;
+			root.AppendChild(doc.CreateElement("ID_DOCUMENT_GLOBAL")).InnerText = ID_DOCUMENT_GLOBAL.ToString();
+			if (DOC_NUM != null)
+				root.AppendChild(doc.CreateElement("DOC_NUM")).InnerText = DOC_NUM;
 		}
 	}
 }

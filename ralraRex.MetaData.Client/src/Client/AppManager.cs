@@ -68,6 +68,23 @@ namespace ralraRex.MetaData.Client
             set { localStoreBl = value; }
         }
 
+        /// <summary>
+        /// Параметры приложения из хранилища метаданных; нет их - новые, ещё не записанные.
+        /// </summary>
+        public static MetaApplication MetaApplication
+        {
+            get
+            {
+                foreach (MetaTypedObject item in MetaStoreBl.LoadList(EMetaType.Application))
+                {
+                    MetaApplication application = item as MetaApplication;
+                    if (application != null)
+                        return application;
+                }
+                return new MetaApplication();
+            }
+        }
+
         /// <summary>Все объекты хранилища метаданных.</summary>
         public static List<MetaTypedObject> MetaObjects
         {

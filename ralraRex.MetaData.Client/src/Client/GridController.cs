@@ -352,6 +352,25 @@ namespace ralraRex.MetaData.Client
             }
         }
 
+        /// <summary>
+        /// Значения параметров фильтра filterName (по имени или коду) по порядку; пусто, если
+        /// такого фильтра нет.
+        /// </summary>
+        public ArrayList GetFilterValues(string filterName)
+        {
+            ArrayList values = new ArrayList();
+            foreach (MetaFilter filter in metaGrid.MetaFilterList)
+            {
+                if (!string.Equals(filter.Name, filterName, StringComparison.OrdinalIgnoreCase)
+                    && !string.Equals(filter.Mnemocode, filterName, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                foreach (MetaParameter parameter in filter.ParamList)
+                    values.Add(parameter.Value2);
+                break;
+            }
+            return values;
+        }
+
         #endregion
 
         #region Строки

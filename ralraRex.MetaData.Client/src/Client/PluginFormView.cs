@@ -312,13 +312,16 @@ namespace ralraRex.MetaData.Client
             RefreshForm(true);
         }
 
-        /// <summary>Первый элемент формы (компонент или его дочерний элемент) типа controlType.</summary>
-        public Control FindControl(Type controlType)
+        /// <summary>
+        /// Первый элемент формы типа controlType: компонент плагина (и не элемент управления)
+        /// или элемент управления формы.
+        /// </summary>
+        public object FindControl(Type controlType)
         {
             foreach (IPluginComponent component in componentList)
             {
                 if (controlType.IsInstanceOfType(component))
-                    return component as Control ?? component.Control;
+                    return component;
                 Control found = FindControl(component.Control, controlType);
                 if (found != null)
                     return found;

@@ -20,6 +20,10 @@ namespace ralraRex.MetaData.Core.Enums
         ButtonCollection = ButtonGroup,
 
         /// <summary>Таблица редактора строк документа.</summary>
-        TableEditor = 4
+        TableEditor = 4,
+
+        /// <summary>Параметры приложения (настройки и календарь).</summary>
+        Application = 5,
+        MetaApplication = Application
     }
 }

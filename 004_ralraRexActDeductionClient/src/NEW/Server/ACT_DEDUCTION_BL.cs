@@ -7,7 +7,6 @@ using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using ralraRex.ActDeduction.Client.NEW.Client;
 using ralraRex.CommonEx.Base.BlUtils;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Client;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Xml;
 using ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject;
 using ralraRex.CommonEx.Base.BlUtils;
-using ralraRex.CommonEx.Base.Utils;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;

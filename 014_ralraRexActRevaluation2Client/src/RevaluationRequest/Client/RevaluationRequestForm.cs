@@ -12,7 +12,6 @@ using ralraRex.Client.Core.Controls;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.CommonEx.Authorized;
 using ralraRex.Common.EnumConverters;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.ActRevaluation2.Client.RevaluationRequest.BusinessObjects;

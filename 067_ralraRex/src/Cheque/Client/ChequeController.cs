@@ -1,11 +1,8 @@
 using System;
 using System.Linq.Expressions;
 using ralraRex.MetaData.Client;
-using ralraRex.CommonEx.BusinessObjects;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.BindableObjects;
 using ralraRex.MetaData.Core;
-using ralraRex.CommonEx.Services;
 using ralraRex.Cheque.Server;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;

@@ -1,6 +1,5 @@
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Auxiliary;
 using ralraRex.MetaData.Server;
 using System.Data;
 using System.Data.SqlClient;

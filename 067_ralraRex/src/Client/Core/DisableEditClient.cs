@@ -1,5 +1,3 @@
-using ralraRex.Dictionary.Common;
-using ralraRex.MetaData.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

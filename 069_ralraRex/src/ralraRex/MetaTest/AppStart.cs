@@ -244,7 +244,7 @@ namespace ralraRex.MetaTest
 
                 // Запуск GarroNex-рабочего места, если включена настройка запуска при старте
                 if (!LicenseChecker.TryModuleLicensed(LicensedModules.ExternalFlow)
-                    && SysOption.GetValue("RUN_GARRONEX_ON_START") == "1")
+                    && CommonEx.SysOption.GetValue("RUN_GARRONEX_ON_START") == "1")
                 {
 	                var garroNexPlugin = new GarroNexLauncher(true, string.Empty);
 	                garroNexPlugin.Start(true);

@@ -1,8 +1,6 @@
 using DevExpress.XtraGrid.Columns;
 using ralraRex.Kiz.Extensions.Parsers;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Report;
-using ralraRex.MetaData.Report.Export;
 using System;
 using System.Collections.Generic;
 using System.Data;

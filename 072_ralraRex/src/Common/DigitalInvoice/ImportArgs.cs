@@ -23,6 +23,8 @@ namespace ralraRex.DigitalInvoice
 	public enum EDigitalInvoiceReaderOptions
 	{
 		Empty = 0,
-		NoCheckRecipientAndSupplier = 1
+		NoCheckRecipientAndSupplier = 1,
+		AllowNoRecipientCode = 2,
+		AllowRecipientCodeEmpty = 4
 	}
 }

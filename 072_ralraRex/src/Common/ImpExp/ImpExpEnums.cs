@@ -7,6 +7,7 @@ namespace ralraRex.Common.ImpExp
 	{
 		Empty = 0,
 		OpenFileDialog = 1,
+		OpenFile = OpenFileDialog,
 		SaveFileDialog = 2,
 		OpenFolderDialog = 3,
 		OpenFileAndCheckExistDialog = 4

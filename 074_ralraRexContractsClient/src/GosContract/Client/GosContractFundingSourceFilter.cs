@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
-using ralraRex.CommonEx.BankOperating.Bank.SuggestFilter;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.CommonEx.DataInterfaces;
 
 namespace ralraRex.Contracts.Client.GosContract.Client
 {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
-using ralraRex.CommonEx.BankOperating.Bank.SuggestFilter;
-using ralraRex.CommonEx.GuiBase;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.Client.GosContract;
-using ralraRex.CommonEx.DataInterfaces;
 
 namespace ralraRex.Contracts.Client.GosContract.Client
 {

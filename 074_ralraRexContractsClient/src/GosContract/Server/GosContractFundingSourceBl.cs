@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ralraRex.CommonEx.Base.DataAccess;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -4,8 +4,6 @@ using ralraRex.Controls.Windows;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Client.Properties;
 using ralraRex.Dictionary.Client.Tools.DictionaryActions;
-using ralraRex.Dictionary.Client.Sertificate;
-using ralraRex.Dictionary.Client.DDocument.Parts;
 using ralraRex.Common;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;

@@ -6,6 +6,7 @@ using ralraRex.Dictionary.Client.Properties;
 
 namespace ralraRex.Dictionary.Client.Actions.Goods
 {
+    using Resources = ralraRex.Dictionary.Client.Properties.Resources;
 	/// <summary>
 	/// Событие вызываемое при отрисовке ячейки грида
 	/// </summary>

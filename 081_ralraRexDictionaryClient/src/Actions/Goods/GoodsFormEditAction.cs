@@ -12,6 +12,8 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Common;
 using EEditMode = ralraRex.Interfaces.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
+using Utils = ralraRex.MetaData.Core.Utils;
 namespace ralraRex.Dictionary.Client.Actions.Goods
 {
   /// <summary>

@@ -5,6 +5,7 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Server;
 using ralraRex.Common;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.Actions.Goods
 {

@@ -5,7 +5,6 @@ using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System.Data;
-using ralraRex.MetaData.Core.Validation;
 
 namespace ralraRex.Dictionary.Client.Actions.Goods
 {

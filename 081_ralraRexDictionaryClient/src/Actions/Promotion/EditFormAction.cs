@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
-using ralraRex.Dictionary.Client.Promotion;
 using ralraRex.MetaData.Client;
 using ralraRex.Dictionary.Client.Tools;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Actions.Promotion
 {

@@ -13,6 +13,9 @@ namespace ralraRex.Dictionary.Client.Actions.Store
     using System.Collections.Generic;
     using System.Data;
     using System.Windows.Forms;
+    using EEditMode = ralraRex.Interfaces.EEditMode;
+    using Logger = ralraRex.MetaData.Core.Logger;
+    using Utils = ralraRex.MetaData.Core.Utils;
 
     /// <summary>
     /// Opens the store form in the given mode; besides the mode rules it also checks the catalog

@@ -16,7 +16,7 @@ namespace ralraRex.Dictionary.Client.Actions.Unit
     /// </summary>
     class UnitDictionaryConfiguration : DictionaryActionConfiguration
     {
-        public override Controls.Windows.DialogBase CreateNewEditForm()
+        public override ralraRex.Controls.Windows.DialogBase CreateNewEditForm()
         {
             return new UnitForm();
         }

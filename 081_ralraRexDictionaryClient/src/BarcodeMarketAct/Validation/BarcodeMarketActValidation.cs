@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Client.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 

@@ -6,6 +6,7 @@ using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Dictionary.Server;
 using System.Windows.Forms;
 using ralraRex.Common;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.Contractor.Actions
 {

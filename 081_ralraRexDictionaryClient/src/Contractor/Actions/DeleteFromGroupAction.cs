@@ -10,6 +10,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client.Component;
 using System.Collections;
 using ralraRex.Common;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.Contractor.Actions
 {

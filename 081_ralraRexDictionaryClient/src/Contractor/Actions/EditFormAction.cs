@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Contractor.Actions
 {

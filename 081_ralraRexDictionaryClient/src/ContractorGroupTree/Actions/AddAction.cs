@@ -2,12 +2,12 @@ using System.Windows.Forms;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.ContractorGroupTree.Actions;
 using ralraRex.Interfaces;
-using ralraRex.MetaData.CoreProxy.Client;
 using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Client.Contractor.Actions;
 using System.Data;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.ContractorGroupTree.Actions
 {

@@ -1,13 +1,13 @@
 using System.Data;
 using System.Windows.Forms;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.ClientEntities;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Client.Contractor.Actions;
 using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 using System.Collections;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Dictionary.Client.ContractorGroupTree.Actions
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Client.Component;
 using System.Data;
 using ralraRex.Dictionary.Client.Contractor.Actions;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.ContractorGroupTree.Actions
 {

@@ -7,6 +7,7 @@ using ralraRex.MetaData.Client.Component;
 using ralraRex.MetaData.Core;
 using ralraRex.Common;
 using System.Data;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.ContractorGroupTree.Actions
 {

@@ -6,6 +6,7 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Client.Goods.GoodsGroup;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Goods.GoodsGroup
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Converters;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;

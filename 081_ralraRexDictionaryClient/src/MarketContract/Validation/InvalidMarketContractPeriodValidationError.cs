@@ -3,6 +3,7 @@ using ralraRex.CommonEx.Base.Validation;
 
 namespace ralraRex.Dictionary.Client.MarketContract.Validation
 {
+    using MarketContract = ralraRex.Dictionary.Client.MarketContract.MarketContract;
     internal class InvalidMarketContractPeriodValidationError : BaseValidationError
     {
         public InvalidMarketContractPeriodValidationError(MarketContract mc)

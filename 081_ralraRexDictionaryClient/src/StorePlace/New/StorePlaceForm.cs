@@ -146,7 +146,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
                 return;
             }
 
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
             var wrapper = (ralraRex.Client.Core.Store.StockSelectWrapper)e.PluginWrapper;
             wrapper.StockFilter.StockFilterDocumentType =
                 StockFilterDocumentType.ByStockInventRestore;
@@ -167,7 +167,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
             {
                 return;
             }
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             var newLots = ((StorePlaceController)_controller).LoadLots(e.Lots);
             AddItemsHelper<StorePlaceLot> addLotItemsHelper = new StorePlaceLotAddItemsHelper();
@@ -214,7 +214,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         private void RefreshLots()
         {
-            BusinessObjects.Dictionaries.StorePlace.StorePlace storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            StorePlace storePlace = (StorePlace)EditObject;
 
             // The grid shows only rows not marked Deleted, so flagged stored rows disappear from
             // view while remaining in Lots.
@@ -236,7 +236,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
             {
                 return;
             }
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             var newGoods = ((StorePlaceController)_controller).LoadGoods(e.Goods);
 
@@ -255,7 +255,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         private void RefreshGoods()
         {
-            BusinessObjects.Dictionaries.StorePlace.StorePlace storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            StorePlace storePlace = (StorePlace)EditObject;
 
             // Shows only goods not marked Deleted; flagged stored rows stay in Goods until save.
             this.tecGoods.DataSource = storePlace.Goods.FindAll(x => !x.Deleted);
@@ -263,7 +263,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         private void OnDeleteLot(object sender, EventArgs e)
         {
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             foreach (DataGridViewRow row in tecLots.DataGridView.SelectedRows)
             {
@@ -278,7 +278,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         private void OnDeleteGoods(object sender, EventArgs e)
         {
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             foreach (DataGridViewRow row in this.tecGoods.DataGridView.SelectedRows)
             {
@@ -295,7 +295,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         public void Object2Control(IBusinessObject editObject)
         {
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             this.tbName.Text = storePlace.Name;
             this.tbDescription.Text = storePlace.Description;
@@ -319,7 +319,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
 
         public void Control2Object(IBusinessObject editObject)
         {
-            var storePlace = (BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject;
+            var storePlace = (StorePlace)EditObject;
 
             storePlace.Name = this.tbName.Text;
             storePlace.Description = this.tbDescription.Text;
@@ -349,7 +349,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
         /// </summary>
         IList<StorePlaceLot> IKizView<StorePlaceLot>.Items
         {
-            get { return ((BusinessObjects.Dictionaries.StorePlace.StorePlace)EditObject).Lots; }
+            get { return ((StorePlace)EditObject).Lots; }
         }
 
         TableEditorControl IKizView<StorePlaceLot>.ItemsView

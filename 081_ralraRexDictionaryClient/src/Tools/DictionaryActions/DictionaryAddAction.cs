@@ -3,6 +3,7 @@ using ralraRex.Controls.Windows;
 using ralraRex.Interfaces;
 using System.Windows.Forms;
 using System.Data;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Tools.DictionaryActions
 {

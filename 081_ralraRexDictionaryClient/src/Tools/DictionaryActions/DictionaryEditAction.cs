@@ -3,6 +3,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using System.Data;
 using System.Windows.Forms;
+using EEditMode = ralraRex.Interfaces.EEditMode;
 
 namespace ralraRex.Dictionary.Client.Tools.DictionaryActions
 {

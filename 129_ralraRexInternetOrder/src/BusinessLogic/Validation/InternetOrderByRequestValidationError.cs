@@ -1,5 +1,4 @@
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.ClientCore;
 using ralraRex.InternetOrder.BusinessObjects;
 
 namespace ralraRex.InternetOrder.BusinessLogic.Validation

@@ -7,7 +7,6 @@ using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.CommonEx.Core.GenericTypeEx.ObjectDataProvider;
 using DevExpress.XtraGrid.Views.Grid;
 
 #endregion using ...

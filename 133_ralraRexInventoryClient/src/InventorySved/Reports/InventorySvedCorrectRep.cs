@@ -2,7 +2,6 @@ using System;
 using ralraRex.CommonEx.Reporting;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.ExternReport;
-using ralraRex.MetaData.Types;
 
 namespace ralraRex.Inventory.Client.InventorySved.Reports
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using ralraRex.CommonEx.Dictionaries.Items;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Errors;
 using ralraRex.Invoice.BusinessObjects;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.CommonEx.Dictionaries.Core;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;

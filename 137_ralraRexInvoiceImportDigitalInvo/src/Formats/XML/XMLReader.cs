@@ -10,8 +10,6 @@ using ralraRex.Invoice.BusinessObjects.ralraRex.Invoice.BusinessObjects.Constant
 using ralraRex.Invoice.BusinessObjects.ralraRex.Invoice.BusinessObjects.DigitalInvoice;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
 using ralraRex.Invoice.Server.DAO;
-using ralraRex.MetaData.Attributes;
-using ralraRex.MetaData.BusinessObject;
 using ralraRex.MetaData.Core;
 using System;
 using System.Collections.Generic;

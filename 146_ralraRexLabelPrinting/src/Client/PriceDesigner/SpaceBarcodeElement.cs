@@ -1,5 +1,4 @@
 using System;
-using ralraRex.CommonEx.SelfReference;
 using System.ComponentModel;
 using System.Windows.Forms;
 

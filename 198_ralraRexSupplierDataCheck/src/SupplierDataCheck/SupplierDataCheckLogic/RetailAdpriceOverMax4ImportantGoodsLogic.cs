@@ -1,5 +1,4 @@
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Client;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client;
 using ralraRex.SupplierDataCheck.Interfaces;

@@ -1,5 +1,4 @@
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Client;
 using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;
 using ralraRex.SupplierDataCheck.Interfaces;
 using ralraRex.SupplierDataCheck.Models;

@@ -34,6 +34,7 @@ namespace ralraRex.KKMWrapper
             ClientID = clientId;
             ClientEmail = clientEmail;
             CashierInfo = new KkmCashierInfo(KkmWrapper.OperatorName, KkmWrapper.OperatorInn);
+            DbCheque = cheque;
             if (cheque != null)
             {
                 IdChequeGlobal = cheque.ID_CHEQUE_GLOBAL;
@@ -42,6 +43,9 @@ namespace ralraRex.KKMWrapper
         }
 
         public Guid IdChequeGlobal { get; set; }
+
+        /// <summary>Чек рабочего места, по которому собран документ (null — документ без чека).</summary>
+        public object DbCheque { get; set; }
 
         /// <summary>Код типа чека рабочего места (SALE, RETURN, CASH_IN, CASH_OUT...).</summary>
         public string CHEQUE_TYPE { get; set; }

@@ -9,12 +9,23 @@ namespace ralraRex.KKMWrapper
     /// <summary>
     /// Фискальный регистратор рабочего места: загружает драйвер, выбранный в настройках кассы
     /// (сборка драйвера и модель ККМ), передаёт ему параметры подключения и подключает его.
-    /// Программа обращается к устройству через Driver.
+    /// Программа обращается к устройству через Driver, который после напечатанных документов
+    /// вызывает события EventKkmDriver; загруженный драйвер устройства — DeviceDriver.
     /// </summary>
     public static class KkmWrapper
     {
         /// <summary>Драйвер текущего фискального регистратора (null до InitComComponent).</summary>
         public static IKkmDriver Driver { get; private set; }
+
+        /// <summary>Загруженный драйвер устройства (null до InitComComponent).</summary>
+        public static IKkmDriver DeviceDriver
+        {
+            get
+            {
+                EventRaisingKkmDriver driver = Driver as EventRaisingKkmDriver;
+                return driver != null ? driver.Device : Driver;
+            }
+        }
 
         /// <summary>Имя кассира, передаваемое драйвером в ККМ.</summary>
         public static string OperatorName { get; set; }
@@ -60,7 +71,7 @@ namespace ralraRex.KKMWrapper
             driver.EndText = endText;
 
             driver.Initialize();
-            Driver = driver;
+            Driver = new EventRaisingKkmDriver(driver);
         }
 
         /// <summary>

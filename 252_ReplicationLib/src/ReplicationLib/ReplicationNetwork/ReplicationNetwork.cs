@@ -6,7 +6,6 @@ using ralraRex.MetaData.Core;
 using System.Xml;
 using System.Data;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.GenericUIFramework;
 using System.Windows.Forms;
 using ralraRex.MetaData.Client;
 using ralraRex.Logger;

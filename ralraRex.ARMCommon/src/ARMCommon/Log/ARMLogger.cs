@@ -54,6 +54,23 @@ namespace ralraRex.ARMCommon.Log
             Log.Info(Format(format, args));
         }
 
+        /// <summary>
+        /// Запись журнала операций (например, USER_LOG): объект передаётся целям NLog свойством
+        /// события LogRecordProperty (его сохраняет цель журнала операций), текстом события
+        /// служит ToString().
+        /// </summary>
+        public static void Info(object logRecord)
+        {
+            if (logRecord == null)
+                return;
+            LogEventInfo info = new LogEventInfo(LogLevel.Info, Log.Name, logRecord.ToString());
+            info.Properties[LogRecordProperty] = logRecord;
+            Log.Log(info);
+        }
+
+        /// <summary>Свойство события NLog с записью журнала операций.</summary>
+        public const string LogRecordProperty = "LogRecord";
+
         public static void Error(string message)
         {
             Log.Error(message);

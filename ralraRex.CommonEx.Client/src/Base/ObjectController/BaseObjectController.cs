@@ -75,6 +75,14 @@ namespace ralraRex.CommonEx.Base.ObjectController
 			get { return _gridController; }
 		}
 
+		/// <summary>
+		/// The controller of the list (as GridController).
+		/// </summary>
+		public IGridController GetGridController()
+		{
+			return _gridController;
+		}
+
 		public virtual bool HasNext
 		{
 			get { return ListAlive && _gridController.HasNext(); }
@@ -262,6 +270,17 @@ namespace ralraRex.CommonEx.Base.ObjectController
 			if (form == null)
 				return DialogResult.Cancel;
 			return form.ShowDialog();
+		}
+
+		/// <summary>
+		/// Opens the given object (not loaded from a row, e.g. a document made from another one) in
+		/// the edit form; the form stays open beside the list.
+		/// </summary>
+		public void ObjectEdit(IBusinessObject editObject, EEditMode editMode)
+		{
+			BaseForm form = Show(editObject, ToDataRowItem(editObject), editMode, editMode == EEditMode.View, false);
+			if (form != null)
+				form.Show();
 		}
 
 		/// <summary>

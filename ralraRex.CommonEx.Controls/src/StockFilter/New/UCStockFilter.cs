@@ -234,6 +234,14 @@ namespace ralraRex.CommonEx.StockFilter.New
         }
 
         /// <summary>
+        /// Строка быстрого поиска при текущем виде поиска.
+        /// </summary>
+        public void SetFilterText(string text)
+        {
+            SetFilterText(FilterType, text);
+        }
+
+        /// <summary>
         /// Отбор по сроку годности: оператор (его имя) и границы.
         /// </summary>
         public void SetBestBefore(Enum filterOperator, DateTime from, DateTime to)

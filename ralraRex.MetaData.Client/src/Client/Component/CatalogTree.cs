@@ -61,6 +61,17 @@ namespace ralraRex.MetaData.Client.Component
             get { return false; }
         }
 
+        /// <summary>Ключ выбранного каталога; 0 - каталог не выбран.</summary>
+        public long CatalogId
+        {
+            get
+            {
+                TreeNode node = treeControl.TreeView.SelectedNode;
+                CatalogItem item = node == null ? null : node.Tag as CatalogItem;
+                return item == null ? 0 : item.Id;
+            }
+        }
+
         public virtual void Initialize(IPluginForm pluginForm, MetaComponent metaComponent)
         {
             this.pluginForm = pluginForm;

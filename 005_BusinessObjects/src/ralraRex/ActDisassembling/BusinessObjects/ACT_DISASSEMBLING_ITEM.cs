@@ -13,8 +13,6 @@ using System.ComponentModel;
 using System.Xml;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Base.Validation.IntegratedValidation;
-using ralraRex.CommonEx.Base.Validation.IntegratedValidation.Checks;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.MetaData.Server;
 

@@ -22,8 +22,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.Classes;
-using ralraRex.CommonEx.Tests;
 using ralraRex.Gardelia;
 using ralraRex.Ipos.BusinessObjects;
 

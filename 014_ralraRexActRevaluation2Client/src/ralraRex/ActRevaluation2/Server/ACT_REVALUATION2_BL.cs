@@ -9,8 +9,6 @@ using Dapper;
 
 using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.BlUtils;
-using ralraRex.CommonEx.Base.DB.Extention;
-using ralraRex.CommonEx.Base.SQL;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
@@ -21,7 +19,6 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.MetaData.Server.Utils;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client;
 using ralraRex.Gardelia;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Client;
-using ralraRex.CommonEx.Container;
-using ralraRex.CommonEx.Enums;
 using ralraRex.CommonEx.Controls;
 using System.Windows.Forms.VisualStyles;
 

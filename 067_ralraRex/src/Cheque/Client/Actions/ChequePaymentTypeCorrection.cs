@@ -1,7 +1,6 @@
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData;
-using ralraRex.MetaData.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
@@ -10,7 +9,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System;
-using ralraRex.MetaData.Auxiliary;
 
 namespace ralraRex.Cheque.Client.Actions
 {

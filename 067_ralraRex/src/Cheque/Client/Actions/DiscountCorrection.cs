@@ -2,7 +2,6 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;
 using System.Data;
-using ralraRex.MetaData.ClientXtraGrid;
 
 namespace ralraRex.Cheque.Client.Actions
 {

@@ -7,7 +7,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New.Validation
 {
     internal class StorePlaceNameUniqueCheckValidationError : BaseValidationError
     {
-        public StorePlaceNameUniqueCheckValidationError(BusinessObjects.Dictionaries.StorePlace.StorePlace storePlace)
+        public StorePlaceNameUniqueCheckValidationError(StorePlace storePlace)
         {
             // Returns a row only when another place, with a different id, has exactly this name;
             // the record being edited never matches itself.

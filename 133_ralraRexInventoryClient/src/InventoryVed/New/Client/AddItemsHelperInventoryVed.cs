@@ -20,7 +20,6 @@ using ralraRex.Contracts.OData.EntityStates;
 using ralraRex.Dictionary.Client.OData;
 using ralraRex.Dictionary.Client.Server.Restrictions;
 using ralraRex.Dictionary.Server.Restrictions;
-using ralraRex.MetaData.OData.Storage;
 
 namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.ExceptionProcessing;
 using ralraRex.Dictionary.Server;
 using ralraRex.InvoiceOut.Bill.New.BusinessObject;
 namespace ralraRex.InvoiceOut.Bill.New.Client

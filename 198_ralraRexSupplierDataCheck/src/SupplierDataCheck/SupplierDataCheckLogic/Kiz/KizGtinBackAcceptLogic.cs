@@ -12,7 +12,6 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.Ki
     using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;
 
     using global::Dapper;
-    using ralraRex.MetaData.BusinessObjects;
     using ralraRex.BusinessObjects.SysOptions;
     using ralraRex.Kiz.Extensions;
 

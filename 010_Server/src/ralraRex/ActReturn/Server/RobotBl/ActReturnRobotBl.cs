@@ -12,7 +12,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Presentation;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Common.Interfaces;
 using ralraRex.StockRobot.Rowa;

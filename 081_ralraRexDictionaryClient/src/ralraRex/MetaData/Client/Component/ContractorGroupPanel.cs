@@ -11,6 +11,9 @@ using ralraRex.MetaData.Client.Component;
 using ralraRex.Dictionary.Server;
 using ralraRex.Common;
 using System.Collections;
+using AddAction = ralraRex.Dictionary.Client.ContractorGroupTree.Actions.AddAction;
+using EditAction = ralraRex.Dictionary.Client.ContractorGroupTree.Actions.EditAction;
+using DeleteAction = ralraRex.Dictionary.Client.ContractorGroupTree.Actions.DeleteAction;
 
 namespace ralraRex.MetaData.Client.Component
 {

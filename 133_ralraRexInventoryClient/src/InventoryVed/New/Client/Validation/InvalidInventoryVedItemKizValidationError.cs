@@ -1,4 +1,3 @@
-using ralraRex.CommonEx.Base.BusinessObjectEx;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Inventory.BusinessObjects;
 using ralraRex.Inventory.Client.InventoryVed.New.BusinessObject;

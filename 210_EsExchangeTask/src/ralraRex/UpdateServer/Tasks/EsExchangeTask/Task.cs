@@ -7,7 +7,6 @@ using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting;
 using ralraRex.UpdateServer.Common;
 using ralraRex.MetaData;
-using ralraRex.MetaData.CompatibleService.SystemsOptionsManager;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.UpdateServer.Tasks.Exchange;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using ralraRex.MetaData;
-using ralraRex.MetaData.CompatibleService.SystemsOptionsManager;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.UpdateServer.Tasks.EsExchangeTask

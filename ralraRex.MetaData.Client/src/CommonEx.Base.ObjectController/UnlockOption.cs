@@ -1,4 +1,4 @@
-namespace ralraRex.MetaData
+namespace ralraRex.CommonEx.Base.ObjectController
 {
     /// <summary>
     /// Решение пользователя о чужой блокировке (UnlockForm).

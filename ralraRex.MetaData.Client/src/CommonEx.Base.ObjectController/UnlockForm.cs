@@ -1,7 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
+using ralraRex.MetaData;
 
-namespace ralraRex.MetaData
+namespace ralraRex.CommonEx.Base.ObjectController
 {
     /// <summary>
     /// Сообщение о чужой блокировке с выбором: снять блокировку или отказаться от действия.

@@ -1,0 +1,40 @@
+using ralraRex.Common;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Interfaces;
+
+namespace ralraRex.Dictionary.Server
+{
+    /// <summary>
+    /// Справочник складов: загрузка склада и его сохранение.
+    /// </summary>
+    [DisplayNameEx("Склады")]
+    public class STORE_BL : BusinessLogicBase
+    {
+        private STORE_DALC dalc = new STORE_DALC();
+
+        public override DALCBase mainDALC
+        {
+            get { return dalc; }
+        }
+
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public DomainObject Load(long itemId)
+        {
+            return (STORE)dalc.GetObject(itemId);
+        }
+
+        /// <summary>
+        /// Новый склад добавляется, существующий обновляется; возвращает ID склада.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public long Save(STORE item)
+        {
+            if (item.ID_STORE == 0)
+            {
+                return ((STORE)dalc.Insert(item)).ID_STORE;
+            }
+            dalc.Update(item);
+            return item.ID_STORE;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ralraRex.ARMCasher.BusinessObjects;
+
+namespace ralraRex.Loyalty
+{
+    /// <summary>
+    /// Программа лояльности, подключённая к чеку: расчёт скидки (бонусов) по чеку, сведения о карте
+    /// покупателя и операции программы в рамках транзакции чека (начисления и списания
+    /// подтверждаются при проведении чека и отменяются при его отмене).
+    /// </summary>
+    public interface ILoyaltyProgram
+    {
+        string Name { get; }
+
+        LoyaltyType LoyaltyType { get; }
+
+        /// <summary>Скидка программы явная (показывается кассиру отдельной скидкой).</summary>
+        bool IsExplicitDiscount { get; }
+
+        /// <summary>Совместима ли программа со скидкой (картой, программой) idDiscount.</summary>
+        bool IsCompatibleTo(Guid idDiscount);
+
+        /// <summary>Параметры программы (свои у каждой программы).</summary>
+        object GetLoyaltyParams();
+
+        /// <summary>Предварительный расчёт скидки программы по чеку.</summary>
+        void PreOrderCalculation(CHEQUE cheque);
+
+        /// <summary>Карта покупателя в программе (refresh — запросить заново у программы).</summary>
+        LoyaltyCard GetLoyaltyCardInfo(bool refresh);
+
+        void BeginTransaction();
+
+        void Commit();
+
+        void Rollback();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ralraRex.ARMCommon
+{
+    /// <summary>
+    /// Источник данных окна, которым управляет презентер (BasePresenter).
+    /// </summary>
+    public interface IBaseModel
+    {
+    }
+}
