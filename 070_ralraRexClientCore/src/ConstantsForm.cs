@@ -2,7 +2,6 @@ using ralraRex.Client.Core.Constants;
 using ralraRex.CommonEx;
 using ralraRex.Controls;
 using ralraRex.Controls.Extension;
-using ralraRex.Controls.Validators;
 using ralraRex.Dictionary.Client.Constants;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Cache;
@@ -20,14 +19,12 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using ralraRex.Dictionary.Client.DataComponents;
 using System.Linq;
 using System.Collections.Generic;
 using ralraRex.BusinessObjects;
 using ISysOptionEditor = ralraRex.BusinessObjects.ISysOptionEditor;
 using System.Drawing;
 using DevExpress.XtraEditors;
-using KizRegimeEnum = ralraRex.BusinessObjects.KizRegimeEnum;
 using DevExpress.Data.PLinq;
 using ralraRex.Client.Core.OptionsEx;
 
@@ -216,19 +213,19 @@ namespace ralraRex.Client.Core
             var sysOptionType = selectedConstant.SysOptionType;
             switch (sysOptionType)
             {
-                case ESysOptionType.Combo:
+                case ESysOptionType.ComboBox:
                     sysOptionEditor = new UCSysOptonCombo();
                     break;
                 //Редактор выбора числового значения
-                case ESysOptionType.Number:
+                case ESysOptionType.Int:
                     sysOptionEditor = new UCSysOptonInt();
                     break;
                 //Редактор выбора числового дробного значения 
-                case ESysOptionType.FloatNumber:
+                case ESysOptionType.Float:
                     sysOptionEditor = new UCSysOptionFloat();
                     break;
                 //Редактор выбора сборки
-                case ESysOptionType.PluginFileName:
+                case ESysOptionType.Plugin:
                     sysOptionEditor = new UCSysOptonPlugin();
                     break;
                 //Редактор выбора текста
@@ -242,9 +239,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.DocSelectGoodsApOnly:
                     sysOptionEditor = new UCSysOptionDocSelectGoodsApOnly();
                     break;
-                // Both boolean option types share one editor type.
-                case ESysOptionType.Boolean:
-                case ESysOptionType.BooleanCheckEdit:
+                case ESysOptionType.Bool:
                     sysOptionEditor = new UCSysOptionBool();
                     break;
                 case ESysOptionType.BestBeforeExpiredCellStyle:
@@ -274,26 +269,26 @@ namespace ralraRex.Client.Core
                     break;
                 //Редактор настройки авто-расчета порядка вывода
                 //лекарства в торговые зал.
-                case ESysOptionType.IntForAutoCalc:
+                case ESysOptionType.AutoCalcInterval:
                     sysOptionEditor = new UCSysOptionIntForAutoCalc();
                     break;
-                case ESysOptionType.ExpiryDates:
+                case ESysOptionType.ExpiryDateColors:
                     sysOptionEditor = new UCSysOptionExpiryDates();
                     break;
-                case ESysOptionType.Marginality:
+                case ESysOptionType.MarginalityColors:
                     sysOptionEditor = new UCSysOptionMarginality();
                     break;
                 // Both expiry colour variants share one editor type.
-                case ESysOptionType.ExpiryColor_NoPeriod:
+                case ESysOptionType.ExpiringItemColor:
                     sysOptionEditor = new UCSysOptionExpiryColor();
                     break;
-                case ESysOptionType.ExpiryColor_Period:
+                case ESysOptionType.CriticallyExpiringItemColor:
                     sysOptionEditor = new UCSysOptionExpiryColor();
                     break;
-                case ESysOptionType.Color:
+                case ESysOptionType.ColorSelector:
                     sysOptionEditor = new UCSysOptionColor();
                     break;
-                case ESysOptionType.ItemColoringPriorities:
+                case ESysOptionType.ItemGroupsColoringPriority:
                     sysOptionEditor = new UCSysOptionItemColoringPriorities();
                     break;
                 case ESysOptionType.DbVersion:
@@ -311,7 +306,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.MovementOnStoryTypeByInvoiceControl:
                     sysOptionEditor = new UCSysOptionMovementOnStoryTypeByInvoiceControl();
                     break;
-                case ESysOptionType.ProductionItemFormulaControl:
+                case ESysOptionType.ProductionItemFormula:
                     sysOptionEditor = new UCProductionItemFormulaControl();
                     break;
                 case ESysOptionType.CheckInvoiceTotalAmount:
@@ -320,10 +315,10 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.SbisSettings:
                     sysOptionEditor = new UCSysOptionSbisSettings();
                     break;
-                case ESysOptionType.WarnGoodsDefect:
+                case ESysOptionType.Falsification:
                     sysOptionEditor = new UCSysOptionWarnGoodsDefect();
                     break;
-                case ESysOptionType.EFBackgroundInfo:
+                case ESysOptionType.EfBackgroundInformation:
                     sysOptionEditor = new UCSysOptionEfBackgroundInfo();
                     break;
                 case ESysOptionType.VerifyCardBySms:
@@ -332,7 +327,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.AllowNegativeAdpriceSettings:
                     sysOptionEditor = new UCSysOptionAllowNegativeAdpriceSettings();
                     break;
-                case ESysOptionType.CreateRevaluationOptPriceOnInvoice:
+                case ESysOptionType.GardeliaCreateRevaluationOptPriceOnInvoice:
                     sysOptionEditor = new UCSysOptionGardeliaCreateRevaluationOptPriceOnInvoice();
                     break;
                 case ESysOptionType.SurveySettings:
@@ -341,7 +336,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.ContractControl:
                     sysOptionEditor = new UCSysOptionContractControl();
                     break;
-                case ESysOptionType.ProcedureExport1C:
+                case ESysOptionType.Export1c:
                     sysOptionEditor = new UCSysOptionProcedureExport1c();
                     break;
                 case ESysOptionType.Nortavel:
@@ -356,10 +351,10 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.CorrectSum:
                     sysOptionEditor = new UCSysOptionCorrectSum();
                     break;
-                case ESysOptionType.InfMessageVersionUpdate:
+                case ESysOptionType.InformingVersionUpdate:
                     sysOptionEditor = new UCSysOptionsInformingVersionUpdate();
                     break;
-                case ESysOptionType.MarginalityRangesColors:
+                case ESysOptionType.MarginalityRangeColor:
                     sysOptionEditor = new UCSysOptionMarginalityRangesColors();
                     break;
                 case ESysOptionType.InvoiceRowColors:
@@ -374,7 +369,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.GoodsGroups:
                     sysOptionEditor = new UCSysOptionGoodsGroups();
                     break;
-                case ESysOptionType.AutoRevaluation:
+                case ESysOptionType.AutoRevaluationWithSupCheck:
                     sysOptionEditor = new UCSysOptionAutoRevaluation();
                     break;
                 case ESysOptionType.RestApiConfiguration:
@@ -386,19 +381,19 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.ScaleFactor:
                     sysOptionEditor = new UCSysOptionScaleFactor();
                     break;
-                case ESysOptionType.GTINSysOptionEditor:
+                case ESysOptionType.GTINCertificate:
                     sysOptionEditor = new UCGTINSysOption();
                     break;
                 case ESysOptionType.Assembler:
                     sysOptionEditor = new UCSysOptionAssembler();
                     break;
-                case ESysOptionType.UnionGoods:
+                case ESysOptionType.EuroasianEconomicUnionGoods:
                     sysOptionEditor = new UCSysOptionEuroasianEconomicUnionGoods();
                     break;
                 case ESysOptionType.CustomerDisplayFolder:
                     sysOptionEditor = new UCSysOptionCustomerDisplayFolder();
                     break;
-                case ESysOptionType.Proxy:
+                case ESysOptionType.ProxyServer:
                     sysOptionEditor = new UCSysOptionProxy();
                     break;
 
@@ -416,7 +411,7 @@ namespace ralraRex.Client.Core
                 case ESysOptionType.LgotaReserveDays:
                     sysOptionEditor = new UCSysOptionLgotaReserveDays();
                     break;
-                case ESysOptionType.LgotaMovings:
+                case ESysOptionType.LgotaMovingGrants:
                     sysOptionEditor = new ralraRex.Client.Core.Constants.LgotaMovings.UCSysOptionLgotaMovings();
                     break;
                 case ESysOptionType.SocialCardDiscount:
@@ -427,27 +422,27 @@ namespace ralraRex.Client.Core
                     sysOptionEditor = new UCSysOptionDepositedChequeDefaultLifetime();
                     break;
 
-                case ESysOptionType.ChangeBillNumberLength:
+                case ESysOptionType.BillNumberLength:
                     sysOptionEditor = new UCSysOptionChangeBillNumberLength();
                     break;
 
-                case ESysOptionType.Preorder:
+                case ESysOptionType.PreorderPayment:
                     sysOptionEditor = new UCSysOptionPreorder();
                     break;
 
-                case ESysOptionType.ReplicationTransport:
+                case ESysOptionType.ReplicationTransportConfig:
                     sysOptionEditor = new UCSysOptionReplicationTransport();
                     break;
                 case ESysOptionType.ActDisassemblingRoundExt:
                     sysOptionEditor = new UCSysOptionActDisassemblingRoundExt();
                     break;
-                case ESysOptionType.GoodsGroupSortsLevel:
+                case ESysOptionType.GoodsGroupSortLevel:
                     sysOptionEditor = new UCSysOptionGoodsGroupSortsLevel();
                     break;
                 case ESysOptionType.GoodsGroupAllowEditQty:
                     sysOptionEditor = new UCSysOptionGoodsGroupAllowEditQty();
                     break;
-                case ESysOptionType.KizSendingSettingEditor:
+                case ESysOptionType.KizSendingSetting:
                     // This editor comes from a presenter factory instead of a constructor.
                     sysOptionEditor = UCSysOptionKizSendingSettingPresenter.RunUCSysOptionKizSendingSetting();
                     break;

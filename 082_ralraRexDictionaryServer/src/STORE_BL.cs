@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
@@ -35,6 +37,15 @@ namespace ralraRex.Dictionary.Server
             }
             dalc.Update(item);
             return item.ID_STORE;
+        }
+
+        /// <summary>
+        /// Все склады справочника.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public List<STORE> GetAll()
+        {
+            return dalc.Load((IParamSet)null).Cast<STORE>().ToList();
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace ralraRex.Dictionary.Client.Constants
+{
+    /// <summary>
+    /// Оповещение о необработанных документах.
+    /// </summary>
+    public class UCSysOptionAlarmOfUnprocDocuments : UCSysOptionStructuredValue
+    {
+        public UCSysOptionAlarmOfUnprocDocuments()
+        {
+            Name = "UCSysOptionAlarmOfUnprocDocuments";
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+using ralraRex.Common;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Interfaces;
+
+namespace ralraRex.Dictionary.Server
+{
+    /// <summary>
+    /// Справочник типов складов.
+    /// </summary>
+    [DisplayNameEx("Типы складов")]
+    public class STORE_TYPE_BL : BusinessLogicBase
+    {
+        private STORE_TYPE_DALC dalc = new STORE_TYPE_DALC();
+
+        public override DALCBase mainDALC
+        {
+            get { return dalc; }
+        }
+
+        /// <summary>
+        /// Все типы складов.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public List<STORE_TYPE> GetAll()
+        {
+            return dalc.Load((IParamSet)null).Cast<STORE_TYPE>().ToList();
+        }
+    }
+}
