@@ -13,6 +13,7 @@ using ralraRex.CommonEx;
 using ralraRex.OnlineTerminal;
 using ralraRex.OnlineTerminal.Common;
 using ralraRex.OnlineTerminal.SberQR;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMPinpad.SberbankQR
 {

@@ -69,7 +69,7 @@ namespace ralraRex.ARMPinpad
         Ingenico,
         CreditEuropeBank,
         SberQR,
-        GardeliaInternetAсquiring,
+        GardeliaInternetOrder,
         SberQRMobile,
         TaltaTo
     }

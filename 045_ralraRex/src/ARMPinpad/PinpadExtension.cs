@@ -100,7 +100,7 @@ namespace ralraRex.ARMPinpad
                 case PinpadType.SberQR:
                     name = "Отчет по эквайрингу Сбербанк QR";
                     break;
-                case PinpadType.GardeliaInternetAсquiring:
+                case PinpadType.GardeliaInternetOrder:
                     name = "Отчет по оплатам картой онлайн";
                     break;
                 default:

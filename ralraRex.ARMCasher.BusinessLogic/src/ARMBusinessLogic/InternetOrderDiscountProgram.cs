@@ -7,6 +7,6 @@ namespace ralraRex.ARMBusinessLogic
     /// </summary>
     public static class InternetOrderDiscountProgram
     {
-        public static readonly Guid ID = new Guid("3b8e5c71-9a0f-4d2e-8c1b-6f4a2d9e0c10");
+        public static readonly Guid ID = new Guid("A6B1FADD-C191-46F2-A2F3-AAB8E29311D0");
     }
 }

@@ -317,6 +317,12 @@ namespace ralraRex.ARMCasher.BusinessLogic
         /// <summary>Адрес отслеживания интернет-заказа (шаблон с номером заказа).</summary>
         public static string UrlInternetOrderTracking { get { return GetString("UrlInternetOrderTracking", null); } }
 
+        /// <summary>Настройка интернет-эквайринга (константа SettingInternetAquiring); null — не задана.</summary>
+        public static SysOptionSettingInternetAquiring SysOptionSettingInternetAquiring
+        {
+            get { return GetXml<SysOptionSettingInternetAquiring>("SettingInternetAquiring", () => null); }
+        }
+
         public static SysOptionNortavel SysOptionNortavel
         {
             get

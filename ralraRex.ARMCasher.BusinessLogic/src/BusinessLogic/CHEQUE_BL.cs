@@ -300,6 +300,16 @@ namespace ralraRex.ARMCasher.BusinessLogic
                 new { idCashSessionGlobal }).FirstOrDefault() ?? DateTime.Now;
         }
 
+        /// <summary>
+        /// Смена закрыта: в БД кассы нет открытой (без даты закрытия) смены с этим идентификатором.
+        /// </summary>
+        public static bool IsCashSessionClosed(Guid idCashSessionGlobal)
+        {
+            return ArmDb.Query<int>(ServerType.Local,
+                "SELECT COUNT(*) FROM CASH_SESSION WHERE ID_CASH_SESSION_GLOBAL = @idCashSessionGlobal AND DATE_CLOSE IS NULL",
+                new { idCashSessionGlobal }).FirstOrDefault() == 0;
+        }
+
         /// <summary>Дисконтные программы, применённые в чеке.</summary>
         public List<DISCOUNT2_PROGRAM> ListChequeDiscountPrograms(CHEQUE cheque, ServerType serverType)
         {

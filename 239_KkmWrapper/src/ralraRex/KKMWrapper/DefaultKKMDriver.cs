@@ -251,6 +251,68 @@ namespace ralraRex.KKMWrapper
                 DrawString(line);
         }
 
+        /// <summary>
+        /// Позиции чека текстом (драйверы, что регистрируют чек одной суммой): номер, единица и
+        /// наименование, для делимого товара серия и срок годности, скидка по настройкам печати;
+        /// затем количество x цена = сумма без скидки.
+        /// </summary>
+        internal static IEnumerable<string> GetChequeItemLines(KKM_CHEQUE cheque)
+        {
+            int number = 1;
+            foreach (KKM_CHEQUE_ITEM item in cheque.CHEQUE_ITEMS)
+            {
+                string line = string.Format("{0}.{1} {2}", number++, item.UNIT_NAME,
+                    string.IsNullOrEmpty(item.TITLE) ? item.GOODS_NAME : item.TITLE);
+                if (item.SCALING_RATIO_FACTOR)
+                    line += string.Format(" Серия:{0} СГ:{1}", string.IsNullOrEmpty(item.SERIES) ? "________" : item.SERIES,
+                        string.IsNullOrEmpty(item.BEST_BEFORE) ? "________" : item.BEST_BEFORE);
+                if (item.SUMM_DISCOUNT != 0)
+                {
+                    if (KkmWrapperSettings.PrintDiscountPercent)
+                        line += string.Format("(Скидка:{0}%={1})", (100 * item.SUMM_DISCOUNT / (item.SUMM + item.SUMM_DISCOUNT)).FormatDecimal(),
+                            item.SUMM_DISCOUNT.FormatDecimal());
+                    else if (KkmWrapperSettings.PrintDiscountSumm)
+                        line += string.Format("(Скидка:{0})", item.SUMM_DISCOUNT.FormatDecimal());
+                }
+                yield return line;
+                yield return string.Format("  {0} x {1} = {2}", item.QUANTITY.ToString("0.###", CultureInfo.InvariantCulture),
+                    item.LOT_PRICE_VAT.FormatDecimal(2), (item.SUMM + item.SUMM_DISCOUNT).FormatDecimal(2));
+            }
+        }
+
+        /// <summary>
+        /// Печатает позиции чека текстом внутри открытого чека (чек зарегистрирован одной суммой).
+        /// </summary>
+        protected void PrintChequeItemsATOL(KKM_CHEQUE cheque)
+        {
+            foreach (string line in GetChequeItemLines(cheque))
+                DrawString(line);
+        }
+
+        /// <summary>
+        /// Конец чека до закрытия: скидка на чек (в процентах или суммой, по настройкам), доля
+        /// льготы или страховой компании, сведения о дисконтных картах из параметров, суммы НДС
+        /// в строку ширины lineLength.
+        /// </summary>
+        protected void PrintChequeFooterATOL(KKM_CHEQUE cheque, XmlDocument parameters, int lineLength)
+        {
+            if (cheque.SUM_DISCOUNT > 0)
+            {
+                if (KkmWrapperSettings.PrintDiscountPercent)
+                    DrawString(string.Format("СКИДКА НА ЧЕК: {0}%",
+                        (100 * cheque.SUM_DISCOUNT / (cheque.SUMM + cheque.SUM_DISCOUNT)).FormatDecimal(2)));
+                else if (KkmWrapperSettings.PrintDiscountSumm)
+                    DrawString(string.Format("СКИДКА НА ЧЕК: {0}", cheque.SUM_DISCOUNT.FormatDecimal(2)));
+            }
+            if (KkmWrapperSettings.PrintDiscountPercent && cheque.SUM_CREDIT > 0 && cheque.SUMM != 0)
+                DrawString(string.Format(cheque.RegisterCreditPaymentsInKKM
+                        ? "Скидка на сумму чека по СК:{0}%" : "Скидка на сумму чека по льготе:{0}%",
+                    (100 * cheque.SUM_CREDIT / cheque.SUMM).FormatDecimal(2)));
+            if (parameters != null)
+                PrintDiscountInfo(parameters);
+            PrintVAT(cheque, lineLength);
+        }
+
         #endregion
 
         #region Реквизиты ФФД

@@ -34,6 +34,16 @@ namespace ralraRex.KKMWrapper
         }
 
         /// <summary>
+        /// Печатает позиции чека текстом через drawString драйвера (чек зарегистрирован одной
+        /// суммой): строка наименования и строка "количество x цена = сумма".
+        /// </summary>
+        public static void PrintChequeItemsSHRTIH(this DefaultKKMDriver driver, KKM_CHEQUE cheque, Action<string> drawString)
+        {
+            foreach (string line in DefaultKKMDriver.GetChequeItemLines(cheque))
+                drawString(line);
+        }
+
+        /// <summary>
         /// Текст атрибута Description элемента перечисления, без него — имя элемента.
         /// </summary>
         public static string GetAttributeDescription(this Enum value)

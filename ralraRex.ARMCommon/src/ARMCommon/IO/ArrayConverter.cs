@@ -68,6 +68,16 @@ namespace ralraRex.ARMCommon.IO
         }
 
         /// <summary>
+        /// До length байт начиная с start: у конца массива — сколько осталось (блок данных,
+        /// последний из которых короче), за концом — пустой массив.
+        /// </summary>
+        public static byte[] SubstringTaleSafeMode(this byte[] source, int start, int length)
+        {
+            int count = Math.Min(length, source.Length - start);
+            return count > 0 ? Substring(source, start, count) : new byte[0];
+        }
+
+        /// <summary>
         /// Байты с start по end (не включая end).
         /// </summary>
         public static byte[] Slice(byte[] source, int start, int end)
