@@ -39,12 +39,12 @@ namespace ralraRex.MetaData.Client.Tests
 
         private readonly string storeFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         private readonly MemoryProvider provider = new MemoryProvider();
-        private readonly MetaStore_BL previousStore = AppManager.MetaStoreBl;
+        private readonly MetaStoreXml_BL previousStore = AppManager.MetaStoreBl;
         private readonly string interfaceId = Guid.NewGuid().ToString();
 
         public MenuByRoleTests()
         {
-            var store = new MetaStore_BL(storeFile);
+            var store = new MetaStoreXml_BL(storeFile);
             store.Save(new MetaPlugin { Id = "plugin-invoice", Mnemocode = "INVOICE", Name = "Приходные накладные" });
             store.Save(new MetaPlugin { Id = "plugin-users", Mnemocode = "META_USER", Name = "Пользователи" });
             var ui = new MetaUserInterface { Id = interfaceId, Name = "Аптека" };
@@ -52,7 +52,7 @@ namespace ralraRex.MetaData.Client.Tests
             ui.MenuItems.Add(new MetaAction { Text = "Пользователи", PluginCode = "META_USER" });
             ui.MenuItems.Add(new MetaActionAppMenu { Text = "О программе" });
             store.Save(ui);
-            AppManager.MetaStoreBl = new MetaStore_BL(storeFile);
+            AppManager.MetaStoreBl = new MetaStoreXml_BL(storeFile);
 
             provider.Users.Add(NewUser("kassir", "1", false));
             provider.Users.Add(NewUser("admin", "2", true));

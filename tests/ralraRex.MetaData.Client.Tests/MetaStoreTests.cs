@@ -22,9 +22,9 @@ namespace ralraRex.MetaData.Client.Tests
                 var editor = new MetaTableEditor { Mnemocode = "INVOICE_ITEMS" };
                 editor.Columns.Add(new MetaGeColumnSelectBox { PropertyName = "ID_GOODS", PluginMnemocode = "GOODS", ValueField = "ID_GOODS" });
                 editor.Columns.Add(new MetaGeColumnNumeric2 { PropertyName = "QUANTITY", DecimalPlaces = 3 });
-                new MetaStore_BL(file).Save(editor);
+                new MetaStoreXml_BL(file).Save(editor);
 
-                var loaded = (MetaTableEditor)new MetaStore_BL(file).LoadByCode("INVOICE_ITEMS", typeof(MetaTableEditor));
+                var loaded = (MetaTableEditor)new MetaStoreXml_BL(file).LoadByCode("INVOICE_ITEMS", typeof(MetaTableEditor));
 
                 var select = Assert.IsType<MetaGeColumnSelectBox>(loaded.Columns[0]);
                 Assert.Equal("GOODS", select.PluginMnemocode);

@@ -1,4 +1,5 @@
 using System;
+using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.CollapseDb.BusinessObjects

@@ -22,7 +22,7 @@ namespace ralraRex.MetaData.Client
     /// </summary>
     public static class AppManager
     {
-        private static MetaStore_BL metaStoreBl;
+        private static MetaStoreXml_BL metaStoreBl;
         private static LocalMetaStore_BL localStoreBl;
         private static Hashtable metaButtons;
         private static string licenseText;
@@ -41,12 +41,12 @@ namespace ralraRex.MetaData.Client
         #region Метаданные
 
         /// <summary>Хранилище метаданных программы (файл).</summary>
-        public static MetaStore_BL MetaStoreBl
+        public static MetaStoreXml_BL MetaStoreBl
         {
             get
             {
                 if (metaStoreBl == null)
-                    metaStoreBl = new MetaStore_BL();
+                    metaStoreBl = new MetaStoreXml_BL();
                 return metaStoreBl;
             }
             set

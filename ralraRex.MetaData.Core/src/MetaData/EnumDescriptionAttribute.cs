@@ -5,10 +5,10 @@ using System.Reflection;
 namespace ralraRex.MetaData
 {
     /// <summary>
-    /// Текст значения перечисления для пользователя. Это DescriptionAttribute, поэтому его
-    /// читает и Utils.GetEnumDescription.
+    /// Текст значения перечисления (или самого перечисления) для пользователя. Это
+    /// DescriptionAttribute, поэтому его читает и Utils.GetEnumDescription.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Enum | AttributeTargets.Field, AllowMultiple = false)]
     public class EnumDescriptionAttribute : DescriptionAttribute
     {
         public EnumDescriptionAttribute(string value)

@@ -10,19 +10,19 @@ namespace ralraRex.MetaData.Client
     /// Хранилище метаданных в файле XML (корень METADATA, по узлу OBJECT на объект). Файл задаёт
     /// параметр MetaDataFile конфигурации; без него - MetaData.xml в папке программы.
     /// </summary>
-    public class MetaStore_BL : MetaStoreBase
+    public class MetaStoreXml_BL : MetaStoreBase
     {
         public const string ConfigKey = "MetaDataFile";
         private const string DefaultFile = "MetaData.xml";
 
         private readonly string configFile;
 
-        public MetaStore_BL()
+        public MetaStoreXml_BL()
             : this(DefaultConfigFile())
         {
         }
 
-        public MetaStore_BL(string configFile)
+        public MetaStoreXml_BL(string configFile)
         {
             this.configFile = configFile;
         }
