@@ -15,6 +15,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	{
 		#region Private fields
 		private long id_cash_register;
+		private Guid id_cash_register_global;
 		private int sync_frequency;
 		private int sync_entity_bit_map;
 		private string ext_setting;
@@ -30,6 +31,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return id_cash_register; }
 			set { id_cash_register = value; }
+		}
+
+		/// <summary>
+		/// ID_CASH_REGISTER_GLOBAL
+		/// </summary>
+		[TableField()]
+		public Guid ID_CASH_REGISTER_GLOBAL
+		{
+			get { return id_cash_register_global; }
+			set { id_cash_register_global = value; }
 		}
 
 		/// <summary>
@@ -74,7 +85,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		#endregion
 
 		/// <summary>
-		/// Writes every stored field as a child node of root, named as its property.
+		/// Writes the register's settings fields as child nodes of root, named as their properties.
 		/// </summary>
 		public void ToXml(XmlNode root)
 		{
