@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Core.Interfaces;
 using Xunit;
 
 namespace ralraRex.CommonEx.Tests
@@ -89,6 +91,11 @@ namespace ralraRex.CommonEx.Tests
 				AddFeature(new StoreReminder());
 			}
 
+			protected DocController(IDataService dataService)
+				: base(dataService, null)
+			{
+			}
+
 			public override BaseForm EditForm { get { return Form = new DocForm(); } }
 			public override bool CanNavigate { get { return false; } }
 			public override bool Lockable { get { return false; } }
@@ -132,6 +139,53 @@ namespace ralraRex.CommonEx.Tests
 			controller.Edit(null, EEditMode.New);
 			Assert.Equal(0, controller.Form.StoreInput);
 			controller.Form.Close();
+		}
+
+		private class RecordingDataService : IDataService
+		{
+			public readonly List<string> Log = new List<string>();
+
+			public string ConnectionString { get { return null; } }
+
+			public DataSet Execute(string query) { return Execute(query, new List<MetaParameter>()); }
+
+			public DataSet Execute(string query, List<MetaParameter> parameters)
+			{
+				string id = parameters.Find(p => p.Name == "@ID_OBJECT").Value2.ToString();
+				Log.Add((query.Contains("DELETE FROM META_BINDABLE_LOCK") ? "unlock " : "lock ") + id);
+				DataSet result = new DataSet();
+				result.Tables.Add(new DataTable());
+				return result;
+			}
+
+			public object ExecuteScalar(string query) { return null; }
+		}
+
+		private class LockedRowController : DocController
+		{
+			public LockedRowController(IDataService dataService)
+				: base(dataService)
+			{
+			}
+
+			public override bool Lockable { get { return true; } }
+
+			public void Run(DataRowItem item, Action<DataRowItem> operation)
+			{
+				LockableObjectOperation(row => operation(row), item);
+			}
+		}
+
+		[Fact]
+		public void RowOperationRunsUnderTheRowsLockTakenThroughTheControllersDataService()
+		{
+			var dataService = new RecordingDataService();
+			var controller = new LockedRowController(dataService);
+			var row = new DataRowItem(5, Guid.NewGuid(), null, "Документ 5");
+
+			controller.Run(row, item => dataService.Log.Add("operation " + item.Id));
+
+			Assert.Equal(new[] { "lock " + row.Guid, "operation 5", "unlock " + row.Guid }, dataService.Log);
 		}
 	}
 }

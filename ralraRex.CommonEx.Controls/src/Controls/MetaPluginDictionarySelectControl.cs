@@ -77,7 +77,7 @@ namespace ralraRex.CommonEx.Controls
         }
 
         [Browsable(false)]
-        public bool ValueIsEmpty
+        public virtual bool ValueIsEmpty
         {
             get { return ValueIsNullOrEmpty(_selectedItem); }
         }

@@ -125,11 +125,11 @@ namespace ralraRex.CommonEx.Controls
         }
 
         /// <summary>Доля i из count в процентах (0..100).</summary>
-        public static int GetPercent(int i, int count)
+        public static int GetPercent(long i, long count)
         {
             if (count <= 0)
                 return 0;
-            return (int)Math.Max(0, Math.Min(100, (long)i * 100 / count));
+            return (int)Math.Max(0, Math.Min(100, i * 100 / count));
         }
 
         private void ShowPercent(int percent)

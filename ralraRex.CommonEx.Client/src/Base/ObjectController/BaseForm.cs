@@ -167,7 +167,16 @@ namespace ralraRex.CommonEx.Base.ObjectController
 			_editMode = editMode;
 			_readOnly = readOnly;
 			_locked = locked;
+			OnInit();
 			ShowObject();
+		}
+
+		/// <summary>
+		/// Called each time the form is given an object (opened, or moved to another row), before
+		/// the object is shown.
+		/// </summary>
+		public virtual void OnInit()
+		{
 		}
 
 		/// <summary>

@@ -5,6 +5,7 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Core.Interfaces;
 
 namespace ralraRex.CommonEx.Base.ObjectController
 {
@@ -18,6 +19,7 @@ namespace ralraRex.CommonEx.Base.ObjectController
 	public abstract class BaseObjectController
 	{
 		private readonly IGridController _gridController;
+		private readonly IDataService _dataService;
 		private readonly List<ObjectControllerFeature> _features = new List<ObjectControllerFeature>();
 
 		/// <summary>
@@ -32,6 +34,26 @@ namespace ralraRex.CommonEx.Base.ObjectController
 		protected BaseObjectController(IGridController gridController)
 		{
 			_gridController = gridController;
+		}
+
+		/// <summary>
+		/// isAddFeatures: the controller itself asks the user to save a changed object when the
+		/// edit form is closed (MonitorChangesFeatureBase).
+		/// </summary>
+		protected BaseObjectController(IGridController gridController, bool isAddFeatures)
+			: this(gridController)
+		{
+			if (isAddFeatures)
+				AddFeature(new MonitorChangesFeatureBase(this));
+		}
+
+		/// <summary>
+		/// The rows' locks are taken and released through dataService (null: the default one).
+		/// </summary>
+		protected BaseObjectController(IDataService dataService, IGridController gridController)
+			: this(gridController)
+		{
+			_dataService = dataService;
 		}
 
 		#region What the derived controller says
@@ -159,7 +181,7 @@ namespace ralraRex.CommonEx.Base.ObjectController
 				return;
 			try
 			{
-				new MetaBindableLock(LockResourceCode, item.Guid).Lock();
+				RowLock(item).Lock();
 				lockState = LockState.Locked;
 			}
 			catch (LockException)
@@ -177,8 +199,15 @@ namespace ralraRex.CommonEx.Base.ObjectController
 			if (!Lockable || item == null)
 				return;
 			if (lockState == LockState.Locked)
-				new MetaBindableLock(LockResourceCode, item.Guid).Unlock();
+				RowLock(item).Unlock();
 			lockState = LockState.Unlocked;
+		}
+
+		private MetaBindableLock RowLock(DataRowItem item)
+		{
+			return _dataService == null
+				? new MetaBindableLock(LockResourceCode, item.Guid)
+				: new MetaBindableLock(LockResourceCode, item.Guid.ToString(), _dataService);
 		}
 
 		private enum LockResult
@@ -206,7 +235,7 @@ namespace ralraRex.CommonEx.Base.ObjectController
 					switch (UnlockForm.Show(exception))
 					{
 						case UnlockOption.TryToUnlock:
-							new MetaBindableLock(LockResourceCode, item.Guid).Unlock();
+							RowLock(item).Unlock();
 							continue;
 						case UnlockOption.SuggestViewOnly:
 							return LockResult.ViewOnly;
