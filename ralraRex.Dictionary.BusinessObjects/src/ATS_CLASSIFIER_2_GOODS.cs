@@ -11,7 +11,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// Связь товара с элементом классификатора АТС.
 	/// </summary>
 	[Serializable]
-	public class ATS_CLASSIFIER_2_GOODS : BusinessObject
+	public class ATS_CLASSIFIER_2_GOODS : BusinessObject, IBusinessObjectMembers, IMasterItemMember
 	{
 		#region Private fields
 		private long idatsclassifier2goods;
@@ -72,6 +72,39 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { goodsname = value; }
 		}
 
+		#endregion
+
+		/// <summary>
+		/// Код классификатора АТХ (показывается в форме вместе с наименованием).
+		/// </summary>
+		public string AtsClassifierCode { get; set; }
+
+		#region IBusinessObjectMembers, IMasterItemMember
+		public long BusinessObjectId
+		{
+			get { return IdAtsClassifier2Goods; }
+			set { IdAtsClassifier2Goods = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return AtsClassifierName; }
+		}
+
+		/// <summary>
+		/// The goods the classifier is bound to.
+		/// </summary>
+		public long ID_MASTER_ITEM
+		{
+			get { return IdGoods; }
+			set { IdGoods = value; }
+		}
+
+		public string MASTER_ITEM_NAME
+		{
+			get { return GoodsName; }
+			set { GoodsName = value; }
+		}
 		#endregion
 
 		/// <summary>

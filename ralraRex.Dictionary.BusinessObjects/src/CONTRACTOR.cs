@@ -12,7 +12,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// настройками электронного документооборота, приёма накладных и мотивации.
 	/// </summary>
 	[Serializable]
-	public class CONTRACTOR : BusinessObject
+	public class CONTRACTOR : BusinessObject, IBusinessObjectMembers
 	{
 		#region Private fields
 		private long id_contractor;
@@ -1205,5 +1205,18 @@ namespace ralraRex.Dictionary.BusinessObjects
 			foreach (object item in bl.List("ID_CONTRACTOR = " + ID_CONTRACTOR.ToString(System.Globalization.CultureInfo.InvariantCulture)))
 				CONTRACTOR_GROUP_LIST.Add((CONTRACTOR_2_CONTRACTOR_GROUP)item);
 		}
+
+		#region IBusinessObjectMembers
+		public long BusinessObjectId
+		{
+			get { return ID_CONTRACTOR; }
+			set { ID_CONTRACTOR = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return NAME; }
+		}
+		#endregion
 	}
 }

@@ -12,7 +12,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// в электронных накладных.
 	/// </summary>
 	[Serializable]
-	public class CONTRACTOR_CODE : BusinessObject
+	public class CONTRACTOR_CODE : BusinessObject, IBusinessObjectMembers, IMasterItemMember
 	{
 		#region Private fields
 		private long id_contractor_code;
@@ -120,5 +120,33 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "CODE_TYPE", CODE_TYPE);
 			Utils.AddNode(root, "DATE_DELETED", DATE_DELETED);
 		}
+
+		#region IBusinessObjectMembers, IMasterItemMember
+		public long BusinessObjectId
+		{
+			get { return ID_CONTRACTOR_CODE; }
+			set { ID_CONTRACTOR_CODE = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return CODE; }
+		}
+
+		/// <summary>
+		/// The contractor the code belongs to.
+		/// </summary>
+		public long ID_MASTER_ITEM
+		{
+			get { return ID_CONTRACTOR; }
+			set { ID_CONTRACTOR = value; }
+		}
+
+		public string MASTER_ITEM_NAME
+		{
+			get { return CONTRACTOR_NAME; }
+			set { CONTRACTOR_NAME = value; }
+		}
+		#endregion
 	}
 }

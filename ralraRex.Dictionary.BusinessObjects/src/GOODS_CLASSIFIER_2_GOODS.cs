@@ -14,7 +14,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	public class GOODS_CLASSIFIER_2_GOODS : BusinessObject
 	{
 		#region Private fields
-		private long id_goods;
+		private Guid id_goods;
 		private Guid id_goods_classifier;
 		private string goods_name;
 		private string country_name;
@@ -28,7 +28,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		/// ID_GOODS
 		/// </summary>
 		[TableKeyField()]
-		public long ID_GOODS
+		public Guid ID_GOODS
 		{
 			get { return id_goods; }
 			set { id_goods = value; }

@@ -11,7 +11,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// Справочная информация о товаре от контрагента (аннотация, описание).
 	/// </summary>
 	[Serializable]
-	public class GOODS_INFORMATION : BusinessObject
+	public class GOODS_INFORMATION : BusinessObject, IBusinessObjectMembers, IMasterItemMember
 	{
 		#region Private fields
 		private long id_goods_information;
@@ -156,5 +156,33 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "DATE_CREATED", DATE_CREATED);
 			Utils.AddNode(root, "DATE_DELETED", DATE_DELETED);
 		}
+
+		#region IBusinessObjectMembers, IMasterItemMember
+		public long BusinessObjectId
+		{
+			get { return ID_GOODS_INFORMATION; }
+			set { ID_GOODS_INFORMATION = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return DESCRIPTION; }
+		}
+
+		/// <summary>
+		/// The goods the information belongs to.
+		/// </summary>
+		public long ID_MASTER_ITEM
+		{
+			get { return ID_GOODS; }
+			set { ID_GOODS = value; }
+		}
+
+		public string MASTER_ITEM_NAME
+		{
+			get { return GOODS_NAME; }
+			set { GOODS_NAME = value; }
+		}
+		#endregion
 	}
 }

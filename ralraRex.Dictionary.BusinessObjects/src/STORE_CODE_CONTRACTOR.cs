@@ -11,7 +11,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// Коды складов аптеки у поставщика (провайдера).
 	/// </summary>
 	[Serializable]
-	public class STORE_CODE_CONTRACTOR : BusinessObject
+	public class STORE_CODE_CONTRACTOR : BusinessObject, IBusinessObjectMembers, IMasterItemMember
 	{
 		#region Private fields
 		private long id_store_code_contractor;
@@ -71,5 +71,48 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "ID_CONTRACTOR", ID_CONTRACTOR);
 			Utils.AddNode(root, "ID_CONTRACTOR_PROVIDER", ID_CONTRACTOR_PROVIDER);
 		}
+
+		/// <summary>
+		/// CONTRACTOR_NAME
+		/// </summary>
+		public string CONTRACTOR_NAME { get; set; }
+
+		/// <summary>
+		/// CONTRACTOR_PROVIDER_NAME
+		/// </summary>
+		public string CONTRACTOR_PROVIDER_NAME { get; set; }
+
+		/// <summary>
+		/// ID_STORE_CODE_CONTRACTOR_GLOBAL
+		/// </summary>
+		public Guid ID_STORE_CODE_CONTRACTOR_GLOBAL { get; set; }
+
+		#region IBusinessObjectMembers, IMasterItemMember
+		public long BusinessObjectId
+		{
+			get { return ID_STORE_CODE_CONTRACTOR; }
+			set { ID_STORE_CODE_CONTRACTOR = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return CONTRACTOR_PROVIDER_NAME; }
+		}
+
+		/// <summary>
+		/// The contractor whose store codes these are.
+		/// </summary>
+		public long ID_MASTER_ITEM
+		{
+			get { return ID_CONTRACTOR; }
+			set { ID_CONTRACTOR = value; }
+		}
+
+		public string MASTER_ITEM_NAME
+		{
+			get { return CONTRACTOR_NAME; }
+			set { CONTRACTOR_NAME = value; }
+		}
+		#endregion
 	}
 }

@@ -9,7 +9,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	[Serializable]
 	public class WorkingHours
 	{
-		public int DayOfWeek { get; set; }
+		public byte DayOfWeek { get; set; }
 
 		public string WorkTimeFrom { get; set; }
 

@@ -127,6 +127,24 @@ namespace ralraRex.Dictionary.Client.Attribute
 			return ValidationUtils.ContinueWithWarningsAndBreakOnErrors(args);
 		}
 
+		/// <summary>
+		/// Удалить свойство (под блокировкой строки) и обновить строку грида.
+		/// </summary>
+		public void Delete(DataRowItem item)
+		{
+			LockableObjectOperation(_bl.Delete, item);
+			RefreshGrid(item);
+		}
+
+		/// <summary>
+		/// Восстановить удалённое свойство и обновить строку грида.
+		/// </summary>
+		public void Restore(DataRowItem item)
+		{
+			LockableObjectOperation(_bl.Restore, item);
+			RefreshGrid(item);
+		}
+
 		#endregion
 	}
 }

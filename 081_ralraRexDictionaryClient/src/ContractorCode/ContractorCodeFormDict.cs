@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using ralraRex.Controls.NewControls;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.Interfaces.Utils;
 
 namespace ralraRex.Dictionary.Client.ContractorCode
 {

@@ -6,6 +6,8 @@ using ralraRex.Common;
 using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
+using ralraRex.MetaData.Core;
+using Logger = ralraRex.Common.Logger;
 using ralraRex.Dictionary.Client.DictionaryBaseForms.DetailsForms;
 
 namespace ralraRex.Dictionary.Client.Goods2ATS

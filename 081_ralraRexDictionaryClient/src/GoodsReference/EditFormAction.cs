@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using ralraRex.Common;
 using ralraRex.Common.Enumeration;
+using EnumConverters = ralraRex.Common.EnumConverters;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;

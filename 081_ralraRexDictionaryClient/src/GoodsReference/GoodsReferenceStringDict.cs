@@ -7,6 +7,7 @@ using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary.Client.DictionaryBaseForms.DetailsForms;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.Interfaces.Utils;
 using ralraRex.Dictionary.Client.DictionaryBaseForms;
 
 namespace ralraRex.Dictionary.Client.GoodsReference

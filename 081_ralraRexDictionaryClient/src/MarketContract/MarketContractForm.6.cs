@@ -87,7 +87,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
 
         private void cbBonusUnitForPurchase_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ralraRex.Dictionary.BusinessObjects.MarketContract contract = (ralraRex.Dictionary.BusinessObjects.MarketContract)EditObject;
+            MarketContract contract = (MarketContract)EditObject;
             // With no item selected, the property gets the default value of BonusUnitForPurchase.
             contract.BonusUnitForPurchaseValue = cbBonusUnitForPurchase.GetSelectedItem<BonusUnitForPurchase>().GetValueOrDefault();
         }

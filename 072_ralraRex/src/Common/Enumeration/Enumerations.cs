@@ -22,6 +22,10 @@ namespace ralraRex.Common.Enumeration
 		[Description("GICT_MS_EXCEL")]
 		gictMsExcel = 3,
 		[Description("GICT_IMAGE")]
-		gictMsImage = 4
+		gictPicture = 4,
+		[Description("GICT_HTML")]
+		gictHtml = 5,
+		[Description("GICT_RTF")]
+		gictRtf = 6
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -1,0 +1,34 @@
+namespace ralraRex.Dictionary.Client.Actions.Country
+{
+    partial class CountryForm
+    {
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.tbName = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            this.panelButtons.Location = new System.Drawing.Point(0, 40);
+            this.panelButtons.Size = new System.Drawing.Size(420, 36);
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 12);
+            this.label1.Name = "label1";
+            this.label1.Text = "Наименование:";
+            this.tbName.Location = new System.Drawing.Point(110, 9);
+            this.tbName.Name = "tbName";
+            this.tbName.Size = new System.Drawing.Size(295, 20);
+            this.tbName.TabIndex = 1;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(420, 76);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.tbName);
+            this.Name = "CountryForm";
+            this.Text = "Страна";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.TextBox tbName;
+    }
+}

@@ -1,0 +1,49 @@
+namespace ralraRex.Dictionary.Client.Actions.Producer
+{
+    partial class ProducerForm
+    {
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.tbName = new System.Windows.Forms.TextBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.cbCountry = new System.Windows.Forms.ComboBox();
+            this.SuspendLayout();
+            this.panelButtons.Location = new System.Drawing.Point(0, 68);
+            this.panelButtons.Size = new System.Drawing.Size(420, 36);
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 15);
+            this.label1.Name = "label1";
+            this.label1.Text = "Наименование:";
+            this.tbName.Location = new System.Drawing.Point(130, 12);
+            this.tbName.Name = "tbName";
+            this.tbName.Size = new System.Drawing.Size(275, 20);
+            this.tbName.TabIndex = 1;
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 41);
+            this.label2.Name = "label2";
+            this.label2.Text = "Страна:";
+            this.cbCountry.Location = new System.Drawing.Point(130, 38);
+            this.cbCountry.Name = "cbCountry";
+            this.cbCountry.Size = new System.Drawing.Size(275, 20);
+            this.cbCountry.TabIndex = 2;
+            this.cbCountry.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(420, 104);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.tbName);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cbCountry);
+            this.Name = "ProducerForm";
+            this.Text = "Производитель";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.TextBox tbName;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox cbCountry;
+    }
+}

@@ -1,0 +1,10 @@
+namespace ralraRex.Dictionary.Client.ContractorCode
+{
+    /// <summary>
+    /// Имена колонок списка кодов контрагента.
+    /// </summary>
+    public static class ContractorCodeMetaData
+    {
+        public const string DATE_DELETED = "DATE_DELETED";
+    }
+}
