@@ -10,7 +10,6 @@ using ralraRex.Discount2.BusinessObjects;
 using System.Collections.Generic;
 using ralraRex.ARMPinpad;
 using ralraRex.ARMBusinessLogic;
-using ARMDSTableNames = ralraRex.ARMBusinessLogic.ARMDSTableNames;
 using ralraRex.ARMCasherNew.Presenter;
 
 namespace ralraRex.ARMCasherNew

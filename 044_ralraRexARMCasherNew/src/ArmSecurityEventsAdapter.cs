@@ -1,5 +1,6 @@
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic.Events;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

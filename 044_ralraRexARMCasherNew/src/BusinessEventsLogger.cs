@@ -5,6 +5,7 @@ using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCommon.Log;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

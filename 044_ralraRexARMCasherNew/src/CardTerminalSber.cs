@@ -18,10 +18,9 @@ using ralraRex.ARMCasher.BusinessLogic.Events;
 using System.Windows.Forms;
 using ralraRex.ARMCasherNew;
 using ralraRex.ARMCommon;
-using ralraRex.ARMCasher.BusinessLogic.Interfaces;
 using ralraRex.ARMCasher.BusinessLogic;
-using ralraRex.ARMBusinessLogic.ChequeStandard;
 using ralraRex.ARMCasherNew.Properties;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -36,7 +36,7 @@ using ralraRex.ARMBusinessLogic.Caches.GoodsGroupsCaches;
 using ralraRex.ARMBusinessLogic.Caches.BarcodesCaches;
 using ralraRex.ARMBusinessLogic.Caches.KeyPhrases;
 using ralraRex.CommonEx;
-using ralraRex.ARMBusinessLogic.Promotion;
+using static ralraRex.ARMBusinessLogic.Promotion;
 using ralraRex.Loyalty;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.ARMCasher_CALROREX;

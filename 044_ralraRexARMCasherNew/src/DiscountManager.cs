@@ -25,6 +25,7 @@ using ralraRex.ARMBusinessLogic.Discount.Managers;
 using ralraRex.ARMBusinessLogic.Discount.Interfaces;
 using ralraRex.ARMBusinessLogic.RetailRecipe;
 using System.Linq.Expressions;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

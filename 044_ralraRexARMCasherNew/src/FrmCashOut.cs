@@ -8,6 +8,7 @@ using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.Controls;
 using ralraRex.ARMCommon.Controls;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -13,7 +13,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMBusinessLogic.Caches.CompensatedDiscountCashes;
-using ralraRex.ARMBusinessLogic.Caches.Lgota;
 using ralraRex.ARMBusinessLogic.Caches.StocksCaches;
 using ralraRex.ARMCacheManager;
 using ralraRex.ARMCacheManager.Interfaces;

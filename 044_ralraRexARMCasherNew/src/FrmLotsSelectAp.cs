@@ -20,21 +20,18 @@ namespace ralraRex.ARMCasherNew
   using ralraRex.ARMBusinessLogic.Caches.StocksCaches;
   using ralraRex.ARMBusinessLogic.Interfaces;
   using ralraRex.ARMBusinessLogic.RetailRecipe;
-  using ralraRex.ARMBusinessLogic.RetailRecipe.Views;
   using ralraRex.ARMCacheManager;
   using ralraRex.ARMCasher;
   using ralraRex.ARMCasher.BusinessLogic;
-  using ralraRex.ARMCasher.BusinessLogic.DataAccessDLL;
   using ralraRex.ARMCasher.BusinessLogic.Events;
   using ralraRex.ARMCasher.BusinessObjects;
   using ralraRex.ARMCasherNew.Controls;
-  using ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
+  using static ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
   using ralraRex.ARMCasherNew.Controls.Containers;
   using ralraRex.ARMCasherNew.Forms;
   using ralraRex.ARMCasherNew.Properties;
   using ralraRex.ARMCommon.Controls;
   using ralraRex.ARMCommon.Log;
-  using ralraRex.ARMCommon.Security;
   using ralraRex.ARMUtils;
   using ralraRex.CommonEx;
   using ralraRex.CommonEx.Controls;
@@ -51,9 +48,9 @@ namespace ralraRex.ARMCasherNew
   using ralraRex.Kiz.Extensions.Markings;
   using ralraRex.Kiz.Extensions.Bases;
   using ralraRex.ARMCasherNew.Forms.GridFormatter;
-  using ralraRex.ARMCasher.BusinessLogic.DataAccessDLL.DataProvider.RetailRecipe;
   using DevExpress.Utils;
   using System.Windows.Forms.VisualStyles;
+  using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
   public class FrmLotsSelectAp : BaseFocusedForm
   {

@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.Controls;
-using ralraRex.ARMCasher.Logger;
-using ralraRex.ARMCasher.Managers;
 using ralraRex.KKMWrapper;
-using ralraRex.EShop.Interfaces;
 
 namespace ralraRex.ARMCasherNew
 {

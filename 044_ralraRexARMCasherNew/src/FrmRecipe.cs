@@ -31,6 +31,7 @@ using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData.Core.Enums;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Common.Events;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 
 namespace ralraRex.ARMCasherNew

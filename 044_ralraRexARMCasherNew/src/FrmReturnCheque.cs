@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ralraRex.ARMBusinessLogic;
-using ralraRex.ARMBusinessLogic.Promotion;
+using static ralraRex.ARMBusinessLogic.Promotion;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
@@ -32,6 +32,7 @@ using ralraRex.Loyalty;
 using ralraRex.MetaData;
 using ralraRex.ARMBusinessLogic.Caches;
 using ralraRex.ARMBusinessLogic.Caches.StocksCaches;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -29,10 +29,6 @@ using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMCommon.OfdAlert;
-using ralraRex.ARMCommon.Print;
-using ralraRex.ARMCommon.Utils;
-using ralraRex.ARMCommon.Utils.Constants;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
@@ -48,7 +44,6 @@ using ralraRex.MetaData.QueryObjects.Impl;
 using ralraRex.NortaVel;
 using ralraRex.NortaVel.UI;
 using Newtonsoft.Json;
-using KKMConstants = ralraRex.KKMWrapper.Helpers.KKMConstants;
 
 namespace ralraRex.ARMCasherNew
 {

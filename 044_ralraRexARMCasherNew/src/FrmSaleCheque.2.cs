@@ -14,7 +14,6 @@ using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Controls;
-using ralraRex.ARMCommon.Operators;
 using ralraRex.ARMSecurity;
 using ralraRex.BusinessObjects;
 using ralraRex.ChainStock.Common.BusinessObjects;

@@ -11,7 +11,6 @@ using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMCommon.UI.Forms;
 using ralraRex.MetaData.Cache;
 using ralraRex.MetaData.Client;
 

@@ -16,7 +16,6 @@ using ralraRex.ARMCasherNew.Notifications;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Controls;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMCommon.Printing;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.Managers;
 using ralraRex.ARMCasher.MarkingBilling.Enums;

@@ -11,7 +11,6 @@ using ralraRex.ARMCacheManager;
 using ralraRex.ARMCacheManager.Interfaces;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessObjects.Loader;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Log;
 using ralraRex.CommonEx;

@@ -1,7 +1,6 @@
 using System;
-using ralraRex.ARMBusinessLogic.Helpers;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessLogic.AppConfigurator;
+using static ralraRex.ARMCasher.BusinessLogic.AppConfigurator;
 using ralraRex.ARMCommon.Log;
 using ralraRex.Hosts;
 

@@ -7,6 +7,7 @@ using ralraRex.ARMCacheManager;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.BusinessLogic.Events;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

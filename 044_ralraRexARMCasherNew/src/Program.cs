@@ -35,6 +35,7 @@ using ralraRex.GarroNex.Business;
 using ralraRex.RegistratorWrapper;
 using ralraRex.Service;
 using Logger = ralraRex.MetaData.Core.Logger;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
 {

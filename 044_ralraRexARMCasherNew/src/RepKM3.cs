@@ -8,6 +8,7 @@ using ralraRex.Common.Exceptions;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using Microsoft.Reporting.WinForms;
+using Utils = ralraRex.Interfaces.Utils;
 
 namespace ralraRex.ARMCasherNew
 {

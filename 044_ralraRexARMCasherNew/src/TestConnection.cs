@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ralraRex.ARMCacheManager;
-using ralraRex.ARMCacheManager.Dictionary;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx;

@@ -2,7 +2,6 @@ using ralraRex.ARMBusinessLogic.Interfaces;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Forms.GridFormatter;
-using ralraRex.ARMCasher_CALROREX.Model.Services.Stock;
 using ralraRex.Dictionary.BusinessObjects;
 using System;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
+using static ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
 using ralraRex.ARMCasherNew.Notifications;
 using ralraRex.ARMCasherNew.Presenter;
 using ralraRex.ARMCasherNew.View;
@@ -23,6 +23,7 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.StockRobot;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew.Forms
 {

@@ -1,8 +1,8 @@
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Forms;
-using ralraRex.BusinessObjects.SysOptionGoodsWarnDefect;
 using ralraRex.CommonEx.RTF;
+using static ralraRex.BusinessObjects.SysOptionGoodsWarnDefect;
 using System;
 using System.Drawing;
 using System.Linq;

@@ -10,8 +10,6 @@ using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMBusinessLogic.Caches.MarketContractCaches;
 using ralraRex.ARMBusinessLogic.Caches.StocksCaches;
 using ralraRex.ARMBusinessLogic.RetailRecipe;
-using ralraRex.ARMBusinessLogic.UserSettings;
-using ralraRex.ARMBusinessLogic.Vat;
 using ralraRex.ARMCacheManager;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;

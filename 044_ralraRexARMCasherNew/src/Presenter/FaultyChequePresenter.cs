@@ -12,13 +12,12 @@ using ralraRex.CommonEx;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.KKMWrapper;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.Descriptions.LegalEntity;
 using ralraRex.MetaData.Core.Enums;
-using ralraRex.MetaData.Core.Reporting.CustomReportLogic;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew.Presenter
 {

@@ -1,5 +1,4 @@
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessObjects.Dictionary;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasherNew.Properties;
 using ralraRex.ARMCasherNew.View;

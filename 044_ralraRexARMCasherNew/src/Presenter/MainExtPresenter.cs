@@ -10,6 +10,7 @@ using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.CommonEx.MessageBox;
 using ralraRex.CommonEx.WindowManagement;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew.Presenter
 {

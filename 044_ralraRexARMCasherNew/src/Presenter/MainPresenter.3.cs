@@ -12,8 +12,6 @@ using ralraRex.ARMCasher.ArmNotifications.Temperature;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessObjects.StorageCondition;
-using ralraRex.ARMCasher.EventArgs;
 using ralraRex.ARMCasher.EventHandlers;
 using ralraRex.ARMCasher.Helpers;
 using ralraRex.ARMCasher.InternetOrder;
@@ -36,7 +34,6 @@ using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCasherNew.View.Controls;
 using ralraRex.ARMCasherNew.VitalGoods;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMCommon.Service.Interfaces;
 using ralraRex.ARMMextures;
 using ralraRex.ARMMextures.Data;
 using ralraRex.ARMPinpad.Models;
@@ -73,7 +70,6 @@ using ralraRex.Dictionary.Server;
 using ralraRex.EShop.Interfaces;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.KKMWrapper;
-using ralraRex.KKMWrapper.Services;
 using ralraRex.Loyalty;
 using ralraRex.RecipeAPI.Common;
 using ralraRex.RecipeAPI.Common.EvvavoRecipeValidating;
@@ -85,6 +81,7 @@ using ralraRex.NortaVel.UI.Views;
 using ralraRex.NortaVel;
 using ralraRex.ARMCasherNew.Models;
 using ralraRex.ARMCasherNew.PrintForms;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew.Presenter
 {

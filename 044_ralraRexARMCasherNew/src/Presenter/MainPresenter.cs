@@ -12,7 +12,7 @@ namespace ralraRex.ARMCasherNew.Presenter
     using KellermanSoftware.CompareNetObjects;
 
     using ralraRex.ARMCasher;
-    using ralraRex.ARMCasher.ArmSecurityManager;
+    using static ralraRex.ARMCasher.ArmSecurityManager;
     using ralraRex.ARMCasher.BusinessLogic;
     using ralraRex.ARMCasher.BusinessLogic.Events;
     using ralraRex.ARMCasher.BusinessObjects;
@@ -20,13 +20,7 @@ namespace ralraRex.ARMCasherNew.Presenter
     using ralraRex.ARMCasher.PayMaster;
     using ralraRex.ARMCasherNew.View;
     using ralraRex.ARMCommon;
-    using ralraRex.ARMCommon.Enums;
-    using ralraRex.ARMCommon.Extensions;
     using ralraRex.ARMBusinessLogic;
-    using ralraRex.ARMBusinessLogic.Classes;
-    using ralraRex.ARMBusinessLogic.Loggers;
-    using ralraRex.ARMBusinessLogic.Parameters;
-    using ralraRex.ARMBusinessLogic.TransferData;
     using ralraRex.ARMSecurity;
     using ralraRex.Asterisk;
     using ralraRex.ChainStock.Common.Extensions;
@@ -44,7 +38,6 @@ namespace ralraRex.ARMCasherNew.Presenter
     using ralraRex.Kiz.Extensions.Structures;
     using ralraRex.Kiz.Presentations.BasePresentations;
     using ralraRex.KKMWrapper;
-    using ralraRex.KKMWrapper.Enums;
     using ralraRex.Loyalty;
     using ralraRex.Loyalty.BusinessObjects;
     using ralraRex.Loyalty.ralraRexLoyalty.Classes;
@@ -79,10 +72,6 @@ namespace ralraRex.ARMCasherNew.Presenter
 		protected CATEGORICAL_GROUP_LINK CategoricalGroupLink = new CATEGORICAL_GROUP_LINK();
 
 		protected bool ShowCategoricalGroupInformation = DataHelper.CategoricalGroupSettings().POPUP_REMINDER;
-		
-        private AsteriskApi _asteriskApi;
-
-	    private AsteriskSettings _asteriskSettings;
 		
 	    private bool _isBlocking;
 

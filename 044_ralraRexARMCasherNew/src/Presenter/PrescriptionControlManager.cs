@@ -5,9 +5,6 @@ using ralraRex.ARMCasher.BusinessLogic;
 using System.Windows.Forms;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasher.BusinessLogic.Events;
-using ralraRex.CommonEx.Events;
-using ralraRex.ARMBusinessLogic.Events;
-using ralraRex.ARMBusinessLogic.CommonClasses;
 using ralraRex.ARMCommon.Log;
 
 namespace ralraRex.ARMCasherNew.Presenter

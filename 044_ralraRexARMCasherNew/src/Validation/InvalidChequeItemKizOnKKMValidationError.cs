@@ -1,4 +1,4 @@
-using ralraRex.ARMCasher.BusinessLogic.AppConfigurator;
+using static ralraRex.ARMCasher.BusinessLogic.AppConfigurator;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.CommonEx.Base.Validation;
 

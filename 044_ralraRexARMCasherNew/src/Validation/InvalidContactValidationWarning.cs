@@ -1,6 +1,5 @@
 using ralraRex.ARMCommon.Config;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.CommonEx.Utils;
 
 namespace ralraRex.ARMCasherNew.Validation
 {

@@ -6,7 +6,6 @@ using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects;
 using Loyalty = ralraRex.Loyalty;
 using ralraRex.Dictionary.BusinessObjects.CategoricalGroups;
-using ralraRex.ARMCasher.BusinessLogic.Report;
 using ralraRex.InternetOrder.BusinessObjects;
 using System.Windows.Forms;
 using ralraRex.ARMCasherNew.Controls;

@@ -1,6 +1,5 @@
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessObjects.Discount;
 
 namespace ralraRex.ARMCasherNew.View
 {

@@ -1,7 +1,7 @@
 using System;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMBusinessLogic;
-using ralraRex.ARMBusinessLogic.Promotion;
+using static ralraRex.ARMBusinessLogic.Promotion;
 using ralraRex.Kiz.Extensions.Markings;
 
 namespace ralraRex.ARMCasherNew.View

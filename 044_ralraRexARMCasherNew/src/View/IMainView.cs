@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Forms;
 
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.BusinessObjects.Discount;
 using ralraRex.ARMCasher.Common.Event;
 using ralraRex.ARMCasher.DataSetsTableAdapter.ArmDataSetTableAdapters;
 using ralraRex.ARMCasherNew.Classes;

@@ -9,7 +9,7 @@ namespace ralraRex.ARMBusinessLogic
     /// (печать, оплата и возврат картой) уже выполнены, чтобы при повторной обработке сбойного чека
     /// не выполнить их дважды.
     /// </summary>
-    public static class ChequeTransactionBl
+    public class ChequeTransactionBl
     {
         public const string OperTypePrintCheque = "PRINT_CHEQUE";
 

@@ -8,7 +8,7 @@ namespace ralraRex.ARMBusinessLogic
     public class DepositChequeFilterArgs : EventArgs
     {
 
-        public DepositChequeFilterArgs(string text, DepositChequeFilterType filterType, DateTime dateFrom, DateTime dateTo, bool showInfiniteReserveOnly)
+        public DepositChequeFilterArgs(string text, DateTime dateFrom, DateTime dateTo, DepositChequeFilterType filterType, bool showInfiniteReserveOnly)
         {
             Text = text;
             FilterType = filterType;

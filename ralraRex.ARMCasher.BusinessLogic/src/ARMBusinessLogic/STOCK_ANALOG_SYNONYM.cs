@@ -1,4 +1,5 @@
 using System;
+using ralraRex.ARMBusinessLogic.Interfaces;
 
 namespace ralraRex.ARMBusinessLogic
 {
@@ -6,7 +7,7 @@ namespace ralraRex.ARMBusinessLogic
     /// Аналог или синоним товара на остатках (REC_TYPE: "A" — аналог, "S" — синоним, "Z" — замена по
     /// рекомендации).
     /// </summary>
-    public class STOCK_ANALOG_SYNONYM
+    public class STOCK_ANALOG_SYNONYM : IGoodsInfo
     {
         public long ID_GOODS { get; set; }
 
@@ -25,5 +26,9 @@ namespace ralraRex.ARMBusinessLogic
         public bool IsMarketingEventOfTypeGoodsDay { get; set; }
 
         public bool IsMarketingEventOfTypeSaleQuantity { get; set; }
+
+        public bool IS_GARRONEX_MARKETING_EVENT_GOODS { get; set; }
+
+        public bool IS_MY_HEALTH_ONLY { get; set; }
     }
 }

@@ -345,10 +345,11 @@ namespace ralraRex.ARMBusinessLogic
         /// Партия товара idGoods по цене price с остатком не меньше quantity (самая ранняя по
         /// сроку годности).
         /// </summary>
-        public STOCK_DETAIL GetStockDetailByIdGoods(long idGoods, decimal price, int quantity)
+        public LOT GetStockDetailByIdGoods(long idGoods, decimal price, int quantity)
         {
-            return LocalDb.Query<STOCK_DETAIL>(
-                StockSelect + " WHERE sd.ID_GOODS = @idGoods AND sd.LOT_PRICE_VAT = @price AND sd.ACCESSIBLE >= @quantity " +
+            return LocalDb.Query<LOT>(
+                "SELECT sd.ID_LOT_GLOBAL, sd.ID_GOODS, sd.GOODS_NAME, sd.LOT_PRICE_VAT AS PRICE_SAL FROM STOCK_DETAIL sd" +
+                " WHERE sd.ID_GOODS = @idGoods AND sd.LOT_PRICE_VAT = @price AND sd.ACCESSIBLE >= @quantity " +
                 "ORDER BY sd.BEST_BEFORE", new { idGoods, price, quantity }).FirstOrDefault();
         }
 

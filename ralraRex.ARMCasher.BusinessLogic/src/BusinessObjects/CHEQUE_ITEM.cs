@@ -17,7 +17,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
     /// программ дисконтирования (Discount2MakeItemList), с округлением до копеек; пересчитывается
     /// CalculateFields.
     /// </summary>
-    public class CHEQUE_ITEM : ICloneable, IValidatableItem, IDataErrorInfo, IChequeItemGoodsColor
+    public class CHEQUE_ITEM : ICloneable, IValidatableItem, IDataErrorInfo, IChequeItemGoodsColor, IGoodsInfo
     {
         public CHEQUE_ITEM()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMBusinessLogic.Interfaces;
 using ralraRex.Kiz.Extensions.Markings;
 
@@ -10,7 +11,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
     /// Партия товара на складе (месте продажи) кассы: товар, цены, доступное количество и признаки
     /// партии, из которых строится позиция чека.
     /// </summary>
-    public class STOCK_DETAIL : IStockDetailGoodsColor
+    public class STOCK_DETAIL : IStockDetailGoodsColor, ISortManager, IGoodsInfo
     {
         public long ID_GOODS { get; set; }
 
@@ -80,6 +81,9 @@ namespace ralraRex.ARMCasher.BusinessObjects
         /// <summary>Описание товара.</summary>
         public string DESCRIPTION { get; set; }
 
+        /// <summary>Причина, по которой товар предлагается (сопутствующий товар, акция).</summary>
+        public string REASON { get; set; }
+
         /// <summary>GTIN товара, подлежащего объёмно-сортовому учёту.</summary>
         public string GTIN_OSU { get; set; }
 
@@ -133,6 +137,9 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Срок годности (DateTime.MinValue — не задан).</summary>
         public DateTime BEST_BEFORE { get; set; }
+
+        /// <summary>Ключ сортировки по сроку годности (партия без срока — DateTime.MaxValue).</summary>
+        public DateTime BEST_BEFORE_SORT { get; set; }
 
         /// <summary>Дата документа поступления партии.</summary>
         public DateTime LOT_DOC_DATE { get; set; }

@@ -27,6 +27,11 @@ namespace ralraRex.ARMUtils
             return MessageBox.Show(message, CaptionWarning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
+        public static DialogResult ShowMessageExclamationOK(string message, string caption)
+        {
+            return MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+
         public static DialogResult ShowMessageExclamationOKCancel(string message)
         {
             return MessageBox.Show(message, CaptionWarning, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);

@@ -7,7 +7,7 @@ using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.Controls;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
+using static ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
 using ralraRex.ARMCommon.Controls;
 using ralraRex.ARMUtils;
 

@@ -6,10 +6,8 @@ using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
+using static ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
 using ralraRex.ARMCommon.Controls;
-using ralraRex.ARMCommon.Dal;
-using ralraRex.ARMCommon.Signals;
 using ralraRex.ARMUtils;
 
 namespace ralraRex.ARMCasherNew.Forms.AP

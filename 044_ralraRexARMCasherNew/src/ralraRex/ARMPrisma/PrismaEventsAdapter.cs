@@ -4,6 +4,7 @@ using System.Linq;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCommon.Log;
+using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMPrisma
 {

@@ -1,16 +1,15 @@
-using System;
-
 namespace ralraRex.ARMBusinessLogic.Interfaces
 {
     /// <summary>
-    /// Строка таблицы с товаром: по нему определяется участие товара в маркетинговых акциях.
+    /// Строка таблицы с товаром (партия, аналог, позиция чека): признаки, по которым товар
+    /// выделяется в таблице.
     /// </summary>
     public interface IGoodsInfo
     {
-        Guid ID_GOODS_GLOBAL { get; }
+        /// <summary>Товар маркетинговой акции GarroNex.</summary>
+        bool IS_GARRONEX_MARKETING_EVENT_GOODS { get; }
 
-        bool IsMarketingEventOfTypeGoodsDay { get; }
-
-        bool IsMarketingEventOfTypeSaleQuantity { get; }
+        /// <summary>Товар программы "Моё здоровье".</summary>
+        bool IS_MY_HEALTH_ONLY { get; }
     }
 }
