@@ -5,7 +5,7 @@ using System.Xml;
 using System.Xml.Linq;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Server;
-using ralraRex.RegistratorWrapper.ReportForDocumentOut;
+using static ralraRex.RegistratorWrapper.ReportForDocumentOut;
 using System.Data.SqlClient;
 using System.Data;
 

@@ -1,5 +1,4 @@
 using System;
-using ralraRex.Dictionary.Client.BusinessObjects;
 
 namespace ralraRex.Request.Client
 {

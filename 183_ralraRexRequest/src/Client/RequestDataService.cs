@@ -1,7 +1,6 @@
 using ralraRex.Request.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
-using ralraRex.Dictionary.Client.BusinessObjects;
 using System.Data.SqlClient;
 using ralraRex.MetaData.Server;
 
