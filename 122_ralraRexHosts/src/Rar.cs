@@ -31,5 +31,27 @@ namespace ralraRex.Hosts
 					throw new Exception(string.Format("Не удалось распаковать архив {0} (код {1}): {2}", archive, process.ExitCode, output.Trim()));
 			}
 		}
+
+		/// <summary>
+		/// Packs the file of the folder (given by its name in the folder) into a new archive without
+		/// a password; the archive holds the name alone.
+		/// </summary>
+		public static void ArchiveWithoutPassword(string directory, string fileName, string archive)
+		{
+			string archiver = Configuration.Instance.WinRARPath ?? "rar";
+			ProcessStartInfo start = new ProcessStartInfo(archiver, string.Format("a -y -ep \"{0}\" \"{1}\"", archive, fileName));
+			start.WorkingDirectory = directory;
+			start.UseShellExecute = false;
+			start.CreateNoWindow = true;
+			start.RedirectStandardOutput = true;
+			start.RedirectStandardError = true;
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+				process.WaitForExit();
+				if (process.ExitCode != 0)
+					throw new Exception(string.Format("Не удалось упаковать файл {0} в архив {1} (код {2}): {3}", fileName, archive, process.ExitCode, output.Trim()));
+			}
+		}
 	}
 }

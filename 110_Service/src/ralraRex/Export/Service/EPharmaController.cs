@@ -1,6 +1,5 @@
 using ralraRex.Export.BusinessLogic;
 using ralraRex.Export.BusinessObjects;
-using ralraRex.Export.Common;
 using System;
 using System.Collections.Generic;
 using System.Web.Http;

@@ -1,6 +1,7 @@
 using System;
 using System.IdentityModel.Selectors;
 using System.ServiceProcess;
+using System.Web.Http;
 using System.Web.Http.SelfHost;
 using ralraRex.Export.BusinessLogic;
 using ralraRex.MetaData.Core;

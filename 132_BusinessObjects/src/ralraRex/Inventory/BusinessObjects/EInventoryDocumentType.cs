@@ -24,5 +24,10 @@ namespace ralraRex.Inventory.BusinessObjects
 		/// Документ инвентаризации остатков на дополнительное оборудование
 		/// </summary>
 		InventoryAdditional = 3,
+
+		/// <summary>
+		/// Зависимый документ инвентаризации (лист не более 40 позиций, см. IdBaseInventory)
+		/// </summary>
+		DEPENDENT = 4,
 	}
 }

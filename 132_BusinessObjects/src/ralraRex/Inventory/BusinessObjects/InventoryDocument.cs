@@ -376,6 +376,7 @@ namespace ralraRex.Inventory.BusinessObjects
 			_types.Add(new InventoryDocumentTypeFlyWeight(EInventoryDocumentType.MissingAct, "MIS"));
 			_types.Add(new InventoryDocumentTypeFlyWeight(EInventoryDocumentType.SurplusAct, "SUR"));
 			_types.Add(new InventoryDocumentTypeFlyWeight(EInventoryDocumentType.InventoryAdditional, "INV_ADD"));
+			_types.Add(new InventoryDocumentTypeFlyWeight(EInventoryDocumentType.DEPENDENT, "DEP"));
 		}
 
 		/// <summary>

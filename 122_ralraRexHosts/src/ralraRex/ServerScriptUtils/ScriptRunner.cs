@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data;
 using ralraRex.MetaData.Core;
 using System.IO;
-using ralraRex.UpdateServer;
 using ralraRex.Hosts;
 using System.Globalization;
 

@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using ralraRex.BusinessObjects;
+using ralraRex.DbRevision.Client;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Core;
+using ReplicationShared.Exchangers.DbRevision;
+using Xunit;
+
+namespace ralraRex.PartsA.Tests
+{
+    public class DbRevisionClientTests
+    {
+        [Fact]
+        public void TheChecksumModuleIsLoadedFromItsAssembly()
+        {
+            DataTable table = new DataTable("PLUGIN");
+            foreach (string column in new[] { "ID_PLUGIN", "MNEMOCODE", "CLASS_NAME", "ASSEMBLY_NAME" })
+                table.Columns.Add(column);
+            table.Rows.Add(1, "DOC_CHECKSUM", "ralraRex.DbRevision.Client.DocCheckSumDiffModule", "ralraRex.DbRevision.Client");
+
+            Assert.IsAssignableFrom<IPluginModule>(PluginLoader.Create(new PLUGIN(table.Rows[0])));
+        }
+
+        [Fact]
+        public void TheCompareWindowShowsTheTotalsOfBothSides()
+        {
+            var doc = new DOC_CHECKSUM_DOC
+            {
+                DOCUMENT_NAME = "Накладная 15",
+                CHECKSUM_DATA = "<XML><ID_DOCUMENT>" + Guid.NewGuid() + "</ID_DOCUMENT><DOC_NUM>15</DOC_NUM><COUNT_ITEMS>3</COUNT_ITEMS></XML>",
+                // A reply without the document's id: labels only.
+                CHECKSUM_DATA_REMOTE = "<XML><DOC_NUM>16</DOC_NUM></XML>"
+            };
+            using (var form = new CompareChecksumData())
+            {
+                form.Init(doc);
+                TextBox[] boxes = form.Controls[0].Controls.OfType<TextBox>().ToArray();
+
+                Assert.Contains("Накладная 15", form.Text);
+                Assert.Contains("Номер: 15", boxes[0].Text);
+                Assert.Contains("Количество строк: 3", boxes[0].Text);
+                Assert.Contains("Номер: \r\n", boxes[1].Text);
+
+                form.Init(null);
+                Assert.Equal(string.Empty, boxes[0].Text);
+            }
+        }
+    }
+}
