@@ -1,3 +1,6 @@
+// Part of the stand-in for the Interop.SHTRIH_FFD_12 COM interop (Shtrih DrvFR, FFD 1.2): the enum of the
+// interop, moved here from part 038, which held the copy the compiler embeds (its TypeIdentifier
+// line dropped: this assembly is the library itself).
 namespace Interop.SHTRIH_FFD_12
 {
     using System;
@@ -5,7 +8,6 @@ namespace Interop.SHTRIH_FFD_12
 
     /// <summary>The TBarcodeAlignment in SHTRIH_FFD_12</summary>
     [Guid("E6D6AEFE-F942-45D9-847F-B307AA023A83")]
-    [TypeIdentifier("332C8050-469C-4B4D-A192-68CD3CB252BA", "Interop.SHTRIH_FFD_12.TBarcodeAlignment")]
     public enum TBarcodeAlignment
     {
         /// <summary>

@@ -1,0 +1,46 @@
+// Stand-in for Interop.OposCashDrawer_1_12_Lib, the OPOS cash drawer 1.12 COM interop the fiscal-register drivers use.
+// No device is attached on this machine: every command answers as an absent device (OPOS_E_NOHARDWARE,
+// with its error text where the driver reads one), so the drivers take their own error path.
+// Only the members the drivers call.
+namespace Interop.OposCashDrawer_1_12_Lib
+{
+    public interface IOPOSCashDrawer
+    {
+        bool DeviceEnabled { get; set; }
+        bool DrawerOpened { get; }
+        int Open(string DeviceName);
+        int ClaimDevice(int Timeout);
+        int OpenDrawer();
+    }
+
+    public class OPOSCashDrawerClass : IOPOSCashDrawer
+    {
+        /// <summary>OPOS_E_NOHARDWARE: устройство не отвечает.</summary>
+        private const int NoHardware = 107;
+
+        public bool DeviceEnabled { get; set; }
+
+        public bool DrawerOpened { get { return false; } }
+
+        public int Open(string DeviceName)
+        {
+            return Absent();
+        }
+
+        public int ClaimDevice(int Timeout)
+        {
+            return Absent();
+        }
+
+        public int OpenDrawer()
+        {
+            return Absent();
+        }
+
+        /// <summary>Устройство не подключено: команда не выполнена.</summary>
+        private int Absent()
+        {
+            return NoHardware;
+        }
+    }
+}
