@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Xml;
+using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.ExpandedRangeImport.BusinessObjects;
 

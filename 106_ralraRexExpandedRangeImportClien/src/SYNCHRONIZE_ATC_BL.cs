@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using ralraRex.ExpandedRangeImport.BusinessObjects;
 using ralraRex.ExpandedRangeImport.BusinessObjects.InnerBusinessObjects;
-using ralraRex.ExpandedRangeImport.Client.Extension;
 using ralraRex.ExpandedRangeImport.Client.Interfases;
 using ralraRex.MetaData.Server;
 

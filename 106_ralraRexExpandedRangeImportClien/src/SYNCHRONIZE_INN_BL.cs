@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using ralraRex.ExpandedRangeImport.BusinessObjects;
-using ralraRex.ExpandedRangeImport.Client.Extension;
 using ralraRex.ExpandedRangeImport.Client.Interfases;
 using ralraRex.MetaData.Server;
 using ralraRex.ExpandedRangeImport.BusinessObjects.InnerBusinessObjects;

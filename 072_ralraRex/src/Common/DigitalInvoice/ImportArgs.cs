@@ -13,7 +13,8 @@ namespace ralraRex.Common.DigitalInvoice
 		/// </summary>
 		Undefined = -1,
 		Direct = 0,
-		Back = 1
+		Back = 1,
+		Mdlp = 2
 	}
 }
 
