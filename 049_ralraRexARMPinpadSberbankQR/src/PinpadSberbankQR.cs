@@ -6,8 +6,6 @@ using ralraRex.ARMBusinessLogic.Interfaces;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Common;
-using ralraRex.ARMPinpad.Common;
 using ralraRex.BusinessObjects;
 using ralraRex.CommonEx;
 using ralraRex.OnlineTerminal;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Common;
-using ralraRex.ARMPinpad.Common;
 using ralraRex.OnlineTerminal.SberQR;
 
 namespace ralraRex.ARMPinpad.SberbankQR

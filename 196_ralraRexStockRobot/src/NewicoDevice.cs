@@ -5,6 +5,7 @@ namespace ralraRex.StockRobot
     using ralraRex.CommonEx.Series.New.Server;
     using ralraRex.MetaData.Core;
     using ralraRex.StockRobot.Client;
+    using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
     using ralraRex.StockRobot.Common;
     using ralraRex.StockRobot.Common.Data.Base;
     using ralraRex.StockRobot.Common.Data.Business;
@@ -75,6 +76,15 @@ namespace ralraRex.StockRobot
         /// replaced by the summed copy. A lot with an equal total is left out. A null or empty
         /// input gives an empty list.
         /// </summary>
+        /// <summary>
+        /// The Newico exchange has no dialog listing the robot's articles (as with Rowa and the
+        /// dispenser).
+        /// </summary>
+        public IGetArticlesResult GetArticles()
+        {
+            throw new NotSupportedException();
+        }
+
         public IList<ILot> GetAvailableItemsToUnload(IList<ILot> allLots)
         {
             var result = new List<ILot>();

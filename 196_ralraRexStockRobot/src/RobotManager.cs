@@ -13,6 +13,7 @@ using System.Xml;
 using ralraRex.CommonEx;
 using ralraRex.StockRobot.Dispenser;
 using ralraRex.StockRobot.Client;
+using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
 using ralraRex.StockRobot.Common;
 using ralraRex.StockRobot.Common.Enum;
 using ralraRex.StockRobot.Common.Events;
@@ -530,7 +531,7 @@ namespace ralraRex.StockRobot
                 string messageText = GetPickOrderMessage(result.ResultType);
                 // Only OK is logged as Information. Every other result, Pending included, is
                 // logged as Error.
-                Logger.Instance.Add((result.ResultType == PickOrderResultType.OK ? LogType.Information : LogType.Error),
+                Logger.Instance.Add((result.ResultType == PickOrderResultType.OK ? LogType.Info : LogType.Error),
                     messageCaption + ":" + messageText);
 
                 // The message box needs a non-empty text and the licensed module. Result types
@@ -591,7 +592,7 @@ namespace ralraRex.StockRobot
         /// </summary>
         public string GetStatusMessage(IDiagnosticResult r)
         {
-            if (r.ResultType == DiagnosticResultType.OK)
+            if (r.ResultType == DiagnosticResultType.Ready)
             {
                 return "РС доступен";
             }

@@ -1,7 +1,6 @@
 using ralraRex.MetaData.Core;
-using ralraRex.StockRobot.Dependency;
-using ralraRex.StockRobot.IO.Services;
 using ralraRex.StockRobot.Utils;
+using Logger = ralraRex.MetaData.Core.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;

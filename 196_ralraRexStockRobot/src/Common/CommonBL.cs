@@ -390,7 +390,7 @@ namespace ralraRex.StockRobot.Common
         /// <param name="idActReturn">ИД претензии</param>
         /// <param name="idCheque">ИД чека</param>
         /// <returns></returns>
-        public static decimal GetInputLotsCount(string deliveryNumber, string externalId, KeyValuePair<long, Guid> movementPair, long idActReturn, long idCheque)
+        public static decimal GetInputLotsCount(string deliveryNumber, string externalId, KeyValuePair<long, Guid> movementPair, long idActReturn = -1, long idCheque = -1)
         {
             var cmd = new SqlCommand("USP_ROBOT_GET_INPUT_LOTS_COUNT");
             cmd.CommandType = CommandType.StoredProcedure;
@@ -422,7 +422,7 @@ namespace ralraRex.StockRobot.Common
         {
             if (ds == null || ds.Tables == null || ds.Tables.Count <= 0)
                 return;
-            string fileNameLog = Path.Combine(Utils.TempDir(), fileName);
+            string fileNameLog = Path.Combine(MetaData.Core.Utils.TempDir(), fileName);
             // The file is opened with append set to true, so every call adds to the same file in
             // the temp folder, using the system's ANSI encoding.
             using (StreamWriter sw = new StreamWriter(fileNameLog, true, Encoding.Default))

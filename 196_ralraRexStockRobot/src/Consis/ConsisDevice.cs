@@ -18,10 +18,10 @@ using ralraRex.StockRobot.Common.Result;
 using ralraRex.StockRobot.Consis.Commands;
 using ralraRex.StockRobot.Consis.Enums;
 using ralraRex.StockRobot.Consis.Messages;
+using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
 using ralraRex.StockRobot.Utils;
 using System.Xml;
 using ralraRex.MetaData.Core;
-using ralraRex.StockRobot.Utils.Extensions;
 using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.StockRobot.Consis
@@ -1275,7 +1275,7 @@ namespace ralraRex.StockRobot.Consis
             }
             else
             {
-                iComm.State = lot.UseRefrigerated ? ICommandState.ArticleMayBeInputInRefrigerator : ICommandState.ArticleMayBeInput;
+                iComm.State = lot.UseRefrigerated ? ICommandState.ArticleHasToGoToRefrigeratedUnit : ICommandState.ArticleMayBeInput;
                 iComm.Text = lot.UseRefrigerated ? "Разместить в холодильнике" : "Article can be put";
                 if (lot.UseBatchAccounting)
                 {

@@ -1,4 +1,4 @@
-namespace ralraRex.StockRobot.Newico
+namespace ralraRex.StockRobot.Newico.Messages
 {
 	/// <seealso>
 	///    <cref>EState</cref>

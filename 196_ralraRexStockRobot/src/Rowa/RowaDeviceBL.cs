@@ -13,15 +13,12 @@ using ralraRex.StockRobot.Client.StockRobotSetting.Robot;
 using ralraRex.StockRobot.Common.Data.Base;
 using ralraRex.StockRobot.Common.Data.Business;
 using ralraRex.StockRobot.Common.Enum;
-using ralraRex.StockRobot.Common.Exception;
 using ralraRex.StockRobot.Common.Interfaces;
 using ralraRex.StockRobot.Rowa.Commands;
 using ralraRex.StockRobot.Rowa.Messages;
-using ralraRex.StockRobot.Root;
 using ralraRex.StockRobot.Utils;
 
 using ralraRex.CommonEx;
-using ralraRex.StockRobot.Rowa.Error;
 
 
 namespace ralraRex.StockRobot.Rowa

@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace ralraRex.StockRobot.Utils
 {
-    internal class CommonUtils
+    internal static class CommonUtils
     {
         private static readonly ScanningCache _scanningCache;
 
@@ -46,7 +46,7 @@ namespace ralraRex.StockRobot.Utils
             return lots;
         }
 
-        internal static T Copy<T>(T obj)
+        internal static T Copy<T>(this T obj)
             where T :class ,new()
         {
             // Properties are taken from the runtime type of obj, not from T. Passing null throws

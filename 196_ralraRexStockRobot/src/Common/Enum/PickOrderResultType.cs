@@ -19,6 +19,7 @@ namespace ralraRex.StockRobot.Common.Enum
         /// Not terminal: the pick is still running and picked quantities may grow.
         /// </summary>
         Pending,  //Выдача еще идет, товары не доданы
-        Partial //Выдача была, но она не полная
+        Partial, //Выдача была, но она не полная
+        Exception // Ошибка обращения к РС
     }
 }

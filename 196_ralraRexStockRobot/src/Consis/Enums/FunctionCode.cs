@@ -15,6 +15,8 @@ namespace ralraRex.StockRobot.Consis.Enums
         Open = 0,
         [System.Xml.Serialization.XmlEnumAttribute("1")]
         Close = 1,
+        [System.Xml.Serialization.XmlEnumAttribute("2")]
+        Debug = 2,
         /// <summary>
         /// Serialized as "7".
         /// </summary>

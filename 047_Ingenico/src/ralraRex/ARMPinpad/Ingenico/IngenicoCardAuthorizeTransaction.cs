@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using ralraRex.ARMCasher.BusinessObjects;
 
 namespace ralraRex.ARMPinpad.Ingenico
@@ -5,6 +7,17 @@ namespace ralraRex.ARMPinpad.Ingenico
     class IngenicoCardAuthorizeTransaction : CardAuthorizeTransaction
     {
         private IPinpad _pinpad;
+
+        /// <summary>
+        /// Операция терминала Ingenico: слип терминала - единственный слип-чек операции (у Arcus'а
+        /// слип вместо RRN).
+        /// </summary>
+        public IngenicoCardAuthorizeTransaction(bool isCancelled, Guid chequeId, string authCode, string pan, IPinpad pinpad, string message, string slip)
+            : base(PinpadType.Ingenico, chequeId, 0, authCode, message, null, null, pan, isCancelled,
+                   string.IsNullOrEmpty(slip) ? new List<string>() : new List<string> { slip }, false)
+        {
+            _pinpad = pinpad;
+        }
 
         public override void Commit() { }
 

@@ -656,6 +656,14 @@ namespace ralraRex.ARMPinpad.MKB
             return ((IPinpad)this).Charge(amount, cheque.ID_CHEQUE_GLOBAL);
         }
 
+        /// <summary>
+        /// Терминал МКБ подводит итоги дня сам по себе, без привязки к смене кассы.
+        /// </summary>
+        string IPinpad.CloseDay(Guid idCashSessionGlobal)
+        {
+            return ((IPinpad)this).CloseDay();
+        }
+
         #endregion IPinpad implementation
 
         #region Приватные методы

@@ -238,7 +238,7 @@ namespace ralraRex.StockRobot.Common.Data.Business
             DataSet dataSet = MultiServerBL.RunSqlCommand(ref sqlCommand, ServerType.Local);
             // Success requires the first cell of the first row, read through Utils.GetLong, to be
             // positive. An empty result or a value of zero or less gives false.
-            return (dataSet != null && dataSet.Tables.Count != 0 && dataSet.Tables[0].Rows.Count > 0 && Utils.GetLong(dataSet.Tables[0].Rows[0]) > 0);
+            return (dataSet != null && dataSet.Tables.Count != 0 && dataSet.Tables[0].Rows.Count > 0 && MetaData.Core.Utils.GetLong(dataSet.Tables[0].Rows[0], 0) > 0);
         }
     }
 

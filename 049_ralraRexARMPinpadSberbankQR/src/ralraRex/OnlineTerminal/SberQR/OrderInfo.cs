@@ -1,0 +1,10 @@
+namespace ralraRex.OnlineTerminal.SberQR
+{
+    /// <summary>
+    /// Заказ по его идентификатору в сервисе.
+    /// </summary>
+    public class OrderInfo
+    {
+        public string OrderId { get; set; }
+    }
+}
