@@ -153,7 +153,7 @@ namespace ralraRex.ARMCasherNew
 		{
 			if (recipeItem != null && recipeItem.ONLY_VIEW == true)
 			{
-				string message = string.Format(Resources.MoveGoodOnOtherStore, recipeItem.GOODS_NAME);
+				string message = string.Format(Properties.Resources.MoveGoodOnOtherStore, recipeItem.GOODS_NAME);
 				UtilsArm.ShowMessageInformationOK(message);
 				return true;
 			}

@@ -480,7 +480,7 @@ namespace ralraRex.ARMCasherNew
             {
                 UtilsArm.ShowMessageInformationOK(
                     String.Format(
-                        Resources.MoveGoodOnOtherStore,
+                        Properties.Resources.MoveGoodOnOtherStore,
                         stockDetail.GOODS_NAME));
                 return true;
             }

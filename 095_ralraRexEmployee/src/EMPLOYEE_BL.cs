@@ -195,7 +195,7 @@ FROM dbo.EMPLOYEE WHERE ID_USER = @IdUser", new { IdUser = idUser });
 
                 // With two columns and split "*", Dapper maps USER_NUM and JOB to the two tuple
                 // parts by position.
-                return connection.Query((long i, string j) => Tuple.Create(i, j), commandText, splitOn: "*").ToList();
+                return connection.Query(commandText, (long i, string j) => Tuple.Create(i, j), splitOn: "*").ToList();
             }
         }
     }

@@ -1,4 +1,3 @@
-using ralraRex.Client.Core.DataExchange;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using System.Windows.Forms;

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 
 using ralraRex.MetaData.Core;
 using ralraRex.Controls;
-using ralraRex.Controls.Editors;
-using ralraRex.Controls.Core;
-using ralraRex.Controls.NewControls.Bars;
 
 using ralraRex.Controls.Windows;
 using ralraRex.Controls.NewControls;

@@ -1,7 +1,6 @@
 namespace ralraRex.Export1c.Client
 {
     using DevExpress.Utils;
-    using ralraRex.Export1c.Server.Server;
     using ralraRex.MetaData.Core;
     using System;
     using System.ComponentModel;

@@ -177,7 +177,7 @@ namespace ralraRex.GlobalRests
         /// <summary>
         /// filterName is also the key that SetEnabled uses to switch a filter on or off.
         /// </summary>
-        public void AddFilter(string filterName, Filter filter)
+        public void AddFilter(string filterName, ralraRex.CommonEx.ComboFilter.Filter filter)
         {
             switchFilterHost1.AddFilter(filterName, filter);
         }

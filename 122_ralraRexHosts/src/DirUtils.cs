@@ -62,7 +62,8 @@ namespace ralraRex.Hosts
         {
             get
             {
-                return Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                // The program's own folder: under Mono the process's main module is the mono runtime.
+                return System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             }
         }
 

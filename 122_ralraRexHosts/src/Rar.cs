@@ -53,5 +53,27 @@ namespace ralraRex.Hosts
 					throw new Exception(string.Format("Не удалось упаковать файл {0} в архив {1} (код {2}): {3}", fileName, archive, process.ExitCode, output.Trim()));
 			}
 		}
+
+		/// <summary>
+		/// Packs the whole content of the folder (with its subfolders, paths relative to the folder)
+		/// into a new archive without a password.
+		/// </summary>
+		public static void Archive(string directory, string archive)
+		{
+			string archiver = Configuration.Instance.WinRARPath ?? "rar";
+			ProcessStartInfo start = new ProcessStartInfo(archiver, string.Format("a -y -r -ep1 \"{0}\" *", archive));
+			start.WorkingDirectory = directory;
+			start.UseShellExecute = false;
+			start.CreateNoWindow = true;
+			start.RedirectStandardOutput = true;
+			start.RedirectStandardError = true;
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+				process.WaitForExit();
+				if (process.ExitCode != 0)
+					throw new Exception(string.Format("Не удалось упаковать папку {0} в архив {1} (код {2}): {3}", directory, archive, process.ExitCode, output.Trim()));
+			}
+		}
 	}
 }

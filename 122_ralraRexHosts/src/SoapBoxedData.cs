@@ -80,6 +80,11 @@ namespace ralraRex.Hosts
         /// По рецепту был выбит кассовый чек
         /// </summary>
         [EnumDescription("По рецепту был выбит кассовый чек")]
-		PRINTED
+		PRINTED,
+
+        /// <summary>
+        /// Ошибка АРМ (update server, 204)
+        /// </summary>
+		ArmError
 	}
 }

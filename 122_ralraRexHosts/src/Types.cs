@@ -47,7 +47,16 @@ namespace ralraRex.Hosts
 		ReplicationTransportAppEx,
         BackupAgent,
         F3TailKIZClient,
-        F3TailKIZServer
+        F3TailKIZServer,
+		// Used by the update server (204).
+		ChildDoorCore,
+		Core,
+		Data,
+		Metadata,
+		PriceListUpdateServer,
+		StockRobot,
+		SyteTor,
+		WebDesigner
 	}
 
 	/// <summary>
@@ -67,19 +76,60 @@ namespace ralraRex.Hosts
 		ReplicationTransportApp,
 		ReplicationTransportAppEx,
         F3TailKIZClient,
-        F3TailKIZServer
+        F3TailKIZServer,
+		// Used by the update server (204).
+		AdminTools,
+		AutoPilot,
+		BackupAgent,
+		BackupAgentConfigurator,
+		Cashier3,
+		Client,
+		Common,
+		Core,
+		Data,
+		DocumentServer,
+		DownloadManager,
+		DownloadManagerConfigurator,
+		F3TAIL,
+		Fr,
+		FrHost,
+		Host,
+		KonturMarketHost,
+		MetaData,
+		New,
+		PriceListUpdateServer,
+		RemoteControl,
+		ReplicationCore,
+		ReplicationTransport,
+		ReplicationTransportEx,
+		Server,
+		Service,
+		StockRobot,
+		StockRobotHost,
+		SyteTor,
+		UpdateServer,
+		UpdateServerConfigurator,
+		WebDesigner
 	}
 
 	public enum VersionedPathType
 	{
 		Update,
-		Patch
+		Patch,
+		// Used by the update server (204).
+		Base,
+		Common,
+		Revision,
+		Version
 	}
 
 	public enum VersionedPathEntry
 	{
 		File,
-		Dir
+		Dir,
+		// Names the update server (204) uses for File and Dir.
+		FileName = File,
+		DirPath = Dir
 	}
 
 	/// <summary>
@@ -101,7 +151,24 @@ namespace ralraRex.Hosts
 		Script,
 		Replica,
 		F3TailKIZClient,
-        F3TailKIZServer
+        F3TailKIZServer,
+		// Used by the update server (204).
+		Common,
+		OnAutoPilot,
+		OnClient,
+		OnCommon,
+		OnDistrib,
+		OnFrApp,
+		OnFrHost,
+		OnHost,
+		OnKonturMarketHost,
+		OnNew,
+		OnPostman,
+		OnRemoteControl,
+		OnReplDistrib,
+		OnServer,
+		OnService,
+		OnStockRobotHost
 	}
 
 	public enum UpdateNotifyEvent
@@ -110,13 +177,30 @@ namespace ralraRex.Hosts
 		Finish,
 		Error,
 		Progress,
-		FinishError
+		FinishError,
+		// Used by the update server (204).
+		CheckFinished,
+		DeleteOldSuccess,
+		OldVersionDeletedSuccess,
+		StateChanged,
+		UpdateErrorEnded,
+		UpdateFinished,
+		UpdateProblemOccured,
+		UpdateStarted,
+		UpdateStatusNotify,
+		UpdateSuccessEnded,
+		UploadVersionSuccess,
+		VersionDataChangedSuccess
 	}
 	public enum UpdateProgressState
 	{
 		Start,
 		Progress,
-		Stop
+		Stop,
+		// Used by the update server (204).
+		Complete,
+		CompleteWithError,
+		InProgress
 	}
 
 	#region Event args

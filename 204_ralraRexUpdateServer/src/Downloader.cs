@@ -3,7 +3,6 @@ using ralraRex.CommonEx.AccessPoint;
 using System;
 using System.IO;
 using ralraRex.Hosts;
-using ralraRex.StockRobot.Commands.Download;
 
 namespace ralraRex.UpdateServer
 {

@@ -6,7 +6,6 @@ using ralraRex.MetaData.Core;
 using System.Reflection;
 using System.Linq;
 using ralraRex.MetaData;
-using MetaData.Interfaces;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.AccessPoint;
 using ralraRex.UpdateServer.Common;

@@ -4,7 +4,6 @@ using System.IO;
 using ralraRex.MetaData;
 using ralraRex.UpdateServer.Common.Tasks.ReportUpdateTask;
 using ralraRex.Hosts;
-using ralraRex.StockRobot.Commands.Download;
 
 namespace ralraRex.UpdateServer
 {

@@ -10,6 +10,9 @@ using System.Drawing.Printing;
 
 namespace ralraRex.UpdateServer
 {
+	using ralraRex.TorviLor.Server;
+	// ralraRex.TorviLor is a namespace too: the order class of 122 is meant here.
+	using TorviLor = ralraRex.Hosts.TorviLor;
 	/// <summary>
 	/// Remoting host for store exchange; InitializeLifetimeService returns null so the leased
 	/// object is never collected while the server runs.

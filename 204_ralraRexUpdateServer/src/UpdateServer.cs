@@ -1009,7 +1009,7 @@ namespace ralraRex.UpdateServer
         {
             var job = new ServiceJob("ReportUpdateJob", "Обновление отчетов", new ITaskSettings[]
                     {
-                        new ReportUpdateTask.ReportUpdateTaskSettings(ReportUpdateTaskType.Base)
+                        new Common.Tasks.ReportUpdateTask.ReportUpdateTaskSettings(ReportUpdateTaskType.Base)
                     });
             return _jobManager.QueueJob(job);
         }
@@ -1019,8 +1019,8 @@ namespace ralraRex.UpdateServer
         /// </summary>
         public void QueueQueryUpdate()
         {
-            var settings = new AutoUpdateTaskSettings(SendCommandMessageToClients, GetNewUpdates, BeginProcessUpdate, showPopUp:true);
-            var job = new ServiceJob(Guid.NewGuid(), "AutoUpdateJob", "Поиск обновлений", new ITaskSettings[] { settings });
+            var settings = new AutoUpdateTaskSettings(SendCommandMessageToClients, GetNewUpdates, BeginProcessUpdate, isManualRun:true);
+            var job = new ServiceJob("AutoUpdateJob", "Поиск обновлений", new ITaskSettings[] { settings });
             _jobManager.QueueJob(job);
         }
 
@@ -1028,7 +1028,7 @@ namespace ralraRex.UpdateServer
         {
             var settings = new AutoUpdateTaskSettings(SendCommandMessageToClients, GetNewUpdates, BeginProcessUpdate);
             int intervalMinutes = Environment.UpdateServerConfig.UpdatePlanCheckIntervalMinutes;
-            var job = new ServiceJob(Guid.NewGuid(), "AutoUpdateJob", "Автоматическая проверка обновлений", new ITaskSettings[] { settings });
+            var job = new ServiceJob("AutoUpdateJob", "Автоматическая проверка обновлений", new ITaskSettings[] { settings });
 
             while (true)
             {

@@ -1,6 +1,5 @@
 using System;
 using ralraRex.Hosts;
-using ralraRex.UpdateServer.Common.Utils;
 
 namespace ralraRex.UpdateServer.Tasks
 {

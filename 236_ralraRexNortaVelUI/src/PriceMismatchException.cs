@@ -1,7 +1,7 @@
 using ralraRex.NortaVel.Api;
 using System;
 using System.Collections.Generic;
-using ralraRex.NortaVel.Api.ResponseGetBasketItems2;
+using static ralraRex.NortaVel.Api.ResponseGetBasketItems2;
 
 namespace ralraRex.NortaVel.UI
 {

@@ -23,7 +23,7 @@ namespace ralraRex.ARMCasherNew.Controls {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.armTableRecommendations = new ralraRex.ARMCasherNew.ARMTableEditorControl();
+            this.armTableRecommendations = new ralraRex.ARMCasherNew.Controls.ARMTableEditorControl();
             this.SuspendLayout();
             // 
             // armTableRecommendations
@@ -55,6 +55,6 @@ namespace ralraRex.ARMCasherNew.Controls {
 
         #endregion
 
-        private ralraRex.ARMCasherNew.ARMTableEditorControl armTableRecommendations;
+        private ralraRex.ARMCasherNew.Controls.ARMTableEditorControl armTableRecommendations;
     }
 }

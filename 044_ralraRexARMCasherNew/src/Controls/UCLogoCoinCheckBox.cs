@@ -41,7 +41,7 @@ namespace ralraRex.ARMCasherNew.Controls
             // 
             // pictureBoxLogoCoin
             // 
-            this.pictureBoxLogoCoin.BackgroundImage = Resources.LogoCoin16;
+            this.pictureBoxLogoCoin.BackgroundImage = Properties.Resources.LogoCoin16;
             this.pictureBoxLogoCoin.BackgroundImageLayout = ImageLayout.Stretch;
             this.pictureBoxLogoCoin.Location = new Point(17, 0);
             this.pictureBoxLogoCoin.Name = "pictureBoxLogoCoin";

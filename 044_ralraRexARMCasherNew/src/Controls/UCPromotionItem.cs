@@ -172,7 +172,7 @@ namespace ralraRex.ARMCasherNew.Controls
         private void SetBackgroundImage(bool controlFocused = false)
         {
             if (controlFocused)
-                this.BackgroundImage = Resources.BannerPromotionGreen;
+                this.BackgroundImage = Properties.Resources.BannerPromotionGreen;
             else
             {
                 if (PromotionItem != null)
@@ -180,15 +180,15 @@ namespace ralraRex.ARMCasherNew.Controls
                     switch (PromotionItem.Type2)
                     {
                         case PROMOTION_ITEM.EType2.All:
-                            this.BackgroundImage = Resources.BannerPromotionBlue;
+                            this.BackgroundImage = Properties.Resources.BannerPromotionBlue;
                             break;
                         case PROMOTION_ITEM.EType2.Personally:
-                            this.BackgroundImage = Resources.BannerPromotionOrange;
+                            this.BackgroundImage = Properties.Resources.BannerPromotionOrange;
                             break;
                     }
                 }
                 else
-                    this.BackgroundImage = Resources.BannerPromotionBlue;
+                    this.BackgroundImage = Properties.Resources.BannerPromotionBlue;
             }
         }
     }

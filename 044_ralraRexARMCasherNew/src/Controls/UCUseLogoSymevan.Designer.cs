@@ -37,7 +37,7 @@ namespace ralraRex.ARMCasherNew.Controls
             // 
             // pictureBoxLogoSymevan
             // 
-            this.pictureBoxLogoSymevan.BackgroundImage = ralraRex.ARMCasherNew.Properties.Resources.LogoSymevanBlue16;
+            this.pictureBoxLogoSymevan.BackgroundImage = ralraRex.ARMCasherNew.Properties.Resources.LogoProaptekaBlue16;
             this.pictureBoxLogoSymevan.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pictureBoxLogoSymevan.Location = new System.Drawing.Point(17, 0);
             this.pictureBoxLogoSymevan.Name = "pictureBoxLogoSymevan";

@@ -183,7 +183,7 @@ namespace ralraRex.ARMCasherNew.Forms
 
         public void SetReplacementHintLabel()
         {
-            ReplacementHintLabel.Text = IsSelectedItemBad() ? Resources.ReplaceItemHint : string.Empty;
+            ReplacementHintLabel.Text = IsSelectedItemBad() ? Properties.Resources.ReplaceItemHint : string.Empty;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace ralraRex.ARMCasherNew.Forms
             }
             else if (radioButtonSberQRMobile.Checked)
             {
-                PinpadType = PinpadType.SberQROnline;
+                PinpadType = PinpadType.SberQRMobile;
             }
             else if (rbSberGiveLife.Checked)
             {
@@ -82,7 +82,7 @@ namespace ralraRex.ARMCasherNew.Forms
             }
             else if (radioButtonInternetOrder.Checked)
             {
-                PinpadType = PinpadType.InternetOrder;
+                PinpadType = PinpadType.GardeliaInternetOrder;
             }
             else if (radioButtonTaltaTo.Checked)
             {
@@ -91,7 +91,7 @@ namespace ralraRex.ARMCasherNew.Forms
             else
             {
                 // Reached when no radio button is checked.
-                PinpadType = PinpadType.Unknown;
+                PinpadType = PinpadType.None;
             }
         }
 
@@ -136,7 +136,7 @@ namespace ralraRex.ARMCasherNew.Forms
                     case Keys.F5:
                         if (radioButtonSberQRMobile.Enabled)
                         {
-                            PinpadType = PinpadType.SberQROnline;
+                            PinpadType = PinpadType.SberQRMobile;
                             DialogResult = DialogResult.OK;
                             Close();
                             return true;

@@ -4,7 +4,6 @@ using ralraRex.MetaData.Client;
 using System.Data;
 using ralraRex.CollapseDb.BusinessObjects;
 using ralraRex.Client.Core;
-using ralraRex.Client.BusinessServices;
 
 namespace ralraRex.CollapseDb.Client
 {

@@ -1,4 +1,3 @@
-using ralraRex.Client.BusinessServices;
 using ralraRex.Client.Core;
 using ralraRex.MetaData.Core;
 using System;

@@ -4,7 +4,6 @@ using ralraRex.MetaData.Client;
 using System.Data;
 using ralraRex.CollapseDb.BusinessObjects;
 using ralraRex.CollapseDb.Server;
-using ralraRex.Client.BusinessServices;
 using ralraRex.Client.Core;
 
 namespace ralraRex.CollapseDb.Client

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Core;
 using ralraRex.Employee.BusinessObjects;
-using ralraRex.Employee.BusinessFacade;
 
 namespace ralraRex.Employee.Client
 {

@@ -97,7 +97,7 @@ namespace ralraRex.QueryExecutor.BusinessObject
                 using (var zip = new ZipFile())
                 {
                     zip.CompressionLevel = Ionic.Zlib.CompressionLevel.BestCompression;
-                    zip.AddEntry("data", "", bytes);
+                    zip.AddEntry("data", bytes);
                     zip.Save(mstream);
                     return mstream.ToArray();
                 }
@@ -111,7 +111,7 @@ namespace ralraRex.QueryExecutor.BusinessObject
                 return null;
             }
 
-            using (var zip = ZipFile.Read(bytes))
+            using (var zip = ZipFile.Read(new MemoryStream(bytes)))
             {
                 using (var mstream = new MemoryStream())
                 {

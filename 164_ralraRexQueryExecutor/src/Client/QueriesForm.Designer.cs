@@ -2,6 +2,7 @@ using ralraRex.QueryExecutor.Properties;
 
 namespace ralraRex.QueryExecutor.Client
 {
+    using Resources = ralraRex.QueryExecutor.Properties.Resources;
 	partial class QueriesForm
 	{
 		private System.ComponentModel.IContainer components = null;

@@ -12,6 +12,7 @@ using ralraRex.QueryExecutor.Properties;
 
 namespace ralraRex.QueryExecutor.Client
 {
+    using Resources = ralraRex.QueryExecutor.Properties.Resources;
 	public partial class QueriesForm : Form
 	{
 		#region Fields

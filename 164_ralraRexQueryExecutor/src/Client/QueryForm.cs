@@ -1256,7 +1256,7 @@ namespace ralraRex.QueryExecutor.Client
 
             this._queryLog.QueryLog.DATE_TO_PRE = DateTime.Now;
 
-            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Ok;
+            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Success;
             this._queryExecuteForm.Add("PRE-SQL", this._queryLog.QueryLog.DATE_FROM_PRE, this._queryLog.QueryLog.DATE_TO_PRE, mode);
 
             return tables;
@@ -1271,7 +1271,7 @@ namespace ralraRex.QueryExecutor.Client
 
             this._queryLog.QueryLog.DATE_TO = DateTime.Now;
 
-            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Ok;
+            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Success;
             this._queryExecuteForm.Add("SQL", this._queryLog.QueryLog.DATE_FROM, this._queryLog.QueryLog.DATE_TO, mode);
 
             return tables;
@@ -1286,7 +1286,7 @@ namespace ralraRex.QueryExecutor.Client
 
             this._queryLog.QueryLog.DATE_TO_POST = DateTime.Now;
 
-            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Ok;
+            var mode = error ? QueryExecuteMode.Error : QueryExecuteMode.Success;
             this._queryExecuteForm.Add("POST-SQL", this._queryLog.QueryLog.DATE_FROM_POST, this._queryLog.QueryLog.DATE_TO_POST, mode);
 
             return tables;

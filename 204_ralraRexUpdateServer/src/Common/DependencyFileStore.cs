@@ -117,7 +117,7 @@ namespace ralraRex.UpdateServer.Common
 					line = line.Trim();
 					if (string.IsNullOrEmpty(line))
 						continue;
-					VersionedPath vp = VersionedPath.CreateFrom(line);
+					VersionedPath vp = VersionedPath.CreateFrom(line, VersionedPathEntry.Dir);
 					deps.Add(vp.Version);
 				}
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using ralraRex.Kiz.ErrorNotify.BusinessObject;
-using ralraRex.UpdateServer.Common.Utils;
 
 namespace ralraRex.UpdateServer.Tasks.KizErrNotify
 {

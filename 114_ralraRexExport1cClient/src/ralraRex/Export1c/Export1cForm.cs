@@ -13,6 +13,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
 using ralraRex.Client.Core;
+using OptionsEx = ralraRex.Client.Core.OptionsEx;
 
 namespace ralraRex.Export1c
 {
@@ -393,7 +394,7 @@ namespace ralraRex.Export1c
                         {
                             // The code page is written into the file after it is created, set to
                             // DOS or Windows according to the Additional tab.
-                            Client.DbfUtils.SetDbfDos(name, userControlSettings.CheckDOS() ? Client.EDbfCodePage.DOS : Client.EDbfCodePage.Windows);
+                            Client.DbfUtils.SetDbfDos(name, userControlSettings.CheckDOS() ? Client.EDbfCodePage.DOS : Client.EDbfCodePage.WIN);
                             foreach (DataRow dr in table.Rows)
                             {
 

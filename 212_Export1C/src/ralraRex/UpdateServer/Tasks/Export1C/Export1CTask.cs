@@ -10,6 +10,7 @@ using ralraRex.Export1c;
 using ralraRex.Export1c.Client;
 using ralraRex.Hosts;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.ExternReport;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.UpdateServer.Tasks.Export1C
@@ -100,8 +101,8 @@ namespace ralraRex.UpdateServer.Tasks.Export1C
                         // inserted; CheckDos chooses the DOS page, otherwise the Windows page is
                         // used.
                         DbfUtils.SetDbfDos(file, _export1CTaskSettings.CheckDos
-                            ? EDbfCodePage.Dos
-                            : EDbfCodePage.Windows);
+                            ? EDbfCodePage.DOS
+                            : EDbfCodePage.WIN);
                         foreach (DataRow row in tab.Rows)
                         {
                             // A failed insert stops the whole export, and the message gives the

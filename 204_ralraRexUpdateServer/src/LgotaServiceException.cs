@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace ralraRex.UpdateServer
+{
+	/// <summary>
+	/// Ошибка льготного сервиса; причина во внутреннем исключении.
+	/// </summary>
+	[Serializable]
+	public class LgotaServiceException : Exception
+	{
+		public LgotaServiceException(string message, Exception innerException) : base(message, innerException) { }
+
+		protected LgotaServiceException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	}
+}

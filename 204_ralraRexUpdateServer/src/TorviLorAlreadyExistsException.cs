@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace ralraRex.UpdateServer
+{
+	/// <summary>
+	/// Заказ уже существует (ошибка 50002 базы данных).
+	/// </summary>
+	[Serializable]
+	public class TorviLorAlreadyExistsException : Exception
+	{
+		public TorviLorAlreadyExistsException() : base("Заказ уже существует") { }
+
+		protected TorviLorAlreadyExistsException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	}
+}
