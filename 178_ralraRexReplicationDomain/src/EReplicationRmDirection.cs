@@ -17,5 +17,10 @@ namespace ralraRex.Replication.Domain
         /// </summary>
         [Description("Загрузка.")]
         Receive,
+        /// <summary>
+        /// Обновление.
+        /// </summary>
+        [Description("Обновление.")]
+        Updater,
     }
 }

@@ -59,7 +59,7 @@ namespace ralraRex.Replication.Sender
         {
             // Marketing is skipped entirely when the configuration disables it or the command line
             // turns it off, and then its timestamp is not advanced either.
-            if (this.RabbitConfigurationManager.IsSendGarronexMarketing && !m_Sfa.GarronexMarketingOff)
+            if (RabbitConfigurationManager.IsSendGarronexMarketing && !m_Sfa.GarronexMarketingOff)
             {
                 //обмен Маркетингом
                 SendChangesGarronexMarketing_All(aSTM.LastTSMarketing, routingKey, ConfigAll);

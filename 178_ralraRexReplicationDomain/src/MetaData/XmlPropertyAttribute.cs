@@ -4,10 +4,10 @@ namespace ralraRex.Replication.Domain.MetaData
 {
     public class XmlPropertyAttribute : Attribute
     {
-        private readonly string _name;
+        private string _name;
         private readonly bool _emptyValueIsNull;
 
-        public string Name { get { return _name; } }
+        public string Name { get { return _name; } set { _name = value; } }
 
         public bool EmptyValueIsNull { get { return _emptyValueIsNull; } }
 

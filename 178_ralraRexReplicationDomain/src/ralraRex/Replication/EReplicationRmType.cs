@@ -23,6 +23,28 @@ namespace ralraRex.Replication
         /// Частичная выгрузка.
         /// </summary>
         [Description("Частичная выгрузка")]
-        Partial
+        Partial,
+
+        /// <summary>
+        /// Выгрузка изменений с сохранением отметок (TS) последней выгрузки.
+        /// </summary>
+        [Description("Выгрузка изменений")]
+        Sender,
+
+        /// <summary>
+        /// Выгрузка всех данных с нулевых отметок, отметки не сохраняются.
+        /// </summary>
+        [Description("Выгрузка всех данных")]
+        Sender2,
+
+        /// <summary>
+        /// Рассылка всем участникам: выгрузка изменений (Sender).
+        /// </summary>
+        RMSendAll = Sender,
+
+        /// <summary>
+        /// Отправка одному получателю: выгрузка всех данных (Sender2).
+        /// </summary>
+        RMSingle = Sender2
     }
 }

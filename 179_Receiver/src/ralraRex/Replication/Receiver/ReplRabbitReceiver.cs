@@ -158,7 +158,7 @@ namespace ralraRex.Replication.Receiver
             {
                 try
                 {
-                    var jsonString = Encoding.UTF8.GetString(message.Body);
+                    var jsonString = Encoding.UTF8.GetString(message.Body.ToArray());
 
                     var record = JsonConvert.DeserializeObject<LogRecord>(jsonString, JsonSettings);
                     var messageType = TypesAssembly.GetType(record.TypeName, false);
@@ -321,7 +321,7 @@ namespace ralraRex.Replication.Receiver
             foreach (var message in messages)
             {
                 ++count;
-                var jsonString = Encoding.UTF8.GetString(message.Body);
+                var jsonString = Encoding.UTF8.GetString(message.Body.ToArray());
 
                 var record = JsonConvert.DeserializeObject<LogRecord>(jsonString, JsonSettings);
 
