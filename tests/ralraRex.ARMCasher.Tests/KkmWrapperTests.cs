@@ -8,6 +8,7 @@ using Xunit;
 
 namespace ralraRex.ARMCasher.Tests
 {
+    [Collection("KkmWrapper")]
     public class KkmWrapperTests : IDisposable
     {
         public void Dispose()

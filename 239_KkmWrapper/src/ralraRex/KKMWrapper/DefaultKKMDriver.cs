@@ -113,7 +113,7 @@ namespace ralraRex.KKMWrapper
 
         protected void ThrowKKMOffException()
         {
-            throw new KKMException(KKMSysMessageUtils.GetMessageNoConnection());
+            throw new KKMOffException(KKMSysMessageUtils.GetMessageNoConnection());
         }
 
         #endregion
