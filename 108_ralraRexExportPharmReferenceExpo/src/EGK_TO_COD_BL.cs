@@ -1,3 +1,5 @@
+using ralraRex.Export.PharmReferenceExport.BusinessObjects;
+
 namespace ralraRex.Export.PharmReferenceExport.BusinessLogic
 {
     /// <summary>

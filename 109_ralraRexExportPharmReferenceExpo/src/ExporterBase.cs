@@ -9,6 +9,7 @@ using ralraRex.Common;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Export.PharmReferenceExport.BusinessLogic;
+using Logger = ralraRex.Common.Logger;
 
 using System.ComponentModel;
 

@@ -17,20 +17,20 @@ namespace ralraRex.Pricing.Client
 		{
 			this.components = new System.ComponentModel.Container();
 			this.ucButtonsPanel = new ralraRex.MetaData.Core.UCButtonsPanel();
-			this.ralraRexLabel1 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel1 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			this.edtPriority = new ralraRex.Controls.NewControls.ralraRexNumericEdit(this.components);
 			this.edtAdpricePercent = new ralraRex.Controls.NewControls.ralraRexNumericEdit(this.components);
-			this.ralraRexLabel2 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel2 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			this.ucMetaPluginSelect1 = new ralraRex.MetaData.Client.UCMetaPluginSelect();
-			this.ralraRexLabel3 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel3 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			this.radioButton1 = new System.Windows.Forms.RadioButton();
 			this.radioButton2 = new System.Windows.Forms.RadioButton();
-			this.ralraRexLabel4 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel4 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			this.chbIncludeSupplierAdprice = new System.Windows.Forms.CheckBox();
 			this.edtMaxPercent = new ralraRex.CommonEx.Controls.ralraRexNumericBox();
-			this.ralraRexLabel5 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel5 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			this.edtMinPercent = new ralraRex.CommonEx.Controls.ralraRexNumericBox();
-			this.ralraRexLabel6 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+			this.ralraRexLabel6 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.edtPriority)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.edtAdpricePercent)).BeginInit();
 			this.SuspendLayout();
@@ -244,19 +244,19 @@ namespace ralraRex.Pricing.Client
 		}
 
 		private ralraRex.MetaData.Core.UCButtonsPanel ucButtonsPanel;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel1;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel1;
 		private ralraRex.Controls.NewControls.ralraRexNumericEdit edtPriority;
 		private ralraRex.Controls.NewControls.ralraRexNumericEdit edtAdpricePercent;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel2;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel2;
 		private ralraRex.MetaData.Client.UCMetaPluginSelect ucMetaPluginSelect1;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel3;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel3;
 		private System.Windows.Forms.RadioButton radioButton1;
 		private System.Windows.Forms.RadioButton radioButton2;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel4;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel4;
 		private System.Windows.Forms.CheckBox chbIncludeSupplierAdprice;
 		private ralraRex.CommonEx.Controls.ralraRexNumericBox edtMaxPercent;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel5;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel5;
 		private ralraRex.CommonEx.Controls.ralraRexNumericBox edtMinPercent;
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel6;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel6;
 	}
 }

@@ -9,8 +9,9 @@ using ralraRex.Pricing.Server;
 using ralraRex.Common;
 using ralraRex.Common.Params;
 using ralraRex.Controls;
-using ralraRex.Controls.Controls;
+using ralraRex.Controls.NewControls;
 using ralraRex.Interfaces;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.Pricing.Client
 {

@@ -10,6 +10,7 @@ using ralraRex.Common.ContextBound;
 
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Server;
+using Logger = ralraRex.Common.Logger;
 
 namespace ralraRex.Pricing.Client
 {

@@ -30,11 +30,11 @@ namespace ralraRex.Pricing.Client
         {
             this.components = new System.ComponentModel.Container();
             this.ucButtonsPanel = new ralraRex.MetaData.Core.UCButtonsPanel();
-            this.ralraRexLabel3 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+            this.ralraRexLabel3 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
             this.ucMetaPluginSelect1 = new ralraRex.MetaData.Client.UCMetaPluginSelect();
             this.smartDecimal2 = new ralraRex.CommonEx.Controls.ralraRexNumericBox();
-            this.ralraRexLabel2 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
-            this.ralraRexLabel4 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+            this.ralraRexLabel2 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
+            this.ralraRexLabel4 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
             this.radioButton2 = new System.Windows.Forms.RadioButton();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.SuspendLayout();
@@ -156,11 +156,11 @@ namespace ralraRex.Pricing.Client
         #endregion
 
         private ralraRex.MetaData.Core.UCButtonsPanel ucButtonsPanel;
-        private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel3;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel3;
         private ralraRex.MetaData.Client.UCMetaPluginSelect ucMetaPluginSelect1;
         private ralraRex.CommonEx.Controls.ralraRexNumericBox smartDecimal2;
-        private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel2;
-        private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel4;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel2;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel4;
         private System.Windows.Forms.RadioButton radioButton2;
         private System.Windows.Forms.RadioButton radioButton1;
 

@@ -11,6 +11,8 @@ using ralraRex.MetaData.Client;
 using ralraRex.Interfaces;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Server;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
+using Logger = ralraRex.Common.Logger;
 
 
 namespace ralraRex.Pricing.Client

@@ -9,6 +9,7 @@ using ralraRex.Pricing.Server;
 using ralraRex.MetaData.Client;
 using System.Text;
 using ralraRex.MetaData.Core;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.Pricing.Client
 {

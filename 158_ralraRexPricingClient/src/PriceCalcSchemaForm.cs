@@ -7,6 +7,7 @@ using ralraRex.Controls;
 using ralraRex.MetaData.Core;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Server;
+using Logger = ralraRex.Common.Logger;
 
 namespace ralraRex.Pricing.Client
 {

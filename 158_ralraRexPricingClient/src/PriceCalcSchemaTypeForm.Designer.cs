@@ -19,9 +19,9 @@ namespace ralraRex.Pricing.Client
         {
             this.components = new System.ComponentModel.Container();
             this.ucButtonsPanel = new ralraRex.MetaData.Core.UCButtonsPanel();
-            this.ralraRexLabel3 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+            this.ralraRexLabel3 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
             this.smartDescr = new ralraRex.Controls.SmartText();
-            this.ralraRexLabel4 = new ralraRex.Controls.Controls.ralraRexLabel(this.components);
+            this.ralraRexLabel4 = new ralraRex.Controls.NewControls.ralraRexLabel(this.components);
             this.smartName = new ralraRex.Controls.SmartText();
             ((System.ComponentModel.ISupportInitialize)(this.smartDescr.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.smartName.Properties)).BeginInit();
@@ -51,7 +51,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartDescr.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartDescr.DataMember = "DESCRIPTION";
-            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.Text;
+            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.IsString;
             this.smartDescr.Location = new System.Drawing.Point(144, 40);
             this.smartDescr.Mask = "";
             this.smartDescr.Name = "smartDescr";
@@ -75,7 +75,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartName.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartName.DataMember = "NAME";
-            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.Text;
+            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.IsString;
             this.smartName.Location = new System.Drawing.Point(144, 12);
             this.smartName.Mask = "";
             this.smartName.Name = "smartName";
@@ -111,9 +111,9 @@ namespace ralraRex.Pricing.Client
         #endregion
 
         private ralraRex.MetaData.Core.UCButtonsPanel ucButtonsPanel;
-        private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel3;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel3;
         private ralraRex.Controls.SmartText smartDescr;
-        private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel4;
+        private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel4;
         private ralraRex.Controls.SmartText smartName;
     }
 }

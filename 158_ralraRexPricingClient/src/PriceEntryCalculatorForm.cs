@@ -13,7 +13,7 @@ using ralraRex.MetaData.Client;
 using ralraRex.Common;
 using ralraRex.MetaData.Core;
 using ralraRex.Controls;
-using ralraRex.Controls.Controls;
+using ralraRex.Controls.NewControls;
 using ralraRex.Pricing.Compilation;
 using ralraRex.Pricing.Server;
 using DevExpress.XtraEditors.Repository;

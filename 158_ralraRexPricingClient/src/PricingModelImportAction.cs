@@ -20,7 +20,7 @@ namespace ralraRex.Pricing.Client
             fileDialog.Filter = "XML файл (*.xml)|*.xml";
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
-                new PricingModelExportImport(EActionType.ImportXML, fileDialog.FileName);
+                new PricingModelExportImport(EActionType.ImportXML, fileDialog.FileName, null);
 
             // The refresh runs whether or not a file was imported.
             gridController.RefreshData();

@@ -144,7 +144,7 @@ namespace ralraRex.Pricing.Calculation
 
       CodeDomProvider provider = new Microsoft.CSharp.CSharpCodeProvider();
       System.CodeDom.Compiler.CompilerParameters cp = new 
-        System.CodeDom.Compiler.CompilerParameters(new[] {"System.dll", "System.Data.dll", "System.XML.dll", 
+        System.CodeDom.Compiler.CompilerParameters(new[] {"System.dll", "System.Data.dll", "System.Xml.dll", 
           Utils.AppDir("ralraRex.Pricing.Compilation.dll")});
 
       // Debug information is included, so the compiler also emits symbols next to the assembly.

@@ -53,6 +53,16 @@ namespace ralraRex.Pricing.Compilation
         /// <summary>
         /// This value has no description; the numbers are explicit and should stay stable.
         /// </summary>
-        InvoiceOut = 9
+        InvoiceOut = 9,
+
+        /// <summary>
+        /// Акционный прайс-лист (187, ralraRex.SyteTor)
+        /// </summary>
+        PriceListGardelia = 10,
+
+        /// <summary>
+        /// Обновление цен прайс-листов (155, ralraRex.PList.Data)
+        /// </summary>
+        TwoLw = 11
     }
 }

@@ -28,6 +28,14 @@ namespace ralraRex.Pricing.Server
         }
 
         /// <summary>
+        /// The scale with the given id, without its referenced objects.
+        /// </summary>
+        public object GetObject(long id)
+        {
+            return _dalc.GetObject(id, false);
+        }
+
+        /// <summary>
         /// Returns true when the priority value is already used for the given object and object
         /// type, as reported by the database function.
         /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
 using System.Xml;
 using ralraRex.Interfaces;

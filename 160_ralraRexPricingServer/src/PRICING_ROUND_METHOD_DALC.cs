@@ -1,6 +1,5 @@
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Pricing.Server

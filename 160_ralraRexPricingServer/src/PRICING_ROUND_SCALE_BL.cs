@@ -1,9 +1,8 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Interfaces;
-using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
@@ -96,6 +95,14 @@ namespace ralraRex.Pricing.Server
             return ArrayList.Adapter(
                 mainDALC.LoadUniversal(prms));
 
+        }
+
+        /// <summary>
+        /// Реализация intarface IDictionaryBL
+        /// </summary>
+        public DomainObject Load(Int64 itemId)
+        {
+            return (DomainObject)dalc.GetObject(itemId, false);
         }
 
         /// <summary>

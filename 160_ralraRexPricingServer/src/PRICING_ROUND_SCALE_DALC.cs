@@ -1,7 +1,6 @@
 using ralraRex.Interfaces;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;
 

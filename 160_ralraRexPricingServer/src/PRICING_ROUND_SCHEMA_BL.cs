@@ -2,7 +2,6 @@ using System;
 using ralraRex.Common;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Interfaces;
-using ralraRex.Pricing.BusinessObjects.Resources;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;

@@ -69,7 +69,7 @@ namespace ralraRex.UpdateServer
                     result = "ralraRex.UpdateServer.Common.Tasks.ReportUpdateTask.ReportUpdateTaskSettings";
                     break;
                 case "MailTask":
-                    result = "ralraRex.UpdateServer.Tasks.Gardelia.MailTaskSettings";
+                    result = "ralraRex.UpdateServer.Tasks.Gardelia.MailTask.MailTaskSettings";
                     break;
                 case "ReplicationExchangeTask":
                     result = "ralraRex.UpdateServer.Tasks.Replication.ReplicationExchangeSettings";

@@ -31,10 +31,11 @@ namespace ralraRex.UpdateServer
         {
             _taskSettingsTypes.Clear();
             _assembliesCache.Clear();
-            // The two built-in settings types always come first; Reset rebuilds the list and the
+            // This library's own settings types always come first; Reset rebuilds the list and the
             // cache from scratch, so calling it again gives no duplicates.
             _taskSettingsTypes.Add(typeof (QueryUpdateTaskSettings));
             _taskSettingsTypes.Add(typeof (Common.Tasks.ReportUpdateTask.ReportUpdateTaskSettings));
+            _taskSettingsTypes.Add(typeof (Tasks.CalculateSpecialPricesTaskSettings));
             var tasksDir = Path.Combine(_localDir, "Tasks");
             // Only the top level of Tasks is scanned; a missing folder makes GetFiles throw, so
             // Reset fails after the built-in types were added.

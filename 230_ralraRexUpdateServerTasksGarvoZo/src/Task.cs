@@ -1,6 +1,5 @@
 using System;
 using ralraRex.UpdateServer.Common.Tasks;
-using ralraRex.UpdateServer.Common.Hosts;
 using ralraRex.Hosts;
 
 namespace ralraRex.UpdateServer.Tasks.GarvoZo

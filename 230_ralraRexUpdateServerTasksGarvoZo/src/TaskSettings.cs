@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ralraRex.UpdateServer.Common.Hosts;
 using System.Xml;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;

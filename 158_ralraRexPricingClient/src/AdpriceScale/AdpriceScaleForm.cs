@@ -10,6 +10,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Server;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.Pricing.Client.AdpriceScale
 {
@@ -35,7 +36,7 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 		/// <summary>
 		/// Надпись к элементу управления <see cref="edtPriority" />
 		/// </summary>
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel1;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel1;
 
 		/// <summary>
 		/// Поле ввода данных для свойства <see cref="PRICING_ADPRICE_SCALE.PRIORITY" />
@@ -50,7 +51,7 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 		/// <summary>
 		/// Надпись к элементу управления <see cref="edtPercent" />
 		/// </summary>
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel2;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel2;
 
 		/// <summary>
 		/// Признак: учитывать % наценки оптовой цены
@@ -59,11 +60,11 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 
 		private ralraRex.CommonEx.Controls.ralraRexNumericBox edtMaxPercent;
 
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel5;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel5;
 
 		private ralraRex.CommonEx.Controls.ralraRexNumericBox edtMinPercent;
 
-		private ralraRex.Controls.Controls.ralraRexLabel ralraRexLabel6;
+		private ralraRex.Controls.NewControls.ralraRexLabel ralraRexLabel6;
 
 		private GroupBox gbMethod;
 
@@ -333,15 +334,15 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdpriceScaleForm));
 			ucButtonsPanel = new ralraRex.MetaData.Core.UCButtonsPanel();
-			ralraRexLabel1 = new ralraRex.Controls.Controls.ralraRexLabel(components);
+			ralraRexLabel1 = new ralraRex.Controls.NewControls.ralraRexLabel(components);
 			edtPriority = new ralraRex.Controls.NewControls.ralraRexNumericEdit(components);
 			edtPercent = new ralraRex.Controls.NewControls.ralraRexNumericEdit(components);
-			ralraRexLabel2 = new ralraRex.Controls.Controls.ralraRexLabel(components);
+			ralraRexLabel2 = new ralraRex.Controls.NewControls.ralraRexLabel(components);
 			chbIncludeSupplierAdprice = new System.Windows.Forms.CheckBox();
 			edtMaxPercent = new ralraRex.CommonEx.Controls.ralraRexNumericBox();
-			ralraRexLabel5 = new ralraRex.Controls.Controls.ralraRexLabel(components);
+			ralraRexLabel5 = new ralraRex.Controls.NewControls.ralraRexLabel(components);
 			edtMinPercent = new ralraRex.CommonEx.Controls.ralraRexNumericBox();
-			ralraRexLabel6 = new ralraRex.Controls.Controls.ralraRexLabel(components);
+			ralraRexLabel6 = new ralraRex.Controls.NewControls.ralraRexLabel(components);
 			gbMethod = new System.Windows.Forms.GroupBox();
 			rbOr = new System.Windows.Forms.RadioButton();
 			rbAnd = new System.Windows.Forms.RadioButton();

@@ -2,6 +2,7 @@ using ralraRex.Help.BusinessObjects;
 
 namespace ralraRex.Help.Client.Validation
 {
+    using Help = ralraRex.Help.BusinessObjects.Help;
     class InvalidDateValidationError : ralraRex.CommonEx.Base.Validation.BaseValidationError
     {
         public InvalidDateValidationError(Help item)

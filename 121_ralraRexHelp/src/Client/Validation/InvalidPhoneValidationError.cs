@@ -2,6 +2,7 @@ using ralraRex.Help.BusinessObjects;
 
 namespace ralraRex.Help.Client.Validation
 {
+    using Help = ralraRex.Help.BusinessObjects.Help;
     class InvalidPhoneValidationError : ralraRex.CommonEx.Base.Validation.BaseValidationError
     {
         public InvalidPhoneValidationError(Help item)

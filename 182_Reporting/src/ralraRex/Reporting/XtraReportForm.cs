@@ -15,6 +15,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.ExternReport;
 using ralraRex.MetaData.Server;
 using ralraRex.Reporting.Core.Designer;
+using ralraRex.Server.Core;
 using DevExpress.XtraRichEdit;
 using System.ComponentModel;
 
@@ -161,6 +162,15 @@ namespace ralraRex.Reporting
                 // A saved layout now exists, so it can be reset.
                 barButtonItemResetLayout.Enabled = true;
             }
+        }
+
+        private void barButtonItemResetLayout_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            // The stored layout is removed; the report built from it stays open, and the next
+            // opening of the report uses its built-in template.
+            fReport.ResetLayoutInDb(TypeName);
+            barButtonItemResetLayout.Enabled = false;
+            MessageBox.Show("Первоначальный шаблон будет использован при следующем открытии отчета", Text);
         }
 
         void PrintingDesignService_OnSave(object sender, EventArgs e)

@@ -111,5 +111,8 @@ namespace DevExpress.XtraEditors
         public string SelectedText { get { return MaskBox.SelectedText; } set { MaskBox.SelectedText = value; } }
 
         public void SelectAll() { MaskBox.SelectAll(); }
+
+        /// <summary>Inserts the clipboard text in place of the selection.</summary>
+        public void Paste() { MaskBox.Paste(); }
     }
 }

@@ -11,5 +11,10 @@ namespace DocflowAXLib
             _settings = log_info_in;
             return 1;
         }
+
+        public string ReadLastError()
+        {
+            return string.Empty;
+        }
     }
 }

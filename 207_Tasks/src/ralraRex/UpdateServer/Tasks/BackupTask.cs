@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.Remoting;
 using ralraRex.Hosts;
 using ralraRex.UpdateServer.Common;
-using ralraRex.UpdateServer.Server.Core;
 using System.Text.RegularExpressions;
 
 namespace ralraRex.UpdateServer.Tasks

@@ -19,7 +19,7 @@ namespace ralraRex.UpdateServer.Tasks
 
 		private string _dbName;
 
-		public ralraRex.UpdateServer.Common.ITask CreateTask()
+		public ITask CreateTask()
 		{
 			return new BackupTask(base.Context, this);
 		}
@@ -34,7 +34,7 @@ namespace ralraRex.UpdateServer.Tasks
 			get { return "Резервное копирование БД"; }
 		}
 
-		public ralraRex.UpdateServer.Common.ITaskSettingsEditor Editor
+		public ITaskSettingsEditor Editor
 		{
 			get { return new BackupTaskSettingsEditor(base.Context); }
 		}

@@ -1,5 +1,4 @@
 using System;
-using ralraRex.Hosts.Client;
 using System.Diagnostics;
 using ralraRex.Hosts;
 using System.IO;

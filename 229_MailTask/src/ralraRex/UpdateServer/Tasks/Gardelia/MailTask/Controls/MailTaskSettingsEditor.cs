@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace ralraRex.UpdateServer.Tasks.Gardelia.MailTask.Controls {
@@ -13,7 +14,7 @@ namespace ralraRex.UpdateServer.Tasks.Gardelia.MailTask.Controls {
 
     #region ITaskSettingsEditor Members
 
-    public void Init(ITaskSettings settings) {
+    public void LoadSettings(ITaskSettings settings) {
       TaskParams = (MailTaskSettings)settings;
       _server.Text = TaskParams.Server;
       _port.Value = TaskParams.Port;
@@ -23,7 +24,14 @@ namespace ralraRex.UpdateServer.Tasks.Gardelia.MailTask.Controls {
       _to.Text = TaskParams.To;
     }
 
-    public void ReadSettings() {
+    public event EventHandler ControlDataChanged;
+
+    private void OnControlDataChanged(object sender, EventArgs e) {
+      if (ControlDataChanged != null)
+        ControlDataChanged(this, EventArgs.Empty);
+    }
+
+    public void SaveSettings() {
       TaskParams.Server = _server.Text;
       TaskParams.Port = (int)_port.Value;
       TaskParams.User = _user.Text;
