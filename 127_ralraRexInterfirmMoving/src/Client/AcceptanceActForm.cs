@@ -8,7 +8,6 @@ using ralraRex.Client.Core;
 using ralraRex.Client.Core.Controls;
 using ralraRex.Client.Core.OptionsEx;
 using ralraRex.CommonEx.Base.ObjectController;
-using ralraRex.Inerfirm_MovingCS.Server.Interfaces;
 using ralraRex.Interfaces;
 using ralraRex.InterfirmMoving.Server;
 using ralraRex.Kiz.Extensions.Bases;

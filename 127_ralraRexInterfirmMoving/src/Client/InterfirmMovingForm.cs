@@ -40,7 +40,7 @@ using Point = System.Drawing.Point;
 
 namespace ralraRex.InterfirmMoving.Client
 {
-    public class InterfirmMovingForm : BaseForm, IBaseFormMethods, IKizView<INTERFIRM_MOVING_ITEM>
+    public partial class InterfirmMovingForm : BaseForm, IBaseFormMethods, IKizView<INTERFIRM_MOVING_ITEM>
     {
 	    private readonly bool _retailStoreRequired;
 	    private readonly bool _lgotaStoreRequired;

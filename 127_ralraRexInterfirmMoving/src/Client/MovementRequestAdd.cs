@@ -4,7 +4,6 @@ using ralraRex.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.InterfirmMoving.Client.Controller;
 using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.InterfirmMoving.Client

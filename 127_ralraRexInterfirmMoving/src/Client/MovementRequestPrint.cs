@@ -1,6 +1,5 @@
 using System.Data;
 using ralraRex.BusinessObjects;
-using ralraRex.InterfirmMoving.Client.Controller;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

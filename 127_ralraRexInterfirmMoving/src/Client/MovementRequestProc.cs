@@ -1,7 +1,6 @@
 using System.Data;
 using System.Text;
 using ralraRex.BusinessObjects;
-using ralraRex.InterfirmMoving.Client.Controller;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

@@ -2,7 +2,6 @@ using System.Data;
 using System.Text;
 using ralraRex.BusinessObjects;
 using ralraRex.CommonEx;
-using ralraRex.InterfirmMoving.Client.Controller;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

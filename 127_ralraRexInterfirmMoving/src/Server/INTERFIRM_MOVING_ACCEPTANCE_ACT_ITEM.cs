@@ -15,6 +15,7 @@ namespace ralraRex.InterfirmMoving.Server
 	using System.Linq;
 	using System.Text;
 	using System.Xml;
+	using Utils = ralraRex.MetaData.Core.Utils;
 
 	[Serializable]
 	[JsonObject(MemberSerialization.OptIn)]

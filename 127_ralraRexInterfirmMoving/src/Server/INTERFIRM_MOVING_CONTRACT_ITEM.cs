@@ -9,8 +9,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;
 
-using ralraRex.Barcodes.Server;
-using ralraRex.Barcodes.BusinessObjects;
 
 using System.Windows.Forms;
 

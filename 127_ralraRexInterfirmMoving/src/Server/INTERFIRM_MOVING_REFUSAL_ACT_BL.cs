@@ -14,8 +14,6 @@ using ralraRex.InterfirmMoving.Client;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.BusinessObjects;
 
-using ralraRex.Barcodes.Server;
-using ralraRex.Barcodes.BusinessObjects;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 

@@ -1,3 +1,4 @@
+using Utils = ralraRex.MetaData.Core.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
