@@ -88,7 +88,7 @@ namespace ralraRex.ImportExport
 				{
 					// The save runs even when the sheet had no rows.
 					DataSet oResult = oBL.AtsClassifierSave();
-					Utils.TraceDataset(oResult);
+					ralraRex.MetaData.Core.Utils.TraceDataset(oResult);
 				}
 
 			} // connection
@@ -146,7 +146,7 @@ namespace ralraRex.ImportExport
                             // Only the first batch carries the true flag; each reply is traced as
                             // it arrives.
                             DataSet oResult = oBL.AtsGoodsLoad(bFirst, oDoc.InnerXml);
-                            Utils.TraceDataset(oResult);
+                            ralraRex.MetaData.Core.Utils.TraceDataset(oResult);
 
 							bFirst = false;
 							oDoc = null;

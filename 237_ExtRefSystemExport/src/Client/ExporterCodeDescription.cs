@@ -3,7 +3,6 @@ namespace ExtRefSystemExport.Client
     using System;
     using ralraRex.CommonEx.Controls;
     using ExtRefSystemExport.Client.Exporters;
-    using ExtRefSystemExport.Procedures;
 
     /// <summary>
     /// Pairs an export target code with its user-facing description and default output file name;

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using ExtRefSystemExport.BusinessObjects;
-using ExtRefSystemExport.BusinessObjects.ObjectsMapping;
 
 
 

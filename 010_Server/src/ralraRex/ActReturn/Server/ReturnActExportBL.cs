@@ -3,8 +3,6 @@ using ralraRex.Common;
 using ralraRex.Interfaces;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
-using ralraRex.Gardelia.Extensions;
-using ralraRex.Server.Core.ObjectController;
 
 namespace ralraRex.ActReturn.Server
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using ralraRex.prinoTo.API.DAL;
 using ralraRex.prinoTo.API.Models;
 namespace ralraRex.prinoTo.API.Host
 {

@@ -1,4 +1,4 @@
-using ralraRex.prinoTo.API.SymeVan.Controllers;
+using ralraRex.prinoTo.API.DAL;
 using System;
 using System.Configuration;
 using System.IdentityModel.Selectors;

@@ -3,7 +3,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.UpdateServer.Common;
-using ralraRex.UpdateServer.Common.Binding;
 using ExtRefSystemExport.BusinessObjects;
 using ExtRefSystemExport.Client;
 using System;
@@ -236,7 +235,7 @@ namespace ralraRex.UpdateServer.Tasks.ExtRefSystemExport
 
                 for (var i = 0; i < extRefSystem.Settings.ExportSettings.Filters.Count; i++)
                 {
-                    if ((_settings.SelectedFilters & i) == i)
+                    if ((_settings.SelectedFilters & (1u << i)) != 0)
                     {
                         var filter = extRefSystem.Settings.ExportSettings.Filters[i];
                         Send(extRefSystem.Settings.ExportSettings.Exporter, filter, binds, tempFolder);

@@ -1,0 +1,11 @@
+namespace ralraRex.prinoTo.API.Models
+{
+    /// <summary>
+    /// Действие над интеграционной сессией
+    /// </summary>
+    public enum SessionOperation
+    {
+        Open,
+        Close
+    }
+}
