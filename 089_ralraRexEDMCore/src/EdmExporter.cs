@@ -22,6 +22,8 @@ namespace ralraRex.EDM.Core
 
     using NLog;
 
+    using Logger = NLog.Logger;
+
     /// <summary>
     /// Экспортёр в ЭДО.
     /// </summary>

@@ -10,7 +10,6 @@ namespace ralraRex.SupplierDataCheck {
 	using ralraRex.MetaData.Client;
 	using ralraRex.MetaData.Core;
 	using ralraRex.MetaData.Server;
-	using ralraRex.SupplierDataCheck.MetaData.Expressions;
 	using ralraRex.SupplierDataCheck.RegisterPrices.Validation;
 
 	#if METADATA_NODB

@@ -163,13 +163,13 @@ namespace ralraRex.SupplierDataCheck
             {
                 // EqualsAny and NoEqualsAny compare against the condition's id list rather than
                 // the single ID_ROW.
-                if (condition.CompareType == EPricingCompareType.EqualsAny ||
-                    condition.CompareType == EPricingCompareType.NoEqualsAny)
+                if (condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_IN ||
+                    condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN)
                 {
                     return Expression.Constant(condition.Ids.Select(i => i.IdAsGuid), typeof (IEnumerable<Guid>));
                 }
 
-                if (condition.CompareType == EPricingCompareType.Inclusion)
+                if (condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF)
                 {
                     // Inclusion matches against the children of ID_ROW as returned by the
                     // hierarchical table provider. The list is fetched once here, when the
@@ -196,22 +196,22 @@ namespace ralraRex.SupplierDataCheck
             {
                 // Equality switches to set membership when either side is a Guid collection, and
                 // falls back to plain Equal for scalars.
-                case PRICING_CONDITION_PARAM.CompareTypeEquals:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL:
                     return ExpandListOperations(left, right) ?? Expression.Equal(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeGreater:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER:
                     return Expression.GreaterThan(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeGreaterEquals:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL:
                     return Expression.GreaterThanOrEqual(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeLess:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS:
                     return Expression.LessThan(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeLessEquals:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL:
                     return Expression.LessThanOrEqual(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeNotEquals:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_EQUAL:
                     // The list form is negated explicitly, because NotEqual on a collection would
                     // compare references.
                     var notEquals = ExpandListOperations(left, right);
@@ -219,15 +219,15 @@ namespace ralraRex.SupplierDataCheck
                         notEquals = Expression.Not(notEquals);
                     return notEquals ?? Expression.NotEqual(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeEqualsAny:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_IN:
                     // For two scalar operands this returns null, which then fails when the
                     // expression is combined or compiled.
                     return ExpandListOperations(left, right);
 
-                case PRICING_CONDITION_PARAM.CompareTypeNotEqualsAny:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN:
                     return Expression.Not(ExpandListOperations(left, right));
 
-                case PRICING_CONDITION_PARAM.CompareTypeInclusion:
+                case EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF:
                     return ExpandListOperations(left, right);
 
                 default:

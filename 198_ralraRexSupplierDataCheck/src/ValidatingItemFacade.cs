@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.MetaData.Client;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.Pricing.Compilation.Interfaces;
 using ralraRex.SupplierDataCheck.Interfaces;
 using ralraRex.SupplierDataCheck.Models;
 

@@ -72,6 +72,12 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { rating_reverse = value; }
 		}
 
+		/// <summary>
+		/// ID_GOODS_GROUP_GLOBAL
+		/// </summary>
+		[TableField()]
+		public Guid ID_GOODS_GROUP_GLOBAL { get; set; }
+
 		#endregion
 
 		/// <summary>

@@ -8,5 +8,12 @@ namespace ralraRex.ARMCasher.EvleRia.Data
     [Serializable]
     public class ArmData
     {
+        /// <summary>
+        /// XML документ данных: его запрос кладёт в RequestData, ответ — в ResponseData.
+        /// </summary>
+        public override string ToString()
+        {
+            return ArmUtils.SerializeObject(this, false);
+        }
     }
 }

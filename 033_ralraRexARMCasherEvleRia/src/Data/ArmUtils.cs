@@ -20,6 +20,23 @@ namespace ralraRex.ARMCasher.EvleRia.Data
         }
 
         /// <summary>
+        /// Текст без символов, недопустимых в XML документе (управляющих, кроме табуляции и
+        /// перевода строки), — такой текст не прошёл бы сериализацию запроса.
+        /// </summary>
+        public static string CleanseString(this string value)
+        {
+            if (value == null)
+                return null;
+            var result = new System.Text.StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                if (XmlConvert.IsXmlChar(c))
+                    result.Append(c);
+            }
+            return result.ToString();
+        }
+
+        /// <summary>
         /// Дата в формате документа ("yyyy-MM-dd HH:mm:ss"); пустая — DateTime.MinValue.
         /// </summary>
         public static DateTime ParseDateTimeInvariant(this string value)

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Linq;
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Request
 {

@@ -4,7 +4,7 @@ namespace ralraRex.ARMCasher.VelvoNia._2.Data.Request
 
     using System.Xml.Serialization;
 
-    using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+    using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
     using System.Linq;
     using System.Diagnostics.CodeAnalysis;
 

@@ -1,5 +1,5 @@
 using ralraRex.ARMCasher.VelvoNia._2.Data.Common;
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Request
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using ralraRex.ARMCasher.VelvoNia._2.Data.Common;
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 using ralraRex.KKMWrapper;
 
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Request

@@ -1,4 +1,4 @@
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Request
 {

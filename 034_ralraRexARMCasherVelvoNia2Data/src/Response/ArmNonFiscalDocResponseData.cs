@@ -1,7 +1,7 @@
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Response
 {
 	using System;
-	using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+	using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 	using global::ralraRex.KKMWrapper;
 
 	/// <summary>

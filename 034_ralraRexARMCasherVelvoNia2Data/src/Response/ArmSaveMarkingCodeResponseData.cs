@@ -1,7 +1,7 @@
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Response
 {
 	using System;
-	using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+	using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 
 	/// <summary>
 	/// Marking-code check answer; tag 2106 holds the check result as a raw integer that is not

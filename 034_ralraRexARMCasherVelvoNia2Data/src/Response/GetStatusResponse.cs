@@ -1,5 +1,5 @@
 using System;
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Response
 {

@@ -1,6 +1,6 @@
 namespace ralraRex.ARMCasher.VelvoNia._2.Data.Response
 {
-	using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+	using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 	using System.Xml.Serialization;
 	using global::ralraRex.KKMWrapper;
 

@@ -24,7 +24,7 @@ namespace ralraRex.InterfirmMoving.Client
 
         public SupplierDataCheckSource Source
         {
-            get { return SupplierDataCheckSource.InterfirmMoving; }
+            get { return SupplierDataCheckSource.InterfirmMovement; }
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace ralraRex.Inventory.Client.Export
         /// <summary>
         /// Добавляет колонку экспорта
         /// </summary>
-        public void AddColumn(string name, DBaseColumnType colType, int length, int precision)
+        public void AddColumn(string name, DBaseColumnType colType, int length = 0, int precision = 0)
         {
             fColumns.Add(name, new DBaseColumn(colType, length, precision));
         }

@@ -231,5 +231,24 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         {
             AllocKiz(ext, items, table);
         }
+
+        /// <summary>
+        /// Проверка строки маркированного товара по количеству: сумма количеств её КИЗ должна
+        /// равняться количеству строки, иначе заполняются сообщение строки и сводное сообщение.
+        /// Строка без маркировки (IS_KIZ false) не проверяется.
+        /// </summary>
+        public static void KizEntityValidateBySumQty<T>(this Kz.IUIExpander ui, T item, ref string message, ref string summaryMessage)
+            where T : ISimpleKizEntity
+        {
+            if (item == null || !item.IS_KIZ)
+                return;
+
+            decimal scanned = item.Kiz.Sum(x => x.QUANTITY);
+            if (scanned == item.QUANTITY)
+                return;
+
+            message = string.Format("Количество по КИЗ ({0:0.###}) не равно количеству по строке ({1:0.###})", scanned, item.QUANTITY);
+            summaryMessage = "Для некоторых строк количество по КИЗ не равно количеству по строке";
+        }
     }
 }

@@ -15,6 +15,13 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
 		ActReturnFromBuyer = 7,
 		InventoryVed = 8,
 		InvoiceOut = 9,
-		InterfirmMovementAcceptanceAct = 10
+		InterfirmMovementAcceptanceAct = 10,
+		// Sources of documents received through EDM (ralraRex.EDM.Core's ElectronicDocumentDetails).
+		SBIS = 11,
+		SF = 12,
+		DiadocInvoice = 13,
+		ToV = 14,
+		ORG = 15,
+		Bill = 16
 	}
 }

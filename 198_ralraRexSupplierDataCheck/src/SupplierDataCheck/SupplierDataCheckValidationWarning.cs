@@ -48,5 +48,10 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
         /// Получает контрол проверки
         /// </summary>
         public SUPPLIER_DATA_CHECK Check { get { return _check; } }
+
+        /// <summary>
+        /// Признак того, что предупреждение следует считать блокирующим
+        /// </summary>
+        public bool RecognizeAsBlocking { get; private set; }
     }
 }

@@ -53,7 +53,7 @@ namespace ralraRex.SupplierDataCheck.Ui
             }
             var schemaMnemo = masterRow["MNEMOCODE"] as string;
             // A null second argument is passed because only HasParameters is read here.
-            ISupplierDataCheckParameter param = SupplierDataCheck.SupplierDataCheck.SUPPLIER_DATA_CHECK.CreateParameter(schemaMnemo, null);
+            ISupplierDataCheckParameter param = SupplierDataCheck.SUPPLIER_DATA_CHECK.CreateParameter(schemaMnemo, null);
             _isEnabled = param.HasParameters;
             _lastMasterRow = masterRow;
 

@@ -286,6 +286,19 @@ namespace ralraRex.Kiz.Extensions.Bases
             }
         }
 
+        /// <summary>
+        /// То же для значения: хранилище T?[] (null - ещё не прочитано), результат - само значение.
+        /// </summary>
+        public static T Get<T>(this Kz.IOneExpander one, T?[] holder, Func<T> factory) where T : struct
+        {
+            lock (holder)
+            {
+                if (holder[0] == null)
+                    holder[0] = factory();
+                return holder[0].Value;
+            }
+        }
+
         #endregion
 
         #region Объекты и типы

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Dictionary.Server;
+using ralraRex.Dictionary.Client.Goods.GoodsGroup;
 
 namespace ralraRex.SupplierDataCheck.SupplierDataCheck.Controls
 {
@@ -84,13 +87,14 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.Controls
 		private GoodsGroupAdpriceScale SelectScale()
 		{
 			CatalogItem group;
-            using (var gof = new GoodsGroupForm(ShowMode.SelectDemoted))
+            using (var gof = new UserGroupForm(false))
             {
+                gof.Init();
                 if (gof.ShowDialog() == DialogResult.Cancel)
                     return null;
 
                 group = gof.SelectedItem;
-            	GOODS_GROUP gg = gof.LoadById(group.Id);
+            	GOODS_GROUP gg = new GOODS_GROUP_BL().Load(group.Id);
 				if (gg == null)
 					return null;
 

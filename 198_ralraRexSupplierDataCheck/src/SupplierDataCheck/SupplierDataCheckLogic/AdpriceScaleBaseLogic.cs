@@ -5,14 +5,9 @@ using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Cache;
 using ralraRex.BusinessObjects;
 using ralraRex.CommonEx;
-using ralraRex.Pricing.Server.BL;
-using ralraRex.Pricing.BusinessObjects.Constants;
 using ralraRex.Dictionary.Server;
 using ralraRex.Pricing.BusinessObjects;
-using ralraRex.Pricing.Server.BL.Basic;
 using ralraRex.Pricing.Compilation;
-using ralraRex.Pricing.Kernel;
-using ralraRex.Pricing.Interfaces;
 using ralraRex.SupplierDataCheck.Interfaces;
 
 namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
@@ -39,7 +34,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
             private readonly ISupplierDataCheckItem _item;
 
             public ProxyCalculator(ISupplierDataCheckEnvironment environment, ISupplierDataCheckItem item, CachedPricing cachedPricing)
-                : base(cachedPricing)
+                : base(cachedPricing, null)
             {
                 _details = environment as ISupplierDataCheckEnvironmentDocumentDetails;
                 _item = item;

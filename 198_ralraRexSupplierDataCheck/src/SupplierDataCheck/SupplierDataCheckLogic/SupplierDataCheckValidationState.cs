@@ -6,6 +6,10 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
 		/// Showing is 0 and therefore the default value of this type.
 		/// </summary>
 		Showing = 0,
-		Validating = 1
+		Validating = 1,
+		/// <summary>
+		/// Проверка вне документа (строки печати этикеток).
+		/// </summary>
+		Other = 2
 	}
 }

@@ -26,6 +26,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Server
     using NLog;
 
     using GTINUtils = ralraRex.Kiz.Extensions.Bases.GTINUtils;
+    using Logger = NLog.Logger;
 
     #endregion
 

@@ -68,7 +68,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Server
                     if (invenArr != null && invenArr.Count > 0)
                     {
                         // Only the first row is used; any further rows are ignored.
-                        inventory_ved_item.CopyTo(invenArr[0]);
+                        invenArr[0].CopyTo(inventory_ved_item);
                     }
                 }
             }

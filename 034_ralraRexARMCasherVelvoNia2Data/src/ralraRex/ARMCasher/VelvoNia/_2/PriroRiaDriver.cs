@@ -5,7 +5,7 @@ using System.Xml;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.VelvoNia._2.Data;
 using ralraRex.ARMCasher.VelvoNia._2.Data.Common;
-using ralraRex.ARMCasher.VelvoNia._2.Data.DataConverter;
+using ralraRex.ARMCasher.EvleRia.Data.DataConverter;
 using ralraRex.ARMCasher.VelvoNia._2.Data.Request;
 using ralraRex.ARMCasher.VelvoNia._2.Data.Response;
 using ralraRex.ARMCommon.IO;
@@ -368,8 +368,8 @@ public long PrintCheque(KKM_CHEQUE cheque, string kkmName, XmlDocument parameter
                             RequestDataObject = new ArmReceiptRequestData
                                 {
                                     ReceiptType = (cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.Sell)
-                                                      ? ReceiptType.Sell
-                                                      : ReceiptType.Return,
+                                                      ? ReceiptType.Sale
+                                                      : ReceiptType.SaleReturn,
                                     UserLoginName = OperatorName,
                                     TaxSystem = cheque.SNO == 0 ? 1 : cheque.SNO,
                                     ReceiptItems = cheque.CHEQUE_ITEMS.Select(item => CreateArmReceiptItem(item, cheque)).ToList(),

@@ -33,6 +33,7 @@ namespace ralraRex.EDM.Diadoc.Providers
 	using DocumentType = global::Diadoc.Api.Proto.DocumentType;
 	using EdmDocumentType = ralraRex.EDM.Common.Models.DocumentType;
 	using ExtendedSigner = global::Diadoc.Api.Proto.Invoicing.Signers.ExtendedSigner;
+	using IDocument = global::Diadoc.Api.Proto.Documents.IDocument;
 	using RecipientResponseStatus = global::Diadoc.Api.Proto.Documents.RecipientResponseStatus;
 	using RevocationStatus = global::Diadoc.Api.Proto.Documents.RevocationStatus;
 	using UniversalTransferDocumentBuyerTitle = ralraRex.EDM.Diadoc.Models.Buyer.UniversalTransferDocumentBuyerTitle;

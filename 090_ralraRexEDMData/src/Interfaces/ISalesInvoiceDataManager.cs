@@ -1,0 +1,8 @@
+using ralraRex.EDM.Common.Models;
+
+namespace ralraRex.EDM.Data.Interfaces
+{
+    public interface ISalesInvoiceDataManager : IDocumentDataManager<SalesInvoice>
+    {
+    }
+}

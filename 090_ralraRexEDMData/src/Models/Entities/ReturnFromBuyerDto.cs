@@ -1,0 +1,17 @@
+using System;
+
+namespace ralraRex.EDM.Data.Models.Entities
+{
+    /// <summary>
+    ///     Строка запроса ReturnFromBuyer
+    /// </summary>
+    public class ReturnFromBuyerDto
+    {
+        public Guid Id { get; set; }
+        public string Number { get; set; }
+        public DateTime Date { get; set; }
+        public Guid SenderId { get; set; }
+        public Guid RecipientId { get; set; }
+        public Guid? RecipientStoreId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ralraRex.EDM.Common.Interfaces
+{
+    public interface ISbisUserSettingsProvider
+    {
+        ISbisUserSettings GetUserSettings(Guid userId);
+    }
+}

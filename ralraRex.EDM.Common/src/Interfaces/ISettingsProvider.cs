@@ -1,0 +1,7 @@
+namespace ralraRex.EDM.Common.Interfaces
+{
+    public interface ISettingsProvider<out T>
+    {
+        T Settings { get; }
+    }
+}

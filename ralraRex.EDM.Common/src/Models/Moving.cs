@@ -1,0 +1,9 @@
+namespace ralraRex.EDM.Common.Models
+{
+    /// <summary>
+    ///     Перемещение
+    /// </summary>
+    public class Moving : DocumentBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ralraRex.EDM.Common.Models
+{
+    /// <summary>
+    ///     Возврат от покупателя
+    /// </summary>
+    public class ReturnFromBuyer : DocumentBase
+    {
+    }
+}

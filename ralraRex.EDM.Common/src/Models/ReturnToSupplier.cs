@@ -1,0 +1,9 @@
+namespace ralraRex.EDM.Common.Models
+{
+    /// <summary>
+    ///     Возврат поставщику
+    /// </summary>
+    public class ReturnToSupplier : DocumentBase
+    {
+    }
+}
