@@ -5,7 +5,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Contracts.Client.SpecialContractContractor;
 
 namespace ralraRex.Contracts.Client
 {

@@ -6,7 +6,7 @@ namespace ralraRex.Contracts.Client
     /// <summary>
     /// TemplateMasterDelete
     /// </summary>
-    public abstract class TemplateMasterDelete<T, U> : TemplateDelete<T, U> 
+    public abstract partial class TemplateMasterDelete<T, U> : TemplateDelete<T, U> 
         where T : TemplateController<U>, new() 
         where U : class, IBusinessObject, IContractsXML, new()
     {

@@ -12,7 +12,7 @@ namespace ralraRex.Contracts.Client
     /// <summary>
     /// Действие удаляет Сущность
     /// </summary>
-    public abstract class TemplateMasterDelete<T, U> : TemplateDelete<T, U> where T : TemplateController<U>, new() where U : class, IBusinessObject, IContractsXML, new()
+    public abstract partial class TemplateMasterDelete<T, U> : TemplateDelete<T, U> where T : TemplateController<U>, new() where U : class, IBusinessObject, IContractsXML, new()
     {
         #region IPluginGridAction Members
 

@@ -6,7 +6,7 @@ namespace ralraRex.Contracts.Client
     /// <summary>
     /// TemplateMasterRestore
     /// </summary>
-    public abstract class TemplateMasterRestore<T, U> : TemplateRestore<T, U>
+    public abstract partial class TemplateMasterRestore<T, U> : TemplateRestore<T, U>
         where T : TemplateController<U>, new()
         where U : class, IBusinessObject, IContractsXML, new()
     {

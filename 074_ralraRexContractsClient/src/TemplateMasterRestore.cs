@@ -12,7 +12,7 @@ namespace ralraRex.Contracts.Client
     /// <summary>
     /// Действие восстанавливает Сущность
     /// </summary>
-    public abstract class TemplateMasterRestore<T, U> : TemplateRestore<T, U> where T : TemplateController<U>, new() where U : class, IBusinessObject, IContractsXML, new()
+    public abstract partial class TemplateMasterRestore<T, U> : TemplateRestore<T, U> where T : TemplateController<U>, new() where U : class, IBusinessObject, IContractsXML, new()
     {
         #region IPluginGridAction Members
 

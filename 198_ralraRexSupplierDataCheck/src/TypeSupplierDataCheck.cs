@@ -64,5 +64,19 @@ namespace ralraRex.SupplierDataCheck
 		CompareSupplierToLotWinnerGosContract = 47, // Проверка идентичность поставщика из данных ГК и ГПО при добавлении товара в Государственный контракт
 		CheckAgentContractStore = 48, // Проверка наличия значения в дополнительно свойстве AgentContractStore в справочнике контрагентов для ДС агентских договоров
 		CheckKizDoubleInInvoice = 49, // Проверка наличия дубликата КИЗа в Накладной поставщика
+		// Метки полей строки печати этикеток (146) в атрибутах SupplierDataCheck: не проверки, номера вне диапазона проверок.
+		BEST_BEFORE = 100,
+		REGISTER_PRICE = 101,
+		GoodsName = 102,
+		GOODS_FULLNAME = 103,
+		GOODS_NAME = 104,
+		PRICE_PROD_NO_VAT = 105,
+		PRICE_PROD = 106,
+		ADPRICE_SUP = 107,
+		ADPRICE = 108,
+		PRICE_PROD_ADPRICE = 109,
+		PRICE_PROD_SUP_ADPRICE = 110,
+		VAT_SUP = 111,
+		RETAIL_PRICE_VAT = 112,
 	}
 }

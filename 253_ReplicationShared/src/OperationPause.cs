@@ -103,6 +103,11 @@ namespace ReplicationShared
         /// <param name="_idOperation">Идентификатор операции</param>
         /// <param name="_id_session">Сессия</param>
         /// <param name="_tableName">Имя таблицы, которая была отреплицирована</param>
+        public static void Pause(int _idOperation, Guid _id_session)
+        {
+            Pause(_idOperation, _id_session, null);
+        }
+
         public static void Pause(int _idOperation, Guid _id_session, string _tableName)
         {
             idOperation = _idOperation;

@@ -2,7 +2,6 @@ using ralraRex.Replication;
 using ReplicationLib;
 using System.IO;
 using ralraRex.MetaData.Core;
-using ralraRex.Enterprise;
 using Newtonsoft.Json;
 
 /// <summary>

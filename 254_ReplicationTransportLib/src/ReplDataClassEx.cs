@@ -1,7 +1,6 @@
 using ralraRex.Replication;
 using ReplicationLib;
 using ralraRex.MetaData.Core;
-using ralraRex.Enterprise;
 using Newtonsoft.Json;
 using Ionic.Zip;
 

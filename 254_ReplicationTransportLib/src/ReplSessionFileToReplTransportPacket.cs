@@ -1,13 +1,10 @@
-using ralraRex.ErrorSave;
 using ralraRex.Replication;
-using ralraRex.Replication.ReplicationSqlDatabase;
 using Ionic.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ReplicationLib;
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 
@@ -94,7 +91,7 @@ namespace ReplicationTransportLib
             using (MemoryStream compressedFileStream = new MemoryStream()) {
                 using (ZipFile zipFile = new ZipFile()) {
                     //Create the file entry
-                    zipFile.AddEntry(mEntryName, string.Empty, Encoding.UTF8.GetBytes(data));
+                    zipFile.AddEntry(mEntryName, Encoding.UTF8.GetBytes(data));
 
                     //Save the zip file
                     zipFile.Save(compressedFileStream);
@@ -107,7 +104,7 @@ namespace ReplicationTransportLib
         //-----------------------------------
         public string Unzip(byte[] bytes)
         {
-            using (ZipFile readZip = ZipFile.Read(bytes))
+            using (ZipFile readZip = ZipFile.Read(new MemoryStream(bytes)))
             using (MemoryStream zipFile = new MemoryStream())
             {
                 readZip.Entries.Single(entry => entry.FileName.Equals(mEntryName)).Extract(zipFile);

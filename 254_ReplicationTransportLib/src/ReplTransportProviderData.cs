@@ -278,26 +278,25 @@ namespace ReplicationTransportLib
             else
                 switch (aReplModel)
                 {
-                    // In the centre model each partner keeps its own import mnemocode.
-                    case ralraRex.Replication.EReplicationModel.Center:
+                    // Documents: each partner keeps its own import mnemocode.
+                    case ralraRex.Replication.EReplicationModel.DOC:
                         {
                             locApCode = aReplConfig.AP_IMPORT;
                             break;
                         }
                     // Model values not listed here keep the partner's AP_IMPORT from the first
                     // assignment.
-                    case ralraRex.Replication.EReplicationModel.AutonomousWithoutRest:
-                    case ralraRex.Replication.EReplicationModel.Autonomous:
+                    case ralraRex.Replication.EReplicationModel.DCT:
+                    case ralraRex.Replication.EReplicationModel.DCT_FOR_ALL:
                         {
-                            // Autonomous models import under our own code rather than the
+                            // Dictionaries are imported under our own code rather than the
                             // partner's.
                             locApCode = ReplicationConfigManager.Me.AP_IMPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.AutonomousWithRest:
+                    case ralraRex.Replication.EReplicationModel.REST:
                         {
-                            // With stock balances, import goes through our AP_REST code instead of
-                            // AP_IMPORT.
+                            // Stock balances go through our AP_REST code instead of AP_IMPORT.
                             locApCode = ReplicationConfigManager.Me.AP_REST;
                             break;
                         }
@@ -316,21 +315,21 @@ namespace ReplicationTransportLib
             else
                 switch (aReplModel)
                 {
-                    case ralraRex.Replication.EReplicationModel.Center:
+                    case ralraRex.Replication.EReplicationModel.DOC:
                         {
                             locApCode = aReplConfig.AP_EXPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.AutonomousWithoutRest:
-                    case ralraRex.Replication.EReplicationModel.Autonomous:
+                    case ralraRex.Replication.EReplicationModel.DCT:
+                    case ralraRex.Replication.EReplicationModel.DCT_FOR_ALL:
                         {
                             locApCode = ReplicationConfigManager.Me.AP_EXPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.AutonomousWithRest:
+                    case ralraRex.Replication.EReplicationModel.REST:
                         {
-                            // The AutonomousWithRest model uses AP_REST for export too, so import
-                            // and export share one code.
+                            // The REST model uses AP_REST for export too, so import and export
+                            // share one code.
                             locApCode = ReplicationConfigManager.Me.AP_REST;
                             break;
                         }
@@ -366,7 +365,7 @@ namespace ReplicationTransportLib
 
         public List<ReplPairGlobalCode8ApMnemoCode> GetGlobalCode8ApMnemoCodeByRabbitNetwork(EReplicationModel aReplModel)
         {
-            //Сеть не требует расчета eApMnemoCode из-за отсутсвия замещенного AP_IMPORT как при классике например EReplicationModel.AutonomousWithoutRest
+            //Сеть не требует расчета eApMnemoCode из-за отсутсвия замещенного AP_IMPORT как при классике например EReplicationModel.DCT
             ReplLog.Trace(@"RcByRabbitNetwork: {0}", RcByRabbitNetwork.Count);
             return RcByRabbitNetwork;
         }

@@ -9,7 +9,6 @@ using System.Linq;
 using ralraRex.Replication;
 using ReplicationLib;
 using ralraRex.MetaData.Core;
-using ralraRex.Enterprise;
 
 namespace ReplicationTransportLib
 {

@@ -8,6 +8,7 @@ using Dapper;
 using ralraRex.CommonEx.AccessPoint;
 using ralraRex.Replication;
 using ReplicationLib;
+using ClassUtils = ReplicationLib.ClassUtils;
 using ReplicationLib.ClassExtension;
 
 namespace ReplicationTransportLib

@@ -1,4 +1,3 @@
-using ralraRex.ErrorSave;
 using ReplicationLib;
 using System;
 using RabbitMQ.Client;
@@ -63,10 +62,10 @@ namespace ReplicationTransportLib
 				Password = accessPoint.RABBIT_PASSWORD,
 			};
 
-			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout ?? factory.RequestedConnectionTimeout;
-			factory.SocketReadTimeout = accessPoint.SocketReadTimeout ?? factory.SocketReadTimeout;
-			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout ?? factory.SocketWriteTimeout;
-			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat ?? factory.RequestedHeartbeat;
+			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.RequestedConnectionTimeout.Value) : factory.RequestedConnectionTimeout;
+			factory.SocketReadTimeout = accessPoint.SocketReadTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketReadTimeout.Value) : factory.SocketReadTimeout;
+			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketWriteTimeout.Value) : factory.SocketWriteTimeout;
+			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat.HasValue ? TimeSpan.FromSeconds(accessPoint.RequestedHeartbeat.Value) : factory.RequestedHeartbeat;
 
 			using (var connection = factory.CreateConnection())
 			using (var channel = connection.CreateModel()) {
@@ -93,10 +92,10 @@ namespace ReplicationTransportLib
 				Password = accessPoint.RABBIT_PASSWORD,
 			};
 
-			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout ?? factory.RequestedConnectionTimeout;
-			factory.SocketReadTimeout = accessPoint.SocketReadTimeout ?? factory.SocketReadTimeout;
-			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout ?? factory.SocketWriteTimeout;
-			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat ?? factory.RequestedHeartbeat;
+			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.RequestedConnectionTimeout.Value) : factory.RequestedConnectionTimeout;
+			factory.SocketReadTimeout = accessPoint.SocketReadTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketReadTimeout.Value) : factory.SocketReadTimeout;
+			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketWriteTimeout.Value) : factory.SocketWriteTimeout;
+			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat.HasValue ? TimeSpan.FromSeconds(accessPoint.RequestedHeartbeat.Value) : factory.RequestedHeartbeat;
 
 			using (var connection = factory.CreateConnection())
 			using (var channel = connection.CreateModel()) {
@@ -127,10 +126,10 @@ namespace ReplicationTransportLib
 			mQueueNameMe = accessPoint.RABBIT_QUEUE_NAME;
 
 			//listen to avoid timeout on long queue processing
-			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout ?? factory.RequestedConnectionTimeout;
-			factory.SocketReadTimeout = accessPoint.SocketReadTimeout ?? factory.SocketReadTimeout;
-			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout ?? factory.SocketWriteTimeout;
-			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat ?? factory.RequestedHeartbeat;
+			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.RequestedConnectionTimeout.Value) : factory.RequestedConnectionTimeout;
+			factory.SocketReadTimeout = accessPoint.SocketReadTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketReadTimeout.Value) : factory.SocketReadTimeout;
+			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketWriteTimeout.Value) : factory.SocketWriteTimeout;
+			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat.HasValue ? TimeSpan.FromSeconds(accessPoint.RequestedHeartbeat.Value) : factory.RequestedHeartbeat;
 
 			connectionImport = factory.CreateConnection();
 
@@ -158,10 +157,10 @@ namespace ReplicationTransportLib
 			mQueueNameError = accessPoint.RABBIT_QUEUE_NAME;
 
 			//listen to avoid timeout on long queue processing
-			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout ?? factory.RequestedConnectionTimeout;
-			factory.SocketReadTimeout = accessPoint.SocketReadTimeout ?? factory.SocketReadTimeout;
-			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout ?? factory.SocketWriteTimeout;
-			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat ?? factory.RequestedHeartbeat;
+			factory.RequestedConnectionTimeout = accessPoint.RequestedConnectionTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.RequestedConnectionTimeout.Value) : factory.RequestedConnectionTimeout;
+			factory.SocketReadTimeout = accessPoint.SocketReadTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketReadTimeout.Value) : factory.SocketReadTimeout;
+			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketWriteTimeout.Value) : factory.SocketWriteTimeout;
+			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat.HasValue ? TimeSpan.FromSeconds(accessPoint.RequestedHeartbeat.Value) : factory.RequestedHeartbeat;
 
 			var connection = factory.CreateConnection();
 			return connection.CreateModel();
@@ -187,7 +186,7 @@ namespace ReplicationTransportLib
 			var serializer = new ReplSessionFileToReplTransportPacket();
 
 			foreach (BasicGetResult message in LoadMessageList(channel, queueName)) {
-				var txt = serializer.Unzip(message.Body);
+				var txt = serializer.Unzip(message.Body.ToArray());
 
 				ReplTransportPacket aInfo = JsonConvert.DeserializeObject<ReplTransportPacket>(txt, serializer.JsonSettings);
 				var aContent = JsonConvert.DeserializeObject<ContentSessionFile>(aInfo.Container.Content, serializer.JsonSettings);
@@ -221,7 +220,7 @@ namespace ReplicationTransportLib
 
 			var activeReplicationConfigList = ReplicationConfigManager.RcActivePartnerList.Where(x => x.GLOBAL_CODE.Equals(locGlobalCodeFrom, StringComparison.OrdinalIgnoreCase)).ToList();
 			if (activeReplicationConfigList.Any()) {
-				if (EReplicationModel.Two != aFileSessionInfo.Model)
+				if (EReplicationModel.REST != aFileSessionInfo.Model)
 					return true;
 
 				return activeReplicationConfigList.Any(x => x.IMPORT_REST);

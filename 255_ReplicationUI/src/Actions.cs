@@ -6,6 +6,7 @@ using ralraRex.Replication;
 using System.Data;
 
 using ReplicationLib;
+using ReplConfig = ReplicationLib.ReplConfig;
 
 namespace ReplicationUI
 {

@@ -24,7 +24,7 @@ namespace ReplicationUI
                 bool executeTransport = Replication_BL.IsExecuteTransportOnUiAction();
                 if (executeTransport)
                 {
-                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper(null);
+                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper((string)null);
                     wrapper.Import();
                 }
             }
@@ -40,7 +40,7 @@ namespace ReplicationUI
 
                 ReplicationManagerArg arg = new ReplicationManagerArg();
                 // One Response action with model None.
-                arg.Add(EReplicationAction.Response, EReplicationModel.None);
+                arg.Add(EReplicationAction.ImportResp, EReplicationModel.ALL);
                 ReplicationManager m = new ReplicationManager();
                 m.Execute(arg);
             }

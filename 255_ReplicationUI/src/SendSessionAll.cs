@@ -17,7 +17,7 @@ namespace ReplicationUI
 
         public void Execute(IGridController gridController, DataRow row)
         {
-            EReplicationModel replModel = EReplicationModel.None;
+            EReplicationModel replModel = EReplicationModel.ALL;
             Execute(gridController, row, replModel);
         }
 
@@ -33,7 +33,7 @@ namespace ReplicationUI
 
                 string res;
                 // Wait time 0: fails at once if sending is already in progress elsewhere.
-                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.SessionSend, out res, 0))
+                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.R_EX, out res, 0))
                 {
                     MessageBox.Show(res, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -58,8 +58,8 @@ namespace ReplicationUI
             }
             finally
             {
-                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.SessionSend);
-                ReplicationConnection.CloseConnection(EReplicationLockResource.SessionSend);
+                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.R_EX);
+                ReplicationConnection.CloseConnection(EReplicationLockResource.R_EX);
                 TraceController.Enabled = false;
                 if (gridController != null) gridController.PluginForm.SetCursorNormal();
             }
@@ -72,7 +72,7 @@ namespace ReplicationUI
                     bool executeTransport = Replication_BL.IsExecuteTransportOnUiAction();
                     if (executeTransport)
                     {
-                        ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper(null);
+                        ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper((string)null);
                         // Export runs before Delete.
                         wrapper.Export();
                         wrapper.Delete();

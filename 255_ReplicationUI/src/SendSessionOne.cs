@@ -29,7 +29,7 @@ namespace ReplicationUI
                 bool executeTransport = Replication_BL.IsExecuteTransportOnUiAction();
                 if (executeTransport)
                 {
-                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper(null);
+                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper((string)null);
                     wrapper.Export();
                     wrapper.Delete();
                 }

@@ -33,7 +33,7 @@ namespace ReplicationUI
                 bool executeTransport = Replication_BL.IsExecuteTransportOnUiAction();
                 if (executeTransport)
                 {
-                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper(null);
+                    ReplicationTransportLib.ReplicationTransportWrapper wrapper = new ReplicationTransportLib.ReplicationTransportWrapper((string)null);
                     wrapper.Export();
                     wrapper.Delete();
                 }

@@ -21,7 +21,7 @@ namespace ralraRex.MetaData.Client.Tests
         [Fact]
         public void CreatesThePartClassFromTheAssemblyFileTheRowNames()
         {
-            string assembly = Assembly.GetExecutingAssembly().GetName().Name;
+            string assembly = typeof(ralraRex.Contracts.Client.GosContract.Client.AllowEditGosContractHeader).Assembly.GetName().Name;
             PLUGIN plugin = Row("ralraRex.Contracts.Client.GosContract.Client.AllowEditGosContractHeader", assembly);
 
             object instance = PluginLoader.Create(plugin);
@@ -34,7 +34,7 @@ namespace ralraRex.MetaData.Client.Tests
         [Fact]
         public void RowsThatCannotBeLoadedOrRunAreRefusedWithTheirCode()
         {
-            string assembly = Assembly.GetExecutingAssembly().GetName().Name;
+            string assembly = typeof(ralraRex.Contracts.Client.GosContract.Client.AllowEditGosContractHeader).Assembly.GetName().Name;
 
             var missing = Assert.Throws<InvalidOperationException>(() => PluginLoader.Create(Row("ralraRex.NoSuchPlugin", assembly)));
             Assert.Contains("GOS_CONTRACT_HEADER", missing.Message);

@@ -7,10 +7,8 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Cache;
-using ralraRex.Contracts.Metadata;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract.Validation;
-using ralraRex.Contracts.Client.ContractGoods;
 
 namespace ralraRex.Contracts.Client.Contract
 {

@@ -6,7 +6,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.Contracts.Metadata;
 using ralraRex.MetaData.Cache;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract.Validation;

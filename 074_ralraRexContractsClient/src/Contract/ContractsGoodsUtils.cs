@@ -103,7 +103,7 @@ namespace ralraRex.Contracts.Client.Contract
 			// A whole-pack ratio (NUMERATOR > 1, DENOMINATOR 1) leaves the quantity as it is.
 			// Otherwise it is multiplied by NUMERATOR/DENOMINATOR and rounded to two places.
 			// Example: 3 × 1/2 gives 1.50.
-			SqlDecimal quantity = SqlDecimal.Round(item.QUANTITY * (item.NUMERATOR > 1 && item.DENOMINATOR == 1 ? 1 : item.NUMERATOR / item.DENOMINATOR), 2);
+			SqlDecimal quantity = SqlDecimal.Round(item.QUANTITY * (item.NUMERATOR > 1 && item.DENOMINATOR == 1 ? 1 : (decimal)item.NUMERATOR / item.DENOMINATOR), 2);
 			return quantity.Value;
 		}
 	}

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.Contracts.Server;
 using System.Windows.Forms;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Contracts.Client.SpecialContractContractor;
 
 namespace ralraRex.Contracts.Client.ContractsGoods
 {

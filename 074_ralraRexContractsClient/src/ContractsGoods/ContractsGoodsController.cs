@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.Core;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Contracts.Client.SpecialContractContractor;
 
 namespace ralraRex.Contracts.Client.ContractsGoods
 {

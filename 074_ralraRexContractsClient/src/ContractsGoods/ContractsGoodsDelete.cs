@@ -4,7 +4,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Server;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Contracts.Client.SpecialContractContractor;
 
 namespace ralraRex.Contracts.Client.ContractsGoods
 {

@@ -4,7 +4,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.Contracts.Server;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Contracts.Client.SpecialContractContractor;
 
 namespace ralraRex.Contracts.Client.ContractsGoods
 {

@@ -10,6 +10,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client.Goods;
 using ralraRex.MetaData.Core;
 using ralraRex.Dictionary.Server;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Contracts.Client.ContractsGoods
 {

@@ -6,7 +6,6 @@ namespace ralraRex.Contracts.Client.FeeScaleType
     using ralraRex.Contracts.BusinessObjects;
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
-    using ralraRex.Dictionary.Client.Common;
 
     /// <summary>
     /// FeeScaleTypeController

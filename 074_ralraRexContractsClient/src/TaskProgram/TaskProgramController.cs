@@ -1,5 +1,4 @@
 using ralraRex.Contracts.BusinessObjects;
-using ralraRex.Contracts.Client.Documents;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -41,7 +41,7 @@ namespace ralraRex.Contracts.Client.TaskProgram
                 pluginView.Pinnable = true;
                 pluginView.Selected +=
                     (plugin, selectedEventArgs) => AddStores(((PluginFormView)plugin).Grid());
-                if (pluginView.Show() == DialogResult.Cancel)
+                if (pluginView.Show(ESelectMode.Multi) == DialogResult.Cancel)
                     return;
             }
             // The picker fills the list through the Selected handler, so the grid is refreshed
@@ -101,7 +101,7 @@ namespace ralraRex.Contracts.Client.TaskProgram
                 pluginView.Pinnable = true;
                 pluginView.Selected +=
                     (plugin, selectedEventArgs) => EditGosContractTypeForStore(selectedStoreToGosContractType, ((PluginFormView)plugin).Grid());
-                if (pluginView.Show() == DialogResult.Cancel)
+                if (pluginView.Show(ESelectMode.Single) == DialogResult.Cancel)
                     return;
             }
             tecStores.BindingSource.ResetBindings(false);

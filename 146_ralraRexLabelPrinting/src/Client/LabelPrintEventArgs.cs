@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ralraRex.LabelPrinting.BusinessObjects;
-using ralraRex.SupplierDataCheck.SupplierDataCheck;
 
 namespace ralraRex.LabelPrinting.Client
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ralraRex.LabelPrinting.Client.PriceDesigner;
-using ralraRex.LabelPrinting.Client.Validation;
 using ralraRex.LabelPrinting.Server;
 using ralraRex.LabelPrinting.BusinessObjects;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
@@ -429,7 +428,7 @@ namespace ralraRex.LabelPrinting.Client
           return false;
         }
 
-        if ( sc.LayoutManagerType == EnumLayoutManagerType.XmlPriceDesignerManager )
+        if ( sc.LayoutManagerType == LayoutManagerType.TemplateXml )
         {
           PDXmlUpdateChecker checker = new PDXmlUpdateChecker( path );
           if ( checker.IsForUpdate() )

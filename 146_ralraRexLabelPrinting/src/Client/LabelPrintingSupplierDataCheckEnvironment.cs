@@ -12,7 +12,7 @@ namespace ralraRex.LabelPrinting.Client
     {
         public SupplierDataCheckSource Source
         {
-            get { return SupplierDataCheckSource.LabelPrinting; }
+            get { return SupplierDataCheckSource.LabelPrint; }
         }
 
         public string StoreType

@@ -24,12 +24,12 @@ namespace ralraRex.LabelPrinting.Client
 	    decimal ISupplierDataCheckItem.ProducerPrice => _item.PRICE_PROD;
 	    int ISupplierDataCheckItem.Numerator => _item.NUMERATOR;
 	    int ISupplierDataCheckItem.Denominator => _item.DENOMINATOR;
-	    decimal? ISupplierDataCheckItem.SupplierAdprice => _item.ADPRICE_SUP;
+	    decimal ISupplierDataCheckItem.SupplierAdprice => _item.ADPRICE_SUP;
 	    bool ISupplierDataCheckItem.SupplierUseVat => _item.SUPPLIER_USE_VAT;
-	    decimal? ISupplierDataCheckItem.SupplierVat => _item.VAT_SUP;
+	    decimal ISupplierDataCheckItem.SupplierVat => _item.VAT_SUP;
 	    decimal ISupplierDataCheckItem.RegisterPrice => _item.REGISTER_PRICE;
-	    decimal? ISupplierDataCheckItem.RetailPriceVat => _item.RETAIL_PRICE_VAT;
-	    DateTime? ISupplierDataCheckItem.BestBefore => _item.BEST_BEFORE;
+	    decimal ISupplierDataCheckItem.RetailPriceVat => _item.RETAIL_PRICE_VAT;
+	    DateTime ISupplierDataCheckItem.BestBefore => _item.BEST_BEFORE;
         /// <summary>
         /// Label rows always report no retail VAT pricing.
         /// </summary>
@@ -39,7 +39,7 @@ namespace ralraRex.LabelPrinting.Client
         /// Reading this member throws NotSupportedException, so checks that need it must not be run
         /// on label items.
         /// </summary>
-        Guid? ISupplierDataCheckItem.IdGosContractGoods => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.IdGosContractGoods)} property");
+        Guid ISupplierDataCheckItem.IdGosContractGoods => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.IdGosContractGoods)} property");
 
         IEnumerable<KizItem> ISupplierDataCheckItem.KizOrigin => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.KizOrigin)} property");
 
@@ -56,7 +56,7 @@ namespace ralraRex.LabelPrinting.Client
             get { return _item.BEST_BEFORE; }
         }
 
-        public decimal? SupplierPriceNoVat
+        public decimal SupplierPriceNoVat
         {
             get { return _item.PRICE_SUP_WITHOUT_VAT; }
         }
@@ -120,17 +120,17 @@ namespace ralraRex.LabelPrinting.Client
         /// </summary>
         public decimal RetailVat => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.RetailVat)} property");
 
-        public decimal? SupplierPriceVat => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.SupplierPriceVat)} property");
+        public decimal SupplierPriceVat => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.SupplierPriceVat)} property");
 
         public decimal RetailAdprice => throw new NotSupportedException($"{nameof(LabelPrintingSupplierDataCheckItem)} doesn't support {nameof(ISupplierDataCheckItem.RetailAdprice)} property");
 
         /// <summary>
         /// The global item id comes from the document item id.
         /// </summary>
-        public Guid? IdItemGlobal => _item.ID_DOCUMENT_ITEM;
+        public Guid IdItemGlobal => _item.ID_DOCUMENT_ITEM;
 
         public string GTIN => _item.GTIN;
 
-        public long? IdSupplier => _item.ID_SUPPLIER;
+        public long IdSupplier => _item.ID_SUPPLIER;
     }
 }

@@ -4,7 +4,6 @@ using System.Drawing.Printing;
 
 using DevExpress.XtraReports.UI;
 
-using ralraRex.LabelPrinting.BusinessObjects.LabelDataSetTableAdapters;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraReports.UI;
 
-using ralraRex.LabelPrinting.BusinessObjects.LabelDataSetTableAdapters;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;

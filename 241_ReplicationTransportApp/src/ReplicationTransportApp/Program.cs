@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ralraRex.Hosts;
 using ralraRex.MetaData;
 using ReplicationLib;
+using ClassUtils = ReplicationLib.ClassUtils;
 using ReplicationTransportLib;
 
 namespace ReplicationTransportApp

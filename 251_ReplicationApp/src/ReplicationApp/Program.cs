@@ -269,78 +269,78 @@ namespace ReplicationApp
 			//Если программа запущена без параметров, все параметры выполняются штатно
 			if (aArg.Length == 0)
 			{
-				mRmArg.Add(EReplicationAction.Load, EReplicationModel.All);
-				mRmArg.Add(EReplicationAction.Crate, EReplicationModel.All);
-				mRmArg.Add(EReplicationAction.Send, EReplicationModel.All);
+				mRmArg.Add(EReplicationAction.Import, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Create, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Export, EReplicationModel.ALL);
 				return;
 			}
 
 			//Если параметры есть - выполняем те, которые указаны.
 			if (ArgExists(aArg, loadArg))
             {
-            	mRmArg.Add(EReplicationAction.Load, EReplicationModel.All);
+            	mRmArg.Add(EReplicationAction.Import, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Doc); }
-				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Dict); }
-				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DictNotForAll); }
-				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Rests); }
+				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DOC); }
+				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DCT); }
+				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.REST); }
 			}
 
 			if (ArgExists(aArg, crateArg))
             {
-            	mRmArg.Add(EReplicationAction.Crate, EReplicationModel.All);
+            	mRmArg.Add(EReplicationAction.Create, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Doc); }
-				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Dict); }
-				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DictNotForAll); }
-				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Rests); }
+				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DOC); }
+				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DCT); }
+				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.REST); }
 			}
 
 
 			if (ArgExists(aArg, sendArg))
             {
-            	mRmArg.Add(EReplicationAction.Send, EReplicationModel.All);
+            	mRmArg.Add(EReplicationAction.Export, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Doc); }
-				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Dict); }
-				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DictNotForAll); }
-				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Rests); }
+				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DOC); }
+				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DCT); }
+				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.REST); }
 			}
 
 			if (ArgExists(aArg, loadRespArg))
             {
-            	mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.All);
+            	mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.Doc); }
-				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.Dict); }
-				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DictNotForAll); }
+				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DOC); }
+				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DCT); }
+				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DCT_FOR_ALL); }
 			}
 
-			if (ArgExists(aArg, clearLSAll)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearAll); } 
+			if (ArgExists(aArg, clearLSAll)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.All); } 
 			else
             {
-			if (ArgExists(aArg, clearLSResp)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearResp); }
-			if (ArgExists(aArg, clearLSRespDct)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearRespDct); }
-			if (ArgExists(aArg, clearLSRests)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearRests); }
+			if (ArgExists(aArg, clearLSResp)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.Resp); }
+			if (ArgExists(aArg, clearLSRespDct)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.RestDct); }
+			if (ArgExists(aArg, clearLSRests)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.Rest); }
 
             }
 
-			if (ArgExists(aArg, closeOldSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.CloseOldSession); }
-			if (ArgExists(aArg, closeHoleInSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.CloseHoleInSession); }
+			if (ArgExists(aArg, closeOldSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.Old); }
+			if (ArgExists(aArg, closeHoleInSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.Hole); }
 
-			if (ArgExists(aArg, noRunTransportAny)) { mRmArg.AddTransport(EReplicationTransport.Any); }
+			if (ArgExists(aArg, noRunTransportAny)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportAny); }
 			else
             {
-				if (ArgExists(aArg, noRunTransportImport)) { mRmArg.AddTransport(EReplicationTransport.Import); }
-				if (ArgExists(aArg, noRunTransportExport)) { mRmArg.AddTransport(EReplicationTransport.Export); }
+				if (ArgExists(aArg, noRunTransportImport)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportImport); }
+				if (ArgExists(aArg, noRunTransportExport)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportExport); }
             }
 			
 			// Partners and table id are always passed: null when /glcode is absent, 0 when

@@ -64,7 +64,7 @@ END";
 
                 // A DataFields document builds its session-item insert from the configured fields;
                 // any other kind inserts FillSessionScript verbatim.
-                if (repDoc.FillSessionKind == EFillSessionKind.DataFields)
+                if (repDoc.FillSessionKind == EPrepareScript.Default)
                 {
                     // полностью из настроек
                     string sDocNum = (string.IsNullOrEmpty(repDoc.FieldDocNum) ? "NULL" : "DOC." + repDoc.FieldDocNum);

@@ -18,7 +18,8 @@ namespace ReplicationLib
     {
         DOC,  // документы
         DCT,  // справочник
-        REST  //остатки
+        REST, //остатки
+        Undefined // модель не задана
     }
 
     public enum EPrepareScript
@@ -36,7 +37,8 @@ namespace ReplicationLib
     public enum EPrepareType
     {
         PREPARE, // Подготовка к репликации - классический вариант (файл скрипта)
-        PREPARE_OBJECT // .NET объект
+        PREPARE_OBJECT, // .NET объект
+        PREPARE_FULL // полная выгрузка объектов
     }
 
     public enum ESqlType
@@ -96,6 +98,7 @@ namespace ReplicationLib
         DOCUMENT,
         DICTIONARY,
         DICTIONARY_FOR_ALL,
-        REPLICATION_CONFIG
+        REPLICATION_CONFIG,
+        Undefined
     }
 }

@@ -1,7 +1,5 @@
-using MetaData.Attributes;
 using ReplicationLib.ClassExtension;
 using ReplicationLib.Client;
-using ReplicationLib.ReplLog;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,7 +8,7 @@ using ralraRex.Replication;
 
 namespace ReplicationLib
 {
-    public class UtilsEx
+    public static class UtilsEx
     {
         private static string replSessionImportDebugToFile;
 
@@ -66,7 +66,7 @@ namespace ReplicationLib
             return string.Format("-- {0}\r\n", comment);
         }
 
-        public static string Key(string str1)
+        public static string Key(this string str1)
         {
             // Case-insensitive lookup key; null maps to the empty string.
             return str1 == null ? "" : str1.ToUpper();
@@ -138,7 +138,7 @@ namespace ReplicationLib
             return Guid.Empty;
         }
 
-        public static string ClearStrongType(string type)
+        public static string ClearStrongType(this string type)
         {
             if (!string.IsNullOrEmpty(type))
             {

@@ -3,7 +3,6 @@ using System.Data;
 
 using System.Windows.Forms;
 
-using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
@@ -27,7 +26,7 @@ namespace ReplicationUI.Snapshot
             	replicationSnapshotConfig.ID_REPLICATION_SNAPSHOT_CONFIG = Guid.NewGuid();
 
 				// The dialog edits this object in place; only it is saved, and only on OK.
-				dialog.InitDialog("Добавление новой конфигурации начальной выгрузки", SnapshotConfigEditMode.UpdateConfig, replicationSnapshotConfig);
+				dialog.InitDialog("Добавление новой конфигурации начальной выгрузки", SnapshotConfigEditMode.HeadAndItems, replicationSnapshotConfig);
 				if(dialog.ShowDialog() == DialogResult.OK)
 				{
 					// The grid is refreshed after the save so the new row appears; a cancelled

@@ -4,7 +4,6 @@ using System.Data;
 
 using System.Windows.Forms;
 
-using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 

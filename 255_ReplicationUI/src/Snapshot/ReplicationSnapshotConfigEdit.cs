@@ -3,7 +3,6 @@ using System.Data;
 
 using System.Windows.Forms;
 
-using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 
@@ -25,7 +24,7 @@ namespace ReplicationUI.Snapshot
             	Guid id = Utils.GetGuid(row, "ID_REPLICATION_SNAPSHOT_CONFIG");
             	var replicationSnapshotConfig = ReplicationSnapshotConfig_BL.Load(id);
 
-				dialog.InitDialog("Редактирование конфигурации начальной выгрузки", SnapshotConfigEditMode.UpdateConfig, replicationSnapshotConfig);				
+				dialog.InitDialog("Редактирование конфигурации начальной выгрузки", SnapshotConfigEditMode.HeadAndItems, replicationSnapshotConfig);				
 				dialog.Text = "Редактирование конфигурации начальной выгрузки";
 				if(dialog.ShowDialog() == DialogResult.OK)
 				{

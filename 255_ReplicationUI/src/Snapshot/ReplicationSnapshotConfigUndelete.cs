@@ -3,7 +3,6 @@ using System.Data;
 
 using System.Windows.Forms;
 
-using ralraRex.PersonifierLib;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.TracePanel;
 

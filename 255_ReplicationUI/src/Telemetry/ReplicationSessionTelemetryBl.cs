@@ -7,7 +7,6 @@ using Dapper;
 
 using ralraRex.MetaData.Core;
 using ralraRex.Replication;
-using ralraRex.API;
 
 namespace ReplicationUI.Telemetry
 {

@@ -4,14 +4,12 @@ using System.Xml.Linq;
 
 using ralraRex.MetaData.Core;
 using ralraRex.Replication;
-using ralraRex.API;
 
 using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 
 using ReplicationLib;
-using ReplicationLib.Telemetry;
 
 namespace ReplicationUI.Telemetry
 {

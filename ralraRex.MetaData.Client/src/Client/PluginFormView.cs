@@ -395,6 +395,14 @@ namespace ralraRex.MetaData.Client
         }
 
         /// <summary>
+        /// Ставит форму в центр экрана (вызывается и снаружи, например из обработчика загрузки).
+        /// </summary>
+        public new void CenterToScreen()
+        {
+            base.CenterToScreen();
+        }
+
+        /// <summary>
         /// Показывает форму диалогом выбора строк в режиме selectMode.
         /// </summary>
         public DialogResult Show(ESelectMode selectMode)

@@ -5,6 +5,7 @@ using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.Contracts.Client.GosContract.Validation;
 using ralraRex.MetaData.Core;
+using ralraRex.SupplierDataCheck.Interfaces;
 
 namespace ralraRex.Contracts.Client.GosContract.Client
 {

@@ -76,7 +76,7 @@ namespace ralraRex.Contracts.Client.GosContract.Client
         private string GetFilterComponentFilterName()
         {
             // Returns null when the grid or its plugin form is gone, leaving the default name.
-            if (GridController.IsNullOrPluginFormDisposed(_gridController))
+            if (ralraRex.MetaData.Client.GridController.IsNullOrPluginFormDisposed(_gridController))
                 return null;
             var dictionaryFilter = ((PluginFormView)_gridController.PluginForm).FindControl(typeof(GosContractFundingSourceFilter));
             if (dictionaryFilter == null)

@@ -23,6 +23,8 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
             None,
             [Description("Сплошная линия")]
             Solid,
+            [Description("Пунктирная линия")]
+            Dashed,
         }
 
         private const int MAX_PERCENT = 100;

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Core;
 using System.IO;
 using System.Xml;
 using System.Reflection;
-using ralraRex.LabelPrinting.Client.Barcoding;
 using ralraRex.Kiz.Extensions;
 
 namespace ralraRex.LabelPrinting.Client.PriceDesigner

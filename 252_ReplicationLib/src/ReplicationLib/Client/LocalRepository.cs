@@ -10,7 +10,6 @@ using ReplicationLib.ReplicationNetwork;
 using System.Xml;
 using ralraRex.Replication;
 using ReplicationLib.ClassExtension;
-using ralraRex.Replication.ReplicationLogSupport;
 using System.Linq;
 
 

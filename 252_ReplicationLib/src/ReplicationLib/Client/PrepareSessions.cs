@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using System.Data;
 using ReplicationLib.ReplConfig;
-using ReplicationLib.ReplSession;
 using ralraRex.Replication;
 using ralraRex.MetaData.Core;
 using System.Windows.Forms;

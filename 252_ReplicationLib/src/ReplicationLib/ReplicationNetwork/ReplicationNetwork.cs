@@ -8,7 +8,6 @@ using System.Data;
 using ralraRex.CommonEx;
 using System.Windows.Forms;
 using ralraRex.MetaData.Client;
-using ralraRex.Logger;
 using ReplicationLib.ReplConfig;
 using ralraRex.Replication;
 

@@ -617,13 +617,13 @@ WHILE 1 = 1 BEGIN
             // владельцам из разбора действующиз триггеров
             foreach (RepDocument repDoc in activeDocuments)
             {
-                // Only tables on the Periferia model with general triggers, whose
-                // prepare-procedure filter column is not BigInt, are included. Their trigger's
-                // affected-row script is reused to build #AFFECTED_ROW.
+                // Only document tables on the REST model whose prepare procedure has a filter
+                // column are included. Their trigger's affected-row script is reused to build
+                // #AFFECTED_ROW.
                 if (repDoc.EnableOwnerTransfer
-                    && repDoc.ReplicationModel == ReplicationModel.Periferia
-                    && repDoc.TriggerType == TriggerType.General
-                    && repDoc.FilterColumnForPrepareProc != SqlDbType.BigInt)
+                    && repDoc.ReplicationModel == EForReplicationModel.REST
+                    && repDoc.TriggerType == ETriggerType.DOCUMENT
+                    && repDoc.FilterColumnForPrepareProc != EFilterColumnForPrepareProc.нет)
                 {
                     // заготавливаем #AFFECTED_ROW
                     builder.Append(@"

@@ -417,7 +417,7 @@ GO
             string dctNameAlias = string.Format("DBO.REPL_SET_PREPARED_{0}", table.TableAlias);
 
             string stateFieldNameForProc = null;
-            if (doc.FilterColumnForPrepareProc != ETypeFilterForPrepareProc.NONE)
+            if (doc.FilterColumnForPrepareProc != EFilterColumnForPrepareProc.нет)
             {
                 // The enum member's name is used as a column name. It must exist both in
                 // #AFFECTED_ROW and in @REPLICATION_CONFIG_STORE, which have ID_STORE and

@@ -7,7 +7,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ReplicationLib;
 using ReplicationLib.ReplConfig;
-using ReplicationLib.ReplSession;
 using ReplicationShared;
 
 namespace ralraRex.Replication

@@ -15,12 +15,12 @@ using System.Diagnostics;
 using System.Threading;
 using System.IO;
 using System.Collections;
-using ralraRex.Replication.ReplicationShared.UnifiedReferenceBook;
-using ralraRex.Replication.ReplicationLib;
-using ralraRex.Replication.ReplicationLib.Client;
-using ralraRex.Replication.ReplicationLib.ReplConfig;
-using ralraRex.Replication.ReplicationLib.Snapshot;
-using ralraRex.Replication.ReplicationShared;
+using ReplicationShared.UnifiedReferenceBook;
+using ReplicationLib;
+using ReplicationLib.Client;
+using ReplicationLib.ReplConfig;
+using ReplicationLib.Snapshot;
+using ReplicationShared;
 
 namespace ralraRex.Replication
 {

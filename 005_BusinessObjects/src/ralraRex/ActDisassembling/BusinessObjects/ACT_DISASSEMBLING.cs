@@ -12,6 +12,7 @@ using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.CommonEx.Base.Validation;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActDisassembling.BusinessObjects
 {

@@ -15,6 +15,7 @@ using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.CommonEx;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.MetaData.Server;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActDisassembling.BusinessObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ralraRex.UpdateServer.Common.TaskTools;
 using ReplicationLib;
 using ReplicationLib.ReplConfig;
 using ralraRex.UpdateServer.Common;

@@ -5,6 +5,7 @@ using System.Xml;
 
 using ralraRex.MetaData.Core;
 using ReplicationLib;
+using ReplConfig = ReplicationLib.ReplConfig;
 using ralraRex.Replication;
 
 namespace ralraRex.UpdateServer.Tasks.Replication
@@ -220,7 +221,7 @@ namespace ralraRex.UpdateServer.Tasks.Replication
 					{
 						if (m_Settings.IsActionImportResp)
 						{
-							replicationManagerArg.AddAction(EReplicationAction.ImportResponse);
+							replicationManagerArg.AddAction(EReplicationAction.ImportResp);
 						}
 						if (m_Settings.IsActionImport)
 						{
@@ -238,23 +239,23 @@ namespace ralraRex.UpdateServer.Tasks.Replication
 
 					if (m_Settings.IsModelAll)
 					{
-						replicationManagerArg.AddModel(EReplicationModel.AllModel);
+						replicationManagerArg.AddModel(EReplicationModel.ALL);
 					}
 					else
 					{
 						if (m_Settings.IsModelDoc)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.Doc);
+							replicationManagerArg.AddModel(EReplicationModel.DOC);
 						}
 						// The directory model maps to two core models, so both are added together.
 						if (m_Settings.IsModelDct)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.DctCommon);
-							replicationManagerArg.AddModel(EReplicationModel.DctUpdate);
+							replicationManagerArg.AddModel(EReplicationModel.DCT_FOR_ALL);
+							replicationManagerArg.AddModel(EReplicationModel.DCT);
 						}
 						if (m_Settings.IsModelRest)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.Rest);
+							replicationManagerArg.AddModel(EReplicationModel.REST);
 						}
 					}
 

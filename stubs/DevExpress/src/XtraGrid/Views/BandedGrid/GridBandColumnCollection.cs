@@ -13,20 +13,20 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         {
             if (item.OwnerBand != null && item.OwnerBand != band) item.OwnerBand.Columns.Remove(item);
             base.InsertItem(index, item);
-            item.OwnerBand = band;
+            item.SetOwnerBand(band);
             band.OnChanged();
         }
 
         protected override void RemoveItem(int index)
         {
-            this[index].OwnerBand = null;
+            this[index].SetOwnerBand(null);
             base.RemoveItem(index);
             band.OnChanged();
         }
 
         protected override void ClearItems()
         {
-            foreach (BandedGridColumn c in this) c.OwnerBand = null;
+            foreach (BandedGridColumn c in this) c.SetOwnerBand(null);
             base.ClearItems();
             band.OnChanged();
         }

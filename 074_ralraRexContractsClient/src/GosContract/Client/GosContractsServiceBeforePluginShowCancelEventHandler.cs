@@ -1,0 +1,7 @@
+namespace ralraRex.Contracts.Client.GosContract.Client
+{
+    /// <summary>
+    /// Обработчик события перед отображением панели выбора
+    /// </summary>
+    public delegate void GosContractsServiceBeforePluginShowCancelEventHandler(object sender, GosContractsServiceBeforePluginShowCancelEventArgs e);
+}

@@ -1,0 +1,46 @@
+namespace ralraRex.Contracts.Properties
+{
+    /// <summary>
+    /// Ресурсы сборки (картинки кнопок). Файл ресурсов пуст: картинок, которые он называет, в
+    /// исходниках нет, поэтому свойства дают null и кнопки остаются без картинок.
+    /// </summary>
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                    resourceMan = new global::System.Resources.ResourceManager("ralraRex.Contracts.Properties.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
+
+        internal static global::System.Drawing.Bitmap mn16_add
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("mn16_add"); }
+        }
+
+        internal static global::System.Drawing.Bitmap mn16_delmark
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("mn16_delmark"); }
+        }
+
+        internal static global::System.Drawing.Bitmap Добавить_16x16
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Добавить_16x16"); }
+        }
+
+        internal static global::System.Drawing.Bitmap Редактировать_16x16
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Редактировать_16x16"); }
+        }
+
+        internal static global::System.Drawing.Bitmap Удалить_16x16
+        {
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Удалить_16x16"); }
+        }
+    }
+}

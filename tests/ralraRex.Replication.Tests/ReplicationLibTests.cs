@@ -1,0 +1,96 @@
+using System;
+using System.Data;
+using System.IO;
+using ralraRex.Replication;
+using ReplicationLib.Client;
+using ReplicationLib.ReplConfig;
+using Xunit;
+
+namespace ralraRex.Replication.Tests
+{
+	/// <summary>
+	/// 252 ReplicationLib: packing of session files and the export rules the exchange rests on.
+	/// </summary>
+	public class ReplicationLibTests
+	{
+		[Fact]
+		public void SessionFolderIsPackedReadBackUnpackedAndArchived()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "repl-" + Guid.NewGuid().ToString("N"));
+			string work = Directory.CreateDirectory(Path.Combine(root, "work")).FullName;
+			try
+			{
+				File.WriteAllText(Path.Combine(work, "manifest.xml"), "<XML><HEADER /></XML>");
+				string pack = Path.Combine(root, "repl_A_B_7.rar");
+
+				ReplicationUtils.PackFolder(work, pack);
+
+				Assert.Equal("<XML><HEADER /></XML>", ReplicationUtils.GetFileBodyFromArchive(pack, "MANIFEST.XML"));
+				Assert.Null(ReplicationUtils.GetFileBodyFromArchive(pack, "other.xml"));
+				string unpacked = ReplicationUtils.UnPackFolder(pack);
+				Assert.True(File.Exists(Path.Combine(unpacked, "manifest.xml")));
+				ReplicationUtils.DeleteDirectory(unpacked);
+
+				ReplicationUtils.MoveToArchive(pack);
+				Assert.False(File.Exists(pack));
+				Assert.True(File.Exists(Path.Combine(root, "Archive", DateTime.Today.ToString("yyyyMMdd"), "repl_A_B_7.rar")));
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
+		public void ExportPackageIsWalkedAsHeaderAndDataTablePairs()
+		{
+			DataSet ds = new DataSet();
+			foreach (string name in new[] { "H1", "D1", "H2", "D2" })
+				ds.Tables.Add(name);
+			var export = new ReplicationSessionDataSetExportSimple(ds);
+
+			Assert.True(export.GetNextDs());
+			Assert.True(export.GetNextTablePaire());
+			Assert.Equal("H1", export.GetTableInfo().TableName);
+			Assert.Equal("D1", export.GetTableData().TableName);
+			Assert.True(export.GetNextTablePaire());
+			Assert.Equal("H2", export.GetTableInfo().TableName);
+			Assert.Equal("D2", export.GetTableData().TableName);
+			Assert.False(export.GetNextTablePaire());
+			Assert.False(export.GetNextDs());
+		}
+
+		[Fact]
+		public void ResponsesAreAwaitedOnlyFromPartnersTheModelIsExportedTo()
+		{
+			var center = new REPLICATION_CONFIG { IS_CENTER = true, EXPORT_MODEL = "CENTER" };
+			var periferia = new REPLICATION_CONFIG { EXPORT_MODEL = "PERIFERIA" };
+			var auditor = new REPLICATION_CONFIG { EXPORT_MODEL = "AUDITOR" };
+			var networkNode = new REPLICATION_CONFIG { EXPORT_MODEL = "PERIFERIA", ID_REPLICATION_NETWORK = Guid.NewGuid() };
+
+			Assert.True(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DOC, periferia, periferia, null));
+			Assert.True(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT_FOR_ALL, center, periferia, null));
+			Assert.False(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT_FOR_ALL, periferia, center, null));
+			Assert.True(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT, periferia, center, null));
+			Assert.True(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT, periferia, auditor, null));
+			Assert.False(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT, periferia, periferia, null));
+			Assert.False(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT, center, periferia, null));
+			Assert.True(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.DCT, center, networkNode, null));
+			Assert.False(ModelExportInfo.IsNeedLoadResponce(EReplicationModel.REST, periferia, center, null));
+		}
+
+		[Fact]
+		public void SessionFileNameGivesModelPartnersNetworkAndNumber()
+		{
+			var dctForAll = new ReplicationFileInfo("dct_A_ALL_12.rar");
+			Assert.Equal(EReplicationModel.DCT_FOR_ALL, dctForAll.ReplModel);
+			Assert.Equal(12, dctForAll.SessionNum);
+
+			var doc = new ReplicationFileInfo("repl_A(N1)_B_7.rar");
+			Assert.Equal(EReplicationModel.DOC, doc.ReplModel);
+			Assert.Equal("A", doc.ContractorFrom);
+			Assert.Equal("N1", doc.ContractorNetwork);
+			Assert.Equal("B", doc.ContractorTo);
+		}
+	}
+}
