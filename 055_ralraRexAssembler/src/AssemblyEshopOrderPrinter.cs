@@ -4,6 +4,7 @@ using ralraRex.Assembler.Interfaces.Models;
 using ralraRex.CommonEx.Controls;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.ExternReport;
 
 namespace ralraRex.Assembler
@@ -25,9 +26,9 @@ namespace ralraRex.Assembler
 			// The view is initialized before its grid is handed to the print plugin.
 			pluginFormView.Initialize(pluginFormView.MetaPlugin);
 
-			// The column name must match the property name, because GetDataRow builds the row from
+			// The column name must match the property name, because ToDataRow builds the row from
 			// this class.
-			var row = new EshopOrder{ID_ESHOP_ORDER = idDocument}.GetDataRow();
+			var row = new EshopOrder{ID_ESHOP_ORDER = idDocument}.ToDataRow();
 
 			plugin.Execute(pluginFormView.Grid(), row);
 			pluginFormView.Grid();

@@ -4,6 +4,7 @@ using ralraRex.Assembler.Interfaces.Models;
 using ralraRex.CommonEx.Controls;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.ExternReport;
 
 namespace ralraRex.Assembler
@@ -24,7 +25,7 @@ namespace ralraRex.Assembler
             var pluginFormView = AppManager.GetPluginView(PluginCode);
 
             var o = new InterfirmMoving {ID_INTERFIRM_MOVING_GLOBAL = idDocument, ID_INTERFIRM_MOVING = idDocumentAsLong};
-            var row = o.GetDataRow();
+            var row = o.ToDataRow();
 
             plugin.Execute(pluginFormView.Grid(), row);
         }

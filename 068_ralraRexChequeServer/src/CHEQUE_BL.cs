@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 
@@ -26,6 +27,14 @@ namespace ralraRex.Cheque.Server
             object value = CustomDataService.ExecStoredProc("USP_CHEQUE_CONTAINS_KIZ",
                 CustomDataService.CreateSqlParameter("@ID_CHEQUE_GLOBAL", SqlDbType.UniqueIdentifier, idChequeGlobal)).AsScalar();
             return Utils.GetBool(value);
+        }
+
+        /// <summary>Удаляет отложенный чек вместе с резервом его партий (отмена заказа интернет-магазина).</summary>
+        public void DeleteChequeWithReserve(Guid idChequeGlobal)
+        {
+            new DocumentReserve_BL().ClearReserve(idChequeGlobal);
+            CustomDataService.ExecStoredProc("USP_CHEQUE_DELETE",
+                CustomDataService.CreateSqlParameter("@ID_CHEQUE_GLOBAL", SqlDbType.UniqueIdentifier, idChequeGlobal)).AsNonQuery();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace ralraRex.Assembler.Validators
 			_dm = new EShopOrderValidatorDataManager(null);
 		}
 
-		public bool Validate(Guid idEShopOrder, Guid idContractorGlobal, int idTable)
+		public bool Validate(Guid idEShopOrder, Guid idContractorGlobal, int idTable = 0)
 		{
 			_idEShopOrder = idEShopOrder;
 			_idContractorGlobal = idContractorGlobal;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ralraRex.Assembler.Interfaces.Assemblers;
 using ralraRex.EShop.Core.Models;
 using ralraRex.EShop.Core.Models.Messages;
 using ralraRex.EShop.Core.Models.Remains;

@@ -6,6 +6,7 @@ using ralraRex.Messaging;
 using ralraRex.PList.Data.Interfaces;
 using NLog;
 using ralraRex.EShop.Data.Models;
+using ralraRex.EShop.Interfaces.Interfaces;
 using ralraRex.WholesaleBid.Data.Models;
 
 namespace ralraRex.EShop.Core.Infrastructure

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Caching;
 using ralraRex.EShop.Core.Models.Messages;
 using ralraRex.EShop.Core.Models.Reserve;
-using ralraRex.EShop.Core.Models.Transfer;
 using ralraRex.EShop.Interfaces.Interfaces;
 using ralraRex.Messaging.Interfaces.Infrastructure;
 using ralraRex.Messaging.Interfaces.Messages;
@@ -42,7 +41,7 @@ where MessageType = @Type and m.IsSent = 1 and @Now > m.ExpiresUtc
 
             // Now is UTC to match the UTC columns. Unlike the other queries, this one has no row
             // cap and no ErrorCount filter.
-            return GetMessages(sql,
+            return GetMessages<ReserveRequestMessage, ReserveRequest>(sql,
                 new
                 {
                     Type = MessageTypes.ReserveRequestMessage,
@@ -69,7 +68,7 @@ from dbo.Messages m
 where MessageType = @Type and IsSent = 0 and IdSender = @IdSender and ErrorCount < @MaxErrorCount
     and @Now > dateadd(minute, datediff(minute, CreatedUtc, ExpiresUtc) / 3, CreatedUtc)";
 
-            return GetMessages(sql,
+            return GetMessages<ReserveRequestMessage, ReserveRequest>(sql,
                 new
                         {
                             Type = MessageTypes.ReserveRequestMessage,
@@ -93,7 +92,7 @@ from dbo.Messages m
 where MessageType = @Type and IsProcessed = 0 and IdDestination = @IdDestination and ErrorCount < @MaxErrorCount
     and @Now > dateadd(minute, datediff(minute, CreatedUtc, ExpiresUtc) / 3, CreatedUtc)";
 
-            return GetMessages(sql,
+            return GetMessages<ReserveRequestMessage, ReserveRequest>(sql,
                 new
                         {
                             Type = MessageTypes.ReserveRequestMessage,
@@ -117,7 +116,7 @@ from dbo.Messages m
 where IsSent = 0 and IdSender = @IdSender and MessageType = @Type and ErrorCount < @MaxErrorCount
     and @Now > dateadd(minute, datediff(minute, CreatedUtc, ExpiresUtc) / 3, CreatedUtc)";
 
-            return GetMessages(sql,
+            return GetMessages<ReserveResponseMessage, ReserveResponse>(sql,
                 new
                         {
                             Type = MessageTypes.ReserveResponseMessage,
@@ -142,7 +141,7 @@ where MessageType = @Type and IsProcessed = 0 and IdDestination = @IdDestination
     and @Now > dateadd(minute, datediff(minute, CreatedUtc, ExpiresUtc) / 3, CreatedUtc)
 order by CreatedUtc desc";
 
-            return GetMessages(sql,
+            return GetMessages<ReserveResponseMessage, ReserveResponse>(sql,
                 new
                         {
                             Type = MessageTypes.ReserveResponseMessage,

@@ -412,11 +412,11 @@ select ErrorCount from dbo.Messages where IdMessage = @IdMessage";
             if (type == null) 
                 throw new ArgumentNullException("type");
             if (type == typeof(ReserveRequestMessage))
-                return (int) MessageTypeKind.ReserveRequest;
+                return (int) MessageTypes.ReserveRequestMessage;
             if (type == typeof(ReserveResponseMessage))
-                return (int)MessageTypeKind.ReserveResponse;
+                return (int)MessageTypes.ReserveResponseMessage;
             if (type == typeof(RemainsMessage))
-                return (int) MessageTypeKind.RemainsMessage;
+                return (int) MessageTypes.RemainsMessage;
             
             throw new ArgumentOutOfRangeException();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using ralraRex.Nuget._40;
 using ralraRex.EShop.Interfaces.Interfaces;
 
 

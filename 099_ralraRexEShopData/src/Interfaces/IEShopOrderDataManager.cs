@@ -25,6 +25,8 @@ namespace ralraRex.EShop.Data.Interfaces
         /// commit or rollback.
         /// </summary>
         void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IList<ESHOP_PERSON> persons, IDbConnection connection, IDbTransaction transaction, bool fromBitrix, bool dontAddStatusHistory = false);
+        // The form the order dispatcher (098) calls: the order placed by this node, persons untouched.
+        void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IDbConnection connection, IDbTransaction transaction);
 
         void ChangeStatus(Guid idOrder, OrderStatus status);
         /// <summary>

@@ -282,6 +282,11 @@ SELECT * FROM #EXPIRED_ORDERS";
             }, transaction, commandType: CommandType.StoredProcedure);
         }
 
+        public void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IDbConnection connection, IDbTransaction transaction)
+        {
+            Save(order, items, null, connection, transaction, false);
+        }
+
         public ESHOP_ORDER GetByExternalId(string id, bool loadItems)
         {
             ESHOP_ORDER result;

@@ -1,6 +1,6 @@
+using System;
 namespace ralraRex.EShop.Service.Ioc
 {
-	using System;
 
 	using ralraRex.EShop.Core.Handlers;
 	using ralraRex.EShop.Core.Models.Messages;

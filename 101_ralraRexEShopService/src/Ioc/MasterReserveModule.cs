@@ -1,7 +1,8 @@
+using System;
 namespace ralraRex.EShop.Service.Ioc
 {
-	using System;
 	using System.Reflection;
+	using Module = Autofac.Module;
 
 	using ralraRex.EShop.Core.Handlers;
 	using ralraRex.EShop.Core.Models.Messages;

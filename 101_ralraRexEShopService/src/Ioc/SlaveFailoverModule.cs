@@ -1,6 +1,6 @@
+using System;
 namespace ralraRex.EShop.Service.Ioc
 {
-	using System;
 	using System.Collections.Generic;
 
 	using Autofac;

@@ -17,6 +17,11 @@ namespace ralraRex.WholesaleBid.Data.Interfaces
         List<WHOLESALE_BID> GetChildren(Guid idParentBid, bool loadItems);
         void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items, IList<DocReserveItem> reserveItems);
         void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items, IList<DocReserveItem> reserveItems, IDbConnection connection, IDbTransaction transaction);
+        // The forms the order dispatcher (098) calls: the bid with its items, no reserve lines.
+        WHOLESALE_BID GetById(Guid idBid);
+        List<WHOLESALE_BID> GetChildren(Guid idParentBid);
+        void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items);
+        void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items, IDbConnection connection, IDbTransaction transaction);
         /// <summary>
         /// The callback must set bid.Status. That value is then written back to the database.
         /// </summary>

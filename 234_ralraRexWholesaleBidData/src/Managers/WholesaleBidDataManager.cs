@@ -249,6 +249,26 @@ where im.BASE_DOC_TYPE = 58 and im.ID_BASE_DOC = @idBid and im.GOODS_SENT = 0 an
             connection.Execute("dbo.USP_WholesaleBidSave", parameters, transaction, null, CommandType.StoredProcedure);
         }
 
+        public WHOLESALE_BID GetById(Guid idBid)
+        {
+            return GetById(idBid, true);
+        }
+
+        public List<WHOLESALE_BID> GetChildren(Guid idParentBid)
+        {
+            return GetChildren(idParentBid, true);
+        }
+
+        public void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items)
+        {
+            Save(bid, items, null);
+        }
+
+        public void Save(WHOLESALE_BID bid, IList<WHOLESALE_BID_ITEM> items, IDbConnection connection, IDbTransaction transaction)
+        {
+            Save(bid, items, null, connection, transaction);
+        }
+
         public WHOLESALE_BID GetById(Guid id, bool loadItems)
         {
             using (var cn = new SqlConnection(_connectionStringProvider.ConnectionString))

@@ -10,6 +10,12 @@ namespace ralraRex.WholesaleBid.Data.Models
         FullyProcessed = 29,
 
         Failed = -1,
+
+        // Names the reserve handlers of 098 (ralraRex.EShop.Core) use for the same codes.
+        NoAnswer = Unprocessed,
+        NEW = Unprocessed,
+        // A line the customer did not order at this level: left out of the next level's request.
+        NOT_ORDERED = -3,
     }
 
     /// <summary>
@@ -25,5 +31,21 @@ namespace ralraRex.WholesaleBid.Data.Models
 
         Failed = -1,
         Canceled = -2,
+
+        // Names the order dispatcher and the reserve handlers of 098 (ralraRex.EShop.Core) use for
+        // the same codes: a new bid, a bid sent to its first level, in process, reserved in full
+        // or in part, failed, cancelled.
+        Draft = Created,
+        NEW = Created,
+        SentToFirst = ReadyToProcess,
+        Processing = InProcess,
+        RESERVED = FullyProcessed,
+        CheckoutCompleted = FullyProcessed,
+        PROCESSED = PartlyProcessed,
+        CheckoutCompletedWithEditing = PartlyProcessed,
+        ERROR = Failed,
+        CANCELLED = Canceled,
+        // The level answered and confirmed the request without a reserve.
+        CONFIRM = 30,
     }
 }

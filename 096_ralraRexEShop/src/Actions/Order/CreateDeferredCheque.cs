@@ -2,6 +2,7 @@ using System.Data;
 using System.Windows.Forms;
 using ralraRex.CommonEx;
 using ralraRex.EShop.Data.Managers;
+using ralraRex.EShop.Interfaces.Interfaces;
 using ralraRex.MetaData.Core;
 using Utils = ralraRex.MetaData.Core.Utils;
 

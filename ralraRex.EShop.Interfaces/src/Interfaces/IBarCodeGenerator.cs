@@ -1,0 +1,10 @@
+namespace ralraRex.EShop.Interfaces.Interfaces
+{
+    /// <summary>
+    /// Генератор штрихкода заказа.
+    /// </summary>
+    public interface IBarCodeGenerator
+    {
+        string NewCode(int barcodeValue);
+    }
+}
