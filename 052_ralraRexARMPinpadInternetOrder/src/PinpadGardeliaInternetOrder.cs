@@ -13,6 +13,7 @@ using ralraRex.OnlineTerminal;
 using ralraRex.OnlineTerminal.Common;
 using ralraRex.OnlineTerminal.MiveNix;
 using ralraRex.InternetOrder.BusinessLogic;
+using ApiAddress = ralraRex.InternetOrder.BusinessLogic.ApiAddress;
 
 namespace ralraRex.ARMPinpadInternetOrder
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
+using ralraRex.Cheque.Server.Interfaces;
+using ralraRex.Discount2.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 
@@ -11,9 +13,9 @@ namespace ralraRex.Cheque.Server
     /// <summary>
     /// Кассовые чеки в базе: загрузка чека и строки, поправки сумм, неотработанные чеки (сохранённые
     /// или напечатанные, но не проведённые) и подбор партий для их строк, проведение чека и
-    /// пересчёт кассовой смены.
+    /// пересчёт кассовой смены; запись чека целиком (строки, оплаты, скидки) и его проведение.
     /// </summary>
-    public class CHEQUE2_BL
+    public class CHEQUE2_BL : IChequeDataManager
     {
         private readonly DataService_BL dataService = new DataService_BL();
         private readonly SqlLoader<CHEQUE2> loader;
@@ -35,7 +37,7 @@ namespace ralraRex.Cheque.Server
         {
             CHEQUE2 cheque = loader.LoadById(idCheque);
             if (cheque != null && loadItems)
-                cheque.CHEQUE_ITEMS = itemLoader.GetList("ID_CHEQUE_GLOBAL = {0}", cheque.ID_CHEQUE_GLOBAL);
+                cheque.CHEQUE_ITEMS = itemLoader.GetList("select * from CHEQUE_ITEM where ID_CHEQUE_GLOBAL = {0}", cheque.ID_CHEQUE_GLOBAL);
             return cheque;
         }
 
@@ -155,6 +157,84 @@ namespace ralraRex.Cheque.Server
                 command.Parameters.Add(new SqlParameter("@idCashSessionGlobal", SqlDbType.UniqueIdentifier)).Value = idCashSessionGlobal;
                 command.ExecuteNonQuery();
             }
+        }
+            /// <summary>
+        /// Записывает чек: заголовок добавляет или обновляет (по ID_CHEQUE_GLOBAL), а строки, оплаты
+        /// и скидки чека заменяет переданными, так что повторная запись того же чека его не удваивает.
+        /// </summary>
+        public void AddOrUpdate(CHEQUE2 cheque, List<CHEQUE2_ITEM> items,
+            List<ralraRex.Cheque.BusinessObjects.CHEQUE_PAYMENT> chequePaymentItems, List<DISCOUNT2_MAKE_ITEM> discountItems)
+        {
+            object idCheque = CustomDataService.ExecText("SELECT ID_CHEQUE FROM CHEQUE WHERE ID_CHEQUE_GLOBAL = @ID",
+                CustomDataService.CreateSqlParameter("@ID", SqlDbType.UniqueIdentifier, cheque.ID_CHEQUE_GLOBAL)).AsScalar();
+            if (idCheque != null && idCheque != DBNull.Value)
+            {
+                cheque.ID_CHEQUE = Convert.ToInt64(idCheque);
+                loader.Update(cheque);
+            }
+            else
+            {
+                loader.Insert(cheque);
+            }
+
+            CustomDataService.ExecText(@"DELETE D FROM DISCOUNT2_MAKE_ITEM D INNER JOIN CHEQUE_ITEM I ON I.ID_CHEQUE_ITEM_GLOBAL = D.ID_CHEQUE_ITEM_GLOBAL WHERE I.ID_CHEQUE_GLOBAL = @ID;
+DELETE FROM CHEQUE_ITEM WHERE ID_CHEQUE_GLOBAL = @ID;
+DELETE FROM CHEQUE_PAYMENT WHERE ID_CHEQUE_GLOBAL = @ID;",
+                CustomDataService.CreateSqlParameter("@ID", SqlDbType.UniqueIdentifier, cheque.ID_CHEQUE_GLOBAL)).AsNonQuery();
+
+            foreach (CHEQUE2_ITEM item in items ?? new List<CHEQUE2_ITEM>())
+            {
+                item.ID_CHEQUE_GLOBAL = cheque.ID_CHEQUE_GLOBAL;
+                itemLoader.Insert(item);
+            }
+            foreach (ralraRex.Cheque.BusinessObjects.CHEQUE_PAYMENT payment in chequePaymentItems ?? new List<ralraRex.Cheque.BusinessObjects.CHEQUE_PAYMENT>())
+            {
+                CustomDataService.ExecText(@"INSERT INTO CHEQUE_PAYMENT (ID_CHEQUE_GLOBAL, TYPE_PAYMENT, CARD_NUMBER, SUMM, SEPARATE_TYPE)
+VALUES (@ID_CHEQUE_GLOBAL, @TYPE_PAYMENT, @CARD_NUMBER, @SUMM, @SEPARATE_TYPE)",
+                    CustomDataService.CreateSqlParameter("@ID_CHEQUE_GLOBAL", SqlDbType.UniqueIdentifier, cheque.ID_CHEQUE_GLOBAL),
+                    CustomDataService.CreateNullableSqlParameter("@TYPE_PAYMENT", SqlDbType.VarChar, payment.TYPE_PAYMENT),
+                    CustomDataService.CreateNullableSqlParameter("@CARD_NUMBER", SqlDbType.VarChar, payment.CARD_NUMBER),
+                    CustomDataService.CreateSqlParameter("@SUMM", SqlDbType.Money, payment.SUMM),
+                    CustomDataService.CreateNullableSqlParameter("@SEPARATE_TYPE", SqlDbType.VarChar, payment.SEPARATE_TYPE)).AsNonQuery();
+            }
+            foreach (DISCOUNT2_MAKE_ITEM discount in discountItems ?? new List<DISCOUNT2_MAKE_ITEM>())
+            {
+                CustomDataService.ExecText(@"INSERT INTO DISCOUNT2_MAKE_ITEM (ID_DISCOUNT2_MAKE_ITEM_GLOBAL, ID_CHEQUE_ITEM_GLOBAL, ID_DISCOUNT2_PROGRAM_GLOBAL,
+    ID_DISCOUNT2_CARD_GLOBAL, ID_DISCOUNT2_CARD_TYPE_GLOBAL, ID_DISCOUNT2_INSURANCE_POLICY_GLOBAL, AMOUNT, TYPE, BARCODE)
+VALUES (@ID, @ID_CHEQUE_ITEM_GLOBAL, @PROGRAM, @CARD, @CARD_TYPE, @POLICY, @AMOUNT, @TYPE, @BARCODE)",
+                    CustomDataService.CreateSqlParameter("@ID", SqlDbType.UniqueIdentifier, discount.ID_DISCOUNT2_MAKE_ITEM_GLOBAL),
+                    CustomDataService.CreateSqlParameter("@ID_CHEQUE_ITEM_GLOBAL", SqlDbType.UniqueIdentifier, discount.ID_CHEQUE_ITEM_GLOBAL),
+                    CustomDataService.CreateNullableSqlParameter("@PROGRAM", SqlDbType.UniqueIdentifier, NullIfEmpty(discount.ID_DISCOUNT2_PROGRAM_GLOBAL)),
+                    CustomDataService.CreateNullableSqlParameter("@CARD", SqlDbType.UniqueIdentifier, NullIfEmpty(discount.ID_DISCOUNT2_CARD_GLOBAL)),
+                    CustomDataService.CreateNullableSqlParameter("@CARD_TYPE", SqlDbType.UniqueIdentifier, NullIfEmpty(discount.ID_DISCOUNT2_CARD_TYPE_GLOBAL)),
+                    CustomDataService.CreateNullableSqlParameter("@POLICY", SqlDbType.UniqueIdentifier, NullIfEmpty(discount.ID_DISCOUNT2_INSURANCE_POLICY_GLOBAL)),
+                    CustomDataService.CreateSqlParameter("@AMOUNT", SqlDbType.Money, discount.AMOUNT),
+                    CustomDataService.CreateNullableSqlParameter("@TYPE", SqlDbType.VarChar, discount.TYPE),
+                    CustomDataService.CreateNullableSqlParameter("@BARCODE", SqlDbType.VarChar, discount.BARCODE)).AsNonQuery();
+            }
+        }
+
+        /// <summary>Проводит чек и пересчитывает его кассовую смену в одной транзакции.</summary>
+        public void ProcessCheque(Guid id)
+        {
+            List<CHEQUE2> found = loader.GetList("select * from CHEQUE where ID_CHEQUE_GLOBAL = {0}", id);
+            CHEQUE2 cheque = found.Count == 0 ? null : found[0];
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                using (SqlTransaction transaction = connection.BeginTransaction())
+                {
+                    ChequeProc(id, connection, transaction);
+                    if (cheque != null && cheque.ID_CASH_SESSION_GLOBAL != Guid.Empty)
+                        UpdateCashSession(cheque.ID_CASH_SESSION_GLOBAL, connection, transaction);
+                    transaction.Commit();
+                }
+            }
+        }
+
+        private static object NullIfEmpty(Guid value)
+        {
+            return value == Guid.Empty ? null : (object)value;
         }
     }
 }

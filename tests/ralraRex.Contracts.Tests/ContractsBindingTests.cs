@@ -63,5 +63,17 @@ namespace ralraRex.Contracts.Tests
             item.ID_GOODS = 9;
             Assert.Equal(ContractGoodsSearchResult.NotFound, ContractsGoodsUtils.GetContractsGoods(contract, item, out goods));
         }
+
+        [Fact]
+        public void QuantityInTheBaseUnitKeepsTheFractionOfAPack()
+        {
+            var item = new PURCHASE_CONTRACT_REBIND_ITEM { QTY = 3, NUMERATOR = 1, DENOMINATOR = 2 };
+            Assert.Equal(1.5m, ContractsGoodsUtils.QuantityUnit(item));
+
+            // A whole-pack ratio leaves the quantity as it is.
+            item.NUMERATOR = 2;
+            item.DENOMINATOR = 1;
+            Assert.Equal(3m, ContractsGoodsUtils.QuantityUnit(item));
+        }
     }
 }

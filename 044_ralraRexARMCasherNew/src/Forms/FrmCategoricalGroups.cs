@@ -16,7 +16,6 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.Dictionary.BusinessObjects.CategoricalGroups;
 using ralraRex.MetaData.Core;
 using ralraRex.NortaVel.UI;
-using ralraRex.NortaVel.UI.Grid.Cells;
 
 namespace ralraRex.ARMCasherNew.Forms
 {

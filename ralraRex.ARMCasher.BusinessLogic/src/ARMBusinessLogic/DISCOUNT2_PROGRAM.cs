@@ -24,5 +24,11 @@ namespace ralraRex.ARMBusinessLogic
         public string MESSAGE_ON_CHEQUE { get; set; }
 
         public bool IS_ENABLED { get; set; }
+
+        /// <summary>Размер скидки программы.</summary>
+        public decimal DISCOUNT_VALUE { get; set; }
+
+        /// <summary>Не печатать текст скидки программы в чеке.</summary>
+        public bool DISABLE_PRINT_DISCOUNT_TEXT { get; set; }
     }
 }

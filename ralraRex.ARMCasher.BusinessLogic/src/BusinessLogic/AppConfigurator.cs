@@ -194,7 +194,15 @@ namespace ralraRex.ARMCasher.BusinessLogic
         /// <summary>Работа с системой видеонаблюдения Prisma.</summary>
         public static bool EnablePrisma { get { return GetBool("EnablePrisma", false); } }
 
-        public static string PrismaServerAddress { get { return GetString("PrismaServerAddress", null); } }
+        /// <summary>Адрес сервера Prisma (PrismaSession принимает IP-адрес); null, если не задан.</summary>
+        public static System.Net.IPAddress PrismaServerAddress
+        {
+            get
+            {
+                string address = GetString("PrismaServerAddress", null);
+                return string.IsNullOrWhiteSpace(address) ? null : System.Net.IPAddress.Parse(address.Trim());
+            }
+        }
 
         public static int PrismaServerPort { get { return GetInt("PrismaServerPort", 0); } }
 
@@ -225,7 +233,7 @@ namespace ralraRex.ARMCasher.BusinessLogic
                     RvEnabled = GetBool("RvEnabled", false),
                     Driver = GetString("RvDriver", null),
                     Server = GetString("RvServer", null),
-                    Port = GetInt("RvPort", 0),
+                    Port = GetString("RvPort", null),
                     Login = GetString("RvLogin", null),
                     Password = GetString("RvPassword", null),
                     ControlToken = GetString("RvControlToken", null),

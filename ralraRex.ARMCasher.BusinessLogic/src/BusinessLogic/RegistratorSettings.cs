@@ -13,7 +13,8 @@ namespace ralraRex.ARMCasher.BusinessLogic
 
         public string Server { get; set; }
 
-        public int Port { get; set; }
+        /// <summary>Порт (драйвер регистратора принимает его строкой).</summary>
+        public string Port { get; set; }
 
         public string Login { get; set; }
 

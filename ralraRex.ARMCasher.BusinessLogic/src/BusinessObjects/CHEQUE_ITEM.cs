@@ -220,7 +220,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         public string LOT_GOS_CONTRACT { get; set; }
 
-        public string LOT_GOS_CONTRACT_GOODS { get; set; }
+        public Guid LOT_GOS_CONTRACT_GOODS { get; set; }
 
         public DateTime LOT_DOC_DATE { get; set; }
 

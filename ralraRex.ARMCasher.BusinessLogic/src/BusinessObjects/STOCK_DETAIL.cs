@@ -231,7 +231,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
         public string LOT_GOS_CONTRACT { get; set; }
 
         /// <summary>Позиция госконтракта партии.</summary>
-        public string LOT_GOS_CONTRACT_GOODS { get; set; }
+        public Guid LOT_GOS_CONTRACT_GOODS { get; set; }
 
         public string GCC { get; set; }
 
