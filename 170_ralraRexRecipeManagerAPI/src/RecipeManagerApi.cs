@@ -69,7 +69,7 @@ namespace ralraRex.RecipeManagerAPI
 
             // A null response or a null list gives an empty payload. Null recipes are skipped.
             List<ERecipe> list = rsp?.Recipes?.Where(recipe => recipe != null).Select(recipe => new ERecipe(recipe)).ToList() ?? new List<ERecipe>();
-            list.ForEach(i => i.RecipeSource = ralraRex.RecipeAPI.Common.Enums.ERecipeSource.RalraRexSync);
+            list.ForEach(i => i.RecipeSource = ralraRex.RecipeAPI.Common.Enums.ERecipeSource.EVVAVO);
             return new ERecipeResponse { Payload = list, ErrorBloc = new ERecipeResponseError(Message, isError) };
         }
 
@@ -81,7 +81,7 @@ namespace ralraRex.RecipeManagerAPI
             if (_settings.UseGateway)
                 return RecipeGatewayApi.RetailRecipeSale(request);
 
-            RetailRecipeSaleRequest r = new RetailRecipeSaleRequest();
+            RetailRecipeSaleRequest r = new RetailRecipeSaleRequest { Recipes = new List<RecipeSale>() };
 
             var info = request.RetailRecipeInfo;
 

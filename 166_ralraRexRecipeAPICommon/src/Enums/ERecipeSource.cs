@@ -17,6 +17,10 @@ namespace ralraRex.RecipeAPI.Common.Enums
 		/// <summary>
 		/// Источник Medicata
 		/// </summary>
-		MEDICATA = 3
+		MEDICATA = 3,
+		/// <summary>
+		/// Внешнее Р-АПИ (настройка USE_EXTERNAL_API)
+		/// </summary>
+		ExternalAPI = 4
 	}
 }

@@ -16,12 +16,13 @@ namespace ralraRex.SyvoVexAPI.Common.Entities
     {
 
         /// <summary>
-        /// Recipes created here default to the final type with LIS as their source.
+        /// Recipes of this service are benefit prescriptions (their states are the supply states
+        /// ACPT, PARTIAL_PROVIDED, PROVIDED) and come from the Evvavo web API.
         /// </summary>
         public RetailRecipe()
         {
-            this.RecipeType = ERecipeType.FINAL;
-            this.RecipeSource = ERecipeSource.LIS;
+            this.RecipeType = ERecipeType.lgota;
+            this.RecipeSource = ERecipeSource.EVVAVO;
         }
 
         public string PrescribingGuid { get; set; }
