@@ -3,12 +3,8 @@ namespace ralraRex.ActDisassembling.Client
     using ralraRex.ActDisassembling.BusinessObjects;
     using ralraRex.Client.Core.Controls;
     using ralraRex.Client.Core.Properties;
-    using ralraRex.Client.Core.Utils;
     using ralraRex.CommonEx;
     using ralraRex.Dictionary.Client;
-    using ralraRex.Dictionary.Client.ControlUtilities;
-    using ralraRex.Dictionary.Client.Units;
-    using ralraRex.Dictionary.Client.Vat;
     using ralraRex.MetaData.Client;
     using ralraRex.MetaData.Core;
     using ralraRex.Kiz.Extensions;

@@ -38,6 +38,7 @@ using ralraRex.MetaData.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.StockRobot;
 using ralraRex.Dictionary.Server;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 using ralraRex.Client.Core.Store;
 using ralraRex.Server.Core;
 using ralraRex.Server.Core.ScalingRatio;

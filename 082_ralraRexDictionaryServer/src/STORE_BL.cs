@@ -26,6 +26,16 @@ namespace ralraRex.Dictionary.Server
         }
 
         /// <summary>
+        /// Склад считает цены по эталонным параметрам модели ценообразования (признак склада IS_USE_PRICING_MODEL_SAMPLE_PARAMETERS).
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public bool IsUsePricingModelSampleParameters(long idStore)
+        {
+            var store = (STORE)dalc.GetObject(idStore);
+            return store != null && store.IS_USE_PRICING_MODEL_SAMPLE_PARAMETERS;
+        }
+
+        /// <summary>
         /// Новый склад добавляется, существующий обновляется; возвращает ID склада.
         /// </summary>
         [OperationSecurityType(OperationSecurityTypes.Modify)]
@@ -46,6 +56,15 @@ namespace ralraRex.Dictionary.Server
         public List<STORE> GetAll()
         {
             return dalc.Load((IParamSet)null).Cast<STORE>().ToList();
+        }
+
+        /// <summary>
+        /// Склады контрагента (ID_CONTRACTOR склада равен <paramref name="idContractor"/>).
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public System.Collections.IList ListByContractor(long idContractor)
+        {
+            return dalc.Load(new ralraRex.Common.Params.ParamSet("ID_CONTRACTOR", idContractor));
         }
     }
 }

@@ -12,7 +12,16 @@ namespace ralraRex.Invoice.BusinessObjects {
 			New=1,
 			Imported,
 			Error,
-			Cancel
+			Cancel,
+			// States of a file on the import form and in the import task (137, 218); they follow
+			// the stored ones so that those keep their numbers.
+			NoInvoices,
+			WaitingForImport,
+			NotFoundGoods,
+			Success,
+			Warning,
+			NotLoaded,
+			AlreadyLoaded
 		}
 
 		public class  Description  {
@@ -28,8 +37,14 @@ namespace ralraRex.Invoice.BusinessObjects {
 					case EStatus.Imported: _description = "Импортирован"; break;
 					case EStatus.Error: _description = "Ошибка"; break;
 					case EStatus.Cancel: _description = "Отмена"; break;
-					// Any value outside the four named members, such as 0 from an unset status,
-					// throws here.
+					case EStatus.NoInvoices: _description = "Нет накладных"; break;
+					case EStatus.WaitingForImport: _description = "Ожидает загрузки"; break;
+					case EStatus.NotFoundGoods: _description = "Не сопоставлены товары"; break;
+					case EStatus.Success: _description = "Успешно"; break;
+					case EStatus.Warning: _description = "Предупреждение"; break;
+					case EStatus.NotLoaded: _description = "Не загружен"; break;
+					case EStatus.AlreadyLoaded: _description = "Уже загружен"; break;
+					// Any value outside the named members, such as 0 from an unset status, throws here.
 					default:
 						throw new ArgumentOutOfRangeException("status");
 				}

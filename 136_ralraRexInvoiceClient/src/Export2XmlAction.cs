@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using ralraRex.Client.Core.Export2Sst;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Invoice.Client

@@ -13,29 +13,18 @@ using ralraRex.Client.Core.Controls;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Controls;
-using ralraRex.ContractDocs.Client.Common.DocValidation;
 using ralraRex.Controls;
-using ralraRex.Controls.Dictionary;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.Barcode;
-using ralraRex.Dictionary.Client.Producers;
 using ralraRex.Dictionary.Client.StorePlace;
-using ralraRex.Dictionary.Client.Warnings;
-using ralraRex.Dictionary.Client.Widgets;
 using ralraRex.Dictionary.Server;
-using ralraRex.Dictionary.Server.Consolidation;
-using ralraRex.Enums;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Client.Actions;
 using ralraRex.Invoice.Client.Validation;
 using ralraRex.Invoice.Server;
 using ralraRex.Kiz.Extensions;
-using ralraRex.Kiz.Presentations.Inventory.Acceptance;
-using ralraRex.Kiz.Presentations.ProcessingTareBoxes;
-using ralraRex.Kiz.Presentations.ProcessingTareBoxes.Models;
-using ralraRex.LabelPrintingEx;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Interfaces;
@@ -43,7 +32,6 @@ using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client;
 using ralraRex.Pricing.Compilation;
 using ralraRex.Pricing.Server;
-using ralraRex.SmartBarcodeScan.Client.Extensions;
 namespace ralraRex.Invoice.Client
 {
     #region Описание класса

@@ -12,15 +12,9 @@ using ralraRex.MetaData.MetaGe;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Client.Views;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.Generics.Convert;
-using ralraRex.Dictionary.Client.Analyzers;
-using ralraRex.Dictionary.Client.ExportImport;
 using ralraRex.MetaData.Extensions;
 
-using ralraRex.Controls.Client;
-using ralraRex.Invoice.Server.Invoices;
 using ralraRex.Controls.NewControls;
 using KellermanSoftware.CompareNetObjects;
 using ralraRex.SupplierDataCheck;
@@ -30,18 +24,11 @@ using ralraRex.Invoice.Client.Views;
 using ralraRex.Dictionary.Server;
 
 using System.Runtime.CompilerServices;
-using ralraRex.Dictionary.Saving;
 
-using ralraRex.Kiz.Core.Markings;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations;
 using ralraRex.Kiz.Presentations.BasePresentations;
-using ralraRex.Kiz.Presentations.Bindings;
-using ralraRex.Invoice.Client.Common;
-using ralraRex.Invoice.Client.Common.NotificationControlItemSetting;
-using Markings = ralraRex.Kiz.Codes.Common.Markings;
-using ralraRex.Invoice.Client.Views.Preview;
 using ralraRex.Pricing.BusinessObjects;
 
 namespace ralraRex.Invoice.Client

@@ -36,7 +36,6 @@ using ralraRex.Pricing.Server;
 using ralraRex.SupplierDataCheck;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract;
-using ralraRex.Invoice.Import.Integrations;
 using TabOrder = ralraRex.MetaData.TabOrder;
 
 namespace ralraRex.Invoice.Client

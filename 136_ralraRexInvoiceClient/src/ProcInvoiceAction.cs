@@ -11,7 +11,6 @@ using ralraRex.Dictionary.Client.Goods.Validation;
 using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Server.Caching;
 using ralraRex.EDM;
-using ralraRex.EDM.Actions;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Client.DigitalInvoicesImport.Import;
 using ralraRex.Invoice.Client.Validation;

@@ -20,6 +20,7 @@ using ralraRex.Pricing.Server;
 using ralraRex.SupplierDataCheck.Interfaces;
 using ralraRex.SupplierDataCheck.Models;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport
@@ -184,7 +185,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
         /// <summary>
         /// When the duplicate check reports an error, earlier errors and warnings are cleared and
         /// the status is reset to Success. The message is then kept as an error if fatal or as a
-        /// warning otherwise, unless the first action is NoCheck.
+        /// warning otherwise, unless the first action is None.
         /// </summary>
         public void CheckAlreadyLoaded(DigitalInvoiceFile file)
         {
@@ -192,7 +193,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
 
             _supplierDataValidator.ValidateEnvironment(
                 new DigitalInvoiceFileEnvironment(file), args,
-                SupplierDataCheck.TypeSupplierDataCheck.CheckDuplicateUtd);
+                SupplierDataCheck.TypeSupplierDataCheck.InvoiceAlreadyLoaded);
 
             IValidationError error = args.Errors.FirstOrDefault();
             
@@ -202,7 +203,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
                 file.ClearErrors();
                 file.ClearWarnings();
                 SupplierDataCheckAction action = args.Actions.FirstOrDefault();
-                if (action != SupplierDataCheckAction.NoCheck)
+                if (action != SupplierDataCheckAction.None)
                 {
                     if (error.ErrorType == ValidationErrorType.Fatal)
                     {

@@ -34,6 +34,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
     using System.Data.SqlClient;
     using System.Linq;
     using System.Text;
+    using BLProvider = ralraRex.Common.BLProvider;
 
     public class DigitalInvoiceImporter : BaseLoaderClass
     {

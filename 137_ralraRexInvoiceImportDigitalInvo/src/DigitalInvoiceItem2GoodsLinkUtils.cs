@@ -4,7 +4,6 @@ using ralraRex.Common;
 using ralraRex.Contracts;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
-using ralraRex.Invoice.BusinessObjects.Constants;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Args;
 using ralraRex.CommonEx;
 using ralraRex.Kiz.Extensions;

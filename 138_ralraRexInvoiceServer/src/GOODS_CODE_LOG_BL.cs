@@ -7,6 +7,7 @@ using Dapper;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
+using GOODS_CODE_LOG = ralraRex.Replication.Domain.GOODS_CODE_LOG;
 
 namespace ralraRex.Invoice.Server
 {

@@ -10,7 +10,6 @@ using ralraRex.CommonEx;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Invoice.BusinessObjects;
-using ralraRex.Invoice.BusinessObjects.ScheduleImport;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
@@ -19,25 +18,20 @@ using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Compilation;
+using Logger = ralraRex.MetaData.Core.Logger;
 using ralraRex.Pricing.Server;
 using ralraRex.Gardelia;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.CommonEx.Base.BlUtils;
-using ralraRex.Invoice.BusinessObjects.Control;
 using ralraRex.MetaData.Extensions;
-using ralraRex.Pricing.BusinessObjects.Validation;
 using ralraRex.Dictionary.Server;
 using System.Xml;
-using ralraRex.Invoice.BusinessObjects.DigitalInvoice;
 using ralraRex.Common;
-using ralraRex.Invoice.BusinessObjects.KizRusMarks;
-using ralraRex.Invoice.BusinessObjects.Enums;
 using ralraRex.Interfaces;
 using ralraRex.ChangeLog;
 using ralraRex.ChangeLog.Interfaces;
 using ralraRex.ChangeLog.Models;
 using ralraRex.Common.ContextBound;
-using ralraRex.Pricing.BusinessObjects.Settings;
 
 namespace ralraRex.Invoice.Server
 {
@@ -240,7 +234,7 @@ namespace ralraRex.Invoice.Server
             }
         }
 
-        public INVOICE Save(INVOICE invoice, string xmlLoggerContext)
+        public INVOICE Save(INVOICE invoice, string xmlLoggerContext = null)
         {
             return Save(invoice, xmlLoggerContext, true);
         }
@@ -1373,7 +1367,7 @@ create table #InvoiceItem (
             try
             {
                 ImportInvoiceInternal(invoice, invoiceItems);
-                UpdateFileStatus(fileName, docNumb, dateImport, InvoiceImportStatus.EStatus.Completed, invoice.ID_INVOICE);
+                UpdateFileStatus(fileName, docNumb, dateImport, InvoiceImportStatus.EStatus.Imported, invoice.ID_INVOICE);
             }
             catch
             {
@@ -1431,7 +1425,7 @@ create table #InvoiceItem (
             {
                 if (importGoodse.Goods.BARCODELIST != null)
                 {
-                    foreach (var barCode in importGoodse.Goods.BARCODELIST)
+                    foreach (BAR_CODE barCode in importGoodse.Goods.BARCODELIST)
                     {
                         // Blank codes are skipped. A code already on file for that goods is not
                         // inserted again, and new ones are owned by the own contractor.

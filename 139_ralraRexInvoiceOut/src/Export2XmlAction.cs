@@ -5,7 +5,6 @@ using System.Data;
 using ralraRex.MetaData.Core;
 using ralraRex.Client.Core.Attributes;
 using ralraRex.Client.Core;
-using ralraRex.Client.Core.Export2Sst;
 using System.IO;
 using System.Windows.Forms;
 using ralraRex.CommonEx.AccessPoint;

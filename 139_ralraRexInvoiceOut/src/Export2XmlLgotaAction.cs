@@ -8,7 +8,6 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using ralraRex.Client.Core.Export2Sst;
 using ralraRex.Client.Core;
 
 namespace ralraRex.InvoiceOut

@@ -313,7 +313,7 @@ namespace ralraRex.InvoiceOut
 
         RequestDocumentType IRequestDoc.RequestDocumentType
         {
-            get { return RequestDocumentType.INVOICE_OUT; }
+            get { return RequestDocumentType.InvoiceOut; }
         }
 
         IEnumerable<IRequestDocItem> IRequestDoc.Items

@@ -11,7 +11,6 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.Controls;
 using ralraRex.Contracts.Client;
-using ralraRex.Contracts.Common;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Kiz.Extensions.Bases;

@@ -4,7 +4,6 @@ namespace ralraRex.InvoiceOut
     using ralraRex.ClaimType.BusinessObjects;
     using ralraRex.Client.Core;
     using ralraRex.Client.Core.Controls;
-    using ralraRex.Client.Core.Documents;
     using ralraRex.Client.Core.TCD;
     using ralraRex.Client.Core.TCD_Gardelia;
     using ralraRex.CommonEx.Base.ObjectController;

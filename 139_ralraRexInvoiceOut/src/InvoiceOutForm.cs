@@ -11,11 +11,8 @@ using ralraRex.Controls.NewControls;
 using ralraRex.Dictionary;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
-using ralraRex.Dictionary.ServiceContracts;
-using ralraRex.HDQManager.Client;
 using ralraRex.Interfaces;
 using ralraRex.InvoiceOut.Bill.New.Client;
-using ralraRex.InvoiceOut.Claim;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;
@@ -26,22 +23,14 @@ using ralraRex.MetaData.Interfaces;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Client;
 using ralraRex.Request.ServiceContracts;
-using ralraRex.StockRobot.ServiceContracts;
-using ralraRex.WorkPlace.Client;
-using ralraRex.XmlLogger;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.Contracts.Client;
-using ralraRex.InvoiceOut.Client;
-using ralraRex.InvoiceOut.Models;
-using ralraRex.KAS.Controls;
 using ralraRex.MetaData.Controls;
 using ralraRex.MetaData.TabOrder;
 using ralraRex.SupplierDataCheck;
-using ralraRex.TSD.BusinessObjects;
 using ralraRex.RegistratorWrapper;
-using ralraRex.SupplierDataCheck.Client;
 
 namespace ralraRex.InvoiceOut
 {

@@ -28,6 +28,7 @@ using ralraRex.SupplierDataCheck;
 using ralraRex.MetaData;
 using ralraRex.BusinessObjects;
 using ralraRex.Client.Core;
+using SupplierDataCheckLogic = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic;
 
 namespace ralraRex.InvoiceOut
 {
@@ -146,7 +147,7 @@ namespace ralraRex.InvoiceOut
                 var cachedValue = SysOptionCached.GetValue("FALSIFICATION");
                 if (!String.IsNullOrEmpty(cachedValue))
                 {
-                    goodsDefectWarnSettings = cachedValue.FromXML2Object<SysOptionGoodsWarnDefect>();
+                    goodsDefectWarnSettings = ralraRex.MetaData.Core.Utils.FromXml<SysOptionGoodsWarnDefect>(cachedValue);
                 }
             }
             return goodsDefectWarnSettings;
@@ -221,7 +222,7 @@ namespace ralraRex.InvoiceOut
                 new EnvironmentDocumentDetails(_invoiceOut, _entityCache),
                 new InvoiceOutSupplierCheckItem(item),
                 args,
-                SupplierDataCheckLogic.SupplierDataCheckValidationState.None
+                SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing
                 );
             ContractsController.IsValidDocItem(_invoiceOut, Contract, args);
             RequestObjectController.IsValidRequestDocItem(_invoiceOut, Request, args);
@@ -288,10 +289,10 @@ namespace ralraRex.InvoiceOut
                 {
                     switch (goodsDefectSettings.GetDemeanor())
                     {
-                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Warning:
+                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Inform:
                             stage1.AddError(new GoodsDefectItemsIncludedValidationWarning(_invoiceOut, goodsDefectSettings));
                             break;
-                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Error:
+                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Block:
                             stage1.AddError(new GoodsDefectItemsIncludedValidationError(_invoiceOut, goodsDefectSettings, false, null));
                             break;
                     }

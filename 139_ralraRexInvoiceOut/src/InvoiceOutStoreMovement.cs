@@ -5,16 +5,12 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Core;
 using ralraRex.Contracts.Server;
-using ralraRex.Dictionary.Client.Requests;
 using ralraRex.MetaData.Client;
 using ralraRex.Contracts.BusinessObjects;
-using ralraRex.Contracts.Client.Movement;
 using ralraRex.CommonEx;
 using ralraRex.Dictionary.Client;
 using ralraRex.Client.Core;
 using ralraRex.MetaData;
-using ralraRex.Client.Core.Contracts;
-using ralraRex.Client.Core.Request;
 using System.Data;
 
 namespace ralraRex.InvoiceOut

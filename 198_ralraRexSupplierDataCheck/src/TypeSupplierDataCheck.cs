@@ -1,7 +1,7 @@
 namespace ralraRex.SupplierDataCheck
 {
 	/// <summary>
-	/// Every member has an explicit number, and the real checks run from 0 to 49 with no gaps.
+	/// Every member has an explicit number, and the real checks run from 0 to 51 with no gaps.
 	/// Renumbering a member changes the number it stands for, so any value already stored or
 	/// compared as a number would then point to a different check.
 	/// </summary>
@@ -64,6 +64,9 @@ namespace ralraRex.SupplierDataCheck
 		CompareSupplierToLotWinnerGosContract = 47, // Проверка идентичность поставщика из данных ГК и ГПО при добавлении товара в Государственный контракт
 		CheckAgentContractStore = 48, // Проверка наличия значения в дополнительно свойстве AgentContractStore в справочнике контрагентов для ДС агентских договоров
 		CheckKizDoubleInInvoice = 49, // Проверка наличия дубликата КИЗа в Накладной поставщика
+		// Проверки цены из электронной накладной против зарегистрированной цены (поле InvoiceItemGoodsRegisterPrice, 137).
+		DiCancelExceedsThreshold = 50,
+		DiCancelExceedsRegistryValue = 51,
 		// Метки полей строки печати этикеток (146) в атрибутах SupplierDataCheck: не проверки, номера вне диапазона проверок.
 		BEST_BEFORE = 100,
 		REGISTER_PRICE = 101,
@@ -78,5 +81,76 @@ namespace ralraRex.SupplierDataCheck
 		PRICE_PROD_SUP_ADPRICE = 110,
 		VAT_SUP = 111,
 		RETAIL_PRICE_VAT = 112,
+		// Метки расходной накладной (139): тип документа и поля строки InvoiceOutSupplierCheckItem
+		TypeSupplierDataCheck_InvoiceOut = 113,
+		TypeSupplierDataCheck_TaxAdPrice = 114,
+		TypeSupplierDataCheck_RetailPrice = 115,
+		TypeSupplierDataCheck_RetailAdPrice = 116,
+		TypeSupplierDataCheck_RetailVat = 117,
+		TypeSupplierDataCheck_PriceSupplierVat = 118,
+		// Метки строки ввода остатков (126, ImportRemainsSupplierDataCheckItem)
+		IdGoods = 300,
+		IdSupplier = 301,
+		ProducerPriceByYear = 302,
+		SupplierAdpriceByYear = 303,
+		// Документные проверки расходной накладной (139, InvoiceOutProcContext): ни одна проверка 198 их не ведет
+		Apteka = 304,
+		GlobalPriceCode = 305,
+		TotalAmountVAT = 306,
+		VatForKits = 307,
+		// Метки полей строки перемещения (149, MovementSupplierDataCheckItem) и тех же полей в других документах: не проверки, номера вне диапазона проверок.
+		Vat = 119,
+		Code = 120,
+		BestBefore = 121,
+		RegisterPrice = 122,
+		RetailPrice = 123,
+		ProducerPrice = 124,
+		ProducerPriceWithVat = 125,
+		SupplierPrice = 126,
+		SupplierPriceWithVat = 127,
+		Adp = 128,
+		GospArt = 129,
+		DisCount = 130,
+		Kater = 131,
+		Mdlp = 132,
+		Mode = 133,
+		Ost = 134,
+		KizAbsence = 135,
+		// Метки полей строки приходной накладной (136: InvoiceSupplierDataCheckItem, SupplierDataCheckItemGoodsLink): ни одна проверка 198 их не ведет, номера вне диапазона проверок.
+		AdPriceAnPercentOfTrade = 200,
+		AdPriceWithoutVatAndPercentOfTrade = 201,
+		AdPriceWithoutVatAndPercentOfTradeAndPercentRetail = 202,
+		ExpireDate = 203,
+		GoodsKizMismatch = 204,
+		MarkupDaysSetViolation = 205,
+		ProductionPrice = 206,
+		ProductionPriceAndCommission = 207,
+		ProductionPriceAndRetailVat = 208,
+		ProductionPriceVAT = 209,
+		QuantityShippedButZeroPrice = 210,
+		RegisterPriceWithCommission = 211,
+		RetailAdprice = 212,
+		RetailPriceAndRetailAdPrice = 213,
+		RetailPriceAndRetailVat = 214,
+		RetailPriceAndRetailVatCommission = 215,
+		RetailPriceLessSupplierPrice = 216,
+		RetailPriceMoreRegisterPrice = 217,
+		RetailPriceWithVat = 218,
+		RetailPriceWithVatAndCommission = 219,
+		RetailVat = 220,
+		SupplierAdPrice = 221,
+		SupplierAdPriceAndCommission = 222,
+		SupplierAdPriceAndPercentOfTrade = 223,
+		SupplierAdPriceAndVat = 224,
+		SupplierPriceAndCommission = 225,
+		SupplierPriceAndRetailVat = 226,
+		SupplierPriceVat = 227,
+		SupplierPriceVatAndCommission = 228,
+		SupplierVat = 229,
+		DisproportionaterDiscountSupplierRegisterPrice = 230,
+		RegisterPriceGreaterThanSupplierPrice = 231,
+		AttemptChangeNameGoods = 232,
+		DiscrepancyContractData = 233,
+		DiscrepancyContractDataProducerPrice = 234,
 	}
 }

@@ -11,7 +11,6 @@ using ralraRex.Dictionary.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.UpdateServer.Common;
-using ralraRex.UpdateServer.Tasks.Common;
 
 namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
 {

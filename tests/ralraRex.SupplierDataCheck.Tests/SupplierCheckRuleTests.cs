@@ -86,5 +86,14 @@ namespace ralraRex.SupplierDataCheck.Tests
             Assert.Equal(SupplierDataCheckAction.None, ActionFor(1, SupplierDataCheckSource.Movement, check));
             Assert.Equal(SupplierDataCheckAction.Lock, ActionFor(1, SupplierDataCheckSource.Invoice, check));
         }
+
+        [Fact]
+        public void StoredCheckCodeParsesBackToItsCheckAndNoneStaysNone()
+        {
+            Assert.Equal(TypeSupplierDataCheck.CheckKizGTINDirectAccept, SupplierDataCheckDescription.Parse("chk_kiz_gtin").Type);
+            // The parts' field tags have their own names, so they take no stored code of a check.
+            Assert.Equal(TypeSupplierDataCheck.None, SupplierDataCheckDescription.Parse("NONE").Type);
+            Assert.Equal(TypeSupplierDataCheck.None, SupplierDataCheckDescription.Parse("unknown").Type);
+        }
     }
 }

@@ -1,5 +1,4 @@
 using ralraRex.ActDisassembling.BusinessObjects;
-using ralraRex.Controls.Validation;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using System;
 using System.Linq;

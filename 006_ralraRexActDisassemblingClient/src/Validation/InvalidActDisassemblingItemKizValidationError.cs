@@ -1,5 +1,4 @@
 using ralraRex.ActDisassembling.BusinessObjects;
-using ralraRex.Controls.Validation;
 using ralraRex.CommonEx.Base.Validation;
 
 namespace ralraRex.ActDisassembling.Client.Validation

@@ -5,8 +5,6 @@ using ralraRex.MetaData.Server;
 using ralraRex.Server.Core;
 using ralraRex.ActReturn.Server;
 using ralraRex.Rest;
-using ralraRex.prinoTo.API;
-using ralraRex.prinoTo.API.Client;
 
 namespace ralraRex.ActReturn.Client.Validation
 {

@@ -12,7 +12,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.ImportRemains.Client.Client;
 using ralraRex.ImportRemains.Client.Client.Validation;
-using ralraRex.ImportRemains.Server.Data;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.MetaData.Controls;
 using ralraRex.Pricing.Client;
@@ -28,6 +27,7 @@ using ralraRex.Interfaces;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.ImportRemains.Client
 {

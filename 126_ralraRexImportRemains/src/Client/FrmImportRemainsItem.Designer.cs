@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using ralraRex.Controls.NewControls;
 using ralraRex.MetaData;
 using TabOrder = ralraRex.MetaData.TabOrder;
-using ralraRex.Pricing.Client.Controls;
 
 namespace ralraRex.ImportRemains.Client
 {

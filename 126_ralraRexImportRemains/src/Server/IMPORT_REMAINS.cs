@@ -190,7 +190,7 @@ namespace ralraRex.ImportRemains.Server
         /// </summary>
         public PricingSourceType PricingSource
         {
-            get { return PricingSourceType.Documented; }
+            get { return PricingSourceType.ImportRemains; }
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace ralraRex.ImportRemains.Server {
 		}
 
 		public SupplierDataCheckSource Source {
-			get { return SupplierDataCheckSource.ImportRemainsDoc; }
+			get { return SupplierDataCheckSource.ImportRemains; }
 		}
 
 		public string StoreType {

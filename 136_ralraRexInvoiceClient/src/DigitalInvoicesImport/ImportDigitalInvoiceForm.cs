@@ -16,6 +16,7 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.Controls;
 using ralraRex.Controls.Controls;
 using ralraRex.Controls.NewControls;
+using ralraRexButton = ralraRex.Controls.Controls.ralraRexButton;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.DictionaryControl;

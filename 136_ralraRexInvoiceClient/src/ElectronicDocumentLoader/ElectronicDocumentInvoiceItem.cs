@@ -89,7 +89,7 @@ namespace ralraRex.Invoice.Client.ElectronicDocumentLoader
         public string GTIN { get; internal set; }
         public bool? IsKiz { get; internal set; }
     	public DateTime? PRODUCER_RELEASE_DATE { get; internal set; }
-        public List<Kiz> Kizes { get; internal set; }
+        public List<ralraRex.Common.DigitalInvoice.Interfaces.Kiz> Kizes { get; internal set; }
         public string GKCode { get; set; }
 
     	#endregion

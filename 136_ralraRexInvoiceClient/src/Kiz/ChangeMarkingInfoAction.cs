@@ -5,7 +5,6 @@ using ralraRex.Invoice.Server;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.Kiz.Presentations.NewUtilisation;
 
 using SecurityContextEx = ralraRex.MetaData.Client.SecurityContextEx;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.InvoiceOut.Validation.Interfaces;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.InvoiceOut;
 

@@ -33,7 +33,7 @@ namespace ralraRex.InvoiceOut.Validation
                         registrator.Login = curreg.LOGIN;
                         registrator.Password = curreg.PASSWORD;
                         registrator.Server = curreg.SERVER;
-                        registrator.Port = curreg.PORT;
+                        registrator.Port = curreg.PORT.ToString();
 
                         // Driver log messages go to the error log regardless of severity.
                         registrator.OnLogMessage += message => { Logger.Error(message); };

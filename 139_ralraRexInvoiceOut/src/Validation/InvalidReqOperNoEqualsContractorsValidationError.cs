@@ -4,7 +4,6 @@ using System.Linq;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Server;
-using ralraRex.InvoiceOut.Validation.Interfaces;
 
 namespace ralraRex.InvoiceOut.Validation
 {

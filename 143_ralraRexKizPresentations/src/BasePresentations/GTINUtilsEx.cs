@@ -233,6 +233,30 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         }
 
         /// <summary>
+        /// Проверка строки маркированного товара: число отсканированных КИЗ должно равняться
+        /// количеству по строке. Строка вскрытой упаковки (KIZ_NUMERATOR не равен KIZ_DENOMINATOR)
+        /// проверяется по сумме количеств её КИЗ. Строка без маркировки (IS_KIZ false) не проверяется.
+        /// </summary>
+        public static void KizEntityValidate<T>(this Kz.IUIExpander ui, T item, ref string message, ref string summaryMessage)
+            where T : IKizEntity
+        {
+            if (item == null || !item.IS_KIZ)
+                return;
+
+            if (item.KIZ_NUMERATOR != item.KIZ_DENOMINATOR)
+            {
+                KizEntityValidateBySumQty(ui, item, ref message, ref summaryMessage);
+                return;
+            }
+
+            if (item.Kiz.Count == item.QUANTITY)
+                return;
+
+            message = "Количество отсканированных КИЗ не соответствует количеству товара в строке";
+            summaryMessage = "Для некоторых строк количество товара не соответствует количеству отсканированных КИЗ";
+        }
+
+        /// <summary>
         /// Проверка строки маркированного товара по количеству: сумма количеств её КИЗ должна
         /// равняться количеству строки, иначе заполняются сообщение строки и сводное сообщение.
         /// Строка без маркировки (IS_KIZ false) не проверяется.

@@ -207,7 +207,7 @@ namespace ralraRex.Request.Server
             doc.Ид = request.ID_REQUEST.ToString();
             doc.Номер = request.DOC_NUM;
             doc.Дата = request.DOC_DATE.ToString("yyyy-MM-dd"); ;
-            doc.ХозОперация = ХозОперацияТип.Заказ;
+            doc.ХозОперация = ХозОперацияТип.Заказтовара;
             doc.Роль = РольТип.Продавец;
             doc.Валюта = "RUR";
             doc.Курс = "1";
@@ -217,7 +217,7 @@ namespace ralraRex.Request.Server
             ДокументКонтрагент contractor = new ДокументКонтрагент();
             contractor.Ид = request.ID_CONTRACTOR.ToString();
             contractor.Наименование = request.CONTRACTOR_NAME;
-            contractor.Роль = ДокументКонтрагентРоль.Заказчик;
+            contractor.Роль = ДокументКонтрагентРоль.Покупатель;
             doc.Контрагенты[0] = contractor;
 
             doc.Товары = new ДокументТовар[request.Items.Count];

@@ -173,25 +173,14 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
                 case TypeSupplierDataCheck.CheckKizDoubleInInvoice: 
                     Mnemocode = "CHK_DOUBLE_KIZ_IN_INVOICE";
                     break;
-                // Field tags of label printing's check item (100-112): their own names, so that a stored
-                // "NONE" still parses to None.
-                case TypeSupplierDataCheck.BEST_BEFORE:
-                case TypeSupplierDataCheck.REGISTER_PRICE:
-                case TypeSupplierDataCheck.GoodsName:
-                case TypeSupplierDataCheck.GOODS_FULLNAME:
-                case TypeSupplierDataCheck.GOODS_NAME:
-                case TypeSupplierDataCheck.PRICE_PROD_NO_VAT:
-                case TypeSupplierDataCheck.PRICE_PROD:
-                case TypeSupplierDataCheck.ADPRICE_SUP:
-                case TypeSupplierDataCheck.ADPRICE:
-                case TypeSupplierDataCheck.PRICE_PROD_ADPRICE:
-                case TypeSupplierDataCheck.PRICE_PROD_SUP_ADPRICE:
-                case TypeSupplierDataCheck.VAT_SUP:
-                case TypeSupplierDataCheck.RETAIL_PRICE_VAT:
+                case TypeSupplierDataCheck.DiCancelExceedsThreshold:
+                case TypeSupplierDataCheck.DiCancelExceedsRegistryValue:
                     Mnemocode = type.ToString();
                     break;
                 default:
-                    Mnemocode = "NONE";
+                    // Field tags of the parts' check items (members from 100 on, not checks) take their
+                    // own names, so that a stored "NONE" still parses to None.
+                    Mnemocode = type != TypeSupplierDataCheck.None && (int)type >= 100 ? type.ToString() : "NONE";
                     break;
             }
         }

@@ -22,6 +22,10 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
 		DiadocInvoice = 13,
 		ToV = 14,
 		ORG = 15,
-		Bill = 16
+		Bill = 16,
+		// Checks of a digital invoice file before it is imported (137's DigitalInvoiceFileEnvironment,
+		// InvoiceFileDocumentDetails).
+		FileImport = 17,
+		InvoiceImport = 18
 	}
 }

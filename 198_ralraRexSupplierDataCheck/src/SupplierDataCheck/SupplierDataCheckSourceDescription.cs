@@ -20,6 +20,8 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
             {SupplierDataCheckSource.ActReturnFromBuyer, "Возврат от покупателя"},
 			{SupplierDataCheckSource.Revaluation, "Переоценка"},
             {SupplierDataCheckSource.InterfirmMovementAcceptanceAct, "Акт приемки по перемещению между подразделениями"},
+			{SupplierDataCheckSource.FileImport, "Загрузка файла электронной накладной"},
+			{SupplierDataCheckSource.InvoiceImport, "Загрузка электронной накладной"},
 		};
 
 		public SupplierDataCheckSourceDescription(SupplierDataCheckSource source)

@@ -10,8 +10,6 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.CommonEx.Validation;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation;
-using ralraRex.Kiz.Presentations.Exceptions;
-using ralraRex.ActDeduction.Client.NEW.Properties;
 using ralraRex.ActDeduction.Client.NEW.Client.ActReturnToCirculation.Validation;
 
 namespace ralraRex.ActDeduction.Client.NEW.Client

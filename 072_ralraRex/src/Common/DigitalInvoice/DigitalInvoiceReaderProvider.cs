@@ -78,7 +78,7 @@ namespace ralraRex.Common.DigitalInvoice
 		/// </summary>
 		private static string DigitalInvoiceReaderRefFileName()
 		{
-			string path = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			string path = AppDomain.CurrentDomain.BaseDirectory;
 			string file = Path.Combine(path, "DigitalInvoiceReaderRef.xml");
 			return file;
 		}

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ralraRex.MetaData.Client;
-using ralraRex.Invoice.Client.XmlMapper;
 
 namespace ralraRex.Invoice.Client.XmlLoader.Saratov
 {

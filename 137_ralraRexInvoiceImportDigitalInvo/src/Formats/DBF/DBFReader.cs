@@ -3,7 +3,6 @@ using ralraRex.Common;
 using ralraRex.Common.DigitalInvoice;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Common.Exceptions;
-using ralraRex.Contracts.Proxy;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;

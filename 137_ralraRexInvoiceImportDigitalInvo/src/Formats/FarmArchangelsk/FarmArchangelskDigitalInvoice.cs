@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.Errors;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
 using ralraRex.MetaData.Server;

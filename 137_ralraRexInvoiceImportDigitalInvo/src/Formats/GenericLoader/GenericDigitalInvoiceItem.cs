@@ -8,6 +8,7 @@ using ralraRex.CommonEx.Series.New.BusinessObject;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.GenericLoader
 {
+    using Kiz = ralraRex.Common.DigitalInvoice.Interfaces.Kiz;
     /// <summary>
     /// One line of a generically loaded invoice; holds values read from an ITEM node and writes
     /// them into invoice items, goods barcodes, series and registration certificates.

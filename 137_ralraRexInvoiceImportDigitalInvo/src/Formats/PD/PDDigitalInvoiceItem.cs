@@ -9,6 +9,7 @@ using ralraRex.CommonEx;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.PD
 {
+    using Kiz = ralraRex.Common.DigitalInvoice.Interfaces.Kiz;
     /// <summary>
     /// One line item of a PD note. The price arrives with VAT included, and PDReader derives the
     /// VAT-free price from it.

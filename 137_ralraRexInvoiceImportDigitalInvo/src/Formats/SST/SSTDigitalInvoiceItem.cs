@@ -5,7 +5,6 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
 using ralraRex.MetaData.Core;
-using ralraRex.Pricing.Shared.Server;
 using ralraRex.CommonEx.Series.New.BusinessObject;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.SST

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ralraRex.Common.DigitalInvoice;
 using ralraRex.Common.DigitalInvoice.Interfaces;
-using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Selroro.Beans;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
 using ralraRex.MetaData.Core;

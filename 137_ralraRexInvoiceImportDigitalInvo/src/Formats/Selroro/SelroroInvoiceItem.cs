@@ -13,6 +13,7 @@ using ralraRex.MetaData.Server;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Selroro
 {
+    using Kiz = ralraRex.Common.DigitalInvoice.Interfaces.Kiz;
     /// <summary>
     /// Описывает строку цифровой накладной в формате аптечной сети.
     /// </summary>

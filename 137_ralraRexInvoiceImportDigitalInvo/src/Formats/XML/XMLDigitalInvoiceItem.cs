@@ -4,7 +4,6 @@ using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
-using ralraRex.Pricing.Shared.Server;
 using ralraRex.CommonEx.Series.New.BusinessObject;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.XML

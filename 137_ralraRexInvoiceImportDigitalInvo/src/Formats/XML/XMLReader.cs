@@ -1,15 +1,11 @@
 using ralraRex.Common;
 using ralraRex.Common.DigitalInvoice.Interfaces;
 using ralraRex.Contracts.Common.Extensions;
-using ralraRex.DataSQLBase;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Interfaces;
 using ralraRex.Dictionary.Server;
 using ralraRex.DigitalInvoice;
-using ralraRex.Invoice.BusinessObjects.ralraRex.Invoice.BusinessObjects.Constants;
-using ralraRex.Invoice.BusinessObjects.ralraRex.Invoice.BusinessObjects.DigitalInvoice;
+using ralraRex.Common.DigitalInvoice;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.Interfaces;
-using ralraRex.Invoice.Server.DAO;
 using ralraRex.MetaData.Core;
 using System;
 using System.Collections.Generic;

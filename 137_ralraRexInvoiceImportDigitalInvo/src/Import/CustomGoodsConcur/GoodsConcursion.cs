@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ralraRex.Invoice.Import.DigitalInvoicesImport.Import.DataObjects;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
 {

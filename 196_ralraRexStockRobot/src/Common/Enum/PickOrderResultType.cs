@@ -20,6 +20,7 @@ namespace ralraRex.StockRobot.Common.Enum
         /// </summary>
         Pending,  //Выдача еще идет, товары не доданы
         Partial, //Выдача была, но она не полная
-        Exception // Ошибка обращения к РС
+        Exception, // Ошибка обращения к РС
+        HaveNoFreeCellsForPickedItems // Нет свободных ячеек, чтобы принять обратно выданные товары
     }
 }

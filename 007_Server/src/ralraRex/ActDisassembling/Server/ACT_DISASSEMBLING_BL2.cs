@@ -23,7 +23,6 @@ using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.CommonEx;
 using ralraRex.Gardelia;
-using ralraRex.Ipos.BusinessObjects;
 
 ///<summary>
 /// BL-класс для ACT_DISASSEMBLING

@@ -17,6 +17,8 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Gardelia;
 using ralraRex.Server.Core;
+using BasePresentations = ralraRex.Kiz.Presentations.BasePresentations;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturn.Server
 {
@@ -125,8 +127,7 @@ namespace ralraRex.ActReturn.Server
                 throw new Exception(string.Format("Документ {0} уже восстановлен.", actReturn.MNEMOCODE));
             }
 
-            AppManager_BL appManagerBL = new AppManager_BL();
-            appManagerBL.DeleteRestore("ACT_RETURN_TO_CONTRACTOR", documentId);
+            AppManager.DeleteRestore("ACT_RETURN_TO_CONTRACTOR", documentId);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using ralraRex.Contracts.Client;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 using System.Xml;
 

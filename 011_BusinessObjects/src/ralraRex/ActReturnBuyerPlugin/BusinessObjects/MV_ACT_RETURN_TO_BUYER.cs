@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 using ralraRex.Interfaces;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Dictionary.BusinessObjects;

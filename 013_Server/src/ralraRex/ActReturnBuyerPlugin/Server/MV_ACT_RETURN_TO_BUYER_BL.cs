@@ -11,6 +11,7 @@ using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.Gardelia;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturnBuyerPlugin.Server
 {

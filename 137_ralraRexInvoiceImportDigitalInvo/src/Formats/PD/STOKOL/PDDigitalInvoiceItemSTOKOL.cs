@@ -9,6 +9,7 @@ using ralraRex.CommonEx;
 
 namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.PD.STOKOL
 {
+    using Kiz = ralraRex.Common.DigitalInvoice.Interfaces.Kiz;
     /// <summary>
     /// One line item of the STOKOL variant. Its price, barcode and series handling match
     /// PDDigitalInvoiceItem.

@@ -8,7 +8,6 @@ using ralraRex.CommonEx.Base;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
 using ralraRex.Pricing.Compilation;
-using ralraRex.Controls.DataGridLibrary;
 using ralraRex.Contracts.Client;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.CommonEx.DocumentReserve;
@@ -340,7 +339,7 @@ namespace ralraRex.InvoiceOut.Bill.New.BusinessObject
 
         public PricingSourceType PricingSource
         {
-            get { return PricingSourceType.INVOICE_OUT; }
+            get { return PricingSourceType.Bill; }
 
         }
 

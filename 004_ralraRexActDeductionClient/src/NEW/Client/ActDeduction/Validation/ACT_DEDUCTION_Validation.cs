@@ -1,20 +1,15 @@
 using System;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Kiz.Presentations.BasePresentations;
-using ralraRex.Kiz.Presentations.BasePresentations.Validations;
-using ralraRex.Kiz.Presentations.FarmPresentations.Validations;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using System.Linq;
 using ralraRex.CommonEx.Base.ObjectController;
 using System.Windows.Forms;
 using ralraRex.CommonEx.Base;
-using ralraRex.ActDeduction.Client.NEW.View;
 using ralraRex.ActDeduction.Client.NEW.Client;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.ActDeduction.Client.NEW.Server;
-using ralraRex.Kiz.Presentations.Exceptions;
-using ralraRex.ActDeduction.Client.NEW.Properties;
 using ralraRex.Kiz.Presentations;
 
 

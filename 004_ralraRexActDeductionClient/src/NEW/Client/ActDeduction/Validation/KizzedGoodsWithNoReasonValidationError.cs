@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
 {
+    using DeductionReason = ralraRex.ActDeduction.Client.DeductionReason.BusinessObject.DeductionReason;
+
     /// <summary>
     /// Error raised when the act holds marked goods but the chosen write-off reason has no code for
     /// the national tracking scheme; an act with no marked lines never gets a message.

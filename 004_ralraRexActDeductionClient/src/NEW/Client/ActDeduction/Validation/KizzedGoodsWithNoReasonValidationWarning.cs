@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
 {
+    using DeductionReason = ralraRex.ActDeduction.Client.DeductionReason.BusinessObject.DeductionReason;
+
     /// <summary>
     /// Warning counterpart of the error with the same checks and messages; both test marked lines,
     /// a present reason and its Code identically.

@@ -1,7 +1,5 @@
 using ralraRex.Common.Exceptions;
 using ralraRex.StockRobot;
-using ralraRex.StockRobot.BusinessObjects.RobotConfigDialog;
-using ralraRex.StockRobot.BusinessObjects.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Threading;

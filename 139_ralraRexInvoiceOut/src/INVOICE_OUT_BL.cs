@@ -1,0 +1,187 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Xml;
+using ralraRex.Gardelia;
+using ralraRex.Kiz.Extensions.Bases;
+using ralraRex.Kiz.Presentations.BasePresentations;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Server;
+
+namespace ralraRex.InvoiceOut
+{
+    /// <summary>
+    /// Бизнес-логика расходных накладных: загрузка, сохранение, проведение, распроведение,
+    /// удаление, восстановление и отзыв КИЗ. Документ находится по глобальному id.
+    /// </summary>
+    public class INVOICE_OUT_BL
+    {
+        private readonly DataService_BL _dataService;
+
+        public INVOICE_OUT_BL()
+        {
+            _dataService = new DataService_BL();
+        }
+
+        public INVOICE_OUT_BL(string connectionString)
+        {
+            _dataService = new DataService_BL(connectionString);
+        }
+
+        /// <summary>
+        /// Загрузка накладной со строками и их КИЗ.
+        /// </summary>
+        public INVOICE_OUT Load(Guid idInvoiceOutGlobal)
+        {
+            return Load(idInvoiceOutGlobal, false);
+        }
+
+        /// <summary>
+        /// Загрузка накладной: первая таблица - шапка, вторая - строки, третья (если есть) - КИЗ
+        /// строк. Нет шапки - null.
+        /// </summary>
+        public INVOICE_OUT Load(Guid idInvoiceOutGlobal, bool isCopy)
+        {
+            using (SqlDbCommand cmd = CustomDataService.ExecStoredProc("USP_INVOICE_OUT_LOAD",
+                CustomDataService.CreateSqlParameter("@ID_INVOICE_OUT_GLOBAL", SqlDbType.UniqueIdentifier, idInvoiceOutGlobal),
+                CustomDataService.CreateSqlParameter("@IS_COPY", SqlDbType.Bit, isCopy)))
+            using (var ds = cmd.AsDataSet())
+            {
+                if (ds.Tables.Count == 0)
+                {
+                    return null;
+                }
+                var list = new SqlLoaderEx<INVOICE_OUT>().GetList(ds.Tables[0]);
+                if (list.Count == 0)
+                {
+                    return null;
+                }
+
+                INVOICE_OUT invoiceOut = list[0];
+                if (ds.Tables.Count > 1)
+                {
+                    var items = new SqlLoaderEx<INVOICE_OUT_ITEM>().GetList(ds.Tables[1]);
+                    invoiceOut.Items.AddRange(items);
+                    Kz.Ext.AllocKiz(items, ds.Tables.Count > 2 ? ds.Tables[2] : null, _dataService);
+                }
+                return invoiceOut;
+            }
+        }
+
+        /// <summary>
+        /// Сохранение накладной. Пустой контекст журнала строится для текущего пользователя.
+        /// Резерв документа создаётся процедурой, когда createDocReserve = Create.
+        /// </summary>
+        public void Save(INVOICE_OUT invoiceOut, string xmlLoggerContext, ECreateDocReserve createDocReserve)
+        {
+            // Сохранение запрещено, пока открыта сессия инвентаризации.
+            InventorySessionLock.CheckExistsOpenedInventorySession();
+
+            Guid idUser = SecurityContextEx.USER_GUID;
+            XmlDocument doc = new XmlDocument();
+            XmlNode root = Utils.AddNode(doc, "XML");
+            invoiceOut.ToXml(doc, root, idUser);
+
+            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            {
+                conn.Open();
+                using (var cmd = new SqlCommand("USP_INVOICE_OUT_SAVE", conn))
+                {
+                    cmd.CommandType = CommandType.StoredProcedure;
+                    cmd.CommandTimeout = 600;
+                    // @ITEMID: id документа туда и обратно (0 для новой накладной).
+                    SqlParameter idParam = cmd.Parameters.Add("@ITEMID", SqlDbType.BigInt);
+                    idParam.Direction = ParameterDirection.InputOutput;
+                    idParam.Value = invoiceOut.ID_INVOICE_OUT;
+                    cmd.Parameters.Add("@XMLDATA", SqlDbType.NText).Value = doc.InnerXml;
+                    cmd.Parameters.Add("@XML_LOGGER_CONTEXT", SqlDbType.VarChar).Value =
+                        xmlLoggerContext ?? ActionLogger.GetXmlContext("INVOICE_OUT", idUser);
+                    cmd.Parameters.Add("@CREATE_DOC_RESERVE", SqlDbType.Bit).Value = createDocReserve == ECreateDocReserve.Create;
+                    cmd.ExecuteNonQuery();
+                    if (idParam.Value != null && idParam.Value != DBNull.Value)
+                    {
+                        invoiceOut.ID_INVOICE_OUT = Convert.ToInt64(idParam.Value);
+                    }
+                }
+            }
+        }
+
+        public void Proc(Guid idInvoiceOutGlobal)
+        {
+            ExecForDocument("USP_INVOICE_OUT_PROC", idInvoiceOutGlobal);
+        }
+
+        public void Unproc(Guid idInvoiceOutGlobal)
+        {
+            ExecForDocument("USP_INVOICE_OUT_UNPROC", idInvoiceOutGlobal);
+        }
+
+        public void Delete(Guid idInvoiceOutGlobal)
+        {
+            ExecForDocument("USP_INVOICE_OUT_DEL", idInvoiceOutGlobal);
+        }
+
+        public void Restore(Guid idInvoiceOutGlobal)
+        {
+            ExecForDocument("USP_INVOICE_OUT_RESTORE", idInvoiceOutGlobal);
+        }
+
+        private void ExecForDocument(string procedure, Guid idInvoiceOutGlobal)
+        {
+            using (var cmd = CustomDataService.ExecStoredProc(procedure,
+                CustomDataService.CreateSqlParameter("@ID_GLOBAL", SqlDbType.UniqueIdentifier, idInvoiceOutGlobal),
+                CustomDataService.CreateSqlParameter("@ID_MODIFIER", SqlDbType.UniqueIdentifier, SecurityContextEx.USER_GUID)))
+            {
+                cmd.AsNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Количество партии, уже записанное в строках накладной (0, если строк с ней нет).
+        /// </summary>
+        public decimal GetLotQuantity(Guid idInvoiceOutGlobal, long idLot)
+        {
+            const string sql = @"SELECT SUM(IOI.QUANTITY)
+FROM dbo.INVOICE_OUT_ITEM IOI
+INNER JOIN dbo.INVOICE_OUT IO ON IO.ID_INVOICE_OUT = IOI.ID_INVOICE_OUT
+WHERE IO.ID_INVOICE_OUT_GLOBAL = @ID_INVOICE_OUT_GLOBAL AND IOI.ID_LOT = @ID_LOT";
+
+            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            using (var cmd = new SqlCommand(sql, conn))
+            {
+                cmd.Parameters.Add("@ID_INVOICE_OUT_GLOBAL", SqlDbType.UniqueIdentifier).Value = idInvoiceOutGlobal;
+                cmd.Parameters.Add("@ID_LOT", SqlDbType.BigInt).Value = idLot;
+                conn.Open();
+                return Utils.GetDecimal(cmd.ExecuteScalar());
+            }
+        }
+
+        /// <summary>
+        /// Отзыв/отказ КИЗ проведённой накладной. Возвращает id документа отзыва, Guid.Empty -
+        /// если он не создан; message - сообщение процедуры (null, если его нет). Пустая причина
+        /// только проверяет, можно ли отозвать.
+        /// </summary>
+        public Guid KizCancelEx(Guid idInvoiceOutGlobal, string reason, out string message)
+        {
+            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            using (var cmd = new SqlCommand("USP_INVOICE_OUT_KIZ_CANCEL_EX", conn))
+            {
+                var guidParam = new SqlParameter("@ID_KIZ_CANCEL_GLOBAL", SqlDbType.UniqueIdentifier) { Direction = ParameterDirection.Output };
+                var messageParam = new SqlParameter("@MESSAGE", SqlDbType.NVarChar, 4000) { Direction = ParameterDirection.Output };
+
+                cmd.Parameters.Add("@ID_MODIFIER", SqlDbType.UniqueIdentifier).Value = SecurityContextEx.USER_GUID;
+                cmd.Parameters.Add("@ID_INVOICE_OUT_GLOBAL", SqlDbType.UniqueIdentifier).Value = idInvoiceOutGlobal;
+                cmd.Parameters.Add("@KIZ_CANCEL_REASON", SqlDbType.NVarChar).Value = reason;
+                cmd.Parameters.Add(guidParam);
+                cmd.Parameters.Add(messageParam);
+                cmd.CommandType = CommandType.StoredProcedure;
+
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                message = messageParam.Value != null && messageParam.Value != DBNull.Value ? messageParam.Value.ToString() : null;
+                return guidParam.Value != null && guidParam.Value != DBNull.Value ? Utils.GetGuid(guidParam.Value) : Guid.Empty;
+            }
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Xml;
+using ralraRex.ActReturn.BusinessObjects;
+using ralraRex.CommonEx.Base.Validation;
+using ralraRex.Kiz.Extensions.Markings;
+using Xunit;
+
+namespace ralraRex.Acts.Tests
+{
+	public class ActReturnToContractorTests
+	{
+		private static XmlNode ToXml(ActReturnToContractor act)
+		{
+			var doc = new XmlDocument();
+			var root = doc.AppendChild(doc.CreateElement("XML"));
+			act.ToXml(doc, root);
+			return root;
+		}
+
+		// The act's save (ACT_RETURN_TO_CONTRACTOR_BL.SaveDocument) hands this XML to its procedure.
+		[Fact]
+		public void SaveXmlCarriesHeaderReasonAndLinesWithTheirMarkingCodes()
+		{
+			var lot = Guid.NewGuid();
+			var act = new ActReturnToContractor { ID_CONTRACTOR_TO = 7, RETURN_REASON = ReturnReason.Other, REASON_DESCRIPTION = "пересорт" };
+			var item = new ActReturnToContractorItem { ID_LOT_GLOBAL = lot, QUANTITY = 2, PRICE_VAT = 110, IS_KIZ = true };
+			item.Kiz.Add(new KizItem { KIZ = "0104601234567890215ABCDEFGHIJKL", QUANTITY = 1 });
+			act.Items.Add(item);
+
+			var root = ToXml(act);
+
+			Assert.Equal("7", root.SelectSingleNode("HEADER/ID_CONTRACTOR_TO").InnerText);
+			Assert.Equal("OTHER", root.SelectSingleNode("HEADER/REASON_CODE").InnerText);
+			Assert.Equal("пересорт", root.SelectSingleNode("HEADER/REASON_DESCRIPTION").InnerText);
+			var line = root.SelectSingleNode("DETAIL/ITEM");
+			Assert.Equal(lot.ToString(), line.SelectSingleNode("ID_LOT_GLOBAL").InnerText, true);
+			Assert.Equal(item.ID_ACT_RETURN_TO_CONTRACTOR_ITEM_GLOBAL.ToString(),
+				line.SelectSingleNode("ID_ACT_RETURN_TO_CONTRACTOR_ITEM_GLOBAL").InnerText, true);
+			Assert.Single(line.SelectNodes("ITEM_KIZ_LIST"));
+		}
+
+		[Fact]
+		public void DescriptionIsKeptOnlyForTheOtherReasonAndStoredCodesReadBack()
+		{
+			var act = new ActReturnToContractor { REASON_CODE = "DEFECT", REASON_DESCRIPTION = "не нужен" };
+			Assert.Null(ToXml(act).SelectSingleNode("HEADER/REASON_DESCRIPTION"));
+
+			act.REASON_CODE = "other";
+			Assert.Equal(ReturnReason.Other, act.RETURN_REASON);
+			Assert.True(new ReturnReasonDescription(ReturnReason.Other).Equals(act.RETURN_REASON));
+		}
+
+		private static string Message(string typeName, params object[] args)
+		{
+			var type = typeof(ralraRex.ActReturn.Client.ExportActGridControl).Assembly
+				.GetType("ralraRex.ActReturn.Client.Validation." + typeName, true);
+			return ((IValidationError)Activator.CreateInstance(type, args)).Message;
+		}
+
+		// The edit form's line checks (009) on the lot the line is taken from.
+		[Fact]
+		public void LineChecksRefuseMoreThanTheLotHoldsAndAForeignContract()
+		{
+			var act = new ActReturnToContractor { ID_CONTRACTS_GLOBAL = Guid.NewGuid() };
+			var item = new ActReturnToContractorItem { QUANTITY = 5, QUANTITY_REM = 3, ID_CONTRACTS_GLOBAL = Guid.NewGuid() };
+
+			Assert.Equal("Недостаточно товара на складе", Message("InvalidLotQuantityValidationError", act, item));
+			Assert.NotNull(Message("InvalidLotContractValidationError", act, item));
+
+			item.QUANTITY = 3;
+			item.IS_IMPORT_REMAINS = true;
+			Assert.Null(Message("InvalidLotQuantityValidationError", act, item));
+			Assert.Null(Message("InvalidLotContractValidationError", act, item));
+		}
+
+		[Fact]
+		public void MarkedLineNeedsOneCodePerPack()
+		{
+			var act = new ActReturnToContractor();
+			var item = new ActReturnToContractorItem { QUANTITY = 2, IS_KIZ = true, KIZ_NUMERATOR = 1, KIZ_DENOMINATOR = 1 };
+			item.Kiz.Add(new KizItem { QUANTITY = 1 });
+			Assert.NotNull(Message("InvalidActReturnToContractorItemKizValidationError", act, item));
+
+			item.Kiz.Add(new KizItem { QUANTITY = 1 });
+			Assert.Null(Message("InvalidActReturnToContractorItemKizValidationError", act, item));
+		}
+	}
+}

@@ -1,0 +1,104 @@
+using System;
+using ralraRex.ActDeduction.Client.DeductionReason.BusinessObject;
+using ralraRex.ActDeduction.Client.NEW.BusinessObject;
+using ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation;
+using ralraRex.Client.Core.Constants;
+using ralraRex.ActDisassembling.BusinessObjects;
+using ralraRex.ActDisassembling.Client.Validation;
+using ralraRex.ActDisassembling.Server;
+using ralraRex.CommonEx.Base.Validation;
+using ralraRex.Dictionary.BusinessObjects;
+using ralraRex.Kiz.Extensions.Markings;
+using Xunit;
+
+namespace ralraRex.Acts.Tests
+{
+	public class ActsTests
+	{
+		// The disassembling server (007) prices a line in the target packaging from the source one.
+		[Fact]
+		public void DisassemblingConvertsThePriceBetweenPackagings()
+		{
+			var bl = new ACT_DISASSEMBLING_BL2("Data Source=.;Initial Catalog=none");
+			var pack = new SCALING_RATIO { NUMERATOR = 1, DENOMINATOR = 1 };
+			var blister = new SCALING_RATIO { NUMERATOR = 1, DENOMINATOR = 10 };
+
+			Assert.Equal(10m, bl.CalcPrice(100m, pack, blister));
+			Assert.Equal(100m, bl.CalcPrice(10m, blister, pack));
+		}
+
+		// The disassembling client's (006) check of a marked line without a box: one code per unit.
+		[Fact]
+		public void DisassembledMarkedLineNeedsACodePerUnit()
+		{
+			var act = new ACT_DISASSEMBLING();
+			var item = new ACT_DISASSEMBLING_ITEM { IS_KIZ = true, QUANTITY_FROM = 2 };
+			act.Items.Add(item);
+			item.Kiz.Add(new KizItem { QUANTITY = 1 });
+			string message = null, summary = null;
+
+			InvalidActDisassemblingItemKizValidation.Validate(act, item, ref message, ref summary);
+			Assert.NotNull(message);
+
+			item.IS_KIZ = false;
+			message = null;
+			InvalidActDisassemblingItemKizValidation.Validate(act, item, ref message, ref summary);
+			Assert.Null(message);
+		}
+
+		// The write-off act (004): marked goods need a reason that has a code for the tracking system.
+		[Fact]
+		public void WriteOffOfMarkedGoodsNeedsAReasonWithATrackingCode()
+		{
+			var type = typeof(DeductionReason).Assembly.GetType(
+				"ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation.KizzedGoodsWithNoReasonValidationError", true);
+			Func<ACT_DEDUCTION, DeductionReason, string> check =
+				(act, reason) => ((IValidationError)Activator.CreateInstance(type, act, reason)).Message;
+			var doc = new ACT_DEDUCTION();
+			doc.Items.Add(new ACT_DEDUCTION_ITEM { IS_KIZ = true });
+
+			Assert.Contains("неверная причина", check(doc, new DeductionReason()));
+			Assert.Contains("не указана причина", check(doc, null));
+			Assert.Null(check(doc, new DeductionReason { Code = 6 }));
+		}
+
+		// The return-to-circulation act (004) may only return codes its base act of deduction wrote off.
+		[Fact]
+		public void ReturnToCirculationTakesOnlyCodesOfTheBaseAct()
+		{
+			var type = typeof(DeductionReason).Assembly.GetType(
+				"ralraRex.ActDeduction.Client.NEW.Client.ActReturnToCirculation.Validation.KizNotExistsInBaseDocumentValidationError", true);
+			var act = new ACT_RETURN_TO_CIRCULATION();
+			var item = new ACT_RETURN_TO_CIRCULATION_ITEM { IS_KIZ = true, QUANTITY = 1 };
+			item.KizBase.Add(new KizItem { GTIN_SGTIN = "04601234567890ABC" });
+			item.Kiz.Add(new KizItem { GTIN_SGTIN = "04601234567890XYZ" });
+			act.Items.Add(item);
+			Func<string> check = () => ((IValidationError)Activator.CreateInstance(type, act, item)).Message;
+
+			Assert.NotNull(check());
+			item.Kiz[0].GTIN_SGTIN = "04601234567890ABC";
+			Assert.Null(check());
+		}
+
+		// Handing marked goods over for destruction (004) needs the transfer details; the method only when the settings ask.
+		[Fact]
+		public void DestructionNeedsTransferDetailsAndTheMethodOnlyWhenRequired()
+		{
+			var act = new ACT_DEDUCTION
+			{
+				KIZ_DESTRUCTION_OP = "OUT", ID_KIZ_MOVE_DESTRUCTION_CONTRACTOR = Guid.NewGuid(), ID_KIZ_DESTRUCTION_TYPE = 1,
+				KIZ_MOVE_DESTRUCTION_DOC_NUM = "12", KIZ_MOVE_DESTRUCTION_DOC_DATE = new DateTime(2024, 5, 1),
+				KIZ_MOVE_DESTRUCTION_ACT_NUM = "7", KIZ_MOVE_DESTRUCTION_ACT_DATE = new DateTime(2024, 5, 2),
+				KIZ_MOVE_DESTRUCTION_FIAS_AOGUID = Guid.NewGuid().ToString()
+			};
+			var lax = ActDeductionValidationSettings.FromXml("<XML><DestrMethod>false</DestrMethod><DestrActNum>true</DestrActNum><DestrDate>true</DestrDate></XML>");
+
+			Assert.Null(InvalidDestructionValidationError.Validate(act, lax));
+			Assert.NotNull(InvalidDestructionValidationError.Validate(act, ActDeductionValidationSettings.FromXml(null)));
+			act.KIZ_MOVE_DESTRUCTION_FIAS_AOGUID = "дом 5";
+			Assert.NotNull(InvalidDestructionValidationError.Validate(act, lax));
+			act.KIZ_DESTRUCTION_OP = "SALE";
+			Assert.Null(InvalidDestructionValidationError.Validate(act, lax));
+		}
+	}
+}
