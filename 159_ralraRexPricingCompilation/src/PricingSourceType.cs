@@ -63,6 +63,11 @@ namespace ralraRex.Pricing.Compilation
         /// <summary>
         /// Обновление цен прайс-листов (155, ralraRex.PList.Data)
         /// </summary>
-        TwoLw = 11
+        TwoLw = 11,
+
+        /// <summary>
+        /// Производство (161, ralraRex.Production)
+        /// </summary>
+        Analitic = 12
     }
 }

@@ -11,22 +11,18 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.Controls.Extension;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.ScalingRatio;
-using ralraRex.Kiz.Core;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Controls;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.MetaGe;
 using ralraRex.Production.BusinessObjects;
-using ralraRex.Production.Client.Kizs;
 using ralraRex.Client.Core.Store;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.Client.Core.Controls;
 using ralraRex.CommonEx.StockFilter.New;
-using ralraRex.Production.Core.Factories;
 using ralraRex.MetaData.Server;
 using InsertKeyMode = System.Windows.Forms.InsertKeyMode;
-using ralraRex.Production.DataProvider.Interfaces;
 
 namespace ralraRex.Production.Client {
     public class ProductionItemForm : Form, IKizView<PRODUCTION_ITEM_LOT> {

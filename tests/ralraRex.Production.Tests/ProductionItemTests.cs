@@ -1,0 +1,42 @@
+using ralraRex.Contracts.Client.GosContract.Client;
+using ralraRex.Production.BusinessObjects;
+using Xunit;
+
+namespace ralraRex.Production.Tests
+{
+    public class ProductionItemTests
+    {
+        [Fact]
+        public void IngredientIsRecalculatedFromTheLineAndOnlyItsOwnLots()
+        {
+            var item = new PRODUCTION_ITEM { ExitQty = 5 };
+            item.Numerator = 1;
+            item.Denominator = 2;
+            item.Quantity = 2;
+            var ingredient = new PRODUCTION_CALCULATION_CARD_ITEM { IdGoods = 7, Quantity = 10, Numerator = 1, Denominator = 1 };
+            item.Items.Add(ingredient);
+
+            // 2 * 1/2 * 10 / 5 units of the ingredient are needed for the line.
+            Assert.Equal(2m, ingredient.QuantityProd);
+
+            var lot = new PRODUCTION_ITEM_LOT { CalculationCardItemIdGoods = 7, Numerator = 1, Denominator = 1, Quantity = 1, Price = 4 };
+            item.Lots.Add(lot);
+            // A lot's quantity changed in the grid reaches the line through the lot list.
+            lot.Quantity = 3;
+            item.Lots.Add(new PRODUCTION_ITEM_LOT { CalculationCardItemIdGoods = 8, Numerator = 1, Denominator = 1, Quantity = 5, Price = 1 });
+
+            Assert.Equal(3m, ingredient.QuantityLot);
+            Assert.Equal(12m, ingredient.Cost);
+            Assert.Equal(12m, item.Cost);
+        }
+
+        [Fact]
+        public void UnsetScalingRatioReadsOneToOneForContracts()
+        {
+            IGosContractDocItem item = new PRODUCTION_ITEM { Quantity = 4 };
+            Assert.Equal(1, item.NUMERATOR);
+            Assert.Equal(1, item.DENOMINATOR);
+            Assert.Equal(4m, item.QTY);
+        }
+    }
+}
