@@ -7,6 +7,7 @@ using ralraRex.MetaData.Server;
 using ralraRex.Interfaces;
 using System.Data.SqlClient;
 using System.Xml;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActRevaluation2.Client
 {

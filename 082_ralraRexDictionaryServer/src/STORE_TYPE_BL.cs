@@ -27,5 +27,14 @@ namespace ralraRex.Dictionary.Server
         {
             return dalc.Load((IParamSet)null).Cast<STORE_TYPE>().ToList();
         }
+
+        /// <summary>
+        /// Тип склада по глобальному идентификатору; null, если такого нет.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public STORE_TYPE Load(System.Guid idStoreTypeGlobal)
+        {
+            return GetAll().FirstOrDefault(x => x.ID_STORE_TYPE_GLOBAL == idStoreTypeGlobal);
+        }
     }
 }

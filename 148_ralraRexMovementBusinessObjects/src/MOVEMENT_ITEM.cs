@@ -18,6 +18,7 @@ using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Server;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
+using ralraRex.SupplierDataCheck.Interfaces;
 
 namespace ralraRex.Movement.BusinessObjects
 {
@@ -119,7 +120,7 @@ namespace ralraRex.Movement.BusinessObjects
         [GosContractDocItemProperty(GosContractDocItemPropertyKind.Name)]
         [ContractsDocItem(ContractsDocItemField.Name)]
         [DataProperty]
-        [RequestDocItem(RequestDocItemField.Name)]
+        [RequestDocItem(RequestDocItemField.Goods)]
         public string GOODS_NAME
         {
             get { return _GOODS_NAME; }

@@ -38,8 +38,9 @@ namespace ralraRex.Movement.Client
 
         public static bool IsDuplicateLotFrom(MOVEMENT obj, MOVEMENT_ITEM item)
         {
-            // The predicate is always false, so this always returns false.
-            var result = obj.Items.Any(x => false);
+            // Another line of the same source lot with the same marking id (lines of one lot with
+            // different marking codes are not duplicates, as in the revaluation act).
+            var result = obj.Items.Any(x => x != item && x.ID_LOT_FROM == item.ID_LOT_FROM && x.ID_KIZ_GLOBAL == item.ID_KIZ_GLOBAL);
             return result;
         }
 

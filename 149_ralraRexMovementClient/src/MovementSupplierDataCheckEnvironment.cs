@@ -5,7 +5,6 @@ using ralraRex.SupplierDataCheck;
 using System;
 using System.Linq;
 using ralraRex.Dictionary.Client;
-using ralraRex.EDM.BusinessObjects;
 using ralraRex.Interfaces;
 
 namespace ralraRex.Movement.Client

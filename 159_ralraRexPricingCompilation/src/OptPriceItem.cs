@@ -98,6 +98,10 @@ namespace ralraRex.Pricing.Compilation
         [DataProperty("FACT_ADPRICE")]
         public decimal FactAdprice { get; set; }
 
+        /// <summary>Товар (наименование, для сообщений о ходе расчёта).</summary>
+        [DataProperty("GOODS_NAME")]
+        public string Goods { get; set; }
+
         [DataProperty("NUMERATOR")]
         public int Numerator { get; set; }
 

@@ -25,8 +25,8 @@ namespace ralraRex.ActRevaluation2.Client.Validation
 				                                                                 obj.ID_ACT_REVALUATION2_GLOBAL,
 				                                                                 item.ID_LOT_GLOBAL))
 				{
-					_message = Resources.CheckDuplicateBaseRevaluationRequest_Message;
-					_summaryMessage = Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
+					_message = Properties.Resources.CheckDuplicateBaseRevaluationRequest_Message;
+					_summaryMessage = Properties.Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
 				}
 			}
 		}
@@ -50,8 +50,8 @@ namespace ralraRex.ActRevaluation2.Client.Validation
 																					 obj.ID_ACT_REVALUATION2_GLOBAL,
 																					 item.ID_LOT_GLOBAL))
 					{
-						_message = Resources.CheckDuplicateBaseRevaluationRequest_Message;
-						_summaryMessage = Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
+						_message = Properties.Resources.CheckDuplicateBaseRevaluationRequest_Message;
+						_summaryMessage = Properties.Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
 					}
 				}
 			}

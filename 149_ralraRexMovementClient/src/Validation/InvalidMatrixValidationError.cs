@@ -3,6 +3,7 @@ using ralraRex.CommonEx;
 using ralraRex.Movement.BusinessObjects;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Client;
+using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -37,7 +37,7 @@ namespace ralraRex.Movement.Client.Validation
             driver.Login = currentSetting.LOGIN;
             driver.Password = currentSetting.PASSWORD;
             driver.Server = currentSetting.SERVER;
-            driver.Port = currentSetting.PORT;
+            driver.Port = currentSetting.PORT.ToString();
             driver.OnLogMessage += (message) => Logger.Error(message);
             driver.Initialize();
             driver.SetCredentials();

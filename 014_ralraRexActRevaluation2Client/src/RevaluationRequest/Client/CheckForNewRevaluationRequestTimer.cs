@@ -6,6 +6,7 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
 {

@@ -279,15 +279,15 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
             // type throws here. An empty act lot id is passed, so only the request lot is
             // compared.
             var hasDuplicates = ActRevaluationItemUtils.CheckDuplicateBaseRevaluationRequest(
-                requestId: args.Request.Request.ID_REVALUATION_REQUEST,
-                actItemLotId: Guid.Empty,
-                requestLotId: ((RevaluationRequestPricingItem)args.Item).IdLotGlobal);
+                args.Request.Request.ID_REVALUATION_REQUEST,
+                Guid.Empty,
+                ((RevaluationRequestPricingItem)args.Item).IdLotGlobal);
 
             if (!hasDuplicates)
                 return RevaluationRequestValidationResult.Valid;
 
-            message = Resources.CheckDuplicateBaseRevaluationRequest_Message;
-            summaryMessage = Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
+            message = Properties.Resources.CheckDuplicateBaseRevaluationRequest_Message;
+            summaryMessage = Properties.Resources.CheckDuplicateBaseRevaluationRequest_SummaryMessage;
             return RevaluationRequestValidationResult.Invalid;
         }
     }

@@ -119,7 +119,7 @@ namespace ralraRex.ActRevaluation2.BusinessObjects
 		/// </summary>
 		public string AP_CODE { get; set; }
 		
-		public PricingSourceType PricingSource => PricingSourceType.ActRevaluation;
+		public PricingSourceType PricingSource => PricingSourceType.Revaluation;
 
 		/// <summary>
 		/// Тип склада в который перемещают 

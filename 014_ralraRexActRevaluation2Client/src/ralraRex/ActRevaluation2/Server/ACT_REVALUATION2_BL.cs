@@ -27,7 +27,6 @@ namespace ralraRex.ActRevaluation2.Server
 {
     using ActRevaluation2 = ralraRex.ActRevaluation2.BusinessObjects.ACT_REVALUATION2;
     using ActRevaluationitem = ralraRex.ActRevaluation2.BusinessObjects.ACT_REVALUATION2_ITEM;
-    using ActRevaluateTempItem = ralraRex.ActRevaluation2.BusinessObjects.ACT_REVALUATION2_TEMP_ITEM;
 
     public class ACT_REVALUATION2_BL : BASE_BL
     {

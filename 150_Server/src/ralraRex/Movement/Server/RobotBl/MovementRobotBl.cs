@@ -11,7 +11,6 @@ using ralraRex.CommonEx;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Movement.BusinessObjects;
-using ralraRex.Movement.Data;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Client.Form;
 using ralraRex.StockRobot.Common.Enum;

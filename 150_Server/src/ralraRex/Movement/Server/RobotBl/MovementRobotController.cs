@@ -1,9 +1,6 @@
 using System;
 using ralraRex.Movement.BusinessObjects;
-using ralraRex.Movement.BusinessObjects.Object;
-using ralraRex.Movement.BusinessObjects.Robot;
 using ralraRex.StockRobot;
-using ralraRex.StockRobot.Requests;
 using System.Collections.Generic;
 
 namespace ralraRex.Movement.Server.RobotBl

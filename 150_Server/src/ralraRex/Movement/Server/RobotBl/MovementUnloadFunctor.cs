@@ -102,7 +102,7 @@ namespace ralraRex.Movement.Server.RobotBl
                 return;
             }
 
-            if (e.ResultType == PickOrderResultType.Aborted)
+            if (e.ResultType == PickOrderResultType.Canceled)
             {
                 _frmBlock.DialogResult = DialogResult.Ignore;
             }
@@ -110,7 +110,7 @@ namespace ralraRex.Movement.Server.RobotBl
             {
                 _frmBlock.DialogResult = DialogResult.Cancel;
             }
-            else if (e.ResultType == PickOrderResultType.Completed)
+            else if (e.ResultType == PickOrderResultType.OK)
             {
                 _frmBlock.DialogResult = DialogResult.OK;
             }
