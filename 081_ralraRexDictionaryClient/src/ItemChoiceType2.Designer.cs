@@ -12,5 +12,8 @@ namespace ralraRex.Dictionary.Client
         Ид,
         
         Штрихкод,
+        
+        // The goods' data held in the exchange buffer (the request export, 183).
+        Сфера,
     }
 }

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using ralraRex.CommonEx;
 using ralraRex.Hosts;
 using System.Linq;
-using LgotaGosContractSimple;
 
 using ralraRex.DownloadManager.Common;
 using ralraRex.DownloadManager.Common.LgotaContractServiceReference;

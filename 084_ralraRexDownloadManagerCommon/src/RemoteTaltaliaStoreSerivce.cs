@@ -4,11 +4,16 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using ralraRex.DownloadManager.Common.SpoServiceReference;
 using ralraRex.Hosts;
-using Client = ralraRex.DownloadManager.Common.SpoServiceReference.spoClient;
 using Order = ralraRex.Hosts.TorviLor;
 
 namespace ralraRex.DownloadManager.Common
 {
+    using ralraRex.TorviLor.Server;
+    // ralraRex.TorviLor is a namespace too: the order class of 122 is meant here.
+    using TorviLor = ralraRex.Hosts.TorviLor;
+    // ralraRex.Client is a namespace too: the generated store client is meant here.
+    using Client = ralraRex.DownloadManager.Common.SpoServiceReference.spoClient;
+
     /// <summary>
     /// Wraps the generated SOAP client for the online-store exchange and turns local orders and
     /// price lists into its request objects. Every public call rethrows failures as
@@ -146,10 +151,10 @@ namespace ralraRex.DownloadManager.Common
                 case TorviLorOutgoingStatus.Reserved:
                     faulty.status = 4;
                     break;
-                case TorviLorOutgoingStatus.Issued:
+                case TorviLorOutgoingStatus.Sold:
                     faulty.status = 6;
                     break;
-                case TorviLorOutgoingStatus.ReservError:
+                case TorviLorOutgoingStatus.Error:
                     faulty.status = 8;
                     break;
             }

@@ -6,6 +6,10 @@ using ralraRex.MetaData.Server;
 
 namespace ralraRex.DownloadManager.Common
 {
+    using ralraRex.TorviLor.Server;
+    // ralraRex.TorviLor is a namespace too: the order class of 122 is meant here.
+    using TorviLor = ralraRex.Hosts.TorviLor;
+
     /// <summary>
     /// Background loop that pulls store orders, saves and prints reserved ones, reports results
     /// back, and uploads the price list about once an hour.
@@ -75,7 +79,7 @@ namespace ralraRex.DownloadManager.Common
                                 service.Notify(string.Format("{0}: {1}", ex.Message, ex.InnerException.Message));
                                 // Save failures are reported to the store right away with a
                                 // reservation-error status.
-                                ordersForResult.Add( CreateOrderResponse( order, TorviLorOutgoingStatus.ReservError));
+                                ordersForResult.Add( CreateOrderResponse( order, TorviLorOutgoingStatus.Error));
                                 continue;
                             }
                             catch (TorviLorAlreadyExistsException)

@@ -4,6 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace ralraRex.DownloadManager.Common
 {
+    using ralraRex.TorviLor.Server;
+    // ralraRex.TorviLor is a namespace too: the order class of 122 is meant here.
+    using TorviLor = ralraRex.Hosts.TorviLor;
+
     /// <summary>
     /// Wraps another ITaltaliaStoreService and rewraps its failures as TaltaliaStoreServiceException
     /// with readable messages.

@@ -25,5 +25,12 @@ namespace ralraRex.Hosts
 		[XmlProperty]
 		[DataProperty]
 		public Guid PrinotoCrc { get; set; }
+
+		/// <summary>
+		/// The row version of the hash; the exchange sends only hashes newer than the last one sent
+		/// (084).
+		/// </summary>
+		[DataProperty]
+		public long Timestamp { get; set; }
 	}
 }

@@ -26,6 +26,50 @@ namespace ralraRex.Hosts
 		[DataProperty]
 		public DateTime DateModifiedState { get; set; }
 
+		// The sale the status reports to the recipe service (084); ExchangeDate is when the status
+		// was last exchanged.
+		[DataProperty]
+		public string UnifyId { get; set; }
+
+		[DataProperty]
+		public string ContractorId { get; set; }
+
+		[DataProperty]
+		public string SupplierId { get; set; }
+
+		[DataProperty]
+		public decimal RetailPrice { get; set; }
+
+		[DataProperty]
+		public decimal Quantity { get; set; }
+
+		[DataProperty]
+		public DateTime SaleDate { get; set; }
+
+		[DataProperty]
+		public int Denominator { get; set; }
+
+		[DataProperty]
+		public string IdGosContract { get; set; }
+
+		[DataProperty]
+		public Guid IdChequeItemGlobal { get; set; }
+
+		[DataProperty]
+		public string IdGosContractGoods { get; set; }
+
+		[DataProperty]
+		public string IdLotGlobal { get; set; }
+
+		[DataProperty]
+		public string UserLogin { get; set; }
+
+		[DataProperty]
+		public string UserName { get; set; }
+
+		[DataProperty]
+		public DateTime ExchangeDate { get; set; }
+
 		public static LgotaRecipeStatus Create(string seriaNumber, LgotaRecipeStatusCode code)
 		{
 			return Create(seriaNumber, code, null);

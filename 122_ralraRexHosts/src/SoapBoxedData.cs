@@ -12,14 +12,21 @@ namespace ralraRex.Hosts
 	{
 		Unknown, 
 		New,
-		Reject
+		Reject,
+		// The store's order states as the online-store exchange (084) reads them.
+		NotReservedNotPacked,
+		Reserved,
+		NotReservedAndPacked
 	}
 	public enum TorviLorOutgoingStatus
 	{
 		New,
 		Proc,
 		Sold,
-		Error
+		Error,
+		// The pharmacy's answers the online-store exchange (084) sends.
+		NotReservedNotPacked,
+		Reserved
 	}
 	/// <summary>
 	/// Members have no explicit values, so inserting one mid-list changes the stored numbers of
@@ -85,6 +92,24 @@ namespace ralraRex.Hosts
         /// <summary>
         /// Ошибка АРМ (update server, 204)
         /// </summary>
-		ArmError
+		ArmError,
+
+        /// <summary>
+        /// Рецепт загружен (download manager, 084)
+        /// </summary>
+        [EnumDescription("Рецепт загружен")]
+		LOADED,
+
+        /// <summary>
+        /// Рецепт недействителен (download manager, 084)
+        /// </summary>
+        [EnumDescription("Рецепт недействителен")]
+		INVALID,
+
+        /// <summary>
+        /// Сервис недоступен (download manager, 084)
+        /// </summary>
+        [EnumDescription("Сервис недоступен")]
+		NullReference
 	}
 }

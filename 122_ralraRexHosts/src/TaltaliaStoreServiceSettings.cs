@@ -62,6 +62,21 @@ namespace ralraRex.TorviLor.Server
             set { _url = value; }
         }
 
+        /// <summary>
+        /// The pharmacy's name the store exchange sends with its id (084).
+        /// </summary>
+        [DataProperty("CLIENT_NAME")]
+        [XmlProperty("CLIENT_NAME")]
+        public string ClientName { get; set; }
+
+        /// <summary>
+        /// The exchange is set up once it has the store's address and the pharmacy's id (084).
+        /// </summary>
+        public bool IsInstalled
+        {
+            get { return !string.IsNullOrEmpty(_url) && _clientId > 0; }
+        }
+
         [DataProperty("SUPPLIER_ID")]
         [XmlProperty("SUPPLIER_ID")]
         public long SupplierId

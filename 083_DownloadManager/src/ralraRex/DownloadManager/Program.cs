@@ -327,8 +327,8 @@ namespace ralraRex.DownloadManager
             // The settings form opens at startup unless "/minimized" appears among the arguments.
             var showSettingsForm = args != null ? !args.Contains("/minimized") : true;
 
-            var context = new DownloadManagerApplicationContext(service, showSettingsForm);
-            Application.Run(context);
+            var trayContext = new DownloadManagerApplicationContext(service, showSettingsForm);
+            Application.Run(trayContext);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace ralraRex.UpdateServer
+namespace ralraRex.Hosts
 {
 	/// <summary>
 	/// Не удалось сохранить заказ.

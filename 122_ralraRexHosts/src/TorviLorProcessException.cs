@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace ralraRex.UpdateServer
+namespace ralraRex.Hosts
 {
 	/// <summary>
 	/// Заказ сохранён, но не обработан (ошибка 50001 базы данных).

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace ralraRex.UpdateServer
+namespace ralraRex.Hosts
 {
 	/// <summary>
 	/// Заказ уже существует (ошибка 50002 базы данных).
