@@ -62,14 +62,14 @@ namespace ralraRex.ARMCasherNew
             PinpadType pinpadAcquiringType = selectAcquiringTypePresenter.ShowView();
             // Closing the terminal choice without picking one returns with empty slips and no
             // terminal call.
-            if (pinpadAcquiringType == PinpadType.UNKNOWN)
+            if (pinpadAcquiringType == PinpadType.None)
             {
                 // отменяем печать чека
                 return;
             }
             // Only the SBER terminal has its own class; every other type goes through the shared
             // terminal with the chosen type.
-            ICardAuthorizeTransaction transaction = (pinpadAcquiringType==PinpadType.SBER) ? CardTerminalSber.Print(chequeQueueInfo.Cheque) : CardTerminal.Print(chequeQueueInfo.Cheque, pinpadAcquiringType);
+            ICardAuthorizeTransaction transaction = (pinpadAcquiringType==PinpadType.Sber) ? CardTerminalSber.Print(chequeQueueInfo.Cheque) : CardTerminal.Print(chequeQueueInfo.Cheque, pinpadAcquiringType);
             if (transaction!=null)
             {
                 ARMLogger.Info("Подтверждение транзакции оплаты картой (ACQUIRING_BL.AcquiringPay)");

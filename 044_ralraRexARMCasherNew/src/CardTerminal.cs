@@ -198,7 +198,7 @@ namespace ralraRex.ARMCasherNew
             IPinpad pinpad = null;
             switch (type)
             {
-                case PinpadType.SBER:
+                case PinpadType.Sber:
                     pinpad = new PinpadSber();
                     break;
 
@@ -206,27 +206,27 @@ namespace ralraRex.ARMCasherNew
                     pinpad = new PinpadMKB();
                     break;
 
-                case PinpadType.INGENICO:
+                case PinpadType.Ingenico:
                     pinpad = new PinpadIngenico();
                     break;
 
-                case PinpadType.CALYPSO:
+                case PinpadType.CreditEuropeBank:
                     pinpad = new PinpadCreditEuropeBank();
                     break;
 
-                case PinpadType.SBERQR:
+                case PinpadType.SberQR:
                     pinpad = new ralraRex.ARMPinpad.SberbankQR.PinpadSberbankQR(ralraRex.ARMCasher.BusinessLogic.AppConfigurator.AcquiringSberbankQRSettings, ralraRex.ARMCommon.Config.AppConfigManager.IdCashRegister);
                     break;
 
-                case PinpadType.SBERMOBQR:
+                case PinpadType.SberQRMobile:
                     pinpad = new ralraRex.ARMPinpad.SberbankQRMobile.PinpadSberbankQRMobile(
                         ralraRex.ARMCasher.BusinessLogic.AppConfigurator.AcquiringSberbankQRSettings, ralraRex.ARMCommon.Config.AppConfigManager.IdCashRegister);
                     break;
-                case PinpadType.TALTATO:
+                case PinpadType.TaltaTo:
                     pinpad = new ralraRex.ARMPinpad.TaltaTo.PinpadTaltaTo();
                     break;
 
-                case PinpadType.INTERNETORDER:
+                case PinpadType.GardeliaInternetOrder:
                     pinpad = new ralraRex.ARMPinpadInternetOrder.PinpadGardeliaInternetOrder(ralraRex.ARMCommon.Config.AppConfigManager.IdCashRegister);
                     break;
 
@@ -336,7 +336,7 @@ namespace ralraRex.ARMCasherNew
             }
             catch (Exception)
             {
-                if (pinpadType != PinpadType.SBER)
+                if (pinpadType != PinpadType.Sber)
                     throw;
             }
             

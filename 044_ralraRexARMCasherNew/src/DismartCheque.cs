@@ -101,7 +101,7 @@ namespace ralraRex.ARMCasherNew
                     if (!string.IsNullOrEmpty(currentCheque.PaymentQRCode))
                     {
                         xmlNode.AddNode("QR", currentCheque.PaymentQRCode);
-                        if (currentCheque.CHEQUE_PAYMENTS.Any(cp => cp.TERMINAL_TYPE == PinpadType.SberQr.ToString()))
+                        if (currentCheque.CHEQUE_PAYMENTS.Any(cp => cp.TERMINAL_TYPE == PinpadType.SberQR.ToString()))
                         {
                             xmlNode.AddNode("QR_STATE", 1);
                         }

@@ -33,13 +33,13 @@ namespace ralraRex.ARMCasherNew
         /// auth code and RRN are known here.
         /// </summary>
         public SberCardAuthorizeTransaction(Guid chequeId, uint sum, AcquiringTransaction transactionType, string authCode, string rrn)
-            : base(PinpadType.SBER, chequeId, sum, authCode, null, rrn, null, null, false, null, false)
+            : base(PinpadType.Sber, chequeId, sum, authCode, null, rrn, null, null, false, null, false)
         {
             this.TransactionType = transactionType;
         }
 
         public SberCardAuthorizeTransaction(Guid chequeId, uint sum, AcquiringTransaction transactionType, string authCode, string rrn, List<string> slips)
-            : base(PinpadType.SBER, chequeId, sum, authCode, null, rrn, null, null, false, slips, false)
+            : base(PinpadType.Sber, chequeId, sum, authCode, null, rrn, null, null, false, slips, false)
         {
             this.TransactionType = transactionType;
         }
@@ -48,6 +48,6 @@ namespace ralraRex.ARMCasherNew
         /// The slips argument is not passed on, and TransactionType stays at its default value, so
         /// Commit and Rollback throw unless that default is AUTH.
         /// </summary>
-        public SberCardAuthorizeTransaction(List<string> slips) : base(PinpadType.SBER, Guid.Empty, 0, null, null, null, null, null, false, null, false) { }
+        public SberCardAuthorizeTransaction(List<string> slips) : base(PinpadType.Sber, Guid.Empty, 0, null, null, null, null, null, false, null, false) { }
     }
 }

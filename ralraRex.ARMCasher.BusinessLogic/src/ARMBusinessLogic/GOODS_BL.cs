@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace ralraRex.ARMBusinessLogic
@@ -16,6 +17,16 @@ namespace ralraRex.ARMBusinessLogic
         public static GOODS_DESCRIPTION GetGoodsDescription(Guid idGoodsGlobal)
         {
             return LocalDb.Query<GOODS_DESCRIPTION>(DescriptionSql, new { idGoodsGlobal }).FirstOrDefault();
+        }
+
+        private const string DefectSql =
+            "SELECT ID_GOODS, DRUG_TXT, MNF_NM, SERIES_NR, SERIES_NUMBER, LETTER_DATE, LETTER_NR, LAB_NM, SPEC_NM " +
+            "FROM GOODS_DEFECT WHERE ID_GOODS = @idGoods AND SERIES_NUMBER = @seriesNumber ORDER BY LETTER_DATE DESC";
+
+        /// <summary>Записи о браке серии seriesNumber товара idGoods, последнее письмо первым.</summary>
+        public List<GOODS_DEFECT_INFO> GetGoodsDefectInfo(long idGoods, string seriesNumber)
+        {
+            return LocalDb.Query<GOODS_DEFECT_INFO>(DefectSql, new { idGoods, seriesNumber });
         }
     }
 }

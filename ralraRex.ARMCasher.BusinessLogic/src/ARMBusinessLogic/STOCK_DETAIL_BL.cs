@@ -73,8 +73,26 @@ namespace ralraRex.ARMBusinessLogic
             RetailRecipeSelectLotInfo retailRecipeSelectLotInfo = null, bool showAllRemains = false,
             string xmlParams = null, long idStore = 0, bool showRemainingOnly = false)
         {
+            return List(goodsName, price, barcode, article, lgotaRecipeSeriaNumber, lgotaRecipeSaleDate,
+                retailRecipeSelectLotInfo, 0, showAllRemains, Guid.Empty, xmlParams, idStore, showRemainingOnly);
+        }
+
+        /// <summary>
+        /// Поиск партий строго по штрихкоду (коду маркировки, GTIN): top — не больше стольких
+        /// партий (0 — все); idLotGlobal — только эта партия (Guid.Empty — любая);
+        /// exactBarcode — штрихкод партии совпадает с barcode целиком, а не по маске.
+        /// </summary>
+        public IEnumerable<STOCK_DETAIL> List(string goodsName, decimal price, string barcode, string article,
+            string lgotaRecipeSeriaNumber, DateTime? lgotaRecipeSaleDate, RetailRecipeSelectLotInfo retailRecipeSelectLotInfo,
+            int top, bool showAllRemains = false, Guid idLotGlobal = default(Guid), string xmlParams = null,
+            long idStore = 0, bool showRemainingOnly = false, bool exactBarcode = false)
+        {
             StockQuery query = new StockQuery();
-            query.Filter(goodsName, price, barcode, article);
+            query.Filter(goodsName, price, exactBarcode ? null : barcode, article);
+            if (exactBarcode && !string.IsNullOrEmpty(barcode))
+                query.Where("(sd.BARCODE = @barcode OR sd.INTERNAL_BARCODE = @barcode)");
+            if (idLotGlobal != Guid.Empty)
+                query.Where("sd.ID_LOT_GLOBAL = @idLotGlobal");
             if (!showAllRemains || showRemainingOnly)
                 query.Where("sd.ACCESSIBLE > 0");
             if (idStore > 0)
@@ -85,12 +103,13 @@ namespace ralraRex.ARMBusinessLogic
                 query.Where("(sd.BEST_BEFORE IS NULL OR sd.BEST_BEFORE >= @saleDate)");
             if (retailRecipeSelectLotInfo != null)
                 query.Where("sd.IS_PRESCRIPTION = 1");
-            return query.Run(new
+            List<STOCK_DETAIL> result = query.Run(new
             {
-                goodsName, price, barcode, article, idStore,
+                goodsName, price, barcode, article, idStore, idLotGlobal,
                 seriaNumber = lgotaRecipeSeriaNumber,
                 saleDate = lgotaRecipeSaleDate
             });
+            return top > 0 ? result.Take(top).ToList() : result;
         }
 
         /// <summary>

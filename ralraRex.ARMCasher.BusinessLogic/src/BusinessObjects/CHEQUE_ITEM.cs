@@ -39,7 +39,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         public Guid ID_GOODS_GLOBAL { get; set; }
 
-        public long ID_STORE { get; set; }
+        public int ID_STORE { get; set; }
 
         public string GOODS_NAME { get; set; }
 

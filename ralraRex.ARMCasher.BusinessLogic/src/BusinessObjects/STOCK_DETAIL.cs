@@ -21,7 +21,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         public Guid ID_LOT_GLOBAL { get; set; }
 
-        public long ID_STORE { get; set; }
+        public int ID_STORE { get; set; }
 
         /// <summary>Коэффициент фасовки партии (0 — целая упаковка).</summary>
         public long ID_SCALING_RATIO { get; set; }
