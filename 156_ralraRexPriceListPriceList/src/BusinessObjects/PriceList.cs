@@ -146,7 +146,7 @@ namespace ralraRex.PriceList.PriceList.BusinessObjects
         }
 
         public PricingSourceType PricingSource {
-            get { return PricingSourceType.priceList; }
+            get { return PricingSourceType.PriceList; }
         }
 
         /// <summary>

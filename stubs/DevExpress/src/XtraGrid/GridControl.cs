@@ -74,6 +74,8 @@ namespace DevExpress.XtraGrid
         }
 
         public BaseView DefaultView { get { return mainView; } }
+        /// <summary>The view that has the focus; this stand-in shows detail levels in no other view.</summary>
+        public BaseView FocusedView { get { return mainView; } }
         public ViewRepositoryCollection ViewCollection { get; private set; }
         public GridLevelNode LevelTree { get; private set; }
         public RepositoryItemCollection RepositoryItems { get; private set; }
