@@ -2,7 +2,7 @@ using System;
 using ralraRex.ActReturnBuyerPlugin.BusinessObjects;
 
 namespace ralraRex.ActReturnBuyerPlugin.Client {
-    public class NextEventArgs : EventArgs {
+    public class NextEventArgs : System.EventArgs {
         #region .ctor
         /// <summary>
         /// Document is left null here and has to be set separately by whoever raises the event.

@@ -5,7 +5,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client {
 	/// <summary>
 	/// Event data for saving a return document. The shorter constructors leave New and Saved false.
 	/// </summary>
-	public class SaveEventArgs : EventArgs {
+	public class SaveEventArgs : System.EventArgs {
 		private bool _saved;
 		public SaveEventArgs(MV_ACT_RETURN_TO_BUYER doc):this(doc, false){}
 		public SaveEventArgs(MV_ACT_RETURN_TO_BUYER doc, bool isNew):this(doc, isNew, false){}

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using ralraRex.CommonEx.Base.ObjectController;
+using ralraRex.EDM.Actions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -152,5 +152,16 @@ namespace ralraRex.SupplierDataCheck
 		AttemptChangeNameGoods = 232,
 		DiscrepancyContractData = 233,
 		DiscrepancyContractDataProducerPrice = 234,
+		// Метки строки акта возврата от покупателя (012, ActReturnBuyerDataCheckItem): ни одна проверка 198 их не ведет, номера вне диапазона проверок.
+		SumSupplierWithVat = 136,
+		SumBuyerNoVat = 137,
+		NdsCalcGoodsName = 138,
+		NoDict = 139,
+		VitalGoods = 140,
+		ProducerPriceLimit = 141,
+		PricingProtocolNoVat = 142,
+		BuyerPriceNoVat = 143,
+		BuyerVat = 144,
+		PricingRegisterPrice = 145,
 	}
 }

@@ -40,7 +40,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.Controls {
         #endregion
     }
 
-    public class DocumentChangedEventArgs : EventArgs {
+    public class DocumentChangedEventArgs : System.EventArgs {
         #region .ctor
         /// <summary>
         /// The Document is copied in here, so later changes to the caller's value do not reach

@@ -4,6 +4,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturnBuyerPlugin.Client.PluginActions
 {

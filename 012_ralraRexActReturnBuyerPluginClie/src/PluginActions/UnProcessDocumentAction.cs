@@ -4,6 +4,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturnBuyerPlugin.Client.PluginActions
 {
@@ -22,7 +23,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.PluginActions
         l.Lock();
         try
         {
-          this.BusinessLogicInterface.Process(id, EActReturnBuyerProcessType.UnProc);
+          this.BusinessLogicInterface.Process(id, EActReturnBuyerProcessType.UnProcess);
           gridController.RefreshRow(id);
         }
         finally

@@ -23,6 +23,8 @@ using ralraRex.SupplierDataCheck;
 
 namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
 {
+    using EventArgs = System.EventArgs;
+
     /// <summary>
     /// Modal editor for one line of a customer return. It edits a clone of the line, so the
     /// caller's object stays unchanged until it reads Item after an OK result.
