@@ -5,7 +5,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.Enums;
 using System.Xml;
-using ralraRex.Designer.Forms;
 
 namespace ralraRex.Designer
 {

@@ -10,6 +10,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Reflection;
 using ralraRex.MetaData.Core;
+using Enums = ralraRex.MetaData.Core.Enums;
 using ralraRex.MetaData.Security;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;

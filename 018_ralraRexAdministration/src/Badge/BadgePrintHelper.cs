@@ -10,7 +10,6 @@ using ralraRex.BusinessObjects.Documents.Template;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Extensions;
-using ralraRex.Server.Core.Transactions;
 using ralraRex.Reporting.Core;
 using ralraRex.Reporting.Core.Designer;
 using ralraRex.Server.Core.Template;

@@ -1,4 +1,5 @@
 using ralraRex.MetaData.Server;
+using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.Enums;
 using ralraRex.MetaData.Core;
 using System.Collections;
