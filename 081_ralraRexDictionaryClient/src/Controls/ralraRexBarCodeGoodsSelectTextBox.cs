@@ -188,7 +188,7 @@ namespace ralraRex.Dictionary.Client.Controls
         }
         else
         {
-          kizItem.KIZ = GTINScanLanguageCorrectSysOption ? BarcodeCorrection.Correct(text) : text;
+          kizItem.KIZ = GTINScanLanguageCorrectSysOption ? Kiz.Presentations.BasePresentations.GTINUtilsEx.KizCorrect(text) : text;
         }
 
         kiz = kizItem.GetKizBase64();
