@@ -11,6 +11,7 @@ using ralraRex.Movement.BusinessObjects;
 using ralraRex.Interfaces;
 using ralraRex.Movement.Client;
 using ralraRex.CommonEx.Base.ObjectController;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.RobotUnloadedItems
 {

@@ -165,7 +165,7 @@ namespace ralraRex.Invoice.Client.Actions {
                     allInvoiceItems.Add(invoiceItem);
 
                     var item = this.mapper.Map<DocumentItem>(invoiceItem);
-                    item.Kiz = invoiceItem.Kiz;
+                    item.Kiz = (List<KizItem>)invoiceItem.Kiz;
                     item.ID_DOCUMENT_GLOBAL = invoice.ID_INVOICE_GLOBAL;
                     item.ID_TABLE = 2;
                     item.INCOMING_NUMBER = invoice.INCOMING_NUMBER;
