@@ -498,7 +498,7 @@ namespace ralraRex.ARMCasherNew
                     {
 						try
 						{
-							CardTerminal.CloseDay(PinpadType.Internet, cashSession.ID_CASH_SESSION_GLOBAL);
+							CardTerminal.CloseDay(PinpadType.GardeliaInternetOrder, cashSession.ID_CASH_SESSION_GLOBAL);
 						}
 						catch (Exception ex)
 						{

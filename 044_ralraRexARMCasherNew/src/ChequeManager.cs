@@ -968,7 +968,7 @@ namespace ralraRex.ARMCasherNew
                 {
                     foreach (var ch in chequeList)
                     {
-                        if (ch.DOCUMENT_STATE_ENUM == DocumentState.Prepared)
+                        if (ch.DOCUMENT_STATE_ENUM == DocumentState.Printed)
                         {
                             OnChequePrinted(ch);
                             ARMCasher.BusinessLogicEvents.Instance.OnChequeTransaction(typeof(ChequeManager),
@@ -1037,7 +1037,7 @@ namespace ralraRex.ARMCasherNew
                     }
 
                     CashSessionManager.RecalcCash();
-                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Prepared;
+                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
                     ARMCasher.BusinessLogicEvents.Instance.OnChequePrintComplete(
                        new ChequePrintCompleteEvent(cheque, startEvent));
                 }

@@ -349,7 +349,7 @@ namespace ralraRex.ARMCasherNew
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для получения настроек обмена с льготой");
-            string url = host.UpdateHost.GetLocalLgotaExchangeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaExchangeService(host.UpdateHost, host.UpdatePort);
             // The proxy is cast to ILgotaExchangeService, but it is requested with the
             // ILgotaRecipeService type at the URL of the exchange service.
             var service = (ILgotaExchangeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
@@ -511,7 +511,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для постановки рецепта на отсроченное обслуживание");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             service.DelayRecipe(seriaNumber, date, contact);
         }
@@ -524,7 +524,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для получения статуса рецепта");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             return service.CanModifyRecipe(seriaNumber);
         }
@@ -577,7 +577,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для создания рецепта");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             try
             {
@@ -602,7 +602,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             var host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для получения рецептов");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             var queryResult = service.RecipePatientRequest(patientParam);
             return queryResult;
@@ -617,7 +617,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             var host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для получения рецептов");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             var seriaNumber = LgotaRecipeServiceUtils.ConcatSeriaNumber(lgotaRecipe.Seria, lgotaRecipe.Number);
             service.Import(seriaNumber, lgotaRecipe.RecipeXml);
@@ -636,7 +636,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             if (!host.Connected)
                 return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.None,
                     "Не удалось соединиться с сервисом для получения рецепта");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             var n = service.QueryRecipe(seriaNumber, saleDate);
             return n;
@@ -684,7 +684,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             if (!host.Connected)
                 return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.None,
                     "Не удалось соединиться с сервисом для получения рецепта");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             return service.ImportWithGetRecipeStatus(seriaNumber, saleDate);
         }
@@ -697,7 +697,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для снятия рецепта с резерва");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             service.UnReserve(seriaNumber);
         }
@@ -710,7 +710,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             ARMCasherLicensedUpdateHostClient2 host = ARMCasherLicensedUpdateHostClient2.Instance;
             if (!host.Connected)
                 throw new Exception("Не удалось соединиться с сервисом для проверки рецепта");
-            string url = host.UpdateHost.GetLocalLgotaRecipeService(host.UpdatePort);
+            string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
             string message = service.RecipeCheck(seriaNumber, saleDate);
             // An empty message means the check passed, and null is returned. Any text becomes a

@@ -13,7 +13,7 @@ using ralraRex.MetaData.Server;
 
 namespace ralraRex.Dictionary.Server
 {
-    public class CASH_SESSION_BL : BusinessLogicBase
+    public partial class CASH_SESSION_BL : BusinessLogicBase
     {
         private CASH_SESSION_DALC _dalc;
 

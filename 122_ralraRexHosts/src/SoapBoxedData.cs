@@ -110,6 +110,26 @@ namespace ralraRex.Hosts
         /// Сервис недоступен (download manager, 084)
         /// </summary>
         [EnumDescription("Сервис недоступен")]
-		NullReference
+		NullReference,
+
+        /// <summary>
+        /// Статус не задан (АРМ кассира, 044)
+        /// </summary>
+		None,
+
+        /// <summary>
+        /// Рецепт отложен (АРМ кассира, 044)
+        /// </summary>
+		DepositOk,
+
+        /// <summary>
+        /// Рецепт забронирован (АРМ кассира, 044)
+        /// </summary>
+		ReserveOk,
+
+        /// <summary>
+        /// Чек не привязан к рецепту (АРМ кассира, 044)
+        /// </summary>
+		ChequeNotLinkedToRecipe
 	}
 }

@@ -7,7 +7,7 @@ namespace ralraRex.ARMBusinessLogic
     /// </summary>
     public class YReportData
     {
-        public decimal TAX_RATE { get; set; }
+        public int TAX_RATE { get; set; }
 
         public decimal SUM { get; set; }
     }

@@ -174,6 +174,12 @@ namespace ralraRex.ARMCasher.BusinessLogic
         /// <summary>Наибольшее число кодеиносодержащих товаров в чеке (0 — без проверки).</summary>
         public static int CodeineMedicineCount { get { return GetInt("CodeineMedicineCount", 0); } }
 
+        /// <summary>Как в чек передаётся система налогообложения (СНО); по умолчанию не передаётся.</summary>
+        public static SysOptionSNOEnabled.EValues SNOEnabled
+        {
+            get { return (SysOptionSNOEnabled.EValues)GetInt("SNOEnabled", (int)SysOptionSNOEnabled.EValues.Disabled); }
+        }
+
         public static ArmServerSyncMode SyncFrequency
         {
             get { return (ArmServerSyncMode)GetInt("SyncFrequency", (int)ArmServerSyncMode.ConstantSynchronization); }
