@@ -1,6 +1,5 @@
 using System;
 
-using ralraRex.UpdateServer.Core;
 
 using System.Collections.Generic;
 using System.Data;

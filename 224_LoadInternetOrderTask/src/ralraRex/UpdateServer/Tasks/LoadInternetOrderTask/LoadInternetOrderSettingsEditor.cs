@@ -1,6 +1,5 @@
 namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask
 {
-    using ralraRex.UpdateServer.Common.Interface;
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;

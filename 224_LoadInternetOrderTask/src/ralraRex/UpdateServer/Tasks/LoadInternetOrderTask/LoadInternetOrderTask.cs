@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 
-using ralraRex.UpdateServer.Core;
 
 using System.IO;
 using System.Text;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml;
 
-using ralraRex.UpdateServer.Core;
 
 namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
     [Serializable]

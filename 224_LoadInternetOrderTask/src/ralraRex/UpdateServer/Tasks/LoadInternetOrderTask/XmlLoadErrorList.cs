@@ -1,4 +1,3 @@
-using ralraRex.UpdateServer.Core;
 
 using System.Data.SqlClient;
 using System.Windows.Forms;
