@@ -1,0 +1,51 @@
+using System;
+using System.Data;
+using System.Net;
+using ralraRex.AtolRegistratorDriver;
+using ralraRex.Registrator.Client;
+using Xunit;
+
+namespace ralraRex.PartsH.Tests
+{
+    public class RegistratorOfDisposalTests
+    {
+        // The cash register loads the driver that RegistratorSettings.Driver names; the ATOL driver
+        // must be the one found and must switch the connection to TLS when it starts.
+        [Fact]
+        public void InitDriver_ByAssemblyName_LoadsAtolDriverAndSetsTls()
+        {
+            SecurityProtocolType saved = ServicePointManager.SecurityProtocol;
+            try
+            {
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                var driver = RegistratorWrapper.RegistratorWrapper.InitDriver(
+                    "ralraRex.AtolRegistratorDriver", "localhost", "1", "user", "pass", "token", "7");
+
+                Assert.IsType<AtolRegistratorDriver.AtolRegistratorDriver>(driver);
+                Assert.Equal(SecurityProtocolType.Tls, ServicePointManager.SecurityProtocol);
+            }
+            finally
+            {
+                ServicePointManager.SecurityProtocol = saved;
+            }
+        }
+
+        // Delete is offered only for a device not yet deleted, restore only for a deleted one.
+        [Fact]
+        public void DeleteAndRestore_AreOfferedByDeletedMark()
+        {
+            var table = new DataTable();
+            table.Columns.Add("DATE_DELETED", typeof(DateTime));
+            DataRow alive = table.Rows.Add(DBNull.Value);
+            DataRow deleted = table.Rows.Add(new DateTime(2024, 3, 1));
+            var delete = new RegistratorOfDisposalDeleteAction();
+            var restore = new RegistratorOfDisposalRestoreAction();
+
+            Assert.True(delete.IsEnabled(null, alive));
+            Assert.False(delete.IsEnabled(null, deleted));
+            Assert.False(restore.IsEnabled(null, alive));
+            Assert.True(restore.IsEnabled(null, deleted));
+            Assert.False(delete.IsEnabled(null, null));
+        }
+    }
+}
