@@ -10,6 +10,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.UnifiedReferenceBook.BusinessLogics;
 using ralraRex.Hosts;
 using NLog;
+using Logger = NLog.Logger;
 using ServiceHostEs = System.String;
 
 namespace ralraRex.UnifiedReferenceBook.EsReplication

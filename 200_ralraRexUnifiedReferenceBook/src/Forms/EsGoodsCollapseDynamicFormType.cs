@@ -9,6 +9,10 @@ namespace ralraRex.UnifiedReferenceBook.Forms
     public enum ExchangeMode
     {
         /// <summary>
+        /// Ни отправки, ни загрузки
+        /// </summary>
+        None = 0,
+        /// <summary>
         /// Отправка в ЕС
         /// </summary>
         Export = 0x2,

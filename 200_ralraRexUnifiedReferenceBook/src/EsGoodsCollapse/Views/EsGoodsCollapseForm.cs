@@ -6,7 +6,6 @@ using ralraRex.MetaData.Client;
 using System.Collections;
 using ralraRex.MetaData.Core;
 using ralraRex.UnifiedReferenceBook.Controls;
-using ralraRex.Dictionary.Common.Services;
 using ralraRex.Dictionary.Client;
 
 namespace ralraRex.UnifiedReferenceBook.EsGoodsCollapse.Views

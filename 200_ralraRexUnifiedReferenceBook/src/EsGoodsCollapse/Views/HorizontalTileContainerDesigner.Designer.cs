@@ -1,3 +1,4 @@
+using HorizontalTileContainer = ralraRex.QueryExecutor.Client.HorizontalTileContainer;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 

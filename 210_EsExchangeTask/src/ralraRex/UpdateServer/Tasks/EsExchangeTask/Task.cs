@@ -9,12 +9,8 @@ using ralraRex.UpdateServer.Common;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
-using ralraRex.UpdateServer.Tasks.Exchange;
-using ralraRex.UpdateServer.Tasks.Exchange.References;
-using ralraRex.UpdateServer.Tasks.Exchange.Lgots;
 using ralraRex.UnifiedReferenceBook.BusinessLogics;
 using ralraRex.UnifiedReferenceBook.EsReplication;
-using ralraRex.CustomNetworkClient;
 using WrClientLib;
 
 
