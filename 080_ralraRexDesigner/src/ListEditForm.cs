@@ -11,7 +11,8 @@ namespace ralraRex.Designer
 	/// </summary>
 	public class ListEditForm : Form
 	{
-		private readonly UCListEdit ucListEdit = new UCListEdit();
+		/// <summary>Список элементов с их свойствами.</summary>
+		protected readonly UCListEdit ucListEdit = new UCListEdit();
 
 		public ListEditForm()
 		{

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Drawing;
-using System.Windows.Forms;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.Designer
@@ -9,38 +7,23 @@ namespace ralraRex.Designer
 	/// <summary>
 	/// Диалог правки списка объектов одного типа (действия грида плагина); OK возвращает список.
 	/// </summary>
-	public class TreeEditForm : Form
+	public class TreeEditForm : ListEditForm
 	{
-		private readonly UCListEdit ucListItems = new UCListEdit();
-
 		public TreeEditForm()
 		{
 			Text = "Действия";
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(640, 440);
-			ucListItems.Dock = DockStyle.Fill;
-			Controls.Add(ucListItems);
-			UCButtonsPanel buttons = new UCButtonsPanel();
-			buttons.Dock = DockStyle.Bottom;
-			buttons.ButtonOkClick += delegate { DialogResult = DialogResult.OK; };
-			Controls.Add(buttons);
 		}
 
 		/// <summary>Список элементов; его события (NewItem) доступны вызывающему.</summary>
 		public UCListEdit UcListItems
 		{
-			get { return ucListItems; }
+			get { return ucListEdit; }
 		}
 
 		/// <summary>type - тип новых элементов; list - список для правки.</summary>
 		public void Initialize(Type type, ArrayList list)
 		{
-			ucListItems.Initialize(new Type[] { type }, list);
-		}
-
-		public ArrayList GetEditValue()
-		{
-			return ucListItems.GetEditValue();
+			Initialize(new Type[] { type }, list);
 		}
 	}
 }

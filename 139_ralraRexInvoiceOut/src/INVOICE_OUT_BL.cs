@@ -75,34 +75,59 @@ namespace ralraRex.InvoiceOut
         /// </summary>
         public void Save(INVOICE_OUT invoiceOut, string xmlLoggerContext, ECreateDocReserve createDocReserve)
         {
+            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            {
+                conn.Open();
+                Save(invoiceOut, xmlLoggerContext, conn, null, createDocReserve);
+            }
+        }
+
+        /// <summary>
+        /// Сохранение накладной в соединении и транзакции вызывающего; фиксирует транзакцию он.
+        /// </summary>
+        public void Save(INVOICE_OUT invoiceOut, string xmlLoggerContext, SqlConnection conn, SqlTransaction transaction, ECreateDocReserve createDocReserve)
+        {
+            Save(invoiceOut, xmlLoggerContext, conn, transaction, SecurityContextEx.USER_GUID, createDocReserve);
+        }
+
+        /// <summary>
+        /// Сохранение накладной от имени пользователя idUser (служба склада 194 работает без
+        /// контекста безопасности и передаёт пользователя сама).
+        /// </summary>
+        public void Save(INVOICE_OUT invoiceOut, string xmlLoggerContext, Guid idUser, ECreateDocReserve createDocReserve)
+        {
+            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            {
+                conn.Open();
+                Save(invoiceOut, xmlLoggerContext, conn, null, idUser, createDocReserve);
+            }
+        }
+
+        private void Save(INVOICE_OUT invoiceOut, string xmlLoggerContext, SqlConnection conn, SqlTransaction transaction, Guid idUser, ECreateDocReserve createDocReserve)
+        {
             // Сохранение запрещено, пока открыта сессия инвентаризации.
             InventorySessionLock.CheckExistsOpenedInventorySession();
 
-            Guid idUser = SecurityContextEx.USER_GUID;
             XmlDocument doc = new XmlDocument();
             XmlNode root = Utils.AddNode(doc, "XML");
             invoiceOut.ToXml(doc, root, idUser);
 
-            using (var conn = new SqlConnection(_dataService.ConnectionString))
+            using (var cmd = new SqlCommand("USP_INVOICE_OUT_SAVE", conn, transaction))
             {
-                conn.Open();
-                using (var cmd = new SqlCommand("USP_INVOICE_OUT_SAVE", conn))
+                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandTimeout = 600;
+                // @ITEMID: id документа туда и обратно (0 для новой накладной).
+                SqlParameter idParam = cmd.Parameters.Add("@ITEMID", SqlDbType.BigInt);
+                idParam.Direction = ParameterDirection.InputOutput;
+                idParam.Value = invoiceOut.ID_INVOICE_OUT;
+                cmd.Parameters.Add("@XMLDATA", SqlDbType.NText).Value = doc.InnerXml;
+                cmd.Parameters.Add("@XML_LOGGER_CONTEXT", SqlDbType.VarChar).Value =
+                    xmlLoggerContext ?? ActionLogger.GetXmlContext("INVOICE_OUT", idUser);
+                cmd.Parameters.Add("@CREATE_DOC_RESERVE", SqlDbType.TinyInt).Value = (byte)createDocReserve;
+                cmd.ExecuteNonQuery();
+                if (idParam.Value != null && idParam.Value != DBNull.Value)
                 {
-                    cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.CommandTimeout = 600;
-                    // @ITEMID: id документа туда и обратно (0 для новой накладной).
-                    SqlParameter idParam = cmd.Parameters.Add("@ITEMID", SqlDbType.BigInt);
-                    idParam.Direction = ParameterDirection.InputOutput;
-                    idParam.Value = invoiceOut.ID_INVOICE_OUT;
-                    cmd.Parameters.Add("@XMLDATA", SqlDbType.NText).Value = doc.InnerXml;
-                    cmd.Parameters.Add("@XML_LOGGER_CONTEXT", SqlDbType.VarChar).Value =
-                        xmlLoggerContext ?? ActionLogger.GetXmlContext("INVOICE_OUT", idUser);
-                    cmd.Parameters.Add("@CREATE_DOC_RESERVE", SqlDbType.Bit).Value = createDocReserve == ECreateDocReserve.Create;
-                    cmd.ExecuteNonQuery();
-                    if (idParam.Value != null && idParam.Value != DBNull.Value)
-                    {
-                        invoiceOut.ID_INVOICE_OUT = Convert.ToInt64(idParam.Value);
-                    }
+                    invoiceOut.ID_INVOICE_OUT = Convert.ToInt64(idParam.Value);
                 }
             }
         }

@@ -135,6 +135,25 @@ namespace ralraRex.InvoiceOut
         [TableField]
         public int KIZ_DENOMINATOR { get; set; } = 1;
 
+        /// <summary>
+        /// Сумма НДС продажи по строке (строки, собранные из оптовых заявок).
+        /// </summary>
+        public decimal PSUM_SAL { get; set; }
+
+        /// <summary>
+        /// Сумма продажи по строке с НДС.
+        /// </summary>
+        public decimal SUM_SAL { get; set; }
+
+        public decimal VAT_DISCOUNT { get; set; }
+
+        public decimal SUM_DISCOUNT { get; set; }
+
+        /// <summary>
+        /// Строка оптовой заявки, из которой собрана строка; null - строка не из заявки.
+        /// </summary>
+        public Guid? ID_WHOLESALE_BID_ITEM { get; set; }
+
         #endregion
 
         /// <summary>
@@ -171,6 +190,12 @@ namespace ralraRex.InvoiceOut
             Utils.AddNode(root, "ADPRICE_SAL", ADPRICE_SAL);
             Utils.AddNode(root, "PRICE_NET", PRICE_NET);
             Utils.AddNode(root, "ID_CONTRACTS_GOODS_GLOBAL", ID_CONTRACTS_GOODS_GLOBAL);
+            Utils.AddNode(root, "PSUM_SAL", PSUM_SAL);
+            Utils.AddNode(root, "SUM_SAL", SUM_SAL);
+            Utils.AddNode(root, "VAT_DISCOUNT", VAT_DISCOUNT);
+            Utils.AddNode(root, "SUM_DISCOUNT", SUM_DISCOUNT);
+            if (ID_WHOLESALE_BID_ITEM.HasValue)
+                Utils.AddNode(root, "ID_WHOLESALE_BID_ITEM", ID_WHOLESALE_BID_ITEM.Value);
             if (ID_DOCUMENT_RESERVED != Guid.Empty)
                 Utils.AddNode(root, "ID_DOCUMENT_RESERVED", ID_DOCUMENT_RESERVED);
             Utils.AddNode(root, "ID_USER_GLOBAL", id_user_global);

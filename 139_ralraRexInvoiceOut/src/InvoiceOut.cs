@@ -5,7 +5,10 @@ namespace ralraRex.InvoiceOut
 	public enum ECreateDocReserve
 	{
 		None,
-		Create
+		Create,
+		// Накладные, собранные из оптовых заявок (InvoiceOutMaker): значение уходит в процедуру
+		// сохранения как есть.
+		Top
 	}
 
 	public enum AccessPointResult

@@ -1,19 +1,18 @@
 using ralraRex.MetaData.Core;
-using ralraRex.SkladAPI.Client;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using Contractor = ralraRex.SkladAPI.ExchangeEntities.Contractor;
-using Document = ralraRex.SkladAPI.ExchangeEntities.Document;
-using DocumentItem = ralraRex.SkladAPI.ExchangeEntities.DocumentItem;
-using Goods = ralraRex.SkladAPI.ExchangeEntities.Goods;
-using GoodsGroup = ralraRex.SkladAPI.ExchangeEntities.GoodsGroup;
+using Contractor = ralraRex.SkladAPI.Contractor;
+using Document = ralraRex.SkladAPI.Document;
+using DocumentItem = ralraRex.SkladAPI.DocumentItem;
+using Goods = ralraRex.SkladAPI.Goods;
+using GoodsGroup = ralraRex.SkladAPI.GoodsGroup;
 using KizInfoListRow = ralraRex.SkladAPI.ExchangeEntities.KizInfoListRow;
 using KizInfoListRowEx = ralraRex.SkladAPI.ExchangeEntities.KizInfoListRowEx;
-using Lot = ralraRex.SkladAPI.ExchangeEntities.Lot;
-using Series = ralraRex.SkladAPI.ExchangeEntities.Series;
-using Store = ralraRex.SkladAPI.ExchangeEntities.Store;
-using User = ralraRex.SkladAPI.ExchangeEntities.User;
+using Lot = ralraRex.SkladAPI.Lot;
+using Series = ralraRex.SkladAPI.Series;
+using Store = ralraRex.SkladAPI.Store;
+using User = ralraRex.SkladAPI.User;
 
 namespace ralraRex.SkladAPI
 {
@@ -83,7 +82,7 @@ namespace ralraRex.SkladAPI
         /// implementation.
         /// </summary>
         [OperationContract]
-        List<ExchangeEntities.Document> GetDocumentsOfDatePeriod(DateTime dateFrom, DateTime dateTo, byte documentType, string documentNumber, byte operationType, byte storageModuleType, short dateOp, bool oneDateArg);
+        List<Document> GetDocumentsOfDatePeriod(DateTime dateFrom, DateTime dateTo, byte documentType, string documentNumber, byte operationType, byte storageModuleType, short dateOp, bool oneDateArg);
 
         [OperationContract]
         GoodsGroup GetGoodsGroupById(long idGroup);
@@ -160,7 +159,7 @@ namespace ralraRex.SkladAPI
         void CompleteExpendingDocument(string idDocumentGlobal, byte documentType, string idUser, bool actionType, DocumentItem[] items);
 
         [OperationContract]
-        ExchangeEntities.Kiz KizDecode(string base64);
+        Kiz KizDecode(string base64);
 
         [OperationContract]
         void UpdateGoodsGtins(List<ExchangeEntities.LongAndStringPair> pairs);

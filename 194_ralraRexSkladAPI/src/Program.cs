@@ -103,7 +103,7 @@ namespace ralraRex.SkladAPI
                     }
                     catch (Exception ex)
                     {
-                        server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Error, ex.Message));
+                        server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Exception, ex.Message));
 
                         try
                         {
@@ -126,7 +126,7 @@ namespace ralraRex.SkladAPI
                 }
                 catch (Exception ex)
                 {
-                    server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Error, ex.Message));
+                    server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Exception, ex.Message));
 
                     try
                     {

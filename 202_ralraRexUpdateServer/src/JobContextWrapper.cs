@@ -38,13 +38,23 @@ namespace ralraRex.UpdateServer
         }
 
         /// <summary>
-        /// Any status other than Started throws OperationCanceledException. Each call asks the
+        /// Any status other than Running throws OperationCanceledException. Each call asks the
         /// server for the status again.
         /// </summary>
         public void ThrowIfCancelling()
         {
-            if (Status != JobManagerStatus.Started)
+            if (Status != JobManagerStatus.Running)
                 throw new OperationCanceledException();
+        }
+
+        public MessageListener CreateRemoteClientMessageListener()
+        {
+            return _remoteControl.Invoke(() => _context.CreateRemoteClientMessageListener());
+        }
+
+        public SendData CreateSendData(SendDataHeader[] headers, System.IO.Stream stream)
+        {
+            return _remoteControl.Invoke(() => _context.CreateSendData(headers, stream));
         }
     }
 }

@@ -245,8 +245,9 @@ namespace ralraRex.UpdateServer
             : base("RemoteHostClientChannel")
         {
             _uri = uri;
-            // Stays Unknown until a busy-status message arrives or QueueQueryUpdate runs.
-            CurrentBusyStatus = BusyStatus.Unknown;
+            // Taken as free until a busy-status message arrives or QueueQueryUpdate runs: the
+            // server reports only changes of its status.
+            CurrentBusyStatus = BusyStatus.Free;
         }
 
         /// <summary>Удаленное управление сервером</summary>

@@ -3,10 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.Hosts;
-using ralraRex.UpdateServer.Properties;
 
 namespace ralraRex.UpdateServer
 {
+    using Resources = ralraRex.UpdateServer.Properties.Resources;
+
     /// <summary>
     /// Панель списка и редактирования заданий
     /// </summary>

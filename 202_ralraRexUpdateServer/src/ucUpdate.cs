@@ -33,7 +33,7 @@ namespace ralraRex.UpdateServer
 		{
 			var action = new Action(() =>
 				{
-					bCheck4Updates.Enabled = args.BusyStatus == BusyStatus.Idle;
+					bCheck4Updates.Enabled = args.BusyStatus == BusyStatus.Free;
 				});
 			if (InvokeRequired)
 				BeginInvoke(action);
@@ -87,7 +87,7 @@ namespace ralraRex.UpdateServer
 			// Matches derived task settings types too; a finished query task also reloads the
 			// list.
 			if (typeof (QueryUpdateTaskSettings).IsAssignableFrom(jne.TaskType) &&
-			    jne.EventType == JobNotifyEvent.ExecuteFinished)
+			    jne.EventType == JobNotifyEvent.TaskFinish)
 				ServerForm.Syncronized(this, RefreshData);
 		}
 
@@ -104,7 +104,7 @@ namespace ralraRex.UpdateServer
 		/// </summary>
 		private void SetControlsState()
 		{
-			bCheck4Updates.Enabled = _client.Connected && !_client.IsUpdating && _client.CurrentBusyStatus == BusyStatus.Idle;
+			bCheck4Updates.Enabled = _client.Connected && !_client.IsUpdating && _client.CurrentBusyStatus == BusyStatus.Free;
 			bUpdate.Enabled = _client.Connected && !_client.IsUpdating && !updateDescription.IsEmpty;
 			bAdditional.Enabled = _client.Connected && !_client.IsUpdating;
 		}

@@ -1,5 +1,4 @@
 using System;
-using RalraRex.BonusesCalculateBL;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -13,6 +13,16 @@ namespace ralraRex.WholesaleBid.Data
     {
         private readonly bool _useReserve;
 
+        /// <summary>
+        /// The form the bid actions (240) create for InvoiceOutMaker: stock held by other documents'
+        /// reserves is not offered, and one instance remembers what earlier lines of the batch took
+        /// (nothing is written until the whole batch is done), on the process-wide connection.
+        /// </summary>
+        public WholesaleLotSelectionPolicy()
+            : this(true, true, null)
+        {
+        }
+
         public WholesaleLotSelectionPolicy(bool useReserve, bool isLotBuffering, IConnectionStringProvider connectionStringProvider)
         : base(isLotBuffering, connectionStringProvider)
         {

@@ -297,6 +297,31 @@ where im.BASE_DOC_TYPE = 58 and im.ID_BASE_DOC = @idBid and im.GOODS_SENT = 0 an
             }
         }
 
+        /// <summary>
+        /// Deletes the request and its lines in one transaction (the delete action of 240).
+        /// </summary>
+        public void Delete(Guid idBid)
+        {
+            using (var cn = new SqlConnection(_connectionStringProvider.ConnectionString))
+            {
+                cn.OpenConnection();
+                using (var tr = cn.BeginTransaction())
+                {
+                    try
+                    {
+                        cn.Execute("delete from dbo.WHOLESALE_BID_ITEM where ID_WHOLESALE_BID = @idBid", new { idBid }, tr);
+                        cn.Execute("delete from dbo.WHOLESALE_BID where ID_WHOLESALE_BID = @idBid", new { idBid }, tr);
+                        tr.Commit();
+                    }
+                    catch
+                    {
+                        tr.Rollback();
+                        throw;
+                    }
+                }
+            }
+        }
+
         public void ChangeStatus(Guid idBid, BidStatus status)
         {
             using (var cn = new SqlConnection(_connectionStringProvider.ConnectionString))

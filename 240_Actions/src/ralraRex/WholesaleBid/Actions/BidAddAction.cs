@@ -3,7 +3,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.WholesaleBid.Data;
 using ralraRex.WholesaleBid.Data.Interfaces;
-using ralraRex.WholesaleBid.Data.SqlTypes;
 
 namespace ralraRex.WholesaleBid.Actions
 {

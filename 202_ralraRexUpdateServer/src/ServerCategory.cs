@@ -1,0 +1,12 @@
+namespace ralraRex.UpdateServer
+{
+    /// <summary>
+    /// Разделы окна сервера обновлений (узлы дерева ServerForm).
+    /// </summary>
+    public enum ServerCategory
+    {
+        Server,
+        Update,
+        Jobs
+    }
+}
