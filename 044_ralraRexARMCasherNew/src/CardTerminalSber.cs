@@ -13,7 +13,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMPinpad;
 using ralraRex.ARMCasher;
-using ralraRex.ARMCasherNew.BusinessObjects;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using System.Windows.Forms;
 using ralraRex.ARMCasherNew;
@@ -219,6 +218,47 @@ namespace ralraRex.ARMCasherNew
         public static ICardAuthorizeTransaction Print(CHEQUE cheque, Action<CHEQUE, Actions, string, decimal, ACQUIRING_PARAMS> afterPrintSlip, StringBuilder track2, ACQUIRING_PARAMS aquaringParams = null)
         {
             return Print(cheque, Actions.Sale, track2, afterPrintSlip, aquaringParams);
+        }
+
+        /// <summary>
+        /// Проводит по терминалу Сбербанка оплату (или возврат) неоплаченной части чека: журнал
+        /// эквайринга до и после вызова, проверка ответа, печать слип-чеков, затем afterPrintSlip
+        /// (оплата картой и фискальный чек). В track2 после вызова — номер карты, в aquaringParams
+        /// (если передан) — реквизиты операции.
+        /// </summary>
+        private static ICardAuthorizeTransaction Print(CHEQUE cheque, Actions action, StringBuilder track2,
+            Action<CHEQUE, Actions, string, decimal, ACQUIRING_PARAMS> afterPrintSlip, ACQUIRING_PARAMS aquaringParams)
+        {
+            Init();
+            track2 = track2 ?? new StringBuilder(String.Empty);
+            decimal sum = cheque.SUMM - cheque.CHEQUE_PAYMENTS_SUM;
+
+            ACQUIRING_LOG logRecord = SavePreCallLog(action, cheque);
+            AuthorizeRequest request = new AuthorizeRequest();
+            request.Summ = sum * 100;
+            request.TransactionType = action == Actions.Return ? AcquiringTransaction.Return : AcquiringTransaction.Purchase;
+            if (aquaringParams != null && !String.IsNullOrEmpty(aquaringParams.RRN))
+                request.RRN = aquaringParams.RRN;
+            AuthorizeAnswer answer = PinpadWrapper.CardAuthorize(track2, request, cheque.GiveLife);
+            SavePostCallLog(request, logRecord, answer);
+            CheckAuthorize(answer);
+
+            string cardNumber = !String.IsNullOrEmpty(answer.CardID) ? answer.CardID : GetCardNumberFromTrack2(track2.ToString());
+            track2.Clear().Append(cardNumber);
+            List<string> slips = GetSberSlipCheques(answer.Cheque).ToList();
+            SberCardAuthorizeTransaction transaction = new SberCardAuthorizeTransaction(cheque.ID_CHEQUE_GLOBAL,
+                Convert.ToUInt32(request.Summ), request.TransactionType, answer.AuthCode, answer.RRN, slips);
+            ACQUIRING_PARAMS acquiringParams = aquaringParams ?? new ACQUIRING_PARAMS();
+            acquiringParams.PROVIDER = (int)PinpadType.Sber;
+            acquiringParams.RRN = answer.RRN;
+            acquiringParams.AUTHCODE = answer.AuthCode;
+            acquiringParams.PAN = cardNumber;
+
+            foreach (string slip in slips)
+                PrintNonFiscal(slip);
+            if (afterPrintSlip != null)
+                afterPrintSlip(cheque, action, cardNumber, sum, acquiringParams);
+            return transaction;
         }
 
         public static void CheckConnection()

@@ -41,11 +41,11 @@ using ralraRex.Loyalty;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.ARMCasher_CALROREX;
 using ralraRex.ARMCasher_CALROREX.BusinessObjects;
-using ralraRex.ARMCasherNew.Forms.CALROREX;
 using ralraRex.ARMCasherNew.Forms.AP;
 using ralraRex.Kiz.Extensions;
 using System.Collections;
 using System.Text;
+using GOODS = ralraRex.ARMCasher.BusinessObjects.GOODS;
 
 namespace ralraRex.ARMCasherNew
 {

@@ -1101,7 +1101,7 @@ namespace ralraRex.ARMCasherNew
                             {
                                 // When a logo filter is on, the result is narrowed again by the
                                 // same lot type filter as the main list.
-                                if (ucLogoProaptekaCheckBox.chkLogoProapteka.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
+                                if (ucLogoProaptekaCheckBox.chkLogoSymevan.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
                                 {
                                     // Делаем ещё раз фильтрацию, т.к. в списке могут быть лоты из других источников (например, лоты из обычного источника для всплывающих аналогов)
                                     analogSynonym = LotSelector.FilterLot.GetLots(t.Result);
@@ -1165,7 +1165,7 @@ namespace ralraRex.ARMCasherNew
 
                     if (t.Result != null)
                     {
-                        if (ucLogoProaptekaCheckBox.chkLogoProapteka.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
+                        if (ucLogoProaptekaCheckBox.chkLogoSymevan.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
                         {
                             // Делаем ещё раз фильтрацию, т.к. в списке могут быть лоты из других источников (например, лоты из обычного источника для всплывающих аналогов)
                             analogSynonym = LotSelector.FilterLot.GetLots(t.Result);
@@ -1417,7 +1417,7 @@ namespace ralraRex.ARMCasherNew
                     grdReplacement.DataGridView.CellPainting += ProAptekaGridCellPainter.DataGridViewCellPainting;
                     grdReplacement.EnableColoring();
 
-                    ucLogoProaptekaCheckBox.chkLogoProapteka.CheckedChanged += chkLogoProapteka_CheckedChanged;
+                    ucLogoProaptekaCheckBox.chkLogoSymevan.CheckedChanged += chkLogoProapteka_CheckedChanged;
                     ucLogoMyHealthCheckBox.chkLogoMyHealth.CheckedChanged += chkLogoProapteka_CheckedChanged;
                     ucLogoCoinCheckBox.chkLogoCoin.CheckedChanged += chkLogoProapteka_CheckedChanged;
 
@@ -1425,7 +1425,7 @@ namespace ralraRex.ARMCasherNew
                     if (LotSelector.FilterLot.IsExternCall)
                     {
                         if (LotSelector.FilterLot.LotType == LotType.ProApteka)
-                            ucLogoProaptekaCheckBox.chkLogoProapteka.Checked = true;
+                            ucLogoProaptekaCheckBox.chkLogoSymevan.Checked = true;
                         if (LotSelector.FilterLot.LotType == LotType.MyHealth)
                             ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked = true;
                         if (LotSelector.FilterLot.LotType == LotType.Biopark)
@@ -1496,9 +1496,9 @@ namespace ralraRex.ARMCasherNew
         private void chkLogoProapteka_CheckedChanged(object sender, EventArgs e)
         {
             LotType lotType = LotType.None;
-            if (ucLogoProaptekaCheckBox.chkLogoProapteka.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
+            if (ucLogoProaptekaCheckBox.chkLogoSymevan.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
             {
-                if (ucLogoProaptekaCheckBox.chkLogoProapteka.Checked)
+                if (ucLogoProaptekaCheckBox.chkLogoSymevan.Checked)
                     lotType |= LotType.ProApteka;
                 if (ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked)
                     lotType |= LotType.MyHealth;
@@ -1529,7 +1529,7 @@ namespace ralraRex.ARMCasherNew
 
                 if (listDetail != null)
                 {
-                    if (ucLogoProaptekaCheckBox.chkLogoProapteka.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
+                    if (ucLogoProaptekaCheckBox.chkLogoSymevan.Checked || ucLogoMyHealthCheckBox.chkLogoMyHealth.Checked || ucLogoCoinCheckBox.chkLogoCoin.Checked)
                     {
                         listDetail =
                             LotSelector.FilterLot.GetLots(listDetail);
@@ -1787,7 +1787,7 @@ namespace ralraRex.ARMCasherNew
             this.chkShowSymonim = new ralraRex.ARMCommon.Controls.ARMCheckBox();
             this.ucLogoMyHealthCheckBox = new ralraRex.ARMCasherNew.Controls.UCLogoMyHealthCheckBox();
             this.ucLogoCoinCheckBox = new ralraRex.ARMCasherNew.Controls.UCLogoCoinCheckBox();
-            this.ucLogoProaptekaCheckBox = new ralraRex.ARMCasherNew.Controls.UСLogoProaptekaCheckBox();
+            this.ucLogoProaptekaCheckBox = new ralraRex.ARMCasherNew.Controls.UСLogoSymevanCheckBox();
             this.gpbSearch.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.scMain)).BeginInit();
             this.scMain.Panel1.SuspendLayout();
@@ -2371,7 +2371,7 @@ namespace ralraRex.ARMCasherNew
         private ralraRex.ARMCommon.Controls.ARMCheckBox chkShowSymonim;
         private ralraRex.ARMCasherNew.Controls.UCLogoMyHealthCheckBox ucLogoMyHealthCheckBox;
         private ralraRex.ARMCasherNew.Controls.UCLogoCoinCheckBox ucLogoCoinCheckBox;
-        private ralraRex.ARMCasherNew.Controls.UСLogoProaptekaCheckBox ucLogoProaptekaCheckBox;
+        private ralraRex.ARMCasherNew.Controls.UСLogoSymevanCheckBox ucLogoProaptekaCheckBox;
         private System.Windows.Forms.TabPage tabPageProvisorProgramm;
         private ralraRex.ARMCasherNew.Controls.ARMTableEditorControl grdProvisorProgramm;
         public ralraRex.ARMCasherNew.Controls.ARMTableEditorControl grdCompensatedDiscount;

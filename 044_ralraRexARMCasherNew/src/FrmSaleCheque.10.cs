@@ -11,20 +11,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasherNew.Common;
-using ralraRex.ARMCasherNew.Common.BalanceInfo;
-using ralraRex.ARMCasherNew.Common.Config;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Core.Extensions;
-using ralraRex.ARMCasherNew.Core.Interfaces;
-using ralraRex.ARMCasherNew.Extensions;
 using ralraRex.ARMCasherNew.Forms;
-using ralraRex.ARMCasherNew.Managers;
-using ralraRex.ARMCasherNew.PresentationModel.ASC;
 using ralraRex.ARMCasherNew.Reports;
 using ralraRex.ARMCasherNew.Reports.Indicators;
-using ralraRex.ARMCasherNew.Reports.Z1;
-using ralraRex.ARMCasherNew.ShortcutsManager;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Config;
@@ -32,15 +22,12 @@ using ralraRex.ARMCommon.Log;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.OfflineManager;
 using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.KKMWrapper;
-using ralraRex.MetaData.BusinessLogicLayer.Bonus;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Enums;
-using ralraRex.MetaData.QueryObjects.Impl;
 using ralraRex.NortaVel;
 using ralraRex.NortaVel.UI;
 using Newtonsoft.Json;
@@ -166,9 +153,9 @@ namespace ralraRex.ARMCasherNew
 
         private void OnShowCategoricalGroupsDictionaryRequest()
         {
-            if (als != null)
+            if (ShowCategoricalGroupsDictionaryRequest != null)
             {
-                als(this, new TextFilterEventArgs(txtSearch.Text));
+                ShowCategoricalGroupsDictionaryRequest(this, new TextFilterEventArgs(txtSearch.Text));
             }
         }
 
@@ -187,7 +174,7 @@ namespace ralraRex.ARMCasherNew
 
             using (FrmPharmacistBonus frm = new FrmPharmacistBonus("CATEGORICAL_GROUPS_BONUS"))
             {
-                frm.Discount2MarketActBonusesRequest += ama;
+                frm.Discount2MarketActBonusesRequest += Discount2MarketActBonusesRequest;
                 frm.Init(new BONUS_BL());
                 frm.ShowDialog();
             }
@@ -232,25 +219,25 @@ namespace ralraRex.ARMCasherNew
             }
             // Example: DocCount 3 shows three unsent documents since DocDate; zero means all were
             // sent.
-            if (stat.DocCount > 0)
-                labelOFDStatus.Text = string.Format(@"ОФД: {0} неотправл. с {1}", stat.DocCount, stat.DocDate);
+            if (stat.NumberOfPendingDocuments > 0)
+                labelOFDStatus.Text = string.Format(@"ОФД: {0} неотправл. с {1}", stat.NumberOfPendingDocuments, stat.DateOfFirstDocument);
             else
                 labelOFDStatus.Text = @"ОФД: все документы отправлены";
         }
 
         protected void OnDigitalChequeRequest()
         {
-            if (amm != null)
+            if (DigitalChequeRequest != null)
             {
-                amm(this, new DigitalChequeEventArgs(true));
+                DigitalChequeRequest(this, new DigitalChequeEventArgs(true));
             }
         }
 
         protected void OnDigitalChequeRequestX()
         {
-            if (amm != null)
+            if (DigitalChequeRequest != null)
             {
-                amm(this, new DigitalChequeEventArgs(false));
+                DigitalChequeRequest(this, new DigitalChequeEventArgs(false));
             }
         }
 
@@ -379,7 +366,7 @@ namespace ralraRex.ARMCasherNew
                 // subscribers follow the new state.
                 SecondDisplayItemsShow = !SecondDisplayItemsShow;
                 ChangeSecondDisplayItemsShowStatus();
-                var handler = ang;
+                var handler = SecondMonitorDisplayGoodsEvent;
                 if (handler != null) handler(sender, e);
             }
         }
@@ -411,10 +398,10 @@ namespace ralraRex.ARMCasherNew
         {
             HideFlyoutPanel();
 
-            if(anc != null)
+            if(HideFlyoutPanelByClickCloseEvent != null)
             {
                 // Closing the panel reports the current line to subscribers with no further data.
-                anc(GetCurrentChequeItem(), null);
+                HideFlyoutPanelByClickCloseEvent(GetCurrentChequeItem(), null);
             }
         }
 
@@ -464,9 +451,9 @@ namespace ralraRex.ARMCasherNew
         {
             HideFlyoutPanel();
 
-            if (anc != null)
+            if (HideFlyoutPanelByClickCloseEvent != null)
             {
-                anc(GetCurrentChequeItem(), null);
+                HideFlyoutPanelByClickCloseEvent(GetCurrentChequeItem(), null);
             }
         }
 
@@ -508,7 +495,7 @@ namespace ralraRex.ARMCasherNew
 
         private void txtSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            KeyboardScannerProcessor.SupressCapsLock(e);
+            MetaData.KeyboardScannerProcessor.SupressCapsLock(e);
         }
 
         #region UISettings

@@ -9,28 +9,18 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasherLogic;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Controls;
-using ralraRex.ARMSecurity;
 using ralraRex.BusinessObjects;
-using ralraRex.ChainStock.Common.BusinessObjects;
 using ralraRex.Common;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.EShop.Data.Dto;
 using ralraRex.Kiz.Presentations;
 using ralraRex.Loyalty;
-using ralraRex.Loyalty.PharmacyWallet;
-using ralraRex.Loyalty.PharmacyWallet.Extensions;
-using ralraRex.Loyalty.PharmacyWallet.Mapping.Responses;
 using ralraRex.MetaData;
 using ralraRex.Reporting.Core;
-using ralraRex.RobotControls;
 using ralraRex.StockRobot;
-using ralraRex.NortaVel.Common.Actions.Actions;
-using ralraRex.NortaVel.Common.Messages.Messages;
 using ralraRex.NortaVel.UI;
 using Generic = System.Collections.Generic;
 
@@ -76,6 +66,43 @@ namespace ralraRex.ARMCasherNew
         public event EventHandler RetailRecipeSaledCancelEvent;
 
         public event ChequeItemEventHandler RetailRecipeConfirmEvent;
+
+        // The requests the other pieces of this form raise (F-keys, menu and panel clicks); the
+        // presenter handles them.
+        public event LotSearchingEventHandler LotSearchingRequest;
+        public event PrintChequeRequestEventHandler PrintChequeRequest;
+        public event EraseChequeRequestEventHandler EraseChequeRequest;
+        public event FaultyChequeListRequestEventHandler FaultyChequeListRequest;
+        public event ShowDiscountCardsRequestEventHandler ShowDiscountCardsRequest;
+        public event ShowLotoRequestEventHandler ShowLotoInformation;
+        public event UncheckIsKizFlagEventHandler UncheckIsKizFlagRequest;
+        public event RecipeRequestEventHandler RecipeRequest;
+        public event TextFilterEventHandler ShowNetRestRequest;
+        public event TextFilterEventHandler ShowCategoricalGroupsDictionaryRequest;
+        public event ChequeItemEventHandler ShowDefectGoodsRequest;
+        public event EventHandler ChequeListRequest;
+        public event EventHandler RecipeListRequest;
+        public event EventHandler PrintXReportRequest;
+        public event EventHandler PrintZReportRequest;
+        public event EventHandler CurrentCalculationReportRequest;
+        public event EventHandler PrepaymentChequeRequest;
+        public event EventHandler SelectPrepaymentChequeRequest;
+        public event EventHandler CloseAcquiringDay;
+        public event EventHandler CashInRequest;
+        public event EventHandler CashOutRequest;
+        public event EventHandler CashRecieveRequest;
+        public event EventHandler AddPaymentsRequest;
+        public event EventHandler OpenDrawerRequest;
+        public event EventHandler ShowSyncFormRequest;
+        public event EventHandler ClearChequeDiscountsRequest;
+        public event EventHandler TestPinpadRequest;
+        public event EventHandler ChangeChequeRequest;
+        public event EventHandler PharmacistBonusRequest;
+        public event EventHandler LsPointRequest;
+        public event EventHandler ActiveDiscountsRequest;
+        public event EventHandler ShowSalePlanRequest;
+        public event EventHandler Discount2MarketActBonusesRequest;
+        public event EventHandler Discount2MarketActClickEvent;
 
         public List<Promotion> PromotionList { get; set; }
 

@@ -11,24 +11,17 @@ using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
-using ralraRex.ARMCasher.Forms.PrefModeForm;
-using ralraRex.ARMCasher.Loyalty.Utils;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Controls;
-using ralraRex.ARMMisStatementReceiver;
-using ralraRex.ARMSearch;
 using ralraRex.ARMUtils;
 using ralraRex.ARMZ2RFIDReaderWrapper;
 using ralraRex.ARMSCR3310SmartCardScanner;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.AbstractExchange;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Core.BusinessObjects;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
-using Printer = ralraRex.ARMCommon.Printing.Printer;
 using System.Runtime.CompilerServices;
 using System.Linq;
 using System.Threading;
@@ -36,25 +29,16 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using System.Timers;
 using ralraRex.Kiz.Extensions;
-using ralraRex.Kiz.Presentations.Interfaces;
 using Kiz = ralraRex.Kiz.Presentations;
-using ralraRex.Kiz.Presentations.FmdAllocations;
-using ralraRex.ARMCasher.Discounts.BusinessLogic.DiscountGRIF;
 using ralraRex.InternetOrder;
 using System.Windows.Threading;
 using ralraRex.RegistratorWrapper;
 using ralraRex.StockRobot;
-using ralraRex.StockRobot.Models;
-using ralraRex.StockRobot.UserControls;
-using ralraRex.Kiz.Presentations.MarkCodeImport;
 using ralraRex.ARMCasherNew.Forms.GridFormatter;
 using Gma.System.MouseKeyHook;
 using ralraRex.ARMCasherNew.Forms.GridPainter;
 using DevExpress.XtraEditors;
-using ralraRex.StockRobot.Enums;
-using ralraRex.ARMCasherNew.CacheFillTasks;
 using ralraRex.ARMCacheManager;
-using StockSaleTransactionBl = ralraRex.ARMBusinessLogic.StockSaleTransactionBl;
 using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew
@@ -168,7 +152,7 @@ namespace ralraRex.ARMCasherNew
                 grdChequeItems.ColumnHeaderCharacterCasing = CharacterCasing.Upper;
                 ucKizGrid.ColumnHeaderCharacterCasing = CharacterCasing.Upper;
                 grdChequeItems.DataGridView.CellFormatting += GridCellFormatter.FormSaleChequeCellFormatting;
-                grdChequeItems.DataGridView.CellPainting += SymeVanGridCellPainter.DataGridViewCellPainting;
+                grdChequeItems.DataGridView.CellPainting += ProAptekaGridCellPainter.DataGridViewCellPainting;
                 grdChequeItems.DataGridView.RowsAdded += DataGridView_RowsAdded;
                 grdChequeItems.DataGridView.RowsRemoved += DataGridView_RowsRemoved;
                 grdChequeItems.DataGridView.CellMouseDown += new DataGridViewCellMouseEventHandler(DataGridView_CellMouseDown);
@@ -177,19 +161,19 @@ namespace ralraRex.ARMCasherNew
 
                 grdReplacement.DataGridView.CellMouseDown += DataGridView_CellMouseDown;
                 grdReplacement.DataGridView.CellFormatting += GridCellFormatter.FormSaleChequeCellFormatting;
-                grdReplacement.DataGridView.CellPainting += SymeVanGridCellPainter.DataGridViewCellPainting;
+                grdReplacement.DataGridView.CellPainting += ProAptekaGridCellPainter.DataGridViewCellPainting;
                 grdReplacement.DataGridView.CellMouseDoubleClick += grdReplacement_ReplaceItemOnDoubleClick;
                 grdReplacement.EnableColoring();
 
-                pictureBoxLogoSymevan.Click += pictureBoxLogoSymevan_Click;
+                pictureBoxLogoProapteka.Click += pictureBoxLogoProapteka_Click;
                 pictureBoxLogoMyHealth.Click += pictureBoxLogoMyHealth_Click;
                 pictureBoxLogoCoin.Click += pictureBoxLogoCoin_Click;
 
-                new ToolTip().SetToolTip(pictureBoxLogoSymevan, "Партии товаров в активных ММ");
+                new ToolTip().SetToolTip(pictureBoxLogoProapteka, "Партии товаров в активных ММ");
                 new ToolTip().SetToolTip(pictureBoxLogoMyHealth, "Партии товаров в компенсируемых скидках");
                 new ToolTip().SetToolTip(pictureBoxLogoCoin, "Партии товаров в активных ММ типов Товар дня и Продажи по кол-ву");
 
-                BusinessLogicEvents.Instance.SymevanExistsEvent += SymevanExists;
+                BusinessLogicEvents.Instance.SymevanExistsEvent += ProaptekaExists;
 
                 // In this mode the indicator label and link are hidden.
                 if (AppConfigurator.AptekaInSymevan)

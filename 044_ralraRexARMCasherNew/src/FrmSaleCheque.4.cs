@@ -156,7 +156,7 @@ namespace ralraRex.ARMCasherNew
             ralraRex.ARMCasherNew.View.ChequeItemReplacementEventArgs ev = new ralraRex.ARMCasherNew.View.ChequeItemReplacementEventArgs(currentChequeItem, replacementStock);
             // The delegate is copied into a local, so the null check and the call both use the
             // same value.
-            ralraRex.ARMCasherNew.View.ChequeItemReplacmentEventHandler handler = akw;
+            ralraRex.ARMCasherNew.View.ChequeItemReplacmentEventHandler handler = ReplaceCurrentItem;
             ARMLogger.Trace(string.Format("Замена позиции чека {0} на {1}", currentChequeItem.GOODS_NAME, replacementStock.GOODS_NAME));
             if (handler != null)
                 handler(this, ev);
@@ -228,9 +228,9 @@ namespace ralraRex.ARMCasherNew
 				// Other types keep their existing name.
 				SelectedPromotion.Promotions.ForEach(x =>
 				{
-					if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.Add)
+					if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.ADDITION)
 						x.StockDetail.PROMOTION_TYPE_NAME = ralraRex.ARMBusinessLogic.Promotion.PROMOTION_ADDITION_NAME;
-					else if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.Substitute)
+					else if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.SUBSTITUTE)
 						x.StockDetail.PROMOTION_TYPE_NAME = ralraRex.ARMBusinessLogic.Promotion.PROMOTION_SUBSTITUTE_NAME;
 				});
 				grdReplacement.DataSource = SelectedPromotion.Promotions.Select(x => x.StockDetail);

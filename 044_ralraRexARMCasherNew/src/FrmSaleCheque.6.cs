@@ -7,12 +7,10 @@ using ralraRex.ARMCacheManager;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Utils;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMBusinessLogic.Caches.ContractorGroupsCaches;
 using ralraRex.ARMBusinessLogic.Interfaces;
-using ralraRex.ARMCasherNew.Settings;
 using ralraRex.ARMCommon.Config;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Client;
@@ -84,9 +82,9 @@ namespace ralraRex.ARMCasherNew
             // A click is passed on only when the search returns exactly one lot; no result or
             // several lots leave the click without effect, as does having no subscriber.
             var stockDetailList = OnLotSearchingGoodsDayRequest(bgd.ID_GOODS, false, false, true);
-            if (stockDetailList != null && stockDetailList.Count() == 1 && ana != null)
+            if (stockDetailList != null && stockDetailList.Count() == 1 && ChequeAddRequestEvent != null)
             {
-                ana(sender, new BannerClickedEventArgs(stockDetailList.First()));
+                ChequeAddRequestEvent(sender, new BannerClickedEventArgs(stockDetailList.First()));
             }
         }
 
@@ -159,10 +157,10 @@ namespace ralraRex.ARMCasherNew
                 {
                     HidePromotionControl();
                 }
-                if (anf != null)
+                if (PromotionChequeItemSelectedEvent != null)
                 {
                     var eventArgs = new PromotionChequeItemSelectedEventArgs(promotion);
-                    anf(this, eventArgs);
+                    PromotionChequeItemSelectedEvent(this, eventArgs);
                 }
             }
             else

@@ -14,22 +14,12 @@ using ralraRex.ARMCacheManager;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Drivers.BankTerminal;
 using ralraRex.ARMCasher.Drivers.CustomerDisplay;
 using ralraRex.ARMCasher.Loyalty;
-using ralraRex.ARMCasherNew.Applications;
 using ralraRex.ARMCasherNew.Controls;
-using ralraRex.ARMCasherNew.Controls.DetailsGridControl.Columns;
-using ralraRex.ARMCasherNew.Controls.DetailsGridControl.Common;
-using ralraRex.ARMCasherNew.Events;
-using ralraRex.ARMCasherNew.Extensions;
 using ralraRex.ARMCasherNew.Forms;
-using ralraRex.ARMCasherNew.KeyboardInput;
 using ralraRex.ARMCasherNew.RetailRecipe;
-using ralraRex.ARMCasherNew.RetailRecipe.ByArticle;
-using ralraRex.ARMCasherNew.StockRobot;
 using ralraRex.ARMCasherNew.View;
-using ralraRex.ARMCasherNew.Views;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
@@ -37,31 +27,23 @@ using ralraRex.ARMPrisma;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
-using ralraRex.CommonEx.Helpers;
 using ralraRex.Controls;
 using ralraRex.Discount2;
-using ralraRex.EShop.Data;
-using ralraRex.EShop.Interfaces;
 using ralraRex.Hosts;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Parsers;
-using ralraRex.Kiz.Presentations.Validation;
 using ralraRex.KKMWrapper;
 using ralraRex.Loyalty;
-using ralraRex.Loyalty.PharmacyWallet.ViewModel;
 using ralraRex.MetaData.Core;
 using ralraRex.RecipeAPI.Common;
 using ralraRex.RecipeAPI.Transport;
-using ralraRex.RecipeManagerAPI;
 using ralraRex.SyvoVex.Interfaces;
-using ralraRex.SyvoVexAPI.Common;
 using ralraRex.SyvoVexAPI.Common.Responses;
 using ralraRex.Reporting.Core;
 using ralraRex.StockRobot;
 using KellermanSoftware.CompareNetObjects;
 using Timer = System.Windows.Forms.Timer;
-using ralraRex.ARMCasherNew.DecompositionConfirm;
 
 namespace ralraRex.ARMCasherNew
 {
@@ -808,7 +790,7 @@ namespace ralraRex.ARMCasherNew
         {
             if (AddCategoricalGroupRequest != null)
             {
-                AddCategoricalGroupRequest(this, new ShowLotoRequestEventArgs(chequeItem, IsClassicView));
+                AddCategoricalGroupRequest(this, new ShowLotoRequestEventArgs(chequeItem, IsClassicView, false));
             }
         }
 
@@ -835,18 +817,18 @@ namespace ralraRex.ARMCasherNew
 
         private void OnRetailRecipeSaledCancel(EventArgs e = null)
         {
-            if (RetailRecipeSaledCancel != null)
+            if (RetailRecipeSaledCancelEvent != null)
             {
-                RetailRecipeSaledCancel(this, e ?? EventArgs.Empty);
+                RetailRecipeSaledCancelEvent(this, e ?? EventArgs.Empty);
             }
         }
 
         private void OnRetailRecipeConfirm()
         {
-            if (RetailRecipeConfirm != null)
+            if (RetailRecipeConfirmEvent != null)
             {
                 var chequeItem = grdChequeItems.BindingSource.Current as CHEQUE_ITEM;
-                RetailRecipeConfirm(this, new ChequeItemEventArgs(chequeItem));
+                RetailRecipeConfirmEvent(this, new ChequeItemEventArgs(chequeItem));
             }
         }
 

@@ -21,29 +21,13 @@ using ralraRex.ARMCasher.DiscountMobile;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMUtils;
-using ralraRex.ARMZ2RFIDReader;
-using ralraRex.Asterisk.Source;
-using ralraRex.AsteriskDictionary.Common.View;
-using ralraRex.AsteriskDictionary.UserInterface.View;
 using ralraRex.CommonEx;
-using ralraRex.CommonEx.B2C;
-using ralraRex.CommonEx.Compensation;
-using ralraRex.Controls.Forms.View;
-using ralraRex.Discount2.Core.View;
-using ralraRex.EShop.Data.Core.Domain.Model.EShopChequeType;
-using ralraRex.EShop.Data.ServiceClient.ServiceClients;
-using ralraRex.EShop.Data.ServiceClient.ServiceClients.EShopChequeType;
-using ralraRex.EShop.Data.ServiceClient.ServiceClients.OrderFinal;
-using ralraRex.EShop.Interfaces;
 using ralraRex.Hosts;
 using ralraRex.Interfaces;
 using ralraRex.KKMWrapper;
-using ralraRex.Kiz.Presentations.Authorization.UI.Commons.Dialogs;
-using ralraRex.Kiz.Presentations.Commons.Cache;
-using ralraRex.Loyalty.Dto.Mindbox.Loyalty;
 using ralraRex.MetaData.Core;
-using ralraRex.NortaVel.Model.LoyaltyProgram;
 using KellermanSoftware.CompareNetObjects;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 #endregion
 
@@ -171,8 +155,8 @@ namespace ralraRex.ARMCasherNew
 
         private void OnShowGoodsRemainsRequest()
         {
-            if (ShowGoodsRemains != null)
-                ShowGoodsRemains(this, new TextFilterEventArgs(txtSearch.Text));
+            if (ShowGoodsRemainsRequest != null)
+                ShowGoodsRemainsRequest(this, new TextFilterEventArgs(txtSearch.Text));
         }
 
         private void OnShowNetRestFormRequest()

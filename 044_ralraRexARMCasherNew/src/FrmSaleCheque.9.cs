@@ -1,51 +1,29 @@
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMBusinessLogic.Caches.Nortavel;
 using ralraRex.ARMCasher;
-using ralraRex.ARMCasher.ARM;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.ARMCasher.LSPoint.Worker;
-using ralraRex.ARMCasher.Properties;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Config;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMPrisma.Models.Responses;
-using ralraRex.ARMSecurity;
 using ralraRex.ARMUtils;
 using ralraRex.BusinessObjects;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
 using ralraRex.Controls;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Interfaces.Provider;
 using ralraRex.Discount2.BusinessObjects;
-using ralraRex.Discount2.BusinessObjects.CardPolicy;
-using ralraRex.Discount2.BusinessObjects.CardPolicy.States;
-using ralraRex.EShop.Data.Models;
-using ralraRex.EShop.Interfaces;
-using ralraRex.InternetOrder.ListView;
 using ralraRex.Kiz.Extensions;
-using ralraRex.Kiz.Loggers.Models;
-using ralraRex.Kiz.Models;
-using ralraRex.Kiz.Presentations.Areas.Cheque.Controllers;
-using ralraRex.Kiz.Presentations.Contracts;
 using ralraRex.Loyalty;
-using ralraRex.Loyalty.Ats;
-using ralraRex.Loyalty.Data;
-using ralraRex.Loyalty.Data.Models;
-using ralraRex.Loyalty.Mindbox;
-using ralraRex.Loyalty.Mindbox.Models;
-using ralraRex.Loyalty.PharmacyWallet;
 using ralraRex.MetaData.Cache;
 using ralraRex.MetaData.Core.Enums;
-using ralraRex.RecipeAPI.Server;
 using ralraRex.SyvoVex.Interfaces;
 using ralraRex.StockRobot;
-using ralraRex.StockRobot.GlobalKit.Model.Pharmacy;
 using Gma.System.MouseKeyHook;
 using System;
 using System.Collections.Generic;
@@ -63,14 +41,14 @@ namespace ralraRex.ARMCasherNew
         {
             ralraRex.ARMCasher.BusinessObjects.CHEQUE_ITEM chequeItem = grdChequeItems.BindingSource.Current as ralraRex.ARMCasher.BusinessObjects.CHEQUE_ITEM;
             // Raised only when a handler exists and the current row is a CHEQUE_ITEM.
-            if (alr != null && chequeItem != null)
+            if (ShowDefectGoodsRequest != null && chequeItem != null)
             {
-                alr.Invoke(this, new ChequeItemEventArgs(chequeItem));
+                ShowDefectGoodsRequest.Invoke(this, new ChequeItemEventArgs(chequeItem));
             }
         }
         protected void OnUnloadFromRobotRequest()
         {
-            if (amx != null)
+            if (UnloadFromRobotRequest != null)
             {
                 // Handlers are checked before the selection, so with no subscriber no message is
                 // shown. With a subscriber, an empty selection shows a message instead of raising
@@ -80,21 +58,21 @@ namespace ralraRex.ARMCasherNew
                     UtilsArm.ShowMessageInformationOK("Не выбрано ни одной позиции");
                     return;
                 }
-                this.amx(this, new ChequeItemEventArgs((ralraRex.ARMCasher.BusinessObjects.CHEQUE_ITEM)this.grdChequeItems.BindingSource.Current));
+                this.UnloadFromRobotRequest(this, new ChequeItemEventArgs((ralraRex.ARMCasher.BusinessObjects.CHEQUE_ITEM)this.grdChequeItems.BindingSource.Current));
             }
         }
         protected void OnUnloadAllFromRobotRequest()
         {
-            if (amy != null)
+            if (UnloadAllFromRobotRequest != null)
             {
-                amy(this, EventArgs.Empty);
+                UnloadAllFromRobotRequest(this, EventArgs.Empty);
             }
         }
         void OnDiscount2MarketActBonusesRequest()
         {
-            if (ama != null)
+            if (Discount2MarketActBonusesRequest != null)
             {
-                ama(this, EventArgs.Empty);
+                Discount2MarketActBonusesRequest(this, EventArgs.Empty);
             }
         }
         void OnDiscount2MarketActBonusesRequestClick(object sender, EventArgs e)
@@ -107,9 +85,9 @@ namespace ralraRex.ARMCasherNew
         }
         protected void OnActivateBonusCardRequest()
         {
-            if (amw != null)
+            if (ActivateBonusCardRequest != null)
             {
-                amw(this, EventArgs.Empty);
+                ActivateBonusCardRequest(this, EventArgs.Empty);
             }
         }
         /// <summary>
@@ -165,8 +143,8 @@ namespace ralraRex.ARMCasherNew
 
         void OnShowSalePlanRequest()
         {
-            if (amb != null)
-                amb(this, EventArgs.Empty);
+            if (ShowSalePlanRequest != null)
+                ShowSalePlanRequest(this, EventArgs.Empty);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace ralraRex.ARMCasherNew
             this.lblSecondMonitor = new ralraRex.ARMCommon.Controls.ARMLabel();
             this.panelLogo = new System.Windows.Forms.Panel();
             this.panelLogoInside = new System.Windows.Forms.Panel();
-            this.pictureBoxLogoSymevan = new System.Windows.Forms.PictureBox();
+            this.pictureBoxLogoProapteka = new System.Windows.Forms.PictureBox();
             this.pictureBoxLogoMyHealth = new System.Windows.Forms.PictureBox();
             this.pictureBoxLogoCoin = new System.Windows.Forms.PictureBox();
             this.lblRobotUnloadState = new ralraRex.ARMCommon.Controls.ARMLabel();
@@ -119,7 +119,7 @@ namespace ralraRex.ARMCasherNew
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxSecondMonitor)).BeginInit();
             this.panelLogo.SuspendLayout();
             this.panelLogoInside.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoSymevan)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoProapteka)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoMyHealth)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoCoin)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRobotConnected)).BeginInit();
@@ -809,7 +809,7 @@ namespace ralraRex.ARMCasherNew
             // 
             // panelLogoInside
             // 
-            this.panelLogoInside.Controls.Add(this.pictureBoxLogoSymevan);
+            this.panelLogoInside.Controls.Add(this.pictureBoxLogoProapteka);
             this.panelLogoInside.Controls.Add(this.pictureBoxLogoMyHealth);
             this.panelLogoInside.Controls.Add(this.pictureBoxLogoCoin);
             this.panelLogoInside.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -818,15 +818,15 @@ namespace ralraRex.ARMCasherNew
             this.panelLogoInside.Size = new System.Drawing.Size(148, 34);
             this.panelLogoInside.TabIndex = 37;
             // 
-            // pictureBoxLogoSymevan
+            // pictureBoxLogoProapteka
             // 
-            this.pictureBoxLogoSymevan.BackgroundImage = global::ralraRex.ARMCasherNew.Properties.Resources.LogoSymevanBlue32;
-            this.pictureBoxLogoSymevan.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.pictureBoxLogoSymevan.Location = new System.Drawing.Point(12, -1);
-            this.pictureBoxLogoSymevan.Name = "pictureBoxLogoSymevan";
-            this.pictureBoxLogoSymevan.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxLogoSymevan.TabIndex = 39;
-            this.pictureBoxLogoSymevan.TabStop = false;
+            this.pictureBoxLogoProapteka.BackgroundImage = global::ralraRex.ARMCasherNew.Properties.Resources.LogoProaptekaBlue32;
+            this.pictureBoxLogoProapteka.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.pictureBoxLogoProapteka.Location = new System.Drawing.Point(12, -1);
+            this.pictureBoxLogoProapteka.Name = "pictureBoxLogoProapteka";
+            this.pictureBoxLogoProapteka.Size = new System.Drawing.Size(32, 32);
+            this.pictureBoxLogoProapteka.TabIndex = 39;
+            this.pictureBoxLogoProapteka.TabStop = false;
             // 
             // pictureBoxLogoMyHealth
             // 
@@ -1344,7 +1344,7 @@ namespace ralraRex.ARMCasherNew
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxSecondMonitor)).EndInit();
             this.panelLogo.ResumeLayout(false);
             this.panelLogoInside.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoSymevan)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoProapteka)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoMyHealth)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogoCoin)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRobotConnected)).EndInit();

@@ -10,6 +10,7 @@ namespace ralraRex.ARMCasherNew
     using ralraRex.Interfaces;
     using ralraRex.MetaData.Core;
     using ralraRex.MetaData.Server;
+    using ralraRex.Server.Core;
     using Microsoft.Reporting.WinForms;
 
     public class OptikaReport

@@ -27,5 +27,11 @@ namespace ralraRex.Cheque.BusinessObjects
         [Description("Изъятие")]
         [EnumDbStoreValue("CASH_OUT")]
         CashOut = 3,
+
+        /// <summary>
+        /// Тип не определён (в БД не хранится).
+        /// </summary>
+        [Description("Неизвестный")]
+        Unknown = -1,
     }
 }

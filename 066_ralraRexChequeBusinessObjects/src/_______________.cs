@@ -81,7 +81,35 @@ namespace ralraRex.Cheque.BusinessObjects
         /// </summary>
         [Description("Интернет-заказ")]
         [EnumDbStoreValue("ESHOP")]
-        EShop = 7
+        EShop = 7,
+
+        /// <summary>
+        /// Чек интернет-заказа, скидки по которому ещё не рассчитаны
+        /// </summary>
+        [Description("Рецепт")]
+        [EnumDbStoreValue("RECIPE")]
+        RECIPE = 8,
+
+        /// <summary>
+        /// Чек онлайн-кассы к регистрации (скидки рассчитываются перед отправкой)
+        /// </summary>
+        [Description("К регистрации")]
+        [EnumDbStoreValue("REPORT")]
+        Report = 9,
+
+        /// <summary>
+        /// Регистрация чека подтверждена, чек сохранён
+        /// </summary>
+        [Description("Подтвержден")]
+        [EnumDbStoreValue("CONFIRMED")]
+        Confirmed = 10,
+
+        /// <summary>
+        /// Чек отработан в кассовой смене
+        /// </summary>
+        [Description("Отработан в смене")]
+        [EnumDbStoreValue("PROCESSED")]
+        Processed = 11
     }
 
     /// <summary>

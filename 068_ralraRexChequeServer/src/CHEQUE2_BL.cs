@@ -152,7 +152,16 @@ namespace ralraRex.Cheque.Server
         /// <summary>Пересчитывает итоги кассовой смены в транзакции вызывающего.</summary>
         public void UpdateCashSession(Guid idCashSessionGlobal, SqlConnection connection, SqlTransaction transaction)
         {
-            using (var command = new SqlCommand("USP_CASH_SESSION_UPDATE", connection, transaction) { CommandType = CommandType.StoredProcedure })
+            UpdateCashSession(idCashSessionGlobal, connection, transaction, false);
+        }
+
+        /// <summary>
+        /// Пересчитывает итоги кассовой смены в транзакции вызывающего; смену аптеки Гарделии - своей
+        /// процедурой (USP_CASH_SESSION_UPDATE_GARDELIA).
+        /// </summary>
+        public void UpdateCashSession(Guid idCashSessionGlobal, SqlConnection connection, SqlTransaction transaction, bool gardelia)
+        {
+            using (var command = new SqlCommand(gardelia ? "USP_CASH_SESSION_UPDATE_GARDELIA" : "USP_CASH_SESSION_UPDATE", connection, transaction) { CommandType = CommandType.StoredProcedure })
             {
                 command.Parameters.Add(new SqlParameter("@idCashSessionGlobal", SqlDbType.UniqueIdentifier)).Value = idCashSessionGlobal;
                 command.ExecuteNonQuery();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using Dapper;
+using ralraRex.ARMBusinessLogic;
 using ralraRex.CommonEx;
 using ralraRex.KKMWrapper;
 using CASH_SESSION = ralraRex.ARMCasher.BusinessObjects.CASH_SESSION;
@@ -136,6 +137,124 @@ WHERE ID_CASH_SESSION_GLOBAL = @idCashSessionGlobal",
             using (var connection = new SqlConnection(MultiServerBL.ServerConnectionString))
                 return connection.Query<int>(
                     "SELECT COUNT(*) FROM INVENTORY_SESSION WHERE DOC_STATE = 'SAVE' AND CLOSED IS NULL").First() > 0;
+        }
+
+        // Строки чеков смены для отчётов ККМ по ставкам НДС и по секциям: отпечатанные чеки
+        // продажи и возврата (и аннулированные — для итога отменённых документов).
+        private const string ReportRowsSelect =
+            @"SELECT C.CHEQUE_TYPE, C.DOCUMENT_STATE, ISNULL(CI.VAT_SAL, 0) AS VAT_SAL, ISNULL(CI.ID_STORE, 0) AS SECTION_NUMBER,
+    ISNULL(CI.SUMM, 0) AS SUMM, ISNULL(CI.SUMM_DISCOUNT, 0) AS SUMM_DISCOUNT
+FROM CHEQUE C INNER JOIN CHEQUE_ITEM CI ON CI.ID_CHEQUE_GLOBAL = C.ID_CHEQUE_GLOBAL
+WHERE C.CHEQUE_TYPE IN ('SALE', 'RETURN') AND C.DOCUMENT_STATE IN ('PRINTED', 'SAVE_SERVER', 'PROC', 'DEL')";
+
+        /// <summary>
+        /// Продажи смены по ставкам НДС (для Y-отчёта ККМ): сумма продаж за вычетом возвратов на
+        /// каждую ставку. Смена задана — берутся её чеки, отпечатанные к моменту dateTo; без смены
+        /// (Guid.Empty) — все чеки БД кассы за период [dateFrom, dateTo].
+        /// </summary>
+        public List<YReportData> GetYReportData(Guid idCashSessionGlobal, DateTime dateFrom, DateTime dateTo)
+        {
+            List<CashSessionReportRow> rows;
+            using (var connection = new SqlConnection(MultiServerBL.ClientConnectionString))
+                rows = idCashSessionGlobal != Guid.Empty
+                    ? connection.Query<CashSessionReportRow>(ReportRowsSelect +
+                        " AND C.ID_CASH_SESSION_GLOBAL = @idCashSessionGlobal AND C.DATE_CHEQUE <= @dateTo",
+                        new { idCashSessionGlobal, dateTo }).ToList()
+                    : connection.Query<CashSessionReportRow>(ReportRowsSelect +
+                        " AND C.DATE_CHEQUE BETWEEN @dateFrom AND @dateTo", new { dateFrom, dateTo }).ToList();
+            return ToYReportData(rows);
+        }
+
+        /// <summary>
+        /// Продажи смены по секциям (секция — склад позиции): сумма без скидки, скидка и итог за
+        /// вычетом возвратов; summCanceledDocs — сумма аннулированных чеков смены.
+        /// </summary>
+        public List<SectionReportData> GetSectionReportData(Guid idCashSessionGlobal, out decimal summCanceledDocs)
+        {
+            List<CashSessionReportRow> rows;
+            using (var connection = new SqlConnection(MultiServerBL.ClientConnectionString))
+                rows = connection.Query<CashSessionReportRow>(ReportRowsSelect + " AND C.ID_CASH_SESSION_GLOBAL = @idCashSessionGlobal",
+                    new { idCashSessionGlobal }).ToList();
+            return ToSectionReportData(rows, out summCanceledDocs);
+        }
+
+        public static List<YReportData> ToYReportData(IEnumerable<CashSessionReportRow> rows)
+        {
+            return rows.Where(row => !row.IsCanceled)
+                .GroupBy(row => row.VAT_SAL)
+                .OrderBy(group => group.Key)
+                .Select(group => new YReportData { TAX_RATE = group.Key, SUM = group.Sum(row => row.Sign * row.SUMM) })
+                .ToList();
+        }
+
+        public static List<SectionReportData> ToSectionReportData(IEnumerable<CashSessionReportRow> rows, out decimal summCanceledDocs)
+        {
+            List<CashSessionReportRow> list = rows.ToList();
+            summCanceledDocs = list.Where(row => row.IsCanceled).Sum(row => row.SUMM);
+            return list.Where(row => !row.IsCanceled)
+                .GroupBy(row => row.SECTION_NUMBER)
+                .OrderBy(group => group.Key)
+                .Select(group => new SectionReportData
+                {
+                    SECTION_NUMBER = group.Key,
+                    SUMM = group.Sum(row => row.Sign * (row.SUMM + row.SUMM_DISCOUNT)),
+                    SUMM_DISCOUNT = group.Sum(row => row.Sign * row.SUMM_DISCOUNT),
+                    SUMM_RESULT = group.Sum(row => row.Sign * row.SUMM)
+                })
+                .ToList();
+        }
+
+        /// <summary>Строка чека смены для отчётов ККМ (SUMM — сумма позиции со скидкой).</summary>
+        public class CashSessionReportRow
+        {
+            public string CHEQUE_TYPE { get; set; }
+            public string DOCUMENT_STATE { get; set; }
+            public int VAT_SAL { get; set; }
+            public int SECTION_NUMBER { get; set; }
+            public decimal SUMM { get; set; }
+            public decimal SUMM_DISCOUNT { get; set; }
+
+            public bool IsCanceled
+            {
+                get { return DOCUMENT_STATE == "DEL"; }
+            }
+
+            /// <summary>Возврат уменьшает итоги.</summary>
+            public int Sign
+            {
+                get { return CHEQUE_TYPE == "RETURN" ? -1 : 1; }
+            }
+        }
+
+        // Служебная касса — касса аптеки с признаком IS_SPECIAL: на её смены
+        // (USP_GET_OR_OPEN_SPECIAL_CASH_SESSION) ложатся чеки оплаты интернет-заказов онлайн.
+        private const string OpenedSpecialSessionsWhere =
+            @"FROM CASH_SESSION CS INNER JOIN CASH_REGISTER CR ON CR.ID_CASH_REGISTER = CS.ID_CASH_REGISTER
+WHERE CR.IS_SPECIAL = 1 AND CS.STATUS = 0 AND CS.DATE_CLOSE IS NULL";
+
+        /// <summary>Число открытых служебных смен в БД аптеки.</summary>
+        public int OpenedSpecialSessionCount()
+        {
+            using (var connection = new SqlConnection(MultiServerBL.ServerConnectionString))
+                return connection.Query<int>("SELECT COUNT(*) " + OpenedSpecialSessionsWhere).First();
+        }
+
+        /// <summary>Закрывает (USP_CASH_SESSION_CLOSE) все открытые служебные смены в БД аптеки.</summary>
+        public void ColseSpecialSessions()
+        {
+            using (var connection = new SqlConnection(MultiServerBL.ServerConnectionString))
+            {
+                foreach (Guid idCashSessionGlobal in connection.Query<Guid>("SELECT CS.ID_CASH_SESSION_GLOBAL " + OpenedSpecialSessionsWhere).ToList())
+                    connection.Execute("EXEC USP_CASH_SESSION_CLOSE @IDCASHSESSIONGLOBAL, @idUserCloseGlobal, @DATECLOSE",
+                        new { IDCASHSESSIONGLOBAL = idCashSessionGlobal, idUserCloseGlobal = (Guid?)null, DATECLOSE = DateTime.Now });
+            }
+        }
+
+        /// <summary>Есть ли в аптеке служебная касса.</summary>
+        public bool HasSpecialRegister()
+        {
+            using (var connection = new SqlConnection(MultiServerBL.ServerConnectionString))
+                return connection.Query<int>("SELECT COUNT(*) FROM CASH_REGISTER WHERE IS_SPECIAL = 1").First() > 0;
         }
 
         private static CASH_SESSION Load(Guid idCashSessionGlobal)

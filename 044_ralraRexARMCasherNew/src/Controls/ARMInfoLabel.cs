@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ralraRex.ARMCommon.Controls;
 
 namespace ralraRex.ARMCasherNew.Controls
 {
@@ -10,12 +11,12 @@ namespace ralraRex.ARMCasherNew.Controls
     /// </summary>
     public class ARMInfoLabel : UserControl
     {
-        private readonly Label _label;
+        private readonly ARMLabel _label;
         private readonly TextBox _textBox;
 
         public ARMInfoLabel()
         {
-            _label = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 18, TextAlign = ContentAlignment.MiddleLeft };
+            _label = new ARMLabel { CharacterCasing = CharacterCasing.Normal, Dock = DockStyle.Top, AutoSize = false, Height = 18, TextAlign = ContentAlignment.MiddleLeft };
             _textBox = new TextBox
             {
                 Dock = DockStyle.Fill,
@@ -33,7 +34,7 @@ namespace ralraRex.ARMCasherNew.Controls
         }
 
         [Browsable(false)]
-        public Label Label => _label;
+        public ARMLabel Label => _label;
 
         [Browsable(false)]
         public TextBox TextBox => _textBox;

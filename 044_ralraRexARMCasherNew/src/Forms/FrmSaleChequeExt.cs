@@ -302,7 +302,7 @@ namespace ralraRex.ARMCasherNew.Forms
             {
                 // Passes the current item, the search text and the current row index so the host
                 // can look for a substitute for that line.
-                this.ReplaceGoodsRequest(this, new LotSearchingEventArgs(GetCurrentChequeItem(), txtSearch.Text, false, false, grdChequeItems.CurrentRowIndex, true, KeyboardScannerInput));
+                this.ReplaceGoodsRequest(this, new LotSearchingEventArgs(GetCurrentChequeItem(), txtSearch.Text, false, false, grdChequeItems.CurrentRowIndex, true, KeyboardScannerInput, true));
             }
         }
 

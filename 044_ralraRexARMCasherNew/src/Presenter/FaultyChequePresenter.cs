@@ -3,7 +3,6 @@ using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
-using ralraRex.ARMCasher.Drivers.Cheque;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Log;
@@ -499,7 +498,7 @@ namespace ralraRex.ARMCasherNew.Presenter
         {
             decimal summ = 0;
             var cnt = 0;
-            foreach (var cheque in MasterList)
+            foreach (CHEQUE cheque in MasterList)
             {
                 summ += cheque.SUMM;
                 cnt++;

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher;
-using ralraRex.ARMCasher.ArmStockFunctions;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasherNew.View;
-using ralraRex.CommonEx.MessageBox;
-using ralraRex.CommonEx.WindowManagement;
 using BusinessLogicEvents = ralraRex.ARMCasher.BusinessLogic.Events.BusinessLogicEvents;
 
 namespace ralraRex.ARMCasherNew.Presenter

@@ -603,7 +603,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
         private void ChequeFiscalPrinting(object sender, ralraRex.ARMCasher.BusinessLogic.Events.ChequeFiscalPrintingEventArgs e)
         {
-            AppendChequeText(e.Cheque);
+            AppendChequeText(e.Item);
         }
 
         private void BlockUserInterface()

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using ralraRex.Discount2.BusinessObjects;
 using ralraRex.ARMCasher;
 using ralraRex.Discount2.Client.TrustLetter.New.BusinessObjects;
-using ralraRex.Discount2.Client.TrustLetter.New.Server;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.ARMCasherNew.Presenter
@@ -54,7 +53,7 @@ namespace ralraRex.ARMCasherNew.Presenter
         private void RefreshData(string filter)
         {
             string filterWhere = string.Empty;
-            ralraRex.ARMCasher.BusinessObjects.CASH_SESSION cashSession = ralraRex.ARMCasher.CashSessionManager.CurrentCashSession;
+            ralraRex.ARMCasher.BusinessObjects.CASH_SESSION cashSession = CashSessionManager.CurrentCashSession;
 
             if (!string.IsNullOrEmpty(filter))
             {
@@ -515,7 +514,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             decimal sum = 0;
             int count = 0;
 
-            foreach (var cheque in this.MasterList)
+            foreach (CHEQUE cheque in this.MasterList)
             {
                 sum += cheque.SUMM;
                 count++;

@@ -6,14 +6,10 @@ using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCommon.Log;
-using ralraRex.ARMCasherNew.Forms.Controller;
-using ralraRex.ARMCasherNew.Forms.LoadForm;
 using ralraRex.ARMUtils;
 using ralraRex.CommonEx;
 using ralraRex.Discount2.BusinessObjects;
 using ralraRex.Discount2.Client;
-using ralraRex.Discount2.Server;
-using ralraRex.Discount2Client.Controller;
 using ralraRex.MetaData.Core;
 
 namespace ralraRex.ARMCasherNew.Presenter

@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.ARMCasherNew;
-using ralraRex.ARMCasherNew.Forms.LoadForm;
 using ralraRex.ARMUtils;
-using ralraRex.Discount2.Client;
-using ralraRex.Loyalty.Domestic;
 
 namespace ralraRex.ARMCasherNew.Presenter
 {

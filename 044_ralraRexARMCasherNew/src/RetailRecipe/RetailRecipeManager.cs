@@ -12,12 +12,7 @@ using ralraRex.ARMBusinessLogic.RetailRecipe;
 using ralraRex.ARMCacheManager;
 using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Common.Classes;
-using ralraRex.ARMCasher.DB.CALROREX;
-using ralraRex.ARMCasher.Drivers.CustomerDisplay.Enumeration;
-using ralraRex.ARMCasherNew.Common;
 using ralraRex.ARMCasherNew.Forms;
-using ralraRex.ARMCasherNew.SmartCard;
 using ralraRex.ARMCommon;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMUtils;
@@ -197,7 +192,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             // kept.
             switch (recipeSource)
             {
-                case ERecipeSource.Emias:
+                case ERecipeSource.EMIAS:
                     request.RequestId = Guid.NewGuid().ToString();
                     break;
             }
@@ -218,7 +213,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             if (!string.IsNullOrWhiteSpace(patientParam.IdPatient))
             {
                 request.Query = patientParam.IdPatient;
-                request.FilterType = EFilterType.IdPatient.ToString();
+                request.FilterType = EFilterType.Id.ToString();
             } else if (!string.IsNullOrWhiteSpace(patientParam.Snils))
             {
                 request.Query = patientParam.Snils;
@@ -226,15 +221,15 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             } else if (!string.IsNullOrWhiteSpace(patientParam.Credential))
             {
                 request.Query = patientParam.Credential;
-                request.FilterType = EFilterType.Credential.ToString();
+                request.FilterType = EFilterType.Passport.ToString();
             } else if (patientParam.RecipeGuid != Guid.Empty)
             {
                 request.Query = patientParam.RecipeGuid.ToString();
-                request.FilterType = EFilterType.Guid.ToString();
+                request.FilterType = EFilterType.RecipeGuid.ToString();
             } else if (!string.IsNullOrWhiteSpace(patientParam.QRCode))
             {
                 request.Query = patientParam.QRCode;
-                request.FilterType = EFilterType.QrCode.ToString();
+                request.FilterType = EFilterType.QRCode.ToString();
             }
 
             SetInfoBaseRequest(request, patientParam.RecipeSource);
@@ -306,11 +301,11 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             long code = 0;
             string goodsPackageQuantity = null;
 
-            // For Emias only free recipes get a goods code. For Emias provision recipes code stays
+            // For Emias only benefit (lgota) recipes get a goods code. For Emias commercial recipes code stays
             // 0, so Code is left unset.
-            if (recipe.RecipeSource == ERecipeSource.Emias)
+            if (recipe.RecipeSource == ERecipeSource.EMIAS)
             {
-                if (recipe.RecipeType == ERecipeType.Free)
+                if (recipe.RecipeType == ERecipeType.lgota)
                 {
                     // Получаем из MV_GOODS_CODE, потому что FT3 2.2.62+ пересылает документы на сервер, когда рецепт уже пробит.
                     var mvGoodsCode = new MV_GOODS_CODE_BL().GetGoodsCodeForEmias(chequeItem.ID_GOODS);
@@ -378,12 +373,12 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             if (goods2ES.ContainsKey(chequeItem.ID_GOODS_GLOBAL))
             {
                 productGuid = goods2ES[chequeItem.ID_GOODS_GLOBAL].ToString();
-                productProvider = EProvider.Emias.ToString();
+                productProvider = EProvider.ES.ToString();
             }
             else
             {
                 productGuid = string.Empty;
-                productProvider = EProvider.Pharmacy.ToString();
+                productProvider = EProvider.noES.ToString();
             }
 
             recipeLotTake.ProductGuid = productGuid;
@@ -563,7 +558,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
 
 
                 /* RetailRecipeSaleSave */
-                var recipeType = recipe.RecipeType == ERecipeType.Free ? RetailRecipeType.Free : RetailRecipeType.Provision;
+                var recipeType = recipe.RecipeType == ERecipeType.lgota ? RetailRecipeType.Benefit : RetailRecipeType.Commercial;
 
                 var idContractorGlobal = contractorSelf.ID_CONTRACTOR_GLOBAL;
 
@@ -576,7 +571,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     RecipeType = recipeType,
                     IdContractorGlobal = idContractorGlobal,
                     IdExtContractorGlobal = idExtContractorGlobal,
-                    RecipeReleaseType = RetailRecipeReleaseType.Manual
+                    RecipeReleaseType = RetailRecipeReleaseType.Offline
                 };
                 // If the local save fails, argument is cleared so the finally block does not write
                 // a status for a record that was not saved. The request is still sent.
@@ -602,7 +597,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                             RetailRecipeInfo = new RetailRecipeCloseCourseSaleInfo
                             {
                                 RetailRecipeGuid = recipeGuid,
-                                State = ERecipeState.Completed.ToString()
+                                State = ERecipeState.PROVIDED.ToString()
                             }
                         };
 
@@ -1089,9 +1084,9 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     var recipeType = chequeItem.InternetOrderRecipeType;
                     var recipeDate = chequeItem.INTERNET_ORDER_RECIPE_DATE;
 
-                    var recipeRetailRecipeType = recipeType == RetailRecipeType.Free ? ERecipeType.Free : ERecipeType.Provision;
-                    // Provision recipes are always treated as courses, free recipes never.
-                    var isCourse = recipeRetailRecipeType == ERecipeType.Provision;
+                    var recipeRetailRecipeType = recipeType == RetailRecipeType.Benefit ? ERecipeType.lgota : ERecipeType.commercial;
+                    // Commercial recipes are always treated as courses, benefit (lgota) recipes never.
+                    var isCourse = recipeRetailRecipeType == ERecipeType.commercial;
 
                     recipe.RecipeSource = recipeSource;
                     recipe.Number = recipeSeriaNumber;
@@ -1159,7 +1154,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                         RecipeType = recipeType, // Тип рецепта - платный по цене со скидкой, платный по полной стоимости или бесплатный
                         IdContractorGlobal = idContractorGlobal,
                         IdExtContractorGlobal = null,
-                        RecipeReleaseType = RetailRecipeReleaseType.Internet, // Способ отпуска рецепта - вручную, при выгрузке TXT (или при запросе по рецептам), при выдаче интернет-заказа
+                        RecipeReleaseType = RetailRecipeReleaseType.Pickup, // Способ отпуска рецепта - вручную, при выгрузке TXT (или при запросе по рецептам), при выдаче интернет-заказа
                         RecipeSaleInfoFromInternetOrder = additionInfoFromInternetOrder
                     };
                     // A record that failed to save is left out, so no status is written for it
@@ -1277,7 +1272,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             try
             {
                 ARMLogger.Trace($"Начинаем сохранение эл. рецепта [RECIPE_GUID = {recipeGuid}].");
-                new RecipeAPI_BL().RetailRecipeSaleSave(argument);
+                new RecipeAPI_BL().RetailRecipeSaleSave(argument, ServerType.Local);
                 ARMLogger.Trace($"Эл. рецепт сохранен [RECIPE_GUID = {recipeGuid}].");
                 return true;
             }
@@ -1302,7 +1297,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             try
             {
                 ARMLogger.Trace($"Начинаем изменение статуса отпуска эл. рецепта [RECIPE_GUID = {recipeGuid}]: STATUS_INFO = {recipeReleaseStatusInfo}.");
-                new RecipeAPI_BL().SetRetailRecipeReleaseStatus(recipeGuid, recipeReleaseStatusInfo);
+                new RecipeAPI_BL().SetRetailRecipeReleaseStatus(recipeGuid, recipeReleaseStatusInfo, ServerType.Local);
                 ARMLogger.Trace($"Статус отпуска эл. рецепта изменен [RECIPE_GUID = {recipeGuid}].");
                 return true;
             }
@@ -1528,7 +1523,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             // A line from an internet-order recipe counts as a recipe line regardless of the
             // current apply. Otherwise its lot is matched against the lots picked for the recipe
             // now being applied.
-            var isRecipe = chequeItem.InternetOrderRecipeSource != ERecipeSource.Undefined;
+            var isRecipe = chequeItem.InternetOrderRecipeSource != ERecipeSource.None;
 
             if (!isRecipe)
             {

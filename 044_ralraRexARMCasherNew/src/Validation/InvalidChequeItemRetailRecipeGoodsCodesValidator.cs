@@ -20,9 +20,9 @@ namespace ralraRex.ARMCasherNew.Validation
             // Any source not listed, including None, shows as "Unknown".
             switch (recipeSource)
             {
-                case ERecipeSource.Evvavo: return "СПАРГО";
-                case ERecipeSource.Emias: return "ЕМИАС";
-                case ERecipeSource.Medikata: return "МЕДИКАТА";
+                case ERecipeSource.EVVAVO: return "СПАРГО";
+                case ERecipeSource.EMIAS: return "ЕМИАС";
+                case ERecipeSource.MEDICATA: return "МЕДИКАТА";
                 default: return "Неизвестный";
             }
         }
@@ -61,21 +61,21 @@ namespace ralraRex.ARMCasherNew.Validation
             message = null;
             summaryMessage = null;
 
-            // Order matters: no source and non-Draft types skip the check before any database
+            // Order matters: no source and non-benefit (non-lgota) types skip the check before any database
             // lookup.
             if (recipeSource == ERecipeSource.None)
             {
                 return;
             }
 
-            if (recipeType != ERecipeType.Draft)
+            if (recipeType != ERecipeType.lgota)
             {
                 return;
             }
 
-            // Only EMIAS has a goods-code lookup; EVVAVO and Medikata Draft prescriptions always
+            // Only EMIAS has a goods-code lookup; EVVAVO and Medikata benefit prescriptions always
             // pass.
-            if (recipeSource == ERecipeSource.Emias)
+            if (recipeSource == ERecipeSource.EMIAS)
             {
                 var goodsCode = new MV_GOODS_CODE_BL()
                     .GetGoodsCodeForEmias(idGoods);
@@ -104,12 +104,12 @@ namespace ralraRex.ARMCasherNew.Validation
             out string message,
             out string summaryMessage)
         {
-            // Every value except Commercial maps to Draft, so new internet-order types get
+            // Every value except Commercial maps to the benefit type (lgota), so new internet-order types get
             // validated by default.
             ERecipeType recipeType =
                 retailRecipeType == RetailRecipeType.Commercial
-                ? ERecipeType.Commercial
-                : ERecipeType.Draft;
+                ? ERecipeType.commercial
+                : ERecipeType.lgota;
 
             Validate(recipeSource, recipeType, idGoods, out message, out summaryMessage);
         }

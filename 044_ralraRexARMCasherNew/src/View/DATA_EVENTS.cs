@@ -39,7 +39,7 @@ namespace ralraRex.ARMCasherNew.View
         public IList SourceList { get; private set; }
         public bool HasDeleted { get; set; }
         public bool AskQuestion { get; set; }
-        public DeleteChequeItemRequestEventArgs(CHEQUE_ITEM chequeItem, IList sourceList, bool askQuestion)
+        public DeleteChequeItemRequestEventArgs(CHEQUE_ITEM chequeItem, IList sourceList, bool askQuestion = true)
             : base(chequeItem)
         {
             SourceList = sourceList;

@@ -2,13 +2,9 @@ using System.Windows;
 using System.Windows.Forms;
 
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Common.Event;
-using ralraRex.ARMCasher.DataSetsTableAdapter.ArmDataSetTableAdapters;
-using ralraRex.ARMCasherNew.Classes;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCasherNew.Forms.AP;
 using ralraRex.ARMCommon;
-using ralraRex.Asterisk;
 
 namespace ralraRex.ARMCasherNew.View
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Common.Event;
 using ralraRex.ARMCasherNew.Controls;
 using ralraRex.ARMCasherNew.Forms;
 using ralraRex.ARMCasherNew.Forms.AP;

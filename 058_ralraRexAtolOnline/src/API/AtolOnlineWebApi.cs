@@ -7,6 +7,8 @@ using System.Collections.Specialized;
 
 namespace ralraRex.AtolOnline.API
 {
+    using ConnectionManager = ralraRex.AtolOnline.Transport.ConnectionManager;
+
     public class AtolOnlineWebApi
     {
         private const string _POST = "POST";

@@ -5,6 +5,7 @@ using ralraRex.AtolOnline.API;
 using ralraRex.Cheque.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData.Core;
+using STOCK_DETAIL = ralraRex.ARMCasher.BusinessObjects.STOCK_DETAIL;
 
 namespace ralraRex.AtolOnline.BusinessLogic
 {
@@ -70,7 +71,7 @@ namespace ralraRex.AtolOnline.BusinessLogic
 
         public PaymentType GetPaymentTypeChequeEF()
         {
-            PaymentType result = PaymentType.Сashless;
+            PaymentType result = PaymentType.Card;
 
             if (TYPE_PAYMENT == "0")
             {
@@ -78,7 +79,7 @@ namespace ralraRex.AtolOnline.BusinessLogic
             }
             else if (TYPE_PAYMENT == "1")
             {
-                result = PaymentType.Сashless;
+                result = PaymentType.Card;
             }
 
             return result;

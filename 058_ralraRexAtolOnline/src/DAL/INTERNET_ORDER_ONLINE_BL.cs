@@ -17,6 +17,7 @@ using BL = ralraRex.Cheque.Server;
 using BL2 = ralraRex.InternetOrder.BusinessLogic;
 using BL3 = ralraRex.Dictionary.Server;
 using BL4 = ralraRex.CommonEx;
+using Logger = ralraRex.AtolOnline.BusinessLogic.Logger;
 
 namespace ralraRex.AtolOnline.DAL
 {
@@ -231,7 +232,7 @@ namespace ralraRex.AtolOnline.DAL
                 cheque.ONLINE_FISCAL_RESPONSE = order.ONLINE_FISCAL_RESPONSE; 
 
                 // Подставляем наличку
-                const long provider = 5;
+                const int provider = 5;
 
                 var acqParam = new ACQUIRING_PARAMS() { PROVIDER = provider };
                 var paymentCash = order.GetPaymentTypeChequeEF();
@@ -243,7 +244,7 @@ namespace ralraRex.AtolOnline.DAL
 
                 // The state is set to PROC just above, so the RECIPE branch below cannot run on
                 // this path and discounts are not applied here.
-                cheque.DOCUMENT_STATE_ENUM = DocumentState.PROC;
+                cheque.DOCUMENT_STATE_ENUM = DocumentState.Proc;
 
                 var cardItems = new List<DISCOUNT_CARD_ITEM>();
                 var policyItems = new List<DISCOUNT_INSURANCE_POLICY_ITEM>();

@@ -112,5 +112,42 @@ WHERE IO.DOCUMENT_STATE IN (@S0, @S1, @S2, @S3, @S4)",
                 Logger.Error("Не удалось снять устаревший резерв интернет-заказов: {0}", ex.Message);
             }
         }
+
+        /// <summary>
+        /// Скидки интернет-заказа по партиям чека idChequeGlobal
+        /// (INTERNET_ORDER_GET_DISCOUNT_BY_CHEQUE), по партии (ID_LOT_GLOBAL).
+        /// </summary>
+        public Dictionary<Guid, LotInternetOrderDiscount> GetInternetOrderDiscountByCheque(Guid idChequeGlobal)
+        {
+            DataSet ds = CustomDataService.ExecStoredProc("INTERNET_ORDER_GET_DISCOUNT_BY_CHEQUE",
+                CustomDataService.CreateNullableSqlParameter("@ID_CHEQUE_GLOBAL", SqlDbType.UniqueIdentifier, idChequeGlobal)).AsDataSet();
+            var result = new Dictionary<Guid, LotInternetOrderDiscount>();
+            if (ds.Tables.Count == 0)
+                return result;
+            foreach (DataRow row in ds.Tables[0].Rows)
+            {
+                result[(Guid)row["ID_LOT_GLOBAL"]] = new LotInternetOrderDiscount
+                {
+                    InternetDiscount = Utils.GetDecimal(row["INTERNET_DISCOUNT"]),
+                    ScPaid = Utils.GetDecimal(row["SC_PAID"]),
+                    LotPrice = Utils.GetDecimal(row["LOT_PRICE"]),
+                    InternetPrice = Utils.GetDecimal(row["INTERNET_PRICE"])
+                };
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Партии строк интернет-заказа - документа-основания чека (INTERNET_ORDER_GET_LOTS).
+        /// </summary>
+        public List<ralraRex.ARMCasher.BusinessObjects.STOCK_DETAIL> GetInternetOrderLots(Guid idDocumentBaseGlobal, long idTableDataDocumentBase)
+        {
+            DataSet ds = CustomDataService.ExecStoredProc("INTERNET_ORDER_GET_LOTS",
+                CustomDataService.CreateNullableSqlParameter("@ID_DOCUMENT_BASE_GLOBAL", SqlDbType.UniqueIdentifier, idDocumentBaseGlobal),
+                CustomDataService.CreateNullableSqlParameter("@ID_TABLE_DATA_DOCUMENT_BASE", SqlDbType.BigInt, idTableDataDocumentBase)).AsDataSet();
+            if (ds.Tables.Count == 0)
+                return new List<ralraRex.ARMCasher.BusinessObjects.STOCK_DETAIL>();
+            return new SqlLoader<ralraRex.ARMCasher.BusinessObjects.STOCK_DETAIL>().GetList(ds.Tables[0]);
+        }
     }
 }

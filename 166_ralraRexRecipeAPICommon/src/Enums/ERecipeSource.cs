@@ -21,6 +21,10 @@ namespace ralraRex.RecipeAPI.Common.Enums
 		/// <summary>
 		/// Внешнее Р-АПИ (настройка USE_EXTERNAL_API)
 		/// </summary>
-		ExternalAPI = 4
+		ExternalAPI = 4,
+		/// <summary>
+		/// Источник Госуслуги (курсовые рецепты закрываются продажей)
+		/// </summary>
+		Gosuslugi = 5
 	}
 }

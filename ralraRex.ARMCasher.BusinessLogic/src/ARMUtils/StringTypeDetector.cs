@@ -16,7 +16,7 @@ namespace ralraRex.ARMUtils
         private static readonly Regex PhoneRx = new Regex(@"^(\+7|8)\d{10}$");
         private static readonly Regex KizRx = new Regex(@"^01\d{14}21\S+");
 
-        public static StringType GetStringType(string text)
+        public static StringType GetStringType(this string text)
         {
             string s = (text ?? string.Empty).Trim();
             if (s.Length == 0)

@@ -136,6 +136,12 @@ namespace ralraRex.ARMCasher.BusinessLogic
 
         public static bool EnableAcquiringSberQR { get { return SberQRLic && GetBool("EnableAcquiringSberQR", false); } }
 
+        /// <summary>Настройки терминала оплаты по QR-коду Сбербанка (XML); без настройки — по умолчанию.</summary>
+        public static ralraRex.BusinessObjects.TerminalSberQRSettings AcquiringSberbankQRSettings
+        {
+            get { return GetXml("AcquiringSberbankQRSettings", () => new ralraRex.BusinessObjects.TerminalSberQRSettings()); }
+        }
+
         public static bool EnableAcquiringInternet { get { return GetBool("EnableAcquiringInternet", false); } }
 
         public static bool EnableAcquiringCreditEuropeBank { get { return GetBool("EnableAcquiringCreditEuropeBank", false); } }

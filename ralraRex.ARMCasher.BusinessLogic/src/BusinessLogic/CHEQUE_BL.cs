@@ -201,6 +201,15 @@ namespace ralraRex.ARMCasher.BusinessLogic
                 "SELECT * FROM CHEQUE_ITEM WHERE ID_CHEQUE_GLOBAL = @idChequeGlobal ORDER BY ID_CHEQUE_ITEM", new { idChequeGlobal });
         }
 
+        /// <summary>Позиции чеков idChequeGlobals (БД кассы) по чекам; чек без позиций в словарь не входит.</summary>
+        public Dictionary<Guid, List<CHEQUE_ITEM>> ListChequeItem(List<Guid> idChequeGlobals)
+        {
+            return ArmDb.Query<CHEQUE_ITEM>(ServerType.Local,
+                    "SELECT * FROM CHEQUE_ITEM WHERE ID_CHEQUE_GLOBAL IN @idChequeGlobals ORDER BY ID_CHEQUE_ITEM", new { idChequeGlobals })
+                .GroupBy(i => i.ID_CHEQUE_GLOBAL)
+                .ToDictionary(g => g.Key, g => g.ToList());
+        }
+
         /// <summary>
         /// Чеки по условию where (текст SQL, составляется вызывающим кодом) с сортировкой orderBy
         /// ("ORDER BY ..." или null).

@@ -224,6 +224,21 @@ namespace ralraRex.ARMCasher.BusinessObjects
         /// <summary>Рецепт интернет-заказа.</summary>
         public Guid INTERNET_ORDER_RECIPE_GUID { get; set; }
 
+        /// <summary>Электронный рецепт, применённый к чеку (null — нет).</summary>
+        public ralraRex.ARMBusinessLogic.RetailRecipe.RetailRecipeApplyEventArgs RetailRecipeApply { get; set; }
+
+        /// <summary>Заказ по рецептам (ЛЛО), выдаваемый чеком.</summary>
+        public ralraRex.SyvoVex.Interfaces.Entities.ERecipeOrderInfo RecipeOrderInfo { get; set; }
+
+        /// <summary>Источник рецептов заказа.</summary>
+        public ralraRex.RecipeAPI.Common.Enums.ERecipeSource RecipeSource { get; set; }
+
+        /// <summary>Нет позиций, ждущих подтверждения электронного рецепта.</summary>
+        public bool RetailRecipeStateIsOk
+        {
+            get { return !CHEQUE_ITEMS.Any(i => i.RecipeState == RetailRecipeState.INDEFINITE || i.RecipeState == RetailRecipeState.UNSELECTED); }
+        }
+
         /// <summary>Оплата интернет-заказа проведена онлайн (интернет-эквайринг).</summary>
         public bool IS_ONLINE_INTERNET_AQUIRING { get; set; }
 

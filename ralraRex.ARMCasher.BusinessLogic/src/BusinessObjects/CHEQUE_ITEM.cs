@@ -318,7 +318,10 @@ namespace ralraRex.ARMCasher.BusinessObjects
         public UnloadState UnloadState { get; set; }
 
         /// <summary>Состояние позиции, продаваемой по электронному рецепту.</summary>
-        public RetailRecipeState RecipeState { get; set; }
+        public RetailRecipeState RecipeState { get; set; } = RetailRecipeState.NON_RECIPE;
+
+        /// <summary>Рецепт и его назначение, по которым отпускается позиция (null — нет).</summary>
+        public ralraRex.ARMBusinessLogic.RetailRecipe.RetailRecipeAndItemPair RecipeAndItemPair { get; set; }
 
         #endregion
 
@@ -341,6 +344,43 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Отобранное количество (интернет-заказ, робот).</summary>
         public decimal? PICKED_QUANTITY { get; set; }
+
+        /// <summary>Рецепт строки интернет-заказа (поля RECIPE_* строки заказа).</summary>
+        public string INTERNET_ORDER_RECIPE_SOURCE { get; set; }
+        public string INTERNET_ORDER_RECIPE_NUMBER { get; set; }
+        public string INTERNET_ORDER_RECIPE_TYPE { get; set; }
+        public string INTERNET_ORDER_RECIPE_NAME { get; set; }
+        public string INTERNET_ORDER_RECIPE_MNN { get; set; }
+        public string INTERNET_ORDER_RECIPE_DOSAGE { get; set; }
+        public int? INTERNET_ORDER_RECIPE_PACKING { get; set; }
+        public decimal? INTERNET_ORDER_RECIPE_BENEFIT_PRICE { get; set; }
+        public decimal? INTERNET_ORDER_RECIPE_BENEFIT_AMOUNT { get; set; }
+        public long? INTERNET_ORDER_RECIPE_BENEFIT_ID { get; set; }
+        public DateTime? INTERNET_ORDER_RECIPE_DATE { get; set; }
+
+        /// <summary>Источник рецепта строки заказа; None — строка не по рецепту (или источник не известен).</summary>
+        public ralraRex.RecipeAPI.Common.Enums.ERecipeSource InternetOrderRecipeSource
+        {
+            get
+            {
+                ralraRex.RecipeAPI.Common.Enums.ERecipeSource source;
+                return !string.IsNullOrEmpty(INTERNET_ORDER_RECIPE_SOURCE) && Enum.TryParse(INTERNET_ORDER_RECIPE_SOURCE, true, out source)
+                    ? source
+                    : ralraRex.RecipeAPI.Common.Enums.ERecipeSource.None;
+            }
+        }
+
+        /// <summary>Тип рецепта строки заказа по его значению в БД; IsNotRecipe — тип не задан.</summary>
+        public ralraRex.RecipeAPI.Server.Enums.RetailRecipeType InternetOrderRecipeType
+        {
+            get
+            {
+                return string.IsNullOrEmpty(INTERNET_ORDER_RECIPE_TYPE)
+                    ? ralraRex.RecipeAPI.Server.Enums.RetailRecipeType.IsNotRecipe
+                    : (ralraRex.RecipeAPI.Server.Enums.RetailRecipeType)ralraRex.Common.EnumConverters.EnumDescription.GetEnumFromDbStoreValue<int>(
+                        typeof(ralraRex.RecipeAPI.Server.Enums.RetailRecipeType), INTERNET_ORDER_RECIPE_TYPE);
+            }
+        }
 
         /// <summary>Количество, уже проверенное по льготному рецепту.</summary>
         public decimal LgotaCheckedQuantity { get; set; }

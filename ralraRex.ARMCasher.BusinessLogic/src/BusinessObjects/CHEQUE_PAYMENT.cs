@@ -40,6 +40,18 @@ namespace ralraRex.ARMCasher.BusinessObjects
             AcquiringParams = acquiringParams;
         }
 
+        /// <summary>
+        /// Оплата через платёжный терминал: к реквизитам карты — подробности операции от
+        /// терминала и тип терминала (имя PinpadType).
+        /// </summary>
+        public CHEQUE_PAYMENT(decimal summ, PaymentType paymentType, string cardNumber, ACQUIRING_PARAMS acquiringParams,
+            string details, string terminalType)
+            : this(summ, paymentType, cardNumber, acquiringParams)
+        {
+            DETAILS = details;
+            TERMINAL_TYPE = terminalType;
+        }
+
         public Guid ID_CHEQUE_PAYMENT_GLOBAL { get; set; }
 
         public Guid ID_CHEQUE_GLOBAL { get; set; }
@@ -53,6 +65,9 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Тип платёжного терминала, которым проведена оплата.</summary>
         public string TERMINAL_TYPE { get; set; }
+
+        /// <summary>Подробности операции, переданные платёжным терминалом.</summary>
+        public string DETAILS { get; set; }
 
         /// <summary>Код вида оплаты.</summary>
         public string SEPARATE_TYPE { get; set; }

@@ -40,6 +40,9 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         public string GOODS_NAME { get; set; }
 
+        /// <summary>Число единиц в упаковке товара (N_FV).</summary>
+        public int GOODS_N_FV { get; set; }
+
         /// <summary>Краткое наименование для чека.</summary>
         public string GOODS_NAME_SHORT { get; set; }
 

@@ -15,6 +15,11 @@ namespace ralraRex.ARMCasher.BusinessLogic.Events
 
         public bool IsAcquiring { get; private set; }
 
+        /// <summary>Обработчик события отменяет печать чека (с сообщением CancelMessage).</summary>
+        public bool Cancel { get; set; }
+
+        public string CancelMessage { get; set; }
+
         public override string Description
         {
             get { return IsAcquiring ? "Подготовка к печати чека с оплатой картой" : "Подготовка к печати чека"; }

@@ -6,5 +6,8 @@ namespace ralraRex.Loyalty
     public interface ILoyaltyMessage
     {
         string Text { get; }
+
+        /// <summary>Вид сообщения: кассиру (печать в чеке) или покупателю (SMS).</summary>
+        LoyaltyMessageType MessageType { get; }
     }
 }

@@ -27,7 +27,10 @@ namespace ralraRex.Loyalty
         void PreOrderCalculation(CHEQUE cheque);
 
         /// <summary>Карта покупателя в программе (refresh — запросить заново у программы).</summary>
-        LoyaltyCard GetLoyaltyCardInfo(bool refresh);
+        LoyaltyCardInfo GetLoyaltyCardInfo(bool refresh);
+
+        /// <summary>Карта программы, предъявленная к чеку (null — карты нет).</summary>
+        ralraRex.ARMBusinessLogic.DISCOUNT2_CARD_POLICY GetLoyaltyCard();
 
         void BeginTransaction();
 

@@ -18,6 +18,9 @@ namespace ralraRex.ARMCommon
         WillBeSold = 3,
 
         /// <summary>Рецепт готов к погашению.</summary>
-        ReadyToRelease = 4
+        ReadyToRelease = 4,
+
+        /// <summary>Позиция не по рецепту (состояние новой позиции).</summary>
+        NON_RECIPE = 5
     }
 }

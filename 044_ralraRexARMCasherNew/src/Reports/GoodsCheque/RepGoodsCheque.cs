@@ -7,6 +7,7 @@ using ralraRex.ARMCommon.Config;
 using ralraRex.Common.Exceptions;
 using ralraRex.MetaData.Extensions;
 using ralraRex.MetaData.Server;
+using ralraRex.Server.Core;
 using ralraRex.Reporting.Core;
 
 namespace ralraRex.ARMCasherNew.Reports.GoodsCheque

@@ -51,8 +51,10 @@ namespace ralraRex.Common.EnumConverters
 		
 		MethodInfo GenerateFromString(TypeBuilder typeBuilder)
 		{
+			// Typed by the underlying type, as the delegates over it are (Mono binds a delegate only to
+			// a method of exactly its types; the IL is the same).
 			MethodBuilder methodBuilder = typeBuilder.DefineMethod("__FromString", MethodAttributes.Static | MethodAttributes.Public, CallingConventions.Standard,
-			                                                       enumType,
+			                                                       Enum.GetUnderlyingType(enumType),
 			                                                       // Value
 			                                                       new Type[] {typeof(String)});
 			
@@ -118,7 +120,7 @@ namespace ralraRex.Common.EnumConverters
 			MethodBuilder methodBuilder = typeBuilder.DefineMethod("__ToString", MethodAttributes.Static | MethodAttributes.Public, CallingConventions.Standard,
 			                                                       typeof(String),
 			                                                       // Value
-			                                                       new Type[] {enumType});
+			                                                       new Type[] {enumBaseType});
 			
 			ILGenerator milGenerator = methodBuilder.GetILGenerator();
 			

@@ -24,7 +24,7 @@ namespace ralraRex.ARMBusinessLogic.RetailRecipe
         public Dictionary<IERecipeItem, List<RetailRecipeLotTakeEventArgs>> RecipeItem2StockDetail { get; private set; }
 
         /// <summary>Рецепт отпускается полностью (закрывается чеком).</summary>
-        public bool IsClosed { get; private set; }
+        public bool IsClosed { get; set; }
 
         public Guid IdChequeGlobal { get; private set; }
     }

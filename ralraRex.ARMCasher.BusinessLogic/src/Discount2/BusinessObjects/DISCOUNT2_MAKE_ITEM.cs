@@ -1,4 +1,6 @@
 using System;
+using System.Xml;
+using ralraRex.MetaData.Core;
 
 namespace ralraRex.Discount2.BusinessObjects
 {
@@ -37,11 +39,34 @@ namespace ralraRex.Discount2.BusinessObjects
         /// <summary>Текст в чек.</summary>
         public string INFO_CHEQUE { get; set; }
 
-        /// <summary>Текст к позиции.</summary>
-        public string INFO_ON_ITEM { get; set; }
+        /// <summary>Текст скидки печатается у позиции.</summary>
+        public bool INFO_ON_ITEM { get; set; }
 
         /// <summary>Не печатать текст скидки в чеке.</summary>
         public bool DISABLE_PRINT_DISCOUNT_TEXT { get; set; }
+
+        /// <summary>Скидка в XML чека (узел DISCOUNT_MAKE_ITEM), пустые ключи не пишутся.</summary>
+        public void ToXml(XmlNode root)
+        {
+            Utils.AddNode(root, "ID_DISCOUNT2_MAKE_ITEM_GLOBAL", ID_DISCOUNT2_MAKE_ITEM_GLOBAL);
+            Utils.AddNode(root, "ID_CHEQUE_ITEM_GLOBAL", ID_CHEQUE_ITEM_GLOBAL);
+            if (ID_DISCOUNT2_PROGRAM_GLOBAL != Guid.Empty)
+                Utils.AddNode(root, "ID_DISCOUNT2_PROGRAM_GLOBAL", ID_DISCOUNT2_PROGRAM_GLOBAL);
+            if (ID_DISCOUNT2_CARD_GLOBAL != Guid.Empty)
+                Utils.AddNode(root, "ID_DISCOUNT2_CARD_GLOBAL", ID_DISCOUNT2_CARD_GLOBAL);
+            if (ID_DISCOUNT2_CARD_TYPE_GLOBAL != Guid.Empty)
+                Utils.AddNode(root, "ID_DISCOUNT2_CARD_TYPE_GLOBAL", ID_DISCOUNT2_CARD_TYPE_GLOBAL);
+            if (ID_DISCOUNT2_INSURANCE_POLICY_GLOBAL != Guid.Empty)
+                Utils.AddNode(root, "ID_DISCOUNT2_INSURANCE_POLICY_GLOBAL", ID_DISCOUNT2_INSURANCE_POLICY_GLOBAL);
+            Utils.AddNode(root, "AMOUNT", AMOUNT);
+            Utils.AddNode(root, "TYPE", TYPE);
+            Utils.AddNode(root, "DISCOUNT2_NAME", DISCOUNT2_NAME);
+            Utils.AddNode(root, "BARCODE", BARCODE);
+            Utils.AddNode(root, "INFO_CASHIER", INFO_CASHIER);
+            Utils.AddNode(root, "INFO_CHEQUE", INFO_CHEQUE);
+            Utils.AddNode(root, "INFO_ON_ITEM", INFO_ON_ITEM);
+            Utils.AddNode(root, "DISABLE_PRINT_DISCOUNT_TEXT", DISABLE_PRINT_DISCOUNT_TEXT);
+        }
 
         public object Clone()
         {

@@ -30,8 +30,8 @@ namespace ralraRex.Discount2.BusinessObjects
         /// <summary>Текст в чек.</summary>
         public string INFO_CHEQUE { get; set; }
 
-        /// <summary>Текст у позиции.</summary>
-        public string INFO_ON_ITEM { get; set; }
+        /// <summary>Текст скидки печатается у позиции (не 0).</summary>
+        public int INFO_ON_ITEM { get; set; }
 
         /// <summary>Не печатать текст скидки.</summary>
         public bool DISABLE_PRINT_DISCOUNT_TEXT { get; set; }

@@ -23,6 +23,7 @@ namespace DevExpress.XtraReports.UI
 
         public string DisplayName { get; set; } = "";
         public bool RequestParameters { get; set; } = true;
+        public DevExpress.XtraReports.Parameters.ParameterCollection Parameters { get; } = new DevExpress.XtraReports.Parameters.ParameterCollection();
         public bool Landscape { get; set; }
         public bool IsDisposed { get; private set; }
         public ExportOptions ExportOptions { get; } = new ExportOptions();

@@ -1,6 +1,6 @@
 using System;
 
-namespace ralraRex.ARMBusinessLogic
+namespace ralraRex.ARMCasher.BusinessObjects
 {
     /// <summary>
     /// Коэффициент фасовки товара: часть упаковки NUMERATOR/DENOMINATOR (например, 1/10 — одна
