@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ralraRex.ActRevaluation2.BusinessObjects;
 using ralraRex.Pricing.Compilation;
 
@@ -14,6 +15,21 @@ namespace ralraRex.ActRevaluation2.Client
             : base((long?)modelId, linkedPricingModels, true)
         {
         }
+
+        /// <summary>
+        /// Округляет розничную цену с НДС по шкале округления модели.
+        /// </summary>
+        public decimal RoundPrice(decimal price)
+        {
+            PricingEntry memberByName = entries.Find("ЦРсНДС");
+            entries.validateProc(price, memberByName);
+            return RoundRetailPrice();
+        }
+
+        /// <summary>
+        /// Поле строки акта - имя показателя расчёта.
+        /// </summary>
+        public Dictionary<string, string> Map { get { return map; } }
 
         private ACT_REVALUATION2_ITEM Item
         {

@@ -24,6 +24,7 @@ using ralraRex.SupplierDataCheck.Interfaces;
 using ralraRex.SupplierDataCheck.Models;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
 using ralraRex.Pricing.Compilation;
+using SupplierDataCheckLogic = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic;
 
 namespace ralraRex.ActRevaluation2.Client
 {
@@ -281,7 +282,7 @@ namespace ralraRex.ActRevaluation2.Client
             {
                 // Per-row supplier checks read this field, so it must be set before row summaries
                 // are built below; rows are then judged in the NotPassed state.
-                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.NotPassed;
+                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating;
 
                 ValidationArgs args = new ValidationArgs(obj);
                 args.AddError(new InvalidStoreValidationError(obj));
@@ -351,7 +352,7 @@ namespace ralraRex.ActRevaluation2.Client
                 // Always resets to Passed, even when validation throws, so per-row checks made
                 // while editing run in the Passed state; only the Validate pass itself runs in the
                 // NotPassed state.
-                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Passed;
+                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing;
             }
         }
 

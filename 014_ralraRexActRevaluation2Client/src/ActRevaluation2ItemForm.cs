@@ -52,7 +52,7 @@ namespace ralraRex.ActRevaluation2.Client
 			{
 				_alreadyCounted = true;
 				Item.QUANTITY = newItem.QUANTITY;
-				((ActRevaluation2Form)parent).CalculateItem(Item, null, recalc: false, priceChanged: true, recalcType: null);
+				((ActRevaluation2Form)parent).CalculateItem(Item, null, hasAdprice: false, hasRetailPrice: true, uiCalcType: null);
 				label23.Text = string.Format("Уже добавлено {0}", _originalItem.QUANTITY);
 				label23.Visible = true;
 			}
@@ -158,7 +158,7 @@ namespace ralraRex.ActRevaluation2.Client
 				// quantity. On save the earlier quantity is added back and the line recalculated.
 				// For example, 5 already added plus 3 entered saves 8.
 				Item.QUANTITY += _originalItem.QUANTITY;
-                ((ActRevaluation2Form)_parentForm).CalculateItem(Item, null, recalc: false, priceChanged: true, recalcType: null);
+                ((ActRevaluation2Form)_parentForm).CalculateItem(Item, null, hasAdprice: false, hasRetailPrice: true, uiCalcType: null);
 			}
 			return true;
 		}
@@ -213,7 +213,7 @@ namespace ralraRex.ActRevaluation2.Client
                 Item.VAT = cbVatRetail.TaxRate ?? Item.VAT;
                 Item.RETAIL_VAT = cbVatRetail.TaxRate ?? Item.VAT;
             }
-            ((ActRevaluation2Form)_parentForm).CalculateItem(Item, null, recalc: recalc, priceChanged: priceChanged, recalcType: recalcType);
+            ((ActRevaluation2Form)_parentForm).CalculateItem(Item, null, hasAdprice: recalc, hasRetailPrice: priceChanged, uiCalcType: recalcType);
 			Price2Control();
             edtRetailPriceChangeReason.Text = Item.RETAIL_PRICE_CHANGE_REASON;
 		}

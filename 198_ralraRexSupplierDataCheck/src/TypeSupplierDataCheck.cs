@@ -98,6 +98,8 @@ namespace ralraRex.SupplierDataCheck
 		GlobalPriceCode = 305,
 		TotalAmountVAT = 306,
 		VatForKits = 307,
+		// Документная проверка акта переоценки по контрагенту склада (014, ActRevaluation2Controller.Validate): ни одна проверка 198 её не ведет
+		Contractor = 308,
 		// Метки полей строки перемещения (149, MovementSupplierDataCheckItem) и тех же полей в других документах: не проверки, номера вне диапазона проверок.
 		Vat = 119,
 		Code = 120,

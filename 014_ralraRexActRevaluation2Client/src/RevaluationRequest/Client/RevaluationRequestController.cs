@@ -3,7 +3,6 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
 	using BusinessObjects;
 	using CommonEx.Base.ObjectController;
 	using CommonEx.Base.Validation;
-	using Controls.DataGridView;
 	using MetaData;
 	using MetaData.Client;
 	using MetaData.Core;

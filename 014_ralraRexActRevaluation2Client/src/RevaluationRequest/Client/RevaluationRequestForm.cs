@@ -367,7 +367,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
         {
             if (!CanAdd) return;
 
-            searchPanel.ShowPlugin(SearchType.ByName, string.Empty);
+            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
         }
 
         private void tsmiDel_Click(object sender, EventArgs e)
