@@ -88,7 +88,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
                 default:
                     // Default follows the system ANSI code page, so the same setting can read
                     // files differently on other machines.
-                    return Encoding.Default.CodePage;
+                    return System.Text.Encoding.Default.CodePage;
             }
         }
 

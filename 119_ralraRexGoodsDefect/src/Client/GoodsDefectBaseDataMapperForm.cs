@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ralraRex.GoodsDefect.BaseClasses;
 using ralraRex.GoodsDefect.BusinessObjects;
-using ralraRex.GoodsDefect.Forms;
 
 namespace ralraRex.GoodsDefect.Client
 {
