@@ -12,7 +12,7 @@ namespace ralraRex.InternetOrder.BusinessLogic
     /// API сайта, через которые проводятся оплата, отмена и возврат заказа, и снятие резерва, который
     /// держат уже закрытые заказы.
     /// </summary>
-    public class INTERNET_ORDER_BL
+    public partial class INTERNET_ORDER_BL
     {
         /// <summary>
         /// Состояния, в которых заказ закрыт (SetDocState_PROC, _DONE, _CANCEL, _DELETE, _RETURN):

@@ -1,12 +1,5 @@
 using System;
-using ralraRex.Discount2.Entity;
-using ralraRex.Discount2.Private;
-using ralraRex.Discount2.Entity.NomenclatureValidators;
-using ralraRex.InternetOrder.BusinessObjects;
-using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.MetaData.Core;
-using DevExpress.XtraEditors;
-using ralraRex.InternetOrder.BusinessLogic.SalesOrder;
 using System.Data;
 
 namespace ralraRex.InternetOrder.Client

@@ -1,14 +1,10 @@
 using System;
-using ralraRex.Kiz.Core;
 using ralraRex.Kiz.Extensions;
-using ralraRex.Kiz.GridAction;
 using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.Gardelia;
-using ralraRex.Gardelia.Connect;
-using ralraRex.Gardelia.Plugins.BusinessObjects;
 
 namespace ralraRex.InternetOrder.Client
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Text;
-using ralraRex.Kiz.Core;
 using ralraRex.Kiz.Extensions;
-using ralraRex.Kiz.GridAction;
 using ralraRex.MetaData.Core;
 using System.Data;
 using ralraRex.InternetOrder.BusinessLogic;
