@@ -7,7 +7,6 @@ using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.Discount2.BusinessObjects;
-using ralraRex.Discount2.BusinessLogic;
 using ralraRex.Loyalty;
 using ralraRex.MetaData.Client;
 using ralraRex.ARMCasher;

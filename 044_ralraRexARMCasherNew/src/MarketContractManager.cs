@@ -22,8 +22,6 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using System.Runtime.Caching;
 using System.Windows.Forms;
-using ralraRex.CommonEx.BusinessLogic;
-using ralraRex.CommonEx.ObjectControllers.Tasks;
 using ralraRex.ARMCasher;
 
 namespace ralraRex.ARMCasherNew

@@ -312,13 +312,15 @@ namespace ralraRex.ARMCasherNew.Presenter
                             this.View.Activate();
                         }
                     }
-                    else if (selectedPinpeadType == PinpadType.PAO_MDMBank ||
-                             selectedPinpeadType == PinpadType.MDM_OperDay ||
-                             selectedPinpeadType == PinpadType.Sber_QR ||
-                             selectedPinpeadType == PinpadType.Sber_OperDay ||
+                    // Every other terminal the selection window offers (045's PinpadType) pays
+                    // through CardTerminal.
+                    else if (selectedPinpeadType == PinpadType.MKB ||
+                             selectedPinpeadType == PinpadType.CreditEuropeBank ||
+                             selectedPinpeadType == PinpadType.SberQR ||
+                             selectedPinpeadType == PinpadType.SberQRMobile ||
                              selectedPinpeadType == PinpadType.TaltaTo ||
                              selectedPinpeadType == PinpadType.Ingenico ||
-                             selectedPinpeadType == PinpadType.Sber_Equip_QR)
+                             selectedPinpeadType == PinpadType.GardeliaInternetOrder)
                     {
                         pinpadTransaction = CardTerminal.Print(cheque, selectedPinpeadType, this.View);
                         // A null transaction means the terminal did not take the payment. The

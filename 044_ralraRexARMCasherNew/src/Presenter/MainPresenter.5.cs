@@ -49,6 +49,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             View.EraseChequeRequest += OnEraseChequeRequest;
             View.DeleteChequeItemRequest += OnDeleteChequeItemRequest;
             View.ShowDiscountCardsRequest += OnShowDiscountCardsRequest;
+            SubscribeListRequests();
             BusinessLogicEvents.Instance.ChequeFiscalPrinting += ChequeFiscalPrinting;
 
             View.InitializeForm(CurrentChequeInfo);
@@ -87,25 +88,22 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
 
         /// <summary>
-        /// Pays and prints the current cheque; once it went through, a new empty cheque takes its
-        /// place. An error that PrintCheque passes on is shown to the cashier and the cheque stays.
+        /// Pays and prints the current cheque (once it went through, PrintCheque starts a new
+        /// empty cheque through ViewPostInit). An error that PrintCheque passes on is shown to the
+        /// cashier and the cheque stays.
         /// </summary>
         protected virtual void OnPrintChequeRequest(PrintChequeRequestEventArgs e)
         {
             try
             {
-                if (!PrintCheque(e))
-                    return;
+                PrintCheque(e);
             }
             catch (Exception ex)
             {
                 ARMLogger.ErrorException("Ошибка печати чека", ex);
                 ExceptionManager.ShowException(ex);
                 RefreshView(true);
-                return;
             }
-
-            StartNewCheque();
         }
 
         private void OnEraseChequeRequest(object sender, EraseChequeRequestEventArgs e)
@@ -251,6 +249,8 @@ namespace ralraRex.ARMCasherNew.Presenter
         public void Dispose()
         {
             BusinessLogicEvents.Instance.ChequeFiscalPrinting -= ChequeFiscalPrinting;
+            if (View != null)
+                UnsubscribeListRequests();
             if (View != null && !View.IsDisposed)
                 View.Dispose();
         }

@@ -20,5 +20,11 @@ namespace ralraRex.ARMBusinessLogic
 
         /// <summary>Длина кода подтверждения.</summary>
         public int CodeLenght { get; set; }
+
+        /// <summary>Сколько раз пробовать отправить SMS с кодом.</summary>
+        public int AmountSendAttempt { get; set; }
+
+        /// <summary>GSM-канал станции, через который уходят SMS.</summary>
+        public int Span { get; set; }
     }
 }

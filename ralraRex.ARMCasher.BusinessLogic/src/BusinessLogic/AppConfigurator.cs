@@ -337,6 +337,9 @@ namespace ralraRex.ARMCasher.BusinessLogic
         /// <summary>Адрес отслеживания интернет-заказа (шаблон с номером заказа).</summary>
         public static string UrlInternetOrderTracking { get { return GetString("UrlInternetOrderTracking", null); } }
 
+        /// <summary>Адрес сервера процессинга программы лояльности LS Point.</summary>
+        public static string LSPointUrl { get { return GetString("LSPointUrl", null); } }
+
         /// <summary>Настройка интернет-эквайринга (константа SettingInternetAquiring); null — не задана.</summary>
         public static SysOptionSettingInternetAquiring SysOptionSettingInternetAquiring
         {

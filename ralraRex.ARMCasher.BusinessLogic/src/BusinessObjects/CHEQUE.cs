@@ -141,7 +141,16 @@ namespace ralraRex.ARMCasher.BusinessObjects
         public void AddLp(ILoyaltyProgram program)
         {
             if (program != null)
+            {
                 _loyaltyPrograms[program.LoyaltyType] = program;
+                ralraRex.ARMCasher.Loyalty.LoyaltyProgManager.RememberProgram(program);
+            }
+        }
+
+        /// <summary>Отключает от чека программу лояльности program.</summary>
+        public void RemoveLp(ILoyaltyProgram program)
+        {
+            RemoveAllLp(p => p == program);
         }
 
         /// <summary>Отключает от чека программы лояльности, подходящие под match.</summary>

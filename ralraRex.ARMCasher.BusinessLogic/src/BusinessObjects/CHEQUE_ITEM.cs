@@ -339,8 +339,8 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         public bool IS_INTERNET_ORDER_REQUEST_ITEM { get; set; }
 
-        /// <summary>Партия, закреплённая за позицией интернет-заказа.</summary>
-        public Guid IdAssignedLotGlobalForInternetOrder { get; set; }
+        /// <summary>Партия, закреплённая за позицией интернет-заказа (null — не закреплена).</summary>
+        public Guid? IdAssignedLotGlobalForInternetOrder { get; set; }
 
         /// <summary>Отобранное количество (интернет-заказ, робот).</summary>
         public decimal? PICKED_QUANTITY { get; set; }

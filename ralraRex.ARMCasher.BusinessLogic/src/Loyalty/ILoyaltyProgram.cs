@@ -14,6 +14,12 @@ namespace ralraRex.Loyalty
 
         LoyaltyType LoyaltyType { get; }
 
+        /// <summary>Глобальный идентификатор программы (ID_LOYALTY_SETTINGS_GLOBAL её настроек).</summary>
+        Guid IdGlobal { get; }
+
+        /// <summary>Порядок предварительного расчёта среди программ чека (по возрастанию).</summary>
+        int SortOrder { get; }
+
         /// <summary>Скидка программы явная (показывается кассиру отдельной скидкой).</summary>
         bool IsExplicitDiscount { get; }
 

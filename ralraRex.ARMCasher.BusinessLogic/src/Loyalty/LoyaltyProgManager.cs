@@ -10,7 +10,7 @@ namespace ralraRex.ARMCasher.Loyalty
     /// Общие правила программ лояльности кассы: разнесение суммы (скидки, кредита) по позициям
     /// чека и тексты акций для чека.
     /// </summary>
-    public static class LoyaltyProgManager
+    public static partial class LoyaltyProgManager
     {
         private const decimal Kopeck = 0.01m;
 
