@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.ActReturn.Client
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using ralraRex.MetaData.Server;
 using ralraRex.Server.Core;
 using ralraRex.Rest;
-using ralraRex.prinoTo.API;
 using ralraRex.prinoTo.API.Client;
 
 using NLog;

@@ -961,7 +961,7 @@ namespace ralraRex.ActRevaluation2.Client
         /// picks the entry and the start value; with recalc null, the entry the user edited
         /// (quantity, markup or retail price) is recalculated from its current value.
         /// </summary>
-        public static void CalculateItem(ActRevaluation2Calculator _calculator, ACT_REVALUATION2 act, ACT_REVALUATION2_ITEM item, PriceRecalc recalc, bool hasAdprice, bool hasRetailPrice, PricingRecalculationType? uiCalcType = null)
+        public static void CalculateItem(ActRevaluation2Calculator _calculator, ACT_REVALUATION2 act, ACT_REVALUATION2_ITEM item, PriceRecalc recalc, bool hasAdprice, bool hasRetailPrice = false, PricingRecalculationType? uiCalcType = null)
         {
             // The calculator works on PricingItem, so it must be set before any CalcEntry call.
             _calculator.PricingItem = item;

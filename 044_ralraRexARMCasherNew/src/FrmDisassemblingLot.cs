@@ -7,7 +7,6 @@ using ralraRex.ARMCasher.Controls;
 using ralraRex.ARMCasher.Server;
 using ralraRex.ARMCommon.Log;
 using ralraRex.ARMUtils;
-using ralraRex.CommonEx.Helpers;
 using static ralraRex.MetaData.LicenseChecker;
 
 namespace ralraRex.ARMCasherNew

@@ -37,6 +37,7 @@ using ralraRex.SupplierDataCheck;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client.Contract;
 using TabOrder = ralraRex.MetaData.TabOrder;
+using PRICING_PRICING_MODEL_BL = ralraRex.Pricing.Server.PRICING_PRICING_MODEL_BL;
 
 namespace ralraRex.Invoice.Client
 {
@@ -807,7 +808,7 @@ namespace ralraRex.Invoice.Client
 					w.Filter.FilterValues.Name = nameArray[0];
 					w.Contract = _contract == null ? Guid.Empty : _contract.ID_CONTRACTS_GLOBAL;
 					w.GosContract = _invoice.ID_GOS_CONTRACT;
-					w.DocType = Dictionary.Client.Goods.DocTypeSelectGoods.InvoiceItem;
+					w.DocType = Dictionary.Client.Goods.DocTypeSelectGoods.Invoice;
 					w.IdContractorAp = _invoice.ID_CONTRACTOR;
 					w.Plugin.Grid(0).SelectRowById(item.ID_GOODS);
 					if (w.Show() != EChooseResult.Ok) return;

@@ -70,6 +70,20 @@ namespace ralraRex.InvoiceOut
         }
 
         /// <summary>
+        /// Дата отгрузки проведённой накладной.
+        /// </summary>
+        public void UpdateDateShipment(Guid idInvoiceOutGlobal, DateTime dateShipment)
+        {
+            using (SqlDbCommand cmd = CustomDataService.ExecText(
+                "UPDATE INVOICE_OUT SET DATE_SHIPMENT = @DATE_SHIPMENT WHERE ID_INVOICE_OUT_GLOBAL = @ID_INVOICE_OUT_GLOBAL",
+                CustomDataService.CreateSqlParameter("@DATE_SHIPMENT", SqlDbType.DateTime, dateShipment),
+                CustomDataService.CreateSqlParameter("@ID_INVOICE_OUT_GLOBAL", SqlDbType.UniqueIdentifier, idInvoiceOutGlobal)))
+            {
+                cmd.AsNonQuery();
+            }
+        }
+
+        /// <summary>
         /// Сохранение накладной. Пустой контекст журнала строится для текущего пользователя.
         /// Резерв документа создаётся процедурой, когда createDocReserve = Create.
         /// </summary>

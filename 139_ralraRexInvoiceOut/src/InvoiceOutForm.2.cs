@@ -24,7 +24,6 @@ using ralraRex.MetaData.MetaGe;
 using ralraRex.MetaData.Server;
 using ralraRex.MetaData.TabOrder;
 using ralraRex.Request.BusinessObjects;
-using ralraRex.Request.Contracts;
 using ralraRex.Request.Server;
 
 namespace ralraRex.InvoiceOut

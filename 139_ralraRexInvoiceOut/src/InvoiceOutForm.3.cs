@@ -20,23 +20,17 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.InternetOrder.BusinessObjects;
 using ralraRex.Kiz.Presentations;
 using ralraRex.Kiz.Presentations.BasePresentations;
-using ralraRex.PriceList.BusinessObjects;
 using ralraRex.Request.BusinessObjects;
-using ralraRex.Request.Controls;
 using ralraRex.RegistratorWrapper;
 using ralraRex.Request.Server;
-using ralraRex.Request.Server.Service;
 using ralraRex.StockRobot;
 using ralraRex.Kiz.Extensions;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using System.Transactions;
 using ralraRex.Dictionary.Server;
-using ralraRex.Request.Controls.Dialog;
-using KizSp = ralraRex.Kiz.Presentations.Constants.StoredProcedures;
 using ralraRex.Pricing;
 using DevExpress.XtraEditors;
-using KizBp = ralraRex.Kiz.Presentations.Constants.BusinessProcedures;
 
 
 namespace ralraRex.InvoiceOut

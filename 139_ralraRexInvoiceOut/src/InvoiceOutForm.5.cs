@@ -18,17 +18,14 @@ using ralraRex.CommonEx.Controls;
 using ralraRex.Contracts.Client;
 using ralraRex.Dictionary.Client.Controls;
 using ralraRex.InternetOrder;
-using ralraRex.InvoiceOut.Bill.Localizable;
 using ralraRex.InvoiceOut.Bill.New.Client;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Interfaces;
-using ralraRex.PriceList.PrintUtils;
 using ralraRex.Registrator.Server;
 using ralraRex.StockRobot;
-using Localizable = ralraRex.InvoiceOut.Bill.Localizable.Localizable;
 
 namespace ralraRex.InvoiceOut
 {

@@ -22,7 +22,6 @@ using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.MetaData.Interfaces;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Client;
-using ralraRex.Request.ServiceContracts;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Controls;
 using ralraRex.CommonEx.DocumentReserve;

@@ -11,8 +11,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
-using ralraRex.EDM.BusinessObjects;
 using ralraRex.Interfaces;
+using EEditMode = ralraRex.MetaData.Core.EEditMode;
 
 namespace ralraRex.Movement.Client
 {

@@ -26,7 +26,6 @@ using ralraRex.ActRevaluation2.Server;
 using ralraRex.ActRevaluation2.Client;
 using ralraRex.ActRevaluation2.BusinessObjects;
 using ralraRex.Dictionary.Client;
-using ralraRex.Dictionary.Client.BusinessPartners;
 using ralraRex.Dictionary.Client.ExternalStore;
 using ralraRex.Dictionary.Client.Goods.Validation;
 using ralraRex.Dictionary.Server;
@@ -40,6 +39,7 @@ using ralraRex.SupplierDataCheck;
 using ralraRex.SupplierDataCheck.Interfaces;
 using ralraRex.SupplierDataCheck.Models;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
+using SupplierDataCheckLogic = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic;
 using ralraRex.Kiz.Extensions;
 using ralraRex.Kiz.Presentations;
 using ralraRex.StockRobot;
@@ -52,6 +52,7 @@ using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Server.Core.LgotaMovings;
 using ralraRex.Hosts;
+using ClientConfig = ralraRex.Client.Core.OptionsEx.ClientConfig;
 using LinkedBarcode = ralraRex.Movement.BusinessObjects.LinkedBarcode;
 
 namespace ralraRex.Movement.Client
@@ -313,7 +314,7 @@ namespace ralraRex.Movement.Client
             {
                 result.ValidateItem = (sender, e) =>
                     ValidateItem(result, _requestCache[result.ID_REQUEST], _supplierDataValidator,
-                        SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
+                        SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
             }
 
             return result;
@@ -337,7 +338,7 @@ namespace ralraRex.Movement.Client
                 movement.ValidateItem =
                     (sender, e) =>
                         ValidateItem(movement, _requestCache[movement.ID_REQUEST], _supplierDataValidator,
-                            SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
+                            SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
             }
 
             return movement;
@@ -765,7 +766,7 @@ namespace ralraRex.Movement.Client
         public bool ValidateItemOnEdit(MOVEMENT obj, ValidationArgs e)
         {
             ValidateItem(obj, _requestCache[obj.ID_REQUEST], null,
-                SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
+                SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
 
             ValidationArgs e1 = new ValidationArgs(obj);
             ValidationUtils.GetValidationItemSummaryWarnings(e1, obj.Items);
@@ -881,7 +882,7 @@ namespace ralraRex.Movement.Client
                     checkFactory, _checkProjections, new EntityCache());
 
                 movement.ValidateItem = (sender, args) =>
-                    ValidateItem(movement, _requestCache[movement.ID_REQUEST], supplierDataValidator, SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, args, proc);
+                    ValidateItem(movement, _requestCache[movement.ID_REQUEST], supplierDataValidator, SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, args, proc);
             }
         }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.EDM.Actions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
@@ -14,6 +13,8 @@ using ralraRex.Gardelia;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Client;
 using ralraRex.StockRobot.Common;
+using ralraRex.EDM.Actions;
+using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
 
 namespace ralraRex.Movement.Client
 {

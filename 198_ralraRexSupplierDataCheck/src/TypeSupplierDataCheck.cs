@@ -165,5 +165,18 @@ namespace ralraRex.SupplierDataCheck
 		BuyerPriceNoVat = 143,
 		BuyerVat = 144,
 		PricingRegisterPrice = 145,
+		// Метки строки инвентаризационной ведомости (133, InventoryVedSupplierDataCheckItem): ни одна проверка 198 их не ведет, номера вне диапазона проверок.
+		NonZeroRegisterPriceValidator = 146,
+		ProductionPriceInvariabilityValidator = 147,
+		BestBeforeValidator = 148,
+		RegisterPriceGreaterThanRetailPriceValidator = 149,
+		MarginUpperThresholdValidator = 150,
+		MarginLowerThresholdValidator = 151,
+		AdditionalChargeUpperThresholdValidator = 152,
+		AdditionalChargeLowerThresholdValidator = 153,
+		RetailPriceWithVatValidator = 154,
+		// Документные проверки перемещения по НДС поставщика и покупателя (149, MovementController.Validate): ни одна проверка 198 их не ведет
+		SupplierNDS = 309,
+		BuyerNDS = 310,
 	}
 }

@@ -11,7 +11,7 @@ namespace ralraRex.Controls.NewControls
     /// </summary>
     [Obsolete]
     [ToolboxItem(false)]
-    public class ralraRexGroupControl : GroupBox
+    public class ralraRexGroupControl : DevExpress.XtraEditors.GroupControl
     {
         /// <summary>
         /// Initializes a new instance of the ralraRexGroupControl class with default settings.
@@ -20,6 +20,15 @@ namespace ralraRex.Controls.NewControls
             : base()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Initializes a new instance owned by the given container (designer code).
+        /// </summary>
+        public ralraRexGroupControl(IContainer container)
+            : this()
+        {
+            container.Add(this);
         }
 
         private void InitializeComponent()

@@ -1,6 +1,6 @@
 namespace ralraRex.Dictionary.Client.MarketContract
 {
-    using Utils = ralraRex.MetaData.Core.Utils;
+    using CoreUtils = ralraRex.MetaData.Core.Utils;
     using System;
     using System.Data;
     using System.IO;
@@ -19,7 +19,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
             // Suggested name is the contract code plus the report suffix, for example code A1 with
             // suffix 1 gives A1_1.csv.
             string fileName = dataRowItem.Code + "_" + suffix;
-            fileName = Utils.ReplaceInvalidFileNameChars(fileName, '_');
+            fileName = CoreUtils.ReplaceInvalidFileNameChars(fileName, '_');
 
             string path;
             using (SaveFileDialog saveDialogLog = new SaveFileDialog())

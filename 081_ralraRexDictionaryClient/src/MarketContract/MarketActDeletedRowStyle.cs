@@ -6,7 +6,7 @@ using ralraRex.MetaData.Core;
 
 namespace ralraRex.Dictionary.Client.MarketContract
 {
-    using Utils = ralraRex.MetaData.Core.Utils;
+    using CoreUtils = ralraRex.MetaData.Core.Utils;
     /// <summary>
     /// Paints every cell of an act row red once the act has a deletion date.
     /// </summary>
@@ -14,7 +14,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
     {
         public void SetCellStyle(DataRow row, string fieldName, CellStyleEventArgs e)
         {
-            var dateDeleted = Utils.GetDate(row, "date_deleted");
+            var dateDeleted = CoreUtils.GetDate(row, "date_deleted");
             // DateTime.MinValue is treated as "no deletion date".
             if (dateDeleted != DateTime.MinValue)
             {

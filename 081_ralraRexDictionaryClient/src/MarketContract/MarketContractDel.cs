@@ -1,6 +1,6 @@
 namespace ralraRex.Dictionary.Client.MarketContract
 {
-    using Utils = ralraRex.MetaData.Core.Utils;
+    using CoreUtils = ralraRex.MetaData.Core.Utils;
     using System;
     using System.Data;
     using ralraRex.MetaData.Client;
@@ -24,7 +24,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
         {
             // Only active rows can be deleted; Restore uses the opposite test, so exactly one of
             // the two is enabled for a row.
-            return (row != null) && (Utils.GetDate(row, "date_deleted") == DateTime.MinValue);
+            return (row != null) && (CoreUtils.GetDate(row, "date_deleted") == DateTime.MinValue);
         }
     }
 }

@@ -150,19 +150,19 @@ namespace ralraRex.Dictionary.Client.MarketContract
             // enum.
             mc.ContractTypeValue = cbContractType.GetSelectedItem<ContractType>() ?? ContractType.Mixed;
             mc.ContractByValue = enumComboBoxContractBy.GetSelectedItem<ContractBy>() ?? ContractBy.Sum;
-            mc.BackMarginCalcValue = enumComboBoxBackMargin.GetSelectedItem<BackMarginCalcType>() ?? BackMarginCalcType.NotCalc;
-            mc.BonusUnitForPurchaseValue = cbBonusUnitForPurchase.GetSelectedItem<BonusUnitForPurchase>() ?? BonusUnitForPurchase.Merch;
+            mc.BackMarginCalcValue = enumComboBoxBackMargin.GetSelectedItem<BackMarginCalcType>() ?? BackMarginCalcType.PercFromFixedSipPrice;
+            mc.BonusUnitForPurchaseValue = cbBonusUnitForPurchase.GetSelectedItem<BonusUnitForPurchase>() ?? BonusUnitForPurchase.PercFromSipPrice;
             mc.DateFrom = dtpDateFrom.Value;
             mc.DateTo = dtpDateTo.Value;
             mc.Date = dtpDate.Value;
             mc.Name = tbName.Text;
-            mc.OrganizerTypeValue = cbOrganizerType.GetSelectedItem<OrganizerType>() ?? OrganizerType.Organizer;
+            mc.OrganizerTypeValue = cbOrganizerType.GetSelectedItem<OrganizerType>() ?? OrganizerType.Producer;
             mc.IdOrganizer = mpsOrganizer.Id;
             mc.Priority = (int)nbPriority.Value;
             mc.Comment = memoEditComment.Text;
-            mc.ProvisorBonusUnitValue = cbProvisorBonusUnit.GetSelectedItem<ProvisorBonusUnit>() ?? ProvisorBonusUnit.Percent;
+            mc.ProvisorBonusUnitValue = cbProvisorBonusUnit.GetSelectedItem<ProvisorBonusUnit>() ?? ProvisorBonusUnit.Pct;
             mc.PlanPurchaseSum = nbPlanPurchaseSum.Value;
-            mc.SaleBonusUnitValue = cbSaleBonusUnit.GetSelectedItem<BonusUnit>() ?? BonusUnit.Sum;
+            mc.SaleBonusUnitValue = cbSaleBonusUnit.GetSelectedItem<BonusUnit>() ?? BonusUnit.Rub;
             mc.PlanSaleSum = nbPlanSaleSum.Value;
             mc.PlanSaleSumDateFrom = dcDateFrom.Value;
             mc.PlanSaleSumDateTo = dcDateTo.Value;
@@ -251,7 +251,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
             // organizer.
             if (organizerType != mc.OrganizerTypeValue)
             {
-                mc.OrganizerTypeValue = organizerType ?? OrganizerType.Organizer;
+                mc.OrganizerTypeValue = organizerType ?? OrganizerType.Producer;
                 // An organizer Id from the old type does not belong to the new one, so it is
                 // cleared before the picker is rebuilt.
                 mc.IdOrganizer = 0;

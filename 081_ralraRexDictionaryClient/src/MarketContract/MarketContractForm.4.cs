@@ -379,7 +379,7 @@ namespace ralraRex.Dictionary.Client.MarketContract {
             // all columns again.
             hiddenGoodsColumns.Clear();
             // When nothing is selected, the defaults are all stores and a sale contract.
-            var lContractor = enumComboBoxContractBy.GetSelectedItem<ContractBy>() ?? ContractBy.All;
+            var lContractor = enumComboBoxContractBy.GetSelectedItem<ContractBy>() ?? ContractBy.Sum;
             var lType = cbContractType.GetSelectedItem<ContractType>() ?? ContractType.Sale;
 
             switch (lType) {
@@ -389,7 +389,7 @@ namespace ralraRex.Dictionary.Client.MarketContract {
                     hiddenGoodsColumns.Add(GoodsHidebleColumnsEnum.SaleBonus.ToString());
                     hiddenGoodsColumns.Add(GoodsHidebleColumnsEnum.SaleBonusByContractor.ToString());
                     hiddenGoodsColumns.Add(GoodsHidebleColumnsEnum.SaleQty.ToString());
-                    if (lContractor == ContractBy.All) {
+                    if (lContractor == ContractBy.Sum) {
                         // A purchase contract for all stores also hides the purchase quantity
                         // column.
                         hiddenGoodsColumns.Add(GoodsHidebleColumnsEnum.PurchaseQty.ToString());
@@ -497,7 +497,7 @@ namespace ralraRex.Dictionary.Client.MarketContract {
         }
 
         private void nbPlanPurchaseSum_ValueChanged(object sender, EventArgs e) {
-            var lBySumm = checkContractByQuantity(enumComboBoxContractBy.GetSelectedItem<ContractBy>() ?? ContractBy.All, cbContractType.GetSelectedItem<ContractType>() ?? ContractType.Sale);
+            var lBySumm = checkContractByQuantity(enumComboBoxContractBy.GetSelectedItem<ContractBy>() ?? ContractBy.Sum, cbContractType.GetSelectedItem<ContractType>() ?? ContractType.Sale);
             // The plan purchase sum is stored only when the contract is not by quantity, because
             // by quantity it is derived from product quantities.
             if (!lBySumm) {

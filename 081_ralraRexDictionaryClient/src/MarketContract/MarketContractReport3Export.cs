@@ -10,7 +10,7 @@ using NPOI.HSSF.UserModel;
 
 namespace ralraRex.Dictionary.Client.MarketContract
 {
-    using Utils = ralraRex.MetaData.Core.Utils;
+    using CoreUtils = ralraRex.MetaData.Core.Utils;
     /// <summary>
     /// Grid action that builds the three-sheet purchase and sales report for the selected contract
     /// and saves it as an .xls file.
@@ -47,7 +47,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
             var fileName = dataRowItem.Code + "_3";
             // The contract code can contain characters Windows forbids in file names; each is
             // replaced with an underscore before the name is offered in the dialog.
-            fileName = Utils.ReplaceInvalidFileNameChars(fileName, '_');
+            fileName = CoreUtils.ReplaceInvalidFileNameChars(fileName, '_');
 
             using (var saveFileDialog = new SaveFileDialog())
             {

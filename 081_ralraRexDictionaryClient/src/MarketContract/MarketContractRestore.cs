@@ -1,6 +1,6 @@
 namespace ralraRex.Dictionary.Client.MarketContract
 {
-    using Utils = ralraRex.MetaData.Core.Utils;
+    using CoreUtils = ralraRex.MetaData.Core.Utils;
     using System;
     using System.Data;
     using ralraRex.MetaData.Client;
@@ -23,7 +23,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
         /// </summary>
         public bool IsEnabled(IGridController gridController, DataRow row)
         {
-            return (row != null) && (Utils.GetDate(row, "date_deleted") != DateTime.MinValue);
+            return (row != null) && (CoreUtils.GetDate(row, "date_deleted") != DateTime.MinValue);
         }
     }
 }

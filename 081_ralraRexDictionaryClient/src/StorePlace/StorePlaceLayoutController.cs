@@ -106,7 +106,7 @@ namespace ralraRex.Dictionary.Client.StorePlace
         {
             value = null;
             // The form may already be closed when the dialog runs; then no filter is applied.
-            if (GridController.IsNullOrPluginFormDisposed(_gridController))
+            if (ralraRex.MetaData.Client.GridController.IsNullOrPluginFormDisposed(_gridController))
                 return false;
 
             var c = (StorePlaceLayoutFilterComponent)((PluginFormView)_gridController.PluginForm).FindControl(typeof(StorePlaceLayoutFilterComponent));

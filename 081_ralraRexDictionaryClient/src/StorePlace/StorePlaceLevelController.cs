@@ -71,7 +71,7 @@ namespace ralraRex.Dictionary.Client.StorePlace
             value = null;
             // The grid's plugin form may be gone while the edit form is open; then no prefill is
             // attempted.
-            if (GridController.IsNullOrPluginFormDisposed(_gridController))
+            if (ralraRex.MetaData.Client.GridController.IsNullOrPluginFormDisposed(_gridController))
                 return false;
             var pluginFormView = (PluginFormView)_gridController.PluginForm;
             var storePlaceLevelFilterComponent =

@@ -50,7 +50,7 @@ namespace ralraRex.GenericInvoiceLoader.Panel
   }
 
   // Выполняет первоначальную инициализацию дочерних контролов панели
-  protected void Init(DataGridViewColumn[] columns)
+  protected void Init(params DataGridViewColumn[] columns)
   {
    dgvItems.DataSource = bindingSource1;
    dgvItems.Columns.Clear();

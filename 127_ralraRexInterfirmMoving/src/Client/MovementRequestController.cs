@@ -246,11 +246,11 @@ namespace ralraRex.InterfirmMoving.Client
 			root.AddNode("code_tz", ent.MOVEMENT_REQUEST_TYPE);
 
 
-			foreach (var item in ent.Items)
+			foreach (var reqItem in ent.Items)
 			{
 				var xItem = root.AddNode("Item");
-				xItem.AddNode("apcode", item.AP_CODE);
-				xItem.AddNode("qnt", item.QUANTITY);
+				xItem.AddNode("apcode", reqItem.AP_CODE);
+				xItem.AddNode("qnt", reqItem.QUANTITY);
 			}
 
 			xDoc.Normalize();

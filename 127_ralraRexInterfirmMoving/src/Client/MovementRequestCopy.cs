@@ -1,5 +1,4 @@
 using System.Data;
-using ralraRex.ActRevaluation2.Client;
 using ralraRex.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;

@@ -91,7 +91,7 @@ ORDER BY Level, ID_P_LIST
                     // Uses ConnectionStringProvider.Current, not the injected provider, with a
                     // three-minute timeout. The update cannot be cancelled.
                     using (var lotsEnumerator = new InterfirmMovingLotEnumerator(ConnectionStringProvider.Current, TimeSpan.FromMinutes(3), pList.ID_P_LIST, _act.ID_INTERFIRM_MOVING_ACCEPTANCE_ACT_GLOBAL))					
-                    using (var updater = new ralraRex.PList.Data.PriceUpdater.PriceUpdater(pList, lotsEnumerator: lotsEnumerator))
+                    using (var updater = new ralraRex.PList.Data.PriceUpdater.PriceUpdater(pList, null, lotsEnumerator))
 		            {
 		                updater.Update(CancellationToken.None);
 		            }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Xml;
 using ralraRex.MetaData.Core;
@@ -20,6 +21,90 @@ namespace ralraRex.InterfirmMoving.Server
         public INTERFIRM_MOVING_BL()
         {
             dataService = new DataService_BL();
+        }
+
+        private static bool? _kizInterfirmMovingWithoutScanSysOption;
+        private static bool? _kizInterfirmMovingAcceptanceActAsInvoiceSysOption;
+
+        /// <summary>
+        /// Опция ИС МАРКИРОВКА: перемещение между юр. лицами без 2-х мерного сканирования (читается один раз).
+        /// </summary>
+        public static bool KizInterfirmMovingWithoutScanSysOption
+        {
+            get
+            {
+                if (_kizInterfirmMovingWithoutScanSysOption == null)
+                    _kizInterfirmMovingWithoutScanSysOption = GetBoolSysOption("DBO.FN_SO_KIZ_INTERFIRM_MOVING_WITHOUT_SCAN()");
+                return _kizInterfirmMovingWithoutScanSysOption.Value;
+            }
+        }
+
+        /// <summary>
+        /// Опция ИС МАРКИРОВКА: акт приема-передачи между юр. лицами принимается как приходная накладная
+        /// (читается один раз, до вызова ResetKizInterfirmMovingAcceptanceActAsInvoiceSysOption).
+        /// </summary>
+        public static bool KizInterfirmMovingAcceptanceActAsInvoiceSysOption
+        {
+            get
+            {
+                if (_kizInterfirmMovingAcceptanceActAsInvoiceSysOption == null)
+                    _kizInterfirmMovingAcceptanceActAsInvoiceSysOption = GetBoolSysOption("DBO.FN_SO_KIZ_INTERFIRM_MOVING_ACCEPTANCE_ACT_AS_INVOICE()");
+                return _kizInterfirmMovingAcceptanceActAsInvoiceSysOption.Value;
+            }
+        }
+
+        /// <summary>
+        /// Сбрасывает прочитанное значение опции: следующее обращение читает её из базы заново.
+        /// </summary>
+        public static void ResetKizInterfirmMovingAcceptanceActAsInvoiceSysOption()
+        {
+            _kizInterfirmMovingAcceptanceActAsInvoiceSysOption = null;
+        }
+
+        /// <summary>
+        /// Значение функции опции; NULL считается ложью.
+        /// </summary>
+        private static bool GetBoolSysOption(string function)
+        {
+            using (DbCommand cmd = CustomDataService.ExecText("SELECT " + function))
+            {
+                object value = cmd.AsScalar();
+                return value != null && value != DBNull.Value && Convert.ToBoolean(value);
+            }
+        }
+
+        /// <summary>
+        /// Истина, когда склады отправителя и получателя принадлежат разным контрагентам (так, как
+        /// ждёт проверка InvalidStoreClientValidationError); ненайденный склад даёт ложь.
+        /// </summary>
+        public bool IsEqualsClientOnStoreSourceAndDestination(INTERFIRM_MOVING obj)
+        {
+            using (DbCommand cmd = CustomDataService.ExecText(@"
+        SELECT CASE WHEN SF.ID_CONTRACTOR <> ST.ID_CONTRACTOR THEN 1 ELSE 0 END
+        FROM STORE SF, STORE ST
+        WHERE SF.ID_STORE = @ID_STORE_FROM AND ST.ID_STORE = @ID_STORE_TO",
+                CustomDataService.CreateSqlParameter("@ID_STORE_FROM", SqlDbType.BigInt, obj.ID_STORE_FROM_MAIN),
+                CustomDataService.CreateSqlParameter("@ID_STORE_TO", SqlDbType.BigInt, obj.ID_STORE_TO_MAIN)))
+            {
+                return Utils.GetLong(cmd.AsScalar()) == 1;
+            }
+        }
+
+        /// <summary>
+        /// Истина, когда у складов один тип (комиссионный склад перемещает только на комиссионный).
+        /// </summary>
+        public bool IsEqualsStoreTypes(long idStoreFrom, long idStoreTo)
+        {
+            using (DbCommand cmd = CustomDataService.ExecText(@"
+        SELECT CASE WHEN ISNULL(SF.ID_STORE_TYPE_GLOBAL, '00000000-0000-0000-0000-000000000000')
+                       = ISNULL(ST.ID_STORE_TYPE_GLOBAL, '00000000-0000-0000-0000-000000000000') THEN 1 ELSE 0 END
+        FROM STORE SF, STORE ST
+        WHERE SF.ID_STORE = @ID_STORE_FROM AND ST.ID_STORE = @ID_STORE_TO",
+                CustomDataService.CreateSqlParameter("@ID_STORE_FROM", SqlDbType.BigInt, idStoreFrom),
+                CustomDataService.CreateSqlParameter("@ID_STORE_TO", SqlDbType.BigInt, idStoreTo)))
+            {
+                return Utils.GetLong(cmd.AsScalar()) == 1;
+            }
         }
 
         /// <summary>

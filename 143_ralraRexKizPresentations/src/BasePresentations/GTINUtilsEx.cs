@@ -34,6 +34,32 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         private static string _waitString;
 
         /// <summary>
+        /// Шаг перед удалением строк: без выделенных целиком строк выделяется строка текущей
+        /// ячейки; если у выделенных строк есть КИЗ, удаление подтверждает пользователь.
+        /// false - удалять нечего или пользователь отказался.
+        /// </summary>
+        public static bool TrySelectKiz(this Kz.IUIExpander ui, ralraRex.MetaData.Core.MetaGe.TableEditorControl grid)
+        {
+            DataGridView view = grid.DataGridView;
+            if (view.SelectedRows.Count == 0 && view.CurrentRow != null)
+                view.CurrentRow.Selected = true;
+            if (view.SelectedRows.Count == 0)
+                return false;
+
+            int kizCount = 0;
+            foreach (DataGridViewRow row in view.SelectedRows)
+            {
+                var entity = row.DataBoundItem as ISimpleKizEntity;
+                if (entity != null && entity.Kiz != null)
+                    kizCount += entity.Kiz.Count;
+            }
+            if (kizCount == 0)
+                return true;
+            return MessageBox.Show(string.Format("У выбранных строк есть КИЗ ({0}). Удалить строки вместе с КИЗ?", kizCount),
+                "Маркировка", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+        }
+
+        /// <summary>
         /// Код маркировки, набранный сканером при русской раскладке, возвращается в латинице;
         /// восстанавливаются разделители GS.
         /// </summary>

@@ -19,24 +19,40 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         }
 
         /// <summary>
+        /// Число КИЗ у строки изменилось (AddKiz привязал новый КИЗ).
+        /// </summary>
+        public event System.EventHandler QuantityChanged;
+
+        /// <summary>
         /// Привязывает КИЗ к строке его партии; null, строка другой партии или КИЗ, который уже
         /// есть у строки, ничего не меняют.
         /// </summary>
         public void Attach(KizLot kiz)
         {
+            AddKiz(kiz);
+        }
+
+        /// <summary>
+        /// Привязывает КИЗ к строке его партии и отдаёт строку и её КИЗ (уже бывший у строки или
+        /// добавленный). Без КИЗ или без строки этой партии Entity и Kiz - null.
+        /// </summary>
+        public KizItemPair<T> AddKiz(KizLot kiz)
+        {
+            var pair = new KizItemPair<T>();
             if (kiz == null || _view.Items == null)
-                return;
+                return pair;
 
             T entity = _view.Items.FirstOrDefault(x => x.ID_LOT_GLOBAL == kiz.ID_LOT_GLOBAL);
             if (entity == null)
-                return;
+                return pair;
+            pair.Entity = entity;
 
-            bool known = entity.Kiz.Any(x => (kiz.ID_KIZ_GLOBAL != System.Guid.Empty && x.ID_KIZ_GLOBAL == kiz.ID_KIZ_GLOBAL)
+            pair.Kiz = entity.Kiz.FirstOrDefault(x => (kiz.ID_KIZ_GLOBAL != System.Guid.Empty && x.ID_KIZ_GLOBAL == kiz.ID_KIZ_GLOBAL)
                 || (!string.IsNullOrEmpty(kiz.GTIN_SGTIN) && x.GTIN_SGTIN == kiz.GTIN_SGTIN));
-            if (known)
-                return;
+            if (pair.Kiz != null)
+                return pair;
 
-            entity.Kiz.Add(new KizItem(kiz.BARCODE)
+            pair.Kiz = new KizItem(kiz.BARCODE)
             {
                 ID_KIZ_GLOBAL = kiz.ID_KIZ_GLOBAL,
                 ID_LOT_GLOBAL = kiz.ID_LOT_GLOBAL,
@@ -49,10 +65,14 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
                 REMAIN = kiz.REMAIN,
                 IS_READY = kiz.IS_READY,
                 STATE = kiz.STATE
-            });
+            };
+            entity.Kiz.Add(pair.Kiz);
 
             if (_view.ItemsView != null)
                 _view.ItemsView.DataGridView.Invalidate();
+            if (QuantityChanged != null)
+                QuantityChanged(this, System.EventArgs.Empty);
+            return pair;
         }
     }
 }

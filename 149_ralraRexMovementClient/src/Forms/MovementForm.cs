@@ -12,7 +12,6 @@ using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using ralraRex.ClaimType.Controls;
 using ralraRex.Client.Core;
-using ralraRex.Client.Core.AddingFromOrder;
 using ralraRex.Client.Core.Controls;
 using ralraRex.Client.Core.OptionsEx;
 using ralraRex.Client.Core.Store;
@@ -27,7 +26,6 @@ using ralraRex.CommonEx.StockFilter.New;
 using ralraRex.Contracts.Client;
 using ralraRex.Contracts.Client.Contract;
 using ralraRex.Contracts.Client.ContractsGoods;
-using ralraRex.Contracts.Client.ContractsGoods.Client;
 using ralraRex.Contracts.Client.GosContract.BusinessObject;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Controls;
@@ -42,8 +40,8 @@ using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.Movement.BusinessObjects;
-using ralraRex.Movement.Client.ManufacturingDate;
 using ralraRex.Movement.Server;
+using ralraRex.Movement.Client.ManufacturingDate;
 using ralraRex.Request.Client;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
@@ -57,11 +55,6 @@ using ralraRex.Registrator.Server;
 using ralraRex.RegistratorWrapper;
 using DataGridViewNumericEditingControl2 = ralraRex.MetaData.MetaGe.DataGridViewNumericEditingControl2;
 using DataGridViewNumericCell2 = ralraRex.MetaData.MetaGe.DataGridViewNumericCell2;
-using ralraRex.Auction.Client.Models;
-using ralraRex.Auction.Client.Common;
-using ralraRex.Auction.Client.Presentation;
-using ralraRex.Auction.Client.Models.Session;
-using ralraRex.Auction.Client.Forms;
 
 namespace ralraRex.Movement.Client.Forms
 {
@@ -1027,7 +1020,7 @@ namespace ralraRex.Movement.Client.Forms
 
         public void OnAddItem(object sender, EventArgs e)
         {
-            searchPanel.ShowPlugin(SearchType.byNumber);
+            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
         }
 
         /// <summary>

@@ -16,6 +16,10 @@ namespace ralraRex.Request.Client
         /// <summary>
         /// Накладная расхода
         /// </summary>
-        InvoiceOut
+        InvoiceOut,
+        /// <summary>
+        /// Акт об установленном расхождении при приёмке (ТОРГ-2)
+        /// </summary>
+        TORG2
     }
 }

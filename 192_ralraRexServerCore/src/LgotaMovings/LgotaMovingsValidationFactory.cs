@@ -48,6 +48,19 @@ namespace ralraRex.Server.Core.LgotaMovings
     }
 
     /// <summary>
+    /// A move between two stores: the receiving contractor is the destination store's own.
+    /// </summary>
+    public LgotaMovingsValidationError CreateError(long idStoreFrom, long idStoreTo)
+    {
+      return CreateError(idStoreFrom, idStoreTo, 0);
+    }
+
+    public LgotaMovingsValidationWarning CreateWarning(long idStoreFrom, long idStoreTo)
+    {
+      return CreateWarning(idStoreFrom, idStoreTo, 0);
+    }
+
+    /// <summary>
     /// An unknown ID yields null rather than throwing.
     /// </summary>
     private CONTRACTOR GetContractor(long id)

@@ -186,6 +186,23 @@ namespace ralraRex.CommonEx.Controls
         }
 
         /// <summary>
+        /// Убирает поля вокруг поля ввода (элемент редактирования в ячейке таблицы).
+        /// </summary>
+        public void SetMargins()
+        {
+            Padding = Padding.Empty;
+            textBox.Margin = Padding.Empty;
+        }
+
+        /// <summary>
+        /// Выделяет весь текст поля ввода.
+        /// </summary>
+        public void SelectAll()
+        {
+            textBox.SelectAll();
+        }
+
+        /// <summary>
         /// Открывает выбор значения; наследник показывает свой справочник.
         /// </summary>
         protected virtual void SelectEntity()

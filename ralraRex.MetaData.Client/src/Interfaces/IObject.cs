@@ -1,23 +1,11 @@
-using ralraRex.CommonEx.Base.ObjectController;
-
 namespace ralraRex.MetaData.Interfaces
 {
     /// <summary>
-    /// Форма редактирования объекта: перенос объекта в элементы формы и обратно, проверка.
+    /// Форма редактирования объекта: отдаёт редактируемый объект. Перенос в элементы формы и обратно,
+    /// проверка - в IBaseFormMethods (ralraRex.CommonEx.Base.ObjectController).
     /// </summary>
     public interface IObject
     {
-        /// <summary>Значения элементов формы - в объект.</summary>
-        void Control2Object(IBusinessObject editObject);
-
-        /// <summary>Объект - в элементы формы.</summary>
-        void Object2Control(IBusinessObject editObject);
-
-        /// <summary>Можно ли менять объект в форме.</summary>
-        void SetControlsState(bool canModify);
-
-        bool ValidateObject(IBusinessObject editObject);
-
         /// <summary>Редактируемый объект.</summary>
         object GetObject();
     }

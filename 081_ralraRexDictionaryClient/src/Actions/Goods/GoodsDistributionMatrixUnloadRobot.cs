@@ -62,22 +62,22 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
                         case GetArticlesResultType.NotConnected:
                             MessageBox.Show("Робот не успел подключиться", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.EmptyMatrix:
+                        case GetArticlesResultType.MatrixIsEmpty:
                             MessageBox.Show("Пустая матрица распределения", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.NotExistArticles:
+                        case GetArticlesResultType.NothingFind:
                             MessageBox.Show("Ничего не найдено по ШК", "Ошибка", MessageBoxButtons.OK);
                             break;
                         case GetArticlesResultType.Ok:
                             MessageBox.Show("Сканирование успешно завершено", "Сообщение", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.Aborted:
+                        case GetArticlesResultType.Canceled:
                             MessageBox.Show("Сканирование прервано", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.Error:
+                        case GetArticlesResultType.Timeout:
                             MessageBox.Show("Робот не отвечает", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.NotExistRobot:
+                        case GetArticlesResultType.StoreOrRobotNotFound:
                             MessageBox.Show("Не найден робот или склад", "Ошибка", MessageBoxButtons.OK);
                             break;
                         default:

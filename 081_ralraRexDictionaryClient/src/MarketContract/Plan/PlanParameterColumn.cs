@@ -64,7 +64,7 @@ namespace ralraRex.Dictionary.Client.MarketContract.Plan
                 }
                 // && binds tighter than ||, so each parameter is paired with its own
                 // contractor-or-group test.
-                if (_planParameter == PlanParameter.PurchaseProvisionBonus && (_idContractorGlobal != Guid.Empty || _idContractorGroupGlobal.HasValue)
+                if (_planParameter == PlanParameter.PurchaseQty && (_idContractorGlobal != Guid.Empty || _idContractorGroupGlobal.HasValue)
                     || _planParameter == PlanParameter.SaleQty && (_idContractorGlobal != Guid.Empty || _idContractorGroupGlobal.HasValue))
                 {
                     return new PlanParameterWithFactDataGridViewCell
@@ -78,7 +78,7 @@ namespace ralraRex.Dictionary.Client.MarketContract.Plan
                 {
                     return new DataGridViewTextBoxCell { Style = { Alignment = DataGridViewContentAlignment.MiddleRight } };
                 }
-                if (_planParameter == PlanParameter.PurchaseProvisionBonus || _planParameter == PlanParameter.SaleQty
+                if (_planParameter == PlanParameter.PurchaseQty || _planParameter == PlanParameter.SaleQty
                     || _planParameter == PlanParameter.PurchasePlan || _planParameter == PlanParameter.SalePlan)
                 {
                     return new DataGridViewNumericCell2

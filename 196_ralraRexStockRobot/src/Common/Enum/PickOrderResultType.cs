@@ -21,6 +21,7 @@ namespace ralraRex.StockRobot.Common.Enum
         Pending,  //Выдача еще идет, товары не доданы
         Partial, //Выдача была, но она не полная
         Exception, // Ошибка обращения к РС
-        HaveNoFreeCellsForPickedItems // Нет свободных ячеек, чтобы принять обратно выданные товары
+        HaveNoFreeCellsForPickedItems, // Нет свободных ячеек, чтобы принять обратно выданные товары
+        ItemsIgnored // Пользователь продолжил без выдачи товаров из РС
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ralraRex.Client.Core.OData;
-using ralraRex.Contracts.OData;
 using ralraRex.Dictionary.Server;
 using ralraRex.Inventory.BusinessObjects;
 using ralraRex.Inventory.Client.InventoryVed.New.BusinessObject;
@@ -11,15 +9,10 @@ using ralraRex.Inventory.Client.InventorySved.Correct;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Extensions;
 using ralraRex.Pricing.Compilation;
-using ralraRex.Inventory.Client.Расчет_цен;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Client.Core.Controls;
 using ralraRex.MetaData.Core;
 using ralraRex.BusinessObjects;
-using ralraRex.Contracts.OData.EntityStates;
-using ralraRex.Dictionary.Client.OData;
-using ralraRex.Dictionary.Client.Server.Restrictions;
-using ralraRex.Dictionary.Server.Restrictions;
 
 namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 {

@@ -1,4 +1,3 @@
-using ralraRex.Inventory.Client.Properties;
 
 namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 {

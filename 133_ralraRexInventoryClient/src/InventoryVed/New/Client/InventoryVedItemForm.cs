@@ -28,57 +28,6 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
     /// </summary>
     public class InventoryVedItemForm : Form
     {
-        #region Вложенные классы
-
-        /// <summary>
-        /// Supplies the registered price behavior with the current item's goods, country,
-        /// description, price and date, always read from the form's current Item.
-        /// </summary>
-        class RegisterPriceItemLocator : IRegisterPriceItemLocator
-        {
-            InventoryVedItemForm _owner;
-
-            public RegisterPriceItemLocator(InventoryVedItemForm owner)
-            {
-                _owner = owner;
-            }
-
-            public object ClientCode
-            {
-                get { return _owner.Item.ID_GOODS; }
-            }
-
-            public int Country
-            {
-                // Convert.ToInt32 throws if ID_COUNTRY cannot be converted to an integer.
-                get { return Convert.ToInt32(_owner.Item.ID_COUNTRY); }
-            }
-
-            public string Description
-            {
-                get
-                {
-                    string descr = null;
-                    descr = _owner.Item.GOODS_NAME + "\n" +
-                            "ШК: " + _owner.Item.BARCODE + "\n" +
-                            "Производитель: " + _owner.Item.PRODUCER_NAME + "\n";
-                    return descr;
-                }
-            }
-
-            public decimal RegisterPrice
-            {
-                get { return _owner.Item.REGISTER_PRICE; }
-            }
-
-            public Date RegisterDate
-            {
-                get { return _owner.Item.REGISTER_DATE; }
-            }
-        }
-
-        #endregion //Вложенные классы
-
         #region Fields
 
         private readonly RegisterPriceSelectBehavior _registerPriceSelectBehavior;

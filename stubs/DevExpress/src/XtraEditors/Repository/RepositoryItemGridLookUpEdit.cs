@@ -13,7 +13,7 @@ namespace DevExpress.XtraEditors.Repository
         private GridView view = new GridView();
 
         /// <summary>The view of the drop-down grid.</summary>
-        public GridView View { get { return view; } }
+        public GridView View { get { return view; } set { view = value ?? new GridView(); } }
 
         public BaseView PopupView { get { return view; } set { view = value as GridView ?? new GridView(); } }
 

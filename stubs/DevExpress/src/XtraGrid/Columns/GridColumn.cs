@@ -76,6 +76,9 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 
+        /// <summary>Whether the column's values can't be edited (read-only or editing not allowed).</summary>
+        public bool ReadOnly { get { return OptionsColumn.ReadOnly || !OptionsColumn.AllowEdit; } }
+
         public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; OnChanged(); } }
 
         public ColumnSortOrder SortOrder

@@ -182,7 +182,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             Point p = GridControl.PointToClient(Presenter.PointToScreen(point));
             GridHitInfo hit = CalcHitInfo(p);
             GridMenuType type = hit.InColumn ? GridMenuType.Column : hit.InRow ? GridMenuType.Row : GridMenuType.User;
-            var menu = new GridViewMenu(this);
+            var menu = type == GridMenuType.Column ? new GridViewColumnMenu(this, hit.Column) : new GridViewMenu(this);
             if (type == GridMenuType.Column && OptionsMenu.EnableColumnMenu) FillColumnMenu(menu, hit.Column);
             var e = new PopupMenuShowingEventArgs(type, menu, hit, p);
             PopupMenuShowing?.Invoke(this, e);
