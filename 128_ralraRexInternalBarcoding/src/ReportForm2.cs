@@ -9,8 +9,6 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
-using ralraRex.Controls.Common;
-using ralraRex.Parameter.Server;
 
 
 namespace ralraRex.InternalBarcoding

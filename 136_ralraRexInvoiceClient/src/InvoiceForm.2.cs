@@ -160,7 +160,7 @@ namespace ralraRex.Invoice.Client
             {
                 ActiveControl = searchPanel;
                 searchPanel.Focus();
-                searchPanel.ShowPlugin(SearchType.Unknown, string.Empty);
+                searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
                 return true;
             }
 
@@ -295,7 +295,7 @@ namespace ralraRex.Invoice.Client
         {
             ActiveControl = searchPanel;
             searchPanel.Focus();
-            searchPanel.ShowPlugin(SearchType.Unknown, string.Empty);
+            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
         }
 
         private void BeContractorFrom_ValueChanged(object sender, EventArgs e)
@@ -483,7 +483,7 @@ namespace ralraRex.Invoice.Client
                     _iic = new InvoiceItemCalculatorEx(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL, new LinkedPricingModels(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL,
                                                                                                                                     id =>
                                                                                                                                     {
-                                                                                                                                        PricingCalculator pricingCalculator = new InvoiceItemCalculatorEx(id);
+                                                                                                                                        PricingCalculator pricingCalculator = new InvoiceItemCalculatorEx(id, null);
                                                                                                                                         pricingCalculator.Init(EditObject);
                                                                                                                                         return pricingCalculator;
                                                                                                                                     }));
@@ -493,7 +493,7 @@ namespace ralraRex.Invoice.Client
                     _iic = new InvoiceItemCalculator(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL, new LinkedPricingModels(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL,
                                                                                                                                 id =>
                                                                                                                                 {
-                                                                                                                                    PricingCalculator pricingCalculator = new InvoiceItemCalculator(id);
+                                                                                                                                    PricingCalculator pricingCalculator = new InvoiceItemCalculator(id, null);
                                                                                                                                     pricingCalculator.Init(EditObject);
                                                                                                                                     return pricingCalculator;
                                                                                                                                 }));
@@ -506,7 +506,7 @@ namespace ralraRex.Invoice.Client
                     _iic = new InvoiceItemCalculatorEx(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL, new LinkedPricingModels(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL,
                                                                                                                                     id =>
                                                                                                                                     {
-                                                                                                                                        PricingCalculator pricingCalculator = new InvoiceItemCalculatorEx(id);
+                                                                                                                                        PricingCalculator pricingCalculator = new InvoiceItemCalculatorEx(id, null);
                                                                                                                                         pricingCalculator.Init(EditObject);
                                                                                                                                         return pricingCalculator;
                                                                                                                                     }));
@@ -516,7 +516,7 @@ namespace ralraRex.Invoice.Client
                     _iic = new InvoiceItemCalculator(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL, new LinkedPricingModels(pricingModelSelect.Model.ID_PRICING_PRICING_MODEL,
                                                                                                                                 id =>
                                                                                                                                 {
-                                                                                                                                    PricingCalculator pricingCalculator = new InvoiceItemCalculator(id);
+                                                                                                                                    PricingCalculator pricingCalculator = new InvoiceItemCalculator(id, null);
                                                                                                                                     pricingCalculator.Init(EditObject);
                                                                                                                                     return pricingCalculator;
                                                                                                                                 }));

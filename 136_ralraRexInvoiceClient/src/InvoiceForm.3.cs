@@ -32,6 +32,7 @@ using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Client;
 using ralraRex.Pricing.Compilation;
 using ralraRex.Pricing.Server;
+using PRICING_PRICING_MODEL_BL = ralraRex.Pricing.Server.PRICING_PRICING_MODEL_BL;
 namespace ralraRex.Invoice.Client
 {
     #region Описание класса
@@ -322,7 +323,7 @@ namespace ralraRex.Invoice.Client
                     // throws, so later edits are not checked against supplier data.
                     try
                     {
-                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.SupplierCheckValidationOn;
+                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating;
 
                         bool successValidation = ValidateInvoice(EditObject);
 
@@ -335,7 +336,7 @@ namespace ralraRex.Invoice.Client
                     }
                     finally
                     {
-                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.SupplierCheckValidationOff;
+                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing;
                     }
                 }
 

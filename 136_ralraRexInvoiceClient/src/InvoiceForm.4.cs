@@ -384,7 +384,7 @@ namespace ralraRex.Invoice.Client
             // effect.
             if (contractor != null)
             {
-                _daysOfDeferredPayment = contractor.DAYS_OF_DEFERRED_PAYMENT;
+                _daysOfDeferredPayment = (short)contractor.DAYS_OF_DEFERRED_PAYMENT;
             }
             if (_daysOfDeferredPayment > 0 && dtpIncomingDocDate.Checked)
             {
@@ -399,7 +399,7 @@ namespace ralraRex.Invoice.Client
             }
             if (contractor != null)
             {
-                _daysOfDelivery = contractor.DAYS_OF_DELIVERY;
+                _daysOfDelivery = (short)contractor.DAYS_OF_DELIVERY;
             }
             if (dtpIncomingDocDate.Checked)
             {
@@ -526,8 +526,7 @@ namespace ralraRex.Invoice.Client
             {
                 switch (item.InRange)
                 {
-                    case ERangeType.BelowLower:
-                    case ERangeType.OverUpper:
+                    case ERangeType.OutOfRangeOfSupPrice:
                         var baseColor = Convert.ToByte(255);
                         var customColor = Color.FromArgb(EditObject.PricingModel.COLOR_PRICE_SUP_OUT_RANGE);
                         if (customColor == Color.Empty)

@@ -135,7 +135,7 @@ namespace ralraRex.Invoice.Client
             var validationArg = new ValidationArgs(EditObject);
 
             // Any type other than Warning is reported as an error.
-            validationArg.AddError(validation.ValidationType != Kiz.Extensions.Markings.EKizItemValidationType.Warning
+            validationArg.AddError(validation.ValidationType != ralraRex.Kiz.Extensions.Markings.EKizItemValidationType.Warning
                 ? (IValidationError)new InvalidKizGTINImportValidationError(validation.Message)
                 : new InvalidKizGTINImportValidationWarning(validation.Message));
 

@@ -105,7 +105,7 @@ namespace ralraRex.Invoice.Client
                 copy.ClearKiz();
                 //Копирую выбранные в редактировании id и name поставщиков
                 copy.CopySupplierMargins(source);
-                AddItems(new List<ralraRex.Invoice.BusinessObjects.INVOICE_ITEM>() { copy });
+                AddItems(new List<ralraRex.Invoice.BusinessObjects.INVOICE_ITEM>() { copy }, null);
             }
         }
 
@@ -169,7 +169,7 @@ namespace ralraRex.Invoice.Client
                     return;
 
                 bool calcFromPriceRegSale = entry.Name == "ЦРсНДС";
-                _iic.CalcEntry(entry, entry.Value, calcUdPrice: !calcFromPriceRegSale, calcFromPriceRegSale: calcFromPriceRegSale);
+                _iic.CalcEntry(entry, entry.Value, !calcFromPriceRegSale, calcFromPriceRegSale);
             }
             // Вызываем пересчет. 
             tecItems.BindingSource.ResetItem(e.RowIndex);
@@ -184,7 +184,7 @@ namespace ralraRex.Invoice.Client
                 e.Cancel = true;
                 return;
             }
-            if (!InitCalculator())
+            if (!InitCalculator(false))
                 return;
 
             if (_iic.Entries == null)
@@ -412,7 +412,7 @@ namespace ralraRex.Invoice.Client
             var cntr = beContractorFrom.Value as ralraRex.Dictionary.BusinessObjects.CONTRACTOR;
             if (cntr != null)
             {
-                _daysOfDeferredPayment = cntr.DAYS_OF_DEFERRED_PAYMENT;
+                _daysOfDeferredPayment = (short)cntr.DAYS_OF_DEFERRED_PAYMENT;
             }
 
             tbIncomingDocNumber.Text = EditObject.INCOMING_NUMBER;
@@ -469,7 +469,7 @@ namespace ralraRex.Invoice.Client
 
             if (cntr != null)
             {
-                _daysOfDelivery = cntr.DAYS_OF_DELIVERY;
+                _daysOfDelivery = (short)cntr.DAYS_OF_DELIVERY;
             }
             if (dtpIncomingDocDate.Checked)
             {
@@ -493,7 +493,7 @@ namespace ralraRex.Invoice.Client
             {
                 if (_apCheck == null)
                 {
-                    _apCheck = new AssortmentPlanCheck(ralraRex.Dictionary.Client.Goods.DocTypeSelectGoods.DOCUMENT_INVOICE);
+                    _apCheck = new AssortmentPlanCheck(ralraRex.Dictionary.Client.Goods.DocTypeSelectGoods.Invoice);
                 }
                 ProcInvoiceAction.ValidateInvoiceItem(sender, EditObject, ucGosContract.Contract, contractsSelector.Contract, ucRequest.Request, e, _supplierCheckValidationState, _apCheck, GosContractDocValidator, _registerPriceCache, this._supplierDataValidator,false, isGardelia);
             }

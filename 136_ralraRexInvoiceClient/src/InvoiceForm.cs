@@ -54,7 +54,7 @@ namespace ralraRex.Invoice.Client
         private readonly ToolStripMenuItem _tsmiSetPersonalOrder;
         private readonly ToolStripMenuItem _tsmiRemovePersonalOrder;
 
-        private AddItemsHelper<Item> _addItemsHelper;
+        private AddItemsHelperInvoice _addItemsHelper;
         private AssortmentPlanCheck _apCheck;
         private CONTRACTOR _contractor;
         private bool _disableVatChange;

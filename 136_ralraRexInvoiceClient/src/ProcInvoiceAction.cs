@@ -34,6 +34,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using TypeSupplierDataCheck = ralraRex.SupplierDataCheck.TypeSupplierDataCheck;
 using INVOICE = ralraRex.Invoice.BusinessObjects.INVOICE;
+using PRICING_PRICING_MODEL_BL = ralraRex.Pricing.Server.PRICING_PRICING_MODEL_BL;
 
 namespace ralraRex.Invoice.Client
 {
@@ -118,7 +119,7 @@ namespace ralraRex.Invoice.Client
 
                 // The user can cancel here. Because actionType is Proc, confirmed totals are saved
                 // to the invoice before bl.Proc runs.
-                if (!IsReconciliationTotalsOk(bl, mInvoice, ralraRex.BusinessObjects.CheckAmountActionType.Proc))
+                if (!IsReconciliationTotalsOk(bl, mInvoice, ralraRex.BusinessObjects.CheckAmountActionType.Process))
                     return;
 
                 // This revaluation is created from invoice remains and runs before the document is
@@ -219,7 +220,7 @@ namespace ralraRex.Invoice.Client
 
                 invoice.SUM_DOC = frmCheckAmount.DocSum;
                 invoice.NDS_DOC = frmCheckAmount.DocVat;
-                if (actionType == ralraRex.BusinessObjects.CheckAmountActionType.Proc)
+                if (actionType == ralraRex.BusinessObjects.CheckAmountActionType.Process)
                     bl.Save(invoice, null);
 
                 return true;

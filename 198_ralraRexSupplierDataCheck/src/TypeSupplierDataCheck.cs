@@ -178,5 +178,9 @@ namespace ralraRex.SupplierDataCheck
 		// Документные проверки перемещения по НДС поставщика и покупателя (149, MovementController.Validate): ни одна проверка 198 их не ведет
 		SupplierNDS = 309,
 		BuyerNDS = 310,
+		// Документная проверка инвентаризационной ведомости (133, InventoryController.ValidateObject): ни одна проверка 198 её не ведет
+		INVENTORY_VED = 311,
+		// Документная проверка ввода остатков (126, ImportRemainsController.ValidateObject): ни одна проверка 198 её не ведет
+		ImportRemains = 312,
 	}
 }

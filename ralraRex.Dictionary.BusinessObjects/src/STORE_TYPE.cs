@@ -17,6 +17,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		private Guid id_store_type_global;
 		private string mnemocode;
 		private string name;
+		private bool require_input_goscontract_on_invoice;
 		#endregion
 
 		#region Public attributes
@@ -48,6 +49,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return name; }
 			set { name = value; }
+		}
+
+		/// <summary>
+		/// REQUIRE_INPUT_GOSCONTRACT_ON_INVOICE: приходная накладная на склад этого типа требует госконтракт
+		/// </summary>
+		[TableField()]
+		public bool REQUIRE_INPUT_GOSCONTRACT_ON_INVOICE
+		{
+			get { return require_input_goscontract_on_invoice; }
+			set { require_input_goscontract_on_invoice = value; }
 		}
 
 		#endregion

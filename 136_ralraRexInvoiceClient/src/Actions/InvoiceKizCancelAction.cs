@@ -49,7 +49,7 @@ namespace ralraRex.Invoice.Client.Actions {
                     }
 
                     if (!GTINUtilsEx.ShowStringForm(
-                        Kiz.Extensions.Bases.Kz.UI, "Причина отзыва/отказа КИЗ",
+                        ralraRex.Kiz.Extensions.Bases.Kz.UI, "Причина отзыва/отказа КИЗ",
                         string.Empty, out var cancelReason)) {
                         return;
                     }

@@ -336,6 +336,34 @@ namespace ralraRex.Invoice.Client.Views
             base.OnClosed(e);
         }
 
+        private void buttonKiz_Click(object sender, EventArgs e)
+        {
+            // Ввод КИЗ текущей непроконтролированной позиции вручную (как в форме накладной).
+            var item = bsTecItems.Current as INVOICE_ITEM;
+            if (item == null || !item.IS_KIZ)
+            {
+                return;
+            }
+
+            // КИЗ остальных позиций накладной - для контроля повторов.
+            var kizList = _invoice.Items.Where(other => !ReferenceEquals(other, item)).SelectMany(other => other.Kiz).ToList();
+
+            if (!Kz.UI.LoadKiz(item.Kiz, kizList, true, false, Convert.ToInt32(item.QUANTITY)))
+            {
+                return;
+            }
+
+            item.KizSumRenew();
+            foreach (var kizItem in item.Kiz)
+            {
+                kizItem.ID_DOCUMENT = _invoice.ID_INVOICE_GLOBAL;
+                kizItem.ID_DOCUMENT_ITEM = item.ID_INVOICE_ITEM_GLOBAL;
+            }
+
+            // Позиция закрывается, когда КИЗ покрывают её количество.
+            ControlAndUiUpdate(item.QUANTITY == item.Kiz.Sum(a => a.QUANTITY) ? new List<INVOICE_ITEM> { item } : null);
+        }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // F6 opens marking entry only when the lines grid has rows; otherwise the key passes

@@ -34,6 +34,24 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         private static string _waitString;
 
         /// <summary>
+        /// Удаляет из items выделенные строки таблицы (после TrySelectKiz); с условием canDelete -
+        /// только строки, которые ему отвечают (null - все выделенные). Вызывающий перепривязывает
+        /// таблицу сам.
+        /// </summary>
+        public static void DeleteSelected<T>(this Kz.IUIExpander ui, ralraRex.MetaData.Core.MetaGe.TableEditorControl grid,
+            IList<T> items, Func<T, bool> canDelete) where T : class
+        {
+            if (!ui.TrySelectKiz(grid))
+                return;
+            var selected = grid.DataGridView.SelectedRows.Cast<DataGridViewRow>()
+                .Select(row => row.DataBoundItem as T)
+                .Where(item => item != null && (canDelete == null || canDelete(item)))
+                .ToList();
+            foreach (T item in selected)
+                items.Remove(item);
+        }
+
+        /// <summary>
         /// Шаг перед удалением строк: без выделенных целиком строк выделяется строка текущей
         /// ячейки; если у выделенных строк есть КИЗ, удаление подтверждает пользователь.
         /// false - удалять нечего или пользователь отказался.
@@ -299,6 +317,69 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 
             message = string.Format("Количество по КИЗ ({0:0.###}) не равно количеству по строке ({1:0.###})", scanned, item.QUANTITY);
             summaryMessage = "Для некоторых строк количество по КИЗ не равно количеству по строке";
+        }
+
+        /// <summary>
+        /// Проверка серии и срока годности КИЗ строки: серия КИЗ (BATCH из кода, иначе SERIES_NUMBER
+        /// из ГИС) и его срок годности должны совпадать с серией и сроком годности строки. Пустые
+        /// значения с любой стороны не сравниваются; при расхождении заполняются сообщения.
+        /// </summary>
+        public static void KizItemSerieValidate(this Kz.IUIExpander ui, IEnumerable<KizItem> kizes, string seriesNumber,
+            DateTime bestBefore, ref string message, ref string summaryMessage)
+        {
+            if (kizes == null)
+                return;
+
+            foreach (var kiz in kizes)
+            {
+                string kizSeries = !string.IsNullOrWhiteSpace(kiz.BATCH) ? kiz.BATCH : kiz.SERIES_NUMBER;
+                if (!string.IsNullOrWhiteSpace(kizSeries) && !string.IsNullOrWhiteSpace(seriesNumber)
+                    && !string.Equals(kizSeries.Trim(), seriesNumber.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    message = string.Format("Серия КИЗ {0} ({1}) не совпадает с серией строки ({2})", kiz.GTIN_SGTIN, kizSeries, seriesNumber);
+                    summaryMessage = "Для некоторых строк серия КИЗ не совпадает с серией строки";
+                    return;
+                }
+
+                DateTime kizDate;
+                if (bestBefore > DateTime.MinValue && TryGetKizExpirationDate(kiz.EXPIRATION_DATE, out kizDate)
+                    && kizDate.Date != bestBefore.Date)
+                {
+                    message = string.Format("Срок годности КИЗ {0} ({1:dd.MM.yyyy}) не совпадает со сроком годности строки ({2:dd.MM.yyyy})",
+                        kiz.GTIN_SGTIN, kizDate, bestBefore);
+                    summaryMessage = "Для некоторых строк срок годности КИЗ не совпадает со сроком годности строки";
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Срок годности КИЗ: из кода - ГГММДД (день 00 - последний день месяца), из ГИС - дата.
+        /// </summary>
+        private static bool TryGetKizExpirationDate(string value, out DateTime date)
+        {
+            date = DateTime.MinValue;
+            if (string.IsNullOrWhiteSpace(value))
+                return false;
+
+            value = value.Trim();
+            if (value.Length == 6 && value.All(char.IsDigit))
+            {
+                int year = 2000 + int.Parse(value.Substring(0, 2));
+                int month = int.Parse(value.Substring(2, 2));
+                int day = int.Parse(value.Substring(4, 2));
+                if (month < 1 || month > 12)
+                    return false;
+                if (day == 0)
+                    day = DateTime.DaysInMonth(year, month);
+                if (day > DateTime.DaysInMonth(year, month))
+                    return false;
+                date = new DateTime(year, month, day);
+                return true;
+            }
+
+            return DateTime.TryParse(value, System.Globalization.CultureInfo.GetCultureInfo("ru-RU"),
+                System.Globalization.DateTimeStyles.None, out date);
         }
     }
 }

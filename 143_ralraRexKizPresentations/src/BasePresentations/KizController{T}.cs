@@ -19,6 +19,30 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         }
 
         /// <summary>
+        /// ignoreNotReady: форма принимает КИЗ, не готовый к продаже (KizNotReady ей не ошибка).
+        /// </summary>
+        public KizController(IKizView<T> view, bool ignoreNotReady)
+            : this(view)
+        {
+            IgnoreNotReady = ignoreNotReady;
+        }
+
+        /// <summary>
+        /// КИЗ, не готовый к продаже, форма не считает ошибкой.
+        /// </summary>
+        public bool IgnoreNotReady { get; private set; }
+
+        /// <summary>
+        /// Последний привязанный КИЗ не готов к продаже (IS_READY не установлен).
+        /// </summary>
+        public bool KizNotReady { get; private set; }
+
+        /// <summary>
+        /// Последний привязанный КИЗ уже был у строки (отсканирован повторно).
+        /// </summary>
+        public bool KizNotUnique { get; private set; }
+
+        /// <summary>
         /// Число КИЗ у строки изменилось (AddKiz привязал новый КИЗ).
         /// </summary>
         public event System.EventHandler QuantityChanged;
@@ -33,12 +57,56 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         }
 
         /// <summary>
+        /// Как Attach(kiz); refresh = false не перерисовывает таблицу и не поднимает QuantityChanged
+        /// (загрузка многих КИЗ подряд: форма обновляется один раз после неё).
+        /// </summary>
+        public void Attach(KizLot kiz, bool refresh)
+        {
+            AddKiz(kiz, refresh);
+        }
+
+        /// <summary>
         /// Привязывает КИЗ к строке его партии и отдаёт строку и её КИЗ (уже бывший у строки или
         /// добавленный). Без КИЗ или без строки этой партии Entity и Kiz - null.
         /// </summary>
         public KizItemPair<T> AddKiz(KizLot kiz)
         {
+            return AddKiz(kiz, true);
+        }
+
+        /// <summary>
+        /// Отсканированный КИЗ: привязывает его к строке его партии и поднимает количество строки
+        /// до суммы её КИЗ (строка, уже набранная поиском, не растёт дважды). КИЗ, уже бывший у
+        /// строки, ничего не меняет; не готовый к продаже (если форма его не допускает) снова
+        /// снимается со строки.
+        /// </summary>
+        public void IncreaseInQuantity(KizLot kiz)
+        {
+            KizItemPair<T> pair = AddKiz(kiz, false);
+            if (pair.Entity == null || KizNotUnique)
+                return;
+            if (KizNotReady && !IgnoreNotReady)
+            {
+                pair.Entity.Kiz.Remove(pair.Kiz);
+                return;
+            }
+
+            decimal quantity = pair.Entity.Kiz.Sum(x => x.QUANTITY > 0 ? x.QUANTITY
+                : x.NUMERATOR > 0 && x.DENOMINATOR > 0 ? (decimal)x.NUMERATOR / x.DENOMINATOR : 1m);
+            if (pair.Entity.QUANTITY < quantity)
+                pair.Entity.QUANTITY = quantity;
+
+            if (_view.ItemsView != null)
+                _view.ItemsView.DataGridView.Invalidate();
+            if (QuantityChanged != null)
+                QuantityChanged(this, System.EventArgs.Empty);
+        }
+
+        private KizItemPair<T> AddKiz(KizLot kiz, bool refresh)
+        {
             var pair = new KizItemPair<T>();
+            KizNotReady = false;
+            KizNotUnique = false;
             if (kiz == null || _view.Items == null)
                 return pair;
 
@@ -46,11 +114,15 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
             if (entity == null)
                 return pair;
             pair.Entity = entity;
+            KizNotReady = !kiz.IS_READY;
 
             pair.Kiz = entity.Kiz.FirstOrDefault(x => (kiz.ID_KIZ_GLOBAL != System.Guid.Empty && x.ID_KIZ_GLOBAL == kiz.ID_KIZ_GLOBAL)
                 || (!string.IsNullOrEmpty(kiz.GTIN_SGTIN) && x.GTIN_SGTIN == kiz.GTIN_SGTIN));
             if (pair.Kiz != null)
+            {
+                KizNotUnique = true;
                 return pair;
+            }
 
             pair.Kiz = new KizItem(kiz.BARCODE)
             {
@@ -68,6 +140,8 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
             };
             entity.Kiz.Add(pair.Kiz);
 
+            if (!refresh)
+                return pair;
             if (_view.ItemsView != null)
                 _view.ItemsView.DataGridView.Invalidate();
             if (QuantityChanged != null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ralraRex.CommonEx.Base.BlUtils;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
@@ -14,11 +15,12 @@ namespace ralraRex.Request.Client
     /// Контроллер заявки: загрузка заявки и проверки документа, созданного по заявке
     /// (перемещение, накладная, расходная накладная), против её строк.
     /// </summary>
-    public partial class RequestObjectController
+    public partial class RequestObjectController : BaseObjectController
     {
         private readonly IGridController _gridController;
 
         public RequestObjectController(IGridController gridController)
+            : base(gridController)
         {
             _gridController = gridController;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.MetaData.Core;
@@ -12,7 +13,7 @@ namespace ralraRex.ActDeduction.Client.NEW.BusinessObject
     /// Акт возврата в оборот: returns to circulation goods written off by an act of deduction (its
     /// base document, ID_DOCUMENT_GLOBAL_BASE). Its lines take the lots and marking codes of that act.
     /// </summary>
-    public class ACT_RETURN_TO_CIRCULATION : IReserveDoc
+    public class ACT_RETURN_TO_CIRCULATION : IBusinessObject, IReserveDoc
     {
         private readonly ValidatableList<ACT_RETURN_TO_CIRCULATION_ITEM> items;
         public ValidationHandler ValidateItem;
@@ -54,6 +55,37 @@ namespace ralraRex.ActDeduction.Client.NEW.BusinessObject
         /// </summary>
         [TableField]
         public int DEDUCTION_REASON_CODE { get; set; }
+
+        /// <summary>
+        /// The base act of deduction: its numeric id, document type (20, act of deduction) and the
+        /// name shown for it on the form.
+        /// </summary>
+        [TableField]
+        public long ID_DOCUMENT_BASE { get; set; }
+
+        [TableField]
+        public long ID_DOCUMENT_TYPE_BASE { get; set; }
+
+        [TableField]
+        public string ID_DOCUMENT_NAME_BASE { get; set; }
+
+        [TableField]
+        public string DEDUCTION_REASON_NAME { get; set; }
+
+        public long RowId
+        {
+            get { return 0; }
+        }
+
+        public Guid RowGuid
+        {
+            get { return ID_ACT_RETURN_TO_CIRCULATION_GLOBAL; }
+        }
+
+        public string RowText
+        {
+            get { return MNEMOCODE; }
+        }
 
         public ValidatableList<ACT_RETURN_TO_CIRCULATION_ITEM> Items
         {

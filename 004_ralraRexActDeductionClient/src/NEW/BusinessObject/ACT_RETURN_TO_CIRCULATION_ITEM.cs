@@ -53,6 +53,21 @@ namespace ralraRex.ActDeduction.Client.NEW.BusinessObject
         [TableField]
         public decimal VAT_SAL { get; set; }
 
+        /// <summary>
+        /// Supplier price and the VAT per unit in PRICE_SAL.
+        /// </summary>
+        [TableField]
+        public decimal PRICE_SUP { get; set; }
+
+        [TableField]
+        public decimal PVAT_SAL { get; set; }
+
+        [TableField]
+        public string SCALING_RATIO_NAME { get; set; }
+
+        [TableField]
+        public bool IS_WEIGHT { get; set; }
+
         [TableField]
         public bool IS_KIZ { get; set; }
 

@@ -20,7 +20,8 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
     /// видит её через IPricingItem (свои имена SUP_*/PRICE_* отданы под именами интерфейса).
     /// </summary>
     public class INVENTORY_VED_ITEM : ITableEditorItem, ICloneable, IPricingItem, IValidatableItem, IDataErrorInfo,
-        IKizEntity, ISimpleKizEntity, Kiz.Extensions.Bases.ICloneable<INVENTORY_VED_ITEM>
+        IKizEntity, ISimpleKizEntity, Kiz.Extensions.Bases.ICloneable<INVENTORY_VED_ITEM>,
+        ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem, ralraRex.CommonEx.Series.New.BusinessObject.IRegCertItem
     {
         private List<KizItem> _kiz;
         private ItemValidator _itemValidator;
@@ -67,6 +68,13 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
         public string GTD { get; set; }
         public string SERIES_NUMBER { get; set; }
         public DateTime SERIES_BEST_BEFORE { get; set; }
+        public long ID_SERIES { get; set; }
+        public Guid ID_SERIES_GLOBAL { get; set; }
+        public DateTime DATE_PRODUCTION { get; set; }
+        public Guid ID_REG_CERT_GLOBAL { get; set; }
+        public string REG_CERT_NAME { get; set; }
+        public DateTime REG_CERT_DATE { get; set; }
+        public string REG_CERT_ORGAN { get; set; }
         public DateTime LOT_DOC_DATE { get; set; }
         public string INCOMING_NUMBER { get; set; }
         public DateTime INCOMING_DATE { get; set; }
@@ -334,6 +342,22 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
             foreach (var kizItem in _kiz)
                 kizItem.ToXml(Utils.AddNode(node, "KIZ"));
         }
+
+        #region Серия и регистрационное удостоверение (кнопки формы строки)
+
+        // Номер серии и срок годности - те же поля, что SERIES_NUMBER и SERIES_BEST_BEFORE.
+        long ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.IdGoods { get { return ID_GOODS; } }
+        long ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.IdSeries { get { return ID_SERIES; } set { ID_SERIES = value; } }
+        Guid ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.IdSeriesGlobal { get { return ID_SERIES_GLOBAL; } set { ID_SERIES_GLOBAL = value; } }
+        string ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.SeriesNumber { get { return SERIES_NUMBER; } set { SERIES_NUMBER = value; } }
+        DateTime ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.BestBefore { get { return SERIES_BEST_BEFORE; } set { SERIES_BEST_BEFORE = value; } }
+        DateTime ralraRex.CommonEx.Series.New.BusinessObject.ISeriesItem.DateProduction { get { return DATE_PRODUCTION; } set { DATE_PRODUCTION = value; } }
+        Guid ralraRex.CommonEx.Series.New.BusinessObject.IRegCertItem.IdRegCertGlobal { get { return ID_REG_CERT_GLOBAL; } set { ID_REG_CERT_GLOBAL = value; } }
+        string ralraRex.CommonEx.Series.New.BusinessObject.IRegCertItem.Name { get { return REG_CERT_NAME; } set { REG_CERT_NAME = value; } }
+        DateTime ralraRex.CommonEx.Series.New.BusinessObject.IRegCertItem.Date { get { return REG_CERT_DATE; } set { REG_CERT_DATE = value; } }
+        string ralraRex.CommonEx.Series.New.BusinessObject.IRegCertItem.Organ { get { return REG_CERT_ORGAN; } set { REG_CERT_ORGAN = value; } }
+
+        #endregion
 
         private static void AddDate(XmlNode node, string name, DateTime value)
         {
