@@ -6,6 +6,10 @@ namespace ralraRex.BusinessObjects
         Save = 1,
         SetSign = 2,
         /// <summary>
+        /// Отметка "Товар в пути" в приходной накладной (136, InvoiceForm).
+        /// </summary>
+        OnTheWay = 3,
+        /// <summary>
         /// NotDefined sits apart at 100 from the ordered actions.
         /// </summary>
         NotDefined = 100

@@ -49,6 +49,15 @@ namespace ralraRex.Dictionary.Client
         }
 
         /// <summary>
+        /// Заголовок формы плагина
+        /// </summary>
+        public string PluginCaption
+        {
+            get { return pluginControl.Text; }
+            set { pluginControl.Text = value; }
+        }
+
+        /// <summary>
         /// ID выбранной записи главной таблицы; до выбора - заданное значение
         /// </summary>
         public long SelectedMasterId

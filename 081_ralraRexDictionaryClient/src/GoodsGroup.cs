@@ -16,7 +16,7 @@ namespace ralraRex.Dictionary.Client
 	/// <summary>
 	/// Группа товаров
 	/// </summary>
-	public class GoodsGroupForm : BaseDialogForm
+	public partial class GoodsGroupForm : BaseDialogForm
 	{
 		private Label labelName;
 		private Label labelDescription;
@@ -176,6 +176,7 @@ namespace ralraRex.Dictionary.Client
 
 		private void ButtonOk_Click(object sender, EventArgs e)
 		{
+			if (CloseWithSelectedGroup()) return;
 			// Must come before ValidControl, because the duplicate check reads goods_group.NAME
 			// rather than the text box.
 			Control2Object();

@@ -36,5 +36,34 @@ namespace ralraRex.Dictionary.Server
         {
             return GetAll().FirstOrDefault(x => x.ID_STORE_TYPE_GLOBAL == idStoreTypeGlobal);
         }
+
+        /// <summary>
+        /// Тип склада без глобального идентификатора добавляется с новым идентификатором,
+        /// остальные обновляются.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public void Save(STORE_TYPE item)
+        {
+            if (item.ID_STORE_TYPE_GLOBAL == System.Guid.Empty)
+            {
+                item.ID_STORE_TYPE_GLOBAL = System.Guid.NewGuid();
+                dalc.Insert(item);
+                return;
+            }
+            dalc.Update(item);
+        }
+
+        /// <summary>
+        /// Удаляет тип склада по глобальному идентификатору; неизвестный идентификатор - ничего.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public void Delete(System.Guid idStoreTypeGlobal)
+        {
+            STORE_TYPE item = Load(idStoreTypeGlobal);
+            if (item != null)
+            {
+                dalc.Delete(item);
+            }
+        }
     }
 }

@@ -460,7 +460,7 @@ namespace ralraRex.Invoice.Client
             if (supplierDataValidator != null)
             {
                 List<TypeSupplierDataCheck> types = new List<TypeSupplierDataCheck>();
-                types.Add(TypeSupplierDataCheck.ExistenceInvoice);
+                types.Add(TypeSupplierDataCheck.InvoiceAlreadyLoaded);
                 types.Add(TypeSupplierDataCheck.InvoicePriceIncreaseAfterReceipt);
                 if (isGardelia)
                 {
@@ -536,7 +536,7 @@ namespace ralraRex.Invoice.Client
             var gosContractDocValidator = new GosContractDocValidator();
             var priceCache = new ralraRex.SupplierDataCheck.RegisterPriceCache();
 
-            invoice.ValidateItem = (sender, e) => ValidateInvoiceItem(sender, invoice, gosContract, contract, request, e, SupplierDataCheckValidationState.CanSaveAsDraft, apCheck, gosContractDocValidator, priceCache, supplierDataValidator, true, isGardelia);
+            invoice.ValidateItem = (sender, e) => ValidateInvoiceItem(sender, invoice, gosContract, contract, request, e, SupplierDataCheckValidationState.Validating, apCheck, gosContractDocValidator, priceCache, supplierDataValidator, true, isGardelia);
 
             return ValidateInvoice(invoice, gosContract, contract, request, gosContractDocValidator, supplierDataValidator, processing, isGardelia);
         }

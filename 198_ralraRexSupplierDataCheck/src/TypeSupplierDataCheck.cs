@@ -182,5 +182,16 @@ namespace ralraRex.SupplierDataCheck
 		INVENTORY_VED = 311,
 		// Документная проверка ввода остатков (126, ImportRemainsController.ValidateObject): ни одна проверка 198 её не ведет
 		ImportRemains = 312,
+		// Документные проверки приходной накладной (136, ProcInvoiceAction.ValidateInvoice) и метки ценовых предупреждений её строк: ни одна проверка 198 их не ведет
+		InvoicePriceIncreaseAfterReceipt = 313,
+		StopIncomingFromBuyersGroup = 314,
+		InvalidHubAgent = 315,
+		InvalidStoreComittent = 316,
+		ArchiveIncomDocGardelia = 317,
+		ArchiveIncomDocRG = 318,
+		PriceDifferences = 319,
+		ArchiveIncomingInvoicePriceIncrease = 320,
+		// Документная проверка акта возврата от покупателя (012, ActReturnFromBuyerController.ValidateObject): ни одна проверка 198 её не ведет
+		Buyer = 313,
 	}
 }

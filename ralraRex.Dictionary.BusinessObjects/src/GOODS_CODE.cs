@@ -11,13 +11,14 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// Код товара у поставщика.
 	/// </summary>
 	[Serializable]
-	public class GOODS_CODE : BusinessObject
+	public class GOODS_CODE : BusinessObject, IBusinessObjectMembers, IMasterItemMember
 	{
 		#region Private fields
 		private long id_goods_code;
 		private long id_goods;
 		private long id_contractor;
 		private string code;
+		private string goods_name;
 		#endregion
 
 		#region Public attributes
@@ -73,5 +74,36 @@ namespace ralraRex.Dictionary.BusinessObjects
 			Utils.AddNode(root, "ID_CONTRACTOR", ID_CONTRACTOR);
 			Utils.AddNode(root, "CODE", CODE);
 		}
+
+		#region IBusinessObjectMembers, IMasterItemMember
+		/// <summary>
+		/// The code's id, as its edit form saves and reloads it.
+		/// </summary>
+		public long BusinessObjectId
+		{
+			get { return ID_GOODS_CODE; }
+			set { ID_GOODS_CODE = value; }
+		}
+
+		public string BusinessObjectName
+		{
+			get { return CODE; }
+		}
+
+		/// <summary>
+		/// The goods the code belongs to; its name is shown only, not stored with the code.
+		/// </summary>
+		public long ID_MASTER_ITEM
+		{
+			get { return ID_GOODS; }
+			set { ID_GOODS = value; }
+		}
+
+		public string MASTER_ITEM_NAME
+		{
+			get { return goods_name; }
+			set { goods_name = value; }
+		}
+		#endregion
 	}
 }

@@ -16,6 +16,8 @@ namespace ralraRex.Dictionary.BusinessObjects
 	{
 		#region Private fields
 		private long id_movement_reason;
+		private string name;
+		private string reason_procedure;
 		#endregion
 
 		#region Public attributes
@@ -29,6 +31,27 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { id_movement_reason = value; }
 		}
 
+		/// <summary>
+		/// NAME (the reason selector of the movement form shows it)
+		/// </summary>
+		[TableField()]
+		public string NAME
+		{
+			get { return name; }
+			set { name = value; }
+		}
+
+		/// <summary>
+		/// REASON_PROCEDURE: the stored procedure that picks goods from the sending store's stock for
+		/// this reason (the movement form runs it); null - none.
+		/// </summary>
+		[TableField()]
+		public string REASON_PROCEDURE
+		{
+			get { return reason_procedure; }
+			set { reason_procedure = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -37,7 +60,9 @@ namespace ralraRex.Dictionary.BusinessObjects
 		public XElement ToXmlElement()
 		{
 			return new XElement("MOVEMENT_REASON",
-				new XElement("ID_MOVEMENT_REASON", ID_MOVEMENT_REASON));
+				new XElement("ID_MOVEMENT_REASON", ID_MOVEMENT_REASON),
+				new XElement("NAME", NAME),
+				new XElement("REASON_PROCEDURE", REASON_PROCEDURE));
 		}
 
 		/// <summary>

@@ -15,6 +15,11 @@ namespace ralraRex.Dictionary.BusinessObjects
 	{
 		#region Private fields
 		private long id_register_price;
+		private Guid id_register_price_global;
+		private Guid id_goods_global;
+		private decimal price;
+		private DateTime date;
+		private string comment;
 		#endregion
 
 		#region Public attributes
@@ -28,6 +33,56 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { id_register_price = value; }
 		}
 
+		/// <summary>
+		/// ID_REGISTER_PRICE_GLOBAL
+		/// </summary>
+		[TableField()]
+		public Guid ID_REGISTER_PRICE_GLOBAL
+		{
+			get { return id_register_price_global; }
+			set { id_register_price_global = value; }
+		}
+
+		/// <summary>
+		/// ID_GOODS_GLOBAL: товар, цена которого зарегистрирована
+		/// </summary>
+		[TableField()]
+		public Guid ID_GOODS_GLOBAL
+		{
+			get { return id_goods_global; }
+			set { id_goods_global = value; }
+		}
+
+		/// <summary>
+		/// PRICE: зарегистрированная цена
+		/// </summary>
+		[TableField()]
+		public decimal PRICE
+		{
+			get { return price; }
+			set { price = value; }
+		}
+
+		/// <summary>
+		/// DATE: дата регистрации цены
+		/// </summary>
+		[TableField()]
+		public DateTime DATE
+		{
+			get { return date; }
+			set { date = value; }
+		}
+
+		/// <summary>
+		/// COMMENT
+		/// </summary>
+		[TableField()]
+		public string COMMENT
+		{
+			get { return comment; }
+			set { comment = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -36,6 +91,11 @@ namespace ralraRex.Dictionary.BusinessObjects
 		public void ToXml(XmlNode root)
 		{
 			Utils.AddNode(root, "ID_REGISTER_PRICE", ID_REGISTER_PRICE);
+			Utils.AddNode(root, "ID_REGISTER_PRICE_GLOBAL", ID_REGISTER_PRICE_GLOBAL);
+			Utils.AddNode(root, "ID_GOODS_GLOBAL", ID_GOODS_GLOBAL);
+			Utils.AddNode(root, "PRICE", PRICE);
+			Utils.AddNode(root, "DATE", DATE);
+			Utils.AddNode(root, "COMMENT", COMMENT);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	/// упаковки товара.
 	/// </summary>
 	[Serializable]
-	public class SCALING_RATIO : BusinessObject
+	public class SCALING_RATIO : BusinessObject, ralraRex.CommonEx.Base.ObjectController.IBusinessObject
 	{
 		#region Private fields
 		private long id_scaling_ratio;
@@ -155,5 +155,22 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return DENOMINATOR == 0 ? 0 : (double)NUMERATOR / DENOMINATOR; }
 		}
+
+		#region IBusinessObject: the ratio as a row of its list
+		public long RowId
+		{
+			get { return ID_SCALING_RATIO; }
+		}
+
+		public Guid RowGuid
+		{
+			get { return Guid.Empty; }
+		}
+
+		public string RowText
+		{
+			get { return SCALING_RATIO_TEXT; }
+		}
+		#endregion
 	}
 }

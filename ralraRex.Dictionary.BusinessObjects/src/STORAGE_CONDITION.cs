@@ -16,6 +16,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 	{
 		#region Private fields
 		private long id_storage_condition;
+		private string name;
 		#endregion
 
 		#region Public attributes
@@ -29,6 +30,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { id_storage_condition = value; }
 		}
 
+		/// <summary>
+		/// NAME
+		/// </summary>
+		[TableField()]
+		public string NAME
+		{
+			get { return name; }
+			set { name = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -37,7 +48,8 @@ namespace ralraRex.Dictionary.BusinessObjects
 		public XElement ToXmlElement()
 		{
 			return new XElement("STORAGE_CONDITION",
-				new XElement("ID_STORAGE_CONDITION", ID_STORAGE_CONDITION));
+				new XElement("ID_STORAGE_CONDITION", ID_STORAGE_CONDITION),
+				new XElement("NAME", NAME));
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using ralraRex.ARMBusinessLogic;
 using ralraRex.CommonEx;
 using ralraRex.MetaData;
 using System;

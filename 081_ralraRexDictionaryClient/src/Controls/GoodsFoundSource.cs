@@ -11,6 +11,8 @@ namespace ralraRex.Dictionary.Client.Controls
         KIZ,
         Empty,
         KIZ_ERR,
+        // Found by the barcode of a weighed item (the act of return to supplier, 009, does not add such a barcode twice).
+        WeightBarcode,
 
         // Synonyms, as the search panel names them: found by the goods (external) barcode, source not known.
         GOODS = EXTERNAL_BARCODE,

@@ -20,7 +20,7 @@ namespace ralraRex.Dictionary.Client.EGK
         public void Execute(IGridController gridController, DataRow row)
         {
             // The dialog is modal and disposed when closed.
-            using(FrmComparison f = new FrmComparison())
+            using(EgkBindingForm f = new EgkBindingForm())
             f.ShowDialog();
         }
 

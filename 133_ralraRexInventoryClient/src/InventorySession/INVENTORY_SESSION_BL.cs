@@ -10,12 +10,91 @@ using ralraRex.MetaData.Server;
 namespace ralraRex.Inventory.Client.InventorySession
 {
     /// <summary>
-    /// Сессии инвентаризации (таблица INVENTORY_SESSION: DOC_STATE SAVE/DEL) и их проверки перед
+    /// Сессии инвентаризации (таблица INVENTORY_SESSION: DOC_STATE SAVE/DEL, открытие и закрытие) и их проверки перед
     /// открытием (INVENTORY_SESSION_CHECK) с данными отчёта по резервам.
     /// </summary>
     public class INVENTORY_SESSION_BL
     {
         private readonly DataService_BL _bl = new DataService_BL();
+
+        /// <summary>
+        /// Открытая сессия (сохранена и не закрыта) не даёт открыть другую: текст для пользователя,
+        /// пустая строка - открытой сессии нет.
+        /// </summary>
+        public string CheckOpenSession()
+        {
+            using (var conn = new SqlConnection(_bl.ConnectionString))
+            {
+                var opened = conn.Query<DateTime?>(
+                    "SELECT TOP 1 OPENED FROM dbo.INVENTORY_SESSION WHERE DOC_STATE = 'SAVE' AND CLOSED IS NULL ORDER BY OPENED").ToList();
+                return OpenSessionMessage(opened.Count > 0, opened.Count > 0 ? opened[0] : null);
+            }
+        }
+
+        public static string OpenSessionMessage(bool exists, DateTime? opened)
+        {
+            if (!exists)
+                return string.Empty;
+            return string.Format("Инвентаризационная сессия{0} не закрыта. Новую сессию можно открыть только после её закрытия.",
+                opened.HasValue ? string.Format(" от {0:dd.MM.yyyy HH:mm}", opened.Value) : "");
+        }
+
+        /// <summary>
+        /// Открывает сессию (DOC_MODE FULL или PART). При частичной инвентаризации процедура
+        /// перемещает пересчитываемые партии (lotGuids) на склад инвентаризации (тип склада INV).
+        /// Возвращает идентификатор новой сессии.
+        /// </summary>
+        public Guid Open(InventoryMode mode, Guid[] lotGuids)
+        {
+            var parameters = new DynamicParameters();
+            parameters.Add("@DOC_MODE", DocMode(mode));
+            parameters.Add("@LOTS", LotsXml(lotGuids), DbType.Xml);
+            parameters.Add("@ID_INVENTORY_SESSION_GLOBAL", dbType: DbType.Guid, direction: ParameterDirection.Output);
+            using (var conn = new SqlConnection(_bl.ConnectionString))
+            {
+                conn.Execute("USP_INVENTORY_SESSION_OPEN", parameters, commandType: CommandType.StoredProcedure, commandTimeout: 0);
+            }
+            return parameters.Get<Guid>("@ID_INVENTORY_SESSION_GLOBAL");
+        }
+
+        /// <summary>
+        /// Закрывает сессию (CLOSED - момент закрытия).
+        /// </summary>
+        public void Close(Guid idInventorySessionGlobal)
+        {
+            using (var conn = new SqlConnection(_bl.ConnectionString))
+            {
+                conn.Execute("USP_INVENTORY_SESSION_CLOSE", new { ID_INVENTORY_SESSION_GLOBAL = idInventorySessionGlobal },
+                    commandType: CommandType.StoredProcedure, commandTimeout: 0);
+            }
+        }
+
+        /// <summary>
+        /// Сессия для окна закрытия: момент открытия и вид (FULL/PART); null - сессии нет.
+        /// </summary>
+        public Tuple<DateTime, string> LoadSession(Guid idInventorySessionGlobal)
+        {
+            using (var conn = new SqlConnection(_bl.ConnectionString))
+            {
+                var row = conn.Query("SELECT OPENED, DOC_MODE FROM dbo.INVENTORY_SESSION WHERE ID_INVENTORY_SESSION_GLOBAL = @ID",
+                    new { ID = idInventorySessionGlobal }).FirstOrDefault();
+                return row == null ? null : Tuple.Create(Convert.ToDateTime(row.OPENED), (string)row.DOC_MODE);
+            }
+        }
+
+        public static string DocMode(InventoryMode mode)
+        {
+            return mode == InventoryMode.Part ? "PART" : "FULL";
+        }
+
+        /// <summary>
+        /// Партии списком LOTS/ID, как их читает отбор отчёта о резервах.
+        /// </summary>
+        public static string LotsXml(Guid[] lotGuids)
+        {
+            var lots = lotGuids ?? new Guid[0];
+            return new XElement("LOTS", lots.Select(g => new XElement("ID", g))).ToString(SaveOptions.DisableFormatting);
+        }
 
         /// <summary>
         /// Удаляет сессию: DOC_STATE = DEL.
@@ -92,7 +171,7 @@ WHERE DR.QUANTITY > 0 AND DR.RESERVE_STATE = 'SAVED'" + LotFilter, lotGuids);
         private List<INVENTORY_SESSION_CHECK_REPORT> QueryReport(string query, Guid[] lotGuids)
         {
             var lots = lotGuids ?? new Guid[0];
-            var xml = new XElement("LOTS", lots.Select(g => new XElement("ID", g))).ToString(SaveOptions.DisableFormatting);
+            var xml = LotsXml(lots);
             using (var conn = new SqlConnection(_bl.ConnectionString))
             {
                 var parameters = new DynamicParameters();

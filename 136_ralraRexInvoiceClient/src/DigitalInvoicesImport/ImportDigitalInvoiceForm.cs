@@ -17,6 +17,7 @@ using ralraRex.Controls;
 using ralraRex.Controls.Controls;
 using ralraRex.Controls.NewControls;
 using ralraRexButton = ralraRex.Controls.Controls.ralraRexButton;
+using Logger = ralraRex.MetaData.Core.Logger;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Client;
 using ralraRex.Dictionary.Client.DictionaryControl;
@@ -430,7 +431,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
                     case InvoiceImportStatus.EStatus.Error:
                         setColor = Color.Red;
                         break;
-                    case InvoiceImportStatus.EStatus.Undefined:
+                    case (InvoiceImportStatus.EStatus)0:
                         break;
                     default:
                         break;
@@ -487,7 +488,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
                     if (!_loadedInvoices.TryGetValue(key, out validation))
                     {
                         var args = new ValidationSupplierDataCheckArgs(environment);
-                        _supplierDataValidator.ValidateEnvironment(environment, args, new[] { TypeSupplierDataCheck.IsInvoiceLoaded });
+                        _supplierDataValidator.ValidateEnvironment(environment, args, new[] { TypeSupplierDataCheck.InvoiceAlreadyLoaded });
                         var error = args.Errors.FirstOrDefault(v => !string.IsNullOrEmpty(v.Message));
                         // Item1 is true only when some error has a non-empty message, and Item2 is
                         // then that first error. Callers may rely on Item2 being non-null whenever
@@ -975,8 +976,8 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
                 {
                     var file = files.Where(f => f.Status == InvoiceImportStatus.EStatus.Imported).First();
                     var fileEnvironment = new DigitalInvoiceFileEnvironment(file);
-                    var action = _supplierDataValidator.GetSupplierDataCheckAction(fileEnvironment, TypeSupplierDataCheck.IsInvoiceLoaded);
-                    if (action != SupplierDataCheckAction.Skip)
+                    var action = _supplierDataValidator.GetSupplierDataCheckAction(fileEnvironment, TypeSupplierDataCheck.InvoiceAlreadyLoaded);
+                    if (action != SupplierDataCheckAction.None)
                     {
                         var sb = new StringBuilder();
                         sb.AppendLine(@"Следующие документы были импортированы ранее:");
@@ -1703,7 +1704,7 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
             // 
             // ralraRexCollectionButton1
             // 
-            ralraRexCollectionButton1.ButtonStyle = ECollectionButtonStyle.Ellipsis;
+            ralraRexCollectionButton1.ButtonStyle = ECollectionButtonStyle.SelectButton;
             ralraRexCollectionButton1.Cursor = Cursors.Arrow;
             ralraRexCollectionButton1.DataMember = "";
             ralraRexCollectionButton1.DataMemberId = "";
@@ -1800,7 +1801,7 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
             // 
             // cbtFolderSelect
             // 
-            cbtFolderSelect.ButtonStyle = ECollectionButtonStyle.Ellipsis;
+            cbtFolderSelect.ButtonStyle = ECollectionButtonStyle.SelectButton;
             cbtFolderSelect.Cursor = Cursors.Arrow;
             cbtFolderSelect.DataMember = "";
             cbtFolderSelect.DataMemberId = "";

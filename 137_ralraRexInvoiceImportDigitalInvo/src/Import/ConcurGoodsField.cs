@@ -32,7 +32,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
         ByName,
         ByPercent,
         Manual,
-        Unknown
+        Unknown,
+        /// <summary>
+        /// Код из договора: строка считается несопоставленной (136, CustomConcurForm).
+        /// </summary>
+        CodeFromConract
     }
 
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using ralraRex.MetaData.Core;
@@ -29,6 +30,31 @@ namespace ralraRex.Request.Calculation.Client
                 param.ToXml(node);
             }
             return doc;
+        }
+
+        /// <summary>
+        /// Reads the parameters ToXml wrote (PARAMETERS/PARAM with CLASS_NAME): each is created by its
+        /// class name and reads its own nodes. With skipPeriods the periods parameter (PeriodsParams)
+        /// is left out: the caller gives its own periods. A class name of no parameter is skipped.
+        /// </summary>
+        public void FromXml(XmlDocument doc, bool skipPeriods)
+        {
+            parameters.Clear();
+            foreach (XmlNode node in doc.SelectNodes("/PARAMETERS/PARAM"))
+            {
+                XmlNode classNode = node.SelectSingleNode("CLASS_NAME");
+                if (classNode == null)
+                    continue;
+                string className = classNode.InnerText;
+                if (skipPeriods && className == typeof(PeriodsParams).Name)
+                    continue;
+                Type type = typeof(IRequestParam).Assembly.GetType(typeof(IRequestParam).Namespace + "." + className);
+                if (type == null || !typeof(IRequestParam).IsAssignableFrom(type))
+                    continue;
+                IRequestParam param = (IRequestParam)Activator.CreateInstance(type);
+                param.FromXml(node);
+                parameters.Add(param);
+            }
         }
 
         /// <summary>

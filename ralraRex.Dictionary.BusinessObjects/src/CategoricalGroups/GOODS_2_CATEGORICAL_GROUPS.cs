@@ -16,7 +16,7 @@ namespace ralraRex.Dictionary.BusinessObjects.CategoricalGroups
 		#region Private fields
 		private Guid id_goods_global;
 		private string goods_name;
-		private decimal bonus;
+		private int bonus;
 		private string keywords;
 		#endregion
 
@@ -42,10 +42,10 @@ namespace ralraRex.Dictionary.BusinessObjects.CategoricalGroups
 		}
 
 		/// <summary>
-		/// BONUS
+		/// BONUS: целый бонус (CATEGORICAL_GROUPS_BL.SaveBonus передаёт его как int)
 		/// </summary>
 		[TableField()]
-		public decimal BONUS
+		public int BONUS
 		{
 			get { return bonus; }
 			set { bonus = value; }

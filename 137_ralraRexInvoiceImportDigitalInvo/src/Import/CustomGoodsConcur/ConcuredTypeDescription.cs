@@ -41,6 +41,10 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
                     _description = "Вручную";
                     _color = Color.LightBlue;
                     break;
+                case ConcuredType.CodeFromConract:
+                    _description = "Код из договора";
+                    _color = Color.White;
+                    break;
                 case ConcuredType.Unknown:
                     _description = "Неизвестно";
                     _color = Color.Empty;

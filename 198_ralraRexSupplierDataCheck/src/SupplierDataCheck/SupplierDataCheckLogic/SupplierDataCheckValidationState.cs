@@ -10,6 +10,11 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
 		/// <summary>
 		/// Проверка вне документа (строки печати этикеток).
 		/// </summary>
-		Other = 2
+		Other = 2,
+		/// <summary>
+		/// Проверка строки, пока её правят в форме документа (012 ActReturnFromBuyerController, 127
+		/// InterfirmMovingController).
+		/// </summary>
+		Edit = 3
 	}
 }

@@ -283,7 +283,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
             {
                 _supplierDataValidator.Validate(new SupplierDataCheckEnvironmentDigitalInvoice(_invoice,
                         _idStore, _contractor.ID_CONTRACTOR),
-                    new SupplierDataCheckItemGoodsLink(link), args, SupplierDataCheckValidationState.FullValidation);
+                    new SupplierDataCheckItemGoodsLink(link), args, SupplierDataCheckValidationState.Validating);
             }
         }
 
@@ -680,7 +680,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
         {
             switch (link.ConcuredBy)
             {
-                case ConcuredType.None:
+                case ConcuredType.NotConcured:
                 case ConcuredType.CodeFromConract:
                     e.CellStyle.BackColor = SystemColors.Window;
                     e.CellStyle.ForeColor = SystemColors.WindowText;
@@ -709,7 +709,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                     e.CellStyle.SelectionForeColor = Color.White;
                     break;
 
-                case ConcuredType.BySimilarPercent:
+                case ConcuredType.ByPercent:
                     e.CellStyle.BackColor = Color.LightGray;
                     e.CellStyle.ForeColor = Color.Black;
                     e.CellStyle.SelectionBackColor = Color.DarkGray;
@@ -832,14 +832,14 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                 // work on the refreshed variant lists.
                 if (concureByType == null ||
                     HasConcuredType(ConcuredType.ByName, concureByType) ||
-                    HasConcuredType(ConcuredType.BySimilarPercent, concureByType))
+                    HasConcuredType(ConcuredType.ByPercent, concureByType))
                 {
                     CustomGoodsConcur.RefreshVariants(_links, _contractor.ID_CONTRACTOR, _invoiceDate, _security);
 
                     if (concureByType == null || HasConcuredType(ConcuredType.ByName, concureByType))
                         CustomGoodsConcur.ConcurGoodsByExactEquality(_links, _security);
 
-                    if (concureByType == null || HasConcuredType(ConcuredType.BySimilarPercent, concureByType))
+                    if (concureByType == null || HasConcuredType(ConcuredType.ByPercent, concureByType))
                         CustomGoodsConcur.ConcurGoodsBySimPercent(_links, nbPercent.Value, _security);
                 }
             }
@@ -938,15 +938,15 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                     ? !(link.ConcuredGoodsImportant == link.InvoiceItemGoodsImportant
                         && link.ConcuredGoodsRegisterPrice == link.InvoiceItemGoodsRegisterPrice
                         && link.ConcuredGoodsVatRate == link.InvoiceItemVatRate)
-                      && link.ConcuredBy != ConcuredType.None
+                      && link.ConcuredBy != ConcuredType.NotConcured
                     : false;
 
                 bool validateConcuded = (code && link.ConcuredBy == ConcuredType.ByCode)
                                         || (barcode && link.ConcuredBy == ConcuredType.ByBarcode)
-                                        || (empty && (link.ConcuredBy == ConcuredType.None || link.ConcuredBy == ConcuredType.CodeFromConract))
+                                        || (empty && (link.ConcuredBy == ConcuredType.NotConcured || link.ConcuredBy == ConcuredType.CodeFromConract))
                                         || (manual && link.ConcuredBy == ConcuredType.Manual)
                                         || (name && link.ConcuredBy == ConcuredType.ByName)
-                                        || (isPercent && link.ConcuredBy == ConcuredType.BySimilarPercent);
+                                        || (isPercent && link.ConcuredBy == ConcuredType.ByPercent);
 
                 // With the difference box off, both sides are false and no line is dropped. With
                 // it on, only differing lines pass.
@@ -1793,7 +1793,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
         // log
         private void SaveOneImportCodeLog(List<DigitalInvoiceItemGoodsLink> savelinks)
         {
-            CustomGoodsConcur.SaveLinksLog(savelinks, _contractor.ID_CONTRACTOR, GoodsCodeLinkStatus.AddedBySupplierInvoice);
+            CustomGoodsConcur.SaveLinksLog(savelinks, _contractor.ID_CONTRACTOR, ralraRex.Invoice.Import.DigitalInvoicesImport.Import.GoodsCodeLinkStatus.OneTimeImport);
         }
 
         /// <summary>
@@ -1986,7 +1986,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
             {
                 foreach (DigitalInvoiceItemGoodsLink link in _links)
                 {
-                    if (link.ConcuredBy == ConcuredType.BySimilarPercent)
+                    if (link.ConcuredBy == ConcuredType.ByPercent)
                     {
                         link.ConcuredGoods = null;
                     }

@@ -1,6 +1,6 @@
-// A class of the CommerceML exchange document (schema version 2.021) that the request export to
-// eZakaz (REQUEST_BL.Export_eZakaz) writes; 081 holds the schema's enums. Members: those the
-// export sets, in the schema's element names.
+// A class of the CommerceML exchange document (schema version 2.021): the property values that the
+// request export to eZakaz (183, REQUEST_BL.Export_eZakaz) writes and the offer package (Module2)
+// holds. Members: those the export sets, in the schema's element names.
 namespace ralraRex.Dictionary.Client
 {
     using System.Xml.Serialization;

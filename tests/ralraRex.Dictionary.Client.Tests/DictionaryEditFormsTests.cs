@@ -1,0 +1,172 @@
+using System;
+using System.Data;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Xml;
+using ralraRex.ARMBusinessLogic;
+using ralraRex.Dictionary.Client.CashRegister;
+using ralraRex.MetaData.Client;
+using ralraRex.MetaData.Core;
+using Xunit;
+
+namespace ralraRex.Dictionary.Client.Tests
+{
+    /// <summary>
+    /// Dictionary actions whose edit forms were missing: as the plug-in loader creates them, and
+    /// the rules that decide when they are offered.
+    /// </summary>
+    public class DictionaryEditFormsTests
+    {
+        static IPluginGridAction Create(string type)
+        {
+            return (IPluginGridAction)Activator.CreateInstance(Type.GetType(type + ", ralraRex.Dictionary.Client", true));
+        }
+
+        static DataRow Row(params object[] columnsAndValues)
+        {
+            var table = new DataTable();
+            for (int i = 0; i < columnsAndValues.Length; i += 2)
+                table.Columns.Add((string)columnsAndValues[i], columnsAndValues[i + 1] == DBNull.Value ? typeof(DateTime) : columnsAndValues[i + 1].GetType());
+            var values = new object[columnsAndValues.Length / 2];
+            for (int i = 0; i < values.Length; i++)
+                values[i] = columnsAndValues[2 * i + 1];
+            return table.Rows.Add(values);
+        }
+
+        /// <summary>
+        /// Movement reasons and storage conditions: a live record may be deleted, a deleted one restored.
+        /// </summary>
+        [Fact]
+        public void MovementReasonAndStorageConditionDeleteRestoreFollowDeletionDate()
+        {
+            DataRow live = Row("DATE_DELETED", DBNull.Value);
+            DataRow deleted = Row("DATE_DELETED", new DateTime(2024, 3, 1));
+            foreach (var prefix in new[] { "ralraRex.Dictionary.Client.MovementReason.Actions.MovementReason", "ralraRex.Dictionary.Client.StorageCondition.Actions+" })
+            {
+                var delete = Create(prefix + "DeleteAction");
+                var restore = Create(prefix + "RestoreAction");
+                Assert.True(delete.IsEnabled(null, live));
+                Assert.False(delete.IsEnabled(null, deleted));
+                Assert.False(restore.IsEnabled(null, live));
+                Assert.True(restore.IsEnabled(null, deleted));
+            }
+            Assert.NotNull(Create("ralraRex.Dictionary.Client.MovementReason.Actions.MovementReasonAddAction"));
+            Assert.NotNull(Create("ralraRex.Dictionary.Client.StorageCondition.Actions+EditAction"));
+        }
+
+        /// <summary>
+        /// Registered prices: adding is always offered; editing only a saved price that is not the
+        /// unified register's (IsES = 1).
+        /// </summary>
+        [Fact]
+        public void RegisterPriceEditNeedsOwnSavedPrice()
+        {
+            var add = Create("ralraRex.Dictionary.Client.Goods.RegisterPriceAdd");
+            var edit = Create("ralraRex.Dictionary.Client.Goods.RegisterPriceEdit");
+            var grid = new GridController();
+
+            Assert.True(add.IsEnabled(null, null));
+            Assert.True(edit.IsEnabled(grid, Row("ID_REGISTER_PRICE", 7L, "IsES", "0")));
+            Assert.False(edit.IsEnabled(grid, Row("ID_REGISTER_PRICE", 7L, "IsES", "1")));
+            Assert.False(edit.IsEnabled(grid, Row("ID_REGISTER_PRICE", 0L, "IsES", "0")));
+            Assert.False(edit.IsEnabled(grid, null));
+        }
+
+        // A grid of a list whose catalog is catalogId (-1: a list that is only a filter).
+        private class Grid : RealProxy
+        {
+            private readonly object pluginForm, metaGrid;
+            private readonly long catalogId;
+
+            public Grid(long catalogId, ralraRex.MetaData.Core.Enums.EGridPosition position)
+                : base(typeof(IGridController))
+            {
+                this.catalogId = catalogId;
+                metaGrid = new MetaGrid { GridPosition = position };
+                pluginForm = new Form(this).GetTransparentProxy();
+            }
+
+            private class Form : RealProxy
+            {
+                private readonly Grid grid;
+                public Form(Grid grid) : base(typeof(IPluginForm)) { this.grid = grid; }
+                public override IMessage Invoke(IMessage msg)
+                {
+                    var call = (IMethodCallMessage)msg;
+                    return new ReturnMessage(call.MethodName == "get_CatalogId" ? (object)grid.catalogId : null, null, 0, call.LogicalCallContext, call);
+                }
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "get_PluginForm" ? pluginForm : call.MethodName == "get_MetaGrid" ? metaGrid : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>
+        /// Supplier goods codes: nothing in a filter-only list; in the codes tab adding is free,
+        /// editing needs a live code.
+        /// </summary>
+        [Fact]
+        public void GoodsCodeEditNeedsLiveCodeAndARealList()
+        {
+            var add = Create("ralraRex.Dictionary.Client.GoodsCode.AddAction");
+            var edit = Create("ralraRex.Dictionary.Client.GoodsCode.EditAction");
+            var tab = (IGridController)new Grid(5, ralraRex.MetaData.Core.Enums.EGridPosition.SlaveTab).GetTransparentProxy();
+            var filterOnly = (IGridController)new Grid(-1, ralraRex.MetaData.Core.Enums.EGridPosition.SlaveTab).GetTransparentProxy();
+
+            Assert.True(add.IsEnabled(tab, null));
+            Assert.False(add.IsEnabled(filterOnly, null));
+            Assert.True(edit.IsEnabled(tab, Row("DATE_DELETED", DBNull.Value)));
+            Assert.False(edit.IsEnabled(tab, Row("DATE_DELETED", new DateTime(2024, 3, 1))));
+            Assert.False(edit.IsEnabled(tab, null));
+        }
+
+        /// <summary>
+        /// Store types: adding needs no row; editing and deleting only a type not marked deleted.
+        /// </summary>
+        [Fact]
+        public void StoreTypeEditAndDeleteNeedLiveType()
+        {
+            var add = Create("ralraRex.Dictionary.Client.StoreType.AddAction");
+            var edit = Create("ralraRex.Dictionary.Client.StoreType.EditAction");
+            var delete = Create("ralraRex.Dictionary.Client.StoreType.DeleteAction");
+            DataRow live = Row("DATE_DELETED", DBNull.Value);
+            DataRow deleted = Row("DATE_DELETED", new DateTime(2024, 3, 1));
+
+            Assert.True(add.IsEnabled(null, null));
+            Assert.True(edit.IsEnabled(null, live));
+            Assert.False(edit.IsEnabled(null, deleted));
+            Assert.False(edit.IsEnabled(null, null));
+            Assert.True(delete.IsEnabled(null, live));
+            Assert.False(delete.IsEnabled(null, deleted));
+        }
+
+        /// <summary>
+        /// The register's discount printing settings give back what they were read from; an unknown
+        /// discount type leaves the first one.
+        /// </summary>
+        [Fact]
+        public void PrintDiscountSettingsRoundTrip()
+        {
+            Func<string, XmlDocument> read = inner =>
+            {
+                var wrapper = new XmlDocument();
+                wrapper.LoadXml("<Setting>" + inner + "</Setting>");
+                var result = new XmlDocument();
+                result.LoadXml(new CashRegisterPrintDiscountSettings(wrapper.DocumentElement).Value);
+                return result;
+            };
+
+            var doc = read("<Value><PrintTypeOfDiscount>Summ</PrintTypeOfDiscount><PrintSummDiscount>True</PrintSummDiscount></Value>");
+            Assert.Equal(ArmDisplayDiscountInKkmChequeItem.Summ.ToString(), doc.SelectSingleNode("Value/PrintTypeOfDiscount").InnerText);
+            Assert.Equal("True", doc.SelectSingleNode("Value/PrintSummDiscount").InnerText);
+            Assert.Equal("False", doc.SelectSingleNode("Value/PrintPriceForItemWithoutDiscount").InnerText);
+
+            doc = read("<Value><PrintTypeOfDiscount>Unknown</PrintTypeOfDiscount></Value>");
+            Assert.Equal(ArmDisplayDiscountInKkmChequeItem.None.ToString(), doc.SelectSingleNode("Value/PrintTypeOfDiscount").InnerText);
+        }
+    }
+}
