@@ -63,7 +63,7 @@ namespace ralraRex.Accounting.Client
             base.InitForm(controller, cashOrder);
             // The print button needs the grid controller, so it is set up after the base form is
             // initialised.
-            bPrint.Init(controller);
+            bPrint.Init(controller, this);
         }
         #region Set control data
 

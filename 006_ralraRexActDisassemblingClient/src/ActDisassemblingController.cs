@@ -56,7 +56,7 @@ namespace ralraRex.ActDisassembling.Client
         {
             FrmDisassemblingNew frmDisassemblingNew = (FrmDisassemblingNew)sender;
             frmDisassemblingNew.Unlock(frmDisassemblingNew.EditItem.ID_ACT_DISASSEMBLING_GLOBAL);
-            if (!GridController.IsNullOrPluginFormDisposed(_gridController))
+            if (!ralraRex.MetaData.Client.GridController.IsNullOrPluginFormDisposed(_gridController))
             {
                 // Insert and Copy add a row, so the whole grid is reloaded; Edit refreshes only
                 // the edited row.

@@ -39,6 +39,7 @@ using ralraRex.MetaData.Server;
 using ralraRex.StockRobot;
 using ralraRex.Dictionary.Server;
 using EEditMode = ralraRex.MetaData.Core.EEditMode;
+using Logger = ralraRex.MetaData.Core.Logger;
 using ralraRex.Client.Core.Store;
 using ralraRex.Server.Core;
 using ralraRex.Server.Core.ScalingRatio;
@@ -628,12 +629,12 @@ namespace ralraRex.ActDisassembling.Client
         /// </summary>
         private void ContextMenuAddRow()
         {
-            GridMovementItem_Action(EGridAction.gaAppend);
+            GridMovementItem_Action(EGridAction.AddRow);
         }
 
         private void ContextMenuDelRow()
         {
-            GridMovementItem_Action(EGridAction.gaRemove);
+            GridMovementItem_Action(EGridAction.DeleteRow);
         }
 
         void searchPanel_BeforePluginShow(object sender, BeforePluginShowEventArgs e)
@@ -904,11 +905,11 @@ namespace ralraRex.ActDisassembling.Client
                 return;
             }
 
-            if (action == EGridAction.gaAppend)
+            if (action == EGridAction.AddRow)
             {
                 AddItemAction(string.Empty);
             }
-            else if (action == EGridAction.gaRemove)
+            else if (action == EGridAction.DeleteRow)
             {
                 var currencyManager = tecItems.BindingSource.CurrencyManager;
                 if ((currencyManager != null) && (currencyManager.Count > 0))
@@ -1410,7 +1411,7 @@ namespace ralraRex.ActDisassembling.Client
                 // The data source is set to null before the list mode changes, so the grid never
                 // reads the list while its view is changing.
                 tecItems.DataSource = null;
-                _editItem.Items.Mode = radioButtonItems.Checked ? EKizBoxListMode.OnlyItems : radioButtonBoxes.Checked ? EKizBoxListMode.OnlyBoxes : EKizBoxListMode.ItemsAndBoxes;
+                _editItem.Items.Mode = radioButtonItems.Checked ? EKizBoxListMode.Items : radioButtonBoxes.Checked ? EKizBoxListMode.Boxes : EKizBoxListMode.All;
 
                 tecItems.DataSource = _editItem.Items;
                 tecItems.BindingSource.CurrencyManager.Refresh();

@@ -5,6 +5,7 @@ using ralraRex.Interfaces;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using EEditMode = ralraRex.MetaData.Core.EEditMode;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturn.Client
 {

@@ -11,6 +11,7 @@ using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
 using ralraRex.Gardelia;
 using ralraRex.MetaData.Client;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturn.Client
 {

@@ -6,6 +6,7 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.Interfaces;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.ActReturn.Client
 {

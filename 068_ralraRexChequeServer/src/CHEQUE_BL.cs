@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Data;
+using ralraRex.Cheque.BusinessObjects;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
@@ -10,8 +12,22 @@ namespace ralraRex.Cheque.Server
     /// Сведения о кассовом чеке в базе: продан ли он по льготному рецепту и есть ли в нём
     /// маркированный товар.
     /// </summary>
-    public class CHEQUE_BL
+    public class CHEQUE_BL : ralraRex.Interfaces.ServerPluginBase
     {
+        /// <summary>
+        /// Чеки по условию ID_CHEQUE (так их ищут по BLProvider, например имя чека-основания акта
+        /// возврата от покупателя); без этого условия - пусто.
+        /// </summary>
+        public override IList GetList(ralraRex.Interfaces.IParamSet Params)
+        {
+            ralraRex.Interfaces.ISingleParamSet idCheque = Params == null ? null : Params["ID_CHEQUE"];
+            if (idCheque == null || idCheque.Value == null)
+                return new ArrayList();
+            DataSet ds = CustomDataService.ExecText("SELECT * FROM CHEQUE WHERE ID_CHEQUE = @ID_CHEQUE",
+                CustomDataService.CreateSqlParameter("@ID_CHEQUE", SqlDbType.BigInt, Convert.ToInt64(idCheque.Value))).AsDataSet();
+            return ds.Tables.Count == 0 ? new ArrayList() : new ArrayList(new SqlLoader<CHEQUE>().GetList(ds.Tables[0]));
+        }
+
         /// <summary>Чек продан по льготному рецепту (у него есть серия и номер рецепта).</summary>
         public bool IsLgotaRecipe(Guid idChequeGlobal)
         {

@@ -8,6 +8,7 @@ using ralraRex.Client.Core;
 using System.IO;
 using System.Windows.Forms;
 using ralraRex.CommonEx.AccessPoint;
+using ralraRex.Export2Sst;
 
 
 namespace ralraRex.InvoiceOut

@@ -9,6 +9,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using ralraRex.Client.Core;
+using ralraRex.Export2Sst;
 
 namespace ralraRex.InvoiceOut
 {
@@ -96,7 +97,7 @@ namespace ralraRex.InvoiceOut
                         // last row's access point.
                         contractorAccessPoint = GetContractorAccessPoint(contractorRow);
 
-                        Export2InvoiceXmlLgota invoiceXmlLgota = new Export2InvoiceXmlLgota();
+                        Export2Invoice invoiceXmlLgota = new Export2Invoice();
                         invoiceXmlLgota.Export("USP_EXPORT_INVOICE_OUT_2_LGOTA_XML", gridController.RowGuid(contractorRow));
                         invoiceXmlLgota.Save(accessPointForm.DefaultDirectory);
 

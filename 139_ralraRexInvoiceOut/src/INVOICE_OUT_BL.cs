@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Xml;
+using ralraRex.CommonEx;
 using ralraRex.Gardelia;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Presentations.BasePresentations;
@@ -221,6 +223,133 @@ WHERE IO.ID_INVOICE_OUT_GLOBAL = @ID_INVOICE_OUT_GLOBAL AND IOI.ID_LOT = @ID_LOT
                 message = messageParam.Value != null && messageParam.Value != DBNull.Value ? messageParam.Value.ToString() : null;
                 return guidParam.Value != null && guidParam.Value != DBNull.Value ? Utils.GetGuid(guidParam.Value) : Guid.Empty;
             }
+        }
+
+        /// <summary>
+        /// Вид документа маркировки (KIZ_DOC_TYPE, например "HealthCare"), созданного по накладной
+        /// с номером mnemocode; пустая строка, если его нет.
+        /// </summary>
+        public string GetKizDocType(string mnemocode)
+        {
+            object value = CustomDataService.ExecText(@"
+SELECT TOP 1 KD.KIZ_DOC_TYPE
+FROM KIZ_DOC KD
+INNER JOIN INVOICE_OUT IO ON IO.ID_INVOICE_OUT_GLOBAL = KD.ID_DOCUMENT
+WHERE IO.MNEMOCODE = @MNEMOCODE",
+                CustomDataService.CreateSqlParameter("@MNEMOCODE", SqlDbType.NVarChar, mnemocode ?? string.Empty)).AsScalar();
+            return value == null || value == DBNull.Value ? string.Empty : value.ToString();
+        }
+
+        /// <summary>
+        /// Дата счёта-фактуры повторяет дату накладной (системная опция DUPLICATE_BILL_DATE = "Да").
+        /// </summary>
+        public bool DuplicateBillDate()
+        {
+            return SysOption.GetValue("DUPLICATE_BILL_DATE") == "Да";
+        }
+
+        /// <summary>
+        /// Строки по партиям: ключ - партия строки (в накладной партия встречается один раз).
+        /// </summary>
+        public static Dictionary<Guid, INVOICE_OUT_ITEM> ToDictionary(IEnumerable<INVOICE_OUT_ITEM> items)
+        {
+            var result = new Dictionary<Guid, INVOICE_OUT_ITEM>();
+            foreach (INVOICE_OUT_ITEM item in items)
+                result[item.ID_LOT_GLOBAL] = item;
+            return result;
+        }
+
+        /// <summary>
+        /// Цена продажи, НДС и наценка партии каждой строки (LOT_PRICE_SAL, LOT_VAT_SAL,
+        /// LOT_ADPRICE_SAL) - значения партии из USP_INVOICE_OUT_ITEM_GET_LOT_VALUES.
+        /// </summary>
+        public void GetLotPrice(List<INVOICE_OUT_ITEM> items)
+        {
+            var itemBl = new INVOICE_OUT_ITEM_BL();
+            foreach (INVOICE_OUT_ITEM item in items)
+            {
+                if (item.ID_LOT_GLOBAL == Guid.Empty)
+                    continue;
+                INVOICE_OUT_ITEM lot = itemBl.GetOriginal(item);
+                if (lot == null)
+                    continue;
+                item.LOT_PRICE_SAL = lot.PRICE_SAL;
+                item.LOT_VAT_SAL = lot.VAT_SAL;
+                item.LOT_ADPRICE_SAL = lot.ADPRICE_SAL;
+            }
+        }
+
+        /// <summary>
+        /// Цена продажи и НДС строки в резервирующем её счёте (RESERVE_PRICE_SAL, RESERVE_VAT_SAL);
+        /// у строки без резервирующего документа они 0.
+        /// </summary>
+        public void GetReservedPrice(List<INVOICE_OUT_ITEM> items)
+        {
+            foreach (INVOICE_OUT_ITEM item in items)
+            {
+                item.RESERVE_PRICE_SAL = 0;
+                item.RESERVE_VAT_SAL = 0;
+                if (item.ID_DOCUMENT_RESERVED == Guid.Empty || item.ID_LOT_GLOBAL == Guid.Empty)
+                    continue;
+                DataSet ds = CustomDataService.ExecText(@"
+SELECT TOP 1 BI.PRICE_SAL, BI.VAT_SAL
+FROM BILL_ITEM BI
+WHERE BI.ID_BILL_GLOBAL = @ID_BILL_GLOBAL AND BI.ID_LOT_GLOBAL = @ID_LOT_GLOBAL",
+                    CustomDataService.CreateSqlParameter("@ID_BILL_GLOBAL", SqlDbType.UniqueIdentifier, item.ID_DOCUMENT_RESERVED),
+                    CustomDataService.CreateSqlParameter("@ID_LOT_GLOBAL", SqlDbType.UniqueIdentifier, item.ID_LOT_GLOBAL)).AsDataSet();
+                if (ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+                    continue;
+                item.RESERVE_PRICE_SAL = Utils.GetDecimal(ds.Tables[0].Rows[0]["PRICE_SAL"]);
+                item.RESERVE_VAT_SAL = Utils.GetDecimal(ds.Tables[0].Rows[0]["VAT_SAL"]);
+            }
+        }
+
+        /// <summary>
+        /// Строки на все остатки склада idStore: по строке на партию с остатком, количество - весь
+        /// остаток партии, значения - партии.
+        /// </summary>
+        public List<INVOICE_OUT_ITEM> GenerateInvoiceOutItemsByStore(long idStore, Guid idInvoiceOutGlobal)
+        {
+            var result = new List<INVOICE_OUT_ITEM>();
+            DataSet lots = CustomDataService.ExecText(
+                "SELECT L.ID_LOT_GLOBAL, L.QUANTITY_REM FROM LOT L WHERE L.ID_STORE = @ID_STORE AND L.QUANTITY_REM > 0",
+                CustomDataService.CreateSqlParameter("@ID_STORE", SqlDbType.BigInt, idStore)).AsDataSet();
+            if (lots.Tables.Count == 0)
+                return result;
+            var itemBl = new INVOICE_OUT_ITEM_BL();
+            foreach (DataRow lot in lots.Tables[0].Rows)
+            {
+                var item = new INVOICE_OUT_ITEM
+                {
+                    ID_INVOICE_OUT_GLOBAL = idInvoiceOutGlobal,
+                    ID_LOT_GLOBAL = Utils.GetGuid(lot["ID_LOT_GLOBAL"]),
+                    QUANTITY = Utils.GetDecimal(lot["QUANTITY_REM"])
+                };
+                itemBl.GetLotValues(item);
+                result.Add(item);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Партии склада по данным терминала сбора данных (doc); место хранения - только если задано.
+        /// </summary>
+        public DataTable GetInvoiceOutLots(XmlDocument doc, long idStore, Guid idStorePlace)
+        {
+            var result = new DataTable();
+            using (var connection = new SqlConnection(_dataService.ConnectionString))
+            using (var cmd = new SqlCommand("USP_GET_INVENTORY_LOTS", connection))
+            {
+                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.Parameters.Add("@XMLDATA", SqlDbType.NText).Value = doc.InnerXml;
+                cmd.Parameters.Add("@ID_STORE", SqlDbType.BigInt).Value = idStore;
+                if (idStorePlace != Guid.Empty)
+                    cmd.Parameters.Add("@ID_STORE_PLACE", SqlDbType.UniqueIdentifier).Value = idStorePlace;
+                connection.Open();
+                using (var adapter = new SqlDataAdapter(cmd))
+                    adapter.Fill(result);
+            }
+            return result;
         }
     }
 }

@@ -117,6 +117,64 @@ namespace ralraRex.InvoiceOut
         [TableField]
         public Guid ID_DOCUMENT_RESERVED { get; set; }
 
+        /// <summary>
+        /// Name of the document that reserved the lot (the invoice's base document), shown on the line.
+        /// </summary>
+        public string DOCUMENT_RESERVED { get; set; }
+
+        /// <summary>
+        /// What the reserve of the line's lot still holds for this invoice.
+        /// </summary>
+        public decimal REMAINS_RESERVE { get; set; }
+
+        /// <summary>
+        /// Sale price and VAT of the line in its reserving document (INVOICE_OUT_BL.GetReservedPrice).
+        /// </summary>
+        public decimal RESERVE_PRICE_SAL { get; set; }
+
+        public decimal RESERVE_VAT_SAL { get; set; }
+
+        /// <summary>
+        /// Sale price, VAT and markup of the lot itself (INVOICE_OUT_BL.GetLotPrice).
+        /// </summary>
+        public decimal LOT_PRICE_SAL { get; set; }
+
+        public decimal LOT_VAT_SAL { get; set; }
+
+        public decimal LOT_ADPRICE_SAL { get; set; }
+
+        /// <summary>
+        /// The sale price before the invoice's discount: the discount is taken from it
+        /// (InvoiceOutForm.RecalcInvoiceOutItem).
+        /// </summary>
+        public decimal LOT_PRICE { get; set; }
+
+        /// <summary>
+        /// Supplier's price without VAT per unit.
+        /// </summary>
+        [TableField]
+        public decimal PRICE_SUP_NO_VAT { get; set; }
+
+        /// <summary>
+        /// The operational request (and its line) the line is picked for, before the link goes into
+        /// REQUEST_OPERATIONAL_2_DOCUMENT_ITEM_DICT.
+        /// </summary>
+        public Guid ID_REQUEST_OPERATIONAL_GLOBAL { get; set; }
+
+        public Guid ID_REQUEST_OPERATIONAL_ITEM_GLOBAL { get; set; }
+
+        /// <summary>
+        /// The lot's barcode label was printed.
+        /// </summary>
+        [TableField]
+        public bool IS_PRINTED_LOT { get; set; }
+
+        /// <summary>
+        /// Protect code of the goods: a line that has one is added only once the user confirms it.
+        /// </summary>
+        [TableField]
+        public string PROTECT_CODE { get; set; }
+
         [TableField]
         public Guid ID_CONTRACTS_GOODS_GLOBAL { get; set; }
 
@@ -247,6 +305,25 @@ namespace ralraRex.InvoiceOut
             target.IS_KIZ = IS_KIZ;
             target.KIZ_NUMERATOR = KIZ_NUMERATOR;
             target.KIZ_DENOMINATOR = KIZ_DENOMINATOR;
+            target.PSUM_SAL = PSUM_SAL;
+            target.SUM_SAL = SUM_SAL;
+            target.VAT_DISCOUNT = VAT_DISCOUNT;
+            target.SUM_DISCOUNT = SUM_DISCOUNT;
+            target.ID_DOCUMENT_RESERVED = ID_DOCUMENT_RESERVED;
+            target.ID_CONTRACTS_GOODS_GLOBAL = ID_CONTRACTS_GOODS_GLOBAL;
+            target.DOCUMENT_RESERVED = DOCUMENT_RESERVED;
+            target.REMAINS_RESERVE = REMAINS_RESERVE;
+            target.RESERVE_PRICE_SAL = RESERVE_PRICE_SAL;
+            target.RESERVE_VAT_SAL = RESERVE_VAT_SAL;
+            target.LOT_PRICE_SAL = LOT_PRICE_SAL;
+            target.LOT_VAT_SAL = LOT_VAT_SAL;
+            target.LOT_ADPRICE_SAL = LOT_ADPRICE_SAL;
+            target.LOT_PRICE = LOT_PRICE;
+            target.PRICE_SUP_NO_VAT = PRICE_SUP_NO_VAT;
+            target.ID_REQUEST_OPERATIONAL_GLOBAL = ID_REQUEST_OPERATIONAL_GLOBAL;
+            target.ID_REQUEST_OPERATIONAL_ITEM_GLOBAL = ID_REQUEST_OPERATIONAL_ITEM_GLOBAL;
+            target.IS_PRINTED_LOT = IS_PRINTED_LOT;
+            target.PROTECT_CODE = PROTECT_CODE;
         }
 
         #region IValidatableItem Members

@@ -366,7 +366,7 @@ namespace ralraRex.InvoiceOut
 
     public void OnAddItem(object sender, EventArgs e)
     {
-      searchPanel.ShowPlugin(SearchType.Все, string.Empty);
+      searchPanel.ShowPlugin(SearchType.None, string.Empty);
     }
 
     public void OnEditItem(object sender, EventArgs e)

@@ -316,7 +316,7 @@ namespace ralraRex.InvoiceOut
 			var guid = _gridParent.RowGuid();
 			// If loading the next document is cancelled, the form closes instead of staying on a
 			// half-loaded document.
-			CancellableOperationThatMustCloseForm(() => InitForm(guid, _gridParent, EEditMode.Edit));
+			CancellableOperationThatMustCloseForm(() => InitForm(guid, _gridParent, EEditMode.Edit, _xmlLoggerContext));
 			SetControlsState();
 		}
 
@@ -335,7 +335,7 @@ namespace ralraRex.InvoiceOut
 			_gridParent.RefreshRow(_invoiceOut.ID_INVOICE_OUT_GLOBAL);
 			_gridParent.PrevItem();
 			var guid = _gridParent.RowGuid();
-			CancellableOperationThatMustCloseForm(() => InitForm(guid, _gridParent, EEditMode.Edit));
+			CancellableOperationThatMustCloseForm(() => InitForm(guid, _gridParent, EEditMode.Edit, _xmlLoggerContext));
 			SetControlsState();
 		}
 
@@ -355,7 +355,7 @@ namespace ralraRex.InvoiceOut
 			// for it, the document is then loaded again from storage.
 			Unlock(_invoiceOut.ID_INVOICE_OUT_GLOBAL);
 			if (aDoItAfterSave == EAfterSave.Load)
-			    InitForm(editObject.ID_INVOICE_OUT_GLOBAL, _gridParent, EEditMode.Edit);
+			    InitForm(editObject.ID_INVOICE_OUT_GLOBAL, _gridParent, EEditMode.Edit, _xmlLoggerContext);
 		}
 
 		private void BeforeValidate(INVOICE_OUT editObject)

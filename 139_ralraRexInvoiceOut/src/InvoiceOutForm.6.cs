@@ -94,7 +94,7 @@ namespace ralraRex.InvoiceOut
                 _invoiceOut.Items.Clear();
                 RefreshForm(DocumentChanged.ItemsRemoved);
             }
-            AddItemsFromPda(newItems);
+            AddItemsFromPda(newItems, null);
 
             RefreshForm(DocumentChanged.ItemsAdded);
             ClearDocumentBase();
@@ -442,8 +442,8 @@ namespace ralraRex.InvoiceOut
                 // quantities are summed; with arguments the scan type decides whether the barcode
                 // quantity is added or replaces the current one.
                 bool isInit = ValuesChangedArgs != null;
-                bool isNewItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.NewItemByBarcode;
-                bool isExistingItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.ExistingItemByBarcode;
+                bool isNewItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.ByBarcode;
+                bool isExistingItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.StockInplace;
 
                 if (isInit)
                 {

@@ -6,7 +6,6 @@ using ralraRex.AssortmentPlan.BusinessObjects;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core.MetaGe;
-using ralraRex.AssortmentPlan.Report;
 using ralraRex.AssortmentPlan.ReportForm;
 
 namespace ralraRex.AssortmentPlan.Client

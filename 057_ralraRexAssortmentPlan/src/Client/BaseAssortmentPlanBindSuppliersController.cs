@@ -1,11 +1,8 @@
 using ralraRex.AssortmentPlan.BusinessObjects;
-using ralraRex.AssortmentPlan.Client.Properties;
 using ralraRex.AssortmentPlan.Server;
 using ralraRex.CommonEx;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Controls;
-using ralraRex.GridEx;
-using ralraRex.GridEx.BusinessObjects;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using System;

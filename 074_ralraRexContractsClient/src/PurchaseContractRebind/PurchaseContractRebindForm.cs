@@ -127,7 +127,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             if (!CanModify)
                 return;
 
-            searchPanel.ShowPlugin(SearchType.ShowGoods, searchPanel.Text);
+            searchPanel.ShowPlugin(SearchType.None, searchPanel.Text);
         }
 
 
@@ -199,7 +199,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             // Заполняем панель интелектуального поиска.
 
             chkStock.Checked = true;
-            searchPanel.SearchPlugin = SearchPlugin.Lots;
+            searchPanel.SearchPlugin = SearchPlugin.Stock;
 
             // Заполняем панель договора
 
@@ -380,7 +380,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             if (!CanModify)
                 return;
 
-            var selectLots = searchPanel.SearchPlugin == SearchPlugin.Lots;
+            var selectLots = searchPanel.SearchPlugin == SearchPlugin.Stock;
             var items = selectLots ? e.Lots
                                    : e.Goods;
 
@@ -467,7 +467,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
         // Обработчики событий для полей редактирования
         //----------------------------------------------
         private void chkStock_CheckedChanged(object sender, EventArgs e) {
-            searchPanel.SearchPlugin = chkStock.Checked ? SearchPlugin.Lots : SearchPlugin.Goods;
+            searchPanel.SearchPlugin = chkStock.Checked ? SearchPlugin.Stock : SearchPlugin.Goods;
         }
 
         private void PurchaseContractRebindForm_Load(object sender, EventArgs e) {
@@ -864,8 +864,8 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             tableLayoutPanel1.Margin = new Padding(0);
             tableLayoutPanel1.Name = "tableLayoutPanel1";
             tableLayoutPanel1.RowCount = 1;
-            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 31F));
-            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 31F));
+            tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 31F));
+            tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(SizeType.Absolute, 31F));
             tableLayoutPanel1.Size = new System.Drawing.Size(704, 27);
             tableLayoutPanel1.TabIndex = 7;
             // 

@@ -20,6 +20,10 @@ namespace ralraRex.InternetOrder.BusinessObjects
 		PRINTED = 11,
 		RETURN = 12,
         INV_OUT_SAVE = 13,
-        INV_OUT_PROC = 14
+        INV_OUT_PROC = 14,
+        // Заказы сайта: создан, готов к выдаче, получен (счётчик заказов на экране продаж кассы).
+        Created = 15,
+        ReadyForIssue = 16,
+        Getted = 17
 	}
 }

@@ -7,6 +7,8 @@ namespace ralraRex.InternetOrder.BusinessObjects
 	public enum EIncomeSource
 	{
 		HUB = 0,
-		DELIVERY = 1
+		DELIVERY = 1,
+		// Товар заказа из сторонней аптеки (предупреждение кассы о неполученной части заказа).
+		OUTSIDE = 2
 	}
 }

@@ -113,6 +113,13 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 			Mode = mode;
 		}
 
+		/// <summary>
+		/// Another view over the same entries, in the source's current mode.
+		/// </summary>
+		public KizBoxList(KizBoxList<T> items) : this(items, items.Mode)
+		{
+		}
+
         public int Count
         {
             get { return _current.Count; }
@@ -225,6 +232,21 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 
 			var t = item.Item;
 			return t.QUANTITY;
+		}
+
+		/// <summary>
+		/// Scanned quantity of the row: for a box row the quantity of that box's code, for a line
+		/// the sum over all codes scanned into it.
+		/// </summary>
+		public decimal GetScannedQuantity(int index)
+		{
+			KizBoxItem entry = _current[index];
+			IList<KizItem> kiz = entry.Item.Kiz;
+			if (kiz == null)
+				return 0;
+			return entry.KizId != Guid.Empty
+				? kiz.Where(k => k.ID_KIZ_GLOBAL == entry.KizId).Sum(k => k.QUANTITY)
+				: kiz.Sum(k => k.QUANTITY);
 		}
 
 		public int IndexOf(string sgtin)

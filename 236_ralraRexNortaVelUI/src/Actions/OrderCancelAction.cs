@@ -1,9 +1,7 @@
 using ralraRex.MetaData.Core;
-using ralraRex.NortaVel.Api.BindingModels;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ralraRex.NortaVel.UI.Forms;
 
 namespace ralraRex.NortaVel.UI.Actions
 {

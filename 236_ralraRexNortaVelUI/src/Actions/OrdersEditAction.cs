@@ -1,6 +1,5 @@
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
-using ralraRex.NortaVel.Api;
 using ralraRex.NortaVel.UI.Forms;
 using System.Data;
 using System.Windows.Forms;

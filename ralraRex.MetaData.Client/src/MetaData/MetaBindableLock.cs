@@ -45,6 +45,12 @@ CREATE TABLE META_BINDABLE_LOCK (
         {
         }
 
+        /// <summary>Блокировка объекта objectId в базе источника данных dataService.</summary>
+        public MetaBindableLock(IDataService dataService, string lockType, Guid objectId)
+            : this(lockType, objectId.ToString(), dataService)
+        {
+        }
+
         public MetaBindableLock(string lockType, string objectId, IDataService dataService)
         {
             this.lockType = lockType;

@@ -17,7 +17,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
     /// are ACT_RETURN_FROM_BUYER_ITEM; each line's supplier contract is checked through its own
     /// contract document (GetContractsDoc).
     /// </summary>
-    public class ACT_RETURN_FROM_BUYER : IBusinessObject, IContractsDoc
+    public class ACT_RETURN_FROM_BUYER : IBusinessObject, IContractsDoc, ralraRex.Pricing.Compilation.IPricingEnvironment
     {
         private readonly ValidatableList<ACT_RETURN_FROM_BUYER_ITEM> items;
         private readonly List<ActReturn2BuyerContractsDoc> contractsDocs = new List<ActReturn2BuyerContractsDoc>();
@@ -84,6 +84,15 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
         public ValidatableList<ACT_RETURN_FROM_BUYER_ITEM> Items
         {
             get { return items; }
+        }
+
+        /// <summary>
+        /// The act prices its lines in the return-from-buyer cycle (ActReturnFromBuyerItemCalculator
+        /// takes the act as its environment).
+        /// </summary>
+        ralraRex.Pricing.Compilation.PricingSourceType ralraRex.Pricing.Compilation.IPricingEnvironment.PricingSource
+        {
+            get { return ralraRex.Pricing.Compilation.PricingSourceType.ReturnFromBuyer; }
         }
 
         long IBusinessObject.RowId

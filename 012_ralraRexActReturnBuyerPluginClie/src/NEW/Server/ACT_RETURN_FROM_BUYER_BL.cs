@@ -210,6 +210,41 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Server
     }
 
     /// <summary>
+    /// Скидка в чеке-основании idChequeGlobal дана по карте СДС: среди карт, по которым в чеке
+    /// давались скидки (DISCOUNT2_MAKE_ITEM строк чека), есть карта, которую находит GET_SDS_CARD.
+    /// Без основания - false.
+    /// </summary>
+    public bool HasSDSCardDiscount(Guid idChequeGlobal)
+    {
+      if (idChequeGlobal == Guid.Empty)
+        return false;
+      var barcodes = new List<string>();
+      using (var cmd = CustomDataService.ExecText(@"
+SELECT DISTINCT M.BARCODE
+FROM DISCOUNT2_MAKE_ITEM M
+INNER JOIN CHEQUE_ITEM CI ON CI.ID_CHEQUE_ITEM_GLOBAL = M.ID_CHEQUE_ITEM_GLOBAL
+WHERE CI.ID_CHEQUE_GLOBAL = @ID_CHEQUE_GLOBAL AND M.ID_DISCOUNT2_CARD_GLOBAL IS NOT NULL AND M.BARCODE IS NOT NULL",
+        CustomDataService.CreateSqlParameter("@ID_CHEQUE_GLOBAL", SqlDbType.UniqueIdentifier, idChequeGlobal)))
+      {
+        DataSet ds = cmd.AsDataSet();
+        if (ds.Tables.Count > 0)
+          foreach (DataRow row in ds.Tables[0].Rows)
+            barcodes.Add(row[0].ToString());
+      }
+      foreach (string barcode in barcodes)
+      {
+        using (var cmd = CustomDataService.ExecText("EXEC GET_SDS_CARD @FILTER",
+          CustomDataService.CreateSqlParameter("@FILTER", SqlDbType.VarChar, barcode)))
+        {
+          DataSet ds = cmd.AsDataSet();
+          if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+            return true;
+        }
+      }
+      return false;
+    }
+
+    /// <summary>
     /// Провести документ.
     /// </summary>
     /// <param name="id_global">Идентификатор документа</param>

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Data;
+using ralraRex.MetaData.Server;
 using ralraRex.Common;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
@@ -151,12 +153,9 @@ namespace ralraRex.ActReturn.BusinessObjects
 		}
 
 		/// <summary>
-		/// Line sum with VAT: quantity by the price with VAT.
+		/// Line sum as the act's form counts it (RecalcSum: quantity by the price without VAT).
 		/// </summary>
-		public decimal SUMMA
-		{
-			get { return Math.Round(quantity * price_vat, 2, MidpointRounding.AwayFromZero); }
-		}
+		public decimal SUMMA { get; set; }
 
 		/// <summary>
 		/// Packaging ratio of the lot; a stored 0 reads as 1, so no caller divides by zero.
@@ -192,6 +191,34 @@ namespace ralraRex.ActReturn.BusinessObjects
 		/// </summary>
 		[TableField]
 		public long ID_SUPPLIER { get; set; }
+
+		/// <summary>
+		/// The number of the supplier's invoice the lot came with; an act returns the goods of one
+		/// incoming invoice.
+		/// </summary>
+		[TableField]
+		public string INCOMING_NUMBER { get; set; }
+
+		/// <summary>
+		/// Weight goods: the quantity may be fractional.
+		/// </summary>
+		[TableField]
+		public bool IS_WEIGHT { get; set; }
+
+		/// <summary>
+		/// The lot's name and the date of the document that brought it.
+		/// </summary>
+		[TableField]
+		public string LOT_NAME { get; set; }
+
+		[TableField]
+		public DateTime LOT_DOC_DATE { get; set; }
+
+		/// <summary>
+		/// The name of the line's contract.
+		/// </summary>
+		[TableField]
+		public string CONTRACTS_NAME { get; set; }
 
 		/// <summary>
 		/// The contract the lot was bought under.
@@ -294,6 +321,49 @@ namespace ralraRex.ActReturn.BusinessObjects
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Copies every value of the line, its marking codes included, into target (the line the
+		/// edit dialog worked on a copy of).
+		/// </summary>
+		public void CopyTo(ActReturnToContractorItem target)
+		{
+			foreach (System.Reflection.PropertyInfo property in typeof(ActReturnToContractorItem).GetProperties())
+			{
+				if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+					property.SetValue(target, property.GetValue(this, null), null);
+			}
+			target.accessible = accessible;
+			target._kiz = new List<KizItem>(_kiz);
+		}
+
+		/// <summary>
+		/// Lines returning the whole remains of lot idLot on store idStore (a defect found in the
+		/// lot is sent back entirely); no line when nothing of the lot is left there.
+		/// </summary>
+		public static List<ActReturnToContractorItem> GetStoreRemainsDefect(long idStore, long idLot)
+		{
+			var items = new List<ActReturnToContractorItem>();
+			DataSet lots = CustomDataService.ExecText(
+				"SELECT L.ID_LOT_GLOBAL, L.QUANTITY_REM FROM dbo.LOT L WHERE L.ID_LOT = @ID_LOT AND L.ID_STORE = @ID_STORE AND L.QUANTITY_REM > 0",
+				CustomDataService.CreateSqlParameter("@ID_LOT", SqlDbType.BigInt, idLot),
+				CustomDataService.CreateSqlParameter("@ID_STORE", SqlDbType.BigInt, idStore)).AsDataSet();
+			if (lots.Tables.Count == 0)
+				return items;
+			foreach (DataRow lot in lots.Tables[0].Rows)
+			{
+				DataSet data = CustomDataService.ExecText("EXEC USP_ACT_RETURN_TO_CONTRACTOR_ITEM_FROM_LOT @ID_LOT_GLOBAL",
+					CustomDataService.CreateSqlParameter("@ID_LOT_GLOBAL", SqlDbType.UniqueIdentifier, lot["ID_LOT_GLOBAL"])).AsDataSet();
+				if (data.Tables.Count == 0)
+					continue;
+				foreach (ActReturnToContractorItem item in new SqlLoader<ActReturnToContractorItem>().GetList(data.Tables[0]))
+				{
+					item.QUANTITY = Convert.ToDecimal(lot["QUANTITY_REM"]);
+					items.Add(item);
+				}
+			}
+			return items;
+		}
 
 		/// <summary>
 		/// Writes the line into its ITEM node of the document's DETAIL; each marking code goes into

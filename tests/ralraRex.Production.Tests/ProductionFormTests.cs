@@ -1,0 +1,74 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using ralraRex.MetaData.Core;
+using ralraRex.Production.BusinessObjects;
+using ralraRex.Production.Client;
+using Xunit;
+
+namespace ralraRex.Production.Tests
+{
+    /// <summary>
+    /// The production document's grid actions as the client's loader creates them, and its edit
+    /// form (ProductionController.EditForm).
+    /// </summary>
+    public class ProductionFormTests
+    {
+        private static IPluginGridAction Action(string name)
+        {
+            return (IPluginGridAction)Utils.CreateInstance("ralraRex.Production", "ralraRex.Production.Client." + name);
+        }
+
+        [Fact]
+        public void DocumentActionsFollowTheDocumentState()
+        {
+            var table = new DataTable();
+            table.Columns.Add("DOCUMENT_STATE", typeof(string));
+            DataRow saved = table.Rows.Add("SAVE");
+            DataRow posted = table.Rows.Add("PROC");
+            DataRow deleted = table.Rows.Add("DEL");
+
+            Assert.True(Action("ProductionAdd").IsEnabled(null, null));
+            Assert.False(Action("ProductionEdit").IsEnabled(null, null));
+            Assert.False(Action("ProductionCopy").IsEnabled(null, null));
+            Assert.True(Action("ProductionDelete").IsEnabled(null, saved));
+            Assert.True(Action("ProductionProc").IsEnabled(null, saved));
+            Assert.False(Action("ProductionProc").IsEnabled(null, posted));
+            Assert.True(Action("ProductionUnproc").IsEnabled(null, posted));
+            Assert.False(Action("ProductionRestore").IsEnabled(null, saved));
+            Assert.True(Action("ProductionRestore").IsEnabled(null, deleted));
+        }
+
+        [Fact]
+        public void FormShowsTheLinesAndTakesBackTheHeader()
+        {
+            var production = new PRODUCTION { Mnemocode = "П-1", Date = new DateTime(2024, 3, 10), Comment = "старый" };
+            production.Items.Add(new PRODUCTION_ITEM { Name = "Мазь", Quantity = 2, PriceSal = 110 });
+            production.Items.Add(new PRODUCTION_ITEM { Name = "Капли", Quantity = 1, PriceSal = 50 });
+
+            using (var form = new ProductionForm())
+            {
+                form.Object2Control(production);
+                var grid = All(form).OfType<DataGridView>().Single();
+                Assert.Equal(2, ((BindingSource)grid.DataSource).Count);
+                Assert.Contains(All(form).OfType<Label>(), l => l.Text.StartsWith("Сумма: 270"));
+
+                All(form).OfType<TextBox>().Single(t => t.Text == "старый").Text = "новый";
+                form.Control2Object(production);
+                Assert.Equal("новый", production.Comment);
+                Assert.Equal(270, production.SumSal);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c))
+                    yield return child;
+            }
+        }
+    }
+}
