@@ -204,7 +204,7 @@ namespace ralraRex.UpdateServer
 		/// </summary>
 		private AssemblyInformation GetAssemblyInformation(string path)
 		{
-			var appDomain = AppDomain.CreateDomain("Temp");
+			var appDomain = AppDomain.CreateDomain("Temp", null, AppDomain.CurrentDomain.SetupInformation);
 
 			try
 			{

@@ -51,8 +51,10 @@ namespace ralraRex.UpdateServer
         private bool GetTypesFrom(string file, out Type[] types)
         {
             // A library is first probed in a separate domain, so one without settings types, or
-            // one that fails to load, is never loaded into this domain.
-            var dom = AppDomain.CreateDomain("TaskTypeLoad");
+            // one that fails to load, is never loaded into this domain. The probe domain takes
+            // this domain's setup, so it finds this library where a host domain was given its own
+            // base folder (mono-service), instead of the process's root folder.
+            var dom = AppDomain.CreateDomain("TaskTypeLoad", null, AppDomain.CurrentDomain.SetupInformation);
             types = null;
 
             try
