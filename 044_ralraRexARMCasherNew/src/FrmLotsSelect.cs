@@ -37,6 +37,7 @@ using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Server;
 using ralraRex.StockRobot;
 using ralraRex.StockRobot.Client;
+using StockRobotSetting = ralraRex.StockRobot.Client.StockRobotSetting;
 
 #endregion
 
@@ -1707,7 +1708,7 @@ namespace ralraRex.ARMCasherNew
             }
         }
 
-        public static DialogResult ShowDialog(MainPresenter mainPresenter, LotSelector lotSelector, bool focusOnAnalog, CHEQUE baseCheque = null)
+        public static DialogResult ShowDialog(MainPresenter mainPresenter, LotSelector lotSelector, bool focusOnAnalog = false, CHEQUE baseCheque = null)
         {
             return ShowDialog(mainPresenter, lotSelector, true, focusOnAnalog, baseCheque);
         }

@@ -27,7 +27,6 @@ namespace ralraRex.ARMCasherNew
   using ralraRex.ARMCasher.BusinessObjects;
   using ralraRex.ARMCasherNew.Controls;
   using static ralraRex.ARMCasherNew.Controls.ARMShotcutTooltipPanel;
-  using ralraRex.ARMCasherNew.Controls.Containers;
   using ralraRex.ARMCasherNew.Forms;
   using ralraRex.ARMCasherNew.Properties;
   using ralraRex.ARMCommon.Controls;
@@ -37,6 +36,7 @@ namespace ralraRex.ARMCasherNew
   using ralraRex.CommonEx.Controls;
   using ralraRex.CommonEx.Series.New.Client;
   using ralraRex.ARMCasherNew.Forms.AP;
+  using ralraRex.Dictionary.Server;
   using ralraRex.MetaData;
   using ralraRex.MetaData.Cache;
   using ralraRex.MetaData.Client;
@@ -734,7 +734,7 @@ namespace ralraRex.ARMCasherNew
       ArmSecurityManager.OperationPermitionValidation(ArmSecurityOperation.FindByDisasembling);
       // When splitting a pack succeeds, the lots grid is replaced with the new lot alone, and the
       // dialog closes with Yes instead of OK so the caller can tell it apart.
-      STOCK_DETAIL tmpStock = Disasembling.Process(grdMain.BindingSource.Current as STOCK_DETAIL);
+      STOCK_DETAIL tmpStock = Disasembling.Process(grdMain.BindingSource.Current as STOCK_DETAIL, DateTime.Now);
       if (tmpStock is null)
       {
         return;
@@ -2032,7 +2032,7 @@ namespace ralraRex.ARMCasherNew
         DialogResult result = frm.ShowDialog();
         if (result == DialogResult.OK)
         {
-          if (frm.SearchCondition == SearchCondition.Active)
+          if (frm.SearchCondition == SearchCondition.MNN)
           {
             return StringTypeAp.ActSubstance;
 

@@ -171,6 +171,17 @@ namespace ralraRex.ARMCasherNew
             }
             return ret;
         }
+
+        /// <summary>
+        /// Окно количества для строки документа-основания (без чека): для интернет-заказа разрешение
+        /// операции не спрашивается; по заявке и для группы товара количество не сверяется с
+        /// доступным остатком партии.
+        /// </summary>
+        public static decimal? ShowForm(Guid idChequeGlobal, Guid idLotGlobal, decimal quantity, bool isByRequest, bool isGroup, bool isInternetOrder)
+        {
+            return ShowForm(idChequeGlobal, idLotGlobal, quantity, null, checkPermission: !isInternetOrder, throwException: false,
+                checkAcessible: !isByRequest && !isGroup);
+        }
         #endregion
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

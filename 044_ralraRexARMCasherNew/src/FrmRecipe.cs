@@ -10,7 +10,6 @@ using ralraRex.ARMBusinessLogic.RetailRecipe;
 using ralraRex.ARMCasher;
 using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
-using ralraRex.ARMCasher.Print;
 using ralraRex.ARMCasher_CALROREX;
 using ralraRex.ARMCasher_CALROREX.BusinessLogic;
 using ralraRex.ARMCasher_CALROREX.BusinessObjects;

@@ -85,6 +85,45 @@ namespace ralraRex.ARMCasher_CALROREX.BusinessLogic
             });
         }
 
+        /// <summary>
+        /// Товары, отпускаемые по программе страховой компании (код scompanyCode): по маске
+        /// наименования (LIKE), коду или штрихкоду (LIKE), МНН; null - без этого условия;
+        /// withRemains - только товары с остатком на складах кассы idCashRegister.
+        /// </summary>
+        public List<RECIPE_GOODS> GetRecipeGoodsList(long idCashRegister, string nameLike, string codeLike, string cMnn,
+            string scompanyCode, bool withRemains)
+        {
+            DataSet tables = Exec("USP_CALROREX_RECIPE_GOODS_LIST", command =>
+            {
+                command.Parameters.Add("@ID_CASH_REGISTER", SqlDbType.BigInt).Value = idCashRegister;
+                command.Parameters.Add("@NAME", SqlDbType.VarChar).Value = (object)nameLike ?? DBNull.Value;
+                command.Parameters.Add("@CODE", SqlDbType.VarChar).Value = (object)codeLike ?? DBNull.Value;
+                command.Parameters.Add("@C_MNN", SqlDbType.VarChar).Value = (object)cMnn ?? DBNull.Value;
+                command.Parameters.Add("@SCOMPANY_CODE", SqlDbType.VarChar).Value = (object)scompanyCode ?? DBNull.Value;
+                command.Parameters.Add("@WITH_REMAINS", SqlDbType.Bit).Value = withRemains;
+            });
+            return tables.Tables.Count == 0 ? new List<RECIPE_GOODS>() : new SqlLoaderEx<RECIPE_GOODS>().GetList(tables.Tables[0]);
+        }
+
+        /// <summary>
+        /// Партии товара idGoods (МНН cMnn) на складах кассы idCashRegister как строки рецепта,
+        /// с ценой и скидкой программы страховой компании scompanyCode; barcode - только партии
+        /// с этим штрихкодом (null - все).
+        /// </summary>
+        public List<RECIPE_ITEM> GetRecipeDetailList(long idCashRegister, long idGoods, string cMnn, string barcode,
+            string scompanyCode)
+        {
+            DataSet tables = Exec("USP_CALROREX_RECIPE_DETAIL_LIST", command =>
+            {
+                command.Parameters.Add("@ID_CASH_REGISTER", SqlDbType.BigInt).Value = idCashRegister;
+                command.Parameters.Add("@ID_GOODS", SqlDbType.BigInt).Value = idGoods;
+                command.Parameters.Add("@C_MNN", SqlDbType.VarChar).Value = (object)cMnn ?? DBNull.Value;
+                command.Parameters.Add("@BARCODE", SqlDbType.VarChar).Value = (object)barcode ?? DBNull.Value;
+                command.Parameters.Add("@SCOMPANY_CODE", SqlDbType.VarChar).Value = (object)scompanyCode ?? DBNull.Value;
+            });
+            return tables.Tables.Count == 0 ? new List<RECIPE_ITEM>() : new SqlLoaderEx<RECIPE_ITEM>().GetList(tables.Tables[0]);
+        }
+
         private static DataSet Exec(string procedure, Action<SqlCommand> addParameters)
         {
             DataSet tables = new DataSet();

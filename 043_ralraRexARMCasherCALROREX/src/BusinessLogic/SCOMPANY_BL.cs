@@ -30,6 +30,32 @@ namespace ralraRex.ARMCasher_CALROREX.BusinessLogic
             return list[0];
         }
 
+        /// <summary>Компания по коду (PEOPLES.ID_SCOMPANY - код компании в фонде); null - её нет.</summary>
+        public SCOMPANY LoadByCode(string code)
+        {
+            List<SCOMPANY> list = new SqlLoaderEx<SCOMPANY>().GetList(SelectByCode(code));
+            return list.Count == 0 ? null : list[0];
+        }
+
+        /// <summary>Компания с кодом code есть в справочнике (и удалённая тоже).</summary>
+        public bool Exist(string code)
+        {
+            return SelectByCode(code).Rows.Count > 0;
+        }
+
+        /// <summary>Компания с кодом code помечена удалённой (DEL_DATE).</summary>
+        public bool IsDeleted(string code)
+        {
+            DataTable table = SelectByCode(code);
+            return table.Rows.Count > 0 && table.Rows[0]["DEL_DATE"] != DBNull.Value;
+        }
+
+        private static DataTable SelectByCode(string code)
+        {
+            return Exec("SELECT * FROM SCOMPANY WHERE CODE = @CODE",
+                command => command.Parameters.Add("@CODE", SqlDbType.VarChar).Value = (object)code ?? DBNull.Value);
+        }
+
         /// <summary>Новую компанию (ключ 0) добавляет и ставит ей ключ базы, имеющуюся обновляет.</summary>
         public void Save(SCOMPANY item)
         {

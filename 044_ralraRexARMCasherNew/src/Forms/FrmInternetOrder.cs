@@ -19,10 +19,8 @@ using ralraRex.SyvoVex.Interfaces.Enums;
 using ralraRex.ARMCasherNew.View;
 using ralraRex.MetaData.Extensions.UI;
 using ARMBusinessLogic = ralraRex.ARMBusinessLogic;
-using ralraRex.ARMCasherNew.Common;
 using ralraRex.ARMCasherNew.Presenter;
 using ralraRex.CommonEx.Base.Validation;
-using ralraRex.InternetOrder.BusinessLogic.RuleResult;
 using ralraRex.InternetOrder.BusinessLogic;
 using ralraRex.InternetOrder.Client.Validation;
 
@@ -412,13 +410,13 @@ namespace ralraRex.ARMCasherNew.Forms
             // An unrecognised source string falls back to Local instead of failing.
             if (!Enum.TryParse(recipeSource, true, out recipeSource2))
             {
-                recipeSource2 = ERecipeSource.Local;
+                recipeSource2 = ERecipeSource.None;
             }
 
             var recipeType2 = (RetailRecipeType)EnumDescription.GetEnumFromDbStoreValue<int>(typeof(RetailRecipeType), recipeType);
 
             // Any stored recipe type other than Electronic is treated as Paper.
-            var recipeType3 = recipeType2 == RetailRecipeType.Electronic ? ERecipeType.Electronic : ERecipeType.Paper;
+            var recipeType3 = recipeType2 == RetailRecipeType.Benefit ? ERecipeType.lgota : ERecipeType.commercial;
 
             var recipeSelectLotInfo = new ARMBusinessLogic.RetailRecipe.RetailRecipeSelectLotInfo(recipeSource2, recipeType3);
             return recipeSelectLotInfo;

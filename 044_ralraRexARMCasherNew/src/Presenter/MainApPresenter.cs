@@ -12,7 +12,8 @@ namespace ralraRex.ARMCasherNew.Presenter
     /// <summary>
     /// Презентер экрана продажи АП (AppConfigurator.EnableAP): к общему поведению добавляет
     /// запросы, которые есть только у FrmSaleChequeAp — интернет-заказы, оплату по безналу без
-    /// эквайринга (Shift+F11), рецепты на товары позиции и анкетирование покупателя (Shift+S).
+    /// эквайринга (Shift+F11) и анкетирование покупателя (Shift+S).
+    /// Запрос рецепта на товары позиции (Ctrl+E) не подключён: окна подбора партий по рецепту нет.
     /// </summary>
     public class MainApPresenter : MainPresenter
     {
@@ -25,9 +26,6 @@ namespace ralraRex.ARMCasherNew.Presenter
         {
             view.ShowInternetOrdersRequest += OnShowInternetOrdersRequest;
             view.NoCashPaymentWithoutAcquiringRequest += OnNoCashPaymentWithoutAcquiringRequest;
-            // FrmSaleChequeAp raises its own ShowGoodsRetailRecipeRequest (it hides the one of
-            // FrmSaleCheque), so it is routed to the same handler as on the other sales screens.
-            view.ShowGoodsRetailRecipeRequest += OnShowGoodsRetailRecipeRequest;
             view.TakeSurveyEvent += OnTakeSurvey;
         }
 

@@ -394,12 +394,12 @@ namespace ralraRex.ARMCasherNew.Presenter
                 var green = AppConfigurator.IsGardeliaLic ? default(Color) : Color.Green;
                 var eCheckSent = false;
                 // When the bank has already sent the receipt online, the cheque is verified,
-                // marked AllowSend and post-processed instead of printed. eCheckSent keeps the
-                // message below from showing twice.
+                // marked Printed (the bank issued it) and post-processed instead of printed.
+                // eCheckSent keeps the message below from showing twice.
                 if ( pinpadTransaction != null && pinpadTransaction.PrintedOnline )
                 {
                     ChequeManager.VerifyCheque( cheque, true );
-                    cheque.DOCUMENT_STATE_ENUM = DocumentState.AllowSend;
+                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
                     ChequeManager.ChequePostProcess( cheque );
                     PoorVisionMessageBox.Show( "Операция завершена, электронный чек продажи отправлен клиенту, просьба передать товар", "Отправка электронного чека", this.View, false, green, true );
                     eCheckSent = true;

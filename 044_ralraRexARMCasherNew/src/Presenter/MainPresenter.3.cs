@@ -385,6 +385,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             {
                 // Incompatibilities come back as an exception carrying the conflicting discount
                 // programmes, cards and loyalty programmes.
+                cheque.CheckLoyaltyCompatibility(lp.LoyaltyType);
                 return cheque.AddLp(lp);
             }
             catch (DiscountIncompatibilityException e)

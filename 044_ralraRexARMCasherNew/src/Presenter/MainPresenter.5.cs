@@ -44,16 +44,22 @@ namespace ralraRex.ARMCasherNew.Presenter
         {
             View = view;
             CurrentChequeInfo = new ChequeQueueInfo(ChequeManager.CreateCheque(ChequeType.Armsale));
+            goodsDefectWarner = new ralraRex.ARMCasherNew.Notifications.GoodsDefectWarner();
 
             View.PrintChequeRequest += OnPrintChequeRequest;
             View.EraseChequeRequest += OnEraseChequeRequest;
             View.DeleteChequeItemRequest += OnDeleteChequeItemRequest;
             View.ShowDiscountCardsRequest += OnShowDiscountCardsRequest;
             SubscribeListRequests();
+            SubscribeLotSearching();
+            SubscribeScreenRequests();
+            SubscribeRecipeRequests();
             BusinessLogicEvents.Instance.ChequeFiscalPrinting += ChequeFiscalPrinting;
 
             View.InitializeForm(CurrentChequeInfo);
         }
+
+        partial void SubscribeRecipeRequests();
 
         /// <summary>
         /// Shows the sales screen and returns when it is closed.
@@ -169,18 +175,15 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
 
         /// <summary>
-        /// Redraws the screen from the current cheque; with recalculate the cheque totals are
-        /// counted again first. The loyalty lines (points to debit per program) are not passed:
-        /// nothing in this part computes them yet (see LoyaltyProgramsDebetProceed).
+        /// Redraws the screen from the current cheque with the points each loyalty programme
+        /// writes off; with recalculate the cheque totals are counted again first.
         /// </summary>
         protected void RefreshView(bool recalculate)
         {
             if (recalculate)
                 CurrentChequeInfo.Cheque.CalculateFields();
 
-            View.OnRefreshView(new RefreshMainViewEventArgs(CurrentChequeInfo,
-                new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<Loyalty.ILoyaltyProgram, decimal>>(),
-                CategoricalGroupLink));
+            View.OnRefreshView(new RefreshMainViewEventArgs(CurrentChequeInfo, LoyaltyDebets(), CategoricalGroupLink));
         }
 
         /// <summary>

@@ -47,6 +47,8 @@ namespace ralraRex.ARMCasherNew.Presenter
             View.SetGoodsCountRequest += OnSetGoodsCount;
             View.ChequeListRequest += OnChequeListRequest;
             View.FaultyChequeListRequest += OnFaultyChequeListRequest;
+            View.ShowGoodsLgotaRecipeRequest += OnShowGoodsLgotaRecipeRequest;
+            View.ShowGoodsLgotaRecipeRequestIfNeeded += OnShowGoodsLgotaRecipeRequestIfNeeded;
         }
 
         private void UnsubscribeListRequests()
@@ -54,6 +56,18 @@ namespace ralraRex.ARMCasherNew.Presenter
             View.SetGoodsCountRequest -= OnSetGoodsCount;
             View.ChequeListRequest -= OnChequeListRequest;
             View.FaultyChequeListRequest -= OnFaultyChequeListRequest;
+            View.ShowGoodsLgotaRecipeRequest -= OnShowGoodsLgotaRecipeRequest;
+            View.ShowGoodsLgotaRecipeRequestIfNeeded -= OnShowGoodsLgotaRecipeRequestIfNeeded;
+        }
+
+        private void OnShowGoodsLgotaRecipeRequest(object sender, EventArgs e)
+        {
+            ShowGoodsLgotaRecipeForm();
+        }
+
+        private void OnShowGoodsLgotaRecipeRequestIfNeeded(object sender, EventArgs e)
+        {
+            ShowGoodsLgotaRecipeRequestFormIfNeeded();
         }
 
         #region Quantity

@@ -11,6 +11,9 @@ namespace ralraRex.ARMBusinessLogic
     {
         public long ID_GOODS { get; set; }
 
+        /// <summary>Актуальный товар партии (Guid.Empty — замены нет).</summary>
+        public Guid ID_GOODS_GLOBAL_ACTUAL { get; set; }
+
         public string NAME { get; set; }
 
         public decimal PRICE { get; set; }

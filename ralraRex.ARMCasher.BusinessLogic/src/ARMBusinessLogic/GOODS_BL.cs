@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using ralraRex.ARMBusinessLogic.Caches.GoodsGroupsCaches;
 
 namespace ralraRex.ARMBusinessLogic
 {
@@ -27,6 +29,19 @@ namespace ralraRex.ARMBusinessLogic
         public List<GOODS_DEFECT_INFO> GetGoodsDefectInfo(long idGoods, string seriesNumber)
         {
             return LocalDb.Query<GOODS_DEFECT_INFO>(DefectSql, new { idGoods, seriesNumber });
+        }
+
+        /// <summary>
+        /// Группы товаров таблицы goods (столбец ID_GOODS): строки GOODS_2_GROUP этих товаров.
+        /// </summary>
+        public List<ARM_GOODS_2_GROUP> GetGoods2GroupList(DataTable goods)
+        {
+            List<long> ids = goods.AsEnumerable().Select(r => r.Field<long>("ID_GOODS")).Distinct().ToList();
+            if (ids.Count == 0)
+                return new List<ARM_GOODS_2_GROUP>();
+            return LocalDb.Query<ARM_GOODS_2_GROUP>(
+                "SELECT g2g.ID_GOODS, g.ID_GOODS_GLOBAL, g2g.ID_GOODS_GROUP FROM GOODS_2_GROUP g2g JOIN GOODS g ON g.ID_GOODS = g2g.ID_GOODS " +
+                "WHERE g2g.ID_GOODS IN @ids", new { ids });
         }
     }
 }

@@ -90,5 +90,18 @@ namespace ralraRex.ARMBusinessLogic
         {
             get { return (int?)Math.Round(MARGIN); }
         }
+
+        /// <summary>Товар строки окна подбора как товар кассы.</summary>
+        public static explicit operator GOODS(GOODS_SKU sku)
+        {
+            return sku == null ? null : new GOODS
+            {
+                ID_GOODS = sku.ID_GOODS,
+                ID_GOODS_GLOBAL = sku.ID_GOODS_GLOBAL,
+                CODE = sku.CODE,
+                GOODS_NAME = sku.GOODS_NAME,
+                DESCRIPTION = sku.DESCRIPTION
+            };
+        }
     }
 }

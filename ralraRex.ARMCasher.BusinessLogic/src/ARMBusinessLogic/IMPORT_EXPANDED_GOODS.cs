@@ -10,7 +10,12 @@ namespace ralraRex.ARMBusinessLogic
     {
         public long ID_GOODS { get; set; }
 
+        /// <summary>Запись справочника расширенного ассортимента.</summary>
+        public Guid ID_BROADENED_DIRECTORY_GLOBAL { get; set; }
+
         public string NAME { get; set; }
+
+        public string PRODUCER { get; set; }
 
         public string INDICATION { get; set; }
 

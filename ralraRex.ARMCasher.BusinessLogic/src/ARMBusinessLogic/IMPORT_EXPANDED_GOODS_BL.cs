@@ -9,7 +9,7 @@ namespace ralraRex.ARMBusinessLogic
     public class IMPORT_EXPANDED_GOODS_BL
     {
         private const string Sql =
-            "SELECT ID_GOODS, NAME, INDICATION, CONTRA_INDICATION, DOSE, SIDE_EFFECT FROM IMPORT_EXPANDED_GOODS " +
+            "SELECT ID_GOODS, ID_BROADENED_DIRECTORY_GLOBAL, NAME, PRODUCER, INDICATION, CONTRA_INDICATION, DOSE, SIDE_EFFECT FROM IMPORT_EXPANDED_GOODS " +
             "WHERE (@name IS NULL OR NAME LIKE @name) AND (@indication IS NULL OR INDICATION LIKE @indication) " +
             "AND (@contraIndication IS NULL OR CONTRA_INDICATION NOT LIKE @contraIndication) ORDER BY NAME";
 

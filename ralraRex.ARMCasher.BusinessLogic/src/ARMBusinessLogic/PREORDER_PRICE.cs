@@ -21,5 +21,8 @@ namespace ralraRex.ARMBusinessLogic
         public decimal TAX_RATE { get; set; }
 
         public DateTime? EXPECTED_DELIVERY_DATE { get; set; }
+
+        /// <summary>Описание товара (подсказка в окне подбора).</summary>
+        public string DESCRIPTION { get; set; }
     }
 }

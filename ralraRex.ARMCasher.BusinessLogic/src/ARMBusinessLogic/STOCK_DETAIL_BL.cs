@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Xml.Linq;
 using System.Text;
 using System.Threading;
 using ralraRex.ARMBusinessLogic.Caches.StocksCaches;
@@ -11,6 +12,7 @@ using ralraRex.ARMCasher.BusinessLogic;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMUtils;
 using ralraRex.Dictionary.BusinessObjects.CategoricalGroups;
+using ralraRex.Kiz.Extensions.Markings;
 
 namespace ralraRex.ARMBusinessLogic
 {
@@ -109,7 +111,47 @@ namespace ralraRex.ARMBusinessLogic
                 seriaNumber = lgotaRecipeSeriaNumber,
                 saleDate = lgotaRecipeSaleDate
             });
+            if (!exactBarcode && !string.IsNullOrEmpty(barcode))
+                AttachMarkingCode(result, barcode);
             return top > 0 ? result.Take(top).ToList() : result;
+        }
+
+        /// <summary>
+        /// Партии, найденные по коду маркировки (GTIN_SGTIN), несут этот код (Kiz, ID_KIZ_GLOBAL):
+        /// из него строится КИЗ строки чека.
+        /// </summary>
+        private static void AttachMarkingCode(List<STOCK_DETAIL> lots, string gtinSgtin)
+        {
+            if (lots.Count == 0)
+                return;
+            List<Guid> idLots = lots.Select(s => s.ID_LOT_GLOBAL).ToList();
+            List<KizLot> codes = LocalDb.Query<KizLot>(
+                "SELECT ID_KIZ_GLOBAL, ID_LOT_GLOBAL, ID_KIZ_PARENT, BARCODE, GTIN_SGTIN, NUMERATOR, DENOMINATOR, IS_READY " +
+                "FROM KIZ_LOT WHERE GTIN_SGTIN = @gtinSgtin AND ID_LOT_GLOBAL IN @idLots", new { gtinSgtin, idLots });
+            foreach (STOCK_DETAIL lot in lots)
+            {
+                KizLot code = codes.FirstOrDefault(k => k.ID_LOT_GLOBAL == lot.ID_LOT_GLOBAL);
+                if (code == null)
+                    continue;
+                // Код в KIZ_LOT.BARCODE с префиксом "MDE" хранится в Base64 (как его читает FrmKizLot).
+                string barcode = code.BARCODE ?? code.GTIN_SGTIN;
+                if (barcode.StartsWith("MDE"))
+                    barcode = Encoding.UTF8.GetString(Convert.FromBase64String(barcode));
+                lot.ID_KIZ_GLOBAL = code.ID_KIZ_GLOBAL;
+                lot.Kiz = new List<KizItem>
+                {
+                    new KizItem(barcode)
+                    {
+                        QUANTITY = 1M,
+                        IS_READY = code.IS_READY,
+                        NUMERATOR = code.NUMERATOR,
+                        DENOMINATOR = code.DENOMINATOR,
+                        ID_LOT_GLOBAL = code.ID_LOT_GLOBAL,
+                        ID_KIZ_GLOBAL = code.ID_KIZ_GLOBAL,
+                        ID_PARENT = code.ID_KIZ_PARENT
+                    }
+                };
+            }
         }
 
         /// <summary>
@@ -201,7 +243,7 @@ namespace ralraRex.ARMBusinessLogic
         /// <summary>
         /// Аналоги и синонимы товара goodsId (или товаров, найденных по маске названия).
         /// </summary>
-        public IEnumerable<STOCK_DETAIL> ListAnalogSynonym(long goodsId, string mask, bool showAnalog, bool showSynonym,
+        public List<STOCK_DETAIL> ListAnalogSynonym(long goodsId, string mask, bool showAnalog, bool showSynonym,
             string seriaNumber, CancellationToken token)
         {
             List<string> types = new List<string>();
@@ -221,6 +263,28 @@ namespace ralraRex.ARMBusinessLogic
             foreach (STOCK_DETAIL stock in result)
                 stock.IS_ANALOG = true;
             return token.IsCancellationRequested ? new List<STOCK_DETAIL>() : result;
+        }
+
+        /// <summary>
+        /// Партии с остатком аналогов и синонимов товаров, описанных записью idBroadenedDirectoryGlobal
+        /// справочника расширенного ассортимента (IMPORT_EXPANDED_GOODS).
+        /// </summary>
+        public void FindSynAnalog(Guid idBroadenedDirectoryGlobal, out List<STOCK_DETAIL> analogList, out List<STOCK_DETAIL> synList)
+        {
+            analogList = ExpandedGoodsAnalogs(idBroadenedDirectoryGlobal, "A");
+            synList = ExpandedGoodsAnalogs(idBroadenedDirectoryGlobal, "S");
+        }
+
+        private static List<STOCK_DETAIL> ExpandedGoodsAnalogs(Guid idBroadenedDirectoryGlobal, string recType)
+        {
+            List<STOCK_DETAIL> result = LocalDb.Query<STOCK_DETAIL>(
+                StockSelect + " JOIN GOODS_ANALOG a ON a.ID_GOODS_ANALOG = sd.ID_GOODS " +
+                "WHERE a.ID_GOODS IN (SELECT ID_GOODS FROM IMPORT_EXPANDED_GOODS WHERE ID_BROADENED_DIRECTORY_GLOBAL = @idBroadenedDirectoryGlobal) " +
+                "AND a.REC_TYPE = @recType AND sd.ACCESSIBLE > 0 ORDER BY sd.GOODS_NAME",
+                new { idBroadenedDirectoryGlobal, recType });
+            foreach (STOCK_DETAIL stock in result)
+                stock.IS_ANALOG = true;
+            return result;
         }
 
         /// <summary>
@@ -249,6 +313,25 @@ namespace ralraRex.ARMBusinessLogic
                     "VALUES (@idLotGlobal, @idDocumentGlobal, @quantity, GETDATE())",
                     new { idLotGlobal, idDocumentGlobal, quantity });
             return GetAccessible(idLotGlobal, idDocumentGlobal);
+        }
+
+        /// <summary>
+        /// Снимает резервы документа idDocumentGlobal: все (lots null) или только партий, что
+        /// перечислены в lots (элементы или атрибуты ID_LOT_GLOBAL).
+        /// </summary>
+        public static void ReserveClear(Guid idDocumentGlobal, XDocument lots)
+        {
+            if (lots == null)
+            {
+                LocalDb.Execute("DELETE FROM STOCK_RESERVE WHERE ID_DOCUMENT_GLOBAL = @idDocumentGlobal", new { idDocumentGlobal });
+                return;
+            }
+            IEnumerable<Guid> idLots = lots.Descendants().Elements("ID_LOT_GLOBAL").Select(e => e.Value)
+                .Concat(lots.Descendants().Attributes("ID_LOT_GLOBAL").Select(a => a.Value))
+                .Select(Guid.Parse).Distinct();
+            foreach (Guid idLotGlobal in idLots)
+                LocalDb.Execute("DELETE FROM STOCK_RESERVE WHERE ID_LOT_GLOBAL = @idLotGlobal AND ID_DOCUMENT_GLOBAL = @idDocumentGlobal",
+                    new { idLotGlobal, idDocumentGlobal });
         }
 
         /// <summary>
@@ -397,7 +480,8 @@ namespace ralraRex.ARMBusinessLogic
                 if (price != 0)
                     Where("sd.LOT_PRICE_VAT = @price");
                 if (!string.IsNullOrEmpty(barcode))
-                    Where("(sd.BARCODE LIKE @barcode OR sd.INTERNAL_BARCODE LIKE @barcode)");
+                    Where("(sd.BARCODE LIKE @barcode OR sd.INTERNAL_BARCODE LIKE @barcode " +
+                        "OR sd.ID_LOT_GLOBAL IN (SELECT k.ID_LOT_GLOBAL FROM KIZ_LOT k WHERE k.GTIN_SGTIN = @barcode))");
                 if (!string.IsNullOrEmpty(article))
                     Where("sd.CODE = @article");
             }

@@ -25,6 +25,12 @@ namespace ralraRex.ARMBusinessLogic
             SelectFilterText = true;
         }
 
+        /// <param name="reservedItems">Резерв документа (строки резерва его партий).</param>
+        public SelectLotInfo(string mask, DateTime? bestBefore, IEnumerable<ralraRex.CommonEx.DocumentReserve.DocReserveItem> reservedItems)
+            : this(mask, bestBefore, reservedItems == null ? null : System.Linq.Enumerable.Select(reservedItems, x => x.IdLotGlobal))
+        {
+        }
+
         public string Mask { get; set; }
 
         public DateTime? BestBefore { get; set; }

@@ -137,14 +137,17 @@ namespace ralraRex.ARMCasher.BusinessObjects
             get { return _loyaltyPrograms; }
         }
 
-        /// <summary>Подключает к чеку программу лояльности (вместо программы того же вида).</summary>
-        public void AddLp(ILoyaltyProgram program)
+        /// <summary>
+        /// Подключает к чеку программу лояльности (вместо программы того же вида); false — программы
+        /// нет. Совместимость со скидками чека проверяет вызывающий (CheckLoyaltyCompatibility).
+        /// </summary>
+        public bool AddLp(ILoyaltyProgram program)
         {
-            if (program != null)
-            {
-                _loyaltyPrograms[program.LoyaltyType] = program;
-                ralraRex.ARMCasher.Loyalty.LoyaltyProgManager.RememberProgram(program);
-            }
+            if (program == null)
+                return false;
+            _loyaltyPrograms[program.LoyaltyType] = program;
+            ralraRex.ARMCasher.Loyalty.LoyaltyProgManager.RememberProgram(program);
+            return true;
         }
 
         /// <summary>Отключает от чека программу лояльности program.</summary>
@@ -465,6 +468,23 @@ namespace ralraRex.ARMCasher.BusinessObjects
         public void SetDigitalChequeInfo(string clientId, string clientEmail)
         {
             DigitalChequeInfo = clientId == null && clientEmail == null ? null : new DigitalChequeInfo(clientId, clientEmail);
+        }
+
+        /// <summary>
+        /// Клуб-чек: электронный чек уходит на телефон покупателя, по которому его узнаёт программа
+        /// лояльности чека; без такой программы адрес чека не меняется.
+        /// </summary>
+        public void SetDigitalChequeInfo()
+        {
+            foreach (ILoyaltyProgram program in _loyaltyPrograms.Values)
+            {
+                ralraRex.Loyalty.LoyaltyCardInfo card = program.GetLoyaltyCardInfo(false);
+                if (card != null && card.ClientIdType == ralraRex.Loyalty.PublicIdType.Phone && !string.IsNullOrWhiteSpace(card.Phone))
+                {
+                    SetDigitalChequeInfo(card.Phone, null);
+                    return;
+                }
+            }
         }
 
         public void ClearDigitalChequeInfo()

@@ -17,7 +17,7 @@ namespace ralraRex.ARMCasher.BusinessObjects
     /// программ дисконтирования (Discount2MakeItemList), с округлением до копеек; пересчитывается
     /// CalculateFields.
     /// </summary>
-    public class CHEQUE_ITEM : ICloneable, IValidatableItem, IDataErrorInfo, IChequeItemGoodsColor, IGoodsInfo
+    public class CHEQUE_ITEM : ICloneable, IValidatableItem, IDataErrorInfo, IChequeItemGoodsColor, IGoodsInfo, ISimpleKizEntity
     {
         public CHEQUE_ITEM()
         {
@@ -132,6 +132,18 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Коды маркировки позиции.</summary>
         public List<KizItem> Kiz { get; private set; }
+
+        IList<KizItem> ISimpleKizEntity.Kiz
+        {
+            get { return Kiz; }
+        }
+
+        /// <summary>Строка документа для кодов маркировки — позиция чека.</summary>
+        Guid ISimpleKizEntity.ID_DOCUMENT_ITEM
+        {
+            get { return ID_CHEQUE_ITEM_GLOBAL; }
+            set { ID_CHEQUE_ITEM_GLOBAL = value; }
+        }
 
         /// <summary>Коды маркировки (SGTIN) позиции через запятую.</summary>
         public string KIZ_SGTINS
@@ -316,6 +328,12 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         /// <summary>Состояние выдачи позиции роботом-складом.</summary>
         public UnloadState UnloadState { get; set; }
+
+        /// <summary>Состояние выдачи роботом, как его показывает таблица (описание UnloadState).</summary>
+        public string UNLOAD_STATUS
+        {
+            get { return ralraRex.MetaData.Core.Utils.GetEnumDescription(UnloadState); }
+        }
 
         /// <summary>Состояние позиции, продаваемой по электронному рецепту.</summary>
         public RetailRecipeState RecipeState { get; set; } = RetailRecipeState.NON_RECIPE;

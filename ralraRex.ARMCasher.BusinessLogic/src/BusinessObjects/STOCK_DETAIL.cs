@@ -11,11 +11,14 @@ namespace ralraRex.ARMCasher.BusinessObjects
     /// Партия товара на складе (месте продажи) кассы: товар, цены, доступное количество и признаки
     /// партии, из которых строится позиция чека.
     /// </summary>
-    public class STOCK_DETAIL : IStockDetailGoodsColor, ISortManager, IGoodsInfo
+    public class STOCK_DETAIL : IStockDetailGoodsColor, ISortManager, IGoodsInfo, IKizEntity
     {
         public long ID_GOODS { get; set; }
 
         public Guid ID_GOODS_GLOBAL { get; set; }
+
+        /// <summary>Актуальный товар (ID_GOODS_GLOBAL товара, заменившего этот в справочнике); null — замены нет.</summary>
+        public Guid? ID_GOODS_GLOBAL_ACTUAL { get; set; }
 
         public long ID_LOT { get; set; }
 
@@ -270,6 +273,25 @@ namespace ralraRex.ARMCasher.BusinessObjects
         {
             get { return _kiz; }
             set { _kiz = value ?? new List<KizItem>(); }
+        }
+
+        IList<KizItem> ISimpleKizEntity.Kiz
+        {
+            get { return _kiz; }
+        }
+
+        /// <summary>Строка документа для кодов маркировки — партия.</summary>
+        Guid ISimpleKizEntity.ID_DOCUMENT_ITEM
+        {
+            get { return ID_LOT_GLOBAL; }
+            set { ID_LOT_GLOBAL = value; }
+        }
+
+        /// <summary>Количество для кодов маркировки — доступный остаток партии.</summary>
+        decimal ISimpleKizEntity.QUANTITY
+        {
+            get { return ACCESSIBLE; }
+            set { ACCESSIBLE = value; }
         }
 
         /// <summary>Доходность партии, % (целое): суммарная доходность без скидки.</summary>

@@ -13,6 +13,12 @@ namespace ralraRex.ARMBusinessLogic.RetailRecipe
         {
         }
 
+        /// <summary>Партии под рецепт recipe: его источник и вид.</summary>
+        public RetailRecipeSelectLotInfo(ralraRex.SyvoVex.Interfaces.Interfaces.IERecipe recipe)
+            : this(recipe.RecipeSource, recipe.RecipeType)
+        {
+        }
+
         public RetailRecipeSelectLotInfo(ERecipeSource recipeSource, ERecipeType recipeType)
         {
             RecipeSource = recipeSource;

@@ -1,0 +1,99 @@
+using System;
+using ralraRex.ARMBusinessLogic;
+using ralraRex.ARMCasher.BusinessObjects;
+using ralraRex.Loyalty;
+
+namespace ralraRex.ARMCasher.Loyalty
+{
+    /// <summary>
+    /// Stand-in for the processing services of the loyalty programs (Mindbox, SailPlay, Golden, the
+    /// domestic programme and the rest: outside services that no part holds). It is the programme
+    /// as the cash desk has it set up (LOYALTY_SETTINGS) with the buyer's card: its name and
+    /// parameters, the card put on the cheque and the state of the cheque's transaction. It gives no
+    /// discount of its own, knows no balance and accepts every other discount.
+    /// </summary>
+    public class LoyaltyProgram : ILoyaltyProgram
+    {
+        private readonly LoyaltySettings _settings;
+        private readonly LoyaltyCard _card;
+
+        public LoyaltyProgram(LoyaltyType loyaltyType, LoyaltySettings settings, string clientId, string cardNumber)
+        {
+            LoyaltyType = loyaltyType;
+            _settings = settings;
+            _card = new LoyaltyCard
+            {
+                LoyaltyType = loyaltyType,
+                BARCODE = clientId,
+                NUMBER = string.IsNullOrEmpty(cardNumber) ? clientId : cardNumber,
+                DCT_NAME = Name
+            };
+        }
+
+        public string Name
+        {
+            get { return _settings != null && !string.IsNullOrWhiteSpace(_settings.NAME) ? _settings.NAME : LoyaltyType.ToString(); }
+        }
+
+        public LoyaltyType LoyaltyType { get; private set; }
+
+        public Guid IdGlobal
+        {
+            get { return _settings != null ? _settings.ID_LOYALTY_SETTINGS_GLOBAL : Guid.Empty; }
+        }
+
+        public int SortOrder
+        {
+            get { return (int)LoyaltyType; }
+        }
+
+        public bool IsExplicitDiscount
+        {
+            get { return false; }
+        }
+
+        /// <summary>Open, committed or rolled back: where the cheque's transaction stands.</summary>
+        public string TransactionState { get; private set; }
+
+        public bool IsCompatibleTo(Guid idDiscount)
+        {
+            return true;
+        }
+
+        /// <summary>The programme's connection parameters (LOYALTY_SETTINGS.SETTINGS; null — not set up).</summary>
+        public object GetLoyaltyParams()
+        {
+            return _settings != null ? _settings.SETTINGS : null;
+        }
+
+        public void PreOrderCalculation(CHEQUE cheque)
+        {
+            _card.DiscountSum = 0m;
+        }
+
+        public LoyaltyCardInfo GetLoyaltyCardInfo(bool refresh)
+        {
+            return new LoyaltyCardInfo { CardNumber = _card.NUMBER };
+        }
+
+        public DISCOUNT2_CARD_POLICY GetLoyaltyCard()
+        {
+            return _card;
+        }
+
+        public void BeginTransaction()
+        {
+            TransactionState = "Open";
+        }
+
+        public void Commit()
+        {
+            TransactionState = "Committed";
+        }
+
+        public void Rollback()
+        {
+            TransactionState = "RolledBack";
+        }
+    }
+}
