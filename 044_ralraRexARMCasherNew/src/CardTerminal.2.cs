@@ -6,7 +6,7 @@ using ralraRex.ARMPinpad;
 namespace ralraRex.ARMCasherNew
 {
     // The refund-and-charge-again piece of CardTerminal: its signature names the sale and return
-    // forms, so it compiles once FrmSaleCheque and FrmReturnCheque do (left out till then).
+    // forms (FrmSaleCheque, FrmReturnCheque).
     internal partial class CardTerminal
     {
         /// <summary>

@@ -134,7 +134,7 @@ namespace ralraRex.ARMCasherNew
 
 		private ralraRex.ARMPinpad.PinpadType GetPinpadType(CHEQUE cheque)
 		{
-			ralraRex.ARMPinpad.PinpadType pinpadType = ralraRex.ARMPinpad.PinpadType.NotDefinded;
+			ralraRex.ARMPinpad.PinpadType pinpadType = ralraRex.ARMPinpad.PinpadType.None;
 
 			/*
 			 * Тип пинпада для возврата берем из платежа по карте в чеке, 
@@ -393,7 +393,7 @@ namespace ralraRex.ARMCasherNew
 				}
 			}
 
-            if (!ChequeManager.AskBeforeChequePrint(_returnCheque, this, asyncChequeClubNotificationCheck: true))
+            if (!ChequeManager.AskBeforeChequePrint(_returnCheque, this, true))
 			{
 				return;
 			}
@@ -403,13 +403,13 @@ namespace ralraRex.ARMCasherNew
 				_baseCheque.AddLp(item);
 			}
 
-			ralraRex.ARMPinpad.PinpadType pinpadType = ralraRex.ARMPinpad.PinpadType.NotDefinded;
+			ralraRex.ARMPinpad.PinpadType pinpadType = ralraRex.ARMPinpad.PinpadType.None;
 			if(AcquiringReturn)
 			{
 				pinpadType = GetPinpadType(_baseCheque);
 				// With no known terminal type the cashier chooses one, unless returns with a
 				// disconnected terminal are allowed.
-				if(pinpadType == ralraRex.ARMPinpad.PinpadType.NotDefinded && !AppConfigurator.AllowAcquiringReturnWithDisconnectedPinpad)
+				if(pinpadType == ralraRex.ARMPinpad.PinpadType.None && !AppConfigurator.AllowAcquiringReturnWithDisconnectedPinpad)
 				{
 					var presenter = new ralraRex.ARMCasherNew.Presenter.SelectAcquiringTypePresenter();
 					pinpadType = presenter.ShowView();
@@ -541,7 +541,7 @@ namespace ralraRex.ARMCasherNew
 					ARMLogger.Trace(string.Format("Сохранение чека пробитого на онлайн кассе без печати на ККМ..."));
 					CashSessionManager.SetSpesialCashSessionToCheque(_returnCheque);
 					ChequeManager.VerifyCheque(_returnCheque, true);
-					_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Loaded;
+					_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
 					ChequeManager.ChequePostProcess(_returnCheque);
 					ARMLogger.Trace(string.Format("Сохранение чека пробитого на онлайн кассе без печати на ККМ завершено"));
 				if (DBUtils.IsOnline)
@@ -558,12 +558,7 @@ namespace ralraRex.ARMCasherNew
 
 					//если не было печати, то сделаем
 					if (!beginTransPrintChequeEvent.IsOperationExists)
-						ChequeManager.PrintCheque(
-							chequeList,
-							AppConfigurator.KKMSettings.kkmEnable,
-							printBarcodes: false,
-							asyncChequeClubNotificationCheck: false,
-							kkmPrintOnly: false);
+						ChequeManager.PrintCheque(chequeList, AppConfigurator.KKMSettings.kkmEnable, false);
 				}
 				else
 				{
@@ -603,9 +598,7 @@ namespace ralraRex.ARMCasherNew
 
 				if(_baseCheque.IsLgotaRecipe)
 				{
-					new ralraRex.ARMCasher_CALROREX.BusinessLogic.RECIPE_BL()
-						.
-						MarkDelete(_baseCheque.ID_CHEQUE_GLOBAL);
+					new ralraRex.ARMCasher_CALROREX.BusinessLogic.RECIPE_BL().Delete(_baseCheque.ID_CHEQUE_GLOBAL);
 				}
 
 				BusinessLogicEvents.Instance.OnRedemptionChequeEnd(this, new RedemptionCheckEndEvent(_returnCheque));
@@ -790,7 +783,7 @@ namespace ralraRex.ARMCasherNew
 						LoyaltyProgHelper.GetSlipChequeHeader(),
 						LoyaltyProgHelper.GetSlipChequeFooter()
 					);
-					ChequeManager.PrintNonFiscalDoc(loyaltySlipCheque, needCut: false);
+					ChequeManager.PrintNonFiscalDoc(loyaltySlipCheque);
 				}
 			}
 		}
@@ -843,10 +836,7 @@ namespace ralraRex.ARMCasherNew
 
 		private void LoyaltyProgsRollbackProceed(CHEQUE cheque)
 		{
-			cheque
-				.
-				RollbackLp()
-				.ToString();
+			cheque.RollbackLp();
 		}
 
 		private void ApplyProgramBIN(Guid idDiscount2ProgramBin,CHEQUE saleCheque,CHEQUE baseCheque)
@@ -1301,7 +1291,7 @@ namespace ralraRex.ARMCasherNew
                     saleChequeCards.Remove(oldBonusCard);
                 }
 
-                saleChequeCards.Add(new DISCOUNT_CARD_ITEM(bonusCard.ID_DISCOUNT2_CARD_GLOBAL, specialDiscount, bonusCard.BARCODE));
+                saleChequeCards.Add(new DISCOUNT_CARD_ITEM(bonusCard.ID_DISCOUNT2_CARD_GLOBAL, specialDiscount.DecimalValue ?? 0m, bonusCard.BARCODE));
 			}
 		}
 
@@ -1328,7 +1318,7 @@ namespace ralraRex.ARMCasherNew
 						cheque.SetDigitalChequeInfo(frm.ClientID, frm.ClientEmail);
 
 						//выводим инфу для пользователя
-						CHEQUE_DIGITAL_CHEQUE_INFO info = cheque.DigitalChequeInfo;
+						DigitalChequeInfo info = cheque.DigitalChequeInfo;
 						string msg = string.Format("Электронный чек будет отправлен на адрес покупателя {0}. Бумажный чек не будет распечатан", info.ClientID);
 						if (!string.IsNullOrWhiteSpace(info.ClientEmail))
 							msg += string.Format(" E-mail: {0}", info.ClientEmail);
@@ -1591,7 +1581,7 @@ namespace ralraRex.ARMCasherNew
 
 			_returnCheque = new CHEQUE();
 			_returnCheque.CHEQUE_TYPE_ENUM = ChequeType.Refund;
-			_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Edit;
+			_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Save;
 			_returnCheque.ID_DOCUMENT_BASE_GLOBAL = _baseCheque.ID_CHEQUE_GLOBAL;
 			_returnCheque.ID_TABLE_DATA_DOCUMENT_BASE = 7;
 			_returnCheque.ID_CHEQUE_GLOBAL = Guid.NewGuid();

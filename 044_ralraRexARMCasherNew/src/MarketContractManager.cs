@@ -30,7 +30,7 @@ namespace ralraRex.ARMCasherNew
     /// Loads and shows sales plans and supplier bonuses from market contracts for the current
     /// pharmacy.
     /// </summary>
-    internal class MarketContractManager : MultiServerBL
+    internal partial class MarketContractManager : MultiServerBL
     {
         #region внутренний класс реализующий сохранение и загрузку настроек формы
         private class FormSettingsManager
@@ -135,7 +135,7 @@ namespace ralraRex.ARMCasherNew
             {
                 // Only provisor contracts with a sale or sale-and-markup bonus that have a plan
                 // entry for this pharmacy are used.
-                IEnumerable<MarketContract> contracts = MarketContractCache.ActiveContracts.Where(x => (x.ContractByValue == ContractBy.ByProvisor) && ((x.ContractTypeValue == ContractType.SaleBonus) || (x.ContractTypeValue == ContractType.SaleAndMarkupBonus)) && (x.PlanValue.Any(y=>y.Value.Keys.Any(z=>z == idContractor))));
+                IEnumerable<MarketContract> contracts = MarketContractCache.ActiveContracts.Where(x => (x.ContractByValue == ContractBy.Sum) && ((x.ContractTypeValue == ContractType.Sale) || (x.ContractTypeValue == ContractType.Mixed)) && (x.PlanValue.Any(y=>y.Value.Keys.Any(z=>z == idContractor))));
 
                 // Column order and types must match the temporary table below, because SqlBulkCopy
                 // maps columns by position when no mappings are given.
@@ -157,9 +157,9 @@ namespace ralraRex.ARMCasherNew
                         foreach (var g in goodsPlan.Value.Where(x => x.Key == idContractor).Select(x => x.Value))
                         {
                             // Only sum-of-sales and granted-markup parameters with a positive
-                            // value become rows. For example, a goods item with SumSale 1500 and
+                            // value become rows. For example, a goods item with SaleSum 1500 and
                             // SumGrantedMarkup 0 yields one row.
-                            foreach (KeyValuePair<PlanParameter, PlanParameterValue> d in g.Where(x => ((x.Key == PlanParameter.SumSale) || (x.Key == PlanParameter.SumGrantedMarkup)) && ((decimal)x.Value.Value > (decimal)0)))
+                            foreach (KeyValuePair<PlanParameter, PlanParameterValue> d in g.Where(x => ((x.Key == PlanParameter.SaleSum) || (x.Key == PlanParameter.SumGrantedMarkup)) && ((decimal)x.Value.Value > (decimal)0)))
                             {
                                 table.Rows.Add(new Object[] { mc.IdMarketContract, mc.Name, mc.Priority, mc.DateFrom, mc.ProvisorBonusUnit, idContractor, goodsPlan.Key, d.Key, d.Value.Value });
                             }

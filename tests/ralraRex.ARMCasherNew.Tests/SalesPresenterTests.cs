@@ -29,6 +29,8 @@ namespace ralraRex.ARMCasherNew.Tests
             public void BeginTransaction() { }
             public void Commit() { }
             public void Rollback() { }
+            public ILpTransResult RefundDebit(CHEQUE b, CHEQUE r, System.Collections.Generic.List<CHEQUE> l) { return null; }
+            public ILpTransResult RefundCharge(CHEQUE b, CHEQUE r, System.Collections.Generic.List<CHEQUE> l) { return null; }
 
             public LoyaltyCardInfo GetLoyaltyCardInfo(bool refresh)
             {

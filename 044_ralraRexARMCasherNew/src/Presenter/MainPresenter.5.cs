@@ -53,13 +53,20 @@ namespace ralraRex.ARMCasherNew.Presenter
             SubscribeListRequests();
             SubscribeLotSearching();
             SubscribeScreenRequests();
+            SubscribeCashierRequests();
             SubscribeRecipeRequests();
+            SubscribeDepositRequests();
+            SubscribeRefundRequests();
             BusinessLogicEvents.Instance.ChequeFiscalPrinting += ChequeFiscalPrinting;
 
             View.InitializeForm(CurrentChequeInfo);
         }
 
         partial void SubscribeRecipeRequests();
+
+        partial void SubscribeDepositRequests();
+
+        partial void SubscribeRefundRequests();
 
         /// <summary>
         /// Shows the sales screen and returns when it is closed.

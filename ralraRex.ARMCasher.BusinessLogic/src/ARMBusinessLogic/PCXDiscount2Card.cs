@@ -19,5 +19,8 @@ namespace ralraRex.ARMBusinessLogic
         }
 
         public int CLIENT_ID_TYPE { get; set; }
+
+        /// <summary>Сумма скидки (списания бонусов) по карте.</summary>
+        public decimal DiscountSum { get; set; }
     }
 }

@@ -169,6 +169,16 @@ namespace ralraRex.ARMCasher.BusinessLogic
 
         #region Загрузка и списки
 
+        /// <summary>
+        /// Чек пробит по интернет-заказу (его документ-основание — интернет-заказ); смотрит БД сервера аптеки.
+        /// </summary>
+        public bool IsGardeliaInternetOrder(Guid idChequeGlobal)
+        {
+            return ArmDb.Query<int>(ServerType.Server,
+                "SELECT COUNT(*) FROM CHEQUE C INNER JOIN INTERNET_ORDER IO ON IO.ID_INTERNET_ORDER_GLOBAL = C.ID_DOCUMENT_BASE_GLOBAL " +
+                "WHERE C.ID_CHEQUE_GLOBAL = @idChequeGlobal", new { idChequeGlobal }).FirstOrDefault() > 0;
+        }
+
         public CHEQUE Load(Guid idChequeGlobal, ServerType serverType)
         {
             return ArmDb.Query<CHEQUE>(serverType, ChequeSelect + " WHERE ID_CHEQUE_GLOBAL = @idChequeGlobal",

@@ -43,5 +43,11 @@ namespace ralraRex.Loyalty
         void Commit();
 
         void Rollback();
+
+        /// <summary>Возврат покупателю списанных по чеку продажи бонусов за возвращаемое (null — возвращать нечего).</summary>
+        ILpTransResult RefundDebit(CHEQUE baseCheque, CHEQUE returnCheque, System.Collections.Generic.List<CHEQUE> refundCheques);
+
+        /// <summary>Отмена начисленных по чеку продажи бонусов за возвращаемое (null — отменять нечего).</summary>
+        ILpTransResult RefundCharge(CHEQUE baseCheque, CHEQUE returnCheque, System.Collections.Generic.List<CHEQUE> refundCheques);
     }
 }

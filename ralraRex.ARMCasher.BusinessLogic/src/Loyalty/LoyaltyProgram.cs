@@ -95,5 +95,17 @@ namespace ralraRex.ARMCasher.Loyalty
         {
             TransactionState = "RolledBack";
         }
+
+        /// <summary>The stand-in holds no debits of its own: its result says that nothing was refunded.</summary>
+        public ILpTransResult RefundDebit(CHEQUE baseCheque, CHEQUE returnCheque, System.Collections.Generic.List<CHEQUE> refundCheques)
+        {
+            return new LpTransResult(Name, new[] { "Списание бонусов: возврат не выполнен (программа не подключена)" });
+        }
+
+        /// <summary>The stand-in holds no charges of its own: its result says that nothing was reversed.</summary>
+        public ILpTransResult RefundCharge(CHEQUE baseCheque, CHEQUE returnCheque, System.Collections.Generic.List<CHEQUE> refundCheques)
+        {
+            return new LpTransResult(Name, new[] { "Начисление бонусов: отмена не выполнена (программа не подключена)" });
+        }
     }
 }

@@ -9,8 +9,8 @@ using ralraRex.ARMCommon.Config;
 namespace ralraRex.ARMBusinessLogic
 {
     /// <summary>
-    /// Авансовый чек: ставки НДС для его позиции (из локальной БД кассы) и имена свойств для
-    /// привязки списков формы.
+    /// Авансовый чек: ставки НДС для его позиции (из локальной БД кассы), комментарий его
+    /// интернет-заказа и имена свойств для привязки списков формы.
     /// </summary>
     public static class PREPAYMENT_BL
     {
@@ -22,6 +22,21 @@ namespace ralraRex.ARMBusinessLogic
                 return connection.Query<TaxType>(
                     "SELECT Name = NAME, Tax_Rate = TAX_RATE FROM TAX_TYPE WHERE DATE_DELETED IS NULL ORDER BY TAX_RATE")
                     .ToList();
+            }
+        }
+
+        /// <summary>
+        /// Комментарий интернет-заказа, по которому пробит чек предоплаты idChequeGlobal (заказ —
+        /// документ-основание чека; из БД сервера аптеки); null — чек не по заказу.
+        /// </summary>
+        public static string GetInternetOrderComment(Guid idChequeGlobal)
+        {
+            using (var connection = new SqlConnection(AppConfigManager.ConnectionString))
+            {
+                return connection.Query<string>(
+                    "SELECT IO.COMMENTS FROM CHEQUE C INNER JOIN INTERNET_ORDER IO ON IO.ID_INTERNET_ORDER_GLOBAL = C.ID_DOCUMENT_BASE_GLOBAL " +
+                    "WHERE C.ID_CHEQUE_GLOBAL = @idChequeGlobal", new { idChequeGlobal })
+                    .FirstOrDefault();
             }
         }
 

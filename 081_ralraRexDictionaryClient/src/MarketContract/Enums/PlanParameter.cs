@@ -31,6 +31,10 @@ namespace ralraRex.Dictionary.Client.MarketContract.Enums
         [EnumDescription("Продажи - Место хранения")]
         SaleStorePlace = 10,
         [EnumDescription("Продажи - Сумма")]
-        SaleSum = 11
+        SaleSum = 11,
+        // Read by the cash register's sale plan (044 MarketContractManager.GetSalePlan); the
+        // contract form's parameter filter (MarketContractForm.changePlanUI) does not offer it.
+        [EnumDescription("Продажи - Сумма предоставленной наценки")]
+        SumGrantedMarkup = 12
     }
 }

@@ -42,6 +42,7 @@ namespace ralraRex.Dictionary.Client.MarketContract.Plan
                 case PlanParameter.SaleBonus:
                 case PlanParameter.SaleProvisorBonus:
                 case PlanParameter.SaleSum:
+                case PlanParameter.SumGrantedMarkup:
                 case PlanParameter.StoreMinQty:
                     return new PlanParameterValue<decimal>();
                 case PlanParameter.PurchaseStorePlace:
