@@ -19,8 +19,8 @@ namespace ralraRex.ARMCasherNew.Tests
         {
             var lot = new STOCK_DETAIL { IS_KIZ = true, ID_LOT_GLOBAL = Guid.NewGuid() };
             var line = new CHEQUE_ITEM { QUANTITY = 1 };
-            // The window is not built: its shortcut panel needs images the sources don't hold. The
-            // marking checks come first in InitForm, before any control or the database is touched.
+            // The window is not built: the marking checks come first in InitForm, before any control
+            // or the database is touched.
             var form = (FrmDisassemblingLot)FormatterServices.GetUninitializedObject(typeof(FrmDisassemblingLot));
 
             var fromLotsWindow = Assert.Throws<ApplicationException>(() => form.InitForm(lot, null, DateTime.Today));

@@ -14,6 +14,9 @@ namespace ralraRex.ARMCasher.Loyalty.Forms
     {
         private readonly Timer _timeout = new Timer();
 
+        /// <summary>Текст окна.</summary>
+        protected readonly Label Message;
+
         /// <summary>Работа, которую ждёт окно.</summary>
         public BackgroundWorker BkWorker { get; private set; }
 
@@ -28,13 +31,14 @@ namespace ralraRex.ARMCasher.Loyalty.Forms
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(320, 80);
-            Controls.Add(new Label
+            Message = new Label
             {
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleCenter,
                 Font = new Font("Arial", 12f),
                 Text = "Выполняется операция, подождите…"
-            });
+            };
+            Controls.Add(Message);
 
             BkWorker = new BackgroundWorker();
             BkWorker.RunWorkerCompleted += (s, e) => Close();
