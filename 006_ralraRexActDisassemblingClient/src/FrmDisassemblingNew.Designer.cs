@@ -613,7 +613,7 @@ namespace ralraRex.ActDisassembling.Client
             this.searchPanel.MaximumSize = new System.Drawing.Size(0, 26);
             this.searchPanel.MinimumSize = new System.Drawing.Size(400, 26);
             this.searchPanel.Name = "searchPanel";
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Stock;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.UnitsWrapper;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new System.Drawing.Size(866, 26);
             this.searchPanel.TabIndex = 6;

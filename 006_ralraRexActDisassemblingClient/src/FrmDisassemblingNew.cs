@@ -629,12 +629,12 @@ namespace ralraRex.ActDisassembling.Client
         /// </summary>
         private void ContextMenuAddRow()
         {
-            GridMovementItem_Action(EGridAction.AddRow);
+            GridMovementItem_Action(EGridAction.gaAppend);
         }
 
         private void ContextMenuDelRow()
         {
-            GridMovementItem_Action(EGridAction.DeleteRow);
+            GridMovementItem_Action(EGridAction.gaRemove);
         }
 
         void searchPanel_BeforePluginShow(object sender, BeforePluginShowEventArgs e)
@@ -905,11 +905,11 @@ namespace ralraRex.ActDisassembling.Client
                 return;
             }
 
-            if (action == EGridAction.AddRow)
+            if (action == EGridAction.gaAppend)
             {
                 AddItemAction(string.Empty);
             }
-            else if (action == EGridAction.DeleteRow)
+            else if (action == EGridAction.gaRemove)
             {
                 var currencyManager = tecItems.BindingSource.CurrencyManager;
                 if ((currencyManager != null) && (currencyManager.Count > 0))
@@ -1411,7 +1411,7 @@ namespace ralraRex.ActDisassembling.Client
                 // The data source is set to null before the list mode changes, so the grid never
                 // reads the list while its view is changing.
                 tecItems.DataSource = null;
-                _editItem.Items.Mode = radioButtonItems.Checked ? EKizBoxListMode.Items : radioButtonBoxes.Checked ? EKizBoxListMode.Boxes : EKizBoxListMode.All;
+                _editItem.Items.Mode = radioButtonItems.Checked ? EKizBoxListMode.OnlyItems : radioButtonBoxes.Checked ? EKizBoxListMode.OnlyBoxes : EKizBoxListMode.ItemsAndBoxes;
 
                 tecItems.DataSource = _editItem.Items;
                 tecItems.BindingSource.CurrencyManager.Refresh();

@@ -782,7 +782,7 @@ namespace ralraRex.ActReturn.Client
             this.searchPanel.MaximumSize = new System.Drawing.Size(0, 26);
             this.searchPanel.MinimumSize = new System.Drawing.Size(400, 26);
             this.searchPanel.Name = "searchPanel";
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Stock;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.StockListFilter;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new System.Drawing.Size(1058, 26);
             this.searchPanel.TabIndex = 0;

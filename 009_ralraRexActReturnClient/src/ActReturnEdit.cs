@@ -486,7 +486,7 @@ namespace ralraRex.ActReturn.Client
             // a closed document can still be edited.
             EditItem.EDOCUMENT_STATE = editMode == EEditMode.Edit
                 ? EditItem.EDOCUMENT_STATE
-                : ralraRex.Interfaces.EDocumentState.Saved;
+                : MasterDocState.Create;
             // canLock means the document is in Create state and has no external store lock;
             // needLock means only Edit mode must take the row lock.
             bool canLock = CanModifyObject(EditItem);
@@ -535,7 +535,7 @@ namespace ralraRex.ActReturn.Client
 
         private bool CanModifyObject(ActReturnToContractor editItem)
         {
-            return editItem.EDOCUMENT_STATE == ralraRex.Interfaces.EDocumentState.Saved &&
+            return editItem.EDOCUMENT_STATE == MasterDocState.Create &&
                    editItem.EXTERNAL_STORE_LOCK == false;
         }
 

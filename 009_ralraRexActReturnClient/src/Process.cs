@@ -86,16 +86,17 @@ namespace ralraRex.ActReturn.Client
                     FixInvoiceNumRequiredType type;
                     if (Enum.TryParse(isFixInvoiceNumRequired, out type))
                     {
-                        // The check runs only under Yes or Warning. Yes makes the fields
-                        // mandatory, while Warning only asks for confirmation.
-                        if (type.HasFlag(FixInvoiceNumRequiredType.Yes) ||
-                            type.HasFlag(FixInvoiceNumRequiredType.Warning))
+                        // The check runs only under NO_MARK or DOCUMENT_ACTUALIZATION. NO_MARK
+                        // makes the fields mandatory, while the other flag only asks for
+                        // confirmation.
+                        if (type.HasFlag(FixInvoiceNumRequiredType.NO_MARK) ||
+                            type.HasFlag(FixInvoiceNumRequiredType.DOCUMENT_ACTUALIZATION))
                         {
                             var useVat = true;
 
-                            // Only with ConsideringFreeOfNDS is the supplier's VAT setting read;
-                            // otherwise the fields are always checked.
-                            if(type.HasFlag(FixInvoiceNumRequiredType.ConsideringFreeOfNDS))
+                            // With ALWAYS_VAT the supplier's VAT setting is not read, so the
+                            // fields are always checked.
+                            if(!type.HasFlag(FixInvoiceNumRequiredType.ALWAYS_VAT))
                             {
                                 var contractor = new ralraRex.Dictionary.Server.CONTRACTOR_BL().GetRow(obj.ID_CONTRACTOR_TO);
                                 useVat = contractor.USE_VAT;
@@ -118,7 +119,7 @@ namespace ralraRex.ActReturn.Client
                                 // DateTime.MinValue is treated as an unset date.
                                 if (string.IsNullOrEmpty(obj.FIX_INVOICE_NUM) || obj.FIX_INVOICE_DATE == DateTime.MinValue)
                                 {
-                                    if (type.HasFlag(FixInvoiceNumRequiredType.Yes))
+                                    if (type.HasFlag(FixInvoiceNumRequiredType.NO_MARK))
                                     {
                                         MessageBox.Show("Поля \"Номер корректировочного счёта-фактуры\" и \"Дата корректировочного счёта-фактуры\" на вкладке \"Корректировка\" для заполнения обязательны для немаркированного товара!!!",
                                             "Проверка данных акта возврата поставщику",

@@ -26,6 +26,9 @@ namespace ralraRex.ActRevaluation2.Client
         StorePrice4Goods = 17,
         SupplierPrice = 18,
         Quantity = 19,
+
+        // Синоним: пересчет по модели ценообразования (автопереоценка).
+        UPDATE = Model
     }
 
     public enum RecalcPlusMinus

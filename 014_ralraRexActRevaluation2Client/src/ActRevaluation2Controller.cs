@@ -282,7 +282,7 @@ namespace ralraRex.ActRevaluation2.Client
             {
                 // Per-row supplier checks read this field, so it must be set before row summaries
                 // are built below; rows are then judged in the NotPassed state.
-                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating;
+                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.NotPassed;
 
                 ValidationArgs args = new ValidationArgs(obj);
                 args.AddError(new InvalidStoreValidationError(obj));
@@ -352,7 +352,7 @@ namespace ralraRex.ActRevaluation2.Client
                 // Always resets to Passed, even when validation throws, so per-row checks made
                 // while editing run in the Passed state; only the Validate pass itself runs in the
                 // NotPassed state.
-                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing;
+                _supplierDataCheckValidationState = SupplierDataCheckLogic.SupplierDataCheckValidationState.Passed;
             }
         }
 

@@ -454,7 +454,7 @@ namespace ralraRex.ActRevaluation2.Client
             this.searchPanel.MaximumSize = new System.Drawing.Size(0, 26);
             this.searchPanel.MinimumSize = new System.Drawing.Size(0, 26);
             this.searchPanel.Name = "searchPanel";
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Stock;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.GoodsSearch;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new System.Drawing.Size(808, 26);
             this.searchPanel.TabIndex = 4;

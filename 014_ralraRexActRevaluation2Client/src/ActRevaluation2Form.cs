@@ -531,7 +531,7 @@ namespace ralraRex.ActRevaluation2.Client
                 return;
             }
 
-            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+            searchPanel.ShowPlugin(SearchType.Search, string.Empty);
         }
 
         /// <summary>

@@ -945,6 +945,11 @@ namespace ralraRex.ARMCasherNew
                     }
                 }
 
+                if (AppConfigurator.AskBuyerInfoAfterPrint)
+                {
+                    AskBuyerInfo(chequeList);
+                }
+
                 if (AppConfigurator.PrintGoodsCheque)
                 {
                     if (askToPrintGoodsCheque)
@@ -968,7 +973,7 @@ namespace ralraRex.ARMCasherNew
                 {
                     foreach (var ch in chequeList)
                     {
-                        if (ch.DOCUMENT_STATE_ENUM == DocumentState.Printed)
+                        if (ch.DOCUMENT_STATE_ENUM == DocumentState.Prepared)
                         {
                             OnChequePrinted(ch);
                             ARMCasher.BusinessLogicEvents.Instance.OnChequeTransaction(typeof(ChequeManager),
@@ -986,6 +991,22 @@ namespace ralraRex.ARMCasherNew
             finally
             {
                 PrintInProgress = false;
+            }
+        }
+
+        /// <summary>
+        /// After the print the cashier marks the buyer's sex and age for each printed cheque
+        /// (FrmBuyerInfo); they are kept in CHEQUE_BUYER_INFO. A cheque the cashier skips gets none.
+        /// </summary>
+        private static void AskBuyerInfo(List<CHEQUE> chequeList)
+        {
+            foreach (var ch in chequeList.Where(c => c.DOCUMENT_STATE_ENUM == DocumentState.Prepared))
+            {
+                var buyer = FrmBuyerInfo.ShowForm(null);
+                if (buyer != null)
+                {
+                    new CHEQUE_BL().SaveBuyerInfo(new CHEQUE_BUYER_INFO { ID_CHEQUE_GLOBAL = ch.ID_CHEQUE_GLOBAL, SEX = buyer.Item1, AGE = buyer.Item2 });
+                }
             }
         }
 
@@ -1037,7 +1058,7 @@ namespace ralraRex.ARMCasherNew
                     }
 
                     CashSessionManager.RecalcCash();
-                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
+                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Prepared;
                     ARMCasher.BusinessLogicEvents.Instance.OnChequePrintComplete(
                        new ChequePrintCompleteEvent(cheque, startEvent));
                 }

@@ -2032,7 +2032,7 @@ namespace ralraRex.ARMCasherNew
         DialogResult result = frm.ShowDialog();
         if (result == DialogResult.OK)
         {
-          if (frm.SearchCondition == SearchCondition.MNN)
+          if (frm.SearchCondition == SearchCondition.Active)
           {
             return StringTypeAp.ActSubstance;
 

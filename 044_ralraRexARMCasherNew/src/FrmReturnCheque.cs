@@ -541,7 +541,7 @@ namespace ralraRex.ARMCasherNew
 					ARMLogger.Trace(string.Format("Сохранение чека пробитого на онлайн кассе без печати на ККМ..."));
 					CashSessionManager.SetSpesialCashSessionToCheque(_returnCheque);
 					ChequeManager.VerifyCheque(_returnCheque, true);
-					_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
+					_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Loaded;
 					ChequeManager.ChequePostProcess(_returnCheque);
 					ARMLogger.Trace(string.Format("Сохранение чека пробитого на онлайн кассе без печати на ККМ завершено"));
 				if (DBUtils.IsOnline)
@@ -598,7 +598,9 @@ namespace ralraRex.ARMCasherNew
 
 				if(_baseCheque.IsLgotaRecipe)
 				{
-					new ralraRex.ARMCasher_CALROREX.BusinessLogic.RECIPE_BL().Delete(_baseCheque.ID_CHEQUE_GLOBAL);
+					new ralraRex.ARMCasher_CALROREX.BusinessLogic.RECIPE_BL()
+						.
+						MarkDelete(_baseCheque.ID_CHEQUE_GLOBAL);
 				}
 
 				BusinessLogicEvents.Instance.OnRedemptionChequeEnd(this, new RedemptionCheckEndEvent(_returnCheque));
@@ -1581,7 +1583,7 @@ namespace ralraRex.ARMCasherNew
 
 			_returnCheque = new CHEQUE();
 			_returnCheque.CHEQUE_TYPE_ENUM = ChequeType.Refund;
-			_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Save;
+			_returnCheque.DOCUMENT_STATE_ENUM = DocumentState.Edit;
 			_returnCheque.ID_DOCUMENT_BASE_GLOBAL = _baseCheque.ID_CHEQUE_GLOBAL;
 			_returnCheque.ID_TABLE_DATA_DOCUMENT_BASE = 7;
 			_returnCheque.ID_CHEQUE_GLOBAL = Guid.NewGuid();

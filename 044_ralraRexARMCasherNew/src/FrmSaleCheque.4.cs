@@ -228,9 +228,9 @@ namespace ralraRex.ARMCasherNew
 				// Other types keep their existing name.
 				SelectedPromotion.Promotions.ForEach(x =>
 				{
-					if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.ADDITION)
+					if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.Add)
 						x.StockDetail.PROMOTION_TYPE_NAME = ralraRex.ARMBusinessLogic.Promotion.PROMOTION_ADDITION_NAME;
-					else if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.SUBSTITUTE)
+					else if (x.Type1 == ralraRex.ARMBusinessLogic.PROMOTION_ITEM.EType1.Substitute)
 						x.StockDetail.PROMOTION_TYPE_NAME = ralraRex.ARMBusinessLogic.Promotion.PROMOTION_SUBSTITUTE_NAME;
 				});
 				grdReplacement.DataSource = SelectedPromotion.Promotions.Select(x => x.StockDetail);

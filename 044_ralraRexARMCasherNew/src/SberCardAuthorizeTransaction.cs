@@ -13,17 +13,17 @@ namespace ralraRex.ARMCasherNew
         public AcquiringTransaction TransactionType { get; private set; }
 
         /// <summary>
-        /// Commit and Rollback are supported only for purchase transactions; any other type throws.
+        /// Commit and Rollback are supported only for AUTH transactions; any other type throws.
         /// </summary>
         public override void Commit()
         {
-            if (TransactionType != AcquiringTransaction.Purchase) throw new NotImplementedException(string.Format("Операция не поддерживается для данного типа транзакции: {0}", TransactionType));
+            if (TransactionType != AcquiringTransaction.AUTH) throw new NotImplementedException(string.Format("Операция не поддерживается для данного типа транзакции: {0}", TransactionType));
             CardTerminalSber.CommitTrx(this);
         }
 
         public override string Rollback()
         {
-            if (TransactionType != AcquiringTransaction.Purchase) throw new NotImplementedException(string.Format("Операция не поддерживается для данного типа транзакции: {0}", TransactionType));
+            if (TransactionType != AcquiringTransaction.AUTH) throw new NotImplementedException(string.Format("Операция не поддерживается для данного типа транзакции: {0}", TransactionType));
             CardTerminalSber.RollbackTrx(this);
             return string.Empty;
         }
@@ -46,7 +46,7 @@ namespace ralraRex.ARMCasherNew
 
         /// <summary>
         /// The slips argument is not passed on, and TransactionType stays at its default value, so
-        /// Commit and Rollback throw unless that default is Purchase.
+        /// Commit and Rollback throw unless that default is AUTH.
         /// </summary>
         public SberCardAuthorizeTransaction(List<string> slips) : base(PinpadType.Sber, Guid.Empty, 0, null, null, null, null, null, false, null, false) { }
     }

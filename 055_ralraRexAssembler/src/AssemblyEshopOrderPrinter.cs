@@ -26,9 +26,9 @@ namespace ralraRex.Assembler
 			// The view is initialized before its grid is handed to the print plugin.
 			pluginFormView.Initialize(pluginFormView.MetaPlugin);
 
-			// The column name must match the property name, because ToDataRow builds the row from
+			// The column name must match the property name, because GetDataRow builds the row from
 			// this class.
-			var row = new EshopOrder{ID_ESHOP_ORDER = idDocument}.ToDataRow();
+			var row = new EshopOrder{ID_ESHOP_ORDER = idDocument}.GetDataRow();
 
 			plugin.Execute(pluginFormView.Grid(), row);
 			pluginFormView.Grid();

@@ -25,7 +25,7 @@ namespace ralraRex.Assembler
             var pluginFormView = AppManager.GetPluginView(PluginCode);
 
             var o = new InterfirmMoving {ID_INTERFIRM_MOVING_GLOBAL = idDocument, ID_INTERFIRM_MOVING = idDocumentAsLong};
-            var row = o.ToDataRow();
+            var row = o.GetDataRow();
 
             plugin.Execute(pluginFormView.Grid(), row);
         }

@@ -37,10 +37,10 @@ namespace ralraRex.BackupAgent
             _service = settings as IBackupAgentService;
             // If the settings object is not also a service, the form stays Offline for its whole
             // life and never subscribes to state changes.
-            _state = _service == null ? BackupAgentConnectionState.NotConnected : _service.ConnectionState;
+            _state = _service == null ? BackupAgentConnectionState.Offline : _service.ConnectionState;
             // If the service is already online at construction, the data loaded below counts as
             // the one refresh, and a later Offline-to-online change will not reload it.
-            _refreshed = _state != BackupAgentConnectionState.NotConnected;
+            _refreshed = _state != BackupAgentConnectionState.Offline;
             InitializeComponent();
             RefreshConnectionLabel();
             RefreshData();
@@ -76,7 +76,7 @@ namespace ralraRex.BackupAgent
             var state = _service.ConnectionState;
             // Data is reloaded at most once, on the first move from Offline to any online state,
             // and only if the constructor did not already see the service online.
-            var refresh = _state == BackupAgentConnectionState.NotConnected && state != BackupAgentConnectionState.NotConnected && !_refreshed;
+            var refresh = _state == BackupAgentConnectionState.Offline && state != BackupAgentConnectionState.Offline && !_refreshed;
             _state = state;
             Syncronized(this, RefreshConnectionLabel);
             if (refresh)
@@ -103,13 +103,13 @@ namespace ralraRex.BackupAgent
             label4.Text = message;
             switch (_state)
             {
-                case BackupAgentConnectionState.NotConnected:
+                case BackupAgentConnectionState.Offline:
                     label4.ForeColor = Color.Gray;
                     break;
-                case BackupAgentConnectionState.ConnectedToService:
+                case BackupAgentConnectionState.Localhost:
                     label4.ForeColor = Color.Black;
                     break;
-                case BackupAgentConnectionState.ServiceConnectedToServer:
+                case BackupAgentConnectionState.Remote:
                     label4.ForeColor = Color.Blue;
                     break;
                 // Any new BackupAgentConnectionState value needs a case here, or the label refresh

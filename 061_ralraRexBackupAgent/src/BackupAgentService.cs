@@ -55,7 +55,7 @@ namespace ralraRex.BackupAgent {
 		private BackupAgentConnectionState _connectionState = BackupAgentConnectionState.ConnectedToService;
 
 		void OnConnectedChanged(EventArgs obj) {
-			ConnectionState = Connected ? BackupAgentConnectionState.ServiceConnectedToServer : BackupAgentConnectionState.ConnectedToService;
+			ConnectionState = Connected ? BackupAgentConnectionState.ConnectedToUpdateHost : BackupAgentConnectionState.ConnectedToService;
 		}
 
 		public void Start() {
@@ -72,7 +72,7 @@ namespace ralraRex.BackupAgent {
 
 		protected override string UpdaterExecutable {
 			get {
-				if (ClientType == ClientType2.BackupAgentClient) {
+				if (ClientType == ClientType2.BackupAgent) {
 					return "ralraRex.Updater.exe";
 				} else if (ClientType == ClientType2.BackupAgentService) {
 					return "ralraRex.UpdateService.exe";
@@ -112,7 +112,7 @@ namespace ralraRex.BackupAgent {
 					}
 				}
 			}
-			else if (ClientType == ClientType2.BackupAgentClient || Environment.UserInteractive) {
+			else if (ClientType == ClientType2.BackupAgent || Environment.UserInteractive) {
 				base.StartUpdater();
 			}
 		}

@@ -64,7 +64,7 @@ namespace ralraRex.BackupAgent {
 		}
 		public override ClientType2 ClientType {
 			get {
-				return ClientType2.BackupAgentClient;
+				return ClientType2.BackupAgent;
 			}
 		}
 		protected override string ConnectUri {

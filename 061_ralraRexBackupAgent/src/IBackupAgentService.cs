@@ -23,6 +23,12 @@ namespace ralraRex.BackupAgent
 	public enum BackupAgentConnectionState {
 		NotConnected,
 		ConnectedToService,
-		ServiceConnectedToServer
+		ServiceConnectedToServer,
+
+		// Синонимы: нет связи, связь со службой на этой машине, служба связана с сервером обновлений.
+		Offline = NotConnected,
+		Localhost = ConnectedToService,
+		Remote = ServiceConnectedToServer,
+		ConnectedToUpdateHost = ServiceConnectedToServer
 	}
 }

@@ -12,6 +12,8 @@ namespace ralraRex.BusinessObjects
         /// <summary>
         /// NotDefined sits apart at 100 from the ordered actions.
         /// </summary>
-        NotDefined = 100
+        NotDefined = 100,
+
+        Proc = Process // синоним: проведение
     }
 }

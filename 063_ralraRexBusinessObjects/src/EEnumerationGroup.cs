@@ -1,7 +1,7 @@
 namespace ralraRex.BusinessObjects
 {
 	/// <summary>
-	/// Enum ordinal values do not match the stored ids, which skip 8 to 10. Always convert through
+	/// Enum ordinal values do not match the stored ids, which skip 9 and 10. Always convert through
 	/// EEnumerationGroupConvert rather than casting.
 	/// </summary>
 	public enum EEnumerationGroup
@@ -18,13 +18,15 @@ namespace ralraRex.BusinessObjects
 		IssueType,
 		PrescriptionPrintType,
 		ExpenceTypePayment,
-		InventoryDocumentType
+		InventoryDocumentType,
+		// Лекарственные формы (EnumerationValueControl); хранимый номер группы 8 - наше прочтение.
+		MedicineForm
 	}
 
 	public class EEnumerationGroupConvert
 	{
 		/// <summary>
-		/// Any id not listed, including 0 and 8 to 10, maps to Empty.
+		/// Any id not listed, including 0, 9 and 10, maps to Empty.
 		/// </summary>
 		public static EEnumerationGroup GetEnum(long val)
 		{
@@ -37,6 +39,7 @@ namespace ralraRex.BusinessObjects
 				case 5: return EEnumerationGroup.RoundMethod;
 				case 6: return EEnumerationGroup.RoundPrecision;
 				case 7: return EEnumerationGroup.CompareType;
+				case 8: return EEnumerationGroup.MedicineForm;
 				case 11: return EEnumerationGroup.InvoiceDocumentType;
 				case 12: return EEnumerationGroup.IssueType;
 				case 13: return EEnumerationGroup.PrescriptionPrintType;
@@ -60,6 +63,7 @@ namespace ralraRex.BusinessObjects
 				case EEnumerationGroup.RoundMethod: return 5;
 				case EEnumerationGroup.RoundPrecision: return 6;
 				case EEnumerationGroup.CompareType: return 7;
+				case EEnumerationGroup.MedicineForm: return 8;
 				case EEnumerationGroup.InvoiceDocumentType: return 11;
 				case EEnumerationGroup.IssueType: return 12;
 				case EEnumerationGroup.PrescriptionPrintType: return 13;

@@ -15,7 +15,13 @@ namespace ralraRex.BusinessObjects
 			/// <summary>
 			/// Блокировать товары с браком
 			/// </summary>
-			Block = 1
+			Block = 1,
+
+			// Синонимы: предупредить, заблокировать (чек, документ).
+			WarnCheque = Inform,
+			Warning = Inform,
+			BlockCheque = Block,
+			Error = Block
 		}
 
 		[XmlProperty]

@@ -109,7 +109,12 @@ namespace ralraRex.Cheque.BusinessObjects
         /// </summary>
         [Description("Отработан в смене")]
         [EnumDbStoreValue("PROCESSED")]
-        Processed = 11
+        Processed = 11,
+
+        // Синоним (тот же код PROC), как состояние называет онлайн-касса (058).
+        [Description("Отработан")]
+        [EnumDbStoreValue("PROC")]
+        PROC = Proc
     }
 
     /// <summary>

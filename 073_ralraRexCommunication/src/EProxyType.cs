@@ -19,6 +19,9 @@ namespace ralraRex.Communication
 
         Socks4a,
 
-        Socks5
+        Socks5,
+
+        // The name the download manager (084) gives a direct connection.
+        NoProxy = None
     }
 }

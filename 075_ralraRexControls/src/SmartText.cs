@@ -419,10 +419,13 @@ namespace ralraRex.Controls
 			IsString,
 			IsEMail,
 
-			// Synonyms, as the forms name them: no check (IsAll), a string (IsString).
+			// Synonyms, as the forms name them: no check (IsAll), a string (IsString, S, Text).
 			None = IsAll,
 			Normal = IsAll,
-			STR = IsString
+			STR = IsString,
+			S = IsString,
+			Text = IsString,
+			NONE = IsAll
 		}
 		private TextFormat textformat;
 	}

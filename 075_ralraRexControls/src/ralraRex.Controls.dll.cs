@@ -37,7 +37,11 @@ namespace ralraRex.Controls {
     {
         DeleteRow,
         AddRow,
-        RestoreRow
+        RestoreRow,
+
+        // Синонимы: добавить и удалить строку.
+        gaAppend = AddRow,
+        gaRemove = DeleteRow
     } // Enum EGridAction
 
     /// <summary>
@@ -253,7 +257,8 @@ namespace ralraRex.Controls.NewControls {
 
         // Synonyms, as the forms name them.
         Select = SelectButton,
-        Delete = DeleteButton
+        Delete = DeleteButton,
+        Ellipsis = SelectButton
     }
 
     /// <summary>

@@ -62,7 +62,7 @@ namespace ralraRex.Designer
                 SkinManagerEx skin = new SkinManagerEx();
                 skin.ApplyDefaultSkinForUIThread();
 
-                Application.Run(new MainTree());
+                Application.Run(new MainForm());
             }
             catch (SecurityExceptionCancelLogin)
             {

@@ -61,7 +61,14 @@ namespace ralraRex.Dictionary.Client
             /// <summary>
             /// ПО ID_ST
             /// </summary>
-            ID_SUBSTANCE
+            ID_SUBSTANCE,
+
+            /// <summary>
+            /// Синоним ID_SUBSTANCE. Имя значения (ToString) - колонка фильтра; ToString дает имя по
+            /// отсортированному списку (двоичный поиск), и при синониме после основного имени это
+            /// ID_SUBSTANCE. Порядок не менять.
+            /// </summary>
+            SUBSTANCE = ID_SUBSTANCE
         }
 
         /// <summary>

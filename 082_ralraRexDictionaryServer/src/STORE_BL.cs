@@ -50,6 +50,24 @@ namespace ralraRex.Dictionary.Server
         }
 
         /// <summary>
+        /// Помечает склад удалённым (deleting = true) или восстанавливает его (false).
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public void Delete(long itemId, bool deleting)
+        {
+            dalc.Delete(itemId, deleting);
+        }
+
+        /// <summary>
+        /// Признак «склад по умолчанию» ведётся, когда включена системная опция ENABLE_DEFAULT_STORE.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public bool IsDefaultStoreEnabled()
+        {
+            return ralraRex.MetaData.Cache.SysOptionCached.GetBool("ENABLE_DEFAULT_STORE");
+        }
+
+        /// <summary>
         /// Все склады справочника.
         /// </summary>
         [OperationSecurityType(OperationSecurityTypes.Read)]

@@ -29,6 +29,25 @@ namespace ralraRex.Dictionary.Server
         }
 
         /// <summary>
+        /// Учёт по типам складов ведётся, пока системная опция DISABLE_STORE_TYPE равна «Нет».
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public bool IsStoreTypeAccountingEnabled()
+        {
+            return ralraRex.MetaData.Cache.SysOptionCached.GetValue("DISABLE_STORE_TYPE") == "Нет";
+        }
+
+        /// <summary>
+        /// Учёт по ВШК можно отключать для склада, когда включена системная опция
+        /// DISABLE_INTERNAL_BARCODE.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Read)]
+        public bool IsDisableInternalBarcode()
+        {
+            return ralraRex.MetaData.Cache.SysOptionCached.GetBool("DISABLE_INTERNAL_BARCODE");
+        }
+
+        /// <summary>
         /// Тип склада по глобальному идентификатору; null, если такого нет.
         /// </summary>
         [OperationSecurityType(OperationSecurityTypes.Read)]

@@ -389,9 +389,9 @@ namespace ralraRex.DownloadManager.Common
         {
             get
             {
-                if (ClientType == ClientType2.DownloadManager)
+                if (ClientType == ClientType2.DownloadService)
                     return "ralraRex.Updater.exe";
-                if (ClientType == ClientType2.DownloadManagerService)
+                if (ClientType == ClientType2.DownloadService2)
                     return "ralraRex.UpdateService.exe";
                 throw new Exception("Неверный тип клиента");
             }
@@ -411,7 +411,7 @@ namespace ralraRex.DownloadManager.Common
 
         public override void StartUpdater()
         {
-            if (ClientType == ClientType2.DownloadManagerService && !Environment.UserInteractive)
+            if (ClientType == ClientType2.DownloadService2 && !Environment.UserInteractive)
             {
                 using (var serviceController = new ServiceController(Path.GetFileNameWithoutExtension(UpdaterExecutable)))
                 {
@@ -437,7 +437,7 @@ namespace ralraRex.DownloadManager.Common
                 return;
             }
 
-            if (ClientType == ClientType2.DownloadManager || Environment.UserInteractive)
+            if (ClientType == ClientType2.DownloadService || Environment.UserInteractive)
                 base.StartUpdater();
         }
 

@@ -210,7 +210,7 @@ namespace ralraRex.DownloadManager.Common {
     #endregion
 
     public override ClientType2 ClientType {
-      get { return ClientType2.DownloadManagerConfigurator; }
+      get { return ClientType2.DownloadManagerSettings; }
     }
 
     #region ConnectedChanged

@@ -104,7 +104,7 @@ namespace ralraRex.DownloadManager.Common
 	            try
 	            {
 	                _service.Reserve(seriaNumber);
-	                return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.RESERVE, null);
+	                return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.RESERVED, null);
 	            }
 	            catch (LgotaServiceException ex)
 	            {
@@ -124,7 +124,7 @@ namespace ralraRex.DownloadManager.Common
 			Recipe recipe = _remoteLgotaRecipe.QueryRecipe(seriaNumber, saleDate);
 			if (recipe == null)
 			{
-				return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.E_NORECIPE, null);
+				return LgotaRecipeStatus.Create(seriaNumber, LgotaRecipeStatusCode.NOT_FOUND, null);
 			}
 			string invalidStatus = (recipe.Invalid ?? string.Empty).Trim();
 			if (string.IsNullOrEmpty(invalidStatus))

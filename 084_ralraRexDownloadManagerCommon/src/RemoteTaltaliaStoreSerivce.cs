@@ -151,10 +151,10 @@ namespace ralraRex.DownloadManager.Common
                 case TorviLorOutgoingStatus.Reserved:
                     faulty.status = 4;
                     break;
-                case TorviLorOutgoingStatus.Sold:
+                case TorviLorOutgoingStatus.Issued:
                     faulty.status = 6;
                     break;
-                case TorviLorOutgoingStatus.Error:
+                case TorviLorOutgoingStatus.ReservError:
                     faulty.status = 8;
                     break;
             }

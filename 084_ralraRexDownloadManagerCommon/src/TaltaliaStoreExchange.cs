@@ -79,7 +79,7 @@ namespace ralraRex.DownloadManager.Common
                                 service.Notify(string.Format("{0}: {1}", ex.Message, ex.InnerException.Message));
                                 // Save failures are reported to the store right away with a
                                 // reservation-error status.
-                                ordersForResult.Add( CreateOrderResponse( order, TorviLorOutgoingStatus.Error));
+                                ordersForResult.Add( CreateOrderResponse( order, TorviLorOutgoingStatus.ReservError));
                                 continue;
                             }
                             catch (TorviLorAlreadyExistsException)

@@ -11,6 +11,10 @@ namespace ralraRex.Export1c.Client
     {
         WIN,
         DOS,
-        DEFAULT
+        DEFAULT,
+
+        // Синонимы: кодировка Windows и DOS.
+        Windows = WIN,
+        Dos = DOS
     }
 }

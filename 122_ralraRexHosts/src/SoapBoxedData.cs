@@ -26,7 +26,9 @@ namespace ralraRex.Hosts
 		Error,
 		// The pharmacy's answers the online-store exchange (084) sends.
 		NotReservedNotPacked,
-		Reserved
+		Reserved,
+		Issued,
+		ReservError
 	}
 	/// <summary>
 	/// Members have no explicit values, so inserting one mid-list changes the stored numbers of
@@ -130,6 +132,18 @@ namespace ralraRex.Hosts
         /// <summary>
         /// Чек не привязан к рецепту (АРМ кассира, 044)
         /// </summary>
-		ChequeNotLinkedToRecipe
+		ChequeNotLinkedToRecipe,
+
+        /// <summary>
+        /// Рецепт забронирован (download manager, 084)
+        /// </summary>
+        [EnumDescription("Рецепт забронирован")]
+		RESERVED,
+
+        /// <summary>
+        /// Рецепт не найден в сервисе (download manager, 084)
+        /// </summary>
+        [EnumDescription("Рецепт не найден")]
+		NOT_FOUND
 	}
 }

@@ -30,7 +30,18 @@ namespace ralraRex.Hosts
 	{
 		UpdatesJobStandBy,
 		Busy,
-		Free
+		Free,
+
+		/// <summary>
+		/// Состояние еще не известно: клиент удаленного управления до первого сообщения сервера.
+		/// </summary>
+		Unknown,
+
+		// Синонимы окна сервера обновлений: ожидает выполнения, выполняется, свободен.
+		AwaitExecution = UpdatesJobStandBy,
+		InProgress = Busy,
+		Idle = Free,
+		None = Free
 	}
 
 	/// <summary>
@@ -109,7 +120,13 @@ namespace ralraRex.Hosts
 		SyteTor,
 		UpdateServer,
 		UpdateServerConfigurator,
-		WebDesigner
+		WebDesigner,
+		// Names the download manager (084, 085) gives its kinds: the tray program, the service and
+		// the settings program.
+		DownloadService = DownloadManager,
+		DownloadService2 = DownloadManagerService,
+		ralraRex_DownloadManager_Service = DownloadManagerService,
+		DownloadManagerSettings = DownloadManagerConfigurator
 	}
 
 	public enum VersionedPathType

@@ -70,8 +70,8 @@ namespace ralraRex.Invoice.BusinessObjects
 			// The validator is bound to this instance and marked NonSerialized, so it is not kept
 			// when the object is serialized.
 			itemValidator = new ItemValidator(this);
-			// Lines start out with no range applied until pricing says otherwise.
-			InRange = ERangeType.None;
+			// Lines start out as in range until pricing says otherwise.
+			InRange = ERangeType.InRange;
 			_kiz = new List<KizItem>();
 			SGTINs = new List<SGTIN>();
 		}
@@ -389,7 +389,7 @@ namespace ralraRex.Invoice.BusinessObjects
 		/// <summary>
 		/// Наименование товара
 		/// </summary>
-		[RequestDocItemAttribute(RequestDocItemField.Goods)]
+		[RequestDocItemAttribute(RequestDocItemField.GoodsName)]
 		[GosContractDocItemProperty(GosContractDocItemPropertyKind.GoodsName)]
 		[ContractsDocItem(ContractsDocItemField.GoodsName)]
 		public string GOODS_NAME
@@ -403,7 +403,7 @@ namespace ralraRex.Invoice.BusinessObjects
 		/// Количество товара по накладной
 		/// </summary>
 		[JsonProperty]
-		[RequestDocItemAttribute(RequestDocItemField.Quantity)]
+		[RequestDocItemAttribute(RequestDocItemField.Qty)]
 		[GosContractDocItemProperty(GosContractDocItemPropertyKind.Quantity)]
 		[ContractsDocItem(ContractsDocItemField.Quantity)]
 		public decimal QUANTITY

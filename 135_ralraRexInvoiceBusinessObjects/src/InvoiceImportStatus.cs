@@ -21,7 +21,10 @@ namespace ralraRex.Invoice.BusinessObjects {
 			Success,
 			Warning,
 			NotLoaded,
-			AlreadyLoaded
+			AlreadyLoaded,
+
+			// Синоним: загрузка завершена.
+			Completed = Imported
 		}
 
 		public class  Description  {

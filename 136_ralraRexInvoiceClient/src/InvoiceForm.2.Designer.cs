@@ -1261,7 +1261,7 @@ namespace ralraRex.Invoice.Client
             this.searchPanel.MinimumSize = new System.Drawing.Size(0, 26);
             this.searchPanel.Name = "searchPanel";
             this.searchPanel.NoCheckLotRemains = false;
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Goods;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.DocumentItems;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new System.Drawing.Size(968, 26);
             this.searchPanel.TabIndex = 1;

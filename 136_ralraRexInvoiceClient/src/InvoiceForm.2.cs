@@ -160,7 +160,7 @@ namespace ralraRex.Invoice.Client
             {
                 ActiveControl = searchPanel;
                 searchPanel.Focus();
-                searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+                searchPanel.ShowPlugin(SearchType.Unknown, string.Empty);
                 return true;
             }
 
@@ -295,7 +295,7 @@ namespace ralraRex.Invoice.Client
         {
             ActiveControl = searchPanel;
             searchPanel.Focus();
-            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+            searchPanel.ShowPlugin(SearchType.Unknown, string.Empty);
         }
 
         private void BeContractorFrom_ValueChanged(object sender, EventArgs e)

@@ -323,7 +323,7 @@ namespace ralraRex.Invoice.Client
                     // throws, so later edits are not checked against supplier data.
                     try
                     {
-                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating;
+                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.SupplierCheckValidationOn;
 
                         bool successValidation = ValidateInvoice(EditObject);
 
@@ -336,7 +336,7 @@ namespace ralraRex.Invoice.Client
                     }
                     finally
                     {
-                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing;
+                        _supplierCheckValidationState = ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.SupplierCheckValidationOff;
                     }
                 }
 

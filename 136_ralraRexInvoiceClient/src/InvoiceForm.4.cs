@@ -526,7 +526,8 @@ namespace ralraRex.Invoice.Client
             {
                 switch (item.InRange)
                 {
-                    case ERangeType.OutOfRangeOfSupPrice:
+                    case ERangeType.BelowLower:
+                    case ERangeType.OverUpper:
                         var baseColor = Convert.ToByte(255);
                         var customColor = Color.FromArgb(EditObject.PricingModel.COLOR_PRICE_SUP_OUT_RANGE);
                         if (customColor == Color.Empty)

@@ -493,7 +493,7 @@ namespace ralraRex.Invoice.Client
             {
                 if (_apCheck == null)
                 {
-                    _apCheck = new AssortmentPlanCheck(ralraRex.Dictionary.Client.Goods.DocTypeSelectGoods.Invoice);
+                    _apCheck = new AssortmentPlanCheck(ralraRex.Dictionary.Client.Goods.DocTypeSelectGoods.DOCUMENT_INVOICE);
                 }
                 ProcInvoiceAction.ValidateInvoiceItem(sender, EditObject, ucGosContract.Contract, contractsSelector.Contract, ucRequest.Request, e, _supplierCheckValidationState, _apCheck, GosContractDocValidator, _registerPriceCache, this._supplierDataValidator,false, isGardelia);
             }

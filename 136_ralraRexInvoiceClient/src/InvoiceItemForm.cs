@@ -808,7 +808,7 @@ namespace ralraRex.Invoice.Client
 					w.Filter.FilterValues.Name = nameArray[0];
 					w.Contract = _contract == null ? Guid.Empty : _contract.ID_CONTRACTS_GLOBAL;
 					w.GosContract = _invoice.ID_GOS_CONTRACT;
-					w.DocType = Dictionary.Client.Goods.DocTypeSelectGoods.Invoice;
+					w.DocType = Dictionary.Client.Goods.DocTypeSelectGoods.InvoiceItem;
 					w.IdContractorAp = _invoice.ID_CONTRACTOR;
 					w.Plugin.Grid(0).SelectRowById(item.ID_GOODS);
 					if (w.Show() != EChooseResult.Ok) return;

@@ -9,8 +9,8 @@ namespace ralraRex.Invoice.Client
   {
     public PricingSourceType PricingSource
     {
-      // Tells the pricing engine that it prices a revaluation of the stock remains.
-      get { return PricingSourceType.Revaluation; }
+      // Tells the pricing engine to price from current stock remains.
+      get { return PricingSourceType.Remains; }
     }
   }
 }

@@ -119,7 +119,7 @@ namespace ralraRex.Invoice.Client
 
                 // The user can cancel here. Because actionType is Proc, confirmed totals are saved
                 // to the invoice before bl.Proc runs.
-                if (!IsReconciliationTotalsOk(bl, mInvoice, ralraRex.BusinessObjects.CheckAmountActionType.Process))
+                if (!IsReconciliationTotalsOk(bl, mInvoice, ralraRex.BusinessObjects.CheckAmountActionType.Proc))
                     return;
 
                 // This revaluation is created from invoice remains and runs before the document is
@@ -220,7 +220,7 @@ namespace ralraRex.Invoice.Client
 
                 invoice.SUM_DOC = frmCheckAmount.DocSum;
                 invoice.NDS_DOC = frmCheckAmount.DocVat;
-                if (actionType == ralraRex.BusinessObjects.CheckAmountActionType.Process)
+                if (actionType == ralraRex.BusinessObjects.CheckAmountActionType.Proc)
                     bl.Save(invoice, null);
 
                 return true;
@@ -460,7 +460,7 @@ namespace ralraRex.Invoice.Client
             if (supplierDataValidator != null)
             {
                 List<TypeSupplierDataCheck> types = new List<TypeSupplierDataCheck>();
-                types.Add(TypeSupplierDataCheck.InvoiceAlreadyLoaded);
+                types.Add(TypeSupplierDataCheck.ExistenceInvoice);
                 types.Add(TypeSupplierDataCheck.InvoicePriceIncreaseAfterReceipt);
                 if (isGardelia)
                 {
@@ -536,7 +536,7 @@ namespace ralraRex.Invoice.Client
             var gosContractDocValidator = new GosContractDocValidator();
             var priceCache = new ralraRex.SupplierDataCheck.RegisterPriceCache();
 
-            invoice.ValidateItem = (sender, e) => ValidateInvoiceItem(sender, invoice, gosContract, contract, request, e, SupplierDataCheckValidationState.Validating, apCheck, gosContractDocValidator, priceCache, supplierDataValidator, true, isGardelia);
+            invoice.ValidateItem = (sender, e) => ValidateInvoiceItem(sender, invoice, gosContract, contract, request, e, SupplierDataCheckValidationState.CanSaveAsDraft, apCheck, gosContractDocValidator, priceCache, supplierDataValidator, true, isGardelia);
 
             return ValidateInvoice(invoice, gosContract, contract, request, gosContractDocValidator, supplierDataValidator, processing, isGardelia);
         }

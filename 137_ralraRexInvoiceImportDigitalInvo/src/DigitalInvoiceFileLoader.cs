@@ -185,7 +185,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
         /// <summary>
         /// When the duplicate check reports an error, earlier errors and warnings are cleared and
         /// the status is reset to Success. The message is then kept as an error if fatal or as a
-        /// warning otherwise, unless the first action is None.
+        /// warning otherwise, unless the first action is NoCheck.
         /// </summary>
         public void CheckAlreadyLoaded(DigitalInvoiceFile file)
         {
@@ -193,7 +193,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
 
             _supplierDataValidator.ValidateEnvironment(
                 new DigitalInvoiceFileEnvironment(file), args,
-                SupplierDataCheck.TypeSupplierDataCheck.InvoiceAlreadyLoaded);
+                SupplierDataCheck.TypeSupplierDataCheck.CheckDuplicateUtd);
 
             IValidationError error = args.Errors.FirstOrDefault();
             
@@ -203,7 +203,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
                 file.ClearErrors();
                 file.ClearWarnings();
                 SupplierDataCheckAction action = args.Actions.FirstOrDefault();
-                if (action != SupplierDataCheckAction.None)
+                if (action != SupplierDataCheckAction.NoCheck)
                 {
                     if (error.ErrorType == ValidationErrorType.Fatal)
                     {

@@ -16,6 +16,10 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
         /// <summary>
         /// Расположение файлов, которые не могут быть разобраны
         /// </summary>
-        Deleted
+        Deleted,
+
+        // Синонимы задачи загрузки: папка неразобранных файлов, папка загрузки.
+        Error = Deleted,
+        Import = Base
     }
 }

@@ -1367,7 +1367,7 @@ create table #InvoiceItem (
             try
             {
                 ImportInvoiceInternal(invoice, invoiceItems);
-                UpdateFileStatus(fileName, docNumb, dateImport, InvoiceImportStatus.EStatus.Imported, invoice.ID_INVOICE);
+                UpdateFileStatus(fileName, docNumb, dateImport, InvoiceImportStatus.EStatus.Completed, invoice.ID_INVOICE);
             }
             catch
             {

@@ -609,7 +609,7 @@ namespace ralraRex.Invoice.Server
         {
             // Range checking is turned off before the lookup, so it stays off even when no sample
             // parameters are found and the markup is left unchanged.
-            InRange = ERangeType.None;
+            InRange = ERangeType.NoCheck;
             var lastSelectedPricingModelInfo = new PRICING_MODEL_SAMPLE_PARAMETERS_BL();
             var sampleParametersObritix = lastSelectedPricingModelInfo.LoadSampleParameters(IdStore, IdGoods);
             if (sampleParametersObritix != null && sampleParametersObritix.Any())
@@ -628,7 +628,7 @@ namespace ralraRex.Invoice.Server
         {
             // Inside the range, the reference retail price replaces the calculated one as is, with
             // no markup recalculation.
-            InRange = ERangeType.InRangeOfSupPrice;
+            InRange = ERangeType.InRange;
             retailPrice = lastRetailPrice;
 
             retailPriceChangeReason = "Использовано значение эталонной розничной цены";

@@ -313,7 +313,7 @@ namespace ralraRex.InvoiceOut
 
         RequestDocumentType IRequestDoc.RequestDocumentType
         {
-            get { return RequestDocumentType.InvoiceOut; }
+            get { return RequestDocumentType.INVOICE_OUT; }
         }
 
         IEnumerable<IRequestDocItem> IRequestDoc.Items

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Xml;
 using ralraRex.CommonEx;
 using ralraRex.Gardelia;
@@ -166,6 +170,59 @@ namespace ralraRex.InvoiceOut
         public void Restore(Guid idInvoiceOutGlobal)
         {
             ExecForDocument("USP_INVOICE_OUT_RESTORE", idInvoiceOutGlobal);
+        }
+
+        /// <summary>
+        /// Текстовый экспорт накладной (Export2TxtAction) в каталог dir; возвращает имя файла.
+        /// </summary>
+        public string Export2Txt(Guid idInvoiceOutGlobal, string dir)
+        {
+            INVOICE_OUT invoiceOut = Load(idInvoiceOutGlobal);
+            if (invoiceOut == null)
+            {
+                throw new Exception("Накладная не найдена");
+            }
+            return Export2Txt(invoiceOut, dir);
+        }
+
+        /// <summary>
+        /// Файл - мнемокод накладной (знаки, недопустимые в имени файла, заменены на "_") с
+        /// расширением .txt, в кодировке windows-1251, поля через ";". Первая строка - шапка: номер,
+        /// дата, номер и дата документа, сумма с НДС, сумма НДС, число строк; далее по строке на
+        /// позицию: код и наименование товара, серия, срок годности, количество, цена с НДС, ставка
+        /// НДС, НДС с единицы, сумма с НДС. Даты - дд.мм.гггг, числа - с точкой.
+        /// </summary>
+        public static string Export2Txt(INVOICE_OUT invoiceOut, string dir)
+        {
+            string name = string.IsNullOrEmpty(invoiceOut.MNEMOCODE) ? invoiceOut.ID_INVOICE_OUT_GLOBAL.ToString() : invoiceOut.MNEMOCODE;
+            string fileName = new string(name.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c).ToArray()) + ".txt";
+
+            var lines = new List<string>();
+            lines.Add(TxtLine(invoiceOut.MNEMOCODE, TxtDate(invoiceOut.DATE), invoiceOut.DOC_NUM, TxtDate(invoiceOut.DOC_DATE),
+                TxtNumber(invoiceOut.SUM_SAL), TxtNumber(invoiceOut.SVAT_SAL), invoiceOut.Items.Count.ToString(CultureInfo.InvariantCulture)));
+            foreach (INVOICE_OUT_ITEM item in invoiceOut.Items)
+            {
+                lines.Add(TxtLine(item.GOODS_CODE, item.GOODS_NAME, item.SERIES_NUMBER, TxtDate(item.BEST_BEFORE), TxtNumber(item.QUANTITY),
+                    TxtNumber(item.PRICE_SAL), TxtNumber(item.VAT_SAL), TxtNumber(item.PVAT_SAL), TxtNumber(item.SUM_SAL)));
+            }
+            File.WriteAllLines(Path.Combine(dir, fileName), lines, Encoding.GetEncoding(1251));
+            return fileName;
+        }
+
+        // Разделитель и переводы строк внутри значения заменяются пробелом.
+        private static string TxtLine(params string[] values)
+        {
+            return string.Join(";", values.Select(v => (v ?? string.Empty).Replace(';', ' ').Replace('\r', ' ').Replace('\n', ' ')));
+        }
+
+        private static string TxtDate(DateTime value)
+        {
+            return value == DateTime.MinValue ? string.Empty : value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
+        }
+
+        private static string TxtNumber(decimal value)
+        {
+            return value.ToString(CultureInfo.InvariantCulture);
         }
 
         private void ExecForDocument(string procedure, Guid idInvoiceOutGlobal)

@@ -8,7 +8,10 @@ namespace ralraRex.InvoiceOut
 		Create,
 		// Накладные, собранные из оптовых заявок (InvoiceOutMaker): значение уходит в процедуру
 		// сохранения как есть.
-		Top
+		Top,
+
+		// Синоним: резерв не создавать.
+		CREATE_NOTHING = None
 	}
 
 	public enum AccessPointResult

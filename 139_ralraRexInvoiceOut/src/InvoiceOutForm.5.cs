@@ -216,14 +216,14 @@ namespace ralraRex.InvoiceOut
         bool EditItem(bool singleItems, INVOICE_OUT_ITEM editingItem, INVOICE_OUT_ITEM newItem, EEditMode itemEditMode, ValuesChangedEventArgs valuesChangedEventArgs)
         {
             bool isScan = valuesChangedEventArgs != null;
-            bool isFromBarcode = isScan && valuesChangedEventArgs.SearchType == SearchType.ByBarcode;
-            bool isFromCode = isScan && valuesChangedEventArgs.SearchType == SearchType.ByText;
+            bool isFromBarcode = isScan && valuesChangedEventArgs.SearchType == SearchType.Barcode;
+            bool isFromCode = isScan && valuesChangedEventArgs.SearchType == SearchType.Code;
 
             if (isFromBarcode)
             {
                 // Barcode quantity applies only to goods found by a global or local barcode; other
                 // sources keep the lot default.
-                if (valuesChangedEventArgs.BarcodeSource == GoodsFoundSource.EXTERNAL_BARCODE || valuesChangedEventArgs.BarcodeSource == GoodsFoundSource.INTERNAL_BARCODE)
+                if (valuesChangedEventArgs.BarcodeSource == GoodsFoundSource.Glob || valuesChangedEventArgs.BarcodeSource == GoodsFoundSource.Local)
                 {
                     SetItemQuantity(item: editingItem, quantity: valuesChangedEventArgs.BarcodeQuantity, mode: itemEditMode);
                 }

@@ -442,8 +442,8 @@ namespace ralraRex.InvoiceOut
                 // quantities are summed; with arguments the scan type decides whether the barcode
                 // quantity is added or replaces the current one.
                 bool isInit = ValuesChangedArgs != null;
-                bool isNewItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.ByBarcode;
-                bool isExistingItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.StockInplace;
+                bool isNewItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.NewItemByBarcode;
+                bool isExistingItemByBarcode = isInit && ValuesChangedArgs.SearchType == SearchType.ExistingItemByBarcode;
 
                 if (isInit)
                 {

@@ -222,7 +222,7 @@ namespace ralraRex.InvoiceOut
                 new EnvironmentDocumentDetails(_invoiceOut, _entityCache),
                 new InvoiceOutSupplierCheckItem(item),
                 args,
-                SupplierDataCheckLogic.SupplierDataCheckValidationState.Showing
+                SupplierDataCheckLogic.SupplierDataCheckValidationState.None
                 );
             ContractsController.IsValidDocItem(_invoiceOut, Contract, args);
             RequestObjectController.IsValidRequestDocItem(_invoiceOut, Request, args);
@@ -289,10 +289,10 @@ namespace ralraRex.InvoiceOut
                 {
                     switch (goodsDefectSettings.GetDemeanor())
                     {
-                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Inform:
+                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Warning:
                             stage1.AddError(new GoodsDefectItemsIncludedValidationWarning(_invoiceOut, goodsDefectSettings));
                             break;
-                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Block:
+                        case SysOptionGoodsWarnDefect.WarnGoodsDefectDemeanor.Error:
                             stage1.AddError(new GoodsDefectItemsIncludedValidationError(_invoiceOut, goodsDefectSettings, false, null));
                             break;
                     }

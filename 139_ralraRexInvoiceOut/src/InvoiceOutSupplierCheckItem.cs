@@ -27,7 +27,7 @@ namespace ralraRex.InvoiceOut
 
         public INVOICE_OUT_ITEM Item { get { return _item; } }
 
-        [SupplierDataCheckAttribute(TypeSupplierDataCheck.GoodsName)]
+        [SupplierDataCheckAttribute(TypeSupplierDataCheck.TypeSupplierDataCheck_GoodsName)]
         public string GOODS_NAME { get { return _item.GOODS_NAME; } }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace ralraRex.InvoiceOut
         /// so interface callers and attribute-driven checks see the same value.
         /// </summary>
         decimal SupplierDataCheck.SupplierDataCheck.ISupplierDataCheckItem.RetailPriceVat { get { return _item.PRICE_SAL; } }
-        [SupplierDataCheckAttribute(TypeSupplierDataCheck.RETAIL_PRICE_VAT)]
+        [SupplierDataCheckAttribute(TypeSupplierDataCheck.TypeSupplierDataCheck_RetailPriceVat)]
         [SupplierDataCheckAttribute(TypeSupplierDataCheck.TypeSupplierDataCheck_TaxAdPrice)]
         [SupplierDataCheckAttribute(TypeSupplierDataCheck.TypeSupplierDataCheck_RetailPrice)]
         [SupplierDataCheckAttribute(TypeSupplierDataCheck.TypeSupplierDataCheck_RetailAdPrice)]

@@ -120,7 +120,7 @@ namespace ralraRex.Movement.BusinessObjects
         [GosContractDocItemProperty(GosContractDocItemPropertyKind.Name)]
         [ContractsDocItem(ContractsDocItemField.Name)]
         [DataProperty]
-        [RequestDocItem(RequestDocItemField.Goods)]
+        [RequestDocItem(RequestDocItemField.Name)]
         public string GOODS_NAME
         {
             get { return _GOODS_NAME; }

@@ -314,7 +314,7 @@ namespace ralraRex.Movement.Client
             {
                 result.ValidateItem = (sender, e) =>
                     ValidateItem(result, _requestCache[result.ID_REQUEST], _supplierDataValidator,
-                        SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
+                        SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
             }
 
             return result;
@@ -338,7 +338,7 @@ namespace ralraRex.Movement.Client
                 movement.ValidateItem =
                     (sender, e) =>
                         ValidateItem(movement, _requestCache[movement.ID_REQUEST], _supplierDataValidator,
-                            SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
+                            SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
             }
 
             return movement;
@@ -766,7 +766,7 @@ namespace ralraRex.Movement.Client
         public bool ValidateItemOnEdit(MOVEMENT obj, ValidationArgs e)
         {
             ValidateItem(obj, _requestCache[obj.ID_REQUEST], null,
-                SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, e, false);
+                SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, e, false);
 
             ValidationArgs e1 = new ValidationArgs(obj);
             ValidationUtils.GetValidationItemSummaryWarnings(e1, obj.Items);
@@ -882,7 +882,7 @@ namespace ralraRex.Movement.Client
                     checkFactory, _checkProjections, new EntityCache());
 
                 movement.ValidateItem = (sender, args) =>
-                    ValidateItem(movement, _requestCache[movement.ID_REQUEST], supplierDataValidator, SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating, args, proc);
+                    ValidateItem(movement, _requestCache[movement.ID_REQUEST], supplierDataValidator, SupplierDataCheckLogic.SupplierDataCheckValidationState.Validation, args, proc);
             }
         }
 

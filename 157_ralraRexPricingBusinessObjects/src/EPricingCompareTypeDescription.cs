@@ -63,7 +63,7 @@ namespace ralraRex.Pricing.BusinessObjects
                 return false;
             foreach (var item in Enum.GetValues(typeof(EPricingCompareType)))
             {
-                if (string.Equals(item.ToString(), value, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(ToCode((EPricingCompareType) item), value, StringComparison.InvariantCultureIgnoreCase))
                 {
                     compareType = (EPricingCompareType) item;
                     return true;
@@ -73,12 +73,25 @@ namespace ralraRex.Pricing.BusinessObjects
         }
 
         /// <summary>
-        /// Codes are plain enum names, so renaming an enum member breaks stored COMPARE_TYPE
-        /// values.
+        /// Codes are the PRICING_COMPARE_TYPE_* names, so renaming one breaks stored COMPARE_TYPE
+        /// values. They are written out because a value's synonyms (EQUAL, In, Contains...) make
+        /// its ToString ambiguous.
         /// </summary>
         public static string ToCode(EPricingCompareType value)
         {
-            return value.ToString();
+            switch (value)
+            {
+                case EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL: return "PRICING_COMPARE_TYPE_EQUAL";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER: return "PRICING_COMPARE_TYPE_GREATER";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL: return "PRICING_COMPARE_TYPE_GREATER_OR_EQUAL";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS: return "PRICING_COMPARE_TYPE_LESS";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL: return "PRICING_COMPARE_TYPE_LESS_OR_EQUAL";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_EQUAL: return "PRICING_COMPARE_TYPE_NOT_EQUAL";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_IN: return "PRICING_COMPARE_TYPE_IN";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN: return "PRICING_COMPARE_TYPE_NOT_IN";
+                case EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF: return "PRICING_COMPARE_TYPE_CHILD_OF";
+                default: return value.ToString();
+            }
         }
 
         /// <summary>

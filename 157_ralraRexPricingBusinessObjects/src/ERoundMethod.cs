@@ -16,5 +16,10 @@ namespace ralraRex.Pricing.BusinessObjects
         PRICING_ROUND_TYPE_MATH, // Округление математическое
 
         PRICING_ROUND_TYPE_DOWN, // Округление вниз
+
+        // Синонимы, которыми пользуется расчет цены.
+        Up = PRICING_ROUND_TYPE_UP,
+        Math = PRICING_ROUND_TYPE_MATH,
+        Down = PRICING_ROUND_TYPE_DOWN,
     }
 }

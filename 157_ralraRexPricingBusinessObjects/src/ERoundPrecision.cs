@@ -25,5 +25,14 @@ namespace ralraRex.Pricing.BusinessObjects
         PRICING_ROUND_PRECISION_TO10, // Округление до 10 рублей
 
         PRICING_ROUND_PRECISION_TO100, // Округление до 100 рублей
+
+        // Синонимы, которыми пользуется расчет цены.
+        M1 = PRICING_ROUND_PRECISION_TO001,
+        M5 = PRICING_ROUND_PRECISION_TO005,
+        M10 = PRICING_ROUND_PRECISION_TO010,
+        M50 = PRICING_ROUND_PRECISION_TO050,
+        M1R = PRICING_ROUND_PRECISION_TO1,
+        M10R = PRICING_ROUND_PRECISION_TO10,
+        M100R = PRICING_ROUND_PRECISION_TO100,
     }
 }

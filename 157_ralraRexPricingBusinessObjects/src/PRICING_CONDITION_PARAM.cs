@@ -102,6 +102,19 @@ namespace ralraRex.Pricing.BusinessObjects
         public static string TypeBool = "bit";
 
         /// <summary>
+        /// The comparison operators under the names the supplier checks' expression builder uses.
+        /// </summary>
+        public const EPricingCompareType CompareTypeEquals = EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL;
+        public const EPricingCompareType CompareTypeGreater = EPricingCompareType.PRICING_COMPARE_TYPE_GREATER;
+        public const EPricingCompareType CompareTypeGreaterEquals = EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL;
+        public const EPricingCompareType CompareTypeLess = EPricingCompareType.PRICING_COMPARE_TYPE_LESS;
+        public const EPricingCompareType CompareTypeLessEquals = EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL;
+        public const EPricingCompareType CompareTypeNotEquals = EPricingCompareType.PRICING_COMPARE_TYPE_NOT_EQUAL;
+        public const EPricingCompareType CompareTypeEqualsAny = EPricingCompareType.PRICING_COMPARE_TYPE_IN;
+        public const EPricingCompareType CompareTypeNotEqualsAny = EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN;
+        public const EPricingCompareType CompareTypeInclusion = EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF;
+
+        /// <summary>
         /// Shared fallback parameter of decimal type; callers share this one mutable instance.
         /// </summary>
         public static readonly PRICING_CONDITION_PARAM Default = new PRICING_CONDITION_PARAM() { PARAM_TYPE = TypeDecimal };

@@ -7,7 +7,12 @@ namespace ralraRex.Pricing.BusinessObjects
         /// </summary>
         UseMin = 1,
 
-        UseMax = 2
+        UseMax = 2,
+
+        // The other names the callers give the same rules.
+        Min = UseMin,
+        Max = UseMax,
+        FromMax = UseMax
     }
 
 }

@@ -62,7 +62,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartDescr.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartDescr.DataMember = "DESCRIPTION";
-            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.STR;
+            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.S;
             this.smartDescr.Location = new System.Drawing.Point(112, 41);
             this.smartDescr.Mask = "";
             this.smartDescr.Name = "smartDescr";
@@ -86,7 +86,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartName.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartName.DataMember = "NAME";
-            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.STR;
+            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.S;
             this.smartName.Location = new System.Drawing.Point(112, 12);
             this.smartName.Mask = "";
             this.smartName.Name = "smartName";

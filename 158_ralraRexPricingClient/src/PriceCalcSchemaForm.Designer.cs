@@ -57,7 +57,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartDescr.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartDescr.DataMember = "DESCRIPTION";
-            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.IsString;
+            this.smartDescr.FIELD = ralraRex.Controls.SmartText.TextFormat.Text;
             this.smartDescr.Location = new System.Drawing.Point(144, 40);
             this.smartDescr.Mask = "";
             this.smartDescr.Name = "smartDescr";
@@ -81,7 +81,7 @@ namespace ralraRex.Pricing.Client
             // 
             this.smartName.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
             this.smartName.DataMember = "NAME";
-            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.IsString;
+            this.smartName.FIELD = ralraRex.Controls.SmartText.TextFormat.Text;
             this.smartName.Location = new System.Drawing.Point(144, 12);
             this.smartName.Mask = "";
             this.smartName.Name = "smartName";

@@ -377,7 +377,7 @@ namespace ralraRex.Pricing.Client
 
 		private bool IsListOperator(EPricingCompareType compareType)
 		{
-			return compareType == EPricingCompareType.PRICING_COMPARE_TYPE_IN || compareType == EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN;
+			return compareType == EPricingCompareType.In || compareType == EPricingCompareType.NotIn;
 		}
 
 		private bool Validate(out string message, out Control control)

@@ -225,7 +225,7 @@ namespace ralraRex.Pricing.Client
             this._editItem.REVALUATION_MINADPRICE = this.nbRevaluationMinAdprice.Value;
             // Any state other than rbUseMin checked saves Max, including both radio buttons
             // unchecked.
-            this._editItem.PriceSelectRule = this.rbUseMin.Checked ? TypePriceSelectRule.UseMin : TypePriceSelectRule.UseMax;
+            this._editItem.PriceSelectRule = this.rbUseMin.Checked ? TypePriceSelectRule.Min : TypePriceSelectRule.Max;
             // The colour is stored as a packed ARGB integer and rebuilt with Color.FromArgb on
             // load. For a new model, the button's untouched back colour is saved.
             this._editItem.COLOR_PRICE_SUP_OUT_RANGE = this.btnColorPriceSupOutRange.BackColor.ToArgb();
@@ -289,8 +289,8 @@ namespace ralraRex.Pricing.Client
                 this.chkAllowRevaluateAboveApMaxAdprice.Checked = this._editItem.ALLOW_REVALUATE_ABOVE_APMAXADPRICE;
                 this.chkDenyRevaluateBelowMinAdprice.Checked = this._editItem.DENY_REVALUATE_BELOW_MINADPRICE;
                 this.nbRevaluationMinAdprice.Value = this._editItem.REVALUATION_MINADPRICE;
-                this.rbUseMin.Checked = this._editItem.PriceSelectRule == TypePriceSelectRule.UseMin;
-                this.rbUseMax.Checked = this._editItem.PriceSelectRule == TypePriceSelectRule.UseMax;
+                this.rbUseMin.Checked = this._editItem.PriceSelectRule == TypePriceSelectRule.Min;
+                this.rbUseMax.Checked = this._editItem.PriceSelectRule == TypePriceSelectRule.Max;
                 // Linked models are read with the source identifier, before a copy clears it
                 // below.
                 this._linkedModels = this._bl.LoadLinkedModelProjections(this._editItem.ID_PRICING_PRICING_MODEL);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ralraRex.Pricing.BusinessObjects;
 using ralraRex.Pricing.Server;
@@ -22,7 +23,8 @@ namespace ralraRex.Pricing.Client
             // is still null until Initialize runs.
             cbMethod.SelectedIndexChanged -= new EventHandler(cbMethod_SelectedIndexChanged);
             cbMethod.Items.Clear();
-            Array roundMethods = Enum.GetValues(typeof(ERoundMethod));
+            // The enum holds synonyms (Up, Math, Down), so each value is listed once.
+            Array roundMethods = Enum.GetValues(typeof(ERoundMethod)).Cast<ERoundMethod>().Distinct().ToArray();
             foreach (ERoundMethod roundMethod in roundMethods) {
                 cbMethod.Items.Add(new ERoundMethodDescription(roundMethod));
             }
@@ -35,7 +37,7 @@ namespace ralraRex.Pricing.Client
 
             cbPrec.SelectedIndexChanged -= new EventHandler(cbPrec_SelectedIndexChanged);
             cbPrec.Items.Clear();
-            roundMethods = Enum.GetValues(typeof(ERoundPrecision));
+            roundMethods = Enum.GetValues(typeof(ERoundPrecision)).Cast<ERoundPrecision>().Distinct().ToArray();
             foreach (ERoundPrecision roundPrec in roundMethods) {
                 cbPrec.Items.Add(new ERoundPrecisionDescription(roundPrec));
             }

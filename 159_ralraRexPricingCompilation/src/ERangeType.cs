@@ -10,6 +10,17 @@ namespace ralraRex.Pricing.Compilation
     InRangeOfSalPrice,
     InRangeOfSupPrice,
     OutOfRangeOfSalPrice,
-    OutOfRangeOfSupPrice
+    OutOfRangeOfSupPrice,
+
+    /// <summary>
+    /// Выше верхней границы диапазона. Расчет цены не отличает его от выхода ниже нижней границы
+    /// (оба - OutOfRangeOfSupPrice), поэтому это значение он не ставит.
+    /// </summary>
+    OverUpper,
+
+    // Синонимы, которыми значения называют строка накладной и ее расчет.
+    InRange = InRangeOfSupPrice,
+    NoCheck = None,
+    BelowLower = OutOfRangeOfSupPrice
   }
 }

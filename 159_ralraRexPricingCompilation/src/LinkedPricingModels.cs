@@ -44,7 +44,7 @@ namespace ralraRex.Pricing.Compilation
 		{
 			// FromMax keeps the item with the higher retail price and the other rule keeps the
 			// lower; on ties the first item stays.
-			if(priceSelectRule == TypePriceSelectRule.UseMax)
+			if(priceSelectRule == TypePriceSelectRule.FromMax)
 			{
 				return first.RETAIL_PRICE <= second.RETAIL_PRICE ? first : second;
 			}

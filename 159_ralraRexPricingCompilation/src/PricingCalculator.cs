@@ -648,7 +648,7 @@ namespace ralraRex.Pricing.Compilation
                     if (!hasRetailPrice && !hasAdpriceValue)
                     {
                         Logger.Trace("Используются параметры АП, округляем текущую розничную цену ЦРсНДС={0}", entries.Find("ЦРсНДС").Value);
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, false);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Up, false);
                         UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                     }
@@ -673,7 +673,7 @@ namespace ralraRex.Pricing.Compilation
                             if (entries.Find("ПРНац").Value < minAdpricePercent)
                             {
                                 entries.validateProc(checkPriceSalEntryValue, priceSalEntry);
-                                newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, true, retailPriceChangeReason);
+                                newRetailPrice = RoundRetailPrice(ERoundMethod.Up, true, retailPriceChangeReason);
                                 entries.validateProc(newRetailPrice, priceSalEntry);
                                 Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
                             }
@@ -700,7 +700,7 @@ namespace ralraRex.Pricing.Compilation
                     if (entries.Find("ПРНац").Value < Model.REVALUATION_MINADPRICE)
                     {
                         entries.validateProc(checkPriceSalEntryValue, priceSalEntry);
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, true, retailPriceChangeReason);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Up, true, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                         Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
                     }
@@ -718,7 +718,7 @@ namespace ralraRex.Pricing.Compilation
                         entries.Find("ПРНац").Value = GetFinalMinAdpricePercent(entries, minAdpricePercent, minAdpriceSchema);
                         Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
                         entries.validateProc(entries.Find("ПРНац").Value, entries.Find("ПРНац"));
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, true, retailPriceChangeReason);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Up, true, retailPriceChangeReason);
                         UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                         Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
@@ -729,7 +729,7 @@ namespace ralraRex.Pricing.Compilation
                     {
                         retailPriceChangeReason = "Процент наценки ниже минимального";
                         entries.validateProc(checkPriceSalEntryValue, priceSalEntry);
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, true, retailPriceChangeReason);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Up, true, retailPriceChangeReason);
                         UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                         priceSalEntry.Value = newRetailPrice;
@@ -739,7 +739,7 @@ namespace ralraRex.Pricing.Compilation
                         {
                             entries.Find("ПРНац").Value = GetFinalMinAdpricePercent(entries, minAdpricePercent, minAdpriceSchema);
                             entries.validateProc(entries.Find("ПРНац").Value, entries.Find("ПРНац"));
-                            newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, true, retailPriceChangeReason);
+                            newRetailPrice = RoundRetailPrice(ERoundMethod.Up, true, retailPriceChangeReason);
                             UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                             entries.validateProc(newRetailPrice, priceSalEntry);
                             priceSalEntry.Value = newRetailPrice;
@@ -758,7 +758,7 @@ namespace ralraRex.Pricing.Compilation
                         entries.Find("ПРНац").Value = GetFinalExtremeAdpricePercent(entries, extremeAdpricePercent, extremeAdpriceSchema);
                         Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
                         entries.validateProc(entries.Find("ПРНац").Value, entries.Find("ПРНац"));
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_DOWN, true, retailPriceChangeReason);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Down, true, retailPriceChangeReason);
                         UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                         Logger.Trace("ПРНац={0}", entries.Find("ПРНац").Value);
@@ -769,7 +769,7 @@ namespace ralraRex.Pricing.Compilation
                     {
                         retailPriceChangeReason = "Процент наценки выше предельного";
                         entries.validateProc(checkPriceSalEntryValue, priceSalEntry);
-                        newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_DOWN, true, retailPriceChangeReason);
+                        newRetailPrice = RoundRetailPrice(ERoundMethod.Down, true, retailPriceChangeReason);
                         UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                         entries.validateProc(newRetailPrice, priceSalEntry);
                         priceSalEntry.Value = newRetailPrice;
@@ -779,7 +779,7 @@ namespace ralraRex.Pricing.Compilation
                         {
                             entries.Find("ПРНац").Value = GetFinalExtremeAdpricePercent(entries, extremeAdpricePercent, extremeAdpriceSchema);
                             entries.validateProc(entries.Find("ПРНац").Value, entries.Find("ПРНац"));
-                            newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_DOWN, true, retailPriceChangeReason);
+                            newRetailPrice = RoundRetailPrice(ERoundMethod.Down, true, retailPriceChangeReason);
                             UpdateRetailPriceChangeReason(orgRetailPrice, newRetailPrice, retailPriceChangeReason);
                             entries.validateProc(newRetailPrice, priceSalEntry);
                             priceSalEntry.Value = newRetailPrice;
@@ -805,7 +805,7 @@ namespace ralraRex.Pricing.Compilation
                         if (maxPriceVatSalEntryValue < priceSalEntry.Value)
                         {
                             entries.validateProc(maxPriceVatSalEntryValue, priceSalEntry);
-                            newRetailPrice = RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_DOWN, true, retailPriceChangeReason);
+                            newRetailPrice = RoundRetailPrice(ERoundMethod.Down, true, retailPriceChangeReason);
                             entries.validateProc(newRetailPrice, priceSalEntry);
                             PricingCalculationTrace.AssignPriceSalSource(PricingCalculationPriceSalSource.Default);
                         }
@@ -1049,7 +1049,7 @@ namespace ralraRex.Pricing.Compilation
         #region Округление цены
         protected decimal RoundRetailPrice()
         {
-            return RoundRetailPrice(ERoundMethod.PRICING_ROUND_TYPE_UP, false);
+            return RoundRetailPrice(ERoundMethod.Up, false);
         }
 
         protected virtual decimal RoundRetailPrice(ERoundMethod def, bool useDef, string useDefReason = null)
@@ -1060,8 +1060,8 @@ namespace ralraRex.Pricing.Compilation
             {
                 scale = new PRICING_ROUND_SCALE()
                 {
-                    CODE_PRICING_ROUND_METHOD = ERoundMethodDescription.ToCode(ERoundMethod.PRICING_ROUND_TYPE_MATH),
-                    CODE_PRICING_ROUND_PRECISION = ERoundPrecisionDescription.ToCode(ERoundPrecision.PRICING_ROUND_PRECISION_TO001)
+                    CODE_PRICING_ROUND_METHOD = ERoundMethodDescription.ToCode(ERoundMethod.Math),
+                    CODE_PRICING_ROUND_PRECISION = ERoundPrecisionDescription.ToCode(ERoundPrecision.M1)
                 };
                 Logger.Trace("Шкала округления не выбрана. По умолчанию будет использовано RoundType: {0}, Direction: {1}",
                     scale.CODE_PRICING_ROUND_METHOD, scale.CODE_PRICING_ROUND_PRECISION);
@@ -1076,25 +1076,25 @@ namespace ralraRex.Pricing.Compilation
             ERoundPrecisionDescription.TryParse(scale.CODE_PRICING_ROUND_PRECISION, out precision);
             switch (precision)
             {
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO001:
+                case ERoundPrecision.M1:
                     end = 0.01M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO005:
+                case ERoundPrecision.M5:
                     end = 0.05M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO010:
+                case ERoundPrecision.M10:
                     end = 0.1M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO050:
+                case ERoundPrecision.M50:
                     end = 0.5M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO1:
+                case ERoundPrecision.M1R:
                     end = 1M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO10:
+                case ERoundPrecision.M10R:
                     end = 10M;
                     break;
-                case ERoundPrecision.PRICING_ROUND_PRECISION_TO100:
+                case ERoundPrecision.M100R:
                     end = 100M;
                     break;
             }
@@ -1124,15 +1124,15 @@ namespace ralraRex.Pricing.Compilation
                 }
                 switch (roundType)
                 {
-                    case ERoundMethod.PRICING_ROUND_TYPE_UP:
+                    case ERoundMethod.Up:
                         result = RoundingMethods.RoundUp(retailPrice, end);
                         Logger.Trace("Округление вверх: точность - {0}; значение до округления {1}; значение после округления {2}", end, retailPrice, result);
                         break;
-                    case ERoundMethod.PRICING_ROUND_TYPE_DOWN:
+                    case ERoundMethod.Down:
                         result = RoundingMethods.RoundDown(retailPrice, end);
                         Logger.Trace("Округление вниз: точность - {0}; значение до округления {1}; значение после округления {2}", end, retailPrice, result);
                         break;
-                    case ERoundMethod.PRICING_ROUND_TYPE_MATH:
+                    case ERoundMethod.Math:
                         result = RoundingMethods.RoundMath(retailPrice, end);
                         Logger.Trace("Математическое округление: точность - {0}; значение до округления {1}; значение после округления {2}", end, retailPrice, result);
                         break;
@@ -1299,7 +1299,7 @@ namespace ralraRex.Pricing.Compilation
 
             EPricingCompareType type;
             EPricingCompareTypeDescription.TryParse(pricingCondition.COMPARE_TYPE, out type);
-            var notIn = (type == EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL || type == EPricingCompareType.PRICING_COMPARE_TYPE_IN) ? string.Empty : "not";
+            var notIn = (type == EPricingCompareType.EQUAL || type == EPricingCompareType.IN) ? string.Empty : "not";
 
             var sql = string.Empty;
             if (param.TABLE_NAME == "PRODUCER")
@@ -1446,22 +1446,22 @@ exists
             decimal v = (decimal)value;
             switch (op)
             {
-                case EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL:
+                case EPricingCompareType.EQUAL:
                     result = val == v;
                     break;
-                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER:
+                case EPricingCompareType.GREAT:
                     result = val > v;
                     break;
-                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL:
+                case EPricingCompareType.GREATEQUAL:
                     result = val >= v;
                     break;
-                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS:
+                case EPricingCompareType.LESS:
                     result = val < v;
                     break;
-                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL:
+                case EPricingCompareType.LESSEQUAL:
                     result = val <= v;
                     break;
-                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_EQUAL:
+                case EPricingCompareType.NOTEQUAL:
                     result = val != v;
                     break;
             }
@@ -1626,7 +1626,7 @@ exists
 
         public static bool IsSupportedOperator(EPricingCompareType compareType)
         {
-            return compareType != EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF;
+            return compareType != EPricingCompareType.LIKE;
         }
     }
 }

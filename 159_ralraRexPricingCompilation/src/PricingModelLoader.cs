@@ -357,7 +357,7 @@ where ID_PRICING_PRICING_MODEL = @modelId";
             var all = Query<PRICING_CONDITION>(selectScript.ToString(), new { modelId, id_Pricing_Adprice_Scale_Type });
             // Only the GreaterOrEqualThan and LesserOrEqualThan conditions get their Ids list
             // filled; for every other compare type Ids is left as the mapper created it.
-            var ranges = all.Where(x => x.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL || x.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL);
+            var ranges = all.Where(x => x.CompareType == EPricingCompareType.GreaterOrEqualThan || x.CompareType == EPricingCompareType.LesserOrEqualThan);
             foreach (var range in ranges)
             {
                 // Runs one query per range condition, so a model with N such conditions costs N

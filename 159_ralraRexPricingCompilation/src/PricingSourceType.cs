@@ -68,6 +68,15 @@ namespace ralraRex.Pricing.Compilation
         /// <summary>
         /// Производство (161, ralraRex.Production)
         /// </summary>
-        Analitic = 12
+        Analitic = 12,
+
+        // Имена, под которыми документы называют те же циклы (синонимы).
+        Act = Revaluation,
+        ActRevaluation = Revaluation,
+        Remains = Revaluation,
+        Documented = ImportRemains,
+        priceList = PriceList,
+        InventoryVed = Inventory,
+        INVOICE_OUT = InvoiceOut
     }
 }

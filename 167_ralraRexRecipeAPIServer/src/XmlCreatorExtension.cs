@@ -38,7 +38,7 @@ namespace ralraRex.RecipeAPI.Server
             }
             string extData = recipe.ExtData;
             // Extra data is never written for prescriptions from this system's own source.
-            if (recipeSource == ERecipeSource.EVVAVO)
+            if (recipeSource == ERecipeSource.RalraRex)
             {
                 extData = null;
             }
@@ -65,8 +65,8 @@ namespace ralraRex.RecipeAPI.Server
 			recipeNode.AddNode("DOCTOR_CODE", recipe.DoctorCode);
             recipeNode.AddNode("IS_COURSE", recipe.IsCourse ? "1" : "0");
 		    recipeNode.AddNode("EXT_DATA", extData);
-            // The source node is left out for None, so its absence means no source.
-            if (recipeSource != ERecipeSource.None)
+            // The source node is left out for Default, so its absence means Default.
+            if (recipeSource != ERecipeSource.Default)
             {
                 recipeNode.AddNode("RECIPE_SOURCE", recipeSource.ToString());
             }

@@ -34,9 +34,9 @@ namespace ralraRex.RecipeAPI.Transport
         /// With no connection data, replies are treated as JSON and the source is reported as
         /// Evvavo.
         /// </summary>
-        private ETypeSerializer TypeSerializer => _connectionData?.TypeSerializer ?? ETypeSerializer.Json;
+        private ETypeSerializer TypeSerializer => _connectionData?.TypeSerializer ?? ETypeSerializer.JSON;
 
-        private string ApiSource => _connectionData?.ApiSource ?? ERecipeSource.EVVAVO.ToString();
+        private string ApiSource => _connectionData?.ApiSource ?? ERecipeSource.Evvavo.ToString();
 
         private bool UseGateway => _connectionData != null && _connectionData.UseGateway;
 
@@ -71,10 +71,10 @@ namespace ralraRex.RecipeAPI.Transport
 
                 switch (TypeSerializer)
                 {
-                    case ETypeSerializer.Json:
+                    case ETypeSerializer.JSON:
                         result = JsonConvert.DeserializeObject<T>(xml);
                         break;
-                    case ETypeSerializer.Soap:
+                    case ETypeSerializer.SOAP:
                         var xDoc = XDocument.Parse(xml);
                         // SOAP replies are read from the first node inside Body using the eRecipe
                         // v2 types namespace as the default; a reply with an empty Body throws
@@ -103,13 +103,13 @@ namespace ralraRex.RecipeAPI.Transport
 
                     switch (TypeSerializer)
                     {
-                        case ETypeSerializer.Json:
+                        case ETypeSerializer.JSON:
                             // The structured error result comes only from JSON bodies; for SOAP it
                             // stays null, and a JSON body that fails to parse throws, is logged,
                             // and is rethrown instead of the API exception.
                             resultResponse = JsonConvert.DeserializeObject<SyvoVexApiResult>(body);
                             break;
-                        case ETypeSerializer.Soap:
+                        case ETypeSerializer.SOAP:
                             break;
                     }
 

@@ -69,7 +69,7 @@ namespace ralraRex.RecipeManagerAPI
 
             // A null response or a null list gives an empty payload. Null recipes are skipped.
             List<ERecipe> list = rsp?.Recipes?.Where(recipe => recipe != null).Select(recipe => new ERecipe(recipe)).ToList() ?? new List<ERecipe>();
-            list.ForEach(i => i.RecipeSource = ralraRex.RecipeAPI.Common.Enums.ERecipeSource.EVVAVO);
+            list.ForEach(i => i.RecipeSource = ralraRex.RecipeAPI.Common.Enums.ERecipeSource.RalraRexSync);
             return new ERecipeResponse { Payload = list, ErrorBloc = new ERecipeResponseError(Message, isError) };
         }
 

@@ -22,5 +22,9 @@ namespace ralraRex.Replication.Domain
         /// </summary>
         [Description("Обновление.")]
         Updater,
+
+        // Имена, под которыми направление передают отправитель (180) и получатель (179).
+        Sender = Send,
+        Receiver = Receive,
     }
 }

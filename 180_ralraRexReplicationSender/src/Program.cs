@@ -94,7 +94,7 @@ namespace ralraRex.Replication.Sender
 			}
 
 			string msg;
-			IsLocked = PrinotoAppLock.GetAppLock(EAppLockResource.R_RS, out msg);
+			IsLocked = PrinotoAppLock.GetAppLock(EAppLockResource.ReplicationSender, out msg);
 			Log.Debug(msg);
 			return IsLocked;
 		}
@@ -106,7 +106,7 @@ namespace ralraRex.Replication.Sender
 		{
 			if (IsLocked)
 			{
-				PrinotoAppLock.ReleaseAppLock(EAppLockResource.R_RS);
+				PrinotoAppLock.ReleaseAppLock(EAppLockResource.ReplicationSender);
 				Log.Debug("Блокировка освобождена");
 			}
 		}
@@ -121,7 +121,7 @@ namespace ralraRex.Replication.Sender
 			var timer = Stopwatch.StartNew();
 
 			//Получить настройки репликации
-			var manager = new RabbitConfigurationManager(EReplicationRmDirection.Send).Load();
+			var manager = new RabbitConfigurationManager(EReplicationRmDirection.Sender).Load();
 
 			try
 		    {

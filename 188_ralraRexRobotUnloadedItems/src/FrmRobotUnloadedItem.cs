@@ -82,7 +82,7 @@ namespace ralraRex.RobotUnloadedItems
 
         public void OnAddItem(object sender, EventArgs e)
         {
-            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+            searchPanel.ShowPlugin(SearchType.ItemsOnStore, string.Empty);
         }      
 
         /// <summary>

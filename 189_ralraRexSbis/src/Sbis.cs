@@ -549,5 +549,8 @@ namespace ralraRex.Sbis
 	{
 		InvoiceOut = 1,
 		ActReturnBuyer = 2,
+
+		// Синоним: акт возврата от покупателя.
+		ActReturnToBuyer = ActReturnBuyer
 	}
 }

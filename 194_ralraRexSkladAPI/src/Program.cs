@@ -73,7 +73,8 @@ namespace ralraRex.SkladAPI
             OnStart(server);
             server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Started));
 
-            parent.WaitForExit();
+            // Polled: under Mono WaitForExit returns at once for a process that is not this one's child.
+            while (!parent.HasExited) Thread.Sleep(1000);
 
             OnStop(server);
         } // Main
@@ -103,7 +104,7 @@ namespace ralraRex.SkladAPI
                     }
                     catch (Exception ex)
                     {
-                        server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Exception, ex.Message));
+                        server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Error, ex.Message));
 
                         try
                         {
@@ -126,7 +127,7 @@ namespace ralraRex.SkladAPI
                 }
                 catch (Exception ex)
                 {
-                    server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Exception, ex.Message));
+                    server.Notify(new ServiceNotifyEventArgs("SkladAPI", ServiceNotifyEvent.Error, ex.Message));
 
                     try
                     {

@@ -1813,7 +1813,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                 foreach (var doc in invs.Keys)
                 {
                     // Invoices are saved without creating a reserve.
-                    this.invoiceOutBl.Save(doc, context, idUserFinal, ECreateDocReserve.None);
+                    this.invoiceOutBl.Save(doc, context, idUserFinal, ECreateDocReserve.CREATE_NOTHING);
                 }
             }
 

@@ -531,7 +531,7 @@ namespace ralraRex.StockRobot
                 string messageText = GetPickOrderMessage(result.ResultType);
                 // Only OK is logged as Information. Every other result, Pending included, is
                 // logged as Error.
-                Logger.Instance.Add((result.ResultType == PickOrderResultType.OK ? LogType.Info : LogType.Error),
+                Logger.Instance.Add((result.ResultType == PickOrderResultType.OK ? LogType.Information : LogType.Error),
                     messageCaption + ":" + messageText);
 
                 // The message box needs a non-empty text and the licensed module. Result types
@@ -592,7 +592,7 @@ namespace ralraRex.StockRobot
         /// </summary>
         public string GetStatusMessage(IDiagnosticResult r)
         {
-            if (r.ResultType == DiagnosticResultType.Ready)
+            if (r.ResultType == DiagnosticResultType.OK)
             {
                 return "РС доступен";
             }

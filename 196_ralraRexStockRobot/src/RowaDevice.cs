@@ -814,7 +814,7 @@ namespace ralraRex.StockRobot
                         return;
                 }
 
-                if (message.DeliveryNumber.StartsWith("Д") && message.State == IMessageState.StockInputRequestNewDelivery)
+                if (message.DeliveryNumber.StartsWith("Д") && message.State == IMessageState.StockInputArticle)
                 {
                     var command = new ICommand(message);
                     // The leading Д marks a return act. It is removed before the lookup, and the Ч
@@ -862,7 +862,7 @@ namespace ralraRex.StockRobot
                     return;
                 }
 
-                if (message.DeliveryNumber.StartsWith("Ч") && message.State == IMessageState.StockInputRequestNewDelivery)
+                if (message.DeliveryNumber.StartsWith("Ч") && message.State == IMessageState.StockInputArticle)
                 {
                     var command = new ICommand(message);
                     var info = _lotModel.GetChequeReturnInfo(message.DeliveryNumber.Substring(1), message.BarCode);
@@ -998,7 +998,7 @@ namespace ralraRex.StockRobot
                     _commands.Enqueue(command);
                 }
 
-                if (message.State == IMessageState.StockInputRequestNewDelivery)
+                if (message.State == IMessageState.StockInputArticle)
                 {
                     ILot lot = null;
                     try
@@ -1072,7 +1072,7 @@ namespace ralraRex.StockRobot
                             }
                             else
                             {
-                                command.State = lot.UseRefrigerated ? ICommandState.ArticleHasToGoToRefrigeratedUnit : ICommandState.ArticleMayBeInput;
+                                command.State = lot.UseRefrigerated ? ICommandState.ArticleMayBeInputWithRefrigerators : ICommandState.ArticleMayBeInput;
                                 command.Text = lot.UseRefrigerated ? "Разместить в холодильнике" : "Размещение разрешено";
                                 if (lot.UseBatchAccounting)
                                 {

@@ -163,13 +163,13 @@ namespace ralraRex.SupplierDataCheck
             {
                 // EqualsAny and NoEqualsAny compare against the condition's id list rather than
                 // the single ID_ROW.
-                if (condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_IN ||
-                    condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN)
+                if (condition.CompareType == EPricingCompareType.EqualsAny ||
+                    condition.CompareType == EPricingCompareType.NoEqualsAny)
                 {
                     return Expression.Constant(condition.Ids.Select(i => i.IdAsGuid), typeof (IEnumerable<Guid>));
                 }
 
-                if (condition.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF)
+                if (condition.CompareType == EPricingCompareType.Inclusion)
                 {
                     // Inclusion matches against the children of ID_ROW as returned by the
                     // hierarchical table provider. The list is fetched once here, when the
@@ -196,22 +196,22 @@ namespace ralraRex.SupplierDataCheck
             {
                 // Equality switches to set membership when either side is a Guid collection, and
                 // falls back to plain Equal for scalars.
-                case EPricingCompareType.PRICING_COMPARE_TYPE_EQUAL:
+                case PRICING_CONDITION_PARAM.CompareTypeEquals:
                     return ExpandListOperations(left, right) ?? Expression.Equal(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER:
+                case PRICING_CONDITION_PARAM.CompareTypeGreater:
                     return Expression.GreaterThan(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_GREATER_OR_EQUAL:
+                case PRICING_CONDITION_PARAM.CompareTypeGreaterEquals:
                     return Expression.GreaterThanOrEqual(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS:
+                case PRICING_CONDITION_PARAM.CompareTypeLess:
                     return Expression.LessThan(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_LESS_OR_EQUAL:
+                case PRICING_CONDITION_PARAM.CompareTypeLessEquals:
                     return Expression.LessThanOrEqual(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_EQUAL:
+                case PRICING_CONDITION_PARAM.CompareTypeNotEquals:
                     // The list form is negated explicitly, because NotEqual on a collection would
                     // compare references.
                     var notEquals = ExpandListOperations(left, right);
@@ -219,15 +219,15 @@ namespace ralraRex.SupplierDataCheck
                         notEquals = Expression.Not(notEquals);
                     return notEquals ?? Expression.NotEqual(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_IN:
+                case PRICING_CONDITION_PARAM.CompareTypeEqualsAny:
                     // For two scalar operands this returns null, which then fails when the
                     // expression is combined or compiled.
                     return ExpandListOperations(left, right);
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN:
+                case PRICING_CONDITION_PARAM.CompareTypeNotEqualsAny:
                     return Expression.Not(ExpandListOperations(left, right));
 
-                case EPricingCompareType.PRICING_COMPARE_TYPE_CHILD_OF:
+                case PRICING_CONDITION_PARAM.CompareTypeInclusion:
                     return ExpandListOperations(left, right);
 
                 default:

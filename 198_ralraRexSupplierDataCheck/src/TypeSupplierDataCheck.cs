@@ -193,5 +193,17 @@ namespace ralraRex.SupplierDataCheck
 		ArchiveIncomingInvoicePriceIncrease = 320,
 		// Документная проверка акта возврата от покупателя (012, ActReturnFromBuyerController.ValidateObject): ни одна проверка 198 её не ведет
 		Buyer = 313,
+		// Синонимы, которыми документы называют те же проверки и метки полей.
+		IsInvoiceLoaded = InvoiceAlreadyLoaded,
+		ExistenceInvoice = InvoiceAlreadyLoaded,
+		CheckDuplicateUtd = InvoiceAlreadyLoaded,
+		Goods = GoodsName,
+		TypeSupplierDataCheck_GoodsName = GoodsName,
+		NameGoodsService2 = GOODS_NAME,
+		PriceSupplierWithVat = SupplierPriceWithVat,
+		PriceSupplierNoVat = SupplierPrice,
+		SupplierAdprice = SupplierAdPrice,
+		RetailPriceVat = RETAIL_PRICE_VAT,
+		TypeSupplierDataCheck_RetailPriceVat = RETAIL_PRICE_VAT,
 	}
 }

@@ -38,12 +38,12 @@ namespace ralraRex.UpdateServer
         }
 
         /// <summary>
-        /// Any status other than Running throws OperationCanceledException. Each call asks the
+        /// Any status other than Started throws OperationCanceledException. Each call asks the
         /// server for the status again.
         /// </summary>
         public void ThrowIfCancelling()
         {
-            if (Status != JobManagerStatus.Running)
+            if (Status != JobManagerStatus.Started)
                 throw new OperationCanceledException();
         }
 

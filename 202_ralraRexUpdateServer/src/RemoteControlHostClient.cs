@@ -247,7 +247,7 @@ namespace ralraRex.UpdateServer
             _uri = uri;
             // Taken as free until a busy-status message arrives or QueueQueryUpdate runs: the
             // server reports only changes of its status.
-            CurrentBusyStatus = BusyStatus.Free;
+            CurrentBusyStatus = BusyStatus.Unknown;
         }
 
         /// <summary>Удаленное управление сервером</summary>

@@ -51,7 +51,7 @@ namespace ralraRex.UpdateServer
             // Other kinds start from 1, so switching to the newer-archive kind without editing
             // saves 0.
             this.nbVer.Value = 1;
-            if (this.settings.ReportUpdateType == ReportUpdateTaskType.Custom)
+            if (this.settings.ReportUpdateType == ReportUpdateTaskType.NewerArchive)
             {
                 this.tbPrefix.Text = this.settings.ArchivePrefix;
                 // The box shows the next version to look for, one above the stored last archive
@@ -65,7 +65,7 @@ namespace ralraRex.UpdateServer
         /// </summary>
         public void SaveSettings()
         {
-            var type = ReportUpdateTaskType.File;
+            var type = ReportUpdateTaskType.NewReport;
 
             var selectedItem = this.cbType.SelectedItem as ReportUpdateTaskTypeDescription;
             if (selectedItem != null)
@@ -75,7 +75,7 @@ namespace ralraRex.UpdateServer
             settings.RemoteUrl = this.teURLAddress.Text;
             // Prefix and version are written only for the newer-archive kind; for other kinds the
             // previous values stay in the settings.
-            if (settings.ReportUpdateType == ReportUpdateTaskType.Custom)
+            if (settings.ReportUpdateType == ReportUpdateTaskType.NewerArchive)
             {
                 settings.ArchivePrefix = tbPrefix.Text;
                 int ver = (int) nbVer.Value;
@@ -107,7 +107,7 @@ namespace ralraRex.UpdateServer
                 lVer.Visible = 
                     tbPrefix.Visible = 
                         lPrefix.Visible = 
-                            selectedItem != null && selectedItem.Type == ReportUpdateTaskType.Custom;
+                            selectedItem != null && selectedItem.Type == ReportUpdateTaskType.NewerArchive;
             
             OnControlDataChanged(EventArgs.Empty);
         }

@@ -186,9 +186,9 @@ namespace ralraRex.UpdateServer
 		{
 			Action<BusyStatus> action = st =>
 				{
-					bool constructStatusIsVisible = st != BusyStatus.Free;
-					busyStatusLabel.Text = status == BusyStatus.UpdatesJobStandBy ? "Обновление: подготовка задачи" :
-						status == BusyStatus.Busy ? "Обновление: выполняется работа" : string.Empty;
+					bool constructStatusIsVisible = st != BusyStatus.None;
+					busyStatusLabel.Text = status == BusyStatus.AwaitExecution ? "Обновление: подготовка задачи" :
+						status == BusyStatus.InProgress ? "Обновление: выполняется работа" : string.Empty;
 					busyStatusLabel.Visible = constructStatusIsVisible;
 					busyStatusBar.Visible = constructStatusIsVisible;
 					bSettings.Enabled = !constructStatusIsVisible;

@@ -33,7 +33,7 @@ namespace ralraRex.UpdateServer
 		{
 			var action = new Action(() =>
 				{
-					bCheck4Updates.Enabled = args.BusyStatus == BusyStatus.Free;
+					bCheck4Updates.Enabled = args.BusyStatus == BusyStatus.Idle;
 				});
 			if (InvokeRequired)
 				BeginInvoke(action);
@@ -87,7 +87,7 @@ namespace ralraRex.UpdateServer
 			// Matches derived task settings types too; a finished query task also reloads the
 			// list.
 			if (typeof (QueryUpdateTaskSettings).IsAssignableFrom(jne.TaskType) &&
-			    jne.EventType == JobNotifyEvent.TaskFinish)
+			    jne.EventType == JobNotifyEvent.ExecuteFinished)
 				ServerForm.Syncronized(this, RefreshData);
 		}
 
@@ -104,7 +104,7 @@ namespace ralraRex.UpdateServer
 		/// </summary>
 		private void SetControlsState()
 		{
-			bCheck4Updates.Enabled = _client.Connected && !_client.IsUpdating && _client.CurrentBusyStatus == BusyStatus.Free;
+			bCheck4Updates.Enabled = _client.Connected && !_client.IsUpdating && _client.CurrentBusyStatus == BusyStatus.Idle;
 			bUpdate.Enabled = _client.Connected && !_client.IsUpdating && !updateDescription.IsEmpty;
 			bAdditional.Enabled = _client.Connected && !_client.IsUpdating;
 		}

@@ -17,6 +17,9 @@ namespace ralraRex.UpdateServer
         Stop,
         Exception,
         Progress,
+
+        // Синоним: ошибка службы.
+        Error = Exception
     }
 
     public enum ServerNotifyEvent
@@ -40,6 +43,9 @@ namespace ralraRex.UpdateServer
         TaskFinish,
         TaskException,
         TaskProgress,
+
+        // Синоним: задача выполнена.
+        ExecuteFinished = TaskFinish
     }
 
     public enum JobManagerStatus
@@ -47,13 +53,20 @@ namespace ralraRex.UpdateServer
         Unknown,
         Stopping,
         Stopped,
-        Running
+        Running,
+
+        // Синоним.
+        Started = Running
     }
 
     public enum ReportUpdateTaskType
     {
         File,
         Base,
-        Custom
+        Custom,
+
+        // Синонимы окна задачи: новый отчет (файл), более новый архив (свой).
+        NewReport = File,
+        NewerArchive = Custom
     }
 }

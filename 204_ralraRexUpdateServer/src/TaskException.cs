@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace ralraRex.UpdateServer
 {
@@ -12,6 +13,17 @@ namespace ralraRex.UpdateServer
 			: base(innerException.Message, innerException)
 		{
 			Settings = settings;
+		}
+
+		protected TaskException(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			Settings = (ITaskSettings)info.GetValue("Settings", typeof(ITaskSettings));
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Settings", Settings, typeof(ITaskSettings));
 		}
 
 		public ITaskSettings Settings { get; private set; }

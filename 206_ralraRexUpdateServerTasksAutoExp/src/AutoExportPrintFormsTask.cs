@@ -626,7 +626,7 @@ namespace ralraRex.UpdateServer.Tasks.AutoExportPrintForms
                 // This may be null when the sender is not registered, and it is passed on as is.
                 ContractorSbisInfo contractorFrom = _sbisContractors.Values.FirstOrDefault(w => w.ID_CONTRACTOR == item.ID_CONTRACTOR_FROM);
 
-                _sbisBl.WriteDocToSbis(fileNames, item.ID_ACT_RETURN_TO_BUYER_GLOBAL, DocumentType.ActReturnBuyer, taskName, contractorTo, contractorFrom);
+                _sbisBl.WriteDocToSbis(fileNames, item.ID_ACT_RETURN_TO_BUYER_GLOBAL, DocumentType.ActReturnToBuyer, taskName, contractorTo, contractorFrom);
 
                 OnProgress("Загрузка документа в СБИС завершена.");
             }

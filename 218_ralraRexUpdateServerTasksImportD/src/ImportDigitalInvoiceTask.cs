@@ -158,7 +158,7 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
             
             // The target is the source catalog plus the suffix of the Deleted (error) folder type, and that
             // same combined path is passed both as the URL and as the folder name.
-            remoteUrl = Path.Combine(remoteUrl, (new InvoiceLoaderFolderTypeDescription(InvoiceLoaderFolderType.Deleted)).Suffix);
+            remoteUrl = Path.Combine(remoteUrl, (new InvoiceLoaderFolderTypeDescription(InvoiceLoaderFolderType.Error)).Suffix);
             
             // A failure to create the folder is only logged, so the copy and delete below still
             // run and report their own errors per file.
@@ -434,7 +434,7 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
                         }
 
                         var draft = new InvoiceFileInfoDraft(digitalInvoiceFile.Key.DraftId, digitalInvoiceFile.Value.Parts);
-                        draft.ProcessImported(invoiceFile, InvoiceLoaderFolderType.Base);
+                        draft.ProcessImported(invoiceFile, InvoiceLoaderFolderType.Import);
                     }
                 }
             }
@@ -450,7 +450,7 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
             {
                 logic.Check(new DigitalInvoiceFileEnvironment(invoiceFile),
                             null,
-                            ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating,
+                            ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Movement,
                             null,
                             out message,
                             out warningMessage);

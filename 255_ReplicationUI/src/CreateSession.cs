@@ -47,7 +47,7 @@ namespace ReplicationUI
                 string res;
                 // Wait time 0: fails at once if another process holds the export lock, and the
                 // message returned is shown.
-                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.R_CR, out res, 0))
+                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.SessionExport, out res, 0))
                 {
                     MessageBox.Show(res, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     // This return still passes through finally, so release and close also run when
@@ -74,8 +74,8 @@ namespace ReplicationUI
             finally
             {
                 // The lock is released before its connection is closed.
-                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.R_CR);
-                ReplicationConnection.CloseConnection(EReplicationLockResource.R_CR);
+                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.SessionExport);
+                ReplicationConnection.CloseConnection(EReplicationLockResource.SessionExport);
                 TraceController.Enabled = false;
             }
         }

@@ -25,7 +25,7 @@ namespace ReplicationUI
             string msg;
             // блокировку отдаем сразу, с возможностью ожидания !
 
-            if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.R_IM, out msg, 600))
+            if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.SessionImport, out msg, 600))
             {
                 MessageBox.Show(msg, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // Returns before the try, so nothing is released when the lock was never taken.
@@ -101,8 +101,8 @@ namespace ReplicationUI
                 ReplicationUtils.DeleteWorkFolderImportUniqueName();
 
                 // блокировку снимем сразу же после загрузки !!!
-                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.R_IM);
-                ReplicationConnection.CloseConnection(EReplicationLockResource.R_IM);
+                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.SessionImport);
+                ReplicationConnection.CloseConnection(EReplicationLockResource.SessionImport);
                 TraceController.Enabled = false;
                 if (gridController != null) gridController.PluginForm.SetCursorNormal();
             }

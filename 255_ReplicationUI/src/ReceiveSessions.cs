@@ -54,7 +54,7 @@ namespace ReplicationUI
 
                 string res;
                 // Wait time 0: fails at once if another import holds the lock.
-                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.R_IM, out res, 0))
+                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.SessionImport, out res, 0))
                 {
                     MessageBox.Show(res, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -72,14 +72,14 @@ namespace ReplicationUI
             {
                 // The lock is released before the post-import tasks run, so those tasks do not
                 // hold it.
-                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.R_IM);
+                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.SessionImport);
 
                 // Runs even when the lock was not taken or loading failed, because it sits inside
                 // finally.
                 RunTaskAfterImport();
 
                 // Closed after the post-import procedure, which uses this connection.
-                ReplicationConnection.CloseConnection(EReplicationLockResource.R_IM);
+                ReplicationConnection.CloseConnection(EReplicationLockResource.SessionImport);
                 TraceController.Enabled = false;
                 if (gridController != null) gridController.PluginForm.SetCursorNormal();
             }

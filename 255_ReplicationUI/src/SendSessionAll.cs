@@ -33,7 +33,7 @@ namespace ReplicationUI
 
                 string res;
                 // Wait time 0: fails at once if sending is already in progress elsewhere.
-                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.R_EX, out res, 0))
+                if (!ReplicationConnection.SetAppLockWithWait(EReplicationLockResource.SessionSend, out res, 0))
                 {
                     MessageBox.Show(res, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -58,8 +58,8 @@ namespace ReplicationUI
             }
             finally
             {
-                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.R_EX);
-                ReplicationConnection.CloseConnection(EReplicationLockResource.R_EX);
+                ReplicationConnection.ReleaseAppLock(EReplicationLockResource.SessionSend);
+                ReplicationConnection.CloseConnection(EReplicationLockResource.SessionSend);
                 TraceController.Enabled = false;
                 if (gridController != null) gridController.PluginForm.SetCursorNormal();
             }

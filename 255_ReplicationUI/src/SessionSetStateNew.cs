@@ -24,7 +24,7 @@ namespace ReplicationUI
             {
                 // Created with false, unlike the send and receive actions, which pass true.
                 Replication_BL biz = new Replication_BL(false);
-                biz.SetState(id, EReplicationSessionStateOut.New);
+                biz.SetState(id, EReplicationSessionStateOut.NEW);
 
                 // Errors skip the refresh and are only logged, with no message to the user.
                 gridController.RefreshData();

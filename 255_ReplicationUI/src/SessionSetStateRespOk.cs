@@ -24,7 +24,7 @@ namespace ReplicationUI
             {
                 Replication_BL biz = new Replication_BL(false);
                 // Failures are only logged; the grid keeps its old state.
-                biz.SetState(id, EReplicationSessionStateOut.RespOk);
+                biz.SetState(id, EReplicationSessionStateOut.RESP_OK);
 
                 gridController.RefreshData();
             }

@@ -16,6 +16,12 @@ namespace ralraRex.Dictionary.BusinessObjects
 	{
 		#region Private fields
 		private long id_distribution_matrix;
+		private Guid id_goods_global;
+		private string goods_name;
+		private Guid id_store_global;
+		private string store_name;
+		private decimal min;
+		private decimal max;
 		#endregion
 
 		#region Public attributes
@@ -29,6 +35,58 @@ namespace ralraRex.Dictionary.BusinessObjects
 			set { id_distribution_matrix = value; }
 		}
 
+		/// <summary>
+		/// ID_GOODS_GLOBAL - товар строки матрицы
+		/// </summary>
+		[TableField()]
+		public Guid ID_GOODS_GLOBAL
+		{
+			get { return id_goods_global; }
+			set { id_goods_global = value; }
+		}
+
+		public string GOODS_NAME
+		{
+			get { return goods_name; }
+			set { goods_name = value; }
+		}
+
+		/// <summary>
+		/// ID_STORE_GLOBAL - склад (аптека), для которого задан запас
+		/// </summary>
+		[TableField()]
+		public Guid ID_STORE_GLOBAL
+		{
+			get { return id_store_global; }
+			set { id_store_global = value; }
+		}
+
+		public string STORE_NAME
+		{
+			get { return store_name; }
+			set { store_name = value; }
+		}
+
+		/// <summary>
+		/// MIN - неснижаемый запас (как в загрузке матрицы из файла)
+		/// </summary>
+		[TableField()]
+		public decimal MIN
+		{
+			get { return min; }
+			set { min = value; }
+		}
+
+		/// <summary>
+		/// MAX - наибольший запас
+		/// </summary>
+		[TableField()]
+		public decimal MAX
+		{
+			get { return max; }
+			set { max = value; }
+		}
+
 		#endregion
 
 		/// <summary>
@@ -37,7 +95,11 @@ namespace ralraRex.Dictionary.BusinessObjects
 		public XElement ToXmlElement()
 		{
 			return new XElement("DISTRIBUTION_MATRIX",
-				new XElement("ID_DISTRIBUTION_MATRIX", ID_DISTRIBUTION_MATRIX));
+				new XElement("ID_DISTRIBUTION_MATRIX", ID_DISTRIBUTION_MATRIX),
+				new XElement("ID_GOODS_GLOBAL", ID_GOODS_GLOBAL),
+				new XElement("ID_STORE_GLOBAL", ID_STORE_GLOBAL),
+				new XElement("MIN", MIN),
+				new XElement("MAX", MAX));
 		}
 
 		/// <summary>

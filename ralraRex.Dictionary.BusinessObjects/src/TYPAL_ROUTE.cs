@@ -17,6 +17,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		#region Private fields
 		private long id_typal_route;
 		private Guid id_typal_route_global;
+		private string name;
 		private List<TYPAL_ROUTE_CONTRACTOR> contractors = new List<TYPAL_ROUTE_CONTRACTOR>();
 		#endregion
 
@@ -42,6 +43,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 		}
 
 		/// <summary>
+		/// NAME (TypalRouteSelector shows it)
+		/// </summary>
+		[TableField()]
+		public string NAME
+		{
+			get { return name; }
+			set { name = value; }
+		}
+
+		/// <summary>
 		/// Contractors
 		/// </summary>
 		public List<TYPAL_ROUTE_CONTRACTOR> Contractors
@@ -53,13 +64,16 @@ namespace ralraRex.Dictionary.BusinessObjects
 		#endregion
 
 		/// <summary>
-		/// The element TYPAL_ROUTE with one child element per stored field, named as its property.
+		/// The element TYPAL_ROUTE with one child element per stored field, named as its property,
+		/// and one CONTRACTOR element (its ID_CONTRACTOR) per contractor of the route, in order.
 		/// </summary>
 		public XElement ToXmlElement()
 		{
 			return new XElement("TYPAL_ROUTE",
 				new XElement("ID_TYPAL_ROUTE", ID_TYPAL_ROUTE),
-				new XElement("ID_TYPAL_ROUTE_GLOBAL", ID_TYPAL_ROUTE_GLOBAL));
+				new XElement("ID_TYPAL_ROUTE_GLOBAL", ID_TYPAL_ROUTE_GLOBAL),
+				new XElement("NAME", NAME ?? string.Empty),
+				contractors.ConvertAll(c => new XElement("CONTRACTOR", new XElement("ID_CONTRACTOR", c.ID_CONTRACTOR))));
 		}
 
 		/// <summary>

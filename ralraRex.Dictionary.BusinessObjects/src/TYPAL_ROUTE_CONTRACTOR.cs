@@ -16,6 +16,7 @@ namespace ralraRex.Dictionary.BusinessObjects
 		#region Private fields
 		private Guid id_typal_route_global;
 		private long id_contractor;
+		private string contractor_name;
 		#endregion
 
 		#region Public attributes
@@ -37,6 +38,15 @@ namespace ralraRex.Dictionary.BusinessObjects
 		{
 			get { return id_contractor; }
 			set { id_contractor = value; }
+		}
+
+		/// <summary>
+		/// CONTRACTOR_NAME (для показа в форме маршрута)
+		/// </summary>
+		public string CONTRACTOR_NAME
+		{
+			get { return contractor_name; }
+			set { contractor_name = value; }
 		}
 
 		#endregion

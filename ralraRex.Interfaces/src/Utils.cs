@@ -174,7 +174,8 @@ namespace ralraRex.Interfaces
 
 		/// <summary>
 		/// The type of that name: an assembly-qualified name or a full name looked for in every
-		/// loaded assembly. Null when none has it.
+		/// loaded assembly, then in the program folder's assembly its namespace names. Null when
+		/// none has it.
 		/// </summary>
 		public static Type GetType(string typeName)
 		{
@@ -187,6 +188,14 @@ namespace ralraRex.Interfaces
 			{
 				type = assembly.GetType(typeName, false);
 				if (type != null)
+					return type;
+			}
+			// Not loaded yet: the assembly of the program's folder that the namespace names
+			// ("ralraRex.Server.Core" for "ralraRex.Server.Core.PLUGIN_BL").
+			for (int dot = typeName.LastIndexOf('.'); dot > 0; dot = typeName.LastIndexOf('.', dot - 1))
+			{
+				string assemblyName = typeName.Substring(0, dot);
+				if (File.Exists(AppDir(assemblyName + ".dll")) && (type = Assembly.Load(assemblyName).GetType(typeName, false)) != null)
 					return type;
 			}
 			return null;

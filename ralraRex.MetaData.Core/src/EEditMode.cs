@@ -9,7 +9,6 @@ namespace ralraRex.MetaData.Core
     {
         /// <summary>Режим не задан.</summary>
         None = 0,
-        Undefined = None,
 
         /// <summary>Новый объект.</summary>
         Add = 1,
@@ -20,7 +19,6 @@ namespace ralraRex.MetaData.Core
         NEW = Add,
         CREATE = Add,
         Create = Add,
-        Append = Add,
         AddNew = Add,
         Added = Add,
         Adding = Add,
@@ -42,6 +40,8 @@ namespace ralraRex.MetaData.Core
         eAdd = Add,
         modeInsert = Add,
         Добавление = Add,
+        // Так добавление прайс-листа (156 PriceListAdd) просит новый прайс-лист.
+        Undefined = Add,
 
         /// <summary>Существующий объект.</summary>
         Edit = 2,
@@ -76,6 +76,8 @@ namespace ralraRex.MetaData.Core
         CopyTo = Copy,
         CopyValue = Copy,
         CloneObject = Copy,
+        // Дизайнер (TableEditorDesigner) так добавляет копию загруженного описания.
+        Append = Copy,
         Duplicate = Copy,
         AddFromPrototype = Copy,
         MODE_COPY = Copy,

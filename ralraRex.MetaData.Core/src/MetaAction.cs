@@ -58,21 +58,21 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "TEXT", text);
-            Utils.AddNode(node, "TOOL_TIP", toolTip);
-            Utils.AddNode(node, "BUTTON_CODE", buttonCode);
-            Utils.AddNode(node, "PLUGIN_CODE", pluginCode);
-            Utils.AddNode(node, "VISIBLE", visible);
+            Utils.AddNode(node, "Text", text);
+            Utils.AddNode(node, "ToolTip", toolTip);
+            Utils.AddNode(node, "ButtonCode", buttonCode);
+            Utils.AddNode(node, "PluginCode", pluginCode);
+            Utils.AddNode(node, "Visible", visible);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            text = Utils.GetString(node, "TEXT");
-            toolTip = Utils.GetString(node, "TOOL_TIP");
-            buttonCode = Utils.GetString(node, "BUTTON_CODE");
-            pluginCode = Utils.GetString(node, "PLUGIN_CODE");
-            visible = Utils.GetBool(node, "VISIBLE", true);
+            text = Utils.GetString(node, "Text");
+            toolTip = Utils.GetString(node, "ToolTip");
+            buttonCode = Utils.GetString(node, "ButtonCode");
+            pluginCode = Utils.GetString(node, "PluginCode");
+            visible = Utils.GetBool(node, "Visible", true);
         }
 
         public override string ToString()

@@ -77,30 +77,30 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            netType.Serialize(Utils.AddNode(node, "NET_TYPE"));
-            Utils.AddNode(node, "ACTION_BUTTON", actionButton.ToString());
-            Utils.AddNode(node, "FORM_KIND", formKind.ToString());
-            Utils.AddNode(node, "TOOL_BAR_KIND", toolBarKind.ToString());
-            Utils.AddNode(node, "DISPLAY_STYLE", displayStyle.ToString());
-            Utils.AddNode(node, "TEXT_IMAGE_RELATION", textImageRelation.ToString());
-            Utils.AddNode(node, "SHORT_KEY", shortKey.ToString());
-            Utils.AddNode(node, "AUTO_SIZE", autoSize);
+            netType.Serialize(Utils.AddNode(node, "NetType"));
+            Utils.AddNode(node, "ActionButton", actionButton.ToString());
+            Utils.AddNode(node, "FormKind", formKind.ToString());
+            Utils.AddNode(node, "ToolBarKind", toolBarKind.ToString());
+            Utils.AddNode(node, "DisplayStyle", displayStyle.ToString());
+            Utils.AddNode(node, "TextImageRelation", textImageRelation.ToString());
+            Utils.AddNode(node, "ShortKey", shortKey.ToString());
+            Utils.AddNode(node, "AutoSize", autoSize);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             netType = new MetaNetType();
-            XmlNode typeNode = node.SelectSingleNode("NET_TYPE");
+            XmlNode typeNode = node.SelectSingleNode("NetType");
             if (typeNode != null)
                 netType.Deserialize(typeNode);
-            actionButton = Parse(node, "ACTION_BUTTON", EActionButtonApp.AppForm);
-            formKind = Parse(node, "FORM_KIND", EFormKind.List);
-            toolBarKind = Parse(node, "TOOL_BAR_KIND", EToolBarKind.Normal);
-            displayStyle = Parse(node, "DISPLAY_STYLE", ToolStripItemDisplayStyle.Image);
-            textImageRelation = Parse(node, "TEXT_IMAGE_RELATION", TextImageRelation.ImageBeforeText);
-            shortKey = Parse(node, "SHORT_KEY", Shortcut.None);
-            autoSize = Utils.GetBool(node, "AUTO_SIZE", true);
+            actionButton = Parse(node, "ActionButton", EActionButtonApp.AppForm);
+            formKind = Parse(node, "FormKind", EFormKind.List);
+            toolBarKind = Parse(node, "ToolBarKind", EToolBarKind.Normal);
+            displayStyle = Parse(node, "DisplayStyle", ToolStripItemDisplayStyle.Image);
+            textImageRelation = Parse(node, "TextImageRelation", TextImageRelation.ImageBeforeText);
+            shortKey = Parse(node, "ShortKey", Shortcut.None);
+            autoSize = Utils.GetBool(node, "AutoSize", true);
         }
 
         private static T Parse<T>(XmlNode node, string name, T defaultValue) where T : struct

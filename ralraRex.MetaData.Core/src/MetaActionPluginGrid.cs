@@ -28,19 +28,19 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            netType.Serialize(Utils.AddNode(node, "NET_TYPE"));
-            Utils.AddNode(node, "ACTION_BUTTON", actionButton.ToString());
+            netType.Serialize(Utils.AddNode(node, "NetType"));
+            Utils.AddNode(node, "ActionButton", actionButton.ToString());
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             netType = new MetaNetType();
-            XmlNode typeNode = node.SelectSingleNode("NET_TYPE");
+            XmlNode typeNode = node.SelectSingleNode("NetType");
             if (typeNode != null)
                 netType.Deserialize(typeNode);
             EActionPluginGrid parsed;
-            actionButton = Enum.TryParse(Utils.GetString(node, "ACTION_BUTTON"), out parsed) ? parsed : EActionPluginGrid.None;
+            actionButton = Enum.TryParse(Utils.GetString(node, "ActionButton"), out parsed) ? parsed : EActionPluginGrid.None;
         }
     }
 }

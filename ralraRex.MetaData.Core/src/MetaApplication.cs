@@ -33,19 +33,19 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            appConfig.Serialize(Utils.AddNode(node, "APP_CONFIG"));
-            calendar.Serialize(Utils.AddNode(node, "CALENDAR"));
+            appConfig.Serialize(Utils.AddNode(node, "AppConfig"));
+            calendar.Serialize(Utils.AddNode(node, "Calendar"));
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             appConfig = new MetaAppConfig();
-            XmlNode configNode = node.SelectSingleNode("APP_CONFIG");
+            XmlNode configNode = node.SelectSingleNode("AppConfig");
             if (configNode != null)
                 appConfig.Deserialize(configNode);
             calendar = new MetaData.MetaCalendar();
-            XmlNode calendarNode = node.SelectSingleNode("CALENDAR");
+            XmlNode calendarNode = node.SelectSingleNode("Calendar");
             if (calendarNode != null)
                 calendar.Deserialize(calendarNode);
         }

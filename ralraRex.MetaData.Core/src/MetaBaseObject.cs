@@ -38,16 +38,16 @@ namespace ralraRex.MetaData.Core
 
         public virtual void Serialize(XmlNode node)
         {
-            Utils.AddNode(node, "ID", id);
-            Utils.AddNode(node, "MNEMOCODE", mnemocode);
-            Utils.AddNode(node, "NAME", name);
+            Utils.AddNode(node, "Id", id);
+            Utils.AddNode(node, "Mnemocode", mnemocode);
+            Utils.AddNode(node, "Name", name);
         }
 
         public virtual void Deserialize(XmlNode node)
         {
-            id = Utils.GetString(node, "ID");
-            mnemocode = Utils.GetString(node, "MNEMOCODE");
-            name = Utils.GetString(node, "NAME");
+            id = Utils.GetString(node, "Id");
+            mnemocode = Utils.GetString(node, "Mnemocode");
+            name = Utils.GetString(node, "Name");
         }
 
         /// <summary>

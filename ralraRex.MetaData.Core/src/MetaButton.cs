@@ -55,15 +55,15 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "TEXT", text);
-            Utils.AddNode(node, "IMAGE_NAME", imageName);
+            Utils.AddNode(node, "Text", text);
+            Utils.AddNode(node, "ImageName", imageName);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            text = Utils.GetString(node, "TEXT");
-            imageName = Utils.GetString(node, "IMAGE_NAME");
+            text = Utils.GetString(node, "Text");
+            imageName = Utils.GetString(node, "ImageName");
         }
     }
 }

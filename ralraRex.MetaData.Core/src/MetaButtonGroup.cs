@@ -27,13 +27,13 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            SerializeList(node, "BUTTONS", "BUTTON", metaButtons);
+            SerializeList(node, "MetaButtons", "MetaButton", metaButtons);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            DeserializeList(node, "BUTTONS", "BUTTON", metaButtons, typeof(MetaButton));
+            DeserializeList(node, "MetaButtons", "MetaButton", metaButtons, typeof(MetaButton));
         }
     }
 }

@@ -20,14 +20,14 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            metaNetType.Serialize(Utils.AddNode(node, "NET_TYPE"));
+            metaNetType.Serialize(Utils.AddNode(node, "MetaNetType"));
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             metaNetType = new MetaNetType();
-            XmlNode typeNode = node.SelectSingleNode("NET_TYPE");
+            XmlNode typeNode = node.SelectSingleNode("MetaNetType");
             if (typeNode != null)
                 metaNetType.Deserialize(typeNode);
         }

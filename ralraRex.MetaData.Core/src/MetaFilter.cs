@@ -22,16 +22,16 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            XmlNode list = Utils.AddNode(node, "PARAMS");
+            XmlNode list = Utils.AddNode(node, "ParamList");
             foreach (MetaParameter param in paramList)
-                param.Serialize(Utils.AddNode(list, "PARAM"));
+                param.Serialize(Utils.AddNode(list, "MetaParameter"));
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             paramList.Clear();
-            XmlNodeList nodes = node.SelectNodes("PARAMS/PARAM");
+            XmlNodeList nodes = node.SelectNodes("ParamList/MetaParameter");
             if (nodes == null)
                 return;
             foreach (XmlNode paramNode in nodes)

@@ -104,32 +104,32 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "GRID_POSITION", gridPosition.ToString());
-            Utils.AddNode(node, "QUERY_COMMON", queryCommon);
-            Utils.AddNode(node, "ROW_ID", rowId);
-            Utils.AddNode(node, "ROW_GUID", rowGuid);
-            Utils.AddNode(node, "ROW_TEXT", rowText);
-            Utils.AddNode(node, "ROW_CODE", rowCode);
-            SerializeList(node, "COLUMNS", "COLUMN", columns);
-            SerializeList(node, "FILTERS", "FILTER", metaFilterList);
-            SerializeList(node, "ACTIONS", "ACTION", metaActionGrid);
-            SerializeList(node, "EVENTS", "EVENT", events);
+            Utils.AddNode(node, "GridPosition", gridPosition.ToString());
+            Utils.AddNode(node, "QueryCommon", queryCommon);
+            Utils.AddNode(node, "RowId", rowId);
+            Utils.AddNode(node, "RowGuid", rowGuid);
+            Utils.AddNode(node, "RowText", rowText);
+            Utils.AddNode(node, "RowCode", rowCode);
+            SerializeList(node, "Columns", "MetaGridColumn", columns);
+            SerializeList(node, "MetaFilterList", "MetaFilter", metaFilterList);
+            SerializeList(node, "MetaActionGrid", "MetaActionPluginGrid", metaActionGrid);
+            SerializeList(node, "Events", "MetaBaseObject", events);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             EGridPosition position;
-            gridPosition = Enum.TryParse(Utils.GetString(node, "GRID_POSITION"), out position) ? position : EGridPosition.One;
-            queryCommon = Utils.GetString(node, "QUERY_COMMON");
-            rowId = Utils.GetString(node, "ROW_ID");
-            rowGuid = Utils.GetString(node, "ROW_GUID");
-            rowText = Utils.GetString(node, "ROW_TEXT");
-            rowCode = Utils.GetString(node, "ROW_CODE");
-            DeserializeList(node, "COLUMNS", "COLUMN", columns, typeof(MetaGridColumn));
-            DeserializeList(node, "FILTERS", "FILTER", metaFilterList, typeof(MetaFilter));
-            DeserializeList(node, "ACTIONS", "ACTION", metaActionGrid, typeof(MetaActionPluginGrid));
-            DeserializeList(node, "EVENTS", "EVENT", events, typeof(MetaBaseObject));
+            gridPosition = Enum.TryParse(Utils.GetString(node, "GridPosition"), out position) ? position : EGridPosition.One;
+            queryCommon = Utils.GetString(node, "QueryCommon");
+            rowId = Utils.GetString(node, "RowId");
+            rowGuid = Utils.GetString(node, "RowGuid");
+            rowText = Utils.GetString(node, "RowText");
+            rowCode = Utils.GetString(node, "RowCode");
+            DeserializeList(node, "Columns", "MetaGridColumn", columns, typeof(MetaGridColumn));
+            DeserializeList(node, "MetaFilterList", "MetaFilter", metaFilterList, typeof(MetaFilter));
+            DeserializeList(node, "MetaActionGrid", "MetaActionPluginGrid", metaActionGrid, typeof(MetaActionPluginGrid));
+            DeserializeList(node, "Events", "MetaBaseObject", events, typeof(MetaBaseObject));
         }
     }
 }

@@ -48,21 +48,21 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "FIELD_NAME", fieldName);
-            Utils.AddNode(node, "CAPTION", caption);
-            Utils.AddNode(node, "WIDTH", width);
-            Utils.AddNode(node, "VISIBLE", visible);
-            Utils.AddNode(node, "FORMAT", format);
+            Utils.AddNode(node, "FieldName", fieldName);
+            Utils.AddNode(node, "Caption", caption);
+            Utils.AddNode(node, "Width", width);
+            Utils.AddNode(node, "Visible", visible);
+            Utils.AddNode(node, "Format", format);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            fieldName = Utils.GetString(node, "FIELD_NAME");
-            caption = Utils.GetString(node, "CAPTION");
-            width = Utils.GetInt(node, "WIDTH");
-            visible = Utils.GetBool(node, "VISIBLE", true);
-            format = Utils.GetString(node, "FORMAT");
+            fieldName = Utils.GetString(node, "FieldName");
+            caption = Utils.GetString(node, "Caption");
+            width = Utils.GetInt(node, "Width");
+            visible = Utils.GetBool(node, "Visible", true);
+            format = Utils.GetString(node, "Format");
         }
 
         public override string ToString()

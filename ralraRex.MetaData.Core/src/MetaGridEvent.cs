@@ -20,14 +20,14 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            netType.Serialize(Utils.AddNode(node, "NET_TYPE"));
+            netType.Serialize(Utils.AddNode(node, "NetType"));
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             netType = new MetaNetType();
-            XmlNode typeNode = node.SelectSingleNode("NET_TYPE");
+            XmlNode typeNode = node.SelectSingleNode("NetType");
             if (typeNode != null)
                 netType.Deserialize(typeNode);
         }

@@ -50,16 +50,16 @@ namespace ralraRex.MetaData.Core
 
         public void Serialize(XmlNode node)
         {
-            Utils.AddNode(node, "ASSEMBLY_NAME", assemblyName);
-            Utils.AddNode(node, "TYPE_NAME", typeName);
-            Utils.AddNode(node, "XML_PARAMETER", xmlParameter);
+            Utils.AddNode(node, "AssemblyName", assemblyName);
+            Utils.AddNode(node, "TypeName", typeName);
+            Utils.AddNode(node, "XmlParameter", xmlParameter);
         }
 
         public void Deserialize(XmlNode node)
         {
-            assemblyName = Utils.GetString(node, "ASSEMBLY_NAME");
-            typeName = Utils.GetString(node, "TYPE_NAME");
-            xmlParameter = Utils.GetString(node, "XML_PARAMETER");
+            assemblyName = Utils.GetString(node, "AssemblyName");
+            typeName = Utils.GetString(node, "TypeName");
+            xmlParameter = Utils.GetString(node, "XmlParameter");
         }
 
         public override string ToString()

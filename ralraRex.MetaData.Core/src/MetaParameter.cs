@@ -73,18 +73,18 @@ namespace ralraRex.MetaData.Core
 
         public void Serialize(XmlNode node)
         {
-            Utils.AddNode(node, "NAME", name);
-            Utils.AddNode(node, "TYPE", type.ToString());
-            Utils.AddNode(node, "VALUE", value);
+            Utils.AddNode(node, "Name", name);
+            Utils.AddNode(node, "Type", type.ToString());
+            Utils.AddNode(node, "Value", value);
         }
 
         public void Deserialize(XmlNode node)
         {
-            name = Utils.GetString(node, "NAME");
+            name = Utils.GetString(node, "Name");
             EDbType parsed;
-            if (Enum.TryParse(Utils.GetString(node, "TYPE"), out parsed))
+            if (Enum.TryParse(Utils.GetString(node, "Type"), out parsed))
                 type = parsed;
-            value = Utils.GetString(node, "VALUE");
+            value = Utils.GetString(node, "Value");
         }
 
         public override string ToString()

@@ -83,19 +83,19 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "SAVE_SETTINGS", saveSettings);
-            Utils.AddNode(node, "USE_CATALOG", useCatalog);
-            SerializeList(node, "GRIDS", "GRID", metaGrids);
-            SerializeList(node, "COMPONENTS", "COMPONENT", components);
+            Utils.AddNode(node, "SaveSettings", saveSettings);
+            Utils.AddNode(node, "UseCatalog", useCatalog);
+            SerializeList(node, "MetaGrids", "MetaGrid", metaGrids);
+            SerializeList(node, "Components", "MetaComponent", components);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            saveSettings = Utils.GetBool(node, "SAVE_SETTINGS");
-            useCatalog = Utils.GetBool(node, "USE_CATALOG");
-            DeserializeList(node, "GRIDS", "GRID", metaGrids, typeof(MetaGrid));
-            DeserializeList(node, "COMPONENTS", "COMPONENT", components, typeof(MetaComponent));
+            saveSettings = Utils.GetBool(node, "SaveSettings");
+            useCatalog = Utils.GetBool(node, "UseCatalog");
+            DeserializeList(node, "MetaGrids", "MetaGrid", metaGrids, typeof(MetaGrid));
+            DeserializeList(node, "Components", "MetaComponent", components, typeof(MetaComponent));
         }
     }
 }

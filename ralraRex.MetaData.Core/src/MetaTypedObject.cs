@@ -41,18 +41,18 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "TYPE", type.ToString());
-            Utils.AddNode(node, "DESCRIPTION", description);
+            Utils.AddNode(node, "Type", type.ToString());
+            Utils.AddNode(node, "Description", description);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            string typeName = Utils.GetString(node, "TYPE");
+            string typeName = Utils.GetString(node, "Type");
             EMetaType parsed;
             if (!string.IsNullOrEmpty(typeName) && Enum.TryParse(typeName, out parsed))
                 type = parsed;
-            description = Utils.GetString(node, "DESCRIPTION");
+            description = Utils.GetString(node, "Description");
         }
     }
 }

@@ -40,15 +40,15 @@ namespace ralraRex.MetaData.Core
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            SerializeList(node, "MENU", "ITEM", menuItems);
-            SerializeList(node, "TOOLBAR", "BUTTON", toolBarButtons);
+            SerializeList(node, "MenuItems", "MetaAction", menuItems);
+            SerializeList(node, "ToolBarButtons", "MetaActionAppButton", toolBarButtons);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            DeserializeList(node, "MENU", "ITEM", menuItems, typeof(MetaAction));
-            DeserializeList(node, "TOOLBAR", "BUTTON", toolBarButtons, typeof(MetaActionAppButton));
+            DeserializeList(node, "MenuItems", "MetaAction", menuItems, typeof(MetaAction));
+            DeserializeList(node, "ToolBarButtons", "MetaActionAppButton", toolBarButtons, typeof(MetaActionAppButton));
         }
     }
 }

@@ -948,10 +948,12 @@ namespace ralraRex.MetaData.Core
         }
 
         /// <summary>
-        /// Создаёт объект по имени типа вида "Тип" или "Тип, Сборка".
+        /// Создаёт объект по имени типа вида "Тип" или "Тип, Сборка"; имя не задано - null.
         /// </summary>
         public static object CreateInstance(string typeName)
         {
+            if (string.IsNullOrEmpty(typeName))
+                return null;
             Type type = Type.GetType(typeName);
             if (type == null)
             {
@@ -968,10 +970,13 @@ namespace ralraRex.MetaData.Core
         }
 
         /// <summary>
-        /// Создаёт объект типа typeName из сборки assemblyName (имя или файл в папке приложения).
+        /// Создаёт объект типа typeName из сборки assemblyName (имя или файл в папке приложения);
+        /// тип не задан - null.
         /// </summary>
         public static object CreateInstance(string assemblyName, string typeName)
         {
+            if (string.IsNullOrEmpty(typeName))
+                return null;
             Assembly assembly;
             string file = assemblyName.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) || assemblyName.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)
                 ? AppDir(assemblyName) : AppDir(assemblyName + ".dll");

@@ -27,6 +27,8 @@ namespace ralraRex.ARMCasherNew.Tests
             public void PreOrderCalculation(CHEQUE cheque) { }
             public DISCOUNT2_CARD_POLICY GetLoyaltyCard() { return null; }
             public void BeginTransaction() { }
+            public void Debit(CHEQUE cheque, decimal points) { }
+            public void Charge(CHEQUE cheque) { }
             public void Commit() { }
             public void Rollback() { }
             public ILpTransResult RefundDebit(CHEQUE b, CHEQUE r, System.Collections.Generic.List<CHEQUE> l) { return null; }

@@ -1,5 +1,10 @@
 using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
 using System.Xml;
+using ralraRex.ActReturn.Client;
+using ralraRex.MetaData.Server;
 using ralraRex.ActReturn.BusinessObjects;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Kiz.Extensions.Markings;
@@ -83,6 +88,45 @@ namespace ralraRex.Acts.Tests
 
 			item.Kiz.Add(new KizItem { QUANTITY = 1 });
 			Assert.Null(Message("InvalidActReturnToContractorItemKizValidationError", act, item));
+		}
+
+		private class UnreachableDatabase : IConnectionStringProvider
+		{
+			public string ConnectionString
+			{
+				get { return "Data Source=127.0.0.1,1;Initial Catalog=none;User ID=none;Password=none;Connect Timeout=2"; }
+			}
+		}
+
+		// The export dialog (009's Export action) offers the acts not yet exported checked; a checked
+		// act goes to the folder as its save XML, named by its number, and is then marked exported.
+		[Fact]
+		public void ExportDialogWritesTheCheckedActThenMarksItExported()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			IConnectionStringProvider saved = ConnectionStringProvider.Current;
+			ConnectionStringProvider.Current = new UnreachableDatabase();
+			try
+			{
+				var sent = new ActReturnToContractor { ID_ACT_RETURN_TO_CONTRACTOR = 2, MNEMOCODE = "ВП-2", IS_SEND = 1 };
+				var fresh = new ActReturnToContractor { ID_ACT_RETURN_TO_CONTRACTOR = 3, MNEMOCODE = "ВП/3", ID_CONTRACTOR_TO = 7 };
+				using (var dialog = new ActReturnExport())
+				{
+					dialog.AddActs(new[] { sent, fresh });
+					dialog.Folder = dir;
+					Assert.Throws<SqlException>(() => dialog.ExportChecked());
+				}
+			}
+			finally
+			{
+				ConnectionStringProvider.Current = saved;
+			}
+			string file = Directory.GetFiles(dir).Single();
+			Assert.Equal("ВП_3.xml", Path.GetFileName(file));
+			var xml = new XmlDocument();
+			xml.Load(file);
+			Assert.Equal("7", xml.SelectSingleNode("XML/HEADER/ID_CONTRACTOR_TO").InnerText);
 		}
 	}
 }

@@ -57,8 +57,7 @@ namespace ralraRex.ChangeLog.Tests
 			Assert.Equal(3128, rest.ProxyPort);
 
 			var missing = new AppConfigRabbitConfiguration(configuration, "NoSuchSection");
-			missing.Load();
-			Assert.Equal("localhost", missing.Host);
+			Assert.Throws<ConfigurationErrorsException>(() => missing.Load());
 		}
 	}
 }

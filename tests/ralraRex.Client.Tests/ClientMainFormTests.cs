@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using ralraRex.BusinessObjects;
 using ralraRex.GarroNex.Business;
@@ -58,6 +61,58 @@ namespace ralraRex.Client.Tests
                 Assert.True(window.Visible);
                 window.Close();
             }
+        }
+
+        /// <summary>
+        /// The first module the user opens after the start is a menu item served by the PLUGIN
+        /// table: the command asks the table's business logic (ralraRex.Server.Core, in the program
+        /// folder but not loaded by the start) for the row, and that logic goes to the database.
+        /// Run in a fresh domain of the test folder, as a client just started, with the database
+        /// server's address pointed at a listener on this machine.
+        /// </summary>
+        [Fact]
+        public void APluginTableMenuItemOpenedFirstReachesThePluginTable()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string config = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(config, "<configuration><appSettings><add key=\"ConnectionString\" value=\"Data Source=127.0.0.1,"
+                    + ((IPEndPoint)listener.LocalEndpoint).Port + ";Initial Catalog=ralraRex;User ID=user;Password=password;Connect Timeout=2\" /></appSettings></configuration>");
+                AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+                setup.ConfigurationFile = config;
+                AppDomain client = AppDomain.CreateDomain("client", null, setup);
+                try
+                {
+                    client.DoCallBack(OpenPluginTableMenuItem);
+                    Assert.Equal("SqlException", client.GetData("result"));
+                }
+                finally
+                {
+                    AppDomain.Unload(client);
+                }
+                Assert.True(listener.Pending());
+            }
+            finally
+            {
+                listener.Stop();
+                File.Delete(config);
+            }
+        }
+
+        private static void OpenPluginTableMenuItem()
+        {
+            string result = AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "ralraRex.Server.Core") ? "already loaded" : null;
+            try
+            {
+                ClientMainForm.RunAction(new MetaActionAppMenu { Mnemocode = "MENU_GOS_CONTRACT", Text = "Госконтракты", PluginCode = "GOS_CONTRACT", Visible = true });
+            }
+            catch (Exception ex)
+            {
+                result = result ?? (ex is System.Data.SqlClient.SqlException ? "SqlException" : ex.ToString());
+            }
+            AppDomain.CurrentDomain.SetData("result", result);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Text;
 using System.Xml;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.Contracts.BusinessObjects;
@@ -89,6 +91,27 @@ namespace ralraRex.InvoiceOut.Tests
             }
 
             Assert.False(new InvoiceOutStoreMovement().IsEnabled(null, JournalRow("PROC", false, false)));
+        }
+
+        /// <summary>
+        /// The text export (Export2TxtAction through INVOICE_OUT_BL.Export2Txt): a file named after
+        /// the invoice number, its header line and a line per position, fields parted by ";".
+        /// </summary>
+        [Fact]
+        public void TextExportWritesTheHeaderAndALinePerPosition()
+        {
+            var item = new INVOICE_OUT_ITEM { GOODS_CODE = "77", GOODS_NAME = "Бинт; стерильный", SERIES_NUMBER = "S1",
+                BEST_BEFORE = new DateTime(2026, 1, 31), QUANTITY = 2m, PRICE_SAL = 11m, VAT_SAL = 10m, PVAT_SAL = 1m, SUM_SAL = 22m };
+            var invoiceOut = new INVOICE_OUT(new[] { item }) { MNEMOCODE = "РН/15", DATE = new DateTime(2024, 3, 5), DOC_NUM = "15",
+                DOC_DATE = new DateTime(2024, 3, 4), SUM_SAL = 22m, SVAT_SAL = 2m };
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+
+            string file = INVOICE_OUT_BL.Export2Txt(invoiceOut, dir);
+
+            Assert.Equal("РН_15.txt", file);
+            Assert.Equal(new[] { "РН/15;05.03.2024;15;04.03.2024;22;2;1", "77;Бинт  стерильный;S1;31.01.2026;2;11;10;1;22" },
+                File.ReadAllLines(Path.Combine(dir, file), Encoding.GetEncoding(1251)));
         }
     }
 }

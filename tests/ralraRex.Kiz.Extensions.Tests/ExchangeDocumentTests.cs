@@ -26,20 +26,38 @@ namespace ralraRex.Kiz.Extensions.Tests
         }
 
         [Fact]
-        public void Document_SerializesToElementsNamedAfterMembers()
+        public void Document_HasTheStateSystemLayout()
         {
             var xml = Kz.Xml<KizXml>.AsString(Withdrawal());
 
             Assert.StartsWith("<?xml", xml);
             var root = XElement.Parse(xml);
-            Assert.Equal("withdrawal_header", root.Name.LocalName);
+            Assert.Equal("documents", root.Name.LocalName);
             Assert.Null(root.Attribute(XNamespace.Xmlns + "xsi"));
 
-            var withdrawal = root.Element("withdrawals");
+            var withdrawal = root.Element("withdrawal");
             Assert.Equal("ВЫВ-15", (string)withdrawal.Element("doc_num"));
             Assert.Equal("12", (string)withdrawal.Element("withdrawal_type"));
             Assert.Equal(new[] { "046070283900185KPSXNB8HPVTK", "04607028390018ABC" },
                 new List<XElement>(withdrawal.Element("order_details").Elements("sgtin")).ConvertAll(x => x.Value));
+
+            var order = new move_order_header();
+            order.move_orders.Add(new move_order { order_details = { new move_order_union { sgtin = "04607028390018ABC", n_cost = 10.5m } } });
+            var union = XElement.Parse(Kz.Xml<KizXml>.AsString(order)).Element("move_order").Element("order_details").Element("union");
+            Assert.Equal("10.5", (string)union.Element("cost"));
+        }
+
+        [Fact]
+        public void Ticket_IsReadFromTheStateSystemReply()
+        {
+            var ticket = Kz.Xml.Read<ticket>("<?xml version=\"1.0\" encoding=\"UTF-8\"?><documents version=\"1.35\"><result action_id=\"200\">"
+                + "<operation>415</operation><operation_id>op-1</operation_id><operation_result>Rejected</operation_result>"
+                + "<errors><error_code>4</error_code><error_desc>Код не найден</error_desc><object_id>04607028390018ABC</object_id></errors>"
+                + "</result></documents>");
+
+            Assert.Equal("op-1", ticket.results[0].operation_id);
+            Assert.Equal(operation_result_type_enum.Rejected, ticket.results[0].operation_result);
+            Assert.Equal("04607028390018ABC", ticket.results[0].errors[0].object_id);
         }
 
         [Fact]

@@ -26,6 +26,14 @@ namespace ralraRex.Kiz.Extensions.Tests
         }
 
         [Fact]
+        public void YesNoOption_ReadsDaAsTrue()
+        {
+            // SYS_OPTION values such as BLOCK_REPEATED_KIZ, as Kz.Config reads them.
+            Assert.True(GTINUtils.As<bool>("Да"));
+            Assert.False(GTINUtils.As<bool>("Нет"));
+        }
+
+        [Fact]
         public void Setting_FallsBackToItsDefault()
         {
             Assert.Equal("4", Kz<QueueDocumentSendParallelNumber>.As);

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Security;
 using ralraRex.MetaData.Core;
+using ralraRex.MetaData.Core.Interfaces;
 using ralraRex.MetaData.Security;
 using Xunit;
 
@@ -35,6 +37,28 @@ namespace ralraRex.MetaData.Client.Tests
             public List<Permission> PermissionsLoadByRoles(IEnumerable<string> idRoles) { return Permissions.Where(p => idRoles.Contains(p.Id_role)).ToList(); }
             public void SavePermissions(string idPlugin, string xml) { }
             public List<CatalogNode> CatalogList(string idPlugin) { return new List<CatalogNode>(); }
+        }
+
+        /// <summary>The META_INTERFACE table kept in memory: rows written by the store's save, read by its select.</summary>
+        private class MemoryInterfaceTable : IDataService
+        {
+            private readonly DataTable table = new DataTable("META_INTERFACE");
+
+            public MemoryInterfaceTable()
+            {
+                table.Columns.Add("ID_INTERFACE", typeof(Guid));
+                table.Columns.Add("NAME");
+                table.Columns.Add("XMLDATA");
+            }
+
+            public string ConnectionString { get { return null; } }
+            public DataSet Execute(string query) { var ds = new DataSet(); ds.Tables.Add(table.Copy()); return ds; }
+            public DataSet Execute(string query, List<MetaParameter> parameters)
+            {
+                table.Rows.Add(parameters.Select(p => p.Value2).ToArray());
+                return new DataSet();
+            }
+            public object ExecuteScalar(string query) { return null; }
         }
 
         private readonly string storeFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
@@ -95,6 +119,34 @@ namespace ralraRex.MetaData.Client.Tests
             var admin = new SqlSecurityContext(provider);
             admin.Login("admin", "2");
             Assert.Equal(3, VisibleMenu(admin).Length);
+        }
+
+        /// <summary>
+        /// A user's interface kept only in the database (META_INTERFACE, where the designer's local
+        /// interfaces and the exchange put it), not in the metadata file, gives the user's menu.
+        /// </summary>
+        [Fact]
+        public void AnInterfaceOnlyInTheDatabaseGivesTheUsersMenu()
+        {
+            var table = new MemoryInterfaceTable();
+            var local = new MetaUserInterface { Id = Guid.NewGuid().ToString(), Name = "Аптека 2" };
+            local.MenuItems.Add(new MetaAction { Text = "Накладные (база)", PluginCode = "INVOICE" });
+            local.MenuItems.Add(new MetaAction { Text = "Пользователи (база)", PluginCode = "META_USER" });
+            new LocalMetaStore_BL(table).Save(local);
+            provider.Users[0].Id_interface = local.Id;
+            LocalMetaStore_BL previousLocal = AppManager.LocalStoreBl;
+            AppManager.LocalStoreBl = new LocalMetaStore_BL(table);
+            try
+            {
+                var context = new SqlSecurityContext(provider);
+                context.Login("kassir", "1");
+
+                Assert.Equal(new[] { "Накладные (база)" }, VisibleMenu(context));
+            }
+            finally
+            {
+                AppManager.LocalStoreBl = previousLocal;
+            }
         }
 
         [Fact]

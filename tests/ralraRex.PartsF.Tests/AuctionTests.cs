@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using System;
 using ralraRex.Auction.BusinessObjects;
@@ -48,6 +51,29 @@ namespace ralraRex.PartsF.Tests
                 Assert.Equal(auction.COMMENT, saved.COMMENT);
                 Assert.Equal(auction.AUCTION_DATE, saved.AUCTION_DATE);
                 Assert.Equal(auction.ADMISSION_DATE, saved.ADMISSION_DATE);
+            }
+        }
+
+        // A specification line or summary line opened read-only has every editor locked; editable
+        // again when the object may be changed.
+        [Fact]
+        public void SpecificationDialogsLockTheirEditorsWhenReadOnly()
+        {
+            using (var item = new AuctionSpecificationItemForm())
+            using (var summary = new AuctionSpecificationSummaryForm())
+            {
+                Func<Form, string[], Control[]> editors = (form, names) => names
+                    .Select(name => (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ToArray();
+                Control[] all = editors(item, new[] { "editSubstance", "editDescription", "editUnit", "editQuantity", "editPricePlan", "editPriceContract", "editShelfLife" })
+                    .Concat(editors(summary, new[] { "editQuantity", "editComment" })).ToArray();
+
+                item.SetControlsState(false);
+                summary.SetControlsState(false);
+                Assert.All(all, editor => Assert.False(editor.Enabled, editor.Name));
+
+                item.SetControlsState(true);
+                summary.SetControlsState(true);
+                Assert.All(all, editor => Assert.True(editor.Enabled));
             }
         }
 

@@ -92,7 +92,10 @@ namespace ralraRex.Recipe.Tests
                 ERecipe recipe = response.Payload.Single();
                 Assert.Equal("Иванов П.С.", recipe.FioPatientName);
                 Assert.Equal("Аспирин", recipe.Items.Single().MnnName);
-                Assert.Equal(ERecipeSource.EVVAVO, recipe.RecipeSource);
+                // Recipes of the direct route are marked as synchronized ones and saved under that source.
+                Assert.Equal(ERecipeSource.RalraRexSync, recipe.RecipeSource);
+                var doc = new XmlDocument();
+                Assert.Equal("RalraRexSync", recipe.CreateXml(doc.AppendChild(doc.CreateElement("XML")))["RECIPE_SOURCE"].InnerText);
                 Assert.False(response.ErrorBloc.IsCritical);
                 string[] seen = service.Seen.Single();
                 Assert.Equal("/api/RetailRecipe/list-retail-recipe", seen[1]);

@@ -59,6 +59,55 @@ namespace ralraRex.UpdateServer.Tests
 		}
 
 		[Fact]
+		public void JobManagerRunsAJobInItsDomainAndGoesOnPastAFailedTask()
+		{
+			LoadTaskTypes(AppDomain.CurrentDomain.BaseDirectory);
+			var store = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+			var notifyId = Guid.NewGuid();
+			// No updates folder is set here, so the first task fails with its own error.
+			File.WriteAllText(Path.Combine(store, "two.xml"),
+				"<xml><Name>Два</Name><Schedule>" + CronExpression.Never + "</Schedule>" +
+				"<Task TaskType=\"ralraRex.UpdateServer.QueryUpdateTaskSettings\" />" +
+				"<Task TaskType=\"" + KizErrNotifySettings + "\"><ID_KIZ_ERR_NOTIFY_GLOBAL>" + notifyId +
+				"</ID_KIZ_ERR_NOTIFY_GLOBAL><NAME>Ошибка</NAME></Task></xml>");
+
+			var notifications = new NotificationService();
+			JobNotifyErrorEventArgs error = null;
+			ServerCommandKizErrNotifyEventArgs command = null;
+			var failed = new ManualResetEvent(false);
+			var secondRan = new ManualResetEvent(false);
+			var finished = new ManualResetEvent(false);
+			notifications.Notify += e =>
+			{
+				var jobEvent = e as JobNotifyEventArgs;
+				if (e is JobNotifyErrorEventArgs)
+				{
+					error = (JobNotifyErrorEventArgs)e;
+					failed.Set();
+				}
+				else if (e is ServerCommandKizErrNotifyEventArgs)
+				{
+					command = (ServerCommandKizErrNotifyEventArgs)e;
+					secondRan.Set();
+				}
+				else if (jobEvent != null && jobEvent.EventType == JobNotifyEvent.JobFinish)
+					finished.Set();
+			};
+			var manager = new JobManager(new JobStore(store), notifications, new UpdateServerEnvironment(notifications), null);
+			manager.Start();
+			Assert.True(manager.QueueJob(new JobStore(store).Load("two")));
+			Assert.True(finished.WaitOne(60000));
+			manager.Stop();
+
+			Assert.True(failed.WaitOne(5000));
+			Assert.True(secondRan.WaitOne(5000));
+			Assert.Equal(notifyId.ToString(), command.Message);
+			Assert.Equal(JobNotifyEvent.TaskException, error.EventType);
+			Assert.Equal("Поиск обновлений: Произошла ошибка: Не задана папка для загрузки обновлений", error.Message);
+			Assert.IsType<QueryUpdateTaskSettings>(Assert.IsType<TaskException>(error.ExceptionInfo).Settings);
+		}
+
+		[Fact]
 		public void JobFileNamesResolveToKnownTypesOnly()
 		{
 			LoadTaskTypes(AppDomain.CurrentDomain.BaseDirectory);

@@ -23,7 +23,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.PluginActions
         l.Lock();
         try
         {
-          this.BusinessLogicInterface.Process(id, EActReturnBuyerProcessType.UnProcess);
+          this.BusinessLogicInterface.Process(id, EActReturnBuyerProcessType.UnProc);
           gridController.RefreshRow(id);
         }
         finally

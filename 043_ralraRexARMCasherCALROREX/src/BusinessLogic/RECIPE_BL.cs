@@ -71,6 +71,12 @@ namespace ralraRex.ARMCasher_CALROREX.BusinessLogic
             SetDeleted(idRecipeGlobal, true);
         }
 
+        /// <summary>Отмечает рецепт удалённым (при возврате чека, проданного по рецепту).</summary>
+        public void MarkDelete(Guid idRecipeGlobal)
+        {
+            SetDeleted(idRecipeGlobal, true);
+        }
+
         public void Restore(Guid idRecipeGlobal)
         {
             SetDeleted(idRecipeGlobal, false);

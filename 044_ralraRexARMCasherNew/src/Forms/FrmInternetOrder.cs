@@ -410,13 +410,13 @@ namespace ralraRex.ARMCasherNew.Forms
             // An unrecognised source string falls back to Local instead of failing.
             if (!Enum.TryParse(recipeSource, true, out recipeSource2))
             {
-                recipeSource2 = ERecipeSource.None;
+                recipeSource2 = ERecipeSource.Local;
             }
 
             var recipeType2 = (RetailRecipeType)EnumDescription.GetEnumFromDbStoreValue<int>(typeof(RetailRecipeType), recipeType);
 
             // Any stored recipe type other than Electronic is treated as Paper.
-            var recipeType3 = recipeType2 == RetailRecipeType.Benefit ? ERecipeType.lgota : ERecipeType.commercial;
+            var recipeType3 = recipeType2 == RetailRecipeType.Electronic ? ERecipeType.Electronic : ERecipeType.Paper;
 
             var recipeSelectLotInfo = new ARMBusinessLogic.RetailRecipe.RetailRecipeSelectLotInfo(recipeSource2, recipeType3);
             return recipeSelectLotInfo;

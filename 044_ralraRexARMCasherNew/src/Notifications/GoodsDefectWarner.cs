@@ -79,11 +79,11 @@ namespace ralraRex.ARMCasherNew.Notifications
 					// Any other demeanor value still shows the warning but leaves Item1 null.
 					switch (warnGoodsDefectDemeanor)
 					{
-					case WarnGoodsDefectDemeanor.Block:
+					case WarnGoodsDefectDemeanor.BlockCheque:
 						retVal = new Tuple<bool?, bool>(false, true);
 						rTFBuilder.FontStyle(FontStyle.Bold).ForeColor(Color.Red).Append("Добавление в чек невозможно!");
 						break;
-					case WarnGoodsDefectDemeanor.Inform:
+					case WarnGoodsDefectDemeanor.WarnCheque:
 						rTFBuilder.Append("Подробную информацию можно получить из карточки забракованного препарата (Ctrl + B).");
 						retVal = new Tuple<bool?, bool>(true, true);
 						break;

@@ -172,7 +172,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             }
         }
 
-        private static Boolean BindRetailRecipeToCheque(CHEQUE cheque)
+        internal static Boolean BindRetailRecipeToCheque(CHEQUE cheque)
         {
             // An empty recipe GUID means the cheque has no e-prescription, so the issue continues
             // with nothing to bind.
@@ -470,9 +470,9 @@ namespace ralraRex.ARMCasherNew.Presenter
             {
                 if (chequeQueueInfo != null)
                 {
-                    // Every read of the queue makes the cheque an ordinary saved one again (no
-                    // longer the provisor's deposited cheque), so reading it changes the cheque.
-                    chequeQueueInfo.Cheque.DOCUMENT_STATE_ENUM = DocumentState.Save;
+                    // Every read of the queue sets the cheque's state to NonProvisor, so reading
+                    // it changes the cheque.
+                    chequeQueueInfo.Cheque.DOCUMENT_STATE_ENUM = DocumentState.NonProvisor;
                 }
 
                 return chequeQueueInfo;

@@ -12,8 +12,8 @@ namespace ralraRex.ARMCasherNew.Presenter
     /// <summary>
     /// Презентер экрана продажи АП (AppConfigurator.EnableAP): к общему поведению добавляет
     /// запросы, которые есть только у FrmSaleChequeAp — интернет-заказы, оплату по безналу без
-    /// эквайринга (Shift+F11) и анкетирование покупателя (Shift+S).
-    /// Запрос рецепта на товары позиции (Ctrl+E) не подключён: окна подбора партий по рецепту нет.
+    /// эквайринга (Shift+F11) и анкетирование покупателя (Shift+S); электронный рецепт (Ctrl+E)
+    /// у этой формы — своё событие, обработчик общий.
     /// </summary>
     public class MainApPresenter : MainPresenter
     {
@@ -27,6 +27,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             view.ShowInternetOrdersRequest += OnShowInternetOrdersRequest;
             view.NoCashPaymentWithoutAcquiringRequest += OnNoCashPaymentWithoutAcquiringRequest;
             view.TakeSurveyEvent += OnTakeSurvey;
+            view.ShowGoodsRetailRecipeRequest += OnShowGoodsRetailRecipeRequest;
         }
 
         /// <summary>

@@ -27,6 +27,16 @@ namespace ralraRex.ARMCasherNew.Presenter
         {
             view.ReplaceGoodsRequest += OnReplaceGoodRequest;
             view.UndoRequest += OnUndoRequest;
+            view.GetReplacedChequeItems += OnGetReplacedChequeItems;
+        }
+
+        /// <summary>
+        /// The replacement rows that can still be undone: the screen shows them as replaced
+        /// analogues.
+        /// </summary>
+        private void OnGetReplacedChequeItems(object sender, GetChequeItemListEventArgs e)
+        {
+            e.Items = new List<CHEQUE_ITEM>(_replacedItems.Keys);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ namespace ralraRex.ARMCasherNew.Presenter
     #region Using directives
     using System;
     using System.Collections.Generic;
+    using System.Data;
     using System.Linq;
     using System.Windows.Forms;
 
@@ -11,12 +12,14 @@ namespace ralraRex.ARMCasherNew.Presenter
     using ralraRex.ARMCasher.BusinessLogic;
     using ralraRex.ARMCasher.BusinessObjects;
     using ralraRex.ARMCasherNew.Forms;
+    using ralraRex.ARMCasherNew.Reports.BonusesReport;
     using ralraRex.ARMCasherNew.View;
     using ralraRex.ARMCommon.Config;
     using ralraRex.ARMUtils;
     using ralraRex.CommonEx;
     using ralraRex.Dictionary.BusinessObjects.CategoricalGroups;
     using ralraRex.MetaData;
+    using ralraRex.MetaData.Client;
     #endregion
 
     /// <summary>
@@ -91,7 +94,10 @@ namespace ralraRex.ARMCasherNew.Presenter
             RefreshView(false);
         }
 
-        /// <summary>The bonuses of the logged-in pharmacist (Alt+B); the server is needed.</summary>
+        /// <summary>
+        /// The logged-in pharmacist's bonuses for sales under the suppliers' market contracts in
+        /// this shift (Alt+B): the report "Просмотр бонусов провизору"; the server is needed.
+        /// </summary>
         private void OnPharmacistBonusRequest(object sender, EventArgs e)
         {
             if (AppConfigurator.IsGardeliaLic)
@@ -102,11 +108,9 @@ namespace ralraRex.ARMCasherNew.Presenter
                 return;
             }
 
-            using (var form = new FrmPharmacistBonus("CATEGORICAL_GROUPS_BONUS"))
-            {
-                form.Init(new BONUS_BL());
-                form.ShowDialog(View);
-            }
+            DataTable bonuses = MarketContractManager.GetProvisorBonus(SecurityContextEx.Context.User,
+                CashSessionManager.CurrentCashSession, AppConfigManager.IdCashRegister);
+            new ReportProvisorBonus(ArmSecurityManager.CurrentUserName, bonuses).ShowReport();
         }
 
         /// <summary>A new lgota recipe for the cheque (Ctrl+R).</summary>
@@ -246,11 +250,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
                 var lotSelector = new LotSelector();
                 lotSelector.SetFilter(null, CurrentChequeInfo.Cheque, goodsPlan.ID_GOODS);
-                if (FrmLotsSelect.ShowDialog(this, lotSelector, false, CurrentChequeInfo.Cheque) != DialogResult.OK || lotSelector.CurrentStockDetail == null)
-                    return;
-                CHEQUE_ITEM chequeItem = CreateChequeItemByStockDetail(1m, lotSelector.CurrentStockDetail);
-                if (chequeItem != null)
-                    AddChequeItem(chequeItem, true);
+                AddLotFromLotsWindow(lotSelector);
             });
         }
     }

@@ -394,12 +394,12 @@ namespace ralraRex.ARMCasherNew.Presenter
                 var green = AppConfigurator.IsGardeliaLic ? default(Color) : Color.Green;
                 var eCheckSent = false;
                 // When the bank has already sent the receipt online, the cheque is verified,
-                // marked Printed (the bank issued it) and post-processed instead of printed.
-                // eCheckSent keeps the message below from showing twice.
+                // marked AllowSend and post-processed instead of printed. eCheckSent keeps the
+                // message below from showing twice.
                 if ( pinpadTransaction != null && pinpadTransaction.PrintedOnline )
                 {
                     ChequeManager.VerifyCheque( cheque, true );
-                    cheque.DOCUMENT_STATE_ENUM = DocumentState.Printed;
+                    cheque.DOCUMENT_STATE_ENUM = DocumentState.AllowSend;
                     ChequeManager.ChequePostProcess( cheque );
                     PoorVisionMessageBox.Show( "Операция завершена, электронный чек продажи отправлен клиенту, просьба передать товар", "Отправка электронного чека", this.View, false, green, true );
                     eCheckSent = true;
@@ -605,7 +605,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
         private void ChequeFiscalPrinting(object sender, ralraRex.ARMCasher.BusinessLogic.Events.ChequeFiscalPrintingEventArgs e)
         {
-            AppendChequeText(e.Item);
+            AppendChequeText(e.Cheque);
         }
 
         private void BlockUserInterface()

@@ -57,6 +57,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             SubscribeRecipeRequests();
             SubscribeDepositRequests();
             SubscribeRefundRequests();
+            SubscribeSaleScreenRequests();
             BusinessLogicEvents.Instance.ChequeFiscalPrinting += ChequeFiscalPrinting;
 
             View.InitializeForm(CurrentChequeInfo);
@@ -69,10 +70,12 @@ namespace ralraRex.ARMCasherNew.Presenter
         partial void SubscribeRefundRequests();
 
         /// <summary>
-        /// Shows the sales screen and returns when it is closed.
+        /// Shows the sales screen (with the customer display and today's marketing actions) and
+        /// returns when it is closed.
         /// </summary>
         public void Run()
         {
+            InitSaleScreen();
             Application.Run(View);
         }
 
@@ -182,8 +185,9 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
 
         /// <summary>
-        /// Redraws the screen from the current cheque with the points each loyalty programme
-        /// writes off; with recalculate the cheque totals are counted again first.
+        /// Redraws the screen and the customer's displays from the current cheque with the points
+        /// each loyalty programme writes off; with recalculate the cheque totals are counted again
+        /// first.
         /// </summary>
         protected void RefreshView(bool recalculate)
         {
@@ -191,6 +195,7 @@ namespace ralraRex.ARMCasherNew.Presenter
                 CurrentChequeInfo.Cheque.CalculateFields();
 
             View.OnRefreshView(new RefreshMainViewEventArgs(CurrentChequeInfo, LoyaltyDebets(), CategoricalGroupLink));
+            ShowChequeOnDisplays();
         }
 
         /// <summary>

@@ -109,14 +109,16 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
 
         /// <summary>
-        /// Before the print the programmes' points are written off the cheque: each card shows them
-        /// as written off. The points per programme are returned for the charge after the print.
+        /// Before the print each programme writes its points off for the cheque (in the cheque's
+        /// transaction) and its card shows them as written off. The points per programme are
+        /// returned for the charge after the print.
         /// </summary>
         protected Dictionary<ILoyaltyProgram, decimal> LoyaltyProgramsDebetProceed()
         {
             var debets = new Dictionary<ILoyaltyProgram, decimal>();
             foreach (KeyValuePair<ILoyaltyProgram, decimal> debet in LoyaltyDebets())
             {
+                debet.Key.Debit(CurrentChequeInfo.Cheque, debet.Value);
                 var card = debet.Key.GetLoyaltyCard() as LoyaltyCard;
                 if (card != null)
                     card.BONUS_REMOVE = debet.Value;
@@ -127,13 +129,15 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
 
         /// <summary>
-        /// After the print each programme's card gets what the programme charged for the cheque;
-        /// its balance becomes the old one less the written-off and plus the charged points.
+        /// After the print each programme charges its points for the cheque and its card gets what
+        /// was charged; its balance becomes the old one less the written-off and plus the charged
+        /// points.
         /// </summary>
         protected void LoyaltyProgramsChargeProceed(Dictionary<ILoyaltyProgram, decimal> debets, bool isOnline)
         {
             foreach (KeyValuePair<ILoyaltyProgram, decimal> debet in debets)
             {
+                debet.Key.Charge(CurrentChequeInfo.Cheque);
                 var card = debet.Key.GetLoyaltyCard() as LoyaltyCard;
                 if (card == null)
                     continue;

@@ -192,7 +192,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             // kept.
             switch (recipeSource)
             {
-                case ERecipeSource.EMIAS:
+                case ERecipeSource.Emias:
                     request.RequestId = Guid.NewGuid().ToString();
                     break;
             }
@@ -213,7 +213,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             if (!string.IsNullOrWhiteSpace(patientParam.IdPatient))
             {
                 request.Query = patientParam.IdPatient;
-                request.FilterType = EFilterType.Id.ToString();
+                request.FilterType = EFilterType.IdPatient.ToString();
             } else if (!string.IsNullOrWhiteSpace(patientParam.Snils))
             {
                 request.Query = patientParam.Snils;
@@ -221,15 +221,15 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             } else if (!string.IsNullOrWhiteSpace(patientParam.Credential))
             {
                 request.Query = patientParam.Credential;
-                request.FilterType = EFilterType.Passport.ToString();
+                request.FilterType = EFilterType.Credential.ToString();
             } else if (patientParam.RecipeGuid != Guid.Empty)
             {
                 request.Query = patientParam.RecipeGuid.ToString();
-                request.FilterType = EFilterType.RecipeGuid.ToString();
+                request.FilterType = EFilterType.Guid.ToString();
             } else if (!string.IsNullOrWhiteSpace(patientParam.QRCode))
             {
                 request.Query = patientParam.QRCode;
-                request.FilterType = EFilterType.QRCode.ToString();
+                request.FilterType = EFilterType.QrCode.ToString();
             }
 
             SetInfoBaseRequest(request, patientParam.RecipeSource);
@@ -301,11 +301,11 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             long code = 0;
             string goodsPackageQuantity = null;
 
-            // For Emias only benefit (lgota) recipes get a goods code. For Emias commercial recipes code stays
+            // For Emias only free recipes get a goods code. For Emias provision recipes code stays
             // 0, so Code is left unset.
-            if (recipe.RecipeSource == ERecipeSource.EMIAS)
+            if (recipe.RecipeSource == ERecipeSource.Emias)
             {
-                if (recipe.RecipeType == ERecipeType.lgota)
+                if (recipe.RecipeType == ERecipeType.Free)
                 {
                     // Получаем из MV_GOODS_CODE, потому что FT3 2.2.62+ пересылает документы на сервер, когда рецепт уже пробит.
                     var mvGoodsCode = new MV_GOODS_CODE_BL().GetGoodsCodeForEmias(chequeItem.ID_GOODS);
@@ -373,12 +373,12 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             if (goods2ES.ContainsKey(chequeItem.ID_GOODS_GLOBAL))
             {
                 productGuid = goods2ES[chequeItem.ID_GOODS_GLOBAL].ToString();
-                productProvider = EProvider.ES.ToString();
+                productProvider = EProvider.Emias.ToString();
             }
             else
             {
                 productGuid = string.Empty;
-                productProvider = EProvider.noES.ToString();
+                productProvider = EProvider.Pharmacy.ToString();
             }
 
             recipeLotTake.ProductGuid = productGuid;
@@ -558,7 +558,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
 
 
                 /* RetailRecipeSaleSave */
-                var recipeType = recipe.RecipeType == ERecipeType.lgota ? RetailRecipeType.Benefit : RetailRecipeType.Commercial;
+                var recipeType = recipe.RecipeType == ERecipeType.Free ? RetailRecipeType.Free : RetailRecipeType.Provision;
 
                 var idContractorGlobal = contractorSelf.ID_CONTRACTOR_GLOBAL;
 
@@ -571,7 +571,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     RecipeType = recipeType,
                     IdContractorGlobal = idContractorGlobal,
                     IdExtContractorGlobal = idExtContractorGlobal,
-                    RecipeReleaseType = RetailRecipeReleaseType.Offline
+                    RecipeReleaseType = RetailRecipeReleaseType.Manual
                 };
                 // If the local save fails, argument is cleared so the finally block does not write
                 // a status for a record that was not saved. The request is still sent.
@@ -597,7 +597,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                             RetailRecipeInfo = new RetailRecipeCloseCourseSaleInfo
                             {
                                 RetailRecipeGuid = recipeGuid,
-                                State = ERecipeState.PROVIDED.ToString()
+                                State = ERecipeState.Completed.ToString()
                             }
                         };
 
@@ -1084,9 +1084,9 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     var recipeType = chequeItem.InternetOrderRecipeType;
                     var recipeDate = chequeItem.INTERNET_ORDER_RECIPE_DATE;
 
-                    var recipeRetailRecipeType = recipeType == RetailRecipeType.Benefit ? ERecipeType.lgota : ERecipeType.commercial;
-                    // Commercial recipes are always treated as courses, benefit (lgota) recipes never.
-                    var isCourse = recipeRetailRecipeType == ERecipeType.commercial;
+                    var recipeRetailRecipeType = recipeType == RetailRecipeType.Free ? ERecipeType.Free : ERecipeType.Provision;
+                    // Provision recipes are always treated as courses, free recipes never.
+                    var isCourse = recipeRetailRecipeType == ERecipeType.Provision;
 
                     recipe.RecipeSource = recipeSource;
                     recipe.Number = recipeSeriaNumber;
@@ -1154,7 +1154,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                         RecipeType = recipeType, // Тип рецепта - платный по цене со скидкой, платный по полной стоимости или бесплатный
                         IdContractorGlobal = idContractorGlobal,
                         IdExtContractorGlobal = null,
-                        RecipeReleaseType = RetailRecipeReleaseType.Pickup, // Способ отпуска рецепта - вручную, при выгрузке TXT (или при запросе по рецептам), при выдаче интернет-заказа
+                        RecipeReleaseType = RetailRecipeReleaseType.Internet, // Способ отпуска рецепта - вручную, при выгрузке TXT (или при запросе по рецептам), при выдаче интернет-заказа
                         RecipeSaleInfoFromInternetOrder = additionInfoFromInternetOrder
                     };
                     // A record that failed to save is left out, so no status is written for it
@@ -1523,7 +1523,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             // A line from an internet-order recipe counts as a recipe line regardless of the
             // current apply. Otherwise its lot is matched against the lots picked for the recipe
             // now being applied.
-            var isRecipe = chequeItem.InternetOrderRecipeSource != ERecipeSource.None;
+            var isRecipe = chequeItem.InternetOrderRecipeSource != ERecipeSource.Undefined;
 
             if (!isRecipe)
             {

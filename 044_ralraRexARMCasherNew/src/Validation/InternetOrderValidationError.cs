@@ -28,7 +28,7 @@ namespace ralraRex.ARMCasherNew.Validation
             if (ValidateOption.GroupsEnableAddToCheque.Any(x => x.ID_GOODS == aItem.ID_GOODS))
                 return;
 
-            if (ValidateOption.Prepay == EPrepay.Offline && !ValidateOption.SysOption.ForWithoutOnlinePrepayment)
+            if (ValidateOption.Prepay == EPrepay.WithoutPrepay && !ValidateOption.SysOption.ForWithoutOnlinePrepayment)
                 return;
 
             if (ValidateOption.Prepay == EPrepay.Online && !ValidateOption.SysOption.ForOnlinePrepayment)

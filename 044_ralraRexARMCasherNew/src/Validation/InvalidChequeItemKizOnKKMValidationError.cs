@@ -20,7 +20,7 @@ namespace ralraRex.ARMCasherNew.Validation
 			{
 				foreach (var kiz in item.Kiz)
 				{
-					var isChecked = ChequeManager.CheckKizMark(kiz.BARCODE, item.Numerator, item.Denominator, item.QUANTITY, KKMWrapper.KMProcessType.Undefined);
+					var isChecked = ChequeManager.CheckKizMark(kiz.BARCODE, item.Numerator, item.Denominator, item.QUANTITY, KKMWrapper.KMProcessType.KMProcessTypeCheck);
 
 					if (!isChecked)
 					{

@@ -20,9 +20,9 @@ namespace ralraRex.ARMCasherNew.Validation
             // Any source not listed, including None, shows as "Unknown".
             switch (recipeSource)
             {
-                case ERecipeSource.EVVAVO: return "СПАРГО";
-                case ERecipeSource.EMIAS: return "ЕМИАС";
-                case ERecipeSource.MEDICATA: return "МЕДИКАТА";
+                case ERecipeSource.Evvavo: return "СПАРГО";
+                case ERecipeSource.Emias: return "ЕМИАС";
+                case ERecipeSource.Medikata: return "МЕДИКАТА";
                 default: return "Неизвестный";
             }
         }
@@ -68,14 +68,14 @@ namespace ralraRex.ARMCasherNew.Validation
                 return;
             }
 
-            if (recipeType != ERecipeType.lgota)
+            if (recipeType != ERecipeType.Draft)
             {
                 return;
             }
 
-            // Only EMIAS has a goods-code lookup; EVVAVO and Medikata benefit prescriptions always
+            // Only EMIAS has a goods-code lookup; EVVAVO and Medikata Draft prescriptions always
             // pass.
-            if (recipeSource == ERecipeSource.EMIAS)
+            if (recipeSource == ERecipeSource.Emias)
             {
                 var goodsCode = new MV_GOODS_CODE_BL()
                     .GetGoodsCodeForEmias(idGoods);
@@ -108,8 +108,8 @@ namespace ralraRex.ARMCasherNew.Validation
             // validated by default.
             ERecipeType recipeType =
                 retailRecipeType == RetailRecipeType.Commercial
-                ? ERecipeType.commercial
-                : ERecipeType.lgota;
+                ? ERecipeType.Commercial
+                : ERecipeType.Draft;
 
             Validate(recipeSource, recipeType, idGoods, out message, out summaryMessage);
         }

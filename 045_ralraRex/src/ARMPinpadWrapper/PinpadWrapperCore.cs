@@ -22,6 +22,9 @@ namespace ralraRex.ARMPinpadWrapper
         Return = 3,
         PreAuthorize = 51,
         Completion = 52,
+
+        // Синоним: авторизация оплаты.
+        AUTH = Purchase
     }
 
     //по правилам МКБ следующая структура должна быть упакована с размерностью в 1 байт

@@ -244,7 +244,7 @@ namespace ralraRex.AtolOnline.DAL
 
                 // The state is set to PROC just above, so the RECIPE branch below cannot run on
                 // this path and discounts are not applied here.
-                cheque.DOCUMENT_STATE_ENUM = DocumentState.Proc;
+                cheque.DOCUMENT_STATE_ENUM = DocumentState.PROC;
 
                 var cardItems = new List<DISCOUNT_CARD_ITEM>();
                 var policyItems = new List<DISCOUNT_INSURANCE_POLICY_ITEM>();

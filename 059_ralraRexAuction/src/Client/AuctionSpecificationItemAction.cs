@@ -73,7 +73,7 @@ namespace ralraRex.Auction.Client
                 {
                     // Only goods with the same active substance as the specification item are
                     // offered, and each chosen good is linked to that item.
-                    goodsSelWrapper.SetAdvFilter(GoodsSelectWrapper.AdvFilterType.ID_SUBSTANCE, specItem.ID_SUBSTANCE);
+                    goodsSelWrapper.SetAdvFilter(GoodsSelectWrapper.AdvFilterType.SUBSTANCE, specItem.ID_SUBSTANCE);
                     goodsSelWrapper.Substance = specItem.SUBSTANCE_NAME;
                     // Rows are collected inside the Selected handler, while the selection grid is
                     // still alive; after the wrapper is disposed its grid can no longer be read.

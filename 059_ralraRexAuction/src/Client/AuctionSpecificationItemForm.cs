@@ -66,8 +66,13 @@ namespace ralraRex.Auction.Client
             editShelfLife.Value = obj.SHELF_LIFE;
         }
 
+        /// <summary>
+        /// A line opened read-only can't be changed: every editor is locked.
+        /// </summary>
         public void SetControlsState(bool canModify)
         {
+            editSubstance.Enabled = editDescription.Enabled = editUnit.Enabled = canModify;
+            editQuantity.Enabled = editPricePlan.Enabled = editPriceContract.Enabled = editShelfLife.Enabled = canModify;
         }
 
         public bool ValidateObject(IBusinessObject editObject)

@@ -46,8 +46,12 @@ namespace ralraRex.Auction.Client
             editComment.Text = obj.SPECIFICATION_COMMENT;
         }
 
+        /// <summary>
+        /// A line opened read-only can't be changed: quantity and comment are locked.
+        /// </summary>
         public void SetControlsState(bool canModify)
         {
+            editQuantity.Enabled = editComment.Enabled = canModify;
         }
 
         public bool ValidateObject(IBusinessObject editObject)

@@ -17,6 +17,12 @@ namespace ralraRex.BusinessObjects.SysOptions
         /// После успешного создания задания для обмена с маркировкой
         /// </summary>
         [Description("После успешного создания задания для обмена с маркировкой")]
-        Planned = 1
+        Planned = 1,
+
+        /// <summary>
+        /// Упрощенный режим: то же, что Planned (коды в HOLD уже доступны)
+        /// </summary>
+        [Description("После успешного создания задания для обмена с маркировкой")]
+        Simple = Planned
     }
 }

@@ -15,7 +15,7 @@ namespace ralraRex.Dictionary.Client.Constants
     {
         private CheckedListBox clbFlags;
         private readonly FixInvoiceNumRequiredType[] flags =
-            Enum.GetValues(typeof(FixInvoiceNumRequiredType)).Cast<FixInvoiceNumRequiredType>().ToArray();
+            Enum.GetValues(typeof(FixInvoiceNumRequiredType)).Cast<FixInvoiceNumRequiredType>().Distinct().ToArray();
 
         public UCSysOptionFixInvoiceNumRequired()
         {

@@ -29,6 +29,17 @@ namespace ralraRex.Client.Core.OptionsEx
         /// Учитывать свойство "Беззалоговая"
         /// </summary>
         [Description("Учитывать свойство \"Беззалоговая\"")]
-        ConsideringFreeOfNDS = 1 << 4
+        ConsideringFreeOfNDS = 1 << 4,
+        /// <summary>
+        /// Акт возврата: проверять поля корректировочного счета-фактуры всегда, не читая признак НДС поставщика
+        /// </summary>
+        [Description("Проверять всегда, без учета НДС поставщика")]
+        ALWAYS_VAT = 1 << 5,
+
+        // Синонимы, которыми флаги называет акт возврата поставщику (те же значения).
+        [Description("Фиксировать номер накладной")]
+        NO_MARK = Yes,
+        [Description("Предупреждать при сохранении накладной")]
+        DOCUMENT_ACTUALIZATION = Warning
     }
 }

@@ -26,7 +26,7 @@ namespace ralraRex.Client.Core.OptionsEx
 
             // Every MdlpExchangeStage member needs a DescriptionAttribute, or this line throws.
             // Items are sorted by enum value.
-            cbSelectStage.DataSource = Enum.GetValues(typeof(MdlpExchangeStage)).Cast<Enum>()
+            cbSelectStage.DataSource = Enum.GetValues(typeof(MdlpExchangeStage)).Cast<Enum>().Distinct()
                 .Select(value => new
                 {
                     Description = (Attribute.GetCustomAttribute(value.GetType().GetField(value.ToString()),

@@ -42,7 +42,11 @@ namespace ralraRex.Common
 		InsertOnNotExist,
 		InsertOnly,
 		UseAltUniqueKey,
-		ViewOnly
+		ViewOnly,
+
+		// Синонимы: только обновление, только вставка.
+		Update = UpdateOnly,
+		Insert = InsertOnly
 	}
 }
 

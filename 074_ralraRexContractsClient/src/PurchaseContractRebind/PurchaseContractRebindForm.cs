@@ -127,7 +127,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             if (!CanModify)
                 return;
 
-            searchPanel.ShowPlugin(SearchType.None, searchPanel.Text);
+            searchPanel.ShowPlugin(SearchType.ShowGoods, searchPanel.Text);
         }
 
 
@@ -199,7 +199,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             // Заполняем панель интелектуального поиска.
 
             chkStock.Checked = true;
-            searchPanel.SearchPlugin = SearchPlugin.Stock;
+            searchPanel.SearchPlugin = SearchPlugin.Lots;
 
             // Заполняем панель договора
 
@@ -380,7 +380,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
             if (!CanModify)
                 return;
 
-            var selectLots = searchPanel.SearchPlugin == SearchPlugin.Stock;
+            var selectLots = searchPanel.SearchPlugin == SearchPlugin.Lots;
             var items = selectLots ? e.Lots
                                    : e.Goods;
 
@@ -467,7 +467,7 @@ namespace ralraRex.Contracts.Client.PurchaseContractRebind {
         // Обработчики событий для полей редактирования
         //----------------------------------------------
         private void chkStock_CheckedChanged(object sender, EventArgs e) {
-            searchPanel.SearchPlugin = chkStock.Checked ? SearchPlugin.Stock : SearchPlugin.Goods;
+            searchPanel.SearchPlugin = chkStock.Checked ? SearchPlugin.Lots : SearchPlugin.Goods;
         }
 
         private void PurchaseContractRebindForm_Load(object sender, EventArgs e) {

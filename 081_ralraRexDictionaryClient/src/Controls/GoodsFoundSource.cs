@@ -16,6 +16,14 @@ namespace ralraRex.Dictionary.Client.Controls
 
         // Synonyms, as the search panel names them: found by the goods (external) barcode, source not known.
         GOODS = EXTERNAL_BARCODE,
-        UNKNOWN = Empty
+        UNKNOWN = Empty,
+        // Отсканированный код маркировки (только с ним поиск отдаёт партию с КИЗ): так его называет перемещение между юр. лицами (127).
+        Barcode = KIZ,
+
+        // Синонимы заказа и расходной накладной: короткий (внешний) штрихкод, глобальный и внутренний штрихкод, двумерный код маркировки.
+        ShortBarcode = EXTERNAL_BARCODE,
+        Glob = EXTERNAL_BARCODE,
+        Local = INTERNAL_BARCODE,
+        BigBarcode = KIZ
     }
 }

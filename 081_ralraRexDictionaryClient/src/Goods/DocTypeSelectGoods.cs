@@ -10,6 +10,10 @@ namespace ralraRex.Dictionary.Client.Goods
     {
         None,
         Invoice,
-        Request
+        Request,
+
+        // Синонимы: приходная накладная и ее строка.
+        DOCUMENT_INVOICE = Invoice,
+        InvoiceItem = Invoice
     }
 }

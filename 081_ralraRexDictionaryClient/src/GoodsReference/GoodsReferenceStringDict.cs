@@ -173,7 +173,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
             EditedItem.INFORMATION.ObjectFromString(this.teInformation.Value);
             EditedItem.DESCRIPTION = (this.teDescription.Value);
             // This dialog always saves the information as plain text.
-            EditedItem.CONTENT_TYPE = EGoodsInformationContentType.gictString;
+            EditedItem.CONTENT_TYPE = EGoodsInformationContentType.PlainText;
         }
 
         private void GoodsReferenceStringDict_Load(object sender, EventArgs e)

@@ -57,7 +57,7 @@ namespace ralraRex.Dictionary.Client.GoodsReference
 			{
 				GOODS_INFORMATION reference = new GOODS_INFORMATION();
 				reference.ID_CONTRACTOR = Utils.GetLong(mContractorId);
-				reference.CONTENT_TYPE = EGoodsInformationContentType.gictString;
+				reference.CONTENT_TYPE = EGoodsInformationContentType.TXT;
 				reference.CODE = Utils.GetLong(dr[SC_CODE]);
 				// The description is the trimmed text cut to 128 characters, e.g. a 300-character
 				// text keeps its first 128, a 50-character one stays whole.

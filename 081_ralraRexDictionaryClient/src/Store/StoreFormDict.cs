@@ -8,6 +8,7 @@ using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Dictionary.Server;
 using ralraRex.Interfaces;
 using EEditMode = ralraRex.Interfaces.EEditMode;
+using Utils = ralraRex.MetaData.Core.Utils;
 
 namespace ralraRex.Dictionary.Client.Store
 {

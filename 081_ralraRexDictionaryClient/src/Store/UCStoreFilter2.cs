@@ -10,7 +10,7 @@ using System.Xml;
 
 namespace ralraRex.Dictionary.Client.Store
 {
-	public class UCStoreFilter2 : System.Windows.Forms.UserControl, IPluginComponent, ralraRex.MetaData.Core.IDataSourceFilterValues, ralraRex.CommonEx.Controls.IStoreContractorFilter
+	public class UCStoreFilter2 : UCStoreFilter, IPluginComponent, ralraRex.MetaData.Core.IDataSourceFilterValues, ralraRex.CommonEx.Controls.IStoreContractorFilter
 	{
 		private ralraRex.MetaData.Core.IPluginForm pluginForm;
 		private MetaComponent metaComponent;
@@ -75,7 +75,7 @@ namespace ralraRex.Dictionary.Client.Store
 		}
 		#endregion
 
-		public bool IsSelf
+		public override bool IsSelf
 		{
 			get
 			{
@@ -239,6 +239,12 @@ namespace ralraRex.Dictionary.Client.Store
 				tbContractor.TextChanged += tbContractor_TextChanged;
 			}
 
+			if (!IsUpdating)
+				pluginForm.RefreshForm();
+		}
+
+		protected override void RefreshList()
+		{
 			pluginForm.RefreshForm();
 		}
 

@@ -7,6 +7,7 @@ using ralraRex.Dictionary.Server;
 using ralraRex.Dictionary.Client.Tools;
 using ralraRex.Interfaces;
 using ralraRex.MetaData.Core;
+using ralraRex.Dictionary.Client.Substance.Documents;
 using EEditMode = ralraRex.Interfaces.EEditMode;
 using Logger = ralraRex.MetaData.Core.Logger;
 

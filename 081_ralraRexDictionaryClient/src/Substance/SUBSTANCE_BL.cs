@@ -1,4 +1,5 @@
 using ralraRex.Common;
+using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Interfaces;
 
 namespace ralraRex.Dictionary.Server
@@ -23,6 +24,27 @@ namespace ralraRex.Dictionary.Server
         public DomainObject Load(long itemId)
         {
             return (DomainObject)dalc.GetObject(itemId);
+        }
+
+        /// <summary>
+        /// Новое вещество добавляется, существующее обновляется; возвращает его ключ.
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public long Save(SUBSTANCE item)
+        {
+            if (item.ID_SUBSTANCE == 0)
+                return ((SUBSTANCE)dalc.Insert(item)).ID_SUBSTANCE;
+            dalc.Update(item);
+            return item.ID_SUBSTANCE;
+        }
+
+        /// <summary>
+        /// Помечает вещество удалённым (deleting = true) или восстанавливает его (false).
+        /// </summary>
+        [OperationSecurityType(OperationSecurityTypes.Modify)]
+        public void Delete(long itemId, bool deleting)
+        {
+            dalc.Delete(itemId, deleting);
         }
     }
 }

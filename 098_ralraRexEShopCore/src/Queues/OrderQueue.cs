@@ -63,7 +63,7 @@ namespace ralraRex.EShop.Core.Queues
 		/// </summary>
 		protected override void SaveMessage(ESHOP_ORDER order)
 		{
-			_orderDataManager.Save(order, order.Items, order.Persons, fromBitrix: true);
+			_orderDataManager.Save(order, order.Items, order.Persons, updateOnly: true);
 			_orderDataManager.SetBarcode(order, _barCodeGenerator);
 		}
 

@@ -20,6 +20,9 @@ namespace ralraRex.EShop.Data.Interfaces
 
         void SetBarcode(ESHOP_ORDER order, IBarCodeGenerator barCodeGenerator);
         void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IList<ESHOP_PERSON> persons, bool fromBitrix, bool dontAddStatusHistory = false);
+        // The form the order queue (098) calls for an order from the site (our reading: updateOnly
+        // reaches the save procedure as its FROM_BITRIX flag).
+        void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IList<ESHOP_PERSON> persons, bool updateOnly);
         /// <summary>
         /// This overload runs on the caller's connection and transaction, so the caller decides
         /// commit or rollback.

@@ -282,6 +282,11 @@ SELECT * FROM #EXPIRED_ORDERS";
             }, transaction, commandType: CommandType.StoredProcedure);
         }
 
+        public void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IList<ESHOP_PERSON> persons, bool updateOnly)
+        {
+            Save(order, items, persons, updateOnly, false);
+        }
+
         public void Save(ESHOP_ORDER order, IList<ESHOP_ORDER_ITEM> items, IDbConnection connection, IDbTransaction transaction)
         {
             Save(order, items, null, connection, transaction, false);

@@ -13,12 +13,14 @@ namespace ralraRex.EShop.ImportExport.Interfaces {
     public interface ICatalogsDataManager {
 
         List<GoodsGroup> GetGoodsGroups( long databaseTimestamp );
+        List<StorageCondition> GetStorageConditions();
         List<Models.Unit> GetUnits( long databaseTimestamp );
         IEnumerable<Good> GetGoods( long databaseTimestamp );
         /// <summary>
         /// Maps each good to the numeric ids of its groups.
         /// </summary>
         Dictionary<Guid, List<Int64>> GetGoodsToGroups( long databaseTimestamp );
+        Dictionary<Guid, List<String>> GetGoodsToBarcodes();
         IEnumerable<Contractor> GetContractors( long databaseTimestamp );
         IEnumerable<OfferToPrices> GetOffersToPrices( long databaseTimestamp );
         IEnumerable<OfferToOffersPackage> GetOffersToOffersPackage( long databaseTimestamp );

@@ -202,5 +202,45 @@ WHERE
 				connection.Execute("DELETE dbo.ESHOP_GOODS WHERE IS_DELETED = 1");
 			}
 		}
+
+		/// <summary>
+		/// Условия хранения справочника; удаленное условие приходит с пометкой удаления.
+		/// </summary>
+		public List<StorageCondition> GetStorageConditions()
+		{
+			using (SqlConnection connection = new SqlConnection(ConnectionStringProvider.Current.ConnectionString))
+			{
+				return connection.Query<StorageCondition>(@"
+SELECT
+    sc.ID_STORAGE_CONDITION_GLOBAL AS Id,
+    CAST(ISNULL(sc.DATE_DELETED, 0) AS bit) AS DeletionFlag,
+    sc.NAME AS Name
+FROM
+    dbo.STORAGE_CONDITION sc
+", commandTimeout: 600).ToList();
+			}
+		}
+
+		/// <summary>
+		/// Действующие (не удаленные) штрихкоды каждого товара по его глобальному коду.
+		/// </summary>
+		public Dictionary<Guid, List<String>> GetGoodsToBarcodes()
+		{
+			using (SqlConnection connection = new SqlConnection(ConnectionStringProvider.Current.ConnectionString))
+			{
+				return connection.Query<KeyValuePair<Guid, string>>(@"
+SELECT
+    g.ID_GOODS_GLOBAL AS [Key],
+    b.CODE AS Value
+FROM
+    dbo.BAR_CODE b
+    JOIN dbo.GOODS g ON g.ID_GOODS = b.ID_GOODS
+WHERE
+    b.DATE_DELETED IS NULL
+", commandTimeout: 600)
+					.GroupBy(pair => pair.Key)
+					.ToDictionary(group => group.Key, group => group.Select(pair => pair.Value).ToList());
+			}
+		}
 	}
 }

@@ -57,7 +57,7 @@ namespace ralraRex.Hosts.HostClient
 			this.SuspendLayout();
 
 			this._lblHost.Location = new Point(12, 15);
-			this._lblHost.Size = new Size(110, 18);
+			this._lblHost.AutoSize = true;
 			this._lblHost.Text = "Сервер обновлений:";
 
 			this._tbHost.Location = new Point(128, 12);
@@ -65,7 +65,7 @@ namespace ralraRex.Hosts.HostClient
 			this._tbHost.Name = "_tbHost";
 
 			this._lblPort.Location = new Point(12, 43);
-			this._lblPort.Size = new Size(110, 18);
+			this._lblPort.AutoSize = true;
 			this._lblPort.Text = "Порт:";
 
 			this._nudPort.Location = new Point(128, 40);
@@ -76,11 +76,13 @@ namespace ralraRex.Hosts.HostClient
 
 			this._btnOk.Location = new Point(152, 74);
 			this._btnOk.Size = new Size(75, 23);
+			this._btnOk.AutoSize = true;
 			this._btnOk.Text = "Подключить";
 			this._btnOk.Click += new EventHandler(this.BtnOk_Click);
 
 			this._btnCancel.Location = new Point(233, 74);
 			this._btnCancel.Size = new Size(75, 23);
+			this._btnCancel.AutoSize = true;
 			this._btnCancel.Text = "Отмена";
 			this._btnCancel.DialogResult = DialogResult.Cancel;
 
@@ -102,6 +104,13 @@ namespace ralraRex.Hosts.HostClient
 			((System.ComponentModel.ISupportInitialize)(this._nudPort)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
+
+			// The captions take the width of their text in the system's font; the fields and the
+			// buttons stand after them.
+			this._tbHost.Left = this._nudPort.Left = Math.Max(this._lblHost.Right, this._lblPort.Right) + 6;
+			this._btnCancel.Left = this._tbHost.Right - this._btnCancel.Width;
+			this._btnOk.Left = this._btnCancel.Left - 6 - this._btnOk.Width;
+			this.ClientSize = new Size(this._tbHost.Right + 12, this.ClientSize.Height);
 		}
 	}
 }

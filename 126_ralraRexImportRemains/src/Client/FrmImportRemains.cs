@@ -350,7 +350,7 @@ namespace ralraRex.ImportRemains.Client
             if (!CanModify)
                 return;
 
-            textSearch.ShowPlugin(ralraRex.Client.Core.Controls.SearchType.ByText, string.Empty);
+            textSearch.ShowPlugin(ralraRex.Client.Core.Controls.SearchType.Goods, string.Empty);
         }
         /// <summary>
         /// Удаление записи

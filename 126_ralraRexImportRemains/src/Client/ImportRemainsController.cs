@@ -318,7 +318,7 @@ namespace ralraRex.ImportRemains.Client
             // per-item contract check.
             ContractsController.IsValidDocItem(docContracts, docContracts != null ? docContracts.Contract : null, args);
 
-			_supplierDataValidator.Validate(new ImportRemainsSupplierDataCheckEnvironment(obj), new ImportRemainsSupplierDataCheckItem(item), args, SupplierDataCheckValidationState.Showing);
+			_supplierDataValidator.Validate(new ImportRemainsSupplierDataCheckEnvironment(obj), new ImportRemainsSupplierDataCheckItem(item), args, SupplierDataCheckValidationState.GUI);
 
 			// The option is read once per controller; when set, state contract checks on items are
 			// skipped entirely.

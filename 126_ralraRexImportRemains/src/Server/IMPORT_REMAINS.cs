@@ -190,7 +190,7 @@ namespace ralraRex.ImportRemains.Server
         /// </summary>
         public PricingSourceType PricingSource
         {
-            get { return PricingSourceType.ImportRemains; }
+            get { return PricingSourceType.Documented; }
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace ralraRex.ImportRemains.Server {
 		}
 
 		public SupplierDataCheckSource Source {
-			get { return SupplierDataCheckSource.ImportRemains; }
+			get { return SupplierDataCheckSource.ImportRemainsDoc; }
 		}
 
 		public string StoreType {

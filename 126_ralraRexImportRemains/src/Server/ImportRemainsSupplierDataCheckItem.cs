@@ -97,7 +97,7 @@ namespace ralraRex.ImportRemains.Server {
 			get { return _item.PRODUCER_PRICE; }
 		}
 
-		[SupplierDataCheckAttribute(TypeSupplierDataCheck.SupplierAdPrice)]
+		[SupplierDataCheckAttribute(TypeSupplierDataCheck.SupplierAdprice)]
 		[SupplierDataCheckAttribute(TypeSupplierDataCheck.SupplierAdpriceByYear)]
 		public decimal SUPPLIER_ADPRICE {
 			get { return _item.SUPPLIER_ADPRICE; }
@@ -107,7 +107,7 @@ namespace ralraRex.ImportRemains.Server {
 			get { return _item.SUPPLIER_VAT; }
 		}
 
-		[SupplierDataCheckAttribute(TypeSupplierDataCheck.RETAIL_PRICE_VAT)]
+		[SupplierDataCheckAttribute(TypeSupplierDataCheck.RetailPriceVat)]
 		public decimal RETAIL_PRICE_VAT {
 			get { return _item.RETAIL_PRICE_VAT; }
 		}

@@ -24,7 +24,7 @@ namespace ralraRex.InterfirmMoving.Client
 
         public SupplierDataCheckSource Source
         {
-            get { return SupplierDataCheckSource.InterfirmMovement; }
+            get { return SupplierDataCheckSource.InterfirmMoving; }
         }
 
         /// <summary>

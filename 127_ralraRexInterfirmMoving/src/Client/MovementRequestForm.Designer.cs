@@ -422,7 +422,7 @@ namespace ralraRex.InterfirmMoving.Client
             this.lotSearchPanel.MaximumSize = new System.Drawing.Size(0, 26);
             this.lotSearchPanel.MinimumSize = new System.Drawing.Size(0, 26);
             this.lotSearchPanel.Name = "lotSearchPanel";
-            this.lotSearchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Stock;
+            this.lotSearchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Lots;
             this.lotSearchPanel.ShowNotFound = true;
             this.lotSearchPanel.Size = new System.Drawing.Size(831, 26);
             this.lotSearchPanel.TabIndex = 8;

@@ -376,7 +376,7 @@ namespace ralraRex.InterfirmMoving.Client
         {
             if (!CanWorkItem)
                 return;
-            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+            searchPanel.ShowPlugin(SearchType.SimpleSearch, string.Empty);
         }
 
         private void OnDeleteItems(object sender, EventArgs e)
@@ -439,7 +439,7 @@ namespace ralraRex.InterfirmMoving.Client
                 return;
             }
 
-            if (e.SearchType == SearchType.ByText)
+            if (e.SearchType == SearchType.SimpleSearch)
                 lotItem.QUANTITY = reqLot.QUANTITY;
 
             List<MOVEMENT_REQUEST_ITEM_LOT> lots = new List<MOVEMENT_REQUEST_ITEM_LOT>();

@@ -78,7 +78,7 @@ namespace ralraRex.InterfirmMoving.Client
             // ValuesControl is cast to a ComboBox; this relies on the search panel exposing a
             // ComboBox there.
             ComboBox searchPluginsBox = (ComboBox)searchPanel.ValuesControl;
-            searchPluginsBox.SelectedItem = new SKDescription(SKValus.KIZ);
+            searchPluginsBox.SelectedItem = new SKDescription(SKValus.KizIndividualCode);
 
             Load += RefusalActForm_Load;
         }
@@ -768,7 +768,7 @@ namespace ralraRex.InterfirmMoving.Client
             searchPanel.MaximumSize = new Size(0, 26);
             searchPanel.MinimumSize = new Size(400, 26);
             searchPanel.Name = "searchPanel";
-            searchPanel.SearchPlugin = SearchPlugin.Stock;
+            searchPanel.SearchPlugin = SearchPlugin.Barcode;
             searchPanel.ShowNotFound = true;
             searchPanel.Size = new Size(792, 26);
             searchPanel.TabIndex = 9;

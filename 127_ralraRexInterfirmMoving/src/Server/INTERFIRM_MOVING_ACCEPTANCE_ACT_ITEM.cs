@@ -458,9 +458,10 @@ namespace ralraRex.InterfirmMoving.Server
 		}
 
 		/// <summary>
-		/// The list is replaced as a whole, and Kiz then returns this new instance.
+		/// The list is replaced as a whole, and Kiz then returns this new instance (the acceptance
+		/// act's form drops a short-received line's codes this way).
 		/// </summary>
-		IList<KizItem> IKizItems.KizItems
+		public IList<KizItem> KizItems
 		{
 			set
 			{

@@ -24,6 +24,9 @@ namespace ralraRex.InternetOrder.BusinessObjects
         // Заказы сайта: создан, готов к выдаче, получен (счётчик заказов на экране продаж кассы).
         Created = 15,
         ReadyForIssue = 16,
-        Getted = 17
+        Getted = 17,
+
+		// Синоним (ToString дает SENT: синоним объявлен после основного имени).
+		Sent = SENT
 	}
 }

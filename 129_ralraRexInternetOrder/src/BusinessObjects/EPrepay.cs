@@ -6,6 +6,9 @@ namespace ralraRex.InternetOrder.BusinessObjects
 	public enum EPrepay
 	{
 		Offline = 0,
-		Online = 1
+		Online = 1,
+
+		// Синоним: без онлайн-предоплаты.
+		WithoutPrepay = Offline
 	}
 }

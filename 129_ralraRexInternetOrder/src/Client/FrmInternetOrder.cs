@@ -305,9 +305,9 @@ namespace ralraRex.InternetOrder.Client
                     // BeforePluginShow reads this line to filter by its requested best-before and
                     // then clears it.
                     DoubleClickOnItem = item;
-                    searchPanel.SearchPlugin = SearchPlugin.Stock;
+                    searchPanel.SearchPlugin = SearchPlugin.LOT;
                     searchPanel.RetailRecipeSelectLotInfo = GetRetailRecipeSelectLotInfo(item);
-                    searchPanel.ShowPlugin(SearchType.ByText, item.GOODS_NAME);
+                    searchPanel.ShowPlugin(SearchType.Default, item.GOODS_NAME);
                 }
                 finally
                 {
@@ -627,14 +627,14 @@ namespace ralraRex.InternetOrder.Client
             switch (comboBoxSelectPlugin.SelectedIndex)
             {
                 case 0:
-                    searchPanel.SearchPlugin = SearchPlugin.Stock;
+                    searchPanel.SearchPlugin = SearchPlugin.LOT;
                     break;
 
                 case 1:
-                    searchPanel.SearchPlugin = SearchPlugin.Service;
+                    searchPanel.SearchPlugin = SearchPlugin.SERVICE;
                     break;
                 case 2:
-                    searchPanel.SearchPlugin = SearchPlugin.Goods;
+                    searchPanel.SearchPlugin = SearchPlugin.GOODS;
                     break;
 
                 default:
@@ -1025,7 +1025,7 @@ namespace ralraRex.InternetOrder.Client
                 }
             }
 
-            if (e.BarcodeSource == GoodsFoundSource.EXTERNAL_BARCODE)
+            if (e.BarcodeSource == GoodsFoundSource.ShortBarcode)
             {
                 // спросить количество
                 decimal itemQUANTITY = (itemParent == null) ? 0 : itemParent.QUANTITY;
@@ -1063,7 +1063,7 @@ namespace ralraRex.InternetOrder.Client
                     mInternetOrder.Items.Add(itemChild);
 
                     // киз
-                    if (e.BarcodeSource == GoodsFoundSource.KIZ && e.Kiz != null)
+                    if (e.BarcodeSource == GoodsFoundSource.BigBarcode && e.Kiz != null)
                     {
                         // For a scanned code the line is added before the controller counts the
                         // code, because the controller works on the order's items. If the code is
@@ -1081,7 +1081,7 @@ namespace ralraRex.InternetOrder.Client
                 }
                 else
                 {
-                    if (e.BarcodeSource != GoodsFoundSource.KIZ || e.Kiz == null)
+                    if (e.BarcodeSource != GoodsFoundSource.BigBarcode || e.Kiz == null)
                     {
                         // Without a code scan, the lot must cover what is already in the line plus
                         // the addition. Example: REM 3 + RESERVE 1 against QUANTITY 4 plus 1 is
@@ -1102,7 +1102,7 @@ namespace ralraRex.InternetOrder.Client
                         }
                     }
 
-                    if (e.BarcodeSource == GoodsFoundSource.KIZ && e.Kiz != null)
+                    if (e.BarcodeSource == GoodsFoundSource.BigBarcode && e.Kiz != null)
                     {
                         // For a code scan the limit is checked against the quantity already
                         // covered by codes, not against the line quantity.
@@ -1126,7 +1126,7 @@ namespace ralraRex.InternetOrder.Client
                         }
                     }
 
-                    if (e.BarcodeSource == GoodsFoundSource.KIZ && e.Kiz != null)
+                    if (e.BarcodeSource == GoodsFoundSource.BigBarcode && e.Kiz != null)
                     {
                         var oldQuantityLocItem = sourceItem.QUANTITY;
                         mkizController.IncreaseInQuantity(e.Kiz);
@@ -1693,7 +1693,7 @@ namespace ralraRex.InternetOrder.Client
             this.searchPanel.MinimumSize = new System.Drawing.Size(400, 26);
             this.searchPanel.Name = "searchPanel";
             this.searchPanel.NoCheckLotRemains = false;
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Stock;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.LOT;
             this.searchPanel.ShowNotFound = false;
             this.searchPanel.Size = new System.Drawing.Size(800, 26);
             this.searchPanel.TabIndex = 4;

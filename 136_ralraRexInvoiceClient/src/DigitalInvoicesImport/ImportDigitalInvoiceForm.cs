@@ -488,7 +488,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
                     if (!_loadedInvoices.TryGetValue(key, out validation))
                     {
                         var args = new ValidationSupplierDataCheckArgs(environment);
-                        _supplierDataValidator.ValidateEnvironment(environment, args, new[] { TypeSupplierDataCheck.InvoiceAlreadyLoaded });
+                        _supplierDataValidator.ValidateEnvironment(environment, args, new[] { TypeSupplierDataCheck.IsInvoiceLoaded });
                         var error = args.Errors.FirstOrDefault(v => !string.IsNullOrEmpty(v.Message));
                         // Item1 is true only when some error has a non-empty message, and Item2 is
                         // then that first error. Callers may rely on Item2 being non-null whenever
@@ -976,8 +976,8 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
                 {
                     var file = files.Where(f => f.Status == InvoiceImportStatus.EStatus.Imported).First();
                     var fileEnvironment = new DigitalInvoiceFileEnvironment(file);
-                    var action = _supplierDataValidator.GetSupplierDataCheckAction(fileEnvironment, TypeSupplierDataCheck.InvoiceAlreadyLoaded);
-                    if (action != SupplierDataCheckAction.None)
+                    var action = _supplierDataValidator.GetSupplierDataCheckAction(fileEnvironment, TypeSupplierDataCheck.IsInvoiceLoaded);
+                    if (action != SupplierDataCheckAction.Skip)
                     {
                         var sb = new StringBuilder();
                         sb.AppendLine(@"Следующие документы были импортированы ранее:");
@@ -1704,7 +1704,7 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
             // 
             // ralraRexCollectionButton1
             // 
-            ralraRexCollectionButton1.ButtonStyle = ECollectionButtonStyle.SelectButton;
+            ralraRexCollectionButton1.ButtonStyle = ECollectionButtonStyle.Ellipsis;
             ralraRexCollectionButton1.Cursor = Cursors.Arrow;
             ralraRexCollectionButton1.DataMember = "";
             ralraRexCollectionButton1.DataMemberId = "";
@@ -1801,7 +1801,7 @@ AND LEN(d.FOLDER_INVOICE_IMPORT)>0
             // 
             // cbtFolderSelect
             // 
-            cbtFolderSelect.ButtonStyle = ECollectionButtonStyle.SelectButton;
+            cbtFolderSelect.ButtonStyle = ECollectionButtonStyle.Ellipsis;
             cbtFolderSelect.Cursor = Cursors.Arrow;
             cbtFolderSelect.DataMember = "";
             cbtFolderSelect.DataMemberId = "";

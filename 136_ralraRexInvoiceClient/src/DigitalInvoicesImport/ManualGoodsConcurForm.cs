@@ -24,6 +24,7 @@ using ralraRex.Invoice.Import.DigitalInvoicesImport;
 using ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
+using Logger = ralraRex.MetaData.Core.Logger;
 
 namespace ralraRex.Invoice.Client.DigitalInvoicesImport
 {
@@ -136,6 +137,15 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
             gridGoods.View.CustomDrawFilterPanel += CustomDrawFilterPanel;
 		    gridGoods.View.ColumnFilterChanged += ColFilterChanged;
 		}
+
+        // Панель фильтра называет отбор словами, а не выражением "[AllowViewInFilter]=1"
+        private void CustomDrawFilterPanel(object sender, CustomDrawObjectEventArgs e)
+        {
+            e.Graphics.FillRectangle(SystemBrushes.Control, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, gridGoods.View.ActiveFilterEnabled ? "Показаны только несвязанные позиции" : "Показаны все позиции",
+                Font, e.Bounds, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            e.Handled = true;
+        }
 
         // Обновление признаков фильтра при его назначении для грида
 	    private void ColFilterChanged(object sender, EventArgs e)

@@ -36,7 +36,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
         /// <summary>
         /// Код из договора: строка считается несопоставленной (136, CustomConcurForm).
         /// </summary>
-        CodeFromConract
+        CodeFromConract,
+
+        // Синонимы: не сопоставлено, сопоставлено по проценту похожести наименования.
+        None = NotConcured,
+        BySimilarPercent = ByPercent
     }
 
 }

@@ -247,7 +247,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
         private Dictionary<InvoiceImportStatus.EStatus, String> GetImportStatuses()
         {
             Dictionary<InvoiceImportStatus.EStatus, String> result = new Dictionary<InvoiceImportStatus.EStatus, String>();
-            foreach (InvoiceImportStatus.EStatus status in Enum.GetValues(typeof(InvoiceImportStatus.EStatus)))
+            foreach (InvoiceImportStatus.EStatus status in Enum.GetValues(typeof(InvoiceImportStatus.EStatus)).Cast<InvoiceImportStatus.EStatus>().Distinct())
             {
                 result.Add(status, new InvoiceImportStatus.Description(status).ToString());
             }

@@ -11,7 +11,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import
 		Create,
 		AutoCreate,
 		Delete,
-        OneTimeImport
+        OneTimeImport,
+        /// <summary>
+        /// Синоним: связь записана при загрузке накладной поставщика (разовый импорт).
+        /// </summary>
+        AddedBySupplierInvoice = OneTimeImport
 	}
 
 }

@@ -18,7 +18,7 @@ namespace ralraRex.InvoiceOut.Validation
                 // Only the first returned order is checked, even when several match.
                 var internetOrder = internetOrders.First();
                 // The state is stored as text, so it is compared with the enum name.
-                if (internetOrder.DOCUMENT_STATE == InternetOrder.BusinessObjects.EDocState.SENT.ToString())
+                if (internetOrder.DOCUMENT_STATE == InternetOrder.BusinessObjects.EDocState.Sent.ToString())
                 {
                     _message = $"Интернет заказ {internetOrder.NUMBER_DOC}, связанный с расходной накладной, уже был отправлен в аптеку.";
                 }

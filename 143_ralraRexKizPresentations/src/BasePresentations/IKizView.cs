@@ -24,7 +24,12 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         /// <summary>
         /// Все
         /// </summary>
-        All
+        All,
+
+        // Синонимы: только коды, только коробки, коды и коробки.
+        OnlyItems = Items,
+        OnlyBoxes = Boxes,
+        ItemsAndBoxes = All
     }
 
     /// <summary>

@@ -361,6 +361,16 @@ namespace ralraRex.Kiz.Processes.CacheProcess
 
         }
 
+        /// <summary>
+        /// Removes the request with its ".kizd" twin, which GetList would otherwise take for a
+        /// queued document after a restart.
+        /// </summary>
+        public new void RemoveRequest(Guid requestId)
+        {
+            base.RemoveRequest(requestId);
+            File.Delete(GetPathKizDocument(requestId));
+        }
+
         public KizDocumentLogger GetKizDocument(Guid requestId)
         {
             var path = GetPathKizDocument(requestId);

@@ -204,7 +204,7 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
         }
         
         [GTINFriendlyFault("Ошибка при получении списка входящих документов")]
-        private async Task<mark_doc_filter_response> GetIncomeDocumentsAsync(Object request)
+        internal async Task<mark_doc_filter_response> GetIncomeDocumentsAsync(Object request)
         {
             var authToken = await GetAuthToken(); 
             // This is called after the token is obtained and before the list is requested.

@@ -1,6 +1,7 @@
 namespace ralraRex.Kiz.Processes.MarkingProcesses
 {
     using ralraRex.Kiz.Extensions.Bases;
+    using ralraRex.Kiz.Processes.BaseProcesses;
 
     /// <summary>
     /// Запросы службы Kz.AsyncRest.

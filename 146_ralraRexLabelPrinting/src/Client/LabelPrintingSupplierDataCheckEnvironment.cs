@@ -12,7 +12,7 @@ namespace ralraRex.LabelPrinting.Client
     {
         public SupplierDataCheckSource Source
         {
-            get { return SupplierDataCheckSource.LabelPrint; }
+            get { return SupplierDataCheckSource.LabelPrinting; }
         }
 
         public string StoreType

@@ -146,7 +146,7 @@ namespace ralraRex.PriceList.PriceList.BusinessObjects
         }
 
         public PricingSourceType PricingSource {
-            get { return PricingSourceType.PriceList; }
+            get { return PricingSourceType.priceList; }
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace ralraRex.PriceList.PriceList.Client
 
     /// <summary>
     /// Выбор прайс-листов для обновления или выгрузки. Каждый отмеченный прайс блокируется на
-    /// время работы и разблокируется после неё.
+    /// время своей обработки и разблокируется после неё.
     /// </summary>
     public class UpdatePriceList : Form
     {
@@ -83,38 +83,37 @@ namespace ralraRex.PriceList.PriceList.Client
             return selected;
         }
 
+        /// <summary>
+        /// Прайс-листы обрабатываются по одному: каждый блокируется, обновляется или выгружается и
+        /// разблокируется (контроллер держит одну блокировку за раз). Прайс, встреченный в списке
+        /// повторно, выгружается один раз.
+        /// </summary>
         private void Run()
         {
             List<TABLE_PRICE_LIST> selected = Selected();
-            if (selected.Count == 0)
-                return;
-
+            PriceListUpdater updater = _action == EAction.UpdatePL ? new PriceListUpdater() : null;
+            HashSet<Guid> exported = new HashSet<Guid>();
             foreach (TABLE_PRICE_LIST list in selected)
+            {
+                if (updater == null && !exported.Add(list.ID_PRICE_LIST))
+                    continue;
                 _controller.Lock(list.ToDataRowItem());
-            try
-            {
-                if (_action == EAction.UpdatePL)
+                try
                 {
-                    PriceListUpdater updater = new PriceListUpdater();
-                    foreach (TABLE_PRICE_LIST list in selected)
+                    if (updater != null)
+                    {
                         updater.Update(list);
+                        continue;
+                    }
+                    Dictionary<Guid, bool> result = new Dictionary<Guid, bool> { { list.ID_PRICE_LIST, false } };
+                    _controller.UnloadAll(result);
+                    if (result[list.ID_PRICE_LIST])
+                        _controller.Unload(list.ID_PRICE_LIST);
                 }
-                else
+                finally
                 {
-                    Dictionary<Guid, bool> exported = new Dictionary<Guid, bool>();
-                    foreach (TABLE_PRICE_LIST list in selected)
-                        if (!exported.ContainsKey(list.ID_PRICE_LIST))
-                            exported.Add(list.ID_PRICE_LIST, false);
-                    _controller.UnloadAll(exported);
-                    foreach (KeyValuePair<Guid, bool> kv in exported)
-                        if (kv.Value)
-                            _controller.Unload(kv.Key);
-                }
-            }
-            finally
-            {
-                foreach (TABLE_PRICE_LIST list in selected)
                     _controller.Unlock(list.ToDataRowItem());
+                }
             }
         }
     }

@@ -43,7 +43,7 @@ namespace ralraRex.Production.BusinessObjects
         int IGosContractDocItem.NUMERATOR { get { return Numerator == 0 ? 1 : Numerator; } }
 
         [GosContractDocItemProperty(GosContractDocItemPropertyKind.NAME)]
-        [SupplierDataCheck(TypeSupplierDataCheck.GOODS_NAME)]
+        [SupplierDataCheck(TypeSupplierDataCheck.NameGoodsService2)]
         public string GOODS_NAME { get { return Name; } }
 
         /// <summary>

@@ -128,9 +128,9 @@ namespace ralraRex.Production.Client
 		{
 			// A new document is always loaded with an empty id. Edit and copy require a row with a
 			// non-empty id, otherwise an ArgumentException is thrown.
-			Guid id = dataRowItem == null || editMode == EEditMode.Append ? Guid.Empty : dataRowItem.Guid;
+			Guid id = dataRowItem == null || editMode == EEditMode.Add ? Guid.Empty : dataRowItem.Guid;
 
-			if (id == Guid.Empty && editMode != EEditMode.Append)
+			if (id == Guid.Empty && editMode != EEditMode.Add)
 			{
 				throw new ArgumentException("dataRowItem");
 			}

@@ -490,7 +490,7 @@ namespace ralraRex.Production.Client {
         }
 
         private void OnAddLot(object sender, EventArgs e) {
-            searchPanel.ShowPlugin(SearchType.None, String.Empty);
+            searchPanel.ShowPlugin(SearchType.Silent, String.Empty);
         }
 
         private void OnLotCellEndEdit(object sender, DataGridViewCellEventArgs e) {

@@ -12,6 +12,10 @@ namespace ralraRex.RecipeAPI.Common.Enums
 		/// <summary>
 		/// Сериализация по типу Soap
 		/// </summary>
-		Soap = 1
+		Soap = 1,
+
+		// Синонимы
+		JSON = Json,
+		SOAP = Soap
 	}
 }

@@ -20,5 +20,11 @@ namespace ralraRex.RecipeAPI.Server.Enums
         [EnumDbStoreValue("DELIVERY")]
         Delivery = 2,
 
+        /// <summary>Отпуск вручную на кассе (то же, что Offline).</summary>
+        Manual = Offline,
+
+        /// <summary>Выдача интернет-заказа (то же, что Pickup).</summary>
+        Internet = Pickup,
+
     }
 }

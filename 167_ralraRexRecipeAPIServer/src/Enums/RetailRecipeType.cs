@@ -22,5 +22,15 @@ namespace ralraRex.RecipeAPI.Server.Enums
 		[Description("Коммерческий")]
 		[EnumDbStoreValue("COMMERCIAL")]
 		Commercial = 2,
+        // Синонимы (те же значения; хранимые коды и описания - основных имен).
+        [Description("Льготный")]
+        [EnumDbStoreValue("BENEFIT")]
+        Electronic = Benefit,
+        [Description("Льготный")]
+        [EnumDbStoreValue("BENEFIT")]
+        Free = Benefit,
+        [Description("Коммерческий")]
+        [EnumDbStoreValue("COMMERCIAL")]
+        Provision = Commercial,
     }
 }

@@ -6,6 +6,12 @@ namespace ralraRex.SyvoVex.Interfaces.Enums
     /// </summary>
     public enum EFilterType
     {
+        // Синонимы (те же виды поиска под именами вызывающих). Имя уходит в запрос через ToString,
+        // который берет имя по отсортированному списку значений (двоичный поиск), поэтому часть
+        // синонимов стоит до основных имен: так ToString дает основное имя. Порядок не менять.
+        ByRecipeGuid = RecipeGuid,
+        ByPeopleCredential = Passport,
+
         // поиск по номеру и серии рецепта
         RecipeSN = 0,
         // поиск по гуид рецепта. Используется при закрытии рецептов в продаже
@@ -19,6 +25,13 @@ namespace ralraRex.SyvoVex.Interfaces.Enums
         /// <summary>
         /// Найти рецепт по QR коду
         /// </summary>
-        QRCode = 5
+        QRCode = 5,
+
+        Guid = RecipeGuid,
+        ByPeopleSnils = Snils,
+        ByPeopleId = Id,
+        IdPatient = Id,
+        Credential = Passport,
+        QrCode = QRCode
     }
 }

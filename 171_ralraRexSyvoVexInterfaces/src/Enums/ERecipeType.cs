@@ -12,6 +12,15 @@ namespace ralraRex.SyvoVex.Interfaces.Enums
         /// <summary>
         /// рецепт для коммерческого заказа
         /// </summary>
-        commercial = 1
+        commercial = 1,
+
+        // Синонимы: льготный (бесплатный, электронный) и коммерческий рецепт под именами вызывающих.
+        FINAL = lgota,
+        Free = lgota,
+        Draft = lgota,
+        Electronic = lgota,
+        Provision = commercial,
+        Paper = commercial,
+        Commercial = commercial
     }
 }

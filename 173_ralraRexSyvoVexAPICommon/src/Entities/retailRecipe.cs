@@ -21,8 +21,8 @@ namespace ralraRex.SyvoVexAPI.Common.Entities
         /// </summary>
         public RetailRecipe()
         {
-            this.RecipeType = ERecipeType.lgota;
-            this.RecipeSource = ERecipeSource.EVVAVO;
+            this.RecipeType = ERecipeType.FINAL;
+            this.RecipeSource = ERecipeSource.LIS;
         }
 
         public string PrescribingGuid { get; set; }

@@ -20,7 +20,9 @@ namespace ralraRex.SyvoVexAPI.Common.Enums
         PARTIAL_PROVIDED, // Частично обеспечен
 
         [Description("Обеспечен")]
-        PROVIDED  // Обеспечен - результат подтверждения реализации
+        PROVIDED,  // Обеспечен - результат подтверждения реализации
+        [Description("Обеспечен")]
+        Completed = PROVIDED // синоним: курс рецепта завершен продажей
     }
     
     /// <summary>

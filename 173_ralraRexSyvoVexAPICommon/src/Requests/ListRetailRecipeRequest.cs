@@ -33,7 +33,7 @@ namespace ralraRex.SyvoVexAPI.Common.Requests
             var people = new People();
             var filterGuid = Guid.Empty;
 
-            if (FilterType == EFilterType.Id.ToString())
+            if (FilterType == EFilterType.ByPeopleId.ToString())
             {
                 long id = 0;
                 // A non-numeric query is not rejected: TryParse leaves id at 0, and the search
@@ -41,15 +41,15 @@ namespace ralraRex.SyvoVexAPI.Common.Requests
                 long.TryParse(Query, out id);
                 people.Id = id;
             }
-            else if (FilterType == EFilterType.Snils.ToString())
+            else if (FilterType == EFilterType.ByPeopleSnils.ToString())
             {
                 people.Snils = Query;
             }
-            else if (FilterType == EFilterType.Passport.ToString())
+            else if (FilterType == EFilterType.ByPeopleCredential.ToString())
             {
                 people.Credential = Query;
             }
-            else if (FilterType == EFilterType.RecipeGuid.ToString())
+            else if (FilterType == EFilterType.ByRecipeGuid.ToString())
             {
                 Guid pidGuid = Guid.Empty;
                 // An unparsable guid stays Guid.Empty, and the code below then falls back to the

@@ -21,6 +21,10 @@ namespace ralraRex.Replication.Domain.AppLock
         [Description(@"Репликация RabbitM экспорт")]
         R_RS = 5,
         [Description(@"Репликация RabbitM импорт")]
-        R_RR = 6
+        R_RR = 6,
+        [Description(@"Репликация RabbitM выгрузка (ralraRex.Replication.Sender)")]
+        ReplicationSender = 7,
+        [Description(@"Репликация RabbitM загрузка (ralraRex.Replication.Receiver)")]
+        ReplicationProcessing = 8
     }
 }

@@ -9,6 +9,11 @@ namespace ralraRex.Request.Client
         /// Identifies a document line field by name rather than by value.
         /// </summary>
         Goods,
-        Quantity
+        Quantity,
+
+        // Синонимы, которыми поля называют строки документов.
+        GoodsName = Goods,
+        Name = Goods,
+        Qty = Quantity
     }
 }

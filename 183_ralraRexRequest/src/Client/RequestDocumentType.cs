@@ -20,6 +20,9 @@ namespace ralraRex.Request.Client
         /// <summary>
         /// Акт об установленном расхождении при приёмке (ТОРГ-2)
         /// </summary>
-        TORG2
+        TORG2,
+
+        // Синоним: расходная накладная.
+        INVOICE_OUT = InvoiceOut
     }
 }

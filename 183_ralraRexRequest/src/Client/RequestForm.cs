@@ -423,7 +423,7 @@ namespace ralraRex.Request.Client
 
         private void OnAddItem(object sender, EventArgs e)
         {
-            this.searchPanel.ShowPlugin(SearchType.None, string.Empty);
+            this.searchPanel.ShowPlugin(SearchType.Goods, string.Empty);
         }
 
         private void OnAddItemFromCalculation(object sender, EventArgs e)
@@ -887,7 +887,7 @@ namespace ralraRex.Request.Client
             this.searchPanel.MaximumSize = new Size(0, 0x1a);
             this.searchPanel.MinimumSize = new Size(0, 0x1a);
             this.searchPanel.Name = "searchPanel";
-            this.searchPanel.SearchPlugin = SearchPlugin.Goods;
+            this.searchPanel.SearchPlugin = SearchPlugin.GoodsShortView;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new Size(761, 0x1a);
             this.searchPanel.TabIndex = 6;

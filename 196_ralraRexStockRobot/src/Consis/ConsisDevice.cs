@@ -1275,7 +1275,7 @@ namespace ralraRex.StockRobot.Consis
             }
             else
             {
-                iComm.State = lot.UseRefrigerated ? ICommandState.ArticleHasToGoToRefrigeratedUnit : ICommandState.ArticleMayBeInput;
+                iComm.State = lot.UseRefrigerated ? ICommandState.ArticleMayBeInputInRefrigerator : ICommandState.ArticleMayBeInput;
                 iComm.Text = lot.UseRefrigerated ? "Разместить в холодильнике" : "Article can be put";
                 if (lot.UseBatchAccounting)
                 {

@@ -360,7 +360,7 @@ namespace ralraRex.StockRobot.Dispenser {
                 }
                 // D prefix marks an act return, S prefix a receipt return; these are checked
                 // against the document's quantity and what was already input.
-                if (requestMessage.BatchNumber.StartsWith("D") && requestMessage.State == IMessageState.StockInputRequestNewDelivery)
+                if (requestMessage.BatchNumber.StartsWith("D") && requestMessage.State == IMessageState.PreliminaryMessage)
                 {
                     var iResponce = new ICommandDispenser(requestMessage);
                     iResponce.State = ICommandState.ArticleMayNotToBeInput;
@@ -398,7 +398,7 @@ namespace ralraRex.StockRobot.Dispenser {
                     _commands.Enqueue(iResponce);
                     return;
                 }
-                else if (requestMessage.BatchNumber.StartsWith("S") && requestMessage.State == IMessageState.StockInputRequestNewDelivery)
+                else if (requestMessage.BatchNumber.StartsWith("S") && requestMessage.State == IMessageState.PreliminaryMessage)
                 {
                     var iResponce = new ICommandDispenser(requestMessage);
                     iResponce.State = ICommandState.ArticleMayNotToBeInput;
@@ -435,7 +435,7 @@ namespace ralraRex.StockRobot.Dispenser {
                 }
                 else if(requestMessage.BatchNumber.StartsWith("R"))
                 {
-                    if (requestMessage.State == IMessageState.StartNewDelivery || requestMessage.State == IMessageState.StockInputRequestNewDelivery || requestMessage.State == IMessageState.StockInputRequestStockReturn)
+                    if (requestMessage.State == IMessageState.StartNewDelivery || requestMessage.State == IMessageState.PreliminaryMessage || requestMessage.State == IMessageState.StockInputRequestStockReturn)
                     {
                         var iResponce = new ICommandDispenser(requestMessage);
                         // An empty barcode accepts the input without checking any order.
@@ -517,7 +517,7 @@ namespace ralraRex.StockRobot.Dispenser {
                     _commands.Enqueue(iResponce); //vba: .CreateCollectionSend(sCModel)
                 }
                 //данные со штрих-кода
-                if (requestMessage.State == IMessageState.StockInputRequestNewDelivery)
+                if (requestMessage.State == IMessageState.PreliminaryMessage)
                 {
 
                     ILot lot;
@@ -553,7 +553,7 @@ namespace ralraRex.StockRobot.Dispenser {
                     {
                         // Refrigerated goods are refused for the robot with a pass-cabinet state
                         // so they go to the fridge instead.
-                        iResponce.State = lot.UseRefrigerated ? ICommandState.ArticleHasToGoToRefrigeratedUnit : ICommandState.ArticleMayBeInput;
+                        iResponce.State = lot.UseRefrigerated ? ICommandState.ArticleMayNotToBeInputPassCabinet : ICommandState.ArticleMayBeInput;
                         iResponce.Text = lot.UseRefrigerated ? "Разместить в холодильнике" : "Article can be put";
                         if (lot.UseBatchAccounting)
                         {

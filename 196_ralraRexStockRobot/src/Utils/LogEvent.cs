@@ -15,7 +15,9 @@ namespace ralraRex.StockRobot.Utils
 
         Info = 3,
 
-        Error = 4
+        Error = 4,
+
+        Information = Info // синоним
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ namespace ralraRex.SupplierDataCheck.Models {
 
 		public override string ToString() {
 			// Ids must be set for In and NotIn, otherwise Select throws on null.
-			if (this.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_IN || this.CompareType == EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN) {
+			if (this.CompareType == EPricingCompareType.In || this.CompareType == EPricingCompareType.NotIn) {
 				return string.Format(
 					"{0}, Param {1} {2} ({3})",
 					ID_SUPPLIER_CHECK_CONDITION,

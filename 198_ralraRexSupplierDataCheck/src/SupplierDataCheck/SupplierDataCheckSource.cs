@@ -26,6 +26,12 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
 		// Checks of a digital invoice file before it is imported (137's DigitalInvoiceFileEnvironment,
 		// InvoiceFileDocumentDetails).
 		FileImport = 17,
-		InvoiceImport = 18
+		InvoiceImport = 18,
+
+		// Синонимы, которыми источник называют документы.
+		DigitalInvoice = InvoiceImport,
+		ImportRemainsDoc = ImportRemains,
+		InterfirmMoving = InterfirmMovement,
+		LabelPrinting = LabelPrint
 	}
 }

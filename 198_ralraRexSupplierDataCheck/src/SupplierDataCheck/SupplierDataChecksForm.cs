@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using ralraRex.CommonEx;
@@ -71,7 +72,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck
             if (cell is ComboBoxCell) {
                 var combo = (ComboBoxCell)cell;
                 combo.Items.Clear();
-                Array items = Enum.GetValues(typeof(SupplierDataCheckAction));
+                Array items = Enum.GetValues(typeof(SupplierDataCheckAction)).Cast<SupplierDataCheckAction>().Distinct().ToArray();
                 foreach (SupplierDataCheckAction action in items) {
                     combo.Items.Add(new SupplierDataCheckActionDescription(action));
                 }

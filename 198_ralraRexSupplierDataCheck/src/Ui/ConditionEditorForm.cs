@@ -328,7 +328,7 @@ namespace ralraRex.SupplierDataCheck.Ui
 
 		private bool IsListOperator(EPricingCompareType compareType)
 		{
-			return compareType == EPricingCompareType.PRICING_COMPARE_TYPE_IN || compareType == EPricingCompareType.PRICING_COMPARE_TYPE_NOT_IN;
+			return compareType == EPricingCompareType.Contains || compareType == EPricingCompareType.NotContains;
 		}
 	}
 }

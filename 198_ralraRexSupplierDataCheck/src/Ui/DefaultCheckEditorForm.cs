@@ -35,7 +35,7 @@ namespace ralraRex.SupplierDataCheck.Ui
             }
 
             _sources = new List<SupplierDataCheckSourceDescription>();
-            foreach (SupplierDataCheckSource item in Enum.GetValues(typeof (SupplierDataCheckSource)))
+            foreach (SupplierDataCheckSource item in Enum.GetValues(typeof (SupplierDataCheckSource)).Cast<SupplierDataCheckSource>().Distinct())
             {
                 _sources.Add(new SupplierDataCheckSourceDescription(item));
             }

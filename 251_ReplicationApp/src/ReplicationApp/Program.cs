@@ -269,78 +269,78 @@ namespace ReplicationApp
 			//Если программа запущена без параметров, все параметры выполняются штатно
 			if (aArg.Length == 0)
 			{
-				mRmArg.Add(EReplicationAction.Import, EReplicationModel.ALL);
-				mRmArg.Add(EReplicationAction.Create, EReplicationModel.ALL);
-				mRmArg.Add(EReplicationAction.Export, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Load, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Crate, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Send, EReplicationModel.ALL);
 				return;
 			}
 
 			//Если параметры есть - выполняем те, которые указаны.
 			if (ArgExists(aArg, loadArg))
             {
-            	mRmArg.Add(EReplicationAction.Import, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Load, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DOC); }
-				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DCT); }
-				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Import, EReplicationModel.REST); }
+				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DOC); }
+				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DCT); }
+				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.REST); }
 			}
 
 			if (ArgExists(aArg, crateArg))
             {
-            	mRmArg.Add(EReplicationAction.Create, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Crate, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DOC); }
-				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DCT); }
-				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Create, EReplicationModel.REST); }
+				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DOC); }
+				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DCT); }
+				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.REST); }
 			}
 
 
 			if (ArgExists(aArg, sendArg))
             {
-            	mRmArg.Add(EReplicationAction.Export, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Send, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DOC); }
-				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DCT); }
-				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Export, EReplicationModel.REST); }
+				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DOC); }
+				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DCT); }
+				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.REST); }
 			}
 
 			if (ArgExists(aArg, loadRespArg))
             {
-            	mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.ALL);
             }
 			else
 			{
-				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DOC); }
-				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DCT); }
-				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.ImportResp, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DOC); }
+				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DCT); }
+				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DCT_FOR_ALL); }
 			}
 
-			if (ArgExists(aArg, clearLSAll)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.All); } 
+			if (ArgExists(aArg, clearLSAll)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearAll); } 
 			else
             {
-			if (ArgExists(aArg, clearLSResp)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.Resp); }
-			if (ArgExists(aArg, clearLSRespDct)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.RestDct); }
-			if (ArgExists(aArg, clearLSRests)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.Rest); }
+			if (ArgExists(aArg, clearLSResp)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearResp); }
+			if (ArgExists(aArg, clearLSRespDct)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearRespDct); }
+			if (ArgExists(aArg, clearLSRests)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearRests); }
 
             }
 
-			if (ArgExists(aArg, closeOldSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.Old); }
-			if (ArgExists(aArg, closeHoleInSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.Hole); }
+			if (ArgExists(aArg, closeOldSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.CloseOldSession); }
+			if (ArgExists(aArg, closeHoleInSession)) { mRmArg.AddCloseSession(EReplicationCloseSession.CloseHoleInSession); }
 
-			if (ArgExists(aArg, noRunTransportAny)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportAny); }
+			if (ArgExists(aArg, noRunTransportAny)) { mRmArg.AddTransport(EReplicationTransport.Any); }
 			else
             {
-				if (ArgExists(aArg, noRunTransportImport)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportImport); }
-				if (ArgExists(aArg, noRunTransportExport)) { mRmArg.AddTransport(EReplicationTransport.NoRunTransportExport); }
+				if (ArgExists(aArg, noRunTransportImport)) { mRmArg.AddTransport(EReplicationTransport.Import); }
+				if (ArgExists(aArg, noRunTransportExport)) { mRmArg.AddTransport(EReplicationTransport.Export); }
             }
 			
 			// Partners and table id are always passed: null when /glcode is absent, 0 when

@@ -48,7 +48,7 @@ namespace ReplicationLib
             {
                 if (string.IsNullOrEmpty(importProcName))
                 {
-                    if (parent.ReplicationType == ralraRex.Replication.EReplicationType.General)
+                    if (parent.ReplicationType == ralraRex.Replication.EReplicationType.Replication)
                     {
                         importProcName = string.Format("REPL_{0}_IMPORT", TableName);
                     }
@@ -71,7 +71,7 @@ namespace ReplicationLib
             {
                 if (string.IsNullOrEmpty(loadDataProcName))
                 {
-                    if (parent.ReplicationType == ralraRex.Replication.EReplicationType.General)
+                    if (parent.ReplicationType == ralraRex.Replication.EReplicationType.Replication)
                     {
                         loadDataProcName = string.Format("REPL_{0}_IMPORT_LOADDATA", TableName);
                     }

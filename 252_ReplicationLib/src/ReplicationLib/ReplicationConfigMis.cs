@@ -372,7 +372,7 @@ namespace ReplicationLib
             var iAmCustomer = ( aDirection == EReplicationSessionDirection.Import );
             var iAmImporter = ( aDirection == EReplicationSessionDirection.Export );
 
-            if( aFileType == EReplicationSessionFileType.Session )
+            if( aFileType == EReplicationSessionFileType.Data )
             {
                 switch( aModel )
                 {

@@ -16,7 +16,11 @@ namespace ralraRex.ARMBusinessLogic
             SUBSTITUTE,
 
             /// <summary>Дополнение к товару позиции.</summary>
-            ADDITION
+            ADDITION,
+
+            // Синонимы: замена и дополнение.
+            Substitute = SUBSTITUTE,
+            Add = ADDITION
         }
 
         /// <summary>Источник рекомендации.</summary>

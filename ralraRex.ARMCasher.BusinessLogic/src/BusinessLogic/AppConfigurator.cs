@@ -9,6 +9,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using ralraRex.ARMBusinessLogic;
 using ralraRex.ARMCommon.Config;
+using ralraRex.ARMCommon.Log;
 using ralraRex.BusinessObjects;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData;
@@ -466,7 +467,9 @@ namespace ralraRex.ARMCasher.BusinessLogic
         }
 
         /// <summary>
-        /// Читает настройки кассы из локальной БД.
+        /// Читает настройки кассы из локальной БД. Недоступная БД (или не заданная строка
+        /// подключения) только записывается в журнал: настройки остаются пустыми, и программа
+        /// может открыть форму настройки подключения.
         /// </summary>
         public static void InitFromDb()
         {
@@ -476,22 +479,12 @@ namespace ralraRex.ARMCasher.BusinessLogic
         public static void InitFromDb(string connectionString, long idCashRegister)
         {
             Dictionary<string, string> settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            using (SqlConnection connection = new SqlConnection(connectionString))
+            try
             {
-                connection.Open();
-                using (SqlCommand command = new SqlCommand("SELECT CODE, VALUE FROM SYS_OPTION", connection))
-                using (SqlDataReader reader = command.ExecuteReader())
+                using (SqlConnection connection = new SqlConnection(connectionString))
                 {
-                    while (reader.Read())
-                    {
-                        if (!reader.IsDBNull(0))
-                            settings[reader.GetString(0)] = reader.IsDBNull(1) ? null : Convert.ToString(reader.GetValue(1), CultureInfo.InvariantCulture);
-                    }
-                }
-                using (SqlCommand command = new SqlCommand(
-                    "SELECT NAME, VALUE FROM CASH_REGISTER_SETTING WHERE ID_CASH_REGISTER = @ID_CASH_REGISTER", connection))
-                {
-                    command.Parameters.Add("@ID_CASH_REGISTER", SqlDbType.BigInt).Value = idCashRegister;
+                    connection.Open();
+                    using (SqlCommand command = new SqlCommand("SELECT CODE, VALUE FROM SYS_OPTION", connection))
                     using (SqlDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -500,7 +493,25 @@ namespace ralraRex.ARMCasher.BusinessLogic
                                 settings[reader.GetString(0)] = reader.IsDBNull(1) ? null : Convert.ToString(reader.GetValue(1), CultureInfo.InvariantCulture);
                         }
                     }
+                    using (SqlCommand command = new SqlCommand(
+                        "SELECT NAME, VALUE FROM CASH_REGISTER_SETTING WHERE ID_CASH_REGISTER = @ID_CASH_REGISTER", connection))
+                    {
+                        command.Parameters.Add("@ID_CASH_REGISTER", SqlDbType.BigInt).Value = idCashRegister;
+                        using (SqlDataReader reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                if (!reader.IsDBNull(0))
+                                    settings[reader.GetString(0)] = reader.IsDBNull(1) ? null : Convert.ToString(reader.GetValue(1), CultureInfo.InvariantCulture);
+                            }
+                        }
+                    }
                 }
+            }
+            catch (Exception ex) when (ex is SqlException || ex is InvalidOperationException)
+            {
+                ARMLogger.ErrorException("Не удалось прочитать настройки кассы из локальной БД", ex);
+                settings.Clear();
             }
             Apply(settings);
         }

@@ -124,6 +124,14 @@ namespace ralraRex.ARMCasher.BusinessLogic
                 });
         }
 
+        /// <summary>Пол и возраст покупателя по чеку (CHEQUE_BUYER_INFO в БД кассы).</summary>
+        public void SaveBuyerInfo(CHEQUE_BUYER_INFO info)
+        {
+            ArmDb.Execute(ServerType.Local,
+                "INSERT INTO CHEQUE_BUYER_INFO (ID_CHEQUE_GLOBAL, SEX, AGE) VALUES (@ID_CHEQUE_GLOBAL, @SEX, @AGE)",
+                new { info.ID_CHEQUE_GLOBAL, SEX = (int)info.SEX, AGE = (int)info.AGE });
+        }
+
         /// <summary>Отрабатывает чек (списывает остатки по его строкам).</summary>
         public void Process(Guid idChequeGlobal, ServerType serverType)
         {

@@ -41,6 +41,21 @@ namespace ralraRex.ARMCasher.BusinessObjects
 
         [Description("Интернет-магазин")]
         [EnumDbStoreValue("ESHOP")]
-        EShop = 7
+        EShop = 7,
+
+        /// <summary>Чек редактируется кассиром, ещё не сохранён (то же, что Save).</summary>
+        Edit = Save,
+
+        /// <summary>Отложенный чек, уже не провизора: обычный сохранённый (то же, что Save).</summary>
+        NonProvisor = Save,
+
+        /// <summary>Чек пробит на ККМ (то же, что Printed).</summary>
+        Prepared = Printed,
+
+        /// <summary>Чек пробит онлайн-кассой банка и готов к выгрузке на сервер (то же, что Printed).</summary>
+        AllowSend = Printed,
+
+        /// <summary>Чек, пробитый онлайн-кассой без печати на ККМ, загружен в БД кассы (то же, что Printed).</summary>
+        Loaded = Printed
     }
 }

@@ -13,6 +13,12 @@ namespace ralraRex.ARMCasher.BusinessLogic.Events
         {
         }
 
+        /// <summary>Печатаемый чек.</summary>
+        public CHEQUE Cheque
+        {
+            get { return Item; }
+        }
+
         public override string Description
         {
             get { return "Фискальная печать чека"; }

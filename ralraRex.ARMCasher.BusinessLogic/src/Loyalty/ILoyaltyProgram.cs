@@ -40,6 +40,15 @@ namespace ralraRex.Loyalty
 
         void BeginTransaction();
 
+        /// <summary>Списание points баллов в оплату чека (до его печати, в транзакции чека).</summary>
+        void Debit(CHEQUE cheque, decimal points);
+
+        /// <summary>
+        /// Начисление баллов за проведённый чек (после печати, в транзакции чека); начисленное — в
+        /// AcquiredBalanceChange карты программы.
+        /// </summary>
+        void Charge(CHEQUE cheque);
+
         void Commit();
 
         void Rollback();

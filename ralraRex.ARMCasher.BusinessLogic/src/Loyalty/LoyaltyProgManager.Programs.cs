@@ -17,8 +17,9 @@ namespace ralraRex.ARMCasher.Loyalty
         /// <summary>
         /// The programme of loyaltyType for the buyer clientId (cardNumber — the card's own number,
         /// when it differs): set up as LOYALTY_SETTINGS row loyaltyInstance, or, with Guid.Empty, the
-        /// enabled row of that type (none — the programme keeps its type as name). The cash desk
-        /// remembers it as the programme of its type (its compatibility rules).
+        /// enabled row of that type (none — the programme keeps its type as name). The domestic
+        /// programme is a client of its service (147), the others are the stand-in LoyaltyProgram.
+        /// The cash desk remembers it as the programme of its type (its compatibility rules).
         /// </summary>
         public static ILoyaltyProgram GetLoyaltyProgram(LoyaltyType loyaltyType, Guid loyaltyInstance, string clientId, string cardNumber = null)
         {
@@ -26,7 +27,9 @@ namespace ralraRex.ARMCasher.Loyalty
                 .Where(s => s.LoyaltyType == loyaltyType)
                 .Where(s => loyaltyInstance == Guid.Empty ? s.IS_ENABLED : s.ID_LOYALTY_SETTINGS_GLOBAL == loyaltyInstance)
                 .FirstOrDefault();
-            var program = new LoyaltyProgram(loyaltyType, settings, clientId, cardNumber);
+            ILoyaltyProgram program = loyaltyType == LoyaltyType.Domestic
+                ? new LoyaltyDomesticProgram(settings, clientId, cardNumber)
+                : (ILoyaltyProgram)new LoyaltyProgram(loyaltyType, settings, clientId, cardNumber);
             RememberProgram(program);
             return program;
         }

@@ -6,11 +6,13 @@ using ralraRex.Loyalty;
 namespace ralraRex.ARMCasher.Loyalty
 {
     /// <summary>
-    /// Stand-in for the processing services of the loyalty programs (Mindbox, SailPlay, Golden, the
-    /// domestic programme and the rest: outside services that no part holds). It is the programme
-    /// as the cash desk has it set up (LOYALTY_SETTINGS) with the buyer's card: its name and
-    /// parameters, the card put on the cheque and the state of the cheque's transaction. It gives no
-    /// discount of its own, knows no balance and accepts every other discount.
+    /// Stand-in for the processing services of the outside loyalty programs (Mindbox, SailPlay,
+    /// Golden and the rest: outside services that no part holds; the domestic programme is the
+    /// project's own, LoyaltyDomesticProgram). It is the programme as the cash desk has it set up
+    /// (LOYALTY_SETTINGS) with the buyer's card: its name and parameters, the card put on the
+    /// cheque and the state of the cheque's transaction. It gives no discount of its own, knows no
+    /// balance, writes off and charges nothing and accepts every other discount. It stays in this
+    /// assembly, not in stubs/: LoyaltyProgManager.GetLoyaltyProgram here creates it.
     /// </summary>
     public class LoyaltyProgram : ILoyaltyProgram
     {
@@ -84,6 +86,16 @@ namespace ralraRex.ARMCasher.Loyalty
         public void BeginTransaction()
         {
             TransactionState = "Open";
+        }
+
+        /// <summary>The stand-in's card has no discount: there are no points to write off.</summary>
+        public void Debit(CHEQUE cheque, decimal points)
+        {
+        }
+
+        /// <summary>The stand-in charges nothing: the card's AcquiredBalanceChange stays unknown.</summary>
+        public void Charge(CHEQUE cheque)
+        {
         }
 
         public void Commit()

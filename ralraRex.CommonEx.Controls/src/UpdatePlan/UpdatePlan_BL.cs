@@ -17,9 +17,13 @@ namespace ralraRex.CommonEx.UpdatePlan
         /// <summary>Аптека этой базы: её запись REPLICATION_CONFIG отмечена IS_SELF.</summary>
         internal const string SelfContractorSql = "SELECT TOP 1 ID_CONTRACTOR_GLOBAL FROM dbo.REPLICATION_CONFIG WHERE IS_SELF = 1";
 
+        /// <summary>
+        /// Соединение с серверной БД программы (MultiServerBL.ServerConnectionString: у кассы — её
+        /// ServerConnectionString, у остальных программ — их ConnectionString).
+        /// </summary>
         internal static SqlConnection Open()
         {
-            SqlConnection connection = new SqlConnection(new DataService_BL().ConnectionString);
+            SqlConnection connection = new SqlConnection(MultiServerBL.ServerConnectionString);
             connection.Open();
             return connection;
         }
@@ -34,7 +38,7 @@ namespace ralraRex.CommonEx.UpdatePlan
 
         public UpdatePlan CreateUpdatePlan()
         {
-            return new UpdatePlan { ID_UPDATE_PLAN_GLOBAL = Guid.NewGuid(), DATE_CREATE = DateTime.Now, CRITICAL_DATE = DateTime.Today.AddDays(7) };
+            return new UpdatePlan { ID_UPDATE_PLAN_GLOBAL = Guid.NewGuid(), DATE_CREATE = DateTime.Now, CRITICAL_DATE = DateTime.Today.AddDays(7), LAST_STATUS = (int)UpdateStatusType.New };
         }
 
         public UpdatePlan LoadUpdatePlan(Guid id)
@@ -120,11 +124,12 @@ IF EXISTS (SELECT 1 FROM dbo.UPDATE_PLAN WHERE ID_UPDATE_PLAN_GLOBAL = @ID)
     WHERE ID_UPDATE_PLAN_GLOBAL = @ID
 ELSE
     INSERT INTO dbo.UPDATE_PLAN (ID_UPDATE_PLAN_GLOBAL, NAME, DESCRIPTION, CURRENT_VERSION, CRITICAL_DATE, LAST_STATUS, DATE_CREATE)
-    VALUES (@ID, @NAME, @DESCRIPTION, @VERSION, @CRITICAL_DATE, 0, GETDATE());
+    VALUES (@ID, @NAME, @DESCRIPTION, @VERSION, @CRITICAL_DATE, @NEW, GETDATE());
 DELETE FROM dbo.UPDATE_PLAN_ATTACHMENT WHERE ID_UPDATE_PLAN_GLOBAL = @ID;
 DELETE FROM dbo.UPDATE_PLAN_CONTRACTOR WHERE ID_UPDATE_PLAN_GLOBAL = @ID;",
                     "@ID", plan.ID_UPDATE_PLAN_GLOBAL, "@NAME", plan.NAME, "@DESCRIPTION", plan.DESCRIPTION,
-                    "@VERSION", plan.CURRENT_VERSION, "@CRITICAL_DATE", plan.CRITICAL_DATE == DateTime.MinValue ? (object)null : plan.CRITICAL_DATE);
+                    "@VERSION", plan.CURRENT_VERSION, "@CRITICAL_DATE", plan.CRITICAL_DATE == DateTime.MinValue ? (object)null : plan.CRITICAL_DATE,
+                    "@NEW", (int)UpdateStatusType.New);
                 foreach (UpdatePlanAttachment attachment in plan.Attachments)
                 {
                     if (attachment.ID_FILE_GLOBAL == Guid.Empty)
@@ -191,7 +196,7 @@ DELETE FROM dbo.UPDATE_PLAN WHERE ID_UPDATE_PLAN_GLOBAL = @ID;", "@ID", item.Gui
                 throw new UpdatePlanException("План уже выполняется аптеками, его принятие нельзя отменить");
             using (SqlConnection connection = Open())
                 Command(connection, "UPDATE dbo.UPDATE_PLAN SET LAST_STATUS = @STATUS WHERE ID_UPDATE_PLAN_GLOBAL = @ID",
-                    "@STATUS", (int)UpdateStatusType.None, "@ID", id).ExecuteNonQuery();
+                    "@STATUS", (int)UpdateStatusType.New, "@ID", id).ExecuteNonQuery();
         }
 
         /// <summary>План обновляет и аптеку этой базы.</summary>

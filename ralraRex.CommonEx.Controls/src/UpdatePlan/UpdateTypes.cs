@@ -32,8 +32,11 @@ namespace ralraRex.CommonEx.UpdatePlan
         RedayForUpdate = 2,
         Complite = 3,
         Unsuccessed = 4,
-        Accepted = 5,
-        Failure = 6
+        /// <summary>Новый план (UPDATE_PLAN.LAST_STATUS): его можно править и принять в работу.</summary>
+        New = 5,
+        Failure = 6,
+        /// <summary>План принят в работу (UPDATE_PLAN.LAST_STATUS).</summary>
+        Accepted = 7
     }
 
     /// <summary>

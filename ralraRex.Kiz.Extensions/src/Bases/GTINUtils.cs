@@ -120,7 +120,7 @@ namespace ralraRex.Kiz.Extensions.Bases
 
         /// <summary>
         /// Преобразовать значение к типу <typeparamref name="T"/>: строки разбираются без учета
-        /// региональных настроек ("1"/"true" - истина, даты в ISO и дд.ММ.гггг), перечисления - по имени
+        /// региональных настроек ("1"/"true"/"yes"/"Да" - истина, даты в ISO и дд.ММ.гггг), перечисления - по имени
         /// или числу. null и пустая строка дают значение по умолчанию.
         /// </summary>
         public static T As<T>(this object value)
@@ -150,7 +150,7 @@ namespace ralraRex.Kiz.Extensions.Bases
 
                 if (target == typeof(bool))
                     return text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase)
-                           || text.Equals("yes", StringComparison.OrdinalIgnoreCase);
+                           || text.Equals("yes", StringComparison.OrdinalIgnoreCase) || text.Equals("Да", StringComparison.OrdinalIgnoreCase);
                 if (target.IsEnum)
                     return Enum.Parse(target, text, true);
                 if (target == typeof(Guid))

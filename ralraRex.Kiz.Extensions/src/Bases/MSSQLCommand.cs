@@ -36,16 +36,27 @@ namespace ralraRex.Kiz.Extensions.Bases
 
         public CommandType Type { get; private set; }
 
-        /// <summary>Строка подключения: заданная явно или настройка <see cref="ConnectionString"/>.</summary>
+        /// <summary>Строка подключения: заданная явно или настройка <see cref="ConnectionString"/> (расшифрованная).</summary>
         protected string Connection
         {
             get
             {
-                var value = _connectionString ?? Kz<ConnectionString>.As;
+                var value = _connectionString ?? Decrypt(Kz<ConnectionString>.As);
                 if (string.IsNullOrWhiteSpace(value))
                     throw new GTINException("В конфиге не указана строка подключения к БД (нода <ConnectionString>)");
                 return value;
             }
+        }
+
+        /// <summary>
+        /// The setting as the back office reads it (072's Configuration): a string stored with the
+        /// encryption marker is decrypted by RijndaelSimple2.DecryptWithMarker. That assembly
+        /// references this one, so its method is found by name where the program carries it.
+        /// </summary>
+        static string Decrypt(string value)
+        {
+            var method = System.Type.GetType("ralraRex.Common.RijndaelSimple2, ralraRex.Common")?.GetMethod("DecryptWithMarker");
+            return method == null ? value : (string)method.Invoke(null, new object[] { value });
         }
 
         protected void SetConnectionString(string connectionString)

@@ -9,6 +9,8 @@ namespace ralraRex.Kiz.Extensions.Markings
     /// Документ обмена с ГИС "Маркировка": реквизиты учетного документа, операция и состав КИЗ.
     /// </summary>
     [Serializable]
+    // By property, as 140 writes it: Web API's JSON reader would take a [Serializable] class by its fields.
+    [Newtonsoft.Json.JsonObject]
     public class KizDocument : INormalizable, IACCEPT_DOCUMENT_HEADER, ICANCEL_DOCUMENT_HEADER
     {
         readonly List<KizItem> _items = new List<KizItem>();

@@ -15,6 +15,8 @@ namespace ralraRex.Kiz.Extensions.Markings
     /// Отсканированный код (<see cref="KIZ"/>, <see cref="KIZ_BYTES"/>) разбирается на части при присвоении.
     /// </summary>
     [Serializable]
+    // By property, as 140 writes it: Web API's JSON reader would take a [Serializable] class by its fields.
+    [Newtonsoft.Json.JsonObject]
     public class KizItem : IACCEPT_DOCUMENT, ICANCEL_DOCUMENT, IPACKING_INFO, IDataErrorInfo
     {
         string _kiz;

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Подтверждение (схема 701)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class accept_header
     {
         public accept_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             accepts = new List<accept>();
         }
 
-        [XmlElement]
+        [XmlElement("accept")]
         public List<accept> accepts { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление о подтверждении
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class accept_notification_header
     {
         public accept_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("accept_notification")]
         public List<accept_notification> accept_notifications { get; set; }
     }
 }

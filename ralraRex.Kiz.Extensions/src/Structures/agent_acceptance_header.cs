@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Приемка от агента
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class agent_acceptance_header
     {
         public agent_acceptance_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             agent_acceptances = new List<agent_acceptance>();
         }
 
-        [XmlElement]
+        [XmlElement("agent_acceptance")]
         public List<agent_acceptance> agent_acceptances { get; set; }
     }
 }

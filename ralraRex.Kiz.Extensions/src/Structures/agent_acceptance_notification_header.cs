@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление о приемке от агента
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class agent_acceptance_notification_header
     {
         public agent_acceptance_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("agent_acceptance_notification")]
         public List<agent_acceptance_notification> agent_acceptance_notifications { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отгрузка агенту
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class agent_dispatch_header
     {
         public agent_dispatch_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             agent_dispatches = new List<agent_dispatch>();
         }
 
-        [XmlElement]
+        [XmlElement("agent_dispatch")]
         public List<agent_dispatch> agent_dispatches { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление об отгрузке агентом
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class agent_dispatch_notification_header
     {
         public agent_dispatch_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("agent_dispatch_notification")]
         public List<agent_dispatch_notification> agent_dispatch_notifications { get; set; }
     }
 }

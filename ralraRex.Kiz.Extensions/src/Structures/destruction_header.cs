@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Передача на уничтожение
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class destruction_header
     {
         public destruction_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             destructions = new List<destruction>();
         }
 
-        [XmlElement]
+        [XmlElement("destruction")]
         public List<destruction> destructions { get; set; }
     }
 }

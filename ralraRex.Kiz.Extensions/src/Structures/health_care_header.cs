@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Выдача для медицинского применения
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class health_care_header
     {
         public health_care_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             health_cares = new List<health_care>();
         }
 
-        [XmlElement]
+        [XmlElement("health_care")]
         public List<health_care> health_cares { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Информация о КИЗ (схема 211)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class kiz_info_header
     {
         public kiz_info_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             kiz_infos = new List<kiz_info>();
         }
 
-        [XmlElement]
+        [XmlElement("kiz_info")]
         public List<kiz_info> kiz_infos { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уничтожение
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_destruction_header
     {
         public move_destruction_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_destructions = new List<move_destruction>();
         }
 
-        [XmlElement]
+        [XmlElement("move_destruction")]
         public List<move_destruction> move_destructions { get; set; }
     }
 }

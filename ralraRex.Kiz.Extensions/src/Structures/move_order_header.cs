@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отгрузка товаров (схема 415)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_order_header
     {
         public move_order_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_orders = new List<move_order>();
         }
 
-        [XmlElement]
+        [XmlElement("move_order")]
         public List<move_order> move_orders { get; set; }
     }
 }

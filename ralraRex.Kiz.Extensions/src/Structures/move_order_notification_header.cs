@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление об отгрузке (схема 601)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_order_notification_header
     {
         public move_order_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("move_order_notification")]
         public List<move_order_notification> move_order_notifications { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Перемещение между местами деятельности
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_place_header
     {
         public move_place_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_places = new List<move_place>();
         }
 
-        [XmlElement]
+        [XmlElement("move_place")]
         public List<move_place> move_places { get; set; }
     }
 }

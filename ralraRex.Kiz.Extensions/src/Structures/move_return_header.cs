@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Возврат
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_return_header
     {
         public move_return_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_returns = new List<move_return>();
         }
 
-        [XmlElement]
+        [XmlElement("move_return")]
         public List<move_return> move_returns { get; set; }
     }
 }

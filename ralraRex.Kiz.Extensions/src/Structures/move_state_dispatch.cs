@@ -29,7 +29,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string operation_date { get; set; }
 
-        [XmlElement]
+        [XmlArray("order_details"), XmlArrayItem("union")]
         public List<move_state_dispatch_union> order_details { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Перемещение по льготе
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_state_dispatch_header
     {
         public move_state_dispatch_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_state_dispatches = new List<move_state_dispatch>();
         }
 
-        [XmlElement]
+        [XmlElement("move_state_dispatch")]
         public List<move_state_dispatch> move_state_dispatches { get; set; }
     }
 }

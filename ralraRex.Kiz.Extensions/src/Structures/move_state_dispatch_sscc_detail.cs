@@ -17,7 +17,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string sscc { get; set; }
 
-        [XmlElement]
+        [XmlElement("detail")]
         public List<move_state_dispatch_detail> details { get; set; }
     }
 }

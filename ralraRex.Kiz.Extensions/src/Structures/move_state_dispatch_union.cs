@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 namespace ralraRex.Kiz.Extensions.Structures
 {
     /// <summary>
@@ -11,8 +12,10 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public move_state_dispatch_sscc_detail sscc_detail { get; set; }
 
+        [XmlElement("cost")]
         public decimal n_cost { get; set; }
 
+        [XmlElement("vat_value")]
         public decimal n_vat_value { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отгрузка незарегистрированному участнику
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class move_unregistered_order_header
     {
         public move_unregistered_order_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             move_unregistered_orders = new List<move_unregistered_order>();
         }
 
-        [XmlElement]
+        [XmlElement("move_unregistered_order")]
         public List<move_unregistered_order> move_unregistered_orders { get; set; }
     }
 }

@@ -12,6 +12,8 @@ namespace ralraRex.Kiz.Extensions.Structures
         /// <summary>Операция принята.</summary>
         Accepted,
         /// <summary>Ошибка выполнения операции.</summary>
-        Error
+        Error,
+        /// <summary>Операция отклонена (квитанция ГИС).</summary>
+        Rejected
     }
 }

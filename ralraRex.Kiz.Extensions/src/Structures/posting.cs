@@ -34,7 +34,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string operation_date { get; set; }
 
-        [XmlElement]
+        [XmlArray("order_details"), XmlArrayItem("union")]
         public List<posting_union> order_details { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Оприходование (схема 702)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class posting_header
     {
         public posting_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             postings = new List<posting>();
         }
 
-        [XmlElement]
+        [XmlElement("posting")]
         public List<posting> postings { get; set; }
     }
 }

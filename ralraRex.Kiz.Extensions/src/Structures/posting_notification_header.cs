@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление об оприходовании
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class posting_notification_header
     {
         public posting_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("posting_notification")]
         public List<posting_notification> posting_notifications { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Запрос информации о КИЗ (схема 210)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class query_kiz_info_header
     {
         public query_kiz_info_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             query_kiz_infos = new List<query_kiz_info>();
         }
 
-        [XmlElement]
+        [XmlElement("query_kiz_info")]
         public List<query_kiz_info> query_kiz_infos { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отзыв документа
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class recall_header
     {
         public recall_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             recalls = new List<recall>();
         }
 
-        [XmlElement]
+        [XmlElement("recall")]
         public List<recall> recalls { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление об ошибках приемки
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class receive_order_errors_notification_header
     {
         public receive_order_errors_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("receive_order_errors_notification")]
         public List<receive_order_errors_notification> receive_order_errors_notifications { get; set; }
     }
 }

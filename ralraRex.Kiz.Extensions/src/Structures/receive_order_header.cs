@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Приемка товаров (схема 416)
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class receive_order_header
     {
         public receive_order_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             receive_orders = new List<receive_order>();
         }
 
-        [XmlElement]
+        [XmlElement("receive_order")]
         public List<receive_order> receive_orders { get; set; }
     }
 }

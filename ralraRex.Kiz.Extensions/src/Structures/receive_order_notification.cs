@@ -15,6 +15,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             order_details = new List<receive_order_notification_union>();
         }
 
+        [XmlAttribute]
         public int action_id { get; set; }
 
         public string subject_id { get; set; }
@@ -35,7 +36,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string contract_num { get; set; }
 
-        [XmlElement]
+        [XmlArray("order_details"), XmlArrayItem("union")]
         public List<receive_order_notification_union> order_details { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Приемка от незарегистрированного участника
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class receive_unregistered_order_header
     {
         public receive_unregistered_order_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             receive_unregistered_orders = new List<receive_unregistered_order>();
         }
 
-        [XmlElement]
+        [XmlElement("receive_unregistered_order")]
         public List<receive_unregistered_order> receive_unregistered_orders { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string doc_date { get; set; }
 
-        [XmlElement]
+        [XmlArray("order_details"), XmlArrayItem("union")]
         public List<recipe_union> order_details { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отпуск по рецепту
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class recipe_header
     {
         public recipe_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             recipes = new List<recipe>();
         }
 
-        [XmlElement]
+        [XmlElement("recipe")]
         public List<recipe> recipes { get; set; }
     }
 }

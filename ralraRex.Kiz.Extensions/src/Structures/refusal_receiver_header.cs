@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отказ получателя
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class refusal_receiver_header
     {
         public refusal_receiver_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             refusal_receivers = new List<refusal_receiver>();
         }
 
-        [XmlElement]
+        [XmlElement("refusal_receiver")]
         public List<refusal_receiver> refusal_receivers { get; set; }
     }
 }

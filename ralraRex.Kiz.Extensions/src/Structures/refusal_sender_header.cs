@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отказ отправителя
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class refusal_sender_header
     {
         public refusal_sender_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             refusal_senders = new List<refusal_sender>();
         }
 
-        [XmlElement]
+        [XmlElement("refusal_sender")]
         public List<refusal_sender> refusal_senders { get; set; }
     }
 }

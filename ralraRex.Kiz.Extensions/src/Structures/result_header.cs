@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Квитанция о результате обработки
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class result_header
     {
         public result_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             results = new List<result>();
         }
 
-        [XmlElement]
+        [XmlElement("result")]
         public List<result> results { get; set; }
     }
 }

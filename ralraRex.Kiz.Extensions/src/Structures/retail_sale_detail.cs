@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 namespace ralraRex.Kiz.Extensions.Structures
 {
     /// <summary>
@@ -11,10 +12,13 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string sold_part { get; set; }
 
+        [XmlElement("cost")]
         public decimal n_cost { get; set; }
 
+        [XmlElement("vat_value")]
         public decimal n_vat_value { get; set; }
 
+        [XmlElement("discount")]
         public decimal n_discount { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Розничная продажа
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class retail_sale_header
     {
         public retail_sale_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             retail_sales = new List<retail_sale>();
         }
 
-        [XmlElement]
+        [XmlElement("retail_sale")]
         public List<retail_sale> retail_sales { get; set; }
     }
 }

@@ -26,7 +26,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string operation_date { get; set; }
 
-        [XmlElement]
+        [XmlArray("order_details"), XmlArrayItem("sgtin")]
         public List<string> order_details { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Возврат в оборот
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class return_to_circulation_header
     {
         public return_to_circulation_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             return_to_circulations = new List<return_to_circulation>();
         }
 
-        [XmlElement]
+        [XmlElement("return_to_circulation")]
         public List<return_to_circulation> return_to_circulations { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Отгрузка по льготе
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class state_dispatch_header
     {
         public state_dispatch_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             state_dispatches = new List<state_dispatch>();
         }
 
-        [XmlElement]
+        [XmlElement("state_dispatch")]
         public List<state_dispatch> state_dispatches { get; set; }
     }
 }

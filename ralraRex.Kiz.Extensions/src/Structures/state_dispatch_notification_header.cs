@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Уведомление об отгрузке по льготе
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class state_dispatch_notification_header
     {
         public state_dispatch_notification_header()
@@ -17,7 +18,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public Guid document_id { get; set; }
 
-        [XmlElement]
+        [XmlElement("state_dispatch_notification")]
         public List<state_dispatch_notification> state_dispatch_notifications { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Квитанция о результате обработки документа
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class ticket
     {
         public ticket()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             results = new List<result>();
         }
 
-        [XmlElement]
+        [XmlElement("result")]
         public List<result> results { get; set; }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Расформирование короба
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class unit_unpack_header
     {
         public unit_unpack_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             unit_unpacks = new List<unit_unpack>();
         }
 
-        [XmlElement]
+        [XmlElement("unit_unpack")]
         public List<unit_unpack> unit_unpacks { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Вывод из оборота
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class withdrawal_header
     {
         public withdrawal_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             withdrawals = new List<withdrawal>();
         }
 
-        [XmlElement]
+        [XmlElement("withdrawal")]
         public List<withdrawal> withdrawals { get; set; }
     }
 }

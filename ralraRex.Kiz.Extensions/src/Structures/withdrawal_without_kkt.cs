@@ -19,7 +19,7 @@ namespace ralraRex.Kiz.Extensions.Structures
 
         public string operation_date { get; set; }
 
-        [XmlElement]
+        [XmlArray("sales"), XmlArrayItem("union")]
         public List<withdrawal_without_kkt_union> sales { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace ralraRex.Kiz.Extensions.Structures
     /// Вывод из оборота без ККТ
     /// </summary>
     [Serializable]
+    [XmlRoot("documents")]
     public class withdrawal_without_kkt_header
     {
         public withdrawal_without_kkt_header()
@@ -15,7 +16,7 @@ namespace ralraRex.Kiz.Extensions.Structures
             withdrawal_without_kkts = new List<withdrawal_without_kkt>();
         }
 
-        [XmlElement]
+        [XmlElement("withdrawal_without_kkt")]
         public List<withdrawal_without_kkt> withdrawal_without_kkts { get; set; }
     }
 }

@@ -694,12 +694,14 @@ namespace ralraRex.MetaData.Client
         }
 
         /// <summary>
-        /// Разрешено ли пользователю действие: действия создания и изменения даются правами на
-        /// плагин в каталоге формы.
+        /// Разрешено ли пользователю действие: действия создания и изменения и действия с
+        /// проверкой прав (IPluginGridSecurityAction) даются правами на плагин в каталоге формы.
         /// </summary>
-        private bool Allowed(MetaActionPluginGrid metaAction)
+        private bool Allowed(ActionItem item)
         {
-            if (metaAction.ActionButton != EActionPluginGrid.Create && metaAction.ActionButton != EActionPluginGrid.Edit)
+            MetaActionPluginGrid metaAction = item.Meta;
+            if (metaAction.ActionButton != EActionPluginGrid.Create && metaAction.ActionButton != EActionPluginGrid.Edit
+                && !(item.Action is IPluginGridSecurityAction))
                 return true;
             if (pluginForm == null || pluginForm.MetaPlugin == null || SecurityContextEx.Context == null)
                 return true;
@@ -711,7 +713,7 @@ namespace ralraRex.MetaData.Client
             DataRow row = SelectedRow();
             foreach (ActionItem item in actions)
             {
-                bool enabled = item.Action != null && Allowed(item.Meta);
+                bool enabled = item.Action != null && Allowed(item);
                 if (enabled)
                 {
                     try
@@ -740,7 +742,7 @@ namespace ralraRex.MetaData.Client
 
         private void Execute(ActionItem item)
         {
-            if (item.Action == null || !Allowed(item.Meta))
+            if (item.Action == null || !Allowed(item))
                 return;
             DataRow row = SelectedRow();
             if (!item.Action.IsEnabled(this, row))

@@ -16,14 +16,14 @@ namespace ralraRex.MetaData.Client
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "TOOL_BAR_KIND", ToolBarKind.ToString());
+            Utils.AddNode(node, "ToolBarKind", ToolBarKind.ToString());
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             EToolBarKind kind;
-            ToolBarKind = Enum.TryParse(Utils.GetString(node, "TOOL_BAR_KIND"), out kind) ? kind : EToolBarKind.Normal;
+            ToolBarKind = Enum.TryParse(Utils.GetString(node, "ToolBarKind"), out kind) ? kind : EToolBarKind.Normal;
         }
     }
 }

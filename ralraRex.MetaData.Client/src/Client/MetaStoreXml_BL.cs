@@ -92,7 +92,7 @@ namespace ralraRex.MetaData.Client
         {
             foreach (XmlNode node in doc.DocumentElement.SelectNodes("OBJECT"))
             {
-                if (string.Equals(node.GetString("ID"), id, System.StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(node.GetString("Id"), id, System.StringComparison.OrdinalIgnoreCase))
                     return node;
             }
             return null;

@@ -14,10 +14,10 @@ namespace ralraRex.MetaData.Client
     public class Timers
     {
         /// <summary>Проверка новых заявок на переоценку (меню "Заявки на переоценку").</summary>
-        public const string RevaluationRequestNew = "ralraRex.ActRevaluation2.Client.RevaluationRequest.Client.CheckForNewRevaluationRequestTimer, ralraRex.ActRevaluation2Client";
+        public const string RevaluationRequestNew = "ralraRex.ActRevaluation2.Client.RevaluationRequest.Client.CheckForNewRevaluationRequestTimer, ralraRex.ActRevaluation2.Client";
 
         /// <summary>Проверка партий для переоценки по оптовой цене (меню "Переоценка").</summary>
-        public const string RevaluationOptPrice = "ralraRex.ActRevaluation2.Client.CheckForNewOptPriceLotsRevaluationTimer, ralraRex.ActRevaluation2Client";
+        public const string RevaluationOptPrice = "ralraRex.ActRevaluation2.Client.CheckForNewOptPriceLotsRevaluationTimer, ralraRex.ActRevaluation2.Client";
 
         private const int Interval = 60 * 1000;
 

@@ -31,5 +31,13 @@ namespace ralraRex.MetaData.Extensions
             table.Rows.Add(row);
             return row;
         }
+
+        /// <summary>
+        /// То же, что ToDataRow (так строку объекта получают печатные формы сборщика, 055).
+        /// </summary>
+        public static DataRow GetDataRow<T>(this T item)
+        {
+            return ToDataRow(item);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using ralraRex.MetaData.Core;
@@ -13,10 +14,12 @@ using ralraRex.MetaData.Server;
 namespace ralraRex.MetaData
 {
     /// <summary>
-    /// Внешние отчёты: сборки отчётов (*.dll) в папке отчётов (параметр ExternReportsFolder
-    /// конфигурации, по умолчанию ExternReports в папке программы), их учёт в META_REPORT, свои
-    /// макеты и настройки выгрузки в CSV рядом со сборками. Файл отчёта называется
-    /// ИМЯ[_ВЕРСИЯ].dll (или .сert - подпись сборки).
+    /// Внешние отчёты в базе: сборка отчёта и её отладочные данные - колонки assembly и debug_info
+    /// таблицы META_REPORT (строка на тип отчёта, TYPE_NAME), свой макет - её колонка CUSTOM_LAYOUT,
+    /// настройки выгрузки в CSV - BASE_SETTINGS таблицы META_REPORT_SETTINGS_CSV_EXPORT. Сервер
+    /// обновлений заводит отчёты из файлов ИМЯ[_ВЕРСИЯ].dll (или .сert - подпись сборки); папка
+    /// отчётов (параметр ExternReportsFolder конфигурации, по умолчанию ExternReports в папке
+    /// программы) передаётся отчётам для их шаблонов.
     /// </summary>
     public class MetaExternReport_BL
     {
@@ -45,7 +48,7 @@ namespace ralraRex.MetaData
             get { return dataService.ConnectionString; }
         }
 
-        /// <summary>Папка сборок отчётов (создаётся при обращении).</summary>
+        /// <summary>Папка отчётов: их шаблоны (создаётся при обращении).</summary>
         public string ExternReportsFolder
         {
             get
@@ -111,49 +114,65 @@ namespace ralraRex.MetaData
             }
         }
 
-        private string InstalledFile(MetaExternReportFile file)
-        {
-            return Path.Combine(ExternReportsFolder, Path.GetFileName(file.Source));
-        }
-
-        /// <summary>В папке отчётов нет этой сборки или она старее.</summary>
+        /// <summary>Сборки отчёта typeName в META_REPORT нет или она иная, чем в файле.</summary>
         public bool CanUpdateReport(MetaExternReportFile file)
         {
-            string installed = InstalledFile(file);
-            if (string.Equals(Path.GetFullPath(installed), Path.GetFullPath(file.Source), StringComparison.OrdinalIgnoreCase))
-                return true;
-            return !File.Exists(installed) || File.GetLastWriteTimeUtc(installed) < File.GetLastWriteTimeUtc(file.Source);
+            byte[] stored = ReadColumn("assembly", file.TypeName);
+            return stored == null || !stored.SequenceEqual(File.ReadAllBytes(file.Source));
         }
 
-        /// <summary>Ставит сборку отчёта в папку отчётов и заводит отчёт в META_REPORT.</summary>
+        /// <summary>
+        /// Записывает сборку отчёта (и её .pdb, если он рядом) в META_REPORT, заводя отчёт при
+        /// необходимости.
+        /// </summary>
         public void UpdateReport(MetaExternReportFile file)
         {
-            string installed = InstalledFile(file);
-            if (!string.Equals(Path.GetFullPath(installed), Path.GetFullPath(file.Source), StringComparison.OrdinalIgnoreCase))
-                File.Copy(file.Source, installed, true);
+            string pdb = Path.ChangeExtension(file.Source, ".pdb");
             List<MetaParameter> parameters = new List<MetaParameter>();
             parameters.Add(new MetaParameter { Name = "@TYPE_NAME", Type = EDbType.String, Value2 = file.TypeName });
+            parameters.Add(new MetaParameter { Name = "@ASSEMBLY", Type = EDbType.Object, Value2 = File.ReadAllBytes(file.Source) });
+            parameters.Add(new MetaParameter { Name = "@DEBUG_INFO", Type = EDbType.Object, Value2 = File.Exists(pdb) ? File.ReadAllBytes(pdb) : null });
             dataService.Execute(@"IF NOT EXISTS (SELECT 1 FROM META_REPORT WHERE TYPE_NAME = @TYPE_NAME)
-    INSERT INTO META_REPORT (ID_META_REPORT_GLOBAL, TYPE_NAME) VALUES (NEWID(), @TYPE_NAME)", parameters);
+    INSERT INTO META_REPORT (ID_META_REPORT_GLOBAL, TYPE_NAME) VALUES (NEWID(), @TYPE_NAME);
+UPDATE META_REPORT SET [assembly] = @ASSEMBLY, debug_info = CONVERT(VARBINARY(MAX), @DEBUG_INFO) WHERE TYPE_NAME = @TYPE_NAME", parameters);
             cachedSettings = null;
         }
 
-        /// <summary>Настройки выгрузки отчёта в CSV (файл ТИП.csvs в папке отчётов).</summary>
+        /// <summary>Настройки выгрузки отчёта в CSV (BASE_SETTINGS его строки META_REPORT_SETTINGS_CSV_EXPORT).</summary>
         public void ImportCSVSettings(string typeName, string xml)
         {
-            File.WriteAllText(Path.Combine(ExternReportsFolder, typeName + ".csvs"), xml);
+            List<MetaParameter> parameters = new List<MetaParameter>();
+            parameters.Add(new MetaParameter { Name = "@TYPE_NAME", Type = EDbType.String, Value2 = typeName });
+            parameters.Add(new MetaParameter { Name = "@XML", Type = EDbType.String, Value2 = xml });
+            dataService.Execute(@"DECLARE @ID UNIQUEIDENTIFIER = (SELECT ID_META_REPORT_GLOBAL FROM META_REPORT WHERE TYPE_NAME = @TYPE_NAME);
+IF EXISTS (SELECT 1 FROM META_REPORT_SETTINGS_CSV_EXPORT WHERE ID_META_REPORT_GLOBAL = @ID)
+    UPDATE META_REPORT_SETTINGS_CSV_EXPORT SET BASE_SETTINGS = @XML WHERE ID_META_REPORT_GLOBAL = @ID
+ELSE
+    INSERT INTO META_REPORT_SETTINGS_CSV_EXPORT (ID_META_REPORT_GLOBAL, BASE_SETTINGS) VALUES (@ID, @XML)", parameters);
+        }
+
+        /// <summary>Колонка column строки META_REPORT отчёта typeName; нет строки или значения - null.</summary>
+        private byte[] ReadColumn(string column, string typeName)
+        {
+            List<MetaParameter> parameters = new List<MetaParameter>();
+            parameters.Add(new MetaParameter { Name = "@TYPE_NAME", Type = EDbType.String, Value2 = typeName });
+            DataSet ds = dataService.Execute("SELECT [" + column + "] FROM META_REPORT WHERE TYPE_NAME = @TYPE_NAME", parameters);
+            return ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0][0] as byte[];
         }
 
         #endregion
 
         #region Отчёты
 
-        /// <summary>Отчёт с типом typeName из сборок папки отчётов; нет такого - исключение.</summary>
+        /// <summary>
+        /// Отчёт с типом typeName: из уже загруженных сборок, иначе из сборки его строки META_REPORT;
+        /// нет такого - исключение.
+        /// </summary>
         public IExternalReport Load(string typeName)
         {
             Type type = FindType(typeName);
             if (type == null)
-                throw new InvalidOperationException(string.Format("Отчёт {0} не найден в папке {1}", typeName, ExternReportsFolder));
+                throw new InvalidOperationException(string.Format("Отчёт {0} не найден в базе (META_REPORT)", typeName));
             return (IExternalReport)Activator.CreateInstance(type);
         }
 
@@ -165,20 +184,11 @@ namespace ralraRex.MetaData
                 if (loaded != null)
                     return loaded;
             }
-            foreach (string file in Directory.GetFiles(ExternReportsFolder, "*.dll"))
-            {
-                try
-                {
-                    Type type = Assembly.LoadFrom(file).GetType(typeName);
-                    if (type != null)
-                        return type;
-                }
-                catch (BadImageFormatException)
-                {
-                    // Не сборка .NET.
-                }
-            }
-            return null;
+            byte[] image = ReadColumn("assembly", typeName);
+            if (image == null || image.Length == 0)
+                return null;
+            byte[] symbols = ReadColumn("debug_info", typeName);
+            return Assembly.Load(image, symbols != null && symbols.Length > 0 ? symbols : null).GetType(typeName);
         }
 
         /// <summary>Отчёты, заведённые в базе; cached - ответ из памяти (без запроса).</summary>
@@ -230,31 +240,19 @@ namespace ralraRex.MetaData
 
         #region Макеты
 
-        private string LayoutFile(string typeName)
-        {
-            string folder = Path.Combine(ExternReportsFolder, "Layouts");
-            Directory.CreateDirectory(folder);
-            return Path.Combine(folder, typeName + ".repx");
-        }
-
-        /// <summary>Свой макет отчёта; null, если его нет.</summary>
+        /// <summary>Свой макет отчёта (CUSTOM_LAYOUT его строки META_REPORT); null, если его нет.</summary>
         public byte[] GetCustomLayout(string typeName)
         {
-            string file = LayoutFile(typeName);
-            return File.Exists(file) ? File.ReadAllBytes(file) : null;
+            return ReadColumn("CUSTOM_LAYOUT", typeName);
         }
 
         /// <summary>Сохраняет свой макет отчёта; null - удаляет его.</summary>
         public void SaveCustomLayout(MemoryStream layout, string typeName)
         {
-            string file = LayoutFile(typeName);
-            if (layout == null)
-            {
-                if (File.Exists(file))
-                    File.Delete(file);
-                return;
-            }
-            File.WriteAllBytes(file, layout.ToArray());
+            List<MetaParameter> parameters = new List<MetaParameter>();
+            parameters.Add(new MetaParameter { Name = "@TYPE_NAME", Type = EDbType.String, Value2 = typeName });
+            parameters.Add(new MetaParameter { Name = "@LAYOUT", Type = EDbType.Object, Value2 = layout == null ? null : layout.ToArray() });
+            dataService.Execute("UPDATE META_REPORT SET CUSTOM_LAYOUT = CONVERT(VARBINARY(MAX), @LAYOUT) WHERE TYPE_NAME = @TYPE_NAME", parameters);
         }
 
         #endregion

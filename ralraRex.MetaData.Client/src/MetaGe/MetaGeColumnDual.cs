@@ -39,13 +39,13 @@ namespace ralraRex.MetaData.MetaGe
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "SECOND_PROPERTY_NAME", secondPropertyName);
+            Utils.AddNode(node, "SecondPropertyName", secondPropertyName);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            secondPropertyName = Utils.GetString(node, "SECOND_PROPERTY_NAME");
+            secondPropertyName = Utils.GetString(node, "SecondPropertyName");
         }
 
         internal interface IDualColumn

@@ -34,13 +34,13 @@ namespace ralraRex.MetaData.MetaGe
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "DECIMAL_PLACES", decimalPlaces);
+            Utils.AddNode(node, "DecimalPlaces", decimalPlaces);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            decimalPlaces = Utils.GetInt(node, "DECIMAL_PLACES");
+            decimalPlaces = Utils.GetInt(node, "DecimalPlaces");
         }
     }
 }

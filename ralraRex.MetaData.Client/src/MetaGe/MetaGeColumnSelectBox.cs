@@ -66,15 +66,15 @@ namespace ralraRex.MetaData.MetaGe
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            Utils.AddNode(node, "PLUGIN_MNEMOCODE", pluginMnemocode);
-            Utils.AddNode(node, "VALUE_FIELD", valueField);
+            Utils.AddNode(node, "PluginMnemocode", pluginMnemocode);
+            Utils.AddNode(node, "ValueField", valueField);
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
-            pluginMnemocode = Utils.GetString(node, "PLUGIN_MNEMOCODE");
-            valueField = Utils.GetString(node, "VALUE_FIELD");
+            pluginMnemocode = Utils.GetString(node, "PluginMnemocode");
+            valueField = Utils.GetString(node, "ValueField");
         }
     }
 }

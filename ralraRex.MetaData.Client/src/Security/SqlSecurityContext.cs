@@ -166,8 +166,8 @@ namespace ralraRex.MetaData.Security
         }
 
         /// <summary>
-        /// Интерфейс пользователя из хранилища метаданных; команды и кнопки форм, которые роли
-        /// пользователя открывать не дают, скрыты.
+        /// Интерфейс пользователя из хранилища метаданных, нет его там - из базы (META_INTERFACE);
+        /// команды и кнопки форм, которые роли пользователя открывать не дают, скрыты.
         /// </summary>
         public MetaUserInterface UserInterface
         {
@@ -177,7 +177,8 @@ namespace ralraRex.MetaData.Security
                     return null;
                 MetaUserInterface userInterface = string.IsNullOrEmpty(user.Id_interface)
                     ? null
-                    : AppManager.MetaStoreBl.Load(user.Id_interface, typeof(MetaUserInterface)) as MetaUserInterface;
+                    : (AppManager.MetaStoreBl.Load(user.Id_interface, typeof(MetaUserInterface))
+                        ?? AppManager.LocalStoreBl.Load(user.Id_interface, typeof(MetaUserInterface))) as MetaUserInterface;
                 if (userInterface == null)
                     userInterface = new MetaUserInterface();
                 foreach (MetaAction item in userInterface.MenuItems)

@@ -34,6 +34,14 @@ namespace ralraRex.MetaData
         }
 
         /// <summary>
+        /// Текст значения перечисления T; без атрибута - имя значения.
+        /// </summary>
+        public static string GetEnumDescription<T>(T value) where T : Enum
+        {
+            return GetEnumDescription((Enum)value);
+        }
+
+        /// <summary>
         /// Есть ли такое значение в перечислении.
         /// </summary>
         public static bool ValidateEnum(Enum value)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Threading;
@@ -279,8 +280,26 @@ namespace ralraRex.MetaData
             if (ThrowError)
                 throw new LicenseException(text);
             Logger.Warn(text);
-            if (Environment.UserInteractive)
+            if (Environment.UserInteractive || IsWindowedProgram())
                 MessageBox.Show(text, "Лицензия", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Программа с окнами: сборка запуска собрана как WinExe (подсистема Windows GUI в
+        /// заголовке PE), а не служба или консольная программа.
+        /// </summary>
+        private static bool IsWindowedProgram()
+        {
+            Assembly entry = Assembly.GetEntryAssembly();
+            if (entry == null || string.IsNullOrEmpty(entry.Location))
+                return false;
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(entry.Location)))
+            {
+                reader.BaseStream.Position = 0x3C;
+                // Подпись PE (4 байта), заголовок файла (20), смещение Subsystem в необязательном заголовке (68).
+                reader.BaseStream.Position = reader.ReadInt32() + 4 + 20 + 68;
+                return reader.ReadUInt16() == 2;
+            }
         }
     }
 }

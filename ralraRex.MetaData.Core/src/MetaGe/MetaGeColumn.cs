@@ -94,24 +94,24 @@ namespace ralraRex.MetaData.Core.MetaGe
         public virtual void Serialize(XmlNode node)
         {
             Utils.AddNode(node, "TYPE", GetType().FullName);
-            Utils.AddNode(node, "PROPERTY_NAME", propertyName);
-            Utils.AddNode(node, "CAPTION", caption);
-            Utils.AddNode(node, "WIDTH", width);
-            Utils.AddNode(node, "MIN_WIDTH", minWidth);
-            Utils.AddNode(node, "VISIBLE", visible);
-            Utils.AddNode(node, "READ_ONLY", readOnly);
-            Utils.AddNode(node, "FORMAT", format);
+            Utils.AddNode(node, "PropertyName", propertyName);
+            Utils.AddNode(node, "Caption", caption);
+            Utils.AddNode(node, "Width", width);
+            Utils.AddNode(node, "MinWidth", minWidth);
+            Utils.AddNode(node, "Visible", visible);
+            Utils.AddNode(node, "ReadOnly", readOnly);
+            Utils.AddNode(node, "Format", format);
         }
 
         public virtual void Deserialize(XmlNode node)
         {
-            propertyName = Utils.GetString(node, "PROPERTY_NAME");
-            caption = Utils.GetString(node, "CAPTION");
-            width = Utils.GetInt(node, "WIDTH");
-            minWidth = Utils.GetInt(node, "MIN_WIDTH");
-            visible = Utils.GetBool(node, "VISIBLE", true);
-            readOnly = Utils.GetBool(node, "READ_ONLY");
-            format = Utils.GetString(node, "FORMAT");
+            propertyName = Utils.GetString(node, "PropertyName");
+            caption = Utils.GetString(node, "Caption");
+            width = Utils.GetInt(node, "Width");
+            minWidth = Utils.GetInt(node, "MinWidth");
+            visible = Utils.GetBool(node, "Visible", true);
+            readOnly = Utils.GetBool(node, "ReadOnly");
+            format = Utils.GetString(node, "Format");
         }
 
         public object Clone()

@@ -47,23 +47,23 @@ namespace ralraRex.MetaData.Core.MetaGe
         public override void Serialize(XmlNode node)
         {
             base.Serialize(node);
-            itemType.Serialize(Utils.AddNode(node, "ITEM_TYPE"));
-            Utils.AddNode(node, "SAVE_SETTINGS", saveSettings);
-            XmlNode list = Utils.AddNode(node, "COLUMNS");
+            itemType.Serialize(Utils.AddNode(node, "ItemType"));
+            Utils.AddNode(node, "SaveSettings", saveSettings);
+            XmlNode list = Utils.AddNode(node, "Columns");
             foreach (MetaGeColumn column in columns)
-                column.Serialize(Utils.AddNode(list, "COLUMN"));
+                column.Serialize(Utils.AddNode(list, "MetaGeColumn"));
         }
 
         public override void Deserialize(XmlNode node)
         {
             base.Deserialize(node);
             itemType = new MetaNetType();
-            XmlNode typeNode = node.SelectSingleNode("ITEM_TYPE");
+            XmlNode typeNode = node.SelectSingleNode("ItemType");
             if (typeNode != null)
                 itemType.Deserialize(typeNode);
-            saveSettings = Utils.GetBool(node, "SAVE_SETTINGS");
+            saveSettings = Utils.GetBool(node, "SaveSettings");
             columns.Clear();
-            XmlNodeList nodes = node.SelectNodes("COLUMNS/COLUMN");
+            XmlNodeList nodes = node.SelectNodes("Columns/MetaGeColumn");
             if (nodes == null)
                 return;
             foreach (XmlNode columnNode in nodes)

@@ -7,7 +7,8 @@ namespace ralraRex.Rabbit.Configurations
 	/// <summary>
 	/// Broker settings read from an appSettings-style section of the program's configuration file
 	/// (keys Host, Port, VirtualHost, User, Password, ExchangeName, QueueName). A key that is
-	/// absent keeps its default; a missing section keeps them all.
+	/// absent keeps its default; a section that is missing or holds no key (declared but not
+	/// written) is a configuration error.
 	/// </summary>
 	public class AppConfigRabbitConfiguration : EmptyRabbitConfiguration
 	{
@@ -44,8 +45,11 @@ namespace ralraRex.Rabbit.Configurations
 		{
 			base.Load();
 			AppSettingsSection section = configuration.GetSection(sectionName) as AppSettingsSection;
-			if (section == null)
-				return;
+			// A section written in the program's file is not "present" in the per-user view that
+			// merges it, so an empty section counts as missing.
+			if (section == null || section.Settings.Count == 0)
+				throw new ConfigurationErrorsException(string.Format(
+					"Нет настроек RabbitMQ: секция '{0}' файла конфигурации программы отсутствует или пуста", sectionName));
 			Host = Read(section, "Host", Host);
 			string port = Read(section, "Port", null);
 			if (port != null)

@@ -314,7 +314,7 @@ namespace ralraRex.ActDeduction.Client.NEW.Client
 	            return true;
 	        }
 
-	        if (reason.Code == (int)EWithdrawalType.WriteOffDisassembledConsumerPack)
+	        if (reason.Code == (int)DeductionReasonType.DISASSEMBLING)
 	        {
 	            return true;
 	        }

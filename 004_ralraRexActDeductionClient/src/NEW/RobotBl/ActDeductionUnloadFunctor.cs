@@ -101,7 +101,7 @@ namespace ralraRex.ActDeduction.Client.NEW.RobotBl
 
             // Precedence: cancel gives Ignore, an empty order list gives Cancel, a complete pick
             // gives OK, anything else gives Cancel unless OK was already set.
-            if (e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.Canceled)
+            if (e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.Cancel)
             {
                 _frmBlock.DialogResult = DialogResult.Ignore;
             }
@@ -111,7 +111,7 @@ namespace ralraRex.ActDeduction.Client.NEW.RobotBl
                     _frmBlock.DialogResult = DialogResult.Cancel;
                 }
                 else
-                    if (e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.OK)
+                    if (e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.Complete)
                     {
                         _frmBlock.DialogResult = DialogResult.OK;
                     }

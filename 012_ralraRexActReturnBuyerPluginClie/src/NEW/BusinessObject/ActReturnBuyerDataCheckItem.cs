@@ -20,7 +20,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject {
 
         public ActReturnBuyerDataCheckItem(ACT_RETURN_FROM_BUYER_ITEM item) { _item = item; }
 
-        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.GoodsName)]
+        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.Goods)]
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.NdsCalcGoodsName)]
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.NoDict)]
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.VitalGoods)]
@@ -36,10 +36,10 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject {
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.ProducerPriceLimit)]
         public decimal PRODUCER_PRICE { get { return _item.PRODUCER_PRICE; } }
 
-        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.SupplierPriceWithVat)]
+        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.PriceSupplierWithVat)]
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.PricingProtocolNoVat)]
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.BuyerPriceNoVat)]
-        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.SupplierPrice)]
+        [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.PriceSupplierNoVat)]
         public decimal SUPPLIER_ADPRICE { get { return _item.SUPPLIER_ADPRICE; } }
 
         [SupplierDataCheck.SupplierDataCheckAttribute(TypeSupplierDataCheck.BuyerVat)]

@@ -11,7 +11,10 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.BusinessObjects
         /// </summary>
         Unknown = 0,
         Price = 1,
-        Adprice = 2
+        Adprice = 2,
+
+        // Синоним: тип не задан.
+        NotSet = Unknown
     }
 
     /// <summary>

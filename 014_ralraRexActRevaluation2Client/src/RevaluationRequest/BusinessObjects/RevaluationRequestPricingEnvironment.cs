@@ -7,7 +7,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.BusinessObjects
         public PricingSourceType PricingSource
         {
             // Pricing runs as if for an act.
-            get { return PricingSourceType.Revaluation; }
+            get { return PricingSourceType.Act; }
         }
     }
 }

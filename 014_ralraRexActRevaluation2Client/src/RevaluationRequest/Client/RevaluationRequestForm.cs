@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -121,7 +122,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
             // SelectedIndexChanged against a form that has no EditObject yet. Every enum value
             // gets an entry, Unknown included, which shows as an empty string.
             cbRevaluationRequestType.SelectedIndexChanged -= cbRevaluationRequestType_SelectedIndexChanged;
-            foreach (RevaluationRequestType value in Enum.GetValues(typeof(RevaluationRequestType)))
+            foreach (RevaluationRequestType value in Enum.GetValues(typeof(RevaluationRequestType)).Cast<RevaluationRequestType>().Distinct())
                 cbRevaluationRequestType.Items.Add(new RevaluationRequestTypeDescription(value));
             cbRevaluationRequestType.SelectedIndexChanged += cbRevaluationRequestType_SelectedIndexChanged;
 
@@ -367,7 +368,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
         {
             if (!CanAdd) return;
 
-            searchPanel.ShowPlugin(SearchType.ByText, string.Empty);
+            searchPanel.ShowPlugin(SearchType.ByName, string.Empty);
         }
 
         private void tsmiDel_Click(object sender, EventArgs e)

@@ -7,6 +7,9 @@ namespace ralraRex.ARMCasherNew.Forms.AP
     {
         MNN,
         TradeName,
-        None
+        None,
+
+        // Синоним: по действующему веществу (МНН).
+        Active = MNN
     }
 }

@@ -36,24 +36,24 @@ namespace ralraRex.ARMPrisma
             // Clear is needed because attaching again would otherwise throw on duplicate keys.
             ArmToPrismaEvents.Clear();
 
-            ArmToPrismaEvents.Add(typeof(CashWithdrawalBeginEvent), PrismaEvents.CashWithdrawalBegin);
-            ArmToPrismaEvents.Add(typeof(CashWithdrawalEndEvent), PrismaEvents.CashWithdrawalEnd);
+            ArmToPrismaEvents.Add(typeof(CashWithdrawalBeginEvent), PrismaEvents.CashWitdrawalBegin);
+            ArmToPrismaEvents.Add(typeof(CashWithdrawalEndEvent), PrismaEvents.CashWitdrawalEnd);
             ArmToPrismaEvents.Add(typeof(CashDepositBeginEvent), PrismaEvents.CashDepositBegin);
             ArmToPrismaEvents.Add(typeof(CashDepositEndEvent), PrismaEvents.CashDepositEnd);
-            ArmToPrismaEvents.Add(typeof(ChequeItemDiscountApplyEvent), PrismaEvents.ItemDiscountApply);
+            ArmToPrismaEvents.Add(typeof(ChequeItemDiscountApplyEvent), PrismaEvents.ChequeItemDiscountApply);
             ArmToPrismaEvents.Add(typeof(DepositedChequeSaveEvent), PrismaEvents.DepositedChequeSave);
             ArmToPrismaEvents.Add(typeof(DepositedChequeLoadEvent), PrismaEvents.DepositedChequeLoad);
-            ArmToPrismaEvents.Add(typeof(CashierLoginEvent), PrismaEvents.CashierModeEnter);
+            ArmToPrismaEvents.Add(typeof(CashierLoginEvent), PrismaEvents.CashierEmployeeLogin);
             ArmToPrismaEvents.Add(typeof(BeginChequeEvent), PrismaEvents.BeginCheque);
             ArmToPrismaEvents.Add(typeof(EndChequeEvent), PrismaEvents.EndCheque);
             ArmToPrismaEvents.Add(typeof(ChequeItemAddEvent), PrismaEvents.ChequeItemAdd);
             ArmToPrismaEvents.Add(typeof(ChequeItemQtyChangeEvent), PrismaEvents.ChequeItemQtyChange);
             // Both the price change and price-changed events map to the same monitoring event.
             ArmToPrismaEvents.Add(typeof(ChequeItemPriceChangeEvent), PrismaEvents.ItemPriceChange);
-            ArmToPrismaEvents.Add(typeof(ChequeItemDeleteEvent), PrismaEvents.ItemDelete);
+            ArmToPrismaEvents.Add(typeof(ChequeItemDeleteEvent), PrismaEvents.ChequeItemDelete);
             ArmToPrismaEvents.Add(typeof(ChequeCancelEvent), PrismaEvents.ChequeCancel);
             ArmToPrismaEvents.Add(typeof(CashSubTotalEvent), PrismaEvents.CashSubTotal);
-            ArmToPrismaEvents.Add(typeof(CashLessSubTotalEvent), PrismaEvents.NonCashSubTotal);
+            ArmToPrismaEvents.Add(typeof(CashLessSubTotalEvent), PrismaEvents.CashLessSubTotal);
             ArmToPrismaEvents.Add(typeof(CreditCardSaleEvent), PrismaEvents.CreditCardSale);
             ArmToPrismaEvents.Add(typeof(InternalCreditCardSaleEvent), PrismaEvents.InternalCreditCardSale);
             ArmToPrismaEvents.Add(typeof(DiscountCardSaleEvent), PrismaEvents.DiscountCardSale);
@@ -65,15 +65,15 @@ namespace ralraRex.ARMPrisma
             ArmToPrismaEvents.Add(typeof(RedemptionCheckEndEvent), PrismaEvents.RedemptionCheckEnd);
             ArmToPrismaEvents.Add(typeof(CashDrawerAutoOpenEvent), PrismaEvents.CashDrawerAutoOpen);
             ArmToPrismaEvents.Add(typeof(RentingEvent), PrismaEvents.Renting);
-            ArmToPrismaEvents.Add(typeof(GoodsChequePrintEvent), PrismaEvents.GoodsChequePrint);
-            ArmToPrismaEvents.Add(typeof(ChequeDiscountApplyEvent), PrismaEvents.DiscountApply);
-            ArmToPrismaEvents.Add(typeof(GoodsByArticleAddEvent), PrismaEvents.GoodsByArticleAdd);
-            ArmToPrismaEvents.Add(typeof(GoodsByBarcodeAddEvent), PrismaEvents.GoodsByBarcodeAdd);
-            ArmToPrismaEvents.Add(typeof(GoodsByScannerAddEvent), PrismaEvents.GoodsByScannerAdd);
-            ArmToPrismaEvents.Add(typeof(GoodsByListAddEvent), PrismaEvents.GoodsByListAdd);
-            ArmToPrismaEvents.Add(typeof(GoodsByPriceAddEvent), PrismaEvents.GoodsByPriceAdd);
+            ArmToPrismaEvents.Add(typeof(GoodsChequePrintEvent), PrismaEvents.TransferCheque);
+            ArmToPrismaEvents.Add(typeof(ChequeDiscountApplyEvent), PrismaEvents.ChequeDiscountApply);
+            ArmToPrismaEvents.Add(typeof(GoodsByArticleAddEvent), PrismaEvents.GoodsAddByArticuleCode);
+            ArmToPrismaEvents.Add(typeof(GoodsByBarcodeAddEvent), PrismaEvents.GoodsAddByBarcode);
+            ArmToPrismaEvents.Add(typeof(GoodsByScannerAddEvent), PrismaEvents.GoodsAddByScan);
+            ArmToPrismaEvents.Add(typeof(GoodsByListAddEvent), PrismaEvents.GoodsAddByList);
+            ArmToPrismaEvents.Add(typeof(GoodsByPriceAddEvent), PrismaEvents.GoodsAddByPrice);
             ArmToPrismaEvents.Add(typeof(ForbiddenGoodsSaleEvent), PrismaEvents.ForbiddenGoodsSale);
-            ArmToPrismaEvents.Add(typeof(CashRegisterRebootEvent), PrismaEvents.CashRegisterReboot);
+            ArmToPrismaEvents.Add(typeof(CashRegisterRebootEvent), PrismaEvents.CashRegisterReset);
             ArmToPrismaEvents.Add(typeof(ChequeItemPriceChangedEvent), PrismaEvents.ItemPriceChange);
 
             ArmToPrismaEvents.Add(typeof(AdminLoginEvent), PrismaEvents.AdminLogin);
@@ -171,10 +171,10 @@ namespace ralraRex.ARMPrisma
         }
         static PrismaAnswer SendPackage(PrismaEventPackage pck)
         {
-            // Before attaching, or with no session, nothing is sent and UNKNOWN is returned;
+            // Before attaching, or with no session, nothing is sent and PrismaNok is returned;
             // nothing is logged in that case.
             if (prismaSession == null)
-                return PrismaAnswer.UNKNOWN;
+                return PrismaAnswer.PrismaNok;
 
             var ans = prismaSession.SendPackage(pck);
 

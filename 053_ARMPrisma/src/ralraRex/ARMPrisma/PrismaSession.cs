@@ -192,7 +192,10 @@ namespace ralraRex.ARMPrisma
         KE_INVALID_PREFIX = 1,
         KE_INVALID_MODE = 2,
         KE_INVALID_IP = 3,
-        KE_SOCKET_ERROR = 4
+        KE_SOCKET_ERROR = 4,
+
+        // Синоним: пакет не отправлен.
+        PrismaNok = UNKNOWN
     }
 
     /// <summary>
@@ -248,7 +251,23 @@ namespace ralraRex.ARMPrisma
         AdminChequePrint = 235,
         AdminCashDrawerOpen = 236,
         EndAdminCashDeposit = 238,
-        EndAdminCashWithdrawal = 239
+        EndAdminCashWithdrawal = 239,
+
+        // Синонимы: те же события под именами адаптера кассы.
+        CashierEmployeeLogin = CashierModeEnter,
+        ChequeItemDelete = ItemDelete,
+        ChequeItemDiscountApply = ItemDiscountApply,
+        CashLessSubTotal = NonCashSubTotal,
+        CashWitdrawalBegin = CashWithdrawalBegin,
+        CashWitdrawalEnd = CashWithdrawalEnd,
+        TransferCheque = GoodsChequePrint,
+        ChequeDiscountApply = DiscountApply,
+        GoodsAddByArticuleCode = GoodsByArticleAdd,
+        GoodsAddByBarcode = GoodsByBarcodeAdd,
+        GoodsAddByScan = GoodsByScannerAdd,
+        GoodsAddByList = GoodsByListAdd,
+        GoodsAddByPrice = GoodsByPriceAdd,
+        CashRegisterReset = CashRegisterReboot
     }
 
     public enum TransliterationType

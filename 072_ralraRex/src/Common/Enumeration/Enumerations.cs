@@ -22,10 +22,18 @@ namespace ralraRex.Common.Enumeration
 		[Description("GICT_MS_EXCEL")]
 		gictMsExcel = 3,
 		[Description("GICT_IMAGE")]
-		gictPicture = 4,
+		gictMsImage = 4,
 		[Description("GICT_HTML")]
 		gictHtml = 5,
 		[Description("GICT_RTF")]
-		gictRtf = 6
+		gictRtf = 6,
+
+		// Синонимы (с теми же описаниями: тип хранится описанием): картинка, простой текст.
+		[Description("GICT_IMAGE")]
+		gictPicture = gictMsImage,
+		[Description("GICT_STRING")]
+		PlainText = gictString,
+		[Description("GICT_STRING")]
+		TXT = gictString
 	}
 }

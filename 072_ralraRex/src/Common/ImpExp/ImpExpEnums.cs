@@ -10,7 +10,12 @@ namespace ralraRex.Common.ImpExp
 		OpenFile = OpenFileDialog,
 		SaveFileDialog = 2,
 		OpenFolderDialog = 3,
-		OpenFileAndCheckExistDialog = 4
+		OpenFileAndCheckExistDialog = 4,
+
+		// Синонимы (префикс fdt).
+		fdtOpenFile = OpenFileDialog,
+		fdtSaveFile = SaveFileDialog,
+		fdtOpenFileAndCheckExist = OpenFileAndCheckExistDialog
 	}
 
 	public enum EImpExpTypeProvider

@@ -39,14 +39,14 @@ namespace ralraRex.Common.ImpExp
 			switch (_FileDialogType)
 			{
 					// Both open cases set CheckFileExists, so they behave the same.
-					case EFileDialogsType.OpenFileDialog:
+					case EFileDialogsType.fdtOpenFile:
 					OpenFileDialog fdOpen = new OpenFileDialog();
 					fdOpen.Filter = FileFilter;
 					fdOpen.RestoreDirectory = true;
 					fdOpen.CheckFileExists = true;
 					return fdOpen;
 					
-					case EFileDialogsType.SaveFileDialog:
+					case EFileDialogsType.fdtSaveFile:
 					SaveFileDialog fdSave = new SaveFileDialog();
 					// Unlike the open cases, this uses the field directly, so an overridden
 					// FileFilter does not affect the save dialog.
@@ -54,7 +54,7 @@ namespace ralraRex.Common.ImpExp
 					fdSave.RestoreDirectory = true;
 					return fdSave;
 					
-					case EFileDialogsType.OpenFileAndCheckExistDialog:
+					case EFileDialogsType.fdtOpenFileAndCheckExist:
 					OpenFileDialog fdOpenCheck = new OpenFileDialog();
 					fdOpenCheck.Filter = FileFilter;
 					fdOpenCheck.RestoreDirectory = true;

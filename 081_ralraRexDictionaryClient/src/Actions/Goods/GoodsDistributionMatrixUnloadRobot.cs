@@ -62,22 +62,22 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
                         case GetArticlesResultType.NotConnected:
                             MessageBox.Show("Робот не успел подключиться", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.MatrixIsEmpty:
+                        case GetArticlesResultType.EmptyMatrix:
                             MessageBox.Show("Пустая матрица распределения", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.NothingFind:
+                        case GetArticlesResultType.NotExistArticles:
                             MessageBox.Show("Ничего не найдено по ШК", "Ошибка", MessageBoxButtons.OK);
                             break;
                         case GetArticlesResultType.Ok:
                             MessageBox.Show("Сканирование успешно завершено", "Сообщение", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.Canceled:
+                        case GetArticlesResultType.Aborted:
                             MessageBox.Show("Сканирование прервано", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.Timeout:
+                        case GetArticlesResultType.Error:
                             MessageBox.Show("Робот не отвечает", "Ошибка", MessageBoxButtons.OK);
                             break;
-                        case GetArticlesResultType.StoreOrRobotNotFound:
+                        case GetArticlesResultType.NotExistRobot:
                             MessageBox.Show("Не найден робот или склад", "Ошибка", MessageBoxButtons.OK);
                             break;
                         default:

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ralraRex.Communication;
 using ralraRex.DownloadManager.Common;
@@ -34,7 +35,8 @@ namespace ralraRex.DownloadManager
             MaximizeBox = false;
             ClientSize = new Size(420, 330);
 
-            foreach (EProxyType type in Enum.GetValues(typeof(EProxyType)))
+            // One item a kind: NoProxy is None under the download manager's name.
+            foreach (EProxyType type in Enum.GetValues(typeof(EProxyType)).Cast<EProxyType>().Distinct())
                 _cmbProxyType.Items.Add(new ProxyTypeDescription(type));
 
             var row = 0;

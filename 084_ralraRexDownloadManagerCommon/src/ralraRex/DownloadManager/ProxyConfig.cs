@@ -24,12 +24,12 @@ namespace ralraRex.DownloadManager
             {
                 try
                 {
-                    // Missing or unparsable values fall back to None (direct) instead of throwing.
+                    // Missing or unparsable values fall back to NoProxy instead of throwing.
                     return (EProxyType)Enum.Parse(typeof (EProxyType), _settingsManager.GetValue("ProxyType"));
                 }
                 catch
                 {
-                    return EProxyType.None;
+                    return EProxyType.NoProxy;
                 }
             }
             set
@@ -72,13 +72,13 @@ namespace ralraRex.DownloadManager
         public IWebProxy GetWebProxy()
         {
             // Only HttpConnect gets a configured proxy. FTP and SOCKS types get an empty WebProxy,
-            // the same as None.
+            // the same as NoProxy.
             switch (ProxyType)
             {
                 case EProxyType.FtpOpen:
                 case EProxyType.FtpUser:
                 case EProxyType.FtpSite:
-                case EProxyType.None:
+                case EProxyType.NoProxy:
                 case EProxyType.Socks4:
                 case EProxyType.Socks4a:
                 case EProxyType.Socks5:

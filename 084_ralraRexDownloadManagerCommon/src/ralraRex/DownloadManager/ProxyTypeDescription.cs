@@ -17,7 +17,7 @@ namespace ralraRex.DownloadManager
             _proxyType = proxyType;
             switch (proxyType)
             {
-                case EProxyType.None:
+                case EProxyType.NoProxy:
                     _description = "Не использовать";
                     break;
                 case EProxyType.HttpConnect:

@@ -394,7 +394,7 @@ namespace ralraRex.Export1c
                         {
                             // The code page is written into the file after it is created, set to
                             // DOS or Windows according to the Additional tab.
-                            Client.DbfUtils.SetDbfDos(name, userControlSettings.CheckDOS() ? Client.EDbfCodePage.DOS : Client.EDbfCodePage.WIN);
+                            Client.DbfUtils.SetDbfDos(name, userControlSettings.CheckDOS() ? Client.EDbfCodePage.DOS : Client.EDbfCodePage.Windows);
                             foreach (DataRow dr in table.Rows)
                             {
 

@@ -11,6 +11,7 @@ namespace ralraRex.StockRobot.Common.Enum
         NotReady = 1,
         PartialFailure = 2,
         QueueFull = 6,
-        NotConnected = 9
+        NotConnected = 9,
+        OK = Ready // синоним: робот готов
     }
 }

@@ -13,6 +13,14 @@ namespace ralraRex.StockRobot.Common.Enum
         Ok,
         Canceled,
         Timeout,
-        StoreOrRobotNotFound
+        StoreOrRobotNotFound,
+
+        // Синонимы (в порядке тех же значений): пустая матрица, ничего не найдено, прервано, робот не
+        // отвечает, не найден робот или склад.
+        EmptyMatrix = MatrixIsEmpty,
+        NotExistArticles = NothingFind,
+        Aborted = Canceled,
+        Error = Timeout,
+        NotExistRobot = StoreOrRobotNotFound
     }
 }

@@ -34,5 +34,14 @@ namespace ralraRex.StockRobot.Common.Enum
         PackWasInput = 6,
         [System.Xml.Serialization.XmlEnumAttribute("7")]
         PackWasNotInput = 7,
+
+        /// <summary>
+        /// Синонимы кода 0 (запрос на ввод товара новой поставки): так запрос называют Rowa
+        /// (StockInputArticle) и дозатор (PreliminaryMessage).
+        /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        StockInputArticle = StockInputRequestNewDelivery,
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        PreliminaryMessage = StockInputRequestNewDelivery,
     }
 }

@@ -22,6 +22,13 @@ namespace ralraRex.StockRobot.Common.Enum
         Partial, //Выдача была, но она не полная
         Exception, // Ошибка обращения к РС
         HaveNoFreeCellsForPickedItems, // Нет свободных ячеек, чтобы принять обратно выданные товары
-        ItemsIgnored // Пользователь продолжил без выдачи товаров из РС
+        ItemsIgnored, // Пользователь продолжил без выдачи товаров из РС
+
+        // Синонимы, которыми результат называют функторы выгрузки документов.
+        Complete = OK,
+        Completed = OK,
+        Success = OK,
+        Cancel = Canceled,
+        Aborted = Canceled
     }
 }

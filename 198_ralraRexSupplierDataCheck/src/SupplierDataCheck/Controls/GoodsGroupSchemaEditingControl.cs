@@ -7,8 +7,7 @@ using ralraRex.SupplierDataCheck.SupplierDataCheck.Parameters;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.MetaGe;
 using ralraRex.Dictionary.BusinessObjects;
-using ralraRex.Dictionary.Server;
-using ralraRex.Dictionary.Client.Goods.GoodsGroup;
+using ralraRex.Dictionary.Client;
 
 namespace ralraRex.SupplierDataCheck.SupplierDataCheck.Controls
 {
@@ -87,14 +86,13 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.Controls
 		private GoodsGroupAdpriceScale SelectScale()
 		{
 			CatalogItem group;
-            using (var gof = new UserGroupForm(false))
+            using (var gof = new GoodsGroupForm(ShowMode.SelectDemoted))
             {
-                gof.Init();
                 if (gof.ShowDialog() == DialogResult.Cancel)
                     return null;
 
                 group = gof.SelectedItem;
-            	GOODS_GROUP gg = new GOODS_GROUP_BL().Load(group.Id);
+            	GOODS_GROUP gg = gof.LoadById(group.Id);
 				if (gg == null)
 					return null;
 

@@ -15,6 +15,21 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
 		/// Проверка строки, пока её правят в форме документа (012 ActReturnFromBuyerController, 127
 		/// InterfirmMovingController).
 		/// </summary>
-		Edit = 3
+		Edit = 3,
+
+		// Синонимы, которыми состояния называют документы: показ (правка строк в форме) и проверка
+		// (проход проверки документа).
+		Passed = Showing,
+		None = Showing,
+		GUI = Showing,
+		PROPERTIES = Showing,
+		SupplierCheckValidationOff = Showing,
+		NotPassed = Validating,
+		Validation = Validating,
+		FullValidation = Validating,
+		SupplierCheckValidationOn = Validating,
+		CanSaveAsDraft = Validating,
+		MOVEMENT = Validating,
+		Movement = Validating
 	}
 }

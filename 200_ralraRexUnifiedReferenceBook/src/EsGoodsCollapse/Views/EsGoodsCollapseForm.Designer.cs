@@ -1,4 +1,3 @@
-using HorizontalTileContainer = ralraRex.QueryExecutor.Client.HorizontalTileContainer;
 namespace ralraRex.UnifiedReferenceBook.EsGoodsCollapse.Views
 {
     partial class EsGoodsCollapseForm
@@ -50,7 +49,7 @@ namespace ralraRex.UnifiedReferenceBook.EsGoodsCollapse.Views
             this.legendView = new System.Windows.Forms.ListView();
             this.panelFilter = new System.Windows.Forms.Panel();
             this.labelFilter = new System.Windows.Forms.Label();
-            this.panelContainer = new HorizontalTileContainer();
+            this.panelContainer = new ralraRex.UnifiedReferenceBook.EsGoodsCollapse.Views.HorizontalTileContainer();
             this.panelGoods = new System.Windows.Forms.Panel();
             this.goodsGrid = new ralraRex.UnifiedReferenceBook.Controls.TableEditorCollapse();
             this.popup = new System.Windows.Forms.ContextMenuStrip(this.components);

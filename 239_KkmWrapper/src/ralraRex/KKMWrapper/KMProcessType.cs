@@ -12,6 +12,9 @@ namespace ralraRex.KKMWrapper
         Sale = 1,
 
         /// <summary>Возврат.</summary>
-        Return = 2
+        Return = 2,
+
+        // Синоним: проверка кода без изменения статуса.
+        KMProcessTypeCheck = Undefined
     }
 }

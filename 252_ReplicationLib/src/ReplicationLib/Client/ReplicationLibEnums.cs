@@ -98,7 +98,15 @@ namespace ralraRex.Replication
         [System.ComponentModel.Description("Экспорт")]
         Export = 3,
         [System.ComponentModel.Description("Загрузка ответок")]
-        ImportResp = 4
+        ImportResp = 4,
+        // Имена, под которыми действия передают программа репликации (251), задача сервера
+        // обновлений (227) и окно репликации (255).
+        Load = Import,
+        Crate = Create,
+        Send = Export,
+        LoadResp = ImportResp,
+        ImportResponse = ImportResp,
+        Response = ImportResp
     }
 
     /// <summary>
@@ -114,6 +122,11 @@ namespace ralraRex.Replication
         Dct,
         Resp,
         RestDct,
-        Rest
+        Rest,
+        // Имена, под которыми виды передает программа репликации (251).
+        ClearAll = All,
+        ClearResp = Resp,
+        ClearRespDct = RestDct,
+        ClearRests = Rest
     }
 }

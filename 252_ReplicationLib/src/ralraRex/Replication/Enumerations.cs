@@ -17,7 +17,9 @@ namespace ralraRex.Replication
         /// Начальная выгрузка.
         /// </summary>
         [Description("Начальная выгрузка")]
-        Snapshot
+        Snapshot,
+        // Имя, под которым репликацию называет Manifest.
+        Replication = General
     }
     #endregion
 
@@ -70,7 +72,9 @@ namespace ralraRex.Replication
         /// Ответка.
         /// </summary>
         [Description("Ответка")]
-        Resp
+        Resp,
+        // Имя, под которым сессию называет ReplicationConfigMis.
+        Data = Session
     }
     #endregion
 
@@ -188,7 +192,10 @@ namespace ralraRex.Replication
         /// <summary>
         /// ОШИБКА ЭКСПОРТА.
         /// </summary>
-        RespErr = 4
+        RespErr = 4,
+        // Имена, под которыми состояния ставят действия окна репликации (255).
+        NEW = New,
+        RESP_OK = RespOk
     }
     #endregion
 
@@ -229,7 +236,19 @@ namespace ralraRex.Replication
         /// <summary>
         /// Резервное копирование
         /// </summary>
-        RDWH
+        RDWH,
+        /// <summary>
+        /// Создание сессий из окна репликации (255)
+        /// </summary>
+        SessionExport,
+        /// <summary>
+        /// Загрузка сессий из окна репликации (255)
+        /// </summary>
+        SessionImport,
+        /// <summary>
+        /// Отправка сессий из окна репликации (255)
+        /// </summary>
+        SessionSend
     }
     #endregion
 
@@ -277,7 +296,10 @@ namespace ralraRex.Replication
         /// Дыры в сессиях
         /// </summary>
         [Description("Дыры в сессиях")]
-        Hole
+        Hole,
+        // Имена, под которыми виды закрытия передает программа репликации (251).
+        CloseOldSession = Old,
+        CloseHoleInSession = Hole
     }
     #endregion
 
@@ -301,7 +323,11 @@ namespace ralraRex.Replication
         /// Не запускать транспорт
         /// </summary>
         [Description("Не запускать транспорт")]
-        NoRunTransportAny
+        NoRunTransportAny,
+        // Имена, под которыми программа репликации (251) передает запрет транспорта.
+        Import = NoRunTransportImport,
+        Export = NoRunTransportExport,
+        Any = NoRunTransportAny
     }
     #endregion
 

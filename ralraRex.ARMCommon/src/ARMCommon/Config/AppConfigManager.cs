@@ -13,7 +13,6 @@ namespace ralraRex.ARMCommon.Config
     /// </summary>
     public static class AppConfigManager
     {
-        private static bool? _isGardeliaLic;
         private static bool? _enableDisassembledItemsMerge;
         private static long? _idStorePrepayment;
         private static int? _panelMarketingWidth;
@@ -104,11 +103,11 @@ namespace ralraRex.ARMCommon.Config
             }
         }
 
-        public static bool IsGardeliaLic
-        {
-            get { return _isGardeliaLic ?? GetBool("IsGardeliaLic", false); }
-            set { _isGardeliaLic = value; }
-        }
+        /// <summary>
+        /// Признак лицензии Gardelia: его задаёт проверка лицензии (Cerberus), настройки его нет;
+        /// без проверки лицензии — false.
+        /// </summary>
+        public static bool IsGardeliaLic { get; set; }
 
         public static bool EnableDisassembledItemsMerge
         {

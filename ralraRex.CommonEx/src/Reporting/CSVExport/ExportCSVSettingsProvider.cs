@@ -8,7 +8,7 @@ namespace ralraRex.CommonEx.Reporting.CSVExport
 {
     /// <summary>
     /// Настройки выгрузки отчётов в CSV: собственные настройки отчёта - ресурс ПОЛНОЕ_ИМЯ_ТИПА.csvs
-    /// в его сборке; сохранённые настройки - файл ТИП.csvs (см. MetaExternReport_BL).
+    /// в его сборке; сохранённые - BASE_SETTINGS в META_REPORT_SETTINGS_CSV_EXPORT (MetaExternReport_BL).
     /// </summary>
     public static class ExportCSVSettingsProvider
     {

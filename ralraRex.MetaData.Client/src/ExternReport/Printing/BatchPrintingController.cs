@@ -57,14 +57,20 @@ namespace ralraRex.MetaData.ExternReport.Printing
         }
 
         /// <summary>
-        /// Печатные формы плагина (формы его пакетов печати); filter - часть названия или null.
+        /// Печатные формы плагина (формы его пакетов печати, каждая один раз - с параметрами первого
+        /// пакета); filter - часть названия или null.
         /// </summary>
         public List<BatchPrintingItem> LoadReports(string filter)
         {
             List<BatchPrintingItem> items = new List<BatchPrintingItem>();
-            foreach (string typeName in (PacketBl ?? new BatchPrintingPacketBl()).LoadReportTypes(ReportsPluginMnemocode))
+            List<string> typeNames = new List<string>();
+            foreach (BatchPrintingPacketItem packetItem in (PacketBl ?? new BatchPrintingPacketBl()).LoadPluginItems(ReportsPluginMnemocode))
             {
-                BatchPrintingItem item = new BatchPrintingItem { TypeName = typeName, Name = typeName };
+                string typeName = packetItem.TypeName;
+                if (typeNames.Contains(typeName))
+                    continue;
+                typeNames.Add(typeName);
+                BatchPrintingItem item = new BatchPrintingItem { TypeName = typeName, Name = typeName, DefaultParams = packetItem.DefaultParams };
                 try
                 {
                     item.Name = reportBl.Load(typeName).ReportName;
@@ -79,7 +85,7 @@ namespace ralraRex.MetaData.ExternReport.Printing
             return items;
         }
 
-        /// <summary>Печатает документы отмеченными формами.</summary>
+        /// <summary>Печатает документы отмеченными формами с параметрами их пакета.</summary>
         public void Print(IEnumerable<DataRowItem> documents, IEnumerable<BatchPrintingItem> reports)
         {
             foreach (BatchPrintingItem item in reports)
@@ -89,8 +95,9 @@ namespace ralraRex.MetaData.ExternReport.Printing
                 IDocumentPrintForm printForm = reportBl.Load(item.TypeName) as IDocumentPrintForm;
                 if (printForm == null)
                     throw new InvalidOperationException(string.Format("Отчёт {0} не является печатной формой документа", item));
+                ReportDefaultParams defaultParams = ReportDefaultParams.FromXml(item.DefaultParams);
                 foreach (DataRowItem document in documents)
-                    printForm.GetReportForm(document).Print(new ReportDefaultParams(), (short)Math.Max(1, item.Qty));
+                    printForm.GetReportForm(document).Print(defaultParams, (short)Math.Max(1, item.Qty));
             }
         }
 

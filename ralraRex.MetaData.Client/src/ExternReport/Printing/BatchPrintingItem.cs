@@ -18,6 +18,9 @@ namespace ralraRex.MetaData.ExternReport.Printing
         /// <summary>Число экземпляров.</summary>
         public int Qty { get; set; } = 1;
 
+        /// <summary>Параметры формы из пакета печати (DEFAULT_PARAMS, XML ReportDefaultParams).</summary>
+        public string DefaultParams { get; set; }
+
         public override string ToString()
         {
             return string.IsNullOrEmpty(Name) ? TypeName : Name;

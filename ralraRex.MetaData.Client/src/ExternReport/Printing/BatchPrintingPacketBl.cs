@@ -30,7 +30,11 @@ namespace ralraRex.MetaData.ExternReport.Printing
         {
             List<MetaParameter> parameters = new List<MetaParameter>();
             parameters.Add(new MetaParameter { Name = "@ID", Type = EDbType.Guid, Value2 = idPacket });
-            DataSet ds = dataService.Execute("SELECT * FROM BATCH_PRINTING_PACKET_ITEM WHERE ID_BATCH_PRINTING_PACKET = @ID", parameters);
+            return ReadItems(dataService.Execute("SELECT * FROM BATCH_PRINTING_PACKET_ITEM WHERE ID_BATCH_PRINTING_PACKET = @ID", parameters));
+        }
+
+        private static List<BatchPrintingPacketItem> ReadItems(DataSet ds)
+        {
             List<BatchPrintingPacketItem> items = new List<BatchPrintingPacketItem>();
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -43,19 +47,15 @@ namespace ralraRex.MetaData.ExternReport.Printing
             return items;
         }
 
-        /// <summary>Формы всех пакетов формы плагина pluginCode (без повторов).</summary>
-        public List<string> LoadReportTypes(string pluginCode)
+        /// <summary>Формы всех пакетов формы плагина pluginCode (с их параметрами).</summary>
+        public List<BatchPrintingPacketItem> LoadPluginItems(string pluginCode)
         {
             List<MetaParameter> parameters = new List<MetaParameter>();
             parameters.Add(new MetaParameter { Name = "@CODE", Type = EDbType.String, Value2 = pluginCode });
-            DataSet ds = dataService.Execute(@"SELECT DISTINCT BPPI.META_REPORT_TYPE_NAME
+            return ReadItems(dataService.Execute(@"SELECT BPPI.*
 FROM BATCH_PRINTING_PACKET BPP
 JOIN BATCH_PRINTING_PACKET_ITEM BPPI ON BPPI.ID_BATCH_PRINTING_PACKET = BPP.ID_BATCH_PRINTING_PACKET
-WHERE BPP.PLUGIN_CODE = @CODE", parameters);
-            List<string> types = new List<string>();
-            foreach (DataRow row in ds.Tables[0].Rows)
-                types.Add(row.GetString("META_REPORT_TYPE_NAME"));
-            return types;
+WHERE BPP.PLUGIN_CODE = @CODE", parameters));
         }
     }
 }

@@ -26,7 +26,9 @@ namespace DevExpress.Data
         {
             if (list is ITypedList) return ((ITypedList)list).GetItemProperties(null);
             if (list != null && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
-            return dataSource == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(dataSource, dataMember ?? "", null);
+            if (dataSource == null) return PropertyDescriptorCollection.Empty;
+            // Mono leaves the three-argument overload unimplemented; without a member the one-argument one does the same.
+            return string.IsNullOrEmpty(dataMember) ? ListBindingHelper.GetListItemProperties(dataSource) : ListBindingHelper.GetListItemProperties(dataSource, dataMember, null);
         }
 
         public static object GetValue(object row, string field)

@@ -1,3 +1,4 @@
+// Stand-in for the SBIS DocflowAX library's COM interfaces IDocflow and ISimpleObjectList (092's interop declarations).
 namespace DocflowAXLib
 {
     /// <summary>

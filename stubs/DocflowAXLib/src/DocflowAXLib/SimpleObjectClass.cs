@@ -8,6 +8,12 @@ namespace DocflowAXLib
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
+        /// <summary>The values by name, as the stand-in's DocflowClass sends them.</summary>
+        internal IEnumerable<KeyValuePair<string, object>> Values
+        {
+            get { return _values; }
+        }
+
         public string Read(string name)
         {
             return Get(name) as string;

@@ -1,8 +1,9 @@
 // Stand-in for ProAptekaEntity's MarketingKeyPhraseType (a data class of the ProApteka partner API):
-// passed on whole to the integration message; the callers read none of its members.
+// passed on whole to the integration message; the callers read none of its members: it carries what the
+// partner sends, as sent (PassedOnEntity).
 namespace ProAptekaEntity
 {
-    public class MarketingKeyPhraseType
+    public class MarketingKeyPhraseType : PassedOnEntity
     {
     }
 }

@@ -127,7 +127,8 @@ namespace ralraRex.ActReturn.Server
                 throw new Exception(string.Format("Документ {0} уже восстановлен.", actReturn.MNEMOCODE));
             }
 
-            AppManager.DeleteRestore("ACT_RETURN_TO_CONTRACTOR", documentId);
+            AppManager_BL appManagerBL = new AppManager_BL();
+            appManagerBL.DeleteRestore("ACT_RETURN_TO_CONTRACTOR", documentId);
         }
 
         /// <summary>

@@ -24,7 +24,10 @@ namespace ralraRex.ActReturnBuyerPlugin.BusinessObjects
 		/// </summary>
 		Empty = 0,
 		Process = 1,
-		UnProcess = 2
+		UnProcess = 2,
+
+		// Синоним: отмена проведения.
+		UnProc = UnProcess
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client.Validation
         public InvalidRequestTypeValidationError(BusinessObjects.RevaluationRequest request)
         {
             // Only the NotSet type fails; any chosen type passes.
-            if (request.RequestType == RevaluationRequestType.Unknown)
+            if (request.RequestType == RevaluationRequestType.NotSet)
                 _message = "Не задан вид переоценки";
         }
     }

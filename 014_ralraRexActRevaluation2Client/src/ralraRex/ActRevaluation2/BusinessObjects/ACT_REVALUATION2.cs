@@ -119,7 +119,7 @@ namespace ralraRex.ActRevaluation2.BusinessObjects
 		/// </summary>
 		public string AP_CODE { get; set; }
 		
-		public PricingSourceType PricingSource => PricingSourceType.Revaluation;
+		public PricingSourceType PricingSource => PricingSourceType.ActRevaluation;
 
 		/// <summary>
 		/// Тип склада в который перемещают 

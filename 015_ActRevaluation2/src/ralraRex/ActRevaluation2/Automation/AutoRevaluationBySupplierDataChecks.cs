@@ -211,7 +211,7 @@ namespace ralraRex.ActRevaluation2.Automation
             {
                 _journal.Write("Переоценка партий.");
                 var calc = new CalculatorHelper();
-                calc.RecalcActItems(_act, PricingRecalculationType.Model);
+                calc.RecalcActItems(_act, PricingRecalculationType.UPDATE);
 
                 _journal.Write(String.Format("Повторная проверка склада {0} после переоценки.", store.NAME));
                 // After recalculation the lots are checked again against both control lists. Any
@@ -319,12 +319,12 @@ namespace ralraRex.ActRevaluation2.Automation
                 if (validateType == ValidateBy.Revaluate || validateType == ValidateBy.Both)
                 {
                     SupplierDataValidatorForRevaluate.Validate(env, item, validationArgs,
-                                                SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating);
+                                                SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.MOVEMENT);
                 }
                 if (validateType == ValidateBy.Quarantine || validateType == ValidateBy.Both)
                 {
                     SupplierDataValidatorForQuarantine.Validate(env, item, validationArgs,
-                                                SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.Validating);
+                                                SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.SupplierDataCheckValidationState.MOVEMENT);
                 }
 
                 //add item to failedItems if there is a validate error.

@@ -200,7 +200,7 @@ namespace ralraRex.Data.Interchange
 				// restored afterwards.
 				if (inSavedState)
 					document.State = EDocumentState.NotSaved;
-				UpdateMode srcUpdateMode = UpdateMode.UpdateOnly;
+				UpdateMode srcUpdateMode = UpdateMode.Update;
                 BusinessLogicBase bl = null;
                 try
                 {
@@ -209,7 +209,7 @@ namespace ralraRex.Data.Interchange
 
                     // The detail mode is overridden for this save only. The finally block restores
                     // it and the document state even when the save throws.
-                    bl.mainDALC.DetailUpdateMode = UpdateMode.InsertOnly;
+                    bl.mainDALC.DetailUpdateMode = UpdateMode.Insert;
                     if (update)
                         bl.Update((DomainObject)document);
                     else

@@ -104,7 +104,7 @@ namespace ralraRex.DbRevision.Client
                 {
                     GridTabPage gtp = (GridTabPage)tp;
                     List<DOC_CHECKSUM_DOC> filtered = GetFiltered(gtp.DOC_TYPE, ucContractor.IdContractor,
-                                                                  ShowAllDocuments ? FltrChecksum.All : FltrChecksum.DiffAll, false);
+                                                                  ShowAllDocuments ? FltrChecksum.PassAll : FltrChecksum.DiffAll, false);
                     gtp.Grid.DataSource = filtered;
                     gtp.Grid.BindingSource.ResetBindings(false);
                 }
@@ -416,7 +416,7 @@ namespace ralraRex.DbRevision.Client
             {
                 return;
             }
-            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.CHECKSUM_LIST, ucSelectPeriod.DateFrom, ucSelectPeriod.DateTo);
+            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.Session4CheckSum, ucSelectPeriod.DateFrom, ucSelectPeriod.DateTo);
             foreach (DOC_CHECKSUM_DOC_TYPE dt in dts)
             {
                 // NewItem only creates the parameter; AddItem is what puts it into the session.
@@ -481,7 +481,7 @@ namespace ralraRex.DbRevision.Client
 
         private void bRequestDocs_Click(object sender, EventArgs e)
         {
-            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.DOC_LIST);
+            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.Session4Doc);
             long idContractor = ucContractor.IdContractor;
             List<DOC_CHECKSUM_DOC> docs;
             using (SelectDocuments4Request frm = new SelectDocuments4Request())
@@ -522,7 +522,7 @@ namespace ralraRex.DbRevision.Client
 
         private void bExportDocs_Click(object sender, EventArgs e)
         {
-            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.EXPORT_DOC_LIST);
+            CrcExchangeSession rs = new CrcExchangeSession(CrcExchangeSessionType.SessionExport);
             long idContractor = ucContractor.IdContractor;
             List<DOC_CHECKSUM_DOC> docs;
             using (SelectDocuments4Request frm = new SelectDocuments4Request())

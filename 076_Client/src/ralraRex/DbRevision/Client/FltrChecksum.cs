@@ -18,6 +18,8 @@ namespace ralraRex.DbRevision.Client
         DiffNotEmpty,
         DiffEmptyLocal,
         DiffEmptyRemote,
-        Unknown
+        Unknown,
+
+        PassAll = All // синоним: без фильтра
     }
 }

@@ -36,7 +36,7 @@ namespace ralraRex.DownloadManager.Service
         {
             try
             {
-                _service = new DownloadManagerService(ClientType2.DownloadManagerService);
+                _service = new DownloadManagerService(ClientType2.ralraRex_DownloadManager_Service);
                 _service.OldVersionError += OnOldVersionError;
 
                 _service.Start();

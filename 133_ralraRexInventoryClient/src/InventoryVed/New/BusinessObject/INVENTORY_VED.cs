@@ -228,7 +228,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
         {
             get
             {
-                return PricingSourceType.Inventory;
+                return PricingSourceType.InventoryVed;
             }
         }
 

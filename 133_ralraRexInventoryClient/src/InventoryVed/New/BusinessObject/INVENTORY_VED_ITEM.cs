@@ -57,6 +57,8 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
         public string GOODS_NAME { get; set; }
         public string CODE_AP { get; set; }
         public string CODE_1C { get; set; }
+        /// <summary>Код товара СТУ строки.</summary>
+        public string CODE_STU { get; set; }
         public string INTERNAL_BARCODE { get; set; }
         public string BARCODE { get; set; }
         public string PRODUCER_NAME { get; set; }

@@ -236,7 +236,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
                         ID_GOODS = s.INVENTORY_SVED_CORRECT_ITEM.ID_GOODS,
                         ID_SCALING_RATIO = srBL.FindBaseScalingRatio(s.INVENTORY_SVED_CORRECT_ITEM.ID_GOODS),
                         QUANTITY = s.INVENTORY_SVED_CORRECT_ITEM.QUANTITY_REAL,
-                        CODE_1C = string.Empty,
+                        CODE_STU = string.Empty,
                         REGISTER_PRICE = s.ACTUAL_REGISTER_PRICE,
                         ID_STORE_PLACE = inventoryVed.ID_STORE_PLACE,
                         ID_STORE = inventoryVed.ID_STORE,

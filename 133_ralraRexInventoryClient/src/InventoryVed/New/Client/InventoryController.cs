@@ -295,7 +295,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
                     break;
             }
 
-            _supplierDataValidator.Validate(new InventoryVedSupplierDataCheckEnvironment(obj), new InventoryVedSupplierDataCheckItem(item), args, SupplierDataCheckValidationState.Showing);
+            _supplierDataValidator.Validate(new InventoryVedSupplierDataCheckEnvironment(obj), new InventoryVedSupplierDataCheckItem(item), args, SupplierDataCheckValidationState.PROPERTIES);
         }
     }
 }

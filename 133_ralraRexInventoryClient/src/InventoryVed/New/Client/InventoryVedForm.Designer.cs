@@ -449,7 +449,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
             this.searchPanel.MinimumSize = new System.Drawing.Size(400, 26);
             this.searchPanel.Name = "searchPanel";
             this.searchPanel.NoCheckLotRemains = false;
-            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.Goods;
+            this.searchPanel.SearchPlugin = ralraRex.Client.Core.Controls.SearchPlugin.ByDictionary;
             this.searchPanel.ShowNotFound = true;
             this.searchPanel.Size = new System.Drawing.Size(840, 26);
             this.searchPanel.TabIndex = 21;

@@ -1125,7 +1125,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
             if (!CanModify)
                 return;
 
-            searchPanel.ShowPlugin(ralraRex.Client.Core.Controls.SearchType.ByText, searchPanel.Text);
+            searchPanel.ShowPlugin(ralraRex.Client.Core.Controls.SearchType.Name, searchPanel.Text);
         }
 
         private void OnDelItems(object sender, EventArgs e)
@@ -1457,8 +1457,8 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
             // Ticked searches lots in stock, and unticked searches the goods dictionary.
             searchPanel.SearchPlugin =
                 checkSearch.Checked
-                    ? SearchPlugin.Stock
-                    : SearchPlugin.Goods;
+                    ? SearchPlugin.ByStock
+                    : SearchPlugin.ByDictionary;
         }
 
 
@@ -1555,7 +1555,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
             if (!CanModify)
                 return;
 
-            var isStock = searchPanel.SearchPlugin == SearchPlugin.Stock;
+            var isStock = searchPanel.SearchPlugin == SearchPlugin.ByStock;
 
             var templates = new List<Template>();
 
@@ -1593,7 +1593,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 
             AddItems(items, e);
 
-            if ((e.SearchType == SearchType.ByBarcode) && (ShowEditWindowOnBarcodeScan))
+            if ((e.SearchType == SearchType.Barcode) && (ShowEditWindowOnBarcodeScan))
             {
                 OnEditItem(sender, e);
             }
@@ -1966,9 +1966,9 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 
             oDoc.ValidateItem = ValidateItem;
 
-            searchPanel.SearchPlugin = SearchPlugin.Stock;
+            searchPanel.SearchPlugin = SearchPlugin.ByStock;
 
-            checkSearch.Checked = searchPanel.SearchPlugin == SearchPlugin.Stock;
+            checkSearch.Checked = searchPanel.SearchPlugin == SearchPlugin.ByStock;
             InitCode1C();
 
             addItemsHelper.RefreshItemsStorePlace(((INVENTORY_VED)EditObject).ITEMS, oDoc.ID_CONTRACTOR);

@@ -32,6 +32,7 @@ using ralraRex.SupplierDataCheck.Models;
 using ralraRex.SupplierDataCheck.SupplierDataCheck;
 using ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic;
 using Action = System.Action;
+using GoodsCodeLinkStatus = ralraRex.Invoice.Import.DigitalInvoicesImport.Import.GoodsCodeLinkStatus;
 
 #endregion
 
@@ -283,7 +284,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
             {
                 _supplierDataValidator.Validate(new SupplierDataCheckEnvironmentDigitalInvoice(_invoice,
                         _idStore, _contractor.ID_CONTRACTOR),
-                    new SupplierDataCheckItemGoodsLink(link), args, SupplierDataCheckValidationState.Validating);
+                    new SupplierDataCheckItemGoodsLink(link), args, SupplierDataCheckValidationState.FullValidation);
             }
         }
 
@@ -680,7 +681,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
         {
             switch (link.ConcuredBy)
             {
-                case ConcuredType.NotConcured:
+                case ConcuredType.None:
                 case ConcuredType.CodeFromConract:
                     e.CellStyle.BackColor = SystemColors.Window;
                     e.CellStyle.ForeColor = SystemColors.WindowText;
@@ -709,7 +710,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                     e.CellStyle.SelectionForeColor = Color.White;
                     break;
 
-                case ConcuredType.ByPercent:
+                case ConcuredType.BySimilarPercent:
                     e.CellStyle.BackColor = Color.LightGray;
                     e.CellStyle.ForeColor = Color.Black;
                     e.CellStyle.SelectionBackColor = Color.DarkGray;
@@ -832,14 +833,14 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                 // work on the refreshed variant lists.
                 if (concureByType == null ||
                     HasConcuredType(ConcuredType.ByName, concureByType) ||
-                    HasConcuredType(ConcuredType.ByPercent, concureByType))
+                    HasConcuredType(ConcuredType.BySimilarPercent, concureByType))
                 {
                     CustomGoodsConcur.RefreshVariants(_links, _contractor.ID_CONTRACTOR, _invoiceDate, _security);
 
                     if (concureByType == null || HasConcuredType(ConcuredType.ByName, concureByType))
                         CustomGoodsConcur.ConcurGoodsByExactEquality(_links, _security);
 
-                    if (concureByType == null || HasConcuredType(ConcuredType.ByPercent, concureByType))
+                    if (concureByType == null || HasConcuredType(ConcuredType.BySimilarPercent, concureByType))
                         CustomGoodsConcur.ConcurGoodsBySimPercent(_links, nbPercent.Value, _security);
                 }
             }
@@ -938,15 +939,15 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                     ? !(link.ConcuredGoodsImportant == link.InvoiceItemGoodsImportant
                         && link.ConcuredGoodsRegisterPrice == link.InvoiceItemGoodsRegisterPrice
                         && link.ConcuredGoodsVatRate == link.InvoiceItemVatRate)
-                      && link.ConcuredBy != ConcuredType.NotConcured
+                      && link.ConcuredBy != ConcuredType.None
                     : false;
 
                 bool validateConcuded = (code && link.ConcuredBy == ConcuredType.ByCode)
                                         || (barcode && link.ConcuredBy == ConcuredType.ByBarcode)
-                                        || (empty && (link.ConcuredBy == ConcuredType.NotConcured || link.ConcuredBy == ConcuredType.CodeFromConract))
+                                        || (empty && (link.ConcuredBy == ConcuredType.None || link.ConcuredBy == ConcuredType.CodeFromConract))
                                         || (manual && link.ConcuredBy == ConcuredType.Manual)
                                         || (name && link.ConcuredBy == ConcuredType.ByName)
-                                        || (isPercent && link.ConcuredBy == ConcuredType.ByPercent);
+                                        || (isPercent && link.ConcuredBy == ConcuredType.BySimilarPercent);
 
                 // With the difference box off, both sides are false and no line is dropped. With
                 // it on, only differing lines pass.
@@ -1793,7 +1794,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
         // log
         private void SaveOneImportCodeLog(List<DigitalInvoiceItemGoodsLink> savelinks)
         {
-            CustomGoodsConcur.SaveLinksLog(savelinks, _contractor.ID_CONTRACTOR, ralraRex.Invoice.Import.DigitalInvoicesImport.Import.GoodsCodeLinkStatus.OneTimeImport);
+            CustomGoodsConcur.SaveLinksLog(savelinks, _contractor.ID_CONTRACTOR, GoodsCodeLinkStatus.AddedBySupplierInvoice);
         }
 
         /// <summary>
@@ -1986,7 +1987,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
             {
                 foreach (DigitalInvoiceItemGoodsLink link in _links)
                 {
-                    if (link.ConcuredBy == ConcuredType.ByPercent)
+                    if (link.ConcuredBy == ConcuredType.BySimilarPercent)
                     {
                         link.ConcuredGoods = null;
                     }

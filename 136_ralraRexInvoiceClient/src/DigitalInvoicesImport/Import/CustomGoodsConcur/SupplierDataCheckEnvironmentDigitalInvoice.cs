@@ -30,7 +30,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
         /// <summary>
         /// Источник
         /// </summary>
-        public SupplierDataCheck.SupplierDataCheck.SupplierDataCheckSource Source { get { return SupplierDataCheck.SupplierDataCheck.SupplierDataCheckSource.InvoiceImport; } }
+        public SupplierDataCheck.SupplierDataCheck.SupplierDataCheckSource Source { get { return SupplierDataCheck.SupplierDataCheck.SupplierDataCheckSource.DigitalInvoice; } }
 
         /// <summary>
         /// Throws; store type is not known for an imported invoice.

@@ -339,7 +339,7 @@ namespace ralraRex.InvoiceOut.Bill.New.BusinessObject
 
         public PricingSourceType PricingSource
         {
-            get { return PricingSourceType.Bill; }
+            get { return PricingSourceType.INVOICE_OUT; }
 
         }
 

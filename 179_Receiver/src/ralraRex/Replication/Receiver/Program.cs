@@ -60,7 +60,7 @@ namespace ralraRex.Replication.Receiver
             }
 
             string applockMessage;
-            IsLocked = PrinotoAppLock.GetAppLock(EAppLockResource.R_RR, out applockMessage);
+            IsLocked = PrinotoAppLock.GetAppLock(EAppLockResource.ReplicationProcessing, out applockMessage);
             Log.Debug(applockMessage);
             return IsLocked;
         }
@@ -69,7 +69,7 @@ namespace ralraRex.Replication.Receiver
         {
             if (IsLocked)
             {
-                PrinotoAppLock.ReleaseAppLock(EAppLockResource.R_RR);
+                PrinotoAppLock.ReleaseAppLock(EAppLockResource.ReplicationProcessing);
                 Log.Debug("Блокировка освобождена");
             }
         }
@@ -78,7 +78,7 @@ namespace ralraRex.Replication.Receiver
         {
             Log.Info("Конфигурирование");
 
-            var rabbitConfigurationManager = new RabbitConfigurationManager(EReplicationRmDirection.Receive)
+            var rabbitConfigurationManager = new RabbitConfigurationManager(EReplicationRmDirection.Receiver)
                 .Load();
 
             Log.Info("Обработка сообщений [host={0}, queue={1}]", rabbitConfigurationManager.Receiver.Host,

@@ -95,7 +95,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.Ki
 
         private bool IsSimpleModeActive()
         {
-            return _kizReadyStateOption.SelectedStageValue == MdlpExchangeStage.Planned;
+            return _kizReadyStateOption.SelectedStageValue == MdlpExchangeStage.Simple;
         }
 
         /// <summary>

@@ -234,7 +234,7 @@ namespace ralraRex.UpdateServer.Common.Tasks.ReportUpdateTask
 		{
 			get
 			{
-				return Enum.GetValues(typeof(ReportUpdateTaskType));
+				return System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Cast<ReportUpdateTaskType>(Enum.GetValues(typeof(ReportUpdateTaskType))));
 			}
 		}
 

@@ -73,7 +73,7 @@ namespace ralraRex.ActReturn.Server.RobotBl
            {
                _frmBlock.DialogResult = DialogResult.Cancel;
            }
-           else if(e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.OK)
+           else if(e.ResultType == ralraRex.StockRobot.Common.Enum.PickOrderResultType.Success)
            {
                _frmBlock.DialogResult = DialogResult.OK;
            }

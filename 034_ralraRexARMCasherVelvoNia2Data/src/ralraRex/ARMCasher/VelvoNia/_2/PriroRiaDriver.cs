@@ -368,8 +368,8 @@ public long PrintCheque(KKM_CHEQUE cheque, string kkmName, XmlDocument parameter
                             RequestDataObject = new ArmReceiptRequestData
                                 {
                                     ReceiptType = (cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.Sell)
-                                                      ? ReceiptType.Sale
-                                                      : ReceiptType.SaleReturn,
+                                                      ? ReceiptType.Sell
+                                                      : ReceiptType.Return,
                                     UserLoginName = OperatorName,
                                     TaxSystem = cheque.SNO == 0 ? 1 : cheque.SNO,
                                     ReceiptItems = cheque.CHEQUE_ITEMS.Select(item => CreateArmReceiptItem(item, cheque)).ToList(),

@@ -9,6 +9,24 @@ namespace ralraRex.Client.Core.Controls
         ByText,
         ByBarcode,
         StockInplace,
-        None
+        None,
+        // Открыть подбор панели без особого режима (кнопка "Добавить" перемещения между юр. лицами, 127).
+        LastUsedPlugin = None,
+
+        // Синонимы: те же режимы под именами, которыми их называют формы документов.
+        Search = ByText,
+        ByName = ByText,
+        Name = ByText,
+        SimpleSearch = ByText,
+        Code = ByText,
+        Default = ByText,
+        Unknown = ByText,
+        Goods = ByText,
+        ItemsOnStore = ByText,
+        Barcode = ByBarcode,
+        NewItemByBarcode = ByBarcode,
+        ExistingItemByBarcode = StockInplace,
+        ShowGoods = None,
+        Silent = None
     }
 }

@@ -73,7 +73,9 @@ namespace ralraRex.Client.Core.Controls
 			{
 				SKDescription description = new SKDescription(item);
 
-				cbValues.Items.Add(description);
+				// A synonym (same value, same text) is offered once.
+				if (!cbValues.Items.Contains(description))
+					cbValues.Items.Add(description);
 			}
 
 			// This is a new instance, so the ComboBox finds it among the items by Equals. Every

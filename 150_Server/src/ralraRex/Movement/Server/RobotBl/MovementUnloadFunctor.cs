@@ -102,7 +102,7 @@ namespace ralraRex.Movement.Server.RobotBl
                 return;
             }
 
-            if (e.ResultType == PickOrderResultType.Canceled)
+            if (e.ResultType == PickOrderResultType.Aborted)
             {
                 _frmBlock.DialogResult = DialogResult.Ignore;
             }
@@ -110,7 +110,7 @@ namespace ralraRex.Movement.Server.RobotBl
             {
                 _frmBlock.DialogResult = DialogResult.Cancel;
             }
-            else if (e.ResultType == PickOrderResultType.OK)
+            else if (e.ResultType == PickOrderResultType.Completed)
             {
                 _frmBlock.DialogResult = DialogResult.OK;
             }

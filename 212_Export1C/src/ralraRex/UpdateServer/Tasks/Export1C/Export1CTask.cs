@@ -101,8 +101,8 @@ namespace ralraRex.UpdateServer.Tasks.Export1C
                         // inserted; CheckDos chooses the DOS page, otherwise the Windows page is
                         // used.
                         DbfUtils.SetDbfDos(file, _export1CTaskSettings.CheckDos
-                            ? EDbfCodePage.DOS
-                            : EDbfCodePage.WIN);
+                            ? EDbfCodePage.Dos
+                            : EDbfCodePage.Windows);
                         foreach (DataRow row in tab.Rows)
                         {
                             // A failed insert stops the whole export, and the message gives the

@@ -221,7 +221,7 @@ namespace ralraRex.UpdateServer.Tasks.Replication
 					{
 						if (m_Settings.IsActionImportResp)
 						{
-							replicationManagerArg.AddAction(EReplicationAction.ImportResp);
+							replicationManagerArg.AddAction(EReplicationAction.ImportResponse);
 						}
 						if (m_Settings.IsActionImport)
 						{

@@ -27,6 +27,13 @@ namespace Microsoft.Reporting.WinForms
             _pageSettings = pageSettings;
         }
 
+        /// <summary>The report is shown when the viewer is, as the real viewer renders on showing.</summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            SetDisplayMode(DisplayMode.Normal);
+        }
+
         /// <summary>Shows the report, or why it can't be shown; the layout is the same in either mode.</summary>
         public void SetDisplayMode(DisplayMode mode)
         {

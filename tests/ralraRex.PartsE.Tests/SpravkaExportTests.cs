@@ -1,0 +1,57 @@
+using System.Data.SqlClient;
+using System.Xml;
+using ralraRex.ImportExport.SpravkaExport.BusinessObjects;
+using ralraRex.ImportExport.SpravkaExport.Client.Exporters;
+using ralraRex.MetaData.Server;
+using Xunit;
+
+namespace ralraRex.PartsE.Tests
+{
+    /// <summary>
+    /// Part 123: export handlers of the reference-system list (EXT_REF_EXPORT.HANDLER).
+    /// </summary>
+    public class SpravkaExportTests
+    {
+        private class UnreachableDatabase : IConnectionStringProvider
+        {
+            public string ConnectionString
+            {
+                get { return "Data Source=127.0.0.1,1;Initial Catalog=none;User ID=none;Password=none;Connect Timeout=2"; }
+            }
+        }
+
+        // The handler is made from its type name; it offers one export pass whose parameters carry
+        // the supplier chosen for it, and the export asks the database for that price list.
+        [Fact]
+        public void SoyuzFarmaHandlerExportsTheChosenSuppliersPriceList()
+        {
+            var record = new EXT_REF_EXPORT
+            {
+                NAME = "Союз-Фарма",
+                HANDLER = "ralraRex.ImportExport.SpravkaExport.Client.Exporters.SoyuzPharmaExporter, ralraRex.ImportExport"
+            };
+            var handler = Assert.IsType<SoyuzPharmaExporter>(record.HandlerInstance);
+            handler.ID_SUPPLIER = 42;
+
+            Assert.True(handler.MoveNext());
+            var parameters = (XmlDocument)handler.Current;
+            Assert.Equal("42", parameters.SelectSingleNode("XML/ID_SUPPLIER").InnerText);
+            Assert.False(handler.MoveNext());
+
+            IConnectionStringProvider saved = ConnectionStringProvider.Current;
+            ConnectionStringProvider.Current = new UnreachableDatabase();
+            try
+            {
+                Assert.Throws<SqlException>(() =>
+                {
+                    string error, file;
+                    handler.ExportCurrent(parameters, out error, out file);
+                });
+            }
+            finally
+            {
+                ConnectionStringProvider.Current = saved;
+            }
+        }
+    }
+}
