@@ -329,7 +329,7 @@ namespace ReplicationTransportLib
                 ReplLog.Info("Отправка DCT_FOR_ALL, которые требуют особого порядка отправки (DCT_FOR_ALL из ЦО)");
 
                 ReplLog.Trace("список файлов СПРАВОЧНИКИ ДЛЯ ВСЕХ (+ответки на справочники) (отправить по RABBIT_ALL & CLASSIC_ME");
-                // Broadcast files are those from this node, of model DCT, addressed to "ALL"
+                // Broadcast files are those from this node, of model D2, addressed to "ALL"
                 // (compared case-insensitively). The same file goes to the classic export point
                 // and to the Rabbit "all" exchange.
                 var exportDctForAllFileList = aExportFileList
@@ -337,7 +337,7 @@ namespace ReplicationTransportLib
                         f =>
                         f.FileSession.IsOK == true
                         && f.FileSession.GlobalCodeFrom == ReplicationConfigManager.Me.GLOBAL_CODE
-                        && f.FileSession.Model == EReplicationModel.DCT
+                        && f.FileSession.Model == EReplicationModel.D2
                         && f.FileSession.GlobalCodeTo.Equals("ALL", StringComparison.InvariantCultureIgnoreCase))
                     .ToList();
                 ReplLog.Trace("exportDctForAllFileList: {0}", exportDctForAllFileList.Count);
@@ -471,7 +471,7 @@ namespace ReplicationTransportLib
             var exportDctFileList = (from f in aExportFileList
                                      join gc in mRtpd.ExportToGlobalCodeList on f.FileSession.GlobalCodeTo.ToUpper() equals gc
                                      where f.FileSession.IsOK == true
-                                           && f.FileSession.Model == EReplicationModel.DCT
+                                           && f.FileSession.Model == EReplicationModel.D2
                                            && f.FileSession.GlobalCodeFrom == ReplicationConfigManager.Me.GLOBAL_CODE
                                            && String.IsNullOrEmpty(f.FileSession.GlobalCodeFromNetwork)
                                      select f)
@@ -485,7 +485,7 @@ namespace ReplicationTransportLib
             // recipient with no classic route simply produces no row and is not sent this way.
             var globalCode8ApMnemoCodeList = 
                 exportDctFileList
-                    .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.DCT),
+                    .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.D2),
                             f => f.FileSession.GlobalCodeTo.ToUpper(),
                             r => r.GLOBAL_CODE,
                             (f, r) => new { f, r }
@@ -553,7 +553,7 @@ namespace ReplicationTransportLib
             // a classic route, a Rabbit route, both, or neither.
             var exportDctFileList_ByRabbit =
                 exportDctFileList
-                .Join(mRtpd.GetGlobalCode8ApMnemoCodeByRabbit(EReplicationModel.DCT),
+                .Join(mRtpd.GetGlobalCode8ApMnemoCodeByRabbit(EReplicationModel.D2),
                         f => f.FileSession.GlobalCodeTo,
                         r => r.GLOBAL_CODE,
                         (f, r) => f)
@@ -589,7 +589,7 @@ namespace ReplicationTransportLib
                 });
             ReplLog.Trace("Удалить (aExportFileList)");
             // Reference files found for this node are dropped from the list whether or not any
-            // route matched, so ExportDocFileList never sees model DCT files.
+            // route matched, so ExportDocFileList never sees model D2 files.
             aExportFileList.RemoveAll(x => exportDctFileList.Contains(x));
         }
 
@@ -598,12 +598,12 @@ namespace ReplicationTransportLib
             ReplLog.Trace("ReplTransportProvider.ExportDocFileList");
 
             ReplLog.Trace("список файлов ДОКУМЕНТЫ (+ответки на документы) (RABBIT_TARGET & CLASSIC_ITEM)");
-            // Same selection as ExportDctFileList, but for model DOC (documents). Files carrying a
+            // Same selection as ExportDctFileList, but for model D1 (documents). Files carrying a
             // GlobalCodeFromNetwork are left for ExportNetworkDct8DocFileList.
             var exportDocFileList = (from f in aExportFileList
                                      join gc in mRtpd.ExportToGlobalCodeList on f.FileSession.GlobalCodeTo.ToUpper() equals gc
                                      where f.FileSession.IsOK == true
-                                           && f.FileSession.Model == EReplicationModel.DOC
+                                           && f.FileSession.Model == EReplicationModel.D1
                                            && f.FileSession.GlobalCodeFrom == ReplicationConfigManager.Me.GLOBAL_CODE
                                            && String.IsNullOrEmpty(f.FileSession.GlobalCodeFromNetwork)
                                      select f)
@@ -615,7 +615,7 @@ namespace ReplicationTransportLib
             ReplLog.Trace("Отправка DOC через CLASSIC_ITEM");
             var globalCode8ApMnemoCodeList =
                 exportDocFileList
-                    .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.DOC),
+                    .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.D1),
                             f => f.FileSession.GlobalCodeTo,
                             r => r.GLOBAL_CODE,
                             (f, r) => new { f, r }
@@ -673,7 +673,7 @@ namespace ReplicationTransportLib
 
             ReplLog.Info("Отправка DOC через RABBIT_TARGET");
             var exportDocFileList_ByRabbit = exportDocFileList
-                .Join(mRtpd.GetGlobalCode8ApMnemoCodeByRabbit(EReplicationModel.DOC),
+                .Join(mRtpd.GetGlobalCode8ApMnemoCodeByRabbit(EReplicationModel.D1),
                         f => f.FileSession.GlobalCodeTo,
                         r => r.GLOBAL_CODE,
                         (f, r) => f)
@@ -724,7 +724,7 @@ namespace ReplicationTransportLib
             List<ReplFileSession8FileInfo> exportRestFileList =
                 aExportFileList.Where(f =>
                                       f.FileSession.IsOK == true &&
-                                      f.FileSession.Model == EReplicationModel.REST &&
+                                      f.FileSession.Model == EReplicationModel.D4 &&
                                       f.FileSession.GlobalCodeFrom == ReplicationConfigManager.Me.GLOBAL_CODE).
                     ToList();
             ReplLog.Trace("exportRestFileList: {0}", exportRestFileList.Count);
@@ -860,7 +860,7 @@ namespace ReplicationTransportLib
             ReplLog.Trace("ReplTransportProvider.ExportNetworkDctFileList");
 
             ReplLog.Trace(" список файлов СПРАВОЧНИКИ (+ответки на справочники) (RABBIT_TARGET & CLASSIC_ME)");
-            EReplicationModel[] replicationModelArr = new[] { EReplicationModel.DCT, EReplicationModel.DOC };
+            EReplicationModel[] replicationModelArr = new[] { EReplicationModel.D2, EReplicationModel.D1 };
 
             // Network files are matched in two passes: first on the recipient code, then on
             // GlobalCodeFromNetwork, both against MeNetworkGlobalCodeList. A file qualifies if
@@ -883,10 +883,10 @@ namespace ReplicationTransportLib
 
             ReplLog.Trace("Отправка Network DCT");
 
-            // The access-point lookups for models DCT and DOC are merged into one list. Distinct
+            // The access-point lookups for models D2 and D1 are merged into one list. Distinct
             // keeps a point shared by both models from being listed twice.
-            var apExportByClassicList = mRtpd.GetGlobalCode8ApExportMnemoCodeByClassicNetwork(EReplicationModel.DCT)
-                .Union(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassicNetwork(EReplicationModel.DOC)).Distinct().ToList();
+            var apExportByClassicList = mRtpd.GetGlobalCode8ApExportMnemoCodeByClassicNetwork(EReplicationModel.D2)
+                .Union(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassicNetwork(EReplicationModel.D1)).Distinct().ToList();
 
             ReplLog.Trace("Отправка DCT через CLASSIC_ME");
             var globalCode8ApMnemoCodeList =

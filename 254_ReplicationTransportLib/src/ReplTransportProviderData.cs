@@ -278,25 +278,26 @@ namespace ReplicationTransportLib
             else
                 switch (aReplModel)
                 {
-                    // Documents: each partner keeps its own import mnemocode.
-                    case ralraRex.Replication.EReplicationModel.DOC:
+                    // In the centre model each partner keeps its own import mnemocode.
+                    case ralraRex.Replication.EReplicationModel.Center:
                         {
                             locApCode = aReplConfig.AP_IMPORT;
                             break;
                         }
                     // Model values not listed here keep the partner's AP_IMPORT from the first
                     // assignment.
-                    case ralraRex.Replication.EReplicationModel.DCT:
-                    case ralraRex.Replication.EReplicationModel.DCT_FOR_ALL:
+                    case ralraRex.Replication.EReplicationModel.AutonomousWithoutRest:
+                    case ralraRex.Replication.EReplicationModel.Autonomous:
                         {
-                            // Dictionaries are imported under our own code rather than the
+                            // Autonomous models import under our own code rather than the
                             // partner's.
                             locApCode = ReplicationConfigManager.Me.AP_IMPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.REST:
+                    case ralraRex.Replication.EReplicationModel.AutonomousWithRest:
                         {
-                            // Stock balances go through our AP_REST code instead of AP_IMPORT.
+                            // With stock balances, import goes through our AP_REST code instead of
+                            // AP_IMPORT.
                             locApCode = ReplicationConfigManager.Me.AP_REST;
                             break;
                         }
@@ -315,21 +316,21 @@ namespace ReplicationTransportLib
             else
                 switch (aReplModel)
                 {
-                    case ralraRex.Replication.EReplicationModel.DOC:
+                    case ralraRex.Replication.EReplicationModel.Center:
                         {
                             locApCode = aReplConfig.AP_EXPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.DCT:
-                    case ralraRex.Replication.EReplicationModel.DCT_FOR_ALL:
+                    case ralraRex.Replication.EReplicationModel.AutonomousWithoutRest:
+                    case ralraRex.Replication.EReplicationModel.Autonomous:
                         {
                             locApCode = ReplicationConfigManager.Me.AP_EXPORT;
                             break;
                         }
-                    case ralraRex.Replication.EReplicationModel.REST:
+                    case ralraRex.Replication.EReplicationModel.AutonomousWithRest:
                         {
-                            // The REST model uses AP_REST for export too, so import and export
-                            // share one code.
+                            // The AutonomousWithRest model uses AP_REST for export too, so import
+                            // and export share one code.
                             locApCode = ReplicationConfigManager.Me.AP_REST;
                             break;
                         }
@@ -365,7 +366,7 @@ namespace ReplicationTransportLib
 
         public List<ReplPairGlobalCode8ApMnemoCode> GetGlobalCode8ApMnemoCodeByRabbitNetwork(EReplicationModel aReplModel)
         {
-            //Сеть не требует расчета eApMnemoCode из-за отсутсвия замещенного AP_IMPORT как при классике например EReplicationModel.DCT
+            //Сеть не требует расчета eApMnemoCode из-за отсутсвия замещенного AP_IMPORT как при классике например EReplicationModel.AutonomousWithoutRest
             ReplLog.Trace(@"RcByRabbitNetwork: {0}", RcByRabbitNetwork.Count);
             return RcByRabbitNetwork;
         }

@@ -220,7 +220,7 @@ namespace ReplicationTransportLib
 
 			var activeReplicationConfigList = ReplicationConfigManager.RcActivePartnerList.Where(x => x.GLOBAL_CODE.Equals(locGlobalCodeFrom, StringComparison.OrdinalIgnoreCase)).ToList();
 			if (activeReplicationConfigList.Any()) {
-				if (EReplicationModel.REST != aFileSessionInfo.Model)
+				if (EReplicationModel.Two != aFileSessionInfo.Model)
 					return true;
 
 				return activeReplicationConfigList.Any(x => x.IMPORT_REST);

@@ -34,7 +34,7 @@ namespace ReplicationUI
         /// <param name="row"></param>
         public void Execute(IGridController gridController, DataRow row)
         {
-            EReplicationModel replModel = EReplicationModel.ALL;
+            EReplicationModel replModel = EReplicationModel.None;
             Execute(gridController, row, replModel);
         }
 

@@ -20,7 +20,7 @@ namespace ReplicationUI
 
         public void Execute(IGridController gridController, DataRow row)
         {
-            EReplicationModel replModel = EReplicationModel.ALL;
+            EReplicationModel replModel = EReplicationModel.None;
             Execute(gridController, row, replModel);
         }
 

@@ -40,7 +40,7 @@ namespace ReplicationUI
 
                 ReplicationManagerArg arg = new ReplicationManagerArg();
                 // One Response action with model None.
-                arg.Add(EReplicationAction.Response, EReplicationModel.ALL);
+                arg.Add(EReplicationAction.Response, EReplicationModel.None);
                 ReplicationManager m = new ReplicationManager();
                 m.Execute(arg);
             }

@@ -38,7 +38,7 @@ namespace ReplicationUI
         public void Execute(IGridController gridController, DataRow row)
         {
             // Model None is passed through to every step of the cycle.
-            Execute(gridController, row, EReplicationModel.ALL);
+            Execute(gridController, row, EReplicationModel.None);
         }
 
         public void Execute(IGridController gridController, DataRow row,  EReplicationModel replModel)

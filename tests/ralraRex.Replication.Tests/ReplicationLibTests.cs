@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
+using ReplicationLib;
 using ralraRex.Replication;
 using ReplicationLib.Client;
 using ReplicationLib.ReplConfig;
@@ -91,6 +93,51 @@ namespace ralraRex.Replication.Tests
 			Assert.Equal("A", doc.ContractorFrom);
 			Assert.Equal("N1", doc.ContractorNetwork);
 			Assert.Equal("B", doc.ContractorTo);
+		}
+
+		/// <summary>
+		/// Clearing the local store looks each file's session up in REPLICATION_SESSION by the model name and
+		/// direction DbSession gives: another name (a synonym such as "D1") or direction finds no row, and the
+		/// file is archived as finished.
+		/// </summary>
+		[Fact]
+		public void StoredFileIsMatchedToItsSessionByModelNameAndDirection()
+		{
+			UseReplicationConfigs(
+				new ReplicationConfig { GLOBAL_CODE = "A", IS_SELF = true, IS_ACTIVE = true },
+				new ReplicationConfig { GLOBAL_CODE = "B", IS_ACTIVE = true, EXPORT_MODEL = "PERIFERIA" },
+				new ReplicationConfig { GLOBAL_CODE = "C", IS_ACTIVE = true, EXPORT_MODEL = "CENTER" });
+			try
+			{
+				Assert.Equal("DOC EXP", SessionKey("repl_A_B_7.rar"));
+				Assert.Equal("DOC IMP", SessionKey("repl_B_A_3.rar"));
+				Assert.Equal("DCT EXP", SessionKey("dct_A_B_4.rar"));
+				Assert.Equal("DCT_FOR_ALL IMP", SessionKey("dct_C_A_9.rar"));
+				Assert.Equal("REST IMP", SessionKey("rests_B_20240101_1200.rar"));
+			}
+			finally
+			{
+				UseReplicationConfigs(null);
+			}
+		}
+
+		private static string SessionKey(string fileName)
+		{
+			DbSession session = DbSession.Create(new FileSession(fileName));
+			Assert.True(session.IsOK);
+			return session.REPLICATION_MODEL + " " + session.DIRECTION;
+		}
+
+		/// <summary>
+		/// Stands for the REPLICATION_CONFIG rows that ReplicationConfigManager reads once from the database;
+		/// null drops them.
+		/// </summary>
+		internal static void UseReplicationConfigs(params ReplicationConfig[] configs)
+		{
+			ReplicationConfigManager.Invalidate();
+			foreach (string field in new[] { "m_RcList", "m_RcListByClientMeInNetwork" })
+				typeof(ReplicationConfigManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static)
+					.SetValue(null, configs == null ? null : new System.Collections.Generic.List<ReplicationConfig>(field == "m_RcList" ? configs : new ReplicationConfig[0]));
 		}
 	}
 }

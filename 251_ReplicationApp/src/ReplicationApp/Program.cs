@@ -269,59 +269,59 @@ namespace ReplicationApp
 			//Если программа запущена без параметров, все параметры выполняются штатно
 			if (aArg.Length == 0)
 			{
-				mRmArg.Add(EReplicationAction.Load, EReplicationModel.ALL);
-				mRmArg.Add(EReplicationAction.Crate, EReplicationModel.ALL);
-				mRmArg.Add(EReplicationAction.Send, EReplicationModel.ALL);
+				mRmArg.Add(EReplicationAction.Load, EReplicationModel.All);
+				mRmArg.Add(EReplicationAction.Crate, EReplicationModel.All);
+				mRmArg.Add(EReplicationAction.Send, EReplicationModel.All);
 				return;
 			}
 
 			//Если параметры есть - выполняем те, которые указаны.
 			if (ArgExists(aArg, loadArg))
             {
-            	mRmArg.Add(EReplicationAction.Load, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Load, EReplicationModel.All);
             }
 			else
 			{
-				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DOC); }
-				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DCT); }
-				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.REST); }
+				if (ArgExists(aArg, loadDocArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Doc); }
+				if (ArgExists(aArg, loadDctArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Dict); }
+				if (ArgExists(aArg, loadDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.DictNotForAll); }
+				if (ArgExists(aArg, loadRestsArg)) { mRmArg.Add(EReplicationAction.Load, EReplicationModel.Rests); }
 			}
 
 			if (ArgExists(aArg, crateArg))
             {
-            	mRmArg.Add(EReplicationAction.Crate, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Crate, EReplicationModel.All);
             }
 			else
 			{
-				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DOC); }
-				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DCT); }
-				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.REST); }
+				if (ArgExists(aArg, crateDocArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Doc); }
+				if (ArgExists(aArg, crateDctArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Dict); }
+				if (ArgExists(aArg, crateDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.DictNotForAll); }
+				if (ArgExists(aArg, crateRestsArg)) { mRmArg.Add(EReplicationAction.Crate, EReplicationModel.Rests); }
 			}
 
 
 			if (ArgExists(aArg, sendArg))
             {
-            	mRmArg.Add(EReplicationAction.Send, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.Send, EReplicationModel.All);
             }
 			else
 			{
-				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DOC); }
-				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DCT); }
-				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DCT_FOR_ALL); }
-				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.REST); }
+				if (ArgExists(aArg, sendDocArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Doc); }
+				if (ArgExists(aArg, sendDctArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Dict); }
+				if (ArgExists(aArg, sendDctNotForAllArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.DictNotForAll); }
+				if (ArgExists(aArg, sendRestsArg)) { mRmArg.Add(EReplicationAction.Send, EReplicationModel.Rests); }
 			}
 
 			if (ArgExists(aArg, loadRespArg))
             {
-            	mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.ALL);
+            	mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.All);
             }
 			else
 			{
-				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DOC); }
-				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DCT); }
-				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DCT_FOR_ALL); }
+				if (ArgExists(aArg, loadRespDocArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.Doc); }
+				if (ArgExists(aArg, loadRespDctArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.Dict); }
+				if (ArgExists(aArg, loadRespDctNotForAllArg)) { mRmArg.Add(EReplicationAction.LoadResp, EReplicationModel.DictNotForAll); }
 			}
 
 			if (ArgExists(aArg, clearLSAll)) { mRmArg.AddClearLocalStorage(EReplicationClearLocalStorage.ClearAll); } 

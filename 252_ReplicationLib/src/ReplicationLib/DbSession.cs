@@ -68,7 +68,7 @@ namespace ReplicationLib
                     // and then it has no single target node.
                     repModel = (isForAll && isDct) ? EReplicationModel.DCT_FOR_ALL : mFileSession.Model;
 
-                    dir = ReplicationConfigManager.Me.GLOBAL_CODE.Equals(mFileSession.GlobalCodeTo, StringComparison.OrdinalIgnoreCase) ? EReplicationSessionDirection.Export : EReplicationSessionDirection.Import;
+                    dir = ReplicationConfigManager.Me.GLOBAL_CODE.Equals(mFileSession.GlobalCodeTo, StringComparison.OrdinalIgnoreCase) ? EReplicationSessionDirection.FromMe : EReplicationSessionDirection.ToMe;
                     // Null here makes ID_CONTRACTOR_TO_GLOBAL and ID_REPLICATION_CONFIG_TO become
                     // Guid.Empty below.
                     glCodeTo = isForAll && repModel == EReplicationModel.DCT_FOR_ALL ? null : mFileSession.GlobalCodeFrom;
@@ -82,7 +82,7 @@ namespace ReplicationLib
 
                     repModel = (isForAll && isDct) ? EReplicationModel.DCT_FOR_ALL : mFileSession.Model;
 
-                    dir = ReplicationConfigManager.Me.GLOBAL_CODE.Equals(mFileSession.GlobalCodeFrom, StringComparison.OrdinalIgnoreCase) ? EReplicationSessionDirection.Export : EReplicationSessionDirection.Import;
+                    dir = ReplicationConfigManager.Me.GLOBAL_CODE.Equals(mFileSession.GlobalCodeFrom, StringComparison.OrdinalIgnoreCase) ? EReplicationSessionDirection.FromMe : EReplicationSessionDirection.ToMe;
                     glCodeTo = isForAll && repModel == EReplicationModel.DCT_FOR_ALL ? null : mFileSession.GlobalCodeTo;
                     glCode = mFileSession.GlobalCodeFrom;
 

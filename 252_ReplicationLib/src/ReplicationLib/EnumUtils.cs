@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ralraRex.Replication;
 
 namespace ReplicationLib
@@ -64,7 +65,8 @@ namespace ReplicationLib
         enumValList.Add( (T)Enum.Parse( enumType, val.ToString() ) );
       }
 
-      return enumValList;
+      // Синонимы повторяют значение в GetValues; каждое значение идет в список один раз.
+      return enumValList.Distinct().ToList();
     }
 
   }

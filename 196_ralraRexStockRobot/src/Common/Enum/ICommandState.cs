@@ -26,16 +26,14 @@ namespace ralraRex.StockRobot.Common.Enum
         ArticleHasToGoToRefrigeratedUnit = 5,
 
         /// <summary>
-        /// Синонимы кода 5 (товар идет в холодильник), как его называют Consis и Rowa.
+        /// Синонимы кода 5 (товар идет в холодильник), как его называют Consis и Rowa; в XML
+        /// пишется код основного имени.
         /// </summary>
-        [System.Xml.Serialization.XmlEnumAttribute("5")]
         ArticleMayBeInputInRefrigerator = ArticleHasToGoToRefrigeratedUnit,
-        [System.Xml.Serialization.XmlEnumAttribute("5")]
         ArticleMayBeInputWithRefrigerators = ArticleHasToGoToRefrigeratedUnit,
         /// <summary>
         /// Дозатор: товар холодильного хранения не принимается (передать в шкаф) - отказ, код 1.
         /// </summary>
-        [System.Xml.Serialization.XmlEnumAttribute("1")]
         ArticleMayNotToBeInputPassCabinet = ArticleMayNotToBeInput,
     }
 }

@@ -37,11 +37,9 @@ namespace ralraRex.StockRobot.Common.Enum
 
         /// <summary>
         /// Синонимы кода 0 (запрос на ввод товара новой поставки): так запрос называют Rowa
-        /// (StockInputArticle) и дозатор (PreliminaryMessage).
+        /// (StockInputArticle) и дозатор (PreliminaryMessage). В XML пишется код основного имени.
         /// </summary>
-        [System.Xml.Serialization.XmlEnumAttribute("0")]
         StockInputArticle = StockInputRequestNewDelivery,
-        [System.Xml.Serialization.XmlEnumAttribute("0")]
         PreliminaryMessage = StockInputRequestNewDelivery,
     }
 }

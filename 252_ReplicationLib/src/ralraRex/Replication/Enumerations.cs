@@ -29,11 +29,22 @@ namespace ralraRex.Replication
     /// </summary>
     public enum EReplicationModel
     {
+        // Синонимы: те же модели под именами вызывающих. Имя модели уходит в БД (@REPLICATION_MODEL)
+        // через ToString, а Mono сортирует значения неустойчиво (Array.Sort) и ищет имя двоичным
+        // поиском; при этом порядке ToString дает основное имя. Порядок не менять.
+        // Задача сервера обновлений (227).
+        AllModel = ALL,
+        DctCommon = DCT_FOR_ALL,
+        DctUpdate = DCT,
+        // Транспорт (254): модели файлов сессий и точек доступа.
+        D1 = DOC,
+        Center = DOC,
+
         /// <summary>
         /// Все модели
         /// </summary>
         [Description("Все модели")]
-        ALL,
+        ALL = 0,
         /// <summary>
         /// Документы
         /// </summary>
@@ -53,7 +64,25 @@ namespace ralraRex.Replication
         /// Остатки
         /// </summary>
         [Description("Остатки")]
-        REST
+        REST,
+
+        // Окно репликации (255): модель не задана, то есть все.
+        None = ALL,
+        // Программа репликации (251).
+        All = ALL,
+        Doc = DOC,
+        Dict = DCT,
+        DictNotForAll = DCT_FOR_ALL,
+        Rests = REST,
+        // Задача сервера обновлений (227).
+        Rest = REST,
+        // Транспорт (254).
+        D2 = DCT,
+        D4 = REST,
+        Two = REST,
+        AutonomousWithoutRest = DCT,
+        Autonomous = DCT_FOR_ALL,
+        AutonomousWithRest = REST
     }
     #endregion
 
@@ -84,16 +113,20 @@ namespace ralraRex.Replication
     /// </summary>
     public enum EReplicationSessionDirection
     {
+        // Имена, под которыми направление называет DbSession. FromMe стоит до основного имени:
+        // так ToString дает основное имя. Порядок не менять.
+        FromMe = Export,
         /// <summary>
         /// Выгрузка.
         /// </summary>
         [Description("Экспорт")]
-        Export,
+        Export = 0,
         /// <summary>
         /// Загрузка.
         /// </summary>
         [Description("Импорт")]
-        Import
+        Import,
+        ToMe = Import
     }
     #endregion
 

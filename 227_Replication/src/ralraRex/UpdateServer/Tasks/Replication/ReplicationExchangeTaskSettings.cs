@@ -239,23 +239,23 @@ namespace ralraRex.UpdateServer.Tasks.Replication
 
 					if (m_Settings.IsModelAll)
 					{
-						replicationManagerArg.AddModel(EReplicationModel.ALL);
+						replicationManagerArg.AddModel(EReplicationModel.AllModel);
 					}
 					else
 					{
 						if (m_Settings.IsModelDoc)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.DOC);
+							replicationManagerArg.AddModel(EReplicationModel.Doc);
 						}
 						// The directory model maps to two core models, so both are added together.
 						if (m_Settings.IsModelDct)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.DCT_FOR_ALL);
-							replicationManagerArg.AddModel(EReplicationModel.DCT);
+							replicationManagerArg.AddModel(EReplicationModel.DctCommon);
+							replicationManagerArg.AddModel(EReplicationModel.DctUpdate);
 						}
 						if (m_Settings.IsModelRest)
 						{
-							replicationManagerArg.AddModel(EReplicationModel.REST);
+							replicationManagerArg.AddModel(EReplicationModel.Rest);
 						}
 					}
 
