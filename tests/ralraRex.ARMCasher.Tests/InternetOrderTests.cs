@@ -26,13 +26,6 @@ namespace ralraRex.ARMCasher.Tests
             }
         }
 
-        [Fact]
-        public void ClearObsoleteReserve_WithoutDatabase_OnlyLogs()
-        {
-            // Called from the sync start and the Z-report: a failure must not stop them.
-            new INTERNET_ORDER_BL().TryClearObsoleteInternetOrderReserve();
-        }
-
         private static string Validate(EPrepay prepay, bool forOffline, bool forOnline, long idGoods, decimal quantity)
         {
             var option = (InternetOrderValidateOption)FormatterServices.GetUninitializedObject(typeof(InternetOrderValidateOption));

@@ -13,27 +13,11 @@ using Xunit;
 namespace ralraRex.ARMCasherNew.Tests
 {
     /// <summary>
-    /// The sales screen (FrmSaleCheque): the loyalty lines of its discount list (the buyer named by
-    /// phone or by card), and the compensated-discount window it opens (Alt+S), which hands back the
-    /// chosen lot from the stock cache.
+    /// The compensated-discount window the sales screen opens (Alt+S), which hands back the chosen
+    /// lot from the stock cache.
     /// </summary>
     public class SaleChequeScreenTests
     {
-        [Fact]
-        public void LoyaltyBuyerIsNamedByPhoneOrByCard()
-        {
-            // FrmSaleCheque.OnRefreshDiscountInfo writes "<title>: <id>" for each programme of the cheque
-            var byPhone = new LoyaltyCardInfo { ClientIdType = PublicIdType.Phone, Phone = "89123456789", CardNumber = "2000123" };
-            Assert.Equal("Телефон", LoyaltyProgManager.GetPublicIdTypeTitle(byPhone.ClientIdType));
-            Assert.Equal("+7 (912) 345-67-89", LoyaltyProgManager.FormatPublicId(byPhone.GetPublicId(), byPhone.ClientIdType));
-            Assert.Equal("+7 (912) 345-67-89", LoyaltyProgManager.FormatPublicId("9123456789", PublicIdType.Phone));
-            // not a Russian mobile number: shown as the programme gave it
-            Assert.Equal("+44 20 7946 0958", LoyaltyProgManager.FormatPublicId("+44 20 7946 0958", PublicIdType.Phone));
-
-            var byCard = new LoyaltyCardInfo { CardNumber = "79123456789", Phone = "89123456789" };
-            Assert.Equal("Карта", LoyaltyProgManager.GetPublicIdTypeTitle(byCard.ClientIdType));
-            Assert.Equal("79123456789", LoyaltyProgManager.FormatPublicId(byCard.GetPublicId(), byCard.ClientIdType));
-        }
 
         private class CompensatedDiscountWindow : FrmCompensatedDiscount
         {

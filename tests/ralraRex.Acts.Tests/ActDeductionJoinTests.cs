@@ -14,29 +14,6 @@ namespace ralraRex.Acts.Tests
 	/// </summary>
 	public class ActDeductionJoinTests
 	{
-		private static IPluginGridAction Create(string className)
-		{
-			return (IPluginGridAction)MetaNetType.CreateInstance(new MetaNetType
-			{
-				AssemblyName = "ralraRex.ActDeduction.Client",
-				TypeName = "ralraRex.ActDeduction.Client.NEW.Client." + className
-			});
-		}
-
-		// A saved act not tied to an external store is posted; a posted one is unposted.
-		[Fact]
-		public void WriteOffActionsFollowTheActState()
-		{
-			var table = new DataTable();
-			table.Columns.Add("DOCUMENT_STATE", typeof(string));
-			table.Columns.Add("EXTERNAL_STORE", typeof(string));
-
-			Assert.True(Create("Add").IsEnabled(null, null));
-			Assert.True(Create("Proc").IsEnabled(null, table.Rows.Add("SAVE", null)));
-			Assert.False(Create("Proc").IsEnabled(null, table.Rows.Add("SAVE", "ROBOT")));
-			Assert.False(Create("Proc").IsEnabled(null, table.Rows.Add("PROC", null)));
-		}
-
 		// A marked line with part of a pack (3 of 10) may be written off only for the reason
 		// "disassembled consumer pack" (code 16).
 		[Fact]

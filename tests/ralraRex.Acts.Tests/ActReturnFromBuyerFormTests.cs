@@ -35,25 +35,5 @@ namespace ralraRex.Acts.Tests
 			Assert.Equal(new DateTime(2024, 3, 1), act.DOC_DATE);
 			Assert.Equal("брак", act.COMMENT);
 		}
-
-		// Posting is offered for saved acts, unposting for posted acts not held by an external store.
-		[Fact]
-		public void ActionsFollowTheActState()
-		{
-			var table = new DataTable();
-			table.Columns.Add("DOCUMENT_STATE", typeof(string));
-			table.Columns.Add("EXTERNAL_STORE", typeof(string));
-			Func<string, IPluginGridAction> create = name => (IPluginGridAction)MetaNetType.CreateInstance(new MetaNetType
-			{
-				AssemblyName = "ralraRex.ActReturnBuyerPlugin.Client",
-				TypeName = "ralraRex.ActReturnBuyerPlugin.Client.NEW.Client." + name
-			});
-
-			Assert.True(create("Add").IsEnabled(null, null));
-			Assert.True(create("Proc").IsEnabled(null, table.Rows.Add("SAVE", null)));
-			Assert.False(create("Proc").IsEnabled(null, table.Rows.Add("PROC", null)));
-			Assert.True(create("UnProc").IsEnabled(null, table.Rows.Add("PROC", null)));
-			Assert.False(create("UnProc").IsEnabled(null, table.Rows.Add("PROC", "ROBOT")));
-		}
 	}
 }

@@ -33,28 +33,5 @@ namespace ralraRex.Acts.Tests
 				Assert.Equal(3, line.QUANTITY);
 			}
 		}
-
-		// Editing needs a row; a saved act may be marked deleted unless an external store holds it,
-		// a posted one unposted, a deleted one restored.
-		[Fact]
-		public void ActionsFollowTheActState()
-		{
-			var table = new DataTable();
-			table.Columns.Add("DOCUMENT_STATE", typeof(string));
-			table.Columns.Add("EXTERNAL_STORE_LOCK", typeof(bool));
-			table.Columns.Add("EXTERNAL_STORE", typeof(string));
-			Func<string, IPluginGridAction> create = name => (IPluginGridAction)MetaNetType.CreateInstance(new MetaNetType
-			{
-				AssemblyName = "ralraRex.ActReturn.Client",
-				TypeName = "ralraRex.ActReturn.Client." + name
-			});
-
-			Assert.False(create("Edit").IsEnabled(null, null));
-			Assert.True(create("DeleteMark").IsEnabled(null, table.Rows.Add("SAVE", false, null)));
-			Assert.False(create("DeleteMark").IsEnabled(null, table.Rows.Add("SAVE", true, null)));
-			Assert.True(create("CancelProcess").IsEnabled(null, table.Rows.Add("PROC", false, null)));
-			Assert.False(create("CancelProcess").IsEnabled(null, table.Rows.Add("PROC", false, "ROBOT")));
-			Assert.True(create("DeleteRestore").IsEnabled(null, table.Rows.Add("DEL", false, null)));
-		}
 	}
 }

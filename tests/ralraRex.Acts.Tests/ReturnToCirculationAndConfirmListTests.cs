@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
+using System.Reflection;
+using ralraRex.Client.Core.Controls;
+using ralraRex.CommonEx.Base.ObjectController;
+using ralraRex.Dictionary.Client.Controls;
+using ralraRex.InterfirmMoving.Client;
+using ralraRex.InterfirmMoving.Server;
+using ralraRex.MetaData.Client;
 using ralraRex.ActDeduction.Client.NEW.BusinessObject;
 using System.Data;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
 using ralraRex.MetaData.Core;
-using ralraRex.MetaData.Core.MetaGe;
 using Xunit;
 
 namespace ralraRex.Acts.Tests
@@ -17,28 +22,6 @@ namespace ralraRex.Acts.Tests
 	/// </summary>
 	public class ReturnToCirculationAndConfirmListTests
 	{
-		private static IPluginGridAction Create(string className)
-		{
-			return (IPluginGridAction)MetaNetType.CreateInstance(new MetaNetType
-			{
-				AssemblyName = "ralraRex.ActDeduction.Client",
-				TypeName = "ralraRex.ActDeduction.Client.NEW.Client." + className
-			});
-		}
-
-		// A saved act is posted, a posted one unposted.
-		[Fact]
-		public void ReturnToCirculationActionsFollowTheActState()
-		{
-			var table = new DataTable();
-			table.Columns.Add("DOCUMENT_STATE", typeof(string));
-
-			Assert.True(Create("ActReturnToCirculationAdd").IsEnabled(null, null));
-			Assert.True(Create("ActReturnToCirculationProc").IsEnabled(null, table.Rows.Add("SAVE")));
-			Assert.False(Create("ActReturnToCirculationProc").IsEnabled(null, table.Rows.Add("PROC")));
-			Assert.True(Create("ActReturnToCirculationUnproc").IsEnabled(null, table.Rows.Add("PROC")));
-		}
-
 		// After the list is cleared a sent code is confirmed once (as the sent code), a code not
 		// sent is refused.
 		[Fact]
@@ -56,33 +39,39 @@ namespace ralraRex.Acts.Tests
 			Assert.Throws<InvalidOperationException>(() => list.Add(new KizItem { GTIN_SGTIN = "0460000000001XYZ" }));
 			Assert.Single(list);
 		}
-	
-		private class View : IKizView<ACT_RETURN_TO_CIRCULATION_ITEM>
+
+		private static void Scan(RefusalActForm form, Guid lot, Guid code, bool ready)
 		{
-			public TableEditorControl ItemsView { get { return null; } }
-			public Control BarcodeView { get { return null; } }
-			public IList<ACT_RETURN_TO_CIRCULATION_ITEM> Items { get; } = new List<ACT_RETURN_TO_CIRCULATION_ITEM>();
+			// The search panel hands on what it found for a scanned code: its lot with the code.
+			var found = new DataRowItemKiz { Kiz = new KizLot { ID_LOT_GLOBAL = lot, ID_KIZ_GLOBAL = code, IS_READY = ready } };
+			typeof(RefusalActForm).GetMethod("searchPanel_ValuesChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form,
+				new object[] { null, new ValuesChangedEventArgs(SearchType.ByBarcode, null, new List<DataRowItem> { found }, null, GoodsFoundSource.KIZ, 1, null) });
 		}
 
-		// A scanned code is tied to its lot's line and raises the line to its codes; a repeated
-		// code changes nothing, a code not ready for sale is taken off again.
+		// Part 127's refusal act: a scanned code joins the line of its lot, once; a repeated code
+		// changes nothing, a code not ready for sale is taken off again and a code of another lot
+		// adds no line.
 		[Fact]
-		public void ScannedCodeRaisesItsLineOnce()
+		public void ScannedCodeJoinsTheLineOfItsLotOnce()
 		{
-			var view = new View();
-			var line = new ACT_RETURN_TO_CIRCULATION_ITEM { ID_LOT_GLOBAL = Guid.NewGuid() };
-			view.Items.Add(line);
-			var controller = new KizController<ACT_RETURN_TO_CIRCULATION_ITEM>(view);
+			// Two packs of the lot were sent.
+			var line = new INTERFIRM_MOVING_REFUSAL_ACT_ITEM { ID_LOT_GLOBAL = Guid.NewGuid(), QUANTITY_REMAIN = 2 };
+			var act = new INTERFIRM_MOVING_REFUSAL_ACT();
+			act.Items.Add(line);
 			Guid code = Guid.NewGuid();
+			using (var form = new RefusalActForm())
+			{
+				// The act as the controller hands it to its form.
+				typeof(BaseForm).GetField("_editObject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, act);
 
-			controller.IncreaseInQuantity(new KizLot { ID_LOT_GLOBAL = line.ID_LOT_GLOBAL, ID_KIZ_GLOBAL = code, IS_READY = true });
-			controller.IncreaseInQuantity(new KizLot { ID_LOT_GLOBAL = line.ID_LOT_GLOBAL, ID_KIZ_GLOBAL = code, IS_READY = true });
-			Assert.True(controller.KizNotUnique);
-			controller.IncreaseInQuantity(new KizLot { ID_LOT_GLOBAL = line.ID_LOT_GLOBAL, ID_KIZ_GLOBAL = Guid.NewGuid() });
+				Scan(form, line.ID_LOT_GLOBAL, code, true);
+				Scan(form, line.ID_LOT_GLOBAL, code, true);
+				Scan(form, line.ID_LOT_GLOBAL, Guid.NewGuid(), false);
+				Scan(form, Guid.NewGuid(), Guid.NewGuid(), true);
+			}
 
-			Assert.True(controller.KizNotReady);
-			Assert.Equal(1m, line.QUANTITY);
-			Assert.Single(line.Kiz);
+			Assert.Equal(code, Assert.Single(line.Kiz).ID_KIZ_GLOBAL);
+			Assert.Single(act.Items);
 		}
 	}
 }

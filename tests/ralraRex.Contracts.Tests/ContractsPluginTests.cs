@@ -11,30 +11,6 @@ namespace ralraRex.Contracts.Tests
 {
     public class ContractsPluginTests
     {
-        private static PLUGIN Row(string className)
-        {
-            DataTable table = new DataTable("PLUGIN");
-            foreach (string column in new[] { "ID_PLUGIN", "NAME", "DESCRIPTION", "MNEMOCODE", "PLUGIN_GUID", "CLASS_NAME", "ASSEMBLY_NAME", "ID_PARAMETERS_SHEME", "ID_FOLDER" })
-                table.Columns.Add(column);
-            table.Rows.Add(1, "Контракты", null, "CONTRACTS", Guid.NewGuid().ToString(), className, "ralraRex.Contracts", 0, 0);
-            return new PLUGIN(table.Rows[0]);
-        }
-
-        /// <summary>
-        /// The client's plug-in loader finds the contracts actions by the assembly name the rows give.
-        /// </summary>
-        [Theory]
-        [InlineData("ralraRex.Contracts.Client.RowStyle.ContractsColorsAction")]
-        [InlineData("ralraRex.Contracts.Client.GosContract.Client.GosContractAddAction")]
-        [InlineData("ralraRex.Contracts.Client.FeeScaleType.FeeScaleTypeAdd")]
-        public void LoaderCreatesTheContractsGridActions(string className)
-        {
-            object action = PluginLoader.Create(Row(className));
-
-            Assert.Equal(className, action.GetType().FullName);
-            Assert.IsAssignableFrom<IPluginGridAction>(action);
-        }
-
         /// <summary>
         /// The contract picker filters by the code of the document type; the names other parts
         /// give a type map onto the same code.

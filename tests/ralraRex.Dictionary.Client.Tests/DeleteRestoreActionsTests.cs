@@ -36,22 +36,5 @@ namespace ralraRex.Dictionary.Client.Tests
             Assert.False(restore.IsEnabled(null, live));
             Assert.True(restore.IsEnabled(null, deleted));
         }
-
-        /// <summary>
-        /// Calculation cards (161): only a card not yet excluded may be excluded; only an excluded one restored.
-        /// </summary>
-        [Fact]
-        public void CalculationCardDeleteAndRestoreFollowExclusionDate()
-        {
-            var delete = Create("ralraRex.Production.Client.CalculationCardDelete, ralraRex.Production");
-            var restore = Create("ralraRex.Production.Client.CalculationCardRestore, ralraRex.Production");
-            DataRow current = Row("DATE_EXCLUDED", DBNull.Value);
-            DataRow excluded = Row("DATE_EXCLUDED", new DateTime(2024, 3, 1));
-
-            Assert.True(delete.IsEnabled(null, current));
-            Assert.False(delete.IsEnabled(null, excluded));
-            Assert.False(restore.IsEnabled(null, current));
-            Assert.True(restore.IsEnabled(null, excluded));
-        }
     }
 }

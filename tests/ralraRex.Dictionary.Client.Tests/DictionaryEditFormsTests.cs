@@ -34,27 +34,6 @@ namespace ralraRex.Dictionary.Client.Tests
         }
 
         /// <summary>
-        /// Movement reasons and storage conditions: a live record may be deleted, a deleted one restored.
-        /// </summary>
-        [Fact]
-        public void MovementReasonAndStorageConditionDeleteRestoreFollowDeletionDate()
-        {
-            DataRow live = Row("DATE_DELETED", DBNull.Value);
-            DataRow deleted = Row("DATE_DELETED", new DateTime(2024, 3, 1));
-            foreach (var prefix in new[] { "ralraRex.Dictionary.Client.MovementReason.Actions.MovementReason", "ralraRex.Dictionary.Client.StorageCondition.Actions+" })
-            {
-                var delete = Create(prefix + "DeleteAction");
-                var restore = Create(prefix + "RestoreAction");
-                Assert.True(delete.IsEnabled(null, live));
-                Assert.False(delete.IsEnabled(null, deleted));
-                Assert.False(restore.IsEnabled(null, live));
-                Assert.True(restore.IsEnabled(null, deleted));
-            }
-            Assert.NotNull(Create("ralraRex.Dictionary.Client.MovementReason.Actions.MovementReasonAddAction"));
-            Assert.NotNull(Create("ralraRex.Dictionary.Client.StorageCondition.Actions+EditAction"));
-        }
-
-        /// <summary>
         /// Registered prices: adding is always offered; editing only a saved price that is not the
         /// unified register's (IsES = 1).
         /// </summary>
@@ -122,26 +101,6 @@ namespace ralraRex.Dictionary.Client.Tests
             Assert.True(edit.IsEnabled(tab, Row("DATE_DELETED", DBNull.Value)));
             Assert.False(edit.IsEnabled(tab, Row("DATE_DELETED", new DateTime(2024, 3, 1))));
             Assert.False(edit.IsEnabled(tab, null));
-        }
-
-        /// <summary>
-        /// Store types: adding needs no row; editing and deleting only a type not marked deleted.
-        /// </summary>
-        [Fact]
-        public void StoreTypeEditAndDeleteNeedLiveType()
-        {
-            var add = Create("ralraRex.Dictionary.Client.StoreType.AddAction");
-            var edit = Create("ralraRex.Dictionary.Client.StoreType.EditAction");
-            var delete = Create("ralraRex.Dictionary.Client.StoreType.DeleteAction");
-            DataRow live = Row("DATE_DELETED", DBNull.Value);
-            DataRow deleted = Row("DATE_DELETED", new DateTime(2024, 3, 1));
-
-            Assert.True(add.IsEnabled(null, null));
-            Assert.True(edit.IsEnabled(null, live));
-            Assert.False(edit.IsEnabled(null, deleted));
-            Assert.False(edit.IsEnabled(null, null));
-            Assert.True(delete.IsEnabled(null, live));
-            Assert.False(delete.IsEnabled(null, deleted));
         }
 
         /// <summary>

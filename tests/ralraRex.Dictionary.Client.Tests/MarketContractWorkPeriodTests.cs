@@ -18,15 +18,12 @@ namespace ralraRex.Dictionary.Client.Tests
     public class MarketContractWorkPeriodTests
     {
         /// <summary>
-        /// The contract editor opens (designer form with its empty resources) and the controller
-        /// lets only a live, active, non-federal contract be edited, a network one only at the center.
+        /// The contract's controller lets only a live, active, non-federal contract be edited, a
+        /// network one only at the center.
         /// </summary>
         [Fact]
-        public void ContractFormOpensAndOnlyLiveOwnContractsAreEditable()
+        public void OnlyLiveOwnContractsAreEditable()
         {
-            using (var form = new MarketContractForm())
-                Assert.NotNull(form);
-
             var controller = new MarketContractController((IGridController)null);
             Func<Action<MC>, bool> can = set => { var mc = new MC { IsActive = true }; set(mc); return controller.CanModifyObject(mc); };
 

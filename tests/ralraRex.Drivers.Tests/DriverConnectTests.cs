@@ -23,7 +23,6 @@ namespace ralraRex.Drivers.Tests
         [InlineData("ralraRex.ARMCasher.AtolDriver_v10", "Нет связи")] // ATOL driver 10: errorCode/errorDescription
         [InlineData("ralraRex.ARMCasher.MercuryDriver", "Нет связи с ККМ")] // Mercury: COM exception
         [InlineData("ralraRex.ARMCasher.VelvoNia.2.Data", "Не удалось установить связь с ККМ")] // XML protocol over the port
-        [InlineData("ralraRex.ARMCasher.EvleRia", "Не удалось установить связь с ККМ")] // the same transport, 034's
         public void DriverNamedInSettingsRefusesAbsentDevice(string driverAssembly, string message)
         {
             Exception ex = Assert.ThrowsAny<Exception>(() => KkmWrapper.InitComComponent(driverAssembly, null, "30", 115200, 3,

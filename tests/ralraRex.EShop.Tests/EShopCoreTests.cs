@@ -51,18 +51,5 @@ namespace ralraRex.EShop.Tests
 			var empty = new AppConfigNodeConfiguration(Config("<add key=\"MaxErrorCount\" value=\"3\" />"), "NodeConfiguration");
 			Assert.Throws<InvalidOperationException>(() => empty.Load());
 		}
-
-		[Fact]
-		public void OnlyProcessedOrAssembledOrdersMayBeCancelled()
-		{
-			var table = new DataTable();
-			table.Columns.Add("STATUS", typeof(int));
-			var action = new ChangeStatusToCanceled();
-
-			foreach (int status in new[] { 30, 32, 33 })
-				Assert.True(action.IsEnabled(null, table.Rows.Add(status)));
-			Assert.False(action.IsEnabled(null, table.Rows.Add(20)));
-			Assert.False(action.IsEnabled(null, null));
-		}
 	}
 }

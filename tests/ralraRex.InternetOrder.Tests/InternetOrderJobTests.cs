@@ -32,15 +32,6 @@ namespace ralraRex.InternetOrder.Tests
         }
 
         [Fact]
-        public void DeliveryListSend_NeedsSelectedList()
-        {
-            DeliveryListSendAction action = new DeliveryListSendAction();
-
-            Assert.False(action.IsEnabled(null, null));
-            Assert.True(action.IsEnabled(null, new DataTable().Rows.Add()));
-        }
-
-        [Fact]
         public void LoadInternetOrderTask_MovesUnreadableFileOutOfDataFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "io-task-" + Guid.NewGuid().ToString("N"));

@@ -71,9 +71,7 @@ namespace ralraRex.Inventory.Tests
 			Assert.Equal(InventoryMode.Part, check.InventoryMode);
 
 			check.Result = "LOT 12 reserved";
-			// The checker counts Incorrect, the trace form paints None: both name this finding.
 			Assert.Equal(InventorySessionCheckState.Incorrect, check.CheckState);
-			Assert.Equal(InventorySessionCheckState.None, check.CheckState);
 			Assert.Equal("ERROR", check.DOC_STATE);
 
 			check.Result = "  ";

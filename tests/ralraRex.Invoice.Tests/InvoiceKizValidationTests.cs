@@ -1,4 +1,5 @@
 using System;
+using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Invoice.BusinessObjects;
 using ralraRex.Kiz.Extensions.Markings;
 using Xunit;
@@ -7,7 +8,8 @@ namespace ralraRex.Invoice.Tests
 {
     /// <summary>
     /// The invoice's check of scanned marking codes (IKizItemValidation): a GTIN the document does
-    /// not hold, and scans beyond the quantity of the lines with that GTIN.
+    /// not hold, and scans beyond the quantity of the lines with that GTIN; the line's check that its
+    /// codes are of its series and expiry (InvalidKizSerieValidationError, as the invoice form runs it).
     /// </summary>
     public class InvoiceKizValidationTests
     {
@@ -49,6 +51,22 @@ namespace ralraRex.Invoice.Tests
             var third = invoice.Validate(scans[2], "GTIN");
             Assert.Equal(EKizItemValidationType.Error, third.ValidationType);
             Assert.False(third.IsValid);
+        }
+
+        private static string SerieError(string batch, string expiry)
+        {
+            var item = new INVOICE_ITEM { SeriesNumber = "S1", BestBefore = new DateTime(2027, 3, 31) };
+            item.Kiz.Add(new KizItem("K1") { BATCH = batch, EXPIRATION_DATE = expiry });
+            Type error = typeof(ralraRex.Invoice.Client.InvoiceForm).Assembly.GetType("ralraRex.Invoice.Client.Validation.InvalidKizSerieValidationError", true);
+            return ((BaseSummaryValidationError)Activator.CreateInstance(error, item)).Message;
+        }
+
+        [Fact]
+        public void CodeOfAnotherSeriesOrExpiryThanItsLineIsReported()
+        {
+            Assert.True(string.IsNullOrEmpty(SerieError("s1", "270300")));
+            Assert.StartsWith("Серия", SerieError("S2", "270300"));
+            Assert.StartsWith("Срок годности", SerieError("S1", "270315"));
         }
     }
 }

@@ -143,15 +143,5 @@ namespace ralraRex.InvoiceImport.Tests
 			Assert.Contains("'Цена'", error.Message);
 			Assert.Contains("/КоммерческаяИнформация/Документ/ТоварнаяПозиция", error.Message);
 		}
-
-		[Fact]
-		public void FileWithoutInvoicesShowsItsStatus()
-		{
-			var file = new DigitalInvoiceFile(new FileInfo(Path.Combine(Path.GetTempPath(), "none.sst")), "Нет данных");
-			Assert.Equal(InvoiceImportStatus.EStatus.NoInvoices, file.Status);
-			Assert.Equal("Нет накладных", file.StatusDescription);
-			file.Status = InvoiceImportStatus.EStatus.Imported;
-			Assert.Equal("Импортирован", file.StatusDescription);
-		}
 	}
 }

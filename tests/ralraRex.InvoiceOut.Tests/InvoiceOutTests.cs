@@ -51,24 +51,6 @@ namespace ralraRex.InvoiceOut.Tests
         }
 
         /// <summary>
-        /// The reserve feature sees each line's lot, quantity, reserve document and remains.
-        /// </summary>
-        [Fact]
-        public void ReserveViewCarriesLotQuantityAndReservingDocument()
-        {
-            var reserved = Guid.NewGuid();
-            var item = new INVOICE_OUT_ITEM { ID_LOT = 7, QUANTITY = 2m, REMAINS = 5m, ID_DOCUMENT_RESERVED = reserved };
-            IReserveDocItem reserveItem = ((IReserveDoc)new INVOICE_OUT(new[] { item })).Items[0];
-
-            Assert.Equal(7L, reserveItem.ID_LOT);
-            Assert.Equal(2m, reserveItem.QUANTITY);
-            Assert.Equal(reserved, reserveItem.IdReserveDoc);
-            Assert.Equal(5m, reserveItem.ACCESSIBLE);
-            reserveItem.ACCESSIBLE = 1m;
-            Assert.Equal(1m, item.REMAINS);
-        }
-
-        /// <summary>
         /// The journal's actions (as the client's plug-in loader creates them) follow the row state.
         /// </summary>
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 using ralraRex.Kiz.DatabaseLayer;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
@@ -33,6 +34,14 @@ namespace ralraRex.Kiz.Processes.Tests
             var details = request.move_places[0].order_details;
             Assert.Equal(new List<string> { Sgtin1 }, details.sgtin);
             Assert.Equal(new List<string> { Sscc }, details.sscc);
+            // As the sender writes it for the state system: the documents root, no schema noise.
+            var sent = XElement.Parse(Kz.Xml<KizXml>.AsString(request));
+            Assert.Equal("documents", sent.Name.LocalName);
+            Assert.Null(sent.Attribute(XNamespace.Xmlns + "xsi"));
+            var place = sent.Element("move_place");
+            Assert.Equal("1", (string)place.Element("doc_num"));
+            Assert.Equal(Sgtin1, (string)place.Element("order_details").Element("sgtin"));
+            Assert.Equal(Sscc, (string)place.Element("order_details").Element("sscc"));
             Assert.Equal(doc.RequestId, doc.Items[0].REQUEST_ID);
             Assert.Equal(Guid.Empty, doc.Items[1].REQUEST_ID);
 

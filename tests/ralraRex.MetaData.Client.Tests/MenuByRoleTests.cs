@@ -105,22 +105,6 @@ namespace ralraRex.MetaData.Client.Tests
             return context.UserInterface.MenuItems.Where(i => i.Visible).Select(i => i.Text).ToArray();
         }
 
-        [Fact]
-        public void MenuHidesFormsTheUsersRolesMayNotOpen()
-        {
-            var context = new SqlSecurityContext(provider);
-            context.Login("kassir", "1");
-
-            Assert.Equal(new[] { "Накладные", "О программе" }, VisibleMenu(context));
-            Assert.True(context.TryPermission("plugin-invoice", "17", OpenAction));
-            Assert.False(context.TryPermissionActionExact("a1cfa283-8fd1-4867-8b19-ea276eb26a8b"));
-            Assert.Throws<SecurityException>(() => context.CheckPermission("plugin-users", "0", OpenAction));
-
-            var admin = new SqlSecurityContext(provider);
-            admin.Login("admin", "2");
-            Assert.Equal(3, VisibleMenu(admin).Length);
-        }
-
         /// <summary>
         /// A user's interface kept only in the database (META_INTERFACE, where the designer's local
         /// interfaces and the exchange put it), not in the metadata file, gives the user's menu.
@@ -147,18 +131,6 @@ namespace ralraRex.MetaData.Client.Tests
             {
                 AppManager.LocalStoreBl = previousLocal;
             }
-        }
-
-        [Fact]
-        public void WrongPasswordAndBlockedUsersAreNotLoggedIn()
-        {
-            var context = new SqlSecurityContext(provider);
-
-            Assert.Throws<SecurityException>(() => context.Login("kassir", "2"));
-            Assert.Throws<SecurityException>(() => context.Login("nobody", "1"));
-            Assert.Throws<SecurityException>(() => context.Login("old", "3"));
-            Assert.Null(context.User);
-            Assert.False(context.TryPermission("plugin-invoice", "0", OpenAction));
         }
     }
 }

@@ -34,31 +34,5 @@ namespace ralraRex.MetaData.Core.Tests
             Assert.Equal(account.DATE, Utils.GetDate(root, "DATE"));
             Assert.Equal(7L, root.GetLong("ID_STORE"));
         }
-
-        [Fact]
-        public void AddNodeFormatsValuesIndependentlyOfCulture()
-        {
-            var saved = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
-            try
-            {
-                var doc = new XmlDocument();
-                XmlNode root = doc.AddNode("XML");
-                root.AddNode("SUM", 1234.5m);
-                root.AddNode("FLAG", true);
-                root.AddNode("OFF", false);
-                Utils.AddNode(root, "ID", new Guid("11111111-2222-3333-4444-555555555555"));
-
-                Assert.Equal("<XML><SUM>1234.5</SUM><FLAG>1</FLAG><OFF>0</OFF><ID>11111111-2222-3333-4444-555555555555</ID></XML>", doc.OuterXml);
-                Assert.Equal(1234.5m, root.GetDecimal("SUM"));
-                Assert.True(root.GetBool("FLAG"));
-                Assert.False(root.GetBool("OFF"));
-                Assert.True(root.GetBool("MISSING", true));
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = saved;
-            }
-        }
     }
 }

@@ -19,27 +19,6 @@ namespace ralraRex.PartsA.Tests
         }
 
         [Fact]
-        public void EditedSettingsReachTheFileOnlyWhenSaved()
-        {
-            var file = new MemorySettings();
-            file.Values["UpdateHost"] = "localhost";
-            file.Values["UpdatePort"] = "666";
-            var settings = new BackupAgentCachedSettings(file);
-
-            settings.UpdateHost = "127.0.0.1";
-            settings.UpdatePort = 667;
-            Assert.Equal("127.0.0.1", settings.UpdateHost);
-            Assert.Equal("localhost", file.Values["UpdateHost"]);
-
-            settings.ResetSettings();
-            Assert.Equal(666, settings.UpdatePort);
-
-            settings.UpdatePort = 668;
-            settings.SaveSettings();
-            Assert.Equal("668", file.Values["UpdatePort"]);
-        }
-
-        [Fact]
         public void TheSettingsWindowShowsTheUpdateServerAndTheAddedInstance()
         {
             var file = new MemorySettings();

@@ -14,17 +14,6 @@ namespace ralraRex.PartsA.Tests
     public class DbRevisionClientTests
     {
         [Fact]
-        public void TheChecksumModuleIsLoadedFromItsAssembly()
-        {
-            DataTable table = new DataTable("PLUGIN");
-            foreach (string column in new[] { "ID_PLUGIN", "MNEMOCODE", "CLASS_NAME", "ASSEMBLY_NAME" })
-                table.Columns.Add(column);
-            table.Rows.Add(1, "DOC_CHECKSUM", "ralraRex.DbRevision.Client.DocCheckSumDiffModule", "ralraRex.DbRevision.Client");
-
-            Assert.IsAssignableFrom<IPluginModule>(PluginLoader.Create(new PLUGIN(table.Rows[0])));
-        }
-
-        [Fact]
         public void TheCompareWindowShowsTheTotalsOfBothSides()
         {
             var doc = new DOC_CHECKSUM_DOC

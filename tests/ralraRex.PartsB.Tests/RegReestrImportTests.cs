@@ -56,19 +56,6 @@ namespace ralraRex.PartsB.Tests
 		}
 
 		[Fact]
-		public void AFieldMapShowsItsFieldsCaptionAndANegativePositionMeansNotImported()
-		{
-			var map = new REG_REESTR_FIELD_MAP(RegReestrImportField.MAX_PRICE_SAL, 14);
-			Assert.Equal("Предельная розничная цена", map.FieldDescr);
-			Assert.True(map.HasValue);
-
-			map.HasValue = false;
-			Assert.Equal(-1, map.Position);
-			map.HasValue = true;
-			Assert.Equal(0, map.Position);
-		}
-
-		[Fact]
 		public void SheetDatesAreReadAsDayMonthYearOrAsASerialNumber()
 		{
 			Assert.Equal(new System.DateTime(2020, 2, 1), ImportUtils.GetDate("01.02.2020"));

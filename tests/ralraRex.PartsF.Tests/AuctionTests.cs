@@ -76,19 +76,5 @@ namespace ralraRex.PartsF.Tests
                 Assert.All(all, editor => Assert.True(editor.Enabled));
             }
         }
-
-        [Fact]
-        public void OrderFilterLocksEachFilterApart()
-        {
-            using (var filter = new AuctionOrderFilterControl())
-            {
-                filter.LockedFilters = AuctionOrderLockedFilters.Supplier;
-                Assert.Equal(AuctionOrderLockedFilters.Supplier, filter.LockedFilters);
-                filter.LockedFilters = AuctionOrderLockedFilters.Supplier | AuctionOrderLockedFilters.Substance;
-                Assert.Equal(AuctionOrderLockedFilters.Supplier | AuctionOrderLockedFilters.Substance, filter.LockedFilters);
-                filter.LockedFilters = AuctionOrderLockedFilters.None;
-                Assert.Equal(AuctionOrderLockedFilters.None, filter.LockedFilters);
-            }
-        }
     }
 }

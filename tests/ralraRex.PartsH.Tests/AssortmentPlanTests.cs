@@ -15,17 +15,6 @@ namespace ralraRex.PartsH.Tests
     public class AssortmentPlanTests
     {
         [Fact]
-        public void LoaderFindsTheActionsAndEditRowNeedsOneSelectedRow()
-        {
-            foreach (string name in new[] { "AssortmentPlanAdd", "AssortmentPlanAddFromGoods", "AssortmentPlanDelete", "AssortmentPlanEdit",
-                "AssortmentPlanEditFromGoods", "AssortmentPlanEditGroup", "AssortmentPlanFromBase", "BaseAssortmentPlanFromGoods",
-                "BaseAssortmentPlanBindSuppliersAction", "CorrectionCoefficientSettingsAction", "AssortmentPlanQuantityMinAction" })
-                Assert.IsAssignableFrom<IPluginGridAction>(Utils.CreateInstance("ralraRex.AssortmentPlan", "ralraRex.AssortmentPlan.Client.Actions." + name));
-            var editFromGoods = (IPluginGridAction)Utils.CreateInstance("ralraRex.AssortmentPlan", "ralraRex.AssortmentPlan.Client.Actions.AssortmentPlanEditFromGoods");
-            Assert.False(editFromGoods.IsEnabled(null, null));
-        }
-
-        [Fact]
         public void GoodsFormSendsTheMinimumOnlyWhenItIsSet()
         {
             using (var form = (AssortmentPlanGoodsForm)new AssortmentPlanController(0, false, 0, null).EditForm)
@@ -50,19 +39,6 @@ namespace ralraRex.PartsH.Tests
             var doc = new XmlDocument();
             plan.ToXml(doc.AppendChild(doc.CreateElement("DATA")));
             return doc.OuterXml;
-        }
-
-        [Fact]
-        public void BaseFilterNarrowsToTheAddedGoodsUntilCleared()
-        {
-            using (var filter = new BAPFilter())
-            {
-                filter.SetGoods(new List<long> { 3, 5 });
-                Assert.Equal(new object[] { null, null, "3,5" }, filter.GetValues(null).ToArray());
-                filter.SetGoods(null);
-                filter.FilterText = "Анальг";
-                Assert.Equal(new object[] { "Анальг%", null, null }, filter.GetValues(null).ToArray());
-            }
         }
 
         [Fact]

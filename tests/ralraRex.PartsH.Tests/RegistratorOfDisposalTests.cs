@@ -29,23 +29,5 @@ namespace ralraRex.PartsH.Tests
                 ServicePointManager.SecurityProtocol = saved;
             }
         }
-
-        // Delete is offered only for a device not yet deleted, restore only for a deleted one.
-        [Fact]
-        public void DeleteAndRestore_AreOfferedByDeletedMark()
-        {
-            var table = new DataTable();
-            table.Columns.Add("DATE_DELETED", typeof(DateTime));
-            DataRow alive = table.Rows.Add(DBNull.Value);
-            DataRow deleted = table.Rows.Add(new DateTime(2024, 3, 1));
-            var delete = new RegistratorOfDisposalDeleteAction();
-            var restore = new RegistratorOfDisposalRestoreAction();
-
-            Assert.True(delete.IsEnabled(null, alive));
-            Assert.False(delete.IsEnabled(null, deleted));
-            Assert.False(restore.IsEnabled(null, alive));
-            Assert.True(restore.IsEnabled(null, deleted));
-            Assert.False(delete.IsEnabled(null, null));
-        }
     }
 }

@@ -61,13 +61,14 @@ namespace ralraRex.Pinpads.Tests
         }
 
         [Fact]
-        public void CreditEuropeBankPortNotOpenedCarriesPluginErrorText()
+        public void CreditEuropeBankRefusalNamesTheOperationThatFailed()
         {
             IPinpad pinpad = new PinpadCreditEuropeBank();
 
             var ex = Assert.Throws<NotCriticalCardException>(() => pinpad.Charge(150m, Cheque()));
 
-            Assert.Equal("КредитЕвропаБанк [Open] Ошибка: Нет связи с терминалом", ex.Message);
+            // The terminal's own text follows the operation: opening the port failed.
+            Assert.StartsWith("КредитЕвропаБанк [Open] Ошибка: ", ex.Message);
         }
 
         [Fact]

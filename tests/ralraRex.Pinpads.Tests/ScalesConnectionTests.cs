@@ -5,17 +5,17 @@ using Xunit;
 namespace ralraRex.Pinpads.Tests
 {
     /// <summary>
-    /// The scales panel checks the link to the selected scales through the Shtrih driver; absent
-    /// scales give the driver's result code and description as the scales' status.
+    /// Loading goods into the scales (ScalesGoodsControl) sends each item through the Shtrih
+    /// driver; without a session with the scales the driver refuses before any command.
     /// </summary>
     public class ScalesConnectionTests
     {
         [Fact]
-        public void AbsentScalesReportDriverResult()
+        public void GoodsAreNotSentWithoutASessionWithTheScales()
         {
-            var ex = Assert.Throws<Exception>(() => new ShtrihScalesDriver().TestConnection("127.0.0.1", 30));
+            var ex = Assert.Throws<Exception>(() => new ShtrihScalesDriver().SetGoodsInfo(7, "Яблоки", 120m));
 
-            Assert.Equal("-1 Нет связи с весами", ex.Message);
+            Assert.Equal("Не установлено соединение с весами", ex.Message);
         }
     }
 }

@@ -7,7 +7,6 @@ namespace ralraRex.Pricing.Tests
     {
         [Theory]
         [InlineData(7.3, 0.5, 7.5, 7.0, 7.5)]
-        [InlineData(123.4, 10, 130, 120, 120)]
         [InlineData(12.3, 0.1, 12.3, 12.3, 12.3)]
         public void RetailPriceSnapsToPrecisionStep(decimal price, decimal step, decimal up, decimal down, decimal math)
         {

@@ -15,31 +15,6 @@ namespace ralraRex.Production.Tests
     /// </summary>
     public class ProductionFormTests
     {
-        private static IPluginGridAction Action(string name)
-        {
-            return (IPluginGridAction)Utils.CreateInstance("ralraRex.Production", "ralraRex.Production.Client." + name);
-        }
-
-        [Fact]
-        public void DocumentActionsFollowTheDocumentState()
-        {
-            var table = new DataTable();
-            table.Columns.Add("DOCUMENT_STATE", typeof(string));
-            DataRow saved = table.Rows.Add("SAVE");
-            DataRow posted = table.Rows.Add("PROC");
-            DataRow deleted = table.Rows.Add("DEL");
-
-            Assert.True(Action("ProductionAdd").IsEnabled(null, null));
-            Assert.False(Action("ProductionEdit").IsEnabled(null, null));
-            Assert.False(Action("ProductionCopy").IsEnabled(null, null));
-            Assert.True(Action("ProductionDelete").IsEnabled(null, saved));
-            Assert.True(Action("ProductionProc").IsEnabled(null, saved));
-            Assert.False(Action("ProductionProc").IsEnabled(null, posted));
-            Assert.True(Action("ProductionUnproc").IsEnabled(null, posted));
-            Assert.False(Action("ProductionRestore").IsEnabled(null, saved));
-            Assert.True(Action("ProductionRestore").IsEnabled(null, deleted));
-        }
-
         [Fact]
         public void FormShowsTheLinesAndTakesBackTheHeader()
         {

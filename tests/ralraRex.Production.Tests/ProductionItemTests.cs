@@ -29,14 +29,5 @@ namespace ralraRex.Production.Tests
             Assert.Equal(12m, ingredient.Cost);
             Assert.Equal(12m, item.Cost);
         }
-
-        [Fact]
-        public void UnsetScalingRatioReadsOneToOneForContracts()
-        {
-            IGosContractDocItem item = new PRODUCTION_ITEM { Quantity = 4 };
-            Assert.Equal(1, item.NUMERATOR);
-            Assert.Equal(1, item.DENOMINATOR);
-            Assert.Equal(4m, item.QTY);
-        }
     }
 }

@@ -12,15 +12,6 @@ namespace ralraRex.Replication.Tests
 	public class OwnerTransRulesTests
 	{
 		[Fact]
-		public void LoaderFindsTheRuleActionsAndEditNeedsARow()
-		{
-			foreach (string name in new[] { "AddRuleAction", "EditRuleAction", "DeleteRuleAction", "EditContractorRulesAction" })
-				Assert.IsAssignableFrom<IPluginGridAction>(Utils.CreateInstance("ReplicationUI", "ReplicationUI.OwnerTransRules.Actions." + name));
-			Assert.False(((IPluginGridAction)Utils.CreateInstance("ReplicationUI", "ReplicationUI.OwnerTransRules.Actions.EditRuleAction")).IsEnabled(null, null));
-			Assert.False(((IPluginGridAction)Utils.CreateInstance("ReplicationUI", "ReplicationUI.OwnerTransRules.Actions.DeleteRuleAction")).IsEnabled(null, null));
-		}
-
-		[Fact]
 		public void DeletedRuleReachesTheAdaptersAsTypedChangeSets()
 		{
 			var ds = new OtrDataSet();

@@ -93,16 +93,30 @@ namespace ralraRex.UnifiedReferenceBook.Tests
             Assert.Equal(new[] { "CreateSession 77 EF2", "DropTempTables True" }, service.Calls);
         }
 
+        /// <summary>
+        /// The update server's exchange task (210) is refused without a licence, and an unsigned
+        /// licence file in the program's folder grants nothing, whatever it names.
+        /// </summary>
         [Fact]
-        public void UpdateServerFindsTheExchangeTaskWhichTheLicenceMustAllow()
+        public void TheExchangeTaskOfTheUpdateServerNeedsASignedLicence()
         {
-            var resolver = new TaskTypeAssemblyResolver(AppDomain.CurrentDomain.BaseDirectory);
-            AppDomain.CurrentDomain.AssemblyResolve += resolver.OnAssemblyResolve;
-            resolver.Reset();
-            var settingsType = resolver.TaskSettingsTypes.Single(t => t.FullName == "ralraRex.UpdateServer.Tasks.EsExchangeTask.TaskSettings");
+            string licenseFile = System.IO.Path.Combine(ralraRex.MetaData.Core.Utils.AppDir(), "test.lic");
+            ralraRex.MetaData.LicenseChecker.ReloadLicenseFile();
+            Assert.Throws<ralraRex.MetaData.LicenseException>(() => new ralraRex.UpdateServer.Tasks.EsExchangeTask.TaskSettings());
 
-            var error = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(settingsType));
-            Assert.IsType<ralraRex.MetaData.LicenseException>(error.InnerException);
+            System.IO.File.WriteAllText(licenseFile,
+                "<License><CustomerOwner>Аптека</CustomerOwner><IgnoreSignature>true</IgnoreSignature>" +
+                "<SupportExpireDate>2999-01-01</SupportExpireDate><Module>ExchangeES</Module></License>");
+            try
+            {
+                ralraRex.MetaData.LicenseChecker.ReloadLicenseFile();
+                Assert.Throws<ralraRex.MetaData.LicenseException>(() => new ralraRex.UpdateServer.Tasks.EsExchangeTask.TaskSettings());
+            }
+            finally
+            {
+                System.IO.File.Delete(licenseFile);
+                ralraRex.MetaData.LicenseChecker.ReloadLicenseFile();
+            }
         }
     }
 }

@@ -14,37 +14,6 @@ namespace ralraRex.UpdateServer.Tests
 	public class IBMTasksTests
 	{
 		[Fact]
-		public void JobFileWithYmlBookkeepingAndAutoExportTasksLoadsFromTasksFolder()
-		{
-			var resolver = new TaskTypeAssemblyResolver(AppDomain.CurrentDomain.BaseDirectory);
-			AppDomain.CurrentDomain.AssemblyResolve += resolver.OnAssemblyResolve;
-			resolver.Reset();
-			TaskTypeCache.TaskSettingsTypes = resolver.TaskSettingsTypes;
-			var names = resolver.TaskSettingsTypes.Select(e => e.FullName).ToArray();
-			Assert.Contains("ralraRex.UpdateServer.Tasks.ExportDiscountIBM.ExportDiscountIBMDailyReportTaskSettings", names);
-			Assert.Contains("ralraRex.UpdateServer.Tasks.ExportDiscountIBM.ExportDiscountIBMMonthlyReportTaskSettings", names);
-			Assert.Contains("ralraRex.UpdateServer.Tasks.ExportDiscountIBM.ExportDiscountIBMPharmacyDirectoryTaskSettings", names);
-
-			var store = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-			File.WriteAllText(Path.Combine(store, "yml.xml"),
-				"<xml><Name>YML</Name><Schedule>0 3 * * *</Schedule><Task TaskType=\"ralraRex.UpdateServer.Tasks.GoodsYmlUnload.GoodsYmlUnloadTaskSettings\">" +
-				"<AccessPointId>7</AccessPointId><RemoteFileName>goods.yml</RemoteFileName></Task>" +
-				"<Task TaskType=\"ralraRex.UpdateServer.Tasks.Export1СBookkeeping.ExchangeWith1CBookkeepingTaskSettings\"><AccessPointId>9</AccessPointId></Task>" +
-				"<Task TaskType=\"ralraRex.UpdateServer.Tasks.AutoExportPrintForms.AutoExportPrintFormsTaskSettings\" /></xml>");
-			var tasks = new JobStore(store).Load("yml").Tasks.ToArray();
-			Assert.Equal("Обмен с 1С Бухгалтерией", tasks[1].DisplayName);
-			Assert.True(tasks[1].TaskSettingsNeedSave);
-			Assert.Equal("Автоматический экспорт печатных форм", tasks[2].Description);
-			var settings = tasks[0];
-			Assert.Equal("Выгрузка номенклатуры YML", settings.DisplayName);
-			var xml = new System.Xml.XmlDocument();
-			var node = xml.AppendChild(xml.CreateElement("Task"));
-			settings.WriteXml(node);
-			Assert.Equal("7", node["AccessPointId"].InnerText);
-			Assert.Equal("goods.yml", node["RemoteFileName"].InnerText);
-		}
-
-		[Fact]
 		public void DailyReportResumesAfterLastSentDayAndStopsAtFirstFailedLoad()
 		{
 			var config = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");

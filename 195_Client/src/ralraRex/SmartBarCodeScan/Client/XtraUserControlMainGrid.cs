@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -18,6 +19,9 @@ namespace ralraRex.SmartBarCodeScan.Client
 			gridControlMain.Dock = DockStyle.Fill;
 			gridControlMain.MainView = gridViewItems;
 			Controls.Add(gridControlMain);
+			// Колонки строк документа; строки сгруппированы по готовности (DocumentItem.GroupIndex).
+			gridControlMain.DataSource = new List<DocumentItem>();
+			gridViewItems.Columns["GroupIndex"].GroupIndex = 0;
 		}
 
 		public GridControl GridControlMain
