@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress enum DevExpress.Data.SummaryItemType: the aggregate of a summary item.
 namespace DevExpress.Data
 {
-    public enum SummaryItemType { None, Sum, Min, Max, Count, Average, Custom }
+    public enum SummaryItemType { None, Sum }
 }

@@ -70,16 +70,6 @@ namespace DevExpress.Utils
         public void BeginUpdate() { }
         public void EndUpdate() { }
 
-        public void Assign(AppearanceObject source)
-        {
-            if (source == null) return;
-            backColor = source.backColor; foreColor = source.foreColor; font = source.font;
-            BackColor2 = source.BackColor2; BorderColor = source.BorderColor; GradientMode = source.GradientMode;
-            Options.Assign(source.Options);
-            TextOptions.Assign(source.TextOptions);
-            OnChanged();
-        }
-
         public void DrawBackground(GraphicsCache cache, Rectangle bounds)
         {
             if (backColor.IsEmpty) return;

@@ -10,11 +10,5 @@ namespace DevExpress.Utils
         public bool UseTextOptions { get; set; }
 
         public void Reset() { UseBackColor = UseForeColor = UseFont = UseBorderColor = UseTextOptions = false; }
-
-        public void Assign(AppearanceOptions o)
-        {
-            UseBackColor = o.UseBackColor; UseForeColor = o.UseForeColor; UseFont = o.UseFont;
-            UseBorderColor = o.UseBorderColor; UseTextOptions = o.UseTextOptions;
-        }
     }
 }

@@ -5,7 +5,6 @@ namespace DevExpress.Utils
 {
     public class BeakFlyoutPanelOptions : FlyoutPanelOptions
     {
-        public BeakFlyoutPanelOptions() { }
         public BeakFlyoutPanelOptions(Point anchorPoint) { AnchorPoint = anchorPoint; }
 
         internal Point AnchorPoint { get; set; }

@@ -7,7 +7,6 @@ namespace DevExpress.Utils
 {
     public class DefaultToolTipController : Component
     {
-        public DefaultToolTipController() { }
         public DefaultToolTipController(IContainer container) { container.Add(this); }
 
         public ToolTipController DefaultController { get; } = new ToolTipController();

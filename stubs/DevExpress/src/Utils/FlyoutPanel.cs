@@ -73,8 +73,8 @@ namespace DevExpress.Utils
             foreach (IBaseButton b in OptionsButtonPanel.Buttons)
             {
                 if (!b.Visible) continue;
-                var button = new Button { Text = b.Caption, Enabled = b.Enabled, Height = OptionsButtonPanel.ButtonPanelHeight, AutoSize = true, Tag = b };
-                button.Click += (s, e) => ButtonClick?.Invoke(this, new FlyoutPanelButtonClickEventArgs((IBaseButton)((Control)s).Tag));
+                var button = new Button { Text = b.Caption, Enabled = b.Enabled, Height = OptionsButtonPanel.ButtonPanelHeight, AutoSize = true };
+                button.Click += (s, e) => ButtonClick?.Invoke(this, new FlyoutPanelButtonClickEventArgs());
                 buttonPanel.Controls.Add(button);
             }
             Controls.Add(buttonPanel);

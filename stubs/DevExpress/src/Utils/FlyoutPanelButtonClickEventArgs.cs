@@ -1,6 +1,6 @@
-// Stand-in for DevExpress.Utils.FlyoutPanelButtonClickEventArgs: a button of a flyout panel was clicked.
+// Stand-in for DevExpress.Utils.FlyoutPanelButtonClickEventArgs: a button of a flyout panel was clicked
+// (its handlers read nothing from it).
 using System;
-using DevExpress.XtraEditors.ButtonPanel;
 
 namespace DevExpress.Utils
 {
@@ -8,8 +8,5 @@ namespace DevExpress.Utils
 
     public class FlyoutPanelButtonClickEventArgs : EventArgs
     {
-        public FlyoutPanelButtonClickEventArgs(IBaseButton button) { Button = button; }
-
-        public IBaseButton Button { get; private set; }
     }
 }

@@ -6,7 +6,6 @@ namespace DevExpress.Utils
 {
     public class ImageCollection : Component, ISupportInitialize
     {
-        public ImageCollection() { }
         public ImageCollection(IContainer container) { container.Add(this); }
 
         public void BeginInit() { }

@@ -10,17 +10,11 @@ namespace DevExpress.Utils
         public PeekFormButton(string caption, bool isChecked, ButtonImageOptions imageOptions, ButtonStyle style, string toolTip, int width,
             bool enabled, SuperToolTip superTip, bool useCaption, bool isSeparator, bool visible, object tag, int groupIndex, bool isLeft)
         {
-            Caption = caption; ImageOptions = imageOptions; Style = style; ToolTip = toolTip; Enabled = enabled; SuperTip = superTip;
-            Visible = visible; Tag = tag;
+            Caption = caption; Enabled = enabled; Visible = visible;
         }
 
         public string Caption { get; set; }
-        public string ToolTip { get; set; }
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
-        public object Tag { get; set; }
-        public ButtonStyle Style { get; set; }
-        public ButtonImageOptions ImageOptions { get; private set; }
-        public SuperToolTip SuperTip { get; set; }
     }
 }

@@ -11,8 +11,6 @@ namespace DevExpress.Utils
         private VertAlignment vAlignment;
         private WordWrap wordWrap;
         private Trimming trimming;
-
-        public TextOptions() { }
         internal TextOptions(Action changed) { this.changed = changed; }
 
         public HorzAlignment HAlignment { get { return hAlignment; } set { hAlignment = value; changed?.Invoke(); } }
@@ -21,8 +19,6 @@ namespace DevExpress.Utils
         public Trimming Trimming { get { return trimming; } set { trimming = value; changed?.Invoke(); } }
 
         public void Reset() { hAlignment = HorzAlignment.Default; vAlignment = VertAlignment.Default; wordWrap = WordWrap.Default; trimming = Trimming.Default; }
-
-        public void Assign(TextOptions o) { hAlignment = o.hAlignment; vAlignment = o.vAlignment; wordWrap = o.wordWrap; trimming = o.trimming; }
 
         internal StringFormat GetStringFormat()
         {

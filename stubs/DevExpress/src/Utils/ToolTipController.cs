@@ -15,14 +15,10 @@ namespace DevExpress.Utils
 
         public ToolTipController() { }
         public ToolTipController(IContainer container) { container.Add(this); }
-
-        public int InitialDelay { get { return toolTip.InitialDelay; } set { toolTip.InitialDelay = value; } }
-        public int AutoPopDelay { get { return toolTip.AutoPopDelay; } set { toolTip.AutoPopDelay = value; } }
         public bool Rounded { get; set; }
         public bool AllowHtmlText { get; set; }
         public DefaultBoolean CloseOnClick { get; set; }
         public ToolTipType ToolTipType { get; set; }
-        public ToolTipIconType IconType { get; set; }
         public ToolTipIconSize IconSize { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceTitle { get; } = new AppearanceObject();
@@ -46,7 +42,7 @@ namespace DevExpress.Utils
             if (!superTips.TryGetValue(control, out tip) || tip == null) return;
             var e = new ToolTipControllerShowEventArgs(control, control) { SuperTip = tip };
             BeforeShow?.Invoke(this, e);
-            toolTip.Show(e.SuperTip.ToString(), control, 0, control.Height, AutoPopDelay > 0 ? AutoPopDelay : 10000);
+            toolTip.Show(e.SuperTip.ToString(), control, 0, control.Height, toolTip.AutoPopDelay);
         }
 
         /// <summary>Shows a hint with a title at a screen point.</summary>
@@ -55,7 +51,7 @@ namespace DevExpress.Utils
             Form owner = Form.ActiveForm;
             if (owner == null) return;
             toolTip.ToolTipTitle = title ?? "";
-            toolTip.Show(toolTipText ?? "", owner, owner.PointToClient(screenPoint), AutoPopDelay > 0 ? AutoPopDelay : 5000);
+            toolTip.Show(toolTipText ?? "", owner, owner.PointToClient(screenPoint), toolTip.AutoPopDelay);
         }
 
         public void ShowHint(string toolTipText, Point screenPoint) { ShowHint(toolTipText, null, screenPoint); }
@@ -70,7 +66,7 @@ namespace DevExpress.Utils
             toolTip.ToolTipIcon = e.IconType == ToolTipIconType.Information ? ToolTipIcon.Info : e.IconType == ToolTipIconType.Hand ? ToolTipIcon.Error : e.IconType == ToolTipIconType.Question ? ToolTipIcon.Warning : ToolTipIcon.None;
             string text = e.SuperTip != null ? e.SuperTip.ToString() : e.ToolTip;
             Control owner = c.FindForm() ?? c;
-            toolTip.Show(text ?? "", owner, owner.PointToClient(c.PointToScreen(new Point(0, c.Height))), AutoPopDelay > 0 ? AutoPopDelay : 5000);
+            toolTip.Show(text ?? "", owner, owner.PointToClient(c.PointToScreen(new Point(0, c.Height))), toolTip.AutoPopDelay);
         }
 
         public void HideHint()

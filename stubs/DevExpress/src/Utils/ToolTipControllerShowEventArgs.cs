@@ -9,12 +9,9 @@ namespace DevExpress.Utils
 
     public class ToolTipControllerShowEventArgs : EventArgs
     {
-        public ToolTipControllerShowEventArgs() { }
-
-        public ToolTipControllerShowEventArgs(Control control, object obj) { SelectedControl = control; SelectedObject = obj; }
+        public ToolTipControllerShowEventArgs(Control control, object obj) { SelectedControl = control; }
 
         public Control SelectedControl { get; set; }
-        public object SelectedObject { get; set; }
         public string ToolTip { get; set; }
         public string Title { get; set; }
         public ToolTipIconType IconType { get; set; }

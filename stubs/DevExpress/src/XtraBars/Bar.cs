@@ -15,19 +15,15 @@ namespace DevExpress.XtraBars
             LinksPersistInfo.CollectionChanged += (s, e) => Rebuild();
         }
 
-        public Bar(BarManager manager, string name) : this() { BarName = name; Text = name; if (manager != null) manager.Bars.Add(this); }
-
         public string BarName { get; set; }
         public string Text { get; set; }
         public int DockCol { get; set; }
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; }
         public BarCanDockStyle CanDockStyle { get; set; }
-        public bool Visible { get; set; } = true;
         public BarOptions OptionsBar { get; } = new BarOptions();
         public BarItemLinkCollection ItemLinks { get; private set; }
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
-        public BarManager Manager { get; internal set; }
 
         /// <summary>The tool strip that shows the bar (made on first use).</summary>
         internal ToolStrip Strip
@@ -50,7 +46,6 @@ namespace DevExpress.XtraBars
                 if (link.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(link.Item.CreateToolStripItem(link));
             }
-            strip.Visible = Visible;
         }
     }
 }

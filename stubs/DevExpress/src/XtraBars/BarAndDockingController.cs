@@ -5,7 +5,6 @@ namespace DevExpress.XtraBars
 {
     public class BarAndDockingController : Component, ISupportInitialize
     {
-        public BarAndDockingController() { }
         public BarAndDockingController(IContainer container) { container.Add(this); }
 
         public string PaintStyleName { get; set; } = "";

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraBars.BarButtonItem: a button of a bar; with ButtonStyle Check it stays
-// down (Down) until clicked again.
+// down until clicked again, or until another check button with the same GroupIndex (not 0) is clicked.
 using System;
 using System.Windows.Forms;
 
@@ -10,21 +10,24 @@ namespace DevExpress.XtraBars
         private bool down;
 
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Caption = caption; if (manager != null) manager.Items.Add(this); }
 
         public BarButtonStyle ButtonStyle { get; set; }
         public bool ActAsDropDown { get; set; }
         public int GroupIndex { get; set; }
 
-        public bool Down
-        {
-            get { return down; }
-            set { if (down == value) return; down = value; Refresh(); }
-        }
-
         protected internal override void OnClick(BarItemLink link)
         {
-            if (ButtonStyle == BarButtonStyle.Check && Enabled) Down = !down;
+            if (ButtonStyle == BarButtonStyle.Check && Enabled)
+            {
+                down = GroupIndex != 0 || !down;
+                Refresh();
+                if (GroupIndex != 0)
+                    foreach (BarButtonItem other in GroupMates<BarButtonItem>(i => i.ButtonStyle == BarButtonStyle.Check && i.GroupIndex == GroupIndex))
+                    {
+                        other.down = false;
+                        other.Refresh();
+                    }
+            }
             base.OnClick(link);
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for DevExpress.XtraBars.BarCheckItem: a bar item with a checked state that a click toggles.
+// Stand-in for DevExpress.XtraBars.BarCheckItem: a bar item with a checked state that a click toggles;
+// items with the same GroupIndex (not 0) check one at a time, as radio buttons.
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -12,14 +13,19 @@ namespace DevExpress.XtraBars
         public bool Checked
         {
             get { return isChecked; }
-            set { if (isChecked == value) return; isChecked = value; Refresh(); CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, null)); }
+            set
+            {
+                if (isChecked == value) return;
+                isChecked = value;
+                Refresh();
+                if (value && GroupIndex != 0)
+                    foreach (BarCheckItem other in GroupMates<BarCheckItem>(i => i.GroupIndex == GroupIndex)) other.Checked = false;
+            }
         }
-
-        public event ItemClickEventHandler CheckedChanged;
 
         protected internal override void OnClick(BarItemLink link)
         {
-            if (Enabled) Checked = !isChecked;
+            if (Enabled) Checked = GroupIndex != 0 || !isChecked;
             base.OnClick(link);
         }
 

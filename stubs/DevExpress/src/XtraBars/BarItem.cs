@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraBars.BarItem: a command of bars, menus and the ribbon. Each place it is
-// linked to shows it as a WinForms ToolStripItem; a click raises ItemClick on the item and its owner.
+// linked to shows it as a WinForms ToolStripItem; a click raises its ItemClick.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,11 +21,9 @@ namespace DevExpress.XtraBars
 
         public string Name { get; set; }
         public int Id { get; set; }
-        public object Tag { get; set; }
         public string Hint { get; set; }
         public string Description { get; set; }
         public BarItemImageOptions ImageOptions { get; private set; }
-        public Image Glyph { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
         public BarItemLinkAlignment Alignment { get; set; }
         public BarItemEventFireMode ItemClickFireMode { get; set; }
         public RibbonItemStyles RibbonStyle { get; set; }
@@ -41,16 +39,21 @@ namespace DevExpress.XtraBars
 
         public event ItemClickEventHandler ItemClick;
 
-        /// <summary>Raises ItemClick as a click on the item would.</summary>
-        public void PerformClick() { OnClick(null); }
+        /// <summary>The other items of the same manager or ribbon of the type that match.</summary>
+        internal IEnumerable<T> GroupMates<T>(Func<T, bool> match) where T : BarItem
+        {
+            IEnumerable<BarItem> items = Manager != null ? (IEnumerable<BarItem>)Manager.Items : Ribbon != null ? Ribbon.Items : new BarItem[0];
+            foreach (BarItem i in items)
+            {
+                var t = i as T;
+                if (t != null && t != this && match(t)) yield return t;
+            }
+        }
 
         protected internal virtual void OnClick(BarItemLink link)
         {
             if (!enabled) return;
-            var e = new ItemClickEventArgs(this, link);
-            ItemClick?.Invoke(this, e);
-            if (Manager != null) Manager.RaiseItemClick(e);
-            if (Ribbon != null) Ribbon.RaiseItemClick(e);
+            ItemClick?.Invoke(this, new ItemClickEventArgs());
         }
 
         /// <summary>Makes the WinForms item that shows this item in a tool strip.</summary>

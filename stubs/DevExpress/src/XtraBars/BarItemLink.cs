@@ -9,6 +9,5 @@ namespace DevExpress.XtraBars
         public BarItem Item { get; private set; }
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
-        public string Caption { get { return Item.Caption; } }
     }
 }

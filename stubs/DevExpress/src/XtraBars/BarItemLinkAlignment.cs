@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress enum DevExpress.XtraBars.BarItemLinkAlignment: which side a bar link keeps to.
 namespace DevExpress.XtraBars
 {
-    public enum BarItemLinkAlignment { Default, Left, Right }
+    public enum BarItemLinkAlignment { Default, Right }
 }

@@ -25,13 +25,6 @@ namespace DevExpress.XtraBars
             return link;
         }
 
-        public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-
-        public void Remove(BarItem item)
-        {
-            for (int i = Count - 1; i >= 0; i--) if (this[i].Item == item) RemoveAt(i);
-        }
-
         /// <summary>These links followed by those kept as persist info (as the designer stores them).</summary>
         internal IEnumerable<BarItemLink> Including(LinksInfo info)
         {

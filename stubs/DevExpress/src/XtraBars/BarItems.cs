@@ -11,8 +11,6 @@ namespace DevExpress.XtraBars
 
         internal BarItems(BarManager manager, RibbonControl ribbon) { this.manager = manager; this.ribbon = ribbon; }
 
-        public BarItem this[string name] { get { foreach (BarItem i in this) if (i.Name == name) return i; return null; } }
-
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
 
         protected override void InsertItem(int index, BarItem item)

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraBars.BarManager: owns a form's bars and items and shows each bar as a tool
-// strip in the bar dock control of its side; a click on an item also raises the manager's ItemClick.
+// strip in the bar dock control of its side.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -31,21 +31,16 @@ namespace DevExpress.XtraBars
         public bool AllowQuickCustomization { get; set; } = true;
         public bool AllowShowToolbarsPopup { get; set; } = true;
         public bool AllowMoveBarOnToolbar { get; set; } = true;
-        public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public DevExpress.Utils.DefaultBoolean TransparentEditorsMode { get; set; }
         public bool ShowFullMenus { get; set; }
 
         public Control Form { get { return form; } set { form = value; Arrange(); } }
 
-        public event ItemClickEventHandler ItemClick;
-
-        internal void RaiseItemClick(ItemClickEventArgs e) { ItemClick?.Invoke(this, e); }
-
         public void BeginInit() { initCount++; }
         public void EndInit() { if (initCount > 0) initCount--; Arrange(); }
 
-        /// <summary>Puts each visible bar into the dock control of its side.</summary>
+        /// <summary>Puts each bar into the dock control of its side.</summary>
         internal void Arrange()
         {
             if (initCount > 0) return;
@@ -53,7 +48,7 @@ namespace DevExpress.XtraBars
             {
                 BarDockStyle side = dock.Dock == DockStyle.Top ? BarDockStyle.Top : dock.Dock == DockStyle.Bottom ? BarDockStyle.Bottom : BarDockStyle.None;
                 var bars = new List<Bar>();
-                foreach (Bar b in Bars) if (b.DockStyle == side && side != BarDockStyle.None && b.Visible) bars.Add(b);
+                foreach (Bar b in Bars) if (b.DockStyle == side && side != BarDockStyle.None) bars.Add(b);
                 bars.Sort((a, b) => a.DockRow.CompareTo(b.DockRow));
                 dock.Show(bars);
             }

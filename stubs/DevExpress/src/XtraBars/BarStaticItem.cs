@@ -7,7 +7,6 @@ namespace DevExpress.XtraBars
     public class BarStaticItem : BarItem
     {
         public StringAlignment TextAlignment { get; set; }
-        public bool AutoSize { get; set; } = true;
         public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
 
         protected override ToolStripItem CreateToolStripItemCore(BarItemLink link)

@@ -11,7 +11,7 @@ namespace DevExpress.XtraBars
         public bool Checked
         {
             get { return isChecked; }
-            set { if (isChecked == value) return; isChecked = value; Refresh(); CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, null)); }
+            set { if (isChecked == value) return; isChecked = value; Refresh(); CheckedChanged?.Invoke(this, new ItemClickEventArgs()); }
         }
 
         public bool BindableChecked { get { return Checked; } set { Checked = value; } }

@@ -9,10 +9,8 @@ namespace DevExpress.XtraBars
 
         internal Bars(BarManager manager) { this.manager = manager; }
 
-        public Bar this[string name] { get { foreach (Bar b in this) if (b.BarName == name) return b; return null; } }
-
         public void AddRange(Bar[] bars) { foreach (var b in bars) Add(b); }
 
-        protected override void InsertItem(int index, Bar item) { base.InsertItem(index, item); item.Manager = manager; manager.Arrange(); }
+        protected override void InsertItem(int index, Bar item) { base.InsertItem(index, item); manager.Arrange(); }
     }
 }

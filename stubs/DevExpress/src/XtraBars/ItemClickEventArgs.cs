@@ -1,4 +1,5 @@
-// Stand-in for DevExpress.XtraBars.ItemClickEventArgs: the bar item (and its link) that was clicked.
+// Stand-in for DevExpress.XtraBars.ItemClickEventArgs: the arguments of a click on a bar item (its
+// handlers read nothing from them).
 using System;
 
 namespace DevExpress.XtraBars
@@ -7,9 +8,5 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
-
-        public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
     }
 }

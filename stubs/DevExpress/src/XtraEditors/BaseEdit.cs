@@ -11,10 +11,8 @@ namespace DevExpress.XtraEditors
 {
     public class BaseEdit : BaseControl
     {
-        private static readonly ErrorProvider errors = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
         private RepositoryItem properties;
         private object editValue;
-        private string errorText;
         private bool settingValue;
         protected Control inner;
 
@@ -82,7 +80,6 @@ namespace DevExpress.XtraEditors
 
         protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); properties.RaiseKeyDown(this, e); }
         protected override void OnKeyPress(KeyPressEventArgs e) { base.OnKeyPress(e); properties.RaiseKeyPress(this, e); }
-        protected override void OnClick(EventArgs e) { base.OnClick(e); properties.RaiseClick(this); }
         protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); properties.RaiseDoubleClick(this); }
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); OnPropertiesChanged(); }
@@ -99,19 +96,16 @@ namespace DevExpress.XtraEditors
                 if (Equals(editValue, value)) return;
                 OldEditValue = editValue;
                 editValue = value;
-                IsModified = true;
                 UpdateInnerFromValue();
                 OnEditValueChanged();
             }
         }
 
         public object OldEditValue { get; private set; }
-        public bool IsModified { get; set; }
 
         protected virtual void OnEditValueChanged()
         {
             EditValueChanged?.Invoke(this, EventArgs.Empty);
-            properties.RaiseEditValueChanged(this);
             base.OnTextChanged(EventArgs.Empty);
         }
 
@@ -134,15 +128,6 @@ namespace DevExpress.XtraEditors
             get { return properties.GetDisplayText(EditValue); }
             set { EditValue = value; }
         }
-
-        /// <summary>An error shown beside the editor; empty clears it.</summary>
-        public string ErrorText
-        {
-            get { return errorText; }
-            set { errorText = value; errors.SetError(this, value ?? ""); }
-        }
-
-        public virtual void Reset() { EditValue = null; }
 
         /// <summary>The icon shown beside an editor with an error.</summary>
         public static Image DefaultErrorIcon { get { return SystemIcons.Error.ToBitmap(); } }

@@ -21,8 +21,6 @@ namespace DevExpress.XtraEditors
             list.IntegralHeight = false;
             handler = new ListBoxControlHandler(list);
             Controls.Add(list);
-            list.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, e);
-            list.SelectedValueChanged += (s, e) => SelectedValueChanged?.Invoke(this, e);
             list.Click += (s, e) => OnClick(e);
             list.DoubleClick += (s, e) => OnDoubleClick(e);
             list.KeyDown += (s, e) => { OnKeyDown(e); if (!e.Handled) handler.OnKeyDown(e); };
@@ -37,16 +35,8 @@ namespace DevExpress.XtraEditors
         public object DataSource { get { return list.DataSource; } set { list.DataSource = value; } }
         public string DisplayMember { get { return list.DisplayMember; } set { list.DisplayMember = value; } }
         public string ValueMember { get { return list.ValueMember; } set { list.ValueMember = value; } }
-        public int SelectedIndex { get { return list.SelectedIndex; } set { list.SelectedIndex = value; } }
         public object SelectedItem { get { return list.SelectedItem; } set { list.SelectedItem = value; } }
-        public object SelectedValue { get { return list.SelectedValue; } set { list.SelectedValue = value; } }
         public int ItemCount { get { return list.Items.Count; } }
         public int ItemHeight { get { return list.ItemHeight; } set { list.ItemHeight = value; } }
-        public SelectionMode SelectionMode { get { return list.SelectionMode; } set { list.SelectionMode = value; } }
-
-        public string GetItemText(int index) { return index >= 0 && index < list.Items.Count ? list.GetItemText(list.Items[index]) : ""; }
-
-        public event EventHandler SelectedIndexChanged;
-        public event EventHandler SelectedValueChanged;
     }
 }

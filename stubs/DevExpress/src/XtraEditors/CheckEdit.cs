@@ -36,7 +36,6 @@ namespace DevExpress.XtraEditors
             if (showing) return;
             SetValueFromInner(Properties.ValueFor(box.Checked));
             CheckedChanged?.Invoke(this, EventArgs.Empty);
-            CheckStateChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void UpdateInnerFromValue()
@@ -47,7 +46,7 @@ namespace DevExpress.XtraEditors
             {
                 bool was = box.Checked;
                 box.Checked = Properties.IsChecked(EditValue);
-                if (was != box.Checked) { CheckedChanged?.Invoke(this, EventArgs.Empty); CheckStateChanged?.Invoke(this, EventArgs.Empty); }
+                if (was != box.Checked) CheckedChanged?.Invoke(this, EventArgs.Empty);
             }
             finally { showing = false; }
         }
@@ -58,16 +57,9 @@ namespace DevExpress.XtraEditors
             set { EditValue = Properties.ValueFor(value); }
         }
 
-        public CheckState CheckState
-        {
-            get { return box.CheckState; }
-            set { EditValue = Properties.ValueFor(value == CheckState.Checked); }
-        }
-
         /// <summary>The caption beside the box.</summary>
         public override string Text { get { return Properties.Caption; } set { Properties.Caption = value; } }
 
         public event EventHandler CheckedChanged;
-        public event EventHandler CheckStateChanged;
     }
 }

@@ -14,13 +14,6 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
 
-        /// <summary>The date; DateTime.MinValue when the editor is empty.</summary>
-        public DateTime DateTime
-        {
-            get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; }
-            set { EditValue = value; }
-        }
-
         protected override string FormatValue(object value) { return value is DateTime ? Properties.GetDisplayText(value) : ""; }
 
         protected override object ParseText(string text)
@@ -32,8 +25,6 @@ namespace DevExpress.XtraEditors
         protected override Control CreatePopupContent()
         {
             var calendar = new MonthCalendar { MaxSelectionCount = 1 };
-            if (Properties.MinValue > calendar.MinDate) calendar.MinDate = Properties.MinValue;
-            if (Properties.MaxValue < calendar.MaxDate) calendar.MaxDate = Properties.MaxValue;
             if (EditValue is DateTime && (DateTime)EditValue >= calendar.MinDate && (DateTime)EditValue <= calendar.MaxDate) calendar.SetDate((DateTime)EditValue);
             calendar.DateSelected += (s, e) => ClosePopup();
             calendar.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ClosePopup(); };

@@ -1,27 +1,20 @@
 // Stand-in for DevExpress.XtraEditors.GroupControl: a panel with a caption bar at its top showing Text.
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
     public class GroupControl : PanelControl
     {
-        private bool showCaption = true;
-
         public GroupControl()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
-            AppearanceCaption.Changed += (s, e) => UpdateCaptionHeight();
             UpdateCaptionHeight();
         }
 
-        public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public Image CaptionImage { get; set; }
 
-        public bool ShowCaption { get { return showCaption; } set { showCaption = value; UpdateCaptionHeight(); } }
-
-        private int CaptionHeight { get { return showCaption ? AppearanceCaption.Font.Height + 6 : 0; } }
+        private int CaptionHeight { get { return Font.Height + 6; } }
 
         private void UpdateCaptionHeight()
         {
@@ -29,19 +22,19 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
+        protected override void OnFontChanged(System.EventArgs e) { base.OnFontChanged(e); UpdateCaptionHeight(); }
+
         protected override void OnTextChanged(System.EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (!showCaption) return;
             var r = new Rectangle(0, 0, ClientSize.Width, CaptionHeight);
-            using (var back = new SolidBrush(AppearanceCaption.BackColor.IsEmpty ? SystemColors.ControlLight : AppearanceCaption.BackColor))
-                e.Graphics.FillRectangle(back, r);
+            e.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
             int left = 4;
             if (CaptionImage != null) { e.Graphics.DrawImage(CaptionImage, 2, (r.Height - CaptionImage.Height) / 2); left += CaptionImage.Width + 2; }
-            TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Font, new Rectangle(left, 0, r.Width - left - 4, r.Height),
-                AppearanceCaption.ForeColor.IsEmpty ? SystemColors.ControlText : AppearanceCaption.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(left, 0, r.Width - left - 4, r.Height),
+                SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DevExpress.XtraEditors
             {
                 ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AutoGenerateColumns = false,
-                ColumnHeadersVisible = Properties.ShowHeader, Height = 22 * (System.Math.Min(rows.Count, Properties.DropDownRows) + 1) + 4,
+                ColumnHeadersVisible = Properties.ShowHeader, Height = 22 * (System.Math.Min(rows.Count, 7) + 1) + 4,
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
             var columns = new LookUpColumnInfoCollection();

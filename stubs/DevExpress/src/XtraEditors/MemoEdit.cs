@@ -22,11 +22,7 @@ namespace DevExpress.XtraEditors
             base.OnPropertiesChanged();
             if (MaskBox == null) return;
             MaskBox.ScrollBars = Properties.ScrollBars;
-            MaskBox.WordWrap = Properties.WordWrap;
             MaskBox.AcceptsReturn = Properties.AcceptsReturn;
-            MaskBox.AcceptsTab = Properties.AcceptsTab;
         }
-
-        public string[] Lines { get { return MaskBox.Lines; } set { MaskBox.Lines = value; } }
     }
 }

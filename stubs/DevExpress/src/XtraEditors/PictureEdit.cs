@@ -21,17 +21,6 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)base.Properties; } }
 
-        protected override void OnPropertiesChanged()
-        {
-            base.OnPropertiesChanged();
-            switch (Properties.SizeMode)
-            {
-                case PictureSizeMode.Stretch: box.SizeMode = PictureBoxSizeMode.StretchImage; break;
-                case PictureSizeMode.Zoom: case PictureSizeMode.Squeeze: box.SizeMode = PictureBoxSizeMode.Zoom; break;
-                default: box.SizeMode = PictureBoxSizeMode.Normal; break;
-            }
-        }
-
         protected override void UpdateInnerFromValue()
         {
             var bytes = EditValue as byte[];
@@ -41,7 +30,5 @@ namespace DevExpress.XtraEditors
             }
             else box.Image = EditValue as Image;
         }
-
-        public Image Image { get { return box.Image; } set { EditValue = value; } }
     }
 }

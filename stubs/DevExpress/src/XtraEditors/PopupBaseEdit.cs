@@ -22,7 +22,6 @@ namespace DevExpress.XtraEditors
         internal bool IsPopupOpen { get { return dropDown != null && dropDown.Visible; } }
 
         public event EventHandler BeforePopup { add { Properties.BeforePopup += value; } remove { Properties.BeforePopup -= value; } }
-        public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
 
         /// <summary>The control shown in the drop-down, made afresh each time it opens.</summary>
         protected virtual Control CreatePopupContent() { return null; }

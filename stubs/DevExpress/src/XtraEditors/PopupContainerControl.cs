@@ -5,6 +5,5 @@ namespace DevExpress.XtraEditors
     public class PopupContainerControl : PanelControl
     {
         /// <summary>The editor whose drop-down shows the panel.</summary>
-        public PopupContainerEdit OwnerEdit { get; internal set; }
     }
 }

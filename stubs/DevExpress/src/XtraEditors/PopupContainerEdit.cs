@@ -17,7 +17,6 @@ namespace DevExpress.XtraEditors
         {
             PopupContainerControl panel = Properties.PopupControl;
             if (panel == null) return null;
-            panel.OwnerEdit = this;
             if (panel.Parent != null) panel.Parent.Controls.Remove(panel);
             panel.Visible = true;
             return panel;

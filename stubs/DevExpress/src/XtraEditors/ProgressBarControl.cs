@@ -18,20 +18,10 @@ namespace DevExpress.XtraEditors
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemProgressBar Properties { get { return (RepositoryItemProgressBar)base.Properties; } }
 
-        protected override void OnPropertiesChanged()
-        {
-            base.OnPropertiesChanged();
-            bar.Minimum = Math.Min(Properties.Minimum, Properties.Maximum);
-            bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-            UpdateInnerFromValue();
-        }
-
         protected override void UpdateInnerFromValue()
         {
             int v = EditValue == null || EditValue is DBNull ? 0 : Convert.ToInt32(EditValue);
             bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, v));
         }
-
-        public int Position { get { return bar.Value; } set { EditValue = value; } }
     }
 }

@@ -27,7 +27,7 @@ namespace DevExpress.XtraEditors
             panel.Controls.Clear();
             foreach (RadioGroupItem item in Properties.Items)
             {
-                var rb = new RadioButton { Text = item.Description, Tag = item, AutoSize = true, Enabled = item.Enabled && !Properties.ReadOnly };
+                var rb = new RadioButton { Text = item.Description, Tag = item, AutoSize = true, Enabled = !Properties.ReadOnly };
                 rb.CheckedChanged += (s, e) => { var b = (RadioButton)s; if (b.Checked && !showing) SetValueFromInner(((RadioGroupItem)b.Tag).Value); };
                 panel.Controls.Add(rb);
             }
@@ -40,19 +40,5 @@ namespace DevExpress.XtraEditors
             try { foreach (RadioButton rb in panel.Controls) rb.Checked = ListAccess.ValuesEqual(((RadioGroupItem)rb.Tag).Value, EditValue); }
             finally { showing = false; }
         }
-
-        protected override void OnEditValueChanged()
-        {
-            base.OnEditValueChanged();
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        public int SelectedIndex
-        {
-            get { for (int i = 0; i < Properties.Items.Count; i++) if (ListAccess.ValuesEqual(Properties.Items[i].Value, EditValue)) return i; return -1; }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
-        }
-
-        public event EventHandler SelectedIndexChanged;
     }
 }

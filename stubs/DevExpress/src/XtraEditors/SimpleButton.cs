@@ -19,7 +19,6 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public SimpleButtonImageOptions ImageOptions { get; private set; }
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         private ToolTip toolTip;
         private string toolTipText;

@@ -1,5 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.SpinEdit: a number editor; Up and Down change the value by the
-// increment within MinValue..MaxValue (no limit when both are 0).
+// Stand-in for DevExpress.XtraEditors.SpinEdit: a number editor; Up and Down change the value by 1.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -17,20 +16,14 @@ namespace DevExpress.XtraEditors
         public decimal Value
         {
             get { return EditValue == null || EditValue is DBNull ? 0m : Convert.ToDecimal(EditValue); }
-            set { EditValue = Limit(value); }
-        }
-
-        private decimal Limit(decimal v)
-        {
-            if (Properties.MinValue == 0 && Properties.MaxValue == 0) return v;
-            return Math.Max(Properties.MinValue, Math.Min(Properties.MaxValue, v));
+            set { EditValue = value; }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.Handled || Properties.ReadOnly || (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)) return;
-            Value = Value + (e.KeyCode == Keys.Up ? Properties.Increment : -Properties.Increment);
+            Value = Value + (e.KeyCode == Keys.Up ? 1 : -1);
             e.Handled = true;
         }
     }

@@ -78,8 +78,7 @@ namespace DevExpress.XtraEditors
                 collapsed = value;
                 split.Panel1Collapsed = value && CollapsePanel == SplitCollapsePanel.Panel1;
                 split.Panel2Collapsed = value && CollapsePanel == SplitCollapsePanel.Panel2;
-                SplitGroupPanel panel = CollapsePanel == SplitCollapsePanel.Panel1 ? Panel1 : Panel2;
-                SplitGroupPanelCollapsed?.Invoke(this, new SplitGroupPanelCollapsedEventArgs(panel, value));
+                SplitGroupPanelCollapsed?.Invoke(this, new SplitGroupPanelCollapsedEventArgs());
             }
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.SplitGroupPanelCollapsedEventArgs: a panel of a split container
-// collapsed or expanded.
+// collapsed or expanded (its handlers read nothing from it).
 using System;
 
 namespace DevExpress.XtraEditors
@@ -8,9 +8,5 @@ namespace DevExpress.XtraEditors
 
     public class SplitGroupPanelCollapsedEventArgs : EventArgs
     {
-        public SplitGroupPanelCollapsedEventArgs(SplitGroupPanel panel, bool collapsed) { Panel = panel; Collapsed = collapsed; }
-
-        public SplitGroupPanel Panel { get; private set; }
-        public bool Collapsed { get; private set; }
     }
 }

@@ -37,8 +37,6 @@ namespace DevExpress.XtraEditors
             MaskBox.Mask = Properties.Mask;
             MaskBox.ReadOnly = Properties.ReadOnly;
             MaskBox.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
-            MaskBox.PasswordChar = Properties.PasswordChar;
-            MaskBox.CharacterCasing = Properties.CharacterCasing;
             MaskBox.HideSelection = Properties.HideSelection;
             MaskBox.BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
             MaskBox.TextAlign = Properties.Appearance.TextOptions.HAlignment == Utils.HorzAlignment.Center ? HorizontalAlignment.Center

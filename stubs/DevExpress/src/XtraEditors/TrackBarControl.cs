@@ -1,5 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.TrackBarControl: a WinForms TrackBar with its labels shown as
-// hints; EditValue and Value are the bar's value.
+// Stand-in for DevExpress.XtraEditors.TrackBarControl: a WinForms TrackBar; EditValue and Value are the bar's value.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -14,7 +13,7 @@ namespace DevExpress.XtraEditors
 
         public TrackBarControl()
         {
-            bar.ValueChanged += (s, e) => { if (!showing) SetValueFromInner(bar.Value); ValueChanged?.Invoke(this, EventArgs.Empty); };
+            bar.ValueChanged += (s, e) => { if (!showing) SetValueFromInner(bar.Value); };
             SetInner(bar);
             Height = 45;
             EditValue = 0;
@@ -47,7 +46,5 @@ namespace DevExpress.XtraEditors
         }
 
         public int Value { get { return bar.Value; } set { EditValue = value; } }
-
-        public event EventHandler ValueChanged;
     }
 }

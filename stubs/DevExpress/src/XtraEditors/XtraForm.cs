@@ -6,8 +6,6 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-
         public DevExpress.Utils.AppearanceObject Appearance { get; private set; }
 
         public XtraForm()

@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public bool AllowTouchScroll { get; set; }
         public bool FireScrollEventOnMouseWheel { get; set; }
     }

@@ -6,6 +6,5 @@ namespace DevExpress.XtraEditors
 {
     public class XtraUserControl : UserControl
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 }

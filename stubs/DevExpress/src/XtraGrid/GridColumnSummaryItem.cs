@@ -5,7 +5,6 @@ namespace DevExpress.XtraGrid
 {
     public class GridColumnSummaryItem : GridSummaryItem
     {
-        public GridColumnSummaryItem() { }
         public GridColumnSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat) : base(summaryType, fieldName, displayFormat) { }
     }
 }

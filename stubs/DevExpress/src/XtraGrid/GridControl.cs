@@ -72,9 +72,7 @@ namespace DevExpress.XtraGrid
                 if (initCount == 0) Presenter.RebuildColumns();
             }
         }
-
-        public BaseView DefaultView { get { return mainView; } }
-        /// <summary>The view that has the focus; this stand-in shows detail levels in no other view.</summary>
+        /// <summary>The view that has the focus (a master row's detail rows are shown by a grid of their own).</summary>
         public BaseView FocusedView { get { return mainView; } }
         public ViewRepositoryCollection ViewCollection { get; private set; }
         public GridLevelNode LevelTree { get; private set; }

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraGrid.GridLevelNode: a master-detail level of a grid (a relation and the
-// view that shows it). The stand-in grid shows the master level only.
+// view whose columns show its detail rows).
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid

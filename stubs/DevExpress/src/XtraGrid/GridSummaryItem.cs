@@ -1,20 +1,11 @@
-// Stand-in for DevExpress.XtraGrid.GridSummaryItem: a summary (sum, count ...) of a column's values.
+// Stand-in for DevExpress.XtraGrid.GridSummaryItem: a summary (sum, count ...) of a column's values
+// (the stand-in grid shows no footer).
 using DevExpress.Data;
 
 namespace DevExpress.XtraGrid
 {
     public class GridSummaryItem
     {
-        public GridSummaryItem() { }
-
-        public GridSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
-        {
-            SummaryType = summaryType; FieldName = fieldName; DisplayFormat = displayFormat;
-        }
-
-        public SummaryItemType SummaryType { get; set; }
-        public string FieldName { get; set; } = "";
-        public string DisplayFormat { get; set; } = "";
-        public object Tag { get; set; }
+        public GridSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat) { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress enum DevExpress.XtraPrinting.HtmlExportMode: how a report is written as HTML.
 namespace DevExpress.XtraPrinting
 {
-    public enum HtmlExportMode { SingleFile, SingleFilePageByPage }
+    public enum HtmlExportMode { SingleFile }
 }

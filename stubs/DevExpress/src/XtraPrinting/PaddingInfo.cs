@@ -3,17 +3,14 @@ namespace DevExpress.XtraPrinting
 {
     public struct PaddingInfo
     {
-        public PaddingInfo(int left, int right, int top, int bottom) : this(left, right, top, bottom, 100f) { }
-
         public PaddingInfo(int left, int right, int top, int bottom, float dpi) : this()
         {
-            Left = left; Right = right; Top = top; Bottom = bottom; Dpi = dpi;
+            Left = left; Right = right; Top = top; Bottom = bottom;
         }
 
         public int Left { get; set; }
         public int Right { get; set; }
         public int Top { get; set; }
         public int Bottom { get; set; }
-        public float Dpi { get; set; }
     }
 }

@@ -6,6 +6,5 @@ namespace DevExpress.XtraPrinting
     public class PrintingSystem : PrintingSystemBase
     {
         public PrintingSystem() { }
-        public PrintingSystem(IContainer container) { container.Add(this); }
     }
 }

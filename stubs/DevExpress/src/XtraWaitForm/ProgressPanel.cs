@@ -27,7 +27,6 @@ namespace DevExpress.XtraWaitForm
 
         public string Caption { get { return caption.Text; } set { caption.Text = value; } }
         public string Description { get { return description.Text; } set { description.Text = value; } }
-        public bool ShowCaption { get { return caption.Visible; } set { caption.Visible = value; } }
         public bool ShowDescription { get { return description.Visible; } set { description.Visible = value; } }
 
         /// <summary>Where the caption and description sit in the panel.</summary>

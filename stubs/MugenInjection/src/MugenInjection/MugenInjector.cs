@@ -1,9 +1,7 @@
-// Stand-in for MugenInjection's MugenInjector: a container that holds the bindings of the modules it is
-// given and resolves services from them, building bound classes through their constructors.
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
+// Stand-in for MugenInjection's MugenInjector, handing on to Autofac: the bindings of the modules it is
+// given are registered in one Autofac container, and services are resolved from it (bound classes are
+// built through the constructor with the most parameters Autofac can resolve).
+using Autofac;
 using MugenInjection.Core;
 using MugenInjection.Interface;
 
@@ -11,53 +9,24 @@ namespace MugenInjection
 {
     public class MugenInjector : IInjector
     {
-        private readonly List<Binding> _bindings = new List<Binding>();
+        private readonly IComponentContext _context;
 
-        public MugenInjector(IInjectorSetting setting, params InjectorModule[] modules)
+        public MugenInjector(DefaultInjectorSetting setting, params InjectorModule[] modules)
         {
-            Setting = setting;
+            var builder = new ContainerBuilder();
             foreach (var module in modules)
-                module.Load(this);
+                module.Load(builder);
+            _context = builder.Build();
         }
 
-        public IInjectorSetting Setting { get; private set; }
-
-        internal BindingSyntax<T> Bind<T>()
+        internal MugenInjector(IComponentContext context)
         {
-            var binding = new Binding(this, typeof(T));
-            lock (_bindings)
-                _bindings.Add(binding);
-            return new BindingSyntax<T>(binding);
+            _context = context;
         }
 
         public T Get<T>()
         {
-            return (T)Get(typeof(T));
-        }
-
-        public object Get(Type service)
-        {
-            Binding binding;
-            lock (_bindings)
-                // The last unkeyed binding wins; keyed bindings answer only to their key.
-                binding = _bindings.LastOrDefault(b => b.Service == service && b.Key == null);
-            if (binding != null)
-                return binding.Resolve();
-            if (service.IsClass && !service.IsAbstract)
-                return Create(service);
-            throw new InvalidOperationException(string.Format("No binding for the service {0}.", service));
-        }
-
-        internal object Create(Type type)
-        {
-            // The public constructor with the most parameters is taken; each parameter is resolved.
-            ConstructorInfo constructor = type.GetConstructors()
-                .OrderByDescending(c => c.GetParameters().Length)
-                .FirstOrDefault();
-            if (constructor == null)
-                throw new InvalidOperationException(string.Format("{0} has no public constructor.", type));
-            object[] args = constructor.GetParameters().Select(p => Get(p.ParameterType)).ToArray();
-            return constructor.Invoke(args);
+            return _context.Resolve<T>();
         }
     }
 }

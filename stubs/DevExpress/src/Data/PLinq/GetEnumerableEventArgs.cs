@@ -8,6 +8,5 @@ namespace DevExpress.Data.PLinq
     public class GetEnumerableEventArgs : EventArgs
     {
         public IEnumerable Source { get; set; }
-        public object Tag { get; set; }
     }
 }

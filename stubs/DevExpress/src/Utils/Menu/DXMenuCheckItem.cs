@@ -6,9 +6,6 @@ namespace DevExpress.Utils.Menu
 {
     public class DXMenuCheckItem : DXMenuItem
     {
-        public DXMenuCheckItem() { }
-        public DXMenuCheckItem(string caption) : base(caption) { }
-        public DXMenuCheckItem(string caption, bool check) : base(caption) { Checked = check; }
         public DXMenuCheckItem(string caption, bool check, System.Drawing.Image image, EventHandler checkedChanged) : base(caption, null, image) { Checked = check; if (checkedChanged != null) CheckedChanged += checkedChanged; }
 
         public bool Checked { get; set; }

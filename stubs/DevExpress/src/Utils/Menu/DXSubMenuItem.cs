@@ -6,7 +6,6 @@ namespace DevExpress.Utils.Menu
     public class DXSubMenuItem : DXMenuItem
     {
         public DXSubMenuItem() { }
-        public DXSubMenuItem(string caption) : base(caption) { }
 
         public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
 

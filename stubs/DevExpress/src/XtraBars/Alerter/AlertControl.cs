@@ -9,7 +9,6 @@ namespace DevExpress.XtraBars.Alerter
 {
     public class AlertControl : Component
     {
-        public AlertControl() { }
         public AlertControl(IContainer container) { container.Add(this); }
 
         public bool AllowHotTrack { get; set; } = true;

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraBars.Ribbon.RibbonControl: the ribbon at the top of a form, shown as a
 // WinForms TabControl with a tab a page; each tab holds a tool strip of the page's groups (a caption
-// label, then the group's items). A click on an item raises ItemClick on the item and the ribbon.
+// label, then the group's items). A click on an item raises the item's ItemClick.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -52,10 +52,6 @@ namespace DevExpress.XtraBars.Ribbon
             set { foreach (TabPage t in tabs.TabPages) if (t.Tag == value) tabs.SelectedTab = t; }
         }
 
-        public event ItemClickEventHandler ItemClick;
-
-        internal void RaiseItemClick(ItemClickEventArgs e) { ItemClick?.Invoke(this, e); }
-
         public void BeginInit() { initCount++; }
         public void EndInit() { if (initCount > 0) initCount--; Rebuild(); }
 
@@ -67,12 +63,10 @@ namespace DevExpress.XtraBars.Ribbon
             tabs.TabPages.Clear();
             foreach (RibbonPage page in Pages)
             {
-                if (!page.Visible) continue;
                 var tab = new TabPage(page.Text) { Tag = page };
                 var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(24, 24) };
                 foreach (RibbonPageGroup group in page.Groups)
                 {
-                    if (!group.Visible) continue;
                     if (strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                     if (group.Text.Length > 0) strip.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText });
                     foreach (BarItemLink link in group.ItemLinks)

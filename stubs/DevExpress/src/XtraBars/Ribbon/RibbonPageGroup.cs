@@ -6,7 +6,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPageGroup : Component
     {
         private string text = "";
-        private bool visible = true;
 
         public RibbonPageGroup()
         {
@@ -14,10 +13,7 @@ namespace DevExpress.XtraBars.Ribbon
             ItemLinks.CollectionChanged += (s, e) => OnChanged();
         }
 
-        public RibbonPageGroup(string text) : this() { this.text = text ?? ""; }
-
         public string Name { get; set; }
-        public object Tag { get; set; }
         public bool ShowCaptionButton { get; set; } = true;
         public bool AllowTextClipping { get; set; } = true;
         public RibbonPageGroupState State { get; set; }
@@ -25,7 +21,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPage Page { get; internal set; }
 
         public string Text { get { return text; } set { text = value ?? ""; OnChanged(); } }
-        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 
         private void OnChanged() { if (Page != null) Page.OnChanged(); }
     }

@@ -4,7 +4,6 @@ namespace DevExpress.XtraEditors.ButtonPanel
     public interface IBaseButton
     {
         string Caption { get; }
-        string ToolTip { get; }
         bool Enabled { get; }
         bool Visible { get; }
     }

@@ -5,6 +5,5 @@ namespace DevExpress.XtraEditors.ButtonsPanelControl
 {
     public class ButtonImageOptions
     {
-        public Image Image { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace DevExpress.XtraEditors.Controls
             SerializableAppearanceObject appearanceDisabled, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
         {
             Kind = kind; this.caption = caption ?? ""; Width = width; this.enabled = enabled; this.visible = visible; IsLeft = isLeft;
-            ImageOptions = imageOptions ?? new EditorButtonImageOptions(); Shortcut = shortcut; ToolTip = toolTip; Tag = tag; SuperTip = superTip;
+            ImageOptions = imageOptions ?? new EditorButtonImageOptions(); Shortcut = shortcut;
         }
 
         private void OnChanged() { Changed?.Invoke(this, System.EventArgs.Empty); }
@@ -33,9 +33,6 @@ namespace DevExpress.XtraEditors.Controls
         public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
         public bool IsLeft { get; set; }
-        public string ToolTip { get; set; }
-        public object Tag { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         public KeyShortcut Shortcut { get; set; }
         public EditorButtonImageOptions ImageOptions { get; private set; } = new EditorButtonImageOptions();
         public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; OnChanged(); } }

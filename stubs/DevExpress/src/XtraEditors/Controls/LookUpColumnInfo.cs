@@ -5,12 +5,10 @@ namespace DevExpress.XtraEditors.Controls
     {
         public LookUpColumnInfo() : this("", "", 0) { }
         public LookUpColumnInfo(string fieldName) : this(fieldName, fieldName, 0) { }
-        public LookUpColumnInfo(string fieldName, string caption) : this(fieldName, caption, 0) { }
-        public LookUpColumnInfo(string fieldName, string caption, int width) { FieldName = fieldName; Caption = caption; Width = width; Visible = true; }
+        public LookUpColumnInfo(string fieldName, string caption, int width) { FieldName = fieldName; Caption = caption; Visible = true; }
 
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public int Width { get; set; }
         public bool Visible { get; set; }
     }
 }

@@ -5,6 +5,5 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
     {
-        public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) Add(c); }
     }
 }

@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors.Repository
         internal event EventHandler PropertiesChanged;
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
         public bool UseReadOnlyAppearance { get; set; } = true;
@@ -30,18 +29,14 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Whether the editor takes input; a disabled editor shows AppearanceDisabled.</summary>
         public bool Enabled { get { return enabled; } set { enabled = value; OnPropertiesChanged(); } }
 
-        public event EventHandler EditValueChanged;
         public event KeyEventHandler KeyDown;
         public event KeyPressEventHandler KeyPress;
-        public event EventHandler Click;
         public event EventHandler DoubleClick;
 
         protected void OnPropertiesChanged() { PropertiesChanged?.Invoke(this, EventArgs.Empty); }
 
-        internal void RaiseEditValueChanged(object sender) { EditValueChanged?.Invoke(sender, EventArgs.Empty); }
         internal void RaiseKeyDown(object sender, KeyEventArgs e) { KeyDown?.Invoke(sender, e); }
         internal void RaiseKeyPress(object sender, KeyPressEventArgs e) { KeyPress?.Invoke(sender, e); }
-        internal void RaiseClick(object sender) { Click?.Invoke(sender, EventArgs.Empty); }
         internal void RaiseDoubleClick(object sender) { DoubleClick?.Invoke(sender, EventArgs.Empty); }
 
         /// <summary>Lays the item's value out for painting without a control.</summary>
@@ -62,7 +57,5 @@ namespace DevExpress.XtraEditors.Repository
 
         public void BeginInit() { }
         public void EndInit() { OnPropertiesChanged(); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { OnPropertiesChanged(); }
     }
 }

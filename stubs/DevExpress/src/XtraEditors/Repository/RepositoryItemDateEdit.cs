@@ -7,9 +7,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemDateEdit() { Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime; Mask.EditMask = "d"; }
 
-        public DateTime MinValue { get; set; } = DateTime.MinValue;
-        public DateTime MaxValue { get; set; } = DateTime.MaxValue;
-
         /// <summary>The settings of the time part of the drop-down calendar.</summary>
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
 

@@ -10,7 +10,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
         public bool ShowLines { get; set; } = true;
-        public int DropDownRows { get; set; } = 7;
 
         public override BaseEdit CreateEditor() { return new LookUpEdit(); }
     }

@@ -6,12 +6,9 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
         private ScrollBars scrollBars = ScrollBars.Vertical;
-        private bool wordWrap = true;
 
         public ScrollBars ScrollBars { get { return scrollBars; } set { scrollBars = value; OnPropertiesChanged(); } }
-        public bool WordWrap { get { return wordWrap; } set { wordWrap = value; OnPropertiesChanged(); } }
         public bool AcceptsReturn { get; set; } = true;
-        public bool AcceptsTab { get; set; }
 
         public override BaseEdit CreateEditor() { return new MemoEdit(); }
     }

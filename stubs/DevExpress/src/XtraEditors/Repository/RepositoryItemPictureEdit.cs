@@ -1,13 +1,10 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit: how a PictureEdit fits its image.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit: the settings of a PictureEdit.
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemPictureEdit : RepositoryItem
     {
-        private PictureSizeMode sizeMode;
-
-        public PictureSizeMode SizeMode { get { return sizeMode; } set { sizeMode = value; OnPropertiesChanged(); } }
         public bool ShowMenu { get; set; } = true;
         public Utils.DefaultBoolean AllowZoomOnMouseWheel { get; set; }
         public Utils.DefaultBoolean AllowScrollOnMouseWheel { get; set; }

@@ -9,7 +9,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemRadioGroup() { Items.CollectionChanged += (s, e) => OnPropertiesChanged(); }
 
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
-        public int Columns { get; set; }
         public bool AllowMouseWheel { get; set; } = true;
         public bool AllowAsyncSelection { get; set; }
 

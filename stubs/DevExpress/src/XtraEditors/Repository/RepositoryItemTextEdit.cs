@@ -7,8 +7,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTextEdit : RepositoryItem
     {
         private int maxLength;
-        private char passwordChar;
-        private CharacterCasing characterCasing;
 
         public MaskProperties Mask { get; } = new MaskProperties();
 
@@ -20,8 +18,6 @@ namespace DevExpress.XtraEditors.Repository
         private bool hideSelection = true;
 
         public int MaxLength { get { return maxLength; } set { maxLength = value; OnPropertiesChanged(); } }
-        public char PasswordChar { get { return passwordChar; } set { passwordChar = value; OnPropertiesChanged(); } }
-        public CharacterCasing CharacterCasing { get { return characterCasing; } set { characterCasing = value; OnPropertiesChanged(); } }
 
         public override BaseEdit CreateEditor() { return new TextEdit(); }
 

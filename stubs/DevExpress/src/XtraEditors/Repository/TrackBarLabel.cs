@@ -1,11 +1,9 @@
-// Stand-in for DevExpress.XtraEditors.Repository.TrackBarLabel: a labelled value under a track bar.
+// Stand-in for DevExpress.XtraEditors.Repository.TrackBarLabel: a labelled value under a track bar
+// (the stand-in track bar shows no labels).
 namespace DevExpress.XtraEditors.Repository
 {
     public class TrackBarLabel
     {
-        public TrackBarLabel(string label, int value) { Label = label; Value = value; }
-
-        public string Label { get; set; }
-        public int Value { get; set; }
+        public TrackBarLabel(string label, int value) { }
     }
 }

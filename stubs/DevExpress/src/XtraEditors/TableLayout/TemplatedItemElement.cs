@@ -6,7 +6,6 @@ namespace DevExpress.XtraEditors.TableLayout
         public string FieldName { get; set; }
         public string Text { get; set; }
         public int ColumnIndex { get; set; }
-        public int RowIndex { get; set; }
         public TileItemContentAlignment TextAlignment { get; set; }
         public TemplatedItemElementImageOptions ImageOptions { get; } = new TemplatedItemElementImageOptions();
     }

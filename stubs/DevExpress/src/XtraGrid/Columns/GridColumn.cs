@@ -29,7 +29,6 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Name { get { return name; } set { name = value ?? ""; } }
         public object Tag { get; set; }
-        public string ToolTip { get; set; }
 
         public string FieldName { get { return fieldName; } set { fieldName = value ?? ""; OnChanged(); } }
 
@@ -101,10 +100,8 @@ namespace DevExpress.XtraGrid.Columns
 
         public ColumnSortMode SortMode { get; set; }
 
-        /// <summary>The grouping level of the column; the stand-in sorts grouped columns first.</summary>
+        /// <summary>The grouping level of the column (-1 when the rows are not grouped by it).</summary>
         public int GroupIndex { get { return groupIndex; } set { groupIndex = value; if (View != null) View.OnSortChanged(); } }
-
-        public FixedStyle Fixed { get; set; }
 
         public UnboundColumnType UnboundType { get; set; }
 

@@ -6,8 +6,6 @@ namespace DevExpress.XtraGrid.Menu
 {
     public class GridViewMenu : DXPopupMenu
     {
-        public GridViewMenu(GridView view) { View = view; }
-
-        public GridView View { get; private set; }
+        public GridViewMenu(GridView view) { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress enum DevExpress.XtraPrinting.BarCode.QRCodeCompactionMode: the QR data mode.
 namespace DevExpress.XtraPrinting.BarCode
 {
-    public enum QRCodeCompactionMode { AlphaNumeric, Numeric, Byte }
+    public enum QRCodeCompactionMode { AlphaNumeric, Byte }
 }

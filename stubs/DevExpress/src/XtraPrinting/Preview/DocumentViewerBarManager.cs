@@ -11,7 +11,6 @@ namespace DevExpress.XtraPrinting.Preview
         private DocumentViewer viewer;
 
         public DocumentViewerBarManager() { }
-        public DocumentViewerBarManager(System.ComponentModel.IContainer container) : base() { container.Add(this); }
 
         public PreviewBar PreviewBar { get; set; }
         public ImageCollectionStreamer ImageStream { get; set; }

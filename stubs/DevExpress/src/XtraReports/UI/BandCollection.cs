@@ -14,8 +14,6 @@ namespace DevExpress.XtraReports.UI
             get { foreach (Band b in this) if (b.BandKind == kind) return b; return null; }
         }
 
-        public void AddRange(Band[] bands) { foreach (var b in bands) Add(b); }
-
         protected override void InsertItem(int index, Band item) { base.InsertItem(index, item); report.Controls.Add(item); }
     }
 }

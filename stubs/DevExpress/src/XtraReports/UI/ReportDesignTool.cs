@@ -21,8 +21,6 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
-        public void ShowDesignerDialog() { DesignForm.ShowDialog(); }
-
         public void Dispose() { if (designForm != null) designForm.Dispose(); }
     }
 }

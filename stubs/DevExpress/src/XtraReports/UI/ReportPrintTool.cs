@@ -31,8 +31,6 @@ namespace DevExpress.XtraReports.UI
 
         public void Print() { Prepare(); PrintingSystem.Print(PrinterSettings, Report.Landscape); }
 
-        public void Print(string printerName) { PrinterSettings.PrinterName = printerName; Print(); }
-
         /// <summary>Asks for the printer and prints; false when the user cancels.</summary>
         public bool? PrintDialog()
         {
@@ -42,13 +40,6 @@ namespace DevExpress.XtraReports.UI
                 Print();
                 return true;
             }
-        }
-
-        public void ShowPreview()
-        {
-            Prepare();
-            PreviewForm.Document = PrintingSystem.CreatePrintDocument(Report.Landscape);
-            PreviewForm.Show();
         }
 
         public void ShowPreviewDialog()

@@ -5,6 +5,5 @@ namespace DevExpress.XtraReports.UI
     {
         public bool UsePadding { get; set; } = true;
         public bool UseTextAlignment { get; set; } = true;
-        public bool UseFont { get; set; } = true;
     }
 }

@@ -12,13 +12,11 @@ namespace DevExpress.XtraReports.UI
 {
     public class XRControl : Component
     {
-        public XRControl() { Controls = new XRControlCollection(this); }
+        public XRControl() { Controls = new XRControlCollection(); }
 
         public string Name { get; set; }
         public virtual string Text { get; set; } = "";
         public Font Font { get; set; }
-        public Color ForeColor { get; set; } = Color.Black;
-        public Color BackColor { get; set; } = Color.Transparent;
         public Point Location { get; set; }
         public virtual Size Size { get; set; } = new Size(100, 23);
         public float Dpi { get; set; } = 100f;
@@ -27,15 +25,8 @@ namespace DevExpress.XtraReports.UI
         public bool Visible { get; set; } = true;
         public StylePriority StylePriority { get; } = new StylePriority();
         public XRControlCollection Controls { get; private set; }
-        public XRControl Parent { get; internal set; }
 
         public Rectangle Bounds { get { return new Rectangle(Location, Size); } set { Location = value.Location; Size = value.Size; } }
-
-        /// <summary>The report the control is in.</summary>
-        public XtraReport Report
-        {
-            get { XRControl c = this; while (c != null && !(c is XtraReport)) c = c.Parent; return (XtraReport)c; }
-        }
 
         /// <summary>This control's inner controls of the type, at any depth.</summary>
         public IEnumerable<T> AllControls<T>() where T : XRControl
@@ -60,7 +51,6 @@ namespace DevExpress.XtraReports.UI
         {
             if (!Visible) return;
             var r = new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width, Size.Height);
-            if (BackColor.A > 0) using (var b = new SolidBrush(BackColor)) g.FillRectangle(b, r);
             DrawContent(g, r, row);
             foreach (XRControl c in Controls) c.Draw(g, r.Location, row);
         }
@@ -70,7 +60,7 @@ namespace DevExpress.XtraReports.UI
             string text = GetText(row);
             if (string.IsNullOrEmpty(text)) return;
             var inner = new Rectangle(r.X + Padding.Left, r.Y + Padding.Top, r.Width - Padding.Left - Padding.Right, r.Height - Padding.Top - Padding.Bottom);
-            TextRenderer.DrawText(g, text, Font ?? Control.DefaultFont, inner, ForeColor, Flags(TextAlignment) | TextFormatFlags.WordBreak);
+            TextRenderer.DrawText(g, text, Font ?? Control.DefaultFont, inner, Color.Black, Flags(TextAlignment) | TextFormatFlags.WordBreak);
         }
 
         internal static TextFormatFlags Flags(TextAlignment a)

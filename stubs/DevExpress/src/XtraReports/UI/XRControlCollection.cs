@@ -5,12 +5,5 @@ namespace DevExpress.XtraReports.UI
 {
     public class XRControlCollection : Collection<XRControl>
     {
-        private readonly XRControl owner;
-
-        internal XRControlCollection(XRControl owner) { this.owner = owner; }
-
-        public void AddRange(XRControl[] controls) { foreach (var c in controls) Add(c); }
-
-        protected override void InsertItem(int index, XRControl item) { base.InsertItem(index, item); item.Parent = owner; }
     }
 }

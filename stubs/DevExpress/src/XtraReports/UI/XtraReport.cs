@@ -156,18 +156,6 @@ namespace DevExpress.XtraReports.UI
 
         public void Print() { EnsureDocument(); PrintingSystem.Print(null, Landscape); }
 
-        public void ShowPreview() { EnsureDocument(); CreatePreviewForm().Show(); }
-
-        public void ShowPreviewDialog() { EnsureDocument(); using (Form f = CreatePreviewForm()) f.ShowDialog(); }
-
-        internal Form CreatePreviewForm()
-        {
-            var form = new Form { Text = DisplayName, Width = 900, Height = 700 };
-            var preview = new PrintPreviewControl { Dock = DockStyle.Fill, Document = PrintingSystem.CreatePrintDocument(Landscape), UseAntiAlias = true };
-            form.Controls.Add(preview);
-            return form;
-        }
-
         /// <summary>Saves the controls' names, texts and places.</summary>
         public void SaveLayout(Stream stream)
         {
@@ -186,8 +174,6 @@ namespace DevExpress.XtraReports.UI
             }
             doc.Save(stream);
         }
-
-        public void SaveLayout(string fileName) { using (var fs = File.Create(fileName)) SaveLayout(fs); }
 
         /// <summary>Applies a layout saved by SaveLayout to the controls of the same names. Another
         /// format leaves the report as it is.</summary>
@@ -208,8 +194,6 @@ namespace DevExpress.XtraReports.UI
                 c.Visible = bool.Parse(e.GetAttribute("Visible"));
             }
         }
-
-        public void LoadLayout(string fileName) { using (var fs = File.OpenRead(fileName)) LoadLayout(fs); }
 
         protected override void Dispose(bool disposing)
         {

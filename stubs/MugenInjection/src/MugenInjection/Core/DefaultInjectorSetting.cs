@@ -1,10 +1,8 @@
-// Stand-in for MugenInjection's DefaultInjectorSetting. This container scans no assemblies: it holds
-// only what the modules handed to it bind, whatever these switches say.
-using MugenInjection.Interface;
-
+// Stand-in for MugenInjection's DefaultInjectorSetting. The Autofac container behind MugenInjector scans
+// no assemblies and loads no modules by itself: it holds only what the modules handed to it bind.
 namespace MugenInjection.Core
 {
-    public class DefaultInjectorSetting : IInjectorSetting
+    public class DefaultInjectorSetting
     {
         public bool IsAutoScanAssembly { get; set; }
 

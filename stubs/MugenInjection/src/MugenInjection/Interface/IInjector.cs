@@ -1,12 +1,8 @@
-// Stand-in for MugenInjection's IInjector: the container the callers resolve from.
-using System;
-
+// Stand-in for MugenInjection's IInjector: the container the callers resolve from (handed on to Autofac).
 namespace MugenInjection.Interface
 {
     public interface IInjector
     {
         T Get<T>();
-
-        object Get(Type service);
     }
 }

@@ -17,7 +17,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         }
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public int Width { get; set; } = 75;
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsBand OptionsBand { get; } = new OptionsBand();

@@ -13,11 +13,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 
         private BandedGridView View { get { return view ?? (parent == null ? null : parent.View); } }
 
-        public GridBand this[string name]
-        {
-            get { foreach (GridBand b in this) if (b.Name == name) return b; return null; }
-        }
-
         public void AddRange(GridBand[] bands) { foreach (var b in bands) Add(b); }
 
         internal void Move(GridBand band, int index)

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraGrid.Views.Base.BaseView: a view of a GridControl's data. It raises the
-// mouse and key events of the grid with itself as the sender.
+// click, double-click and key-down events of the grid with itself as the sender.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -12,7 +12,6 @@ namespace DevExpress.XtraGrid.Views.Base
         private int lockCount;
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public string ViewCaption { get; set; } = "";
 
         /// <summary>The grid control that shows the view.</summary>
@@ -37,29 +36,14 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void OnUnlocked() { }
 
         public virtual void RefreshData() { }
-        public void Invalidate() { if (gridControl != null) gridControl.Invalidate(true); }
         public void Focus() { if (gridControl != null) gridControl.Focus(); }
 
         public event EventHandler Click;
         public event EventHandler DoubleClick;
         public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-        public event KeyPressEventHandler KeyPress;
-        public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
-        public event MouseEventHandler MouseMove;
-        public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
 
         internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
         internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
         internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
-        internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
-        internal void RaiseKeyPress(KeyPressEventArgs e) { KeyPress?.Invoke(this, e); }
-        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
-        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
-        internal void RaiseMouseMove(MouseEventArgs e) { MouseMove?.Invoke(this, e); }
-        internal void RaiseGotFocus() { GotFocus?.Invoke(this, EventArgs.Empty); }
-        internal void RaiseLostFocus() { LostFocus?.Invoke(this, EventArgs.Empty); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs: the cell whose value changes, and the value.
+// Stand-in for DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs: the column whose value changes, and the value.
 using System;
 using DevExpress.XtraGrid.Columns;
 
@@ -8,9 +8,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CellValueChangedEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public CellValueChangedEventArgs(GridColumn column, object value) { Column = column; Value = value; }
 
-        public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
         public object Value { get; private set; }
     }

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraGrid.Views.Base.ColumnView: a view with columns over the rows of its grid's
-// DataSource. It filters and sorts the rows (row handle = position on screen), keeps the focused row and
-// the selection, reads and writes cell values and raises the events its callers handle; a GridControl
-// shows it in a WinForms DataGridView.
+// DataSource. It filters and sorts the rows (data row handle = position after sorting), keeps the
+// focused row and the selection, reads and writes cell values and raises the events its callers handle;
+// a GridControl shows it in a WinForms DataGridView.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -115,13 +115,24 @@ namespace DevExpress.XtraGrid.Views.Base
                 EnsureList();
                 foreach (PropertyDescriptor pd in props)
                 {
-                    if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[])) continue;
+                    if (IsDetailProperty(pd)) continue;
                     var c = new GridColumn { FieldName = pd.Name, Caption = pd.DisplayName, Name = "col" + pd.Name };
                     Columns.Add(c);
                     c.Visible = pd.IsBrowsable;
                 }
             }
             finally { EndUpdate(); }
+        }
+
+        /// <summary>Whether the field holds a list of detail rows rather than a value.</summary>
+        private static bool IsDetailProperty(PropertyDescriptor pd) { return typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[]); }
+
+        /// <summary>The fields of the rows that hold lists of detail rows, in their order.</summary>
+        internal List<PropertyDescriptor> GetDetailProperties()
+        {
+            var result = new List<PropertyDescriptor>();
+            foreach (PropertyDescriptor pd in props) if (IsDetailProperty(pd)) result.Add(pd);
+            return result;
         }
 
         public GridColumn FocusedColumn
@@ -225,15 +236,20 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list != null && findText.Length > 0) order = order.FindAll(MatchesFindText);
             SortRows(order);
             rows = order;
+            OnRowsRefreshed();
             selectedRows.RemoveWhere(h => h >= rows.Count);
             int handle = focusedRow == null ? -1 : IndexOfRow(focusedRow);
-            if (handle < 0) handle = prevHandle >= 0 && prevHandle < rows.Count ? prevHandle : rows.Count > 0 ? (prevHandle >= rows.Count ? rows.Count - 1 : 0) : GridControl.InvalidRowHandle;
+            if (focusedRow == null && IsGroupRowHandle(prevHandle)) handle = prevHandle;
+            else if (handle < 0) handle = prevHandle >= 0 && prevHandle < rows.Count ? prevHandle : rows.Count > 0 ? (prevHandle >= rows.Count ? rows.Count - 1 : 0) : GridControl.InvalidRowHandle;
             focusedRowHandle = handle;
             if (Presenter != null) Presenter.RefreshRows();
             if (handle != prevHandle || (handle >= 0 && GetRow(handle) != focusedRow)) RaiseFocusedRowChanged(prevHandle, handle);
         }
 
-        private int IndexOfRow(object row)
+        /// <summary>Called when the rows were read, filtered and sorted again.</summary>
+        protected virtual void OnRowsRefreshed() { }
+
+        internal int IndexOfRow(object row)
         {
             for (int h = 0; h < rows.Count; h++) if (list[rows[h]] == row) return h;
             return -1;
@@ -300,7 +316,6 @@ namespace DevExpress.XtraGrid.Views.Base
             set { activeFilterEnabled = value; RefreshData(); OnColumnFilterChanged(); }
         }
 
-
         /// <summary>The text of the find panel: rows that contain it in a visible column stay.</summary>
         internal string FindText
         {
@@ -316,13 +331,31 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #region rows and cells
 
-        /// <summary>The number of rows the view shows.</summary>
+        /// <summary>The number of data rows (a grouped view's group rows are not counted).</summary>
         public int RowCount { get { return rows.Count; } }
 
-        public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
+        /// <summary>Whether the handle is a data row's or a group row's.</summary>
+        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle) || IsGroupRowHandle(rowHandle); }
+
+        internal bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
+
+        /// <summary>Whether the handle is a group row's (a grid view groups its rows).</summary>
+        internal virtual bool IsGroupRowHandle(int rowHandle) { return false; }
+
+        /// <summary>The number of rows the grid shows, group rows included.</summary>
+        internal virtual int VisibleRowCount { get { return rows.Count; } }
+
+        /// <summary>The handle of the row the grid shows at the index.</summary>
+        internal virtual int GetVisibleRowHandle(int index) { return index; }
+
+        /// <summary>The index at which the grid shows the row, or -1 when it is hidden.</summary>
+        internal virtual int GetVisibleIndex(int rowHandle) { return IsDataRow(rowHandle) ? rowHandle : -1; }
+
+        /// <summary>Shows the data row (a grid view expands the groups that hold it).</summary>
+        internal virtual void MakeRowVisible(int rowHandle) { }
 
         /// <summary>The index in the data source of the row with the handle, or -1.</summary>
-        public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rows[rowHandle] : -1; }
+        public int GetDataSourceRowIndex(int rowHandle) { return IsDataRow(rowHandle) ? rows[rowHandle] : -1; }
 
         /// <summary>The handle of the row at the index in the data source.</summary>
         public int GetRowHandle(int dataSourceIndex)
@@ -331,9 +364,8 @@ namespace DevExpress.XtraGrid.Views.Base
             return h < 0 ? GridControl.InvalidRowHandle : h;
         }
 
-
         /// <summary>The row object (a DataRowView for a table).</summary>
-        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) && list != null && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null; }
+        public object GetRow(int rowHandle) { return IsDataRow(rowHandle) && list != null && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null; }
 
         public DataRow GetDataRow(int rowHandle) { return ListAccess.AsDataRow(GetRow(rowHandle)); }
 
@@ -353,7 +385,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
-            return column == null || !IsValidRowHandle(rowHandle) ? null : GetListValue(rows[rowHandle], column);
+            return column == null || !IsDataRow(rowHandle) ? null : GetListValue(rows[rowHandle], column);
         }
 
         public object GetRowCellValue(int rowHandle, string fieldName)
@@ -365,32 +397,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
-            if (column == null || !IsValidRowHandle(rowHandle)) return;
+            if (column == null || !IsDataRow(rowHandle)) return;
             int source = rows[rowHandle];
             if (column.UnboundType != UnboundColumnType.Bound)
                 OnCustomUnboundColumnData(new CustomColumnDataEventArgs(column, source, list[source], value, false));
             else
                 ListAccess.SetValue(list[source], column.FieldName, value);
             if (Presenter != null) Presenter.RefreshRow(rowHandle);
-            OnCellValueChanged(new CellValueChangedEventArgs(rowHandle, column, value));
         }
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value)
-        {
-            GridColumn c = Columns[fieldName];
-            if (c != null) { SetRowCellValue(rowHandle, c, value); return; }
-            ListAccess.SetValue(GetRow(rowHandle), fieldName, value);
-            if (Presenter != null) Presenter.RefreshRow(rowHandle);
-        }
-
 
         /// <summary>The text the cell shows.</summary>
         internal string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
-            if (column == null || !IsValidRowHandle(rowHandle)) return "";
+            if (column == null || !IsDataRow(rowHandle)) return "";
             return GetDisplayText(column, GetRowCellValue(rowHandle, column), rows[rowHandle]);
         }
-
 
         internal string GetDisplayText(GridColumn column, object value, int sourceIndex)
         {
@@ -412,31 +433,16 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.InvalidRowHandle;
         }
 
-        public int LocateByValue(int startRowHandle, GridColumn column, object value)
-        {
-            for (int h = Math.Max(0, startRowHandle); h < rows.Count; h++)
-                if (ListAccess.ValuesEqual(GetRowCellValue(h, column), value)) return h;
-            return GridControl.InvalidRowHandle;
-        }
-
         /// <summary>Removes the row from the data source.</summary>
         public void DeleteRow(int rowHandle)
         {
-            if (!IsValidRowHandle(rowHandle)) return;
+            if (!IsDataRow(rowHandle)) return;
             object row = GetRow(rowHandle);
             var drv = row as DataRowView;
             if (drv != null) drv.Delete();
             else if (list != null && !list.IsReadOnly && !list.IsFixedSize) list.RemoveAt(rows[rowHandle]);
             if (!(list is IBindingList)) RefreshData();
         }
-
-        public void DeleteSelectedRows()
-        {
-            var handles = new List<int>(GetSelectedRows());
-            handles.Sort();
-            for (int i = handles.Count - 1; i >= 0; i--) DeleteRow(handles[i]);
-        }
-
 
         #endregion
 
@@ -452,6 +458,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (value == focusedRowHandle) return;
                 int prev = focusedRowHandle;
                 focusedRowHandle = value;
+                MakeRowVisible(value);
                 if (Presenter != null) Presenter.FocusCell(value, FocusedColumn);
                 RaiseFocusedRowChanged(prev, value);
             }
@@ -476,9 +483,9 @@ namespace DevExpress.XtraGrid.Views.Base
         private void RaiseFocusedRowChanged(int prev, int focused)
         {
             OnFocusedRowChanged(new FocusedRowChangedEventArgs(prev, focused));
-            OnFocusedRowObjectChanged(new FocusedRowObjectChangedEventArgs(focused, GetRow(focused)));
+            OnFocusedRowObjectChanged(new FocusedRowObjectChangedEventArgs(focused));
             var cm = GridControl == null ? null : GridControl.GetCurrencyManager();
-            if (cm != null && IsValidRowHandle(focused) && cm.Position != rows[focused] && rows[focused] < cm.Count) cm.Position = rows[focused];
+            if (cm != null && IsDataRow(focused) && cm.Position != rows[focused] && rows[focused] < cm.Count) cm.Position = rows[focused];
         }
 
         /// <summary>Focuses the row that the data source's currency position points at.</summary>
@@ -519,39 +526,24 @@ namespace DevExpress.XtraGrid.Views.Base
         public int[] GetSelectedRows()
         {
             if (Presenter != null) return Presenter.GetSelectedHandles();
-            if (!MultiSelect || selectedRows.Count == 0) return IsValidRowHandle(focusedRowHandle) ? new[] { focusedRowHandle } : new int[0];
+            if (!MultiSelect || selectedRows.Count == 0) return IsDataRow(focusedRowHandle) ? new[] { focusedRowHandle } : new int[0];
             var a = new List<int>(selectedRows);
             a.Sort();
             return a.ToArray();
         }
 
-        public bool IsRowSelected(int rowHandle) { return Array.IndexOf(GetSelectedRows(), rowHandle) >= 0; }
-
         public void SelectRow(int rowHandle)
         {
-            if (!IsValidRowHandle(rowHandle)) return;
+            if (!IsDataRow(rowHandle)) return;
             selectedRows.Add(rowHandle);
             if (Presenter != null) Presenter.SelectRow(rowHandle, true);
-            OnSelectionChanged();
         }
 
         public void ClearSelection()
         {
             selectedRows.Clear();
             if (Presenter != null) Presenter.ClearSelection();
-            OnSelectionChanged();
         }
-
-        public void SelectAll()
-        {
-            for (int h = 0; h < rows.Count; h++) selectedRows.Add(h);
-            if (Presenter != null) Presenter.SelectAll();
-            OnSelectionChanged();
-        }
-
-        public event SelectionChangedEventHandler SelectionChanged;
-
-        internal void OnSelectionChanged() { SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()); }
 
         #endregion
 
@@ -565,7 +557,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
         public event EventHandler HiddenEditor;
-        public event CellValueChangedEventHandler CellValueChanged;
         public event CellValueChangedEventHandler CellValueChanging;
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
@@ -575,7 +566,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseHiddenEditor() { HiddenEditor?.Invoke(this, EventArgs.Empty); }
         internal void RaiseCellValueChanging(CellValueChangedEventArgs e) { CellValueChanging?.Invoke(this, e); }
 
-        protected virtual void OnCellValueChanged(CellValueChangedEventArgs e) { CellValueChanged?.Invoke(this, e); }
         protected virtual void OnCustomUnboundColumnData(CustomColumnDataEventArgs e) { CustomUnboundColumnData?.Invoke(this, e); }
         protected virtual void OnCustomColumnDisplayText(CustomColumnDisplayTextEventArgs e) { CustomColumnDisplayText?.Invoke(this, e); }
 

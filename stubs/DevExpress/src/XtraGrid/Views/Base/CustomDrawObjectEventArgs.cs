@@ -10,12 +10,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomDrawObjectEventArgs : EventArgs
     {
-        public CustomDrawObjectEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance) { Cache = cache; Bounds = bounds; Appearance = appearance; }
-
         public GraphicsCache Cache { get; private set; }
         public Graphics Graphics { get { return Cache.Graphics; } }
         public Rectangle Bounds { get; private set; }
-        public AppearanceObject Appearance { get; private set; }
         public bool Handled { get; set; }
     }
 }

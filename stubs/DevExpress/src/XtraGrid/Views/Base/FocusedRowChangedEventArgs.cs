@@ -1,4 +1,5 @@
-// Stand-in for DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs: the newly focused row.
+// Stand-in for DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs: another row was focused (its
+// handlers read nothing from it).
 using System;
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -7,8 +8,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
-
-        public int FocusedRowHandle { get; private set; }
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid.Views.Base.FocusedRowObjectChangedEventArgs: the newly focused row and its object.
+// Stand-in for DevExpress.XtraGrid.Views.Base.FocusedRowObjectChangedEventArgs: the newly focused row.
 using System;
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -7,9 +7,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowObjectChangedEventArgs : EventArgs
     {
-        public FocusedRowObjectChangedEventArgs(int focusedRowHandle, object row) { FocusedRowHandle = focusedRowHandle; Row = row; }
+        public FocusedRowObjectChangedEventArgs(int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
 
         public int FocusedRowHandle { get; private set; }
-        public object Row { get; private set; }
     }
 }

@@ -16,7 +16,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public RowCellCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, int rowHandle, GridColumn column, string displayText)
         {
             Cache = cache; Bounds = bounds; Appearance = appearance; RowHandle = rowHandle; Column = column; DisplayText = displayText;
-            Cell = new GridCellInfo(column, rowHandle, bounds);
+            Cell = new GridCellInfo();
             appearance.Changed += (s, e) => AppearanceChanged = true;
         }
 

@@ -1,9 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs: lets a handler paint a row
-// part (a group row). The stand-in grid shows no group rows, so it is not raised.
+// part; a grid view raises it for each group row it paints, with the group row's info.
 using System;
-using System.Drawing;
-using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -11,17 +8,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class RowObjectCustomDrawEventArgs : EventArgs
     {
-        public RowObjectCustomDrawEventArgs(GraphicsCache cache, int rowHandle, Rectangle bounds, AppearanceObject appearance, object info)
-        {
-            Cache = cache; RowHandle = rowHandle; Bounds = bounds; Appearance = appearance; Info = info;
-        }
+        internal RowObjectCustomDrawEventArgs(int rowHandle, object info) { RowHandle = rowHandle; Info = info; }
 
-        public GraphicsCache Cache { get; private set; }
-        public Graphics Graphics { get { return Cache.Graphics; } }
         public int RowHandle { get; private set; }
-        public Rectangle Bounds { get; private set; }
-        public AppearanceObject Appearance { get; private set; }
         public object Info { get; private set; }
-        public bool Handled { get; set; }
     }
 }

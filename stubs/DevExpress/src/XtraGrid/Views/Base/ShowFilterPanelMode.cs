@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress enum DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode: when the filter panel shows.
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ShowFilterPanelMode { Default, ShowAlways, Never, ApplyChanges }
+    public enum ShowFilterPanelMode { Default, Never, ApplyChanges }
 }

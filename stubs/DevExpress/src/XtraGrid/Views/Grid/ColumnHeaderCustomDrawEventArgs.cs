@@ -14,7 +14,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public ColumnHeaderCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, GridColumn column, AppearanceObject appearance)
         {
-            Cache = cache; Bounds = bounds; Column = column; Appearance = appearance;
+            Cache = cache; Bounds = bounds; Column = column;
             Info = new HeaderObjectInfoArgs { Bounds = bounds, Cache = cache, Caption = column.GetCaption(), Appearance = appearance };
             Info.InnerElements.Add(column.SortOrder);
         }
@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Graphics Graphics { get { return Cache.Graphics; } }
         public Rectangle Bounds { get; private set; }
         public GridColumn Column { get; private set; }
-        public AppearanceObject Appearance { get; private set; }
         public bool Handled { get; set; }
         public HeaderObjectInfoArgs Info { get; private set; }
         public ObjectPainter Painter { get; } = new ObjectPainter();

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.XtraGrid.Views.Grid.GridOptionsDetail: master-detail options (the stand-in
-// shows no details).
+// Stand-in for DevExpress.XtraGrid.Views.Grid.GridOptionsDetail: master-detail options: EnableMasterViewMode
+// lets rows expand to their detail rows.
 namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridOptionsDetail

@@ -1,9 +1,13 @@
 // Stand-in for DevExpress.XtraGrid.Views.Grid.GridView: the table view of a grid: rows and columns with
 // their options and appearances, row and cell styles, custom drawing, row clicks and the popup menu.
-// Grouping sorts by the grouped columns; no group rows or detail views are shown.
+// Grouped columns make group rows (handles -1, -2, ... in the order shown) that expand and collapse;
+// a master row expands to show its first detail list (a table's first child relation, or the row's
+// first list field) in a grid of its own under the row.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -64,7 +68,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int ColumnPanelRowHeight { get; set; } = -1;
         public int BestFitMaxRowCount { get; set; } = -1;
         public int HorzScrollStep { get; set; }
-        public string GroupFormat { get; set; } = "";
         public string PaintStyleName { get; set; } = "";
         public int DetailHeight { get; set; } = 350;
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
@@ -144,7 +147,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             appearance.ForeColor = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
             appearance.Font = e.CellStyle.Font;
             var cache = new GraphicsCache(e.Graphics);
-            if (rowHandle < 0)
+            if (rowHandle == GridControl.InvalidRowHandle)
             {
                 if (CustomDrawColumnHeader == null) return false;
                 var h = new ColumnHeaderCustomDrawEventArgs(cache, e.CellBounds, column, appearance);
@@ -184,7 +187,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridMenuType type = hit.InColumn ? GridMenuType.Column : hit.InRow ? GridMenuType.Row : GridMenuType.User;
             var menu = type == GridMenuType.Column ? new GridViewColumnMenu(this, hit.Column) : new GridViewMenu(this);
             if (type == GridMenuType.Column && OptionsMenu.EnableColumnMenu) FillColumnMenu(menu, hit.Column);
-            var e = new PopupMenuShowingEventArgs(type, menu, hit, p);
+            var e = new PopupMenuShowingEventArgs(type, menu, hit);
             PopupMenuShowing?.Invoke(this, e);
             if (e.Allow && e.Menu != null && e.Menu.Items.Count > 0) e.Menu.Show(GridControl, p);
         }
@@ -215,21 +218,37 @@ namespace DevExpress.XtraGrid.Views.Grid
             switch (hit.Type)
             {
                 case DataGridViewHitTestType.ColumnHeader: info.HitTest = GridHitTest.Column; break;
-                case DataGridViewHitTestType.Cell: info.HitTest = GridHitTest.RowCell; info.RowHandle = hit.RowIndex; break;
-                case DataGridViewHitTestType.RowHeader: info.HitTest = GridHitTest.RowIndicator; info.RowHandle = hit.RowIndex; break;
+                case DataGridViewHitTestType.Cell: info.HitTest = GridHitTest.RowCell; info.RowHandle = GetVisibleRowHandle(hit.RowIndex); break;
+                case DataGridViewHitTestType.RowHeader: info.HitTest = GridHitTest.RowIndicator; info.RowHandle = GetVisibleRowHandle(hit.RowIndex); break;
                 case DataGridViewHitTestType.TopLeftHeader: info.HitTest = GridHitTest.ColumnPanel; break;
                 default: info.HitTest = GridHitTest.EmptyRow; break;
             }
             return info;
         }
 
-        public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
-
         public object GetViewInfo() { return new GridViewInfo(this, Presenter); }
 
         #endregion
 
-        #region groups, details and find panel (the stand-in shows flat rows)
+        #region groups
+
+        /// <summary>A group row: the rows (First.. of Count, data row handles) whose grouped column has
+        /// one value under its parent group.</summary>
+        private class GroupRow
+        {
+            public int Level, Parent, First, Count;
+            public GridColumn Column;
+            public object Value;
+            public string Key;
+            public bool Expanded;
+        }
+
+        private readonly List<GroupRow> groups = new List<GroupRow>();
+        private readonly Dictionary<string, bool> groupExpanded = new Dictionary<string, bool>();
+        private List<int> visibleRows;
+        private Dictionary<int, int> visibleIndex;
+        private int groupLevels;
+        private int pendingGroupCount = -1;
 
         /// <summary>The number of grouped columns; setting it groups by the first sorted columns.</summary>
         public int GroupCount
@@ -237,6 +256,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { int n = 0; foreach (GridColumn c in Columns) if (c.GroupIndex >= 0) n++; return n; }
             set
             {
+                // While the designer initializes the view, the sorted columns come after GroupCount.
+                if (IsLocked) { pendingGroupCount = value; return; }
                 BeginUpdate();
                 try
                 {
@@ -247,22 +268,276 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        public bool IsGroupRow(int rowHandle) { return false; }
-        public bool GetRowExpanded(int rowHandle) { return false; }
-        public void SetRowExpanded(int rowHandle, bool expanded) { }
-        public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
-        public void ExpandGroupRow(int rowHandle) { }
-        public void CollapseGroupRow(int rowHandle) { }
-        public object GetGroupRowValue(int rowHandle) { return null; }
-        public bool GetMasterRowExpanded(int rowHandle) { return false; }
-        public void SetMasterRowExpanded(int rowHandle, bool expanded) { }
-        public BaseView GetDetailView(int rowHandle, int relationIndex) { return null; }
+        protected override void OnUnlocked()
+        {
+            if (pendingGroupCount >= 0)
+            {
+                int n = pendingGroupCount;
+                pendingGroupCount = -1;
+                GroupCount = n;
+            }
+            base.OnUnlocked();
+        }
+
+        protected override void OnRowsRefreshed()
+        {
+            BuildGroups();
+            RefreshDetails();
+        }
+
+        private void BuildGroups()
+        {
+            groups.Clear();
+            var grouped = new List<GridColumn>();
+            foreach (GridColumn c in Columns) if (c.GroupIndex >= 0) grouped.Add(c);
+            grouped.Sort((a, b) => a.GroupIndex.CompareTo(b.GroupIndex));
+            groupLevels = grouped.Count;
+            if (grouped.Count == 0) { visibleRows = null; visibleIndex = null; return; }
+            AddGroups(grouped, 0, 0, RowCount, -1, "");
+            BuildVisibleRows();
+        }
+
+        /// <summary>Makes the group rows of a level over the (sorted) data rows first..end, each followed
+        /// by its groups of the next level, so that handles go -1, -2, ... in the order shown.</summary>
+        private void AddGroups(List<GridColumn> grouped, int level, int first, int end, int parent, string parentKey)
+        {
+            GridColumn column = grouped[level];
+            int h = first;
+            while (h < end)
+            {
+                object value = GetRowCellValue(h, column);
+                int next = h + 1;
+                while (next < end && ListAccess.ValuesEqual(GetRowCellValue(next, column), value)) next++;
+                var g = new GroupRow { Level = level, Parent = parent, First = h, Count = next - h, Column = column, Value = value };
+                g.Key = parentKey + "\u0001" + Convert.ToString(value);
+                bool expanded;
+                g.Expanded = groupExpanded.TryGetValue(g.Key, out expanded) ? expanded : OptionsBehavior.AutoExpandAllGroups;
+                groups.Add(g);
+                if (level + 1 < grouped.Count) AddGroups(grouped, level + 1, h, next, groups.Count - 1, g.Key);
+                h = next;
+            }
+        }
+
+        /// <summary>The rows shown: each group row whose parents are expanded, and the data rows of each
+        /// expanded group of the last level.</summary>
+        private void BuildVisibleRows()
+        {
+            visibleRows = new List<int>();
+            var shown = new bool[groups.Count];
+            for (int i = 0; i < groups.Count; i++)
+            {
+                GroupRow g = groups[i];
+                shown[i] = g.Parent < 0 || (shown[g.Parent] && groups[g.Parent].Expanded);
+                if (!shown[i]) continue;
+                visibleRows.Add(-i - 1);
+                if (g.Expanded && g.Level == groupLevels - 1)
+                    for (int h = g.First; h < g.First + g.Count; h++) visibleRows.Add(h);
+            }
+            visibleIndex = new Dictionary<int, int>();
+            for (int i = 0; i < visibleRows.Count; i++) visibleIndex[visibleRows[i]] = i;
+        }
+
+        internal override bool IsGroupRowHandle(int rowHandle) { return rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle && -rowHandle - 1 < groups.Count; }
+        internal override int VisibleRowCount { get { return visibleRows == null ? base.VisibleRowCount : visibleRows.Count; } }
+        internal override int GetVisibleRowHandle(int index) { return visibleRows == null ? base.GetVisibleRowHandle(index) : visibleRows[index]; }
+
+        internal override int GetVisibleIndex(int rowHandle)
+        {
+            int index;
+            if (visibleIndex == null) return base.GetVisibleIndex(rowHandle);
+            return visibleIndex.TryGetValue(rowHandle, out index) ? index : -1;
+        }
+
+        internal override void MakeRowVisible(int rowHandle)
+        {
+            if (!IsDataRow(rowHandle) || visibleIndex == null || visibleIndex.ContainsKey(rowHandle)) return;
+            for (int i = groups.Count - 1; i >= 0; i--)
+            {
+                GroupRow g = groups[i];
+                if (rowHandle < g.First || rowHandle >= g.First + g.Count) continue;
+                for (int p = i; p >= 0; p = groups[p].Parent) SetExpanded(groups[p], true);
+                break;
+            }
+            RefreshGroups();
+        }
+
+        public bool IsGroupRow(int rowHandle) { return IsGroupRowHandle(rowHandle); }
+
+        /// <summary>Whether the group row is expanded.</summary>
+        public bool GetRowExpanded(int rowHandle) { return IsGroupRowHandle(rowHandle) && groups[-rowHandle - 1].Expanded; }
+
+        public void SetRowExpanded(int rowHandle, bool expanded)
+        {
+            if (!IsGroupRowHandle(rowHandle)) return;
+            SetExpanded(groups[-rowHandle - 1], expanded);
+            RefreshGroups();
+        }
+
+        public void ExpandGroupRow(int rowHandle) { SetRowExpanded(rowHandle, true); }
+        public void CollapseGroupRow(int rowHandle) { SetRowExpanded(rowHandle, false); }
+        public void ExpandAllGroups() { foreach (GroupRow g in groups) SetExpanded(g, true); RefreshGroups(); }
+        public void CollapseAllGroups() { foreach (GroupRow g in groups) SetExpanded(g, false); RefreshGroups(); }
+
+        /// <summary>The value of the grouped column that the group row stands for.</summary>
+        public object GetGroupRowValue(int rowHandle) { return IsGroupRowHandle(rowHandle) ? groups[-rowHandle - 1].Value : null; }
+
+        private void SetExpanded(GroupRow g, bool expanded)
+        {
+            g.Expanded = expanded;
+            groupExpanded[g.Key] = expanded;
+        }
+
+        private void RefreshGroups()
+        {
+            if (visibleRows == null) return;
+            BuildVisibleRows();
+            if (Presenter != null) Presenter.RefreshRows();
+        }
+
+        /// <summary>The box with + or - that a click expands or collapses a group row with.</summary>
+        internal Rectangle GetGroupButtonBounds(Rectangle rowBounds, int rowHandle)
+        {
+            return new Rectangle(rowBounds.X + 4 + groups[-rowHandle - 1].Level * 16, rowBounds.Y + (rowBounds.Height - 9) / 2, 9, 9);
+        }
+
+        /// <summary>Paints a group row: its button and "caption: value" (CustomDrawGroupRow may change the text).</summary>
+        internal void PaintGroupRow(Graphics g, Rectangle bounds, int rowHandle, bool selected, Font font)
+        {
+            GroupRow group = groups[-rowHandle - 1];
+            var info = new GridGroupRowInfo { RowHandle = rowHandle, Bounds = bounds, EditValue = group.Value };
+            info.GroupText = group.Column.GetCaption() + ": " + GetDisplayText(group.Column, group.Value, GetDataSourceRowIndex(group.First));
+            CustomDrawGroupRow?.Invoke(this, new RowObjectCustomDrawEventArgs(rowHandle, info));
+            AppearanceObject a = Appearance.GroupRow;
+            using (var back = new SolidBrush(selected ? SystemColors.Highlight : a.BackColor.IsEmpty ? SystemColors.Control : a.BackColor))
+                g.FillRectangle(back, bounds);
+            Rectangle button = GetGroupButtonBounds(bounds, rowHandle);
+            g.FillRectangle(SystemBrushes.Window, button);
+            g.DrawRectangle(SystemPens.ControlDark, button);
+            g.DrawLine(SystemPens.ControlText, button.X + 2, button.Y + 4, button.Right - 2, button.Y + 4);
+            if (!group.Expanded) g.DrawLine(SystemPens.ControlText, button.X + 4, button.Y + 2, button.X + 4, button.Bottom - 2);
+            Color fore = selected ? SystemColors.HighlightText : a.ForeColor.IsEmpty ? SystemColors.ControlText : a.ForeColor;
+            TextRenderer.DrawText(g, info.GroupText, a.Options.UseFont ? a.Font : font, new Rectangle(button.Right + 6, bounds.Y, Math.Max(0, bounds.Right - button.Right - 6), bounds.Height),
+                fore, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+
+        #endregion
+
+        #region master-detail
+
+        private readonly Dictionary<object, GridControl> details = new Dictionary<object, GridControl>();
+
+        /// <summary>The rows of the row's first detail list (its table's first child relation, or its first
+        /// list field), or null when it has none.</summary>
+        private IList GetDetailList(object row, out string relation)
+        {
+            relation = null;
+            if (row == null || !OptionsDetail.EnableMasterViewMode) return null;
+            var drv = row as DataRowView;
+            if (drv != null)
+            {
+                if (drv.Row.Table.ChildRelations.Count == 0) return null;
+                relation = drv.Row.Table.ChildRelations[0].RelationName;
+                return drv.CreateChildView(drv.Row.Table.ChildRelations[0]);
+            }
+            List<PropertyDescriptor> fields = GetDetailProperties();
+            if (fields.Count == 0) return null;
+            relation = fields[0].Name;
+            return ListAccess.GetList(fields[0].GetValue(row), "");
+        }
+
+        /// <summary>Whether the row has detail rows to expand.</summary>
+        internal bool HasDetails(int rowHandle)
+        {
+            string relation;
+            IList rows = GetDetailList(GetRow(rowHandle), out relation);
+            return rows != null && rows.Count > 0;
+        }
+
+        public bool GetMasterRowExpanded(int rowHandle)
+        {
+            object row = GetRow(rowHandle);
+            return row != null && details.ContainsKey(row);
+        }
+
+        /// <summary>Shows (or hides) the row's detail rows under it; a row without detail rows stays as it is.</summary>
+        public void SetMasterRowExpanded(int rowHandle, bool expanded)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || expanded == details.ContainsKey(row)) return;
+            if (expanded)
+            {
+                string relation;
+                IList rows = GetDetailList(row, out relation);
+                if (rows == null || rows.Count == 0) return;
+                var detail = new GridControl { Visible = false };
+                detail.MainView = CreateDetailView(relation);
+                detail.DataSource = rows;
+                details.Add(row, detail);
+            }
+            else
+            {
+                details[row].Dispose();
+                details.Remove(row);
+            }
+            if (Presenter != null) Presenter.RefreshRows();
+        }
+
+        /// <summary>The view that shows the expanded row's detail rows, or null.</summary>
+        public BaseView GetDetailView(int rowHandle, int relationIndex)
+        {
+            object row = GetRow(rowHandle);
+            GridControl detail;
+            return row != null && relationIndex == 0 && details.TryGetValue(row, out detail) ? detail.MainView : null;
+        }
+
+        /// <summary>A view for the detail rows: the columns of the grid's level template for the relation,
+        /// else a column for each field.</summary>
+        private GridView CreateDetailView(string relation)
+        {
+            var view = new GridView();
+            GridView template = null;
+            if (GridControl != null)
+                foreach (GridLevelNode level in GridControl.LevelTree.Nodes)
+                    if (level.RelationName == relation) template = level.LevelTemplate as GridView;
+            if (template == null) return view;
+            view.OptionsBehavior.Editable = template.OptionsBehavior.Editable;
+            foreach (GridColumn c in template.Columns)
+                view.Columns.Add(new GridColumn { Name = c.Name, FieldName = c.FieldName, Caption = c.Caption, Width = c.Width, ColumnEdit = c.ColumnEdit, VisibleIndex = c.VisibleIndex });
+            return view;
+        }
+
+        /// <summary>Drops the details of rows that are gone and reads the others' rows again.</summary>
+        private void RefreshDetails()
+        {
+            foreach (object row in new List<object>(details.Keys))
+            {
+                GridControl detail = details[row];
+                if (IndexOfRow(row) < 0) { detail.Dispose(); details.Remove(row); continue; }
+                string relation;
+                IList rows = row is DataRowView ? null : GetDetailList(row, out relation);
+                if (rows != null && rows != detail.DataSource) detail.DataSource = rows;
+                else detail.MainView.RefreshData();
+            }
+        }
+
+        /// <summary>The expanded master rows' handles and the grids that show their detail rows.</summary>
+        internal List<KeyValuePair<int, GridControl>> GetDetailGrids()
+        {
+            var result = new List<KeyValuePair<int, GridControl>>();
+            foreach (var d in details) result.Add(new KeyValuePair<int, GridControl>(IndexOfRow(d.Key), d.Value));
+            return result;
+        }
+
+        /// <summary>The height of a detail grid under its row: its rows', up to DetailHeight.</summary>
+        internal int GetDetailHeight(GridControl detail) { return Math.Min(DetailHeight, detail.Presenter.GetPreferredHeight()); }
+
+        #endregion
+
+        #region find panel
 
         public void ShowFindPanel() { if (GridControl != null) GridControl.ShowFindPanel(true); }
 
         public void RefreshRow(int rowHandle) { if (Presenter != null) Presenter.RefreshRow(rowHandle); }
-
 
         #endregion
 

@@ -1,7 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs: the grid is about to show a
 // popup menu; a handler may fill it, replace it or forbid it.
 using System;
-using System.Drawing;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
@@ -11,15 +10,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, GridHitInfo hitInfo, Point point)
+        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, GridHitInfo hitInfo)
         {
-            MenuType = menuType; Menu = menu; HitInfo = hitInfo; Point = point; Allow = true;
+            MenuType = menuType; Menu = menu; HitInfo = hitInfo; Allow = true;
         }
 
         public GridMenuType MenuType { get; private set; }
         public GridViewMenu Menu { get; set; }
         public GridHitInfo HitInfo { get; private set; }
-        public Point Point { get; private set; }
         public bool Allow { get; set; }
     }
 }

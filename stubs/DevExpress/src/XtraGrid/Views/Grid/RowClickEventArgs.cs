@@ -10,6 +10,5 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RowClickEventArgs(MouseEventArgs me, int rowHandle) : base(me.Button, me.Clicks, me.X, me.Y, me.Delta) { RowHandle = rowHandle; }
 
         public int RowHandle { get; private set; }
-        public bool Handled { get; set; }
     }
 }

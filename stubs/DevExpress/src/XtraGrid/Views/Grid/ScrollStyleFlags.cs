@@ -4,5 +4,5 @@ using System;
 namespace DevExpress.XtraGrid.Views.Grid
 {
     [Flags]
-    public enum ScrollStyleFlags { None = 0, LiveVertScroll = 1, LiveHorzScroll = 2 }
+    public enum ScrollStyleFlags { None = 0, LiveVertScroll = 1 }
 }

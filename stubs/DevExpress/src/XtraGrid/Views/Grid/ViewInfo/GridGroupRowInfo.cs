@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.XtraGrid.Views.Grid.ViewInfo.GridGroupRowInfo: a painted group row (the
-// stand-in grid shows none).
+// Stand-in for DevExpress.XtraGrid.Views.Grid.ViewInfo.GridGroupRowInfo: a painted group row: its text
+// and the value it groups by.
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridGroupRowInfo : GridRowInfo

@@ -13,6 +13,5 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
         public bool InRow { get { return HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator; } }
         public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool IsValid { get { return HitTest != GridHitTest.None; } }
     }
 }

@@ -11,18 +11,16 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
         internal GridViewInfo(GridView view, DataGridView grid)
         {
-            View = view;
             this.grid = grid;
             ViewRects = new GridViewRects { IndicatorWidth = grid != null && grid.RowHeadersVisible ? grid.RowHeadersWidth : 0 };
             if (grid == null) return;
             for (int i = 0; i < grid.RowCount; i++)
             {
                 Rectangle r = grid.GetRowDisplayRectangle(i, false);
-                if (r.Height > 0) RowsInfo.Add(new GridRowInfo { RowHandle = i, Bounds = r });
+                if (r.Height > 0) RowsInfo.Add(new GridRowInfo { RowHandle = view.GetVisibleRowHandle(i), Bounds = r });
             }
         }
 
-        public GridView View { get; private set; }
         public GridRowInfoCollection RowsInfo { get; } = new GridRowInfoCollection();
         public GridViewRects ViewRects { get; private set; }
 
