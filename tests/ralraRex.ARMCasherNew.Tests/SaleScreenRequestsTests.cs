@@ -252,6 +252,14 @@ namespace ralraRex.ARMCasherNew.Tests
         }
 
         [Fact]
+        public void WithoutConnectionStringsTheUpdateFlagCheckFailsAsTheDatabaseErrorTheStartCatches()
+        {
+            // Program.Main catches DbException around this check and goes on to the settings form
+            Assert.ThrowsAny<System.Data.Common.DbException>(
+                () => ralraRex.CommonEx.UpdatePlan.GlobalFlag_BL.Instatnce.CheckLocked(ralraRex.CommonEx.UpdatePlan.GlobalFlagType.Update));
+        }
+
+        [Fact]
         public void LocalDatabaseDownLeavesTheTillSettingsEmptySoTheSettingsFormCanOpen()
         {
             AppConfigurator.Apply(new Dictionary<string, string> { { "kkmEnable", "1" } });

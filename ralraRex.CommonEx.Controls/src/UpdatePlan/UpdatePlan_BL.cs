@@ -19,13 +19,23 @@ namespace ralraRex.CommonEx.UpdatePlan
 
         /// <summary>
         /// Соединение с серверной БД программы (MultiServerBL.ServerConnectionString: у кассы — её
-        /// ServerConnectionString, у остальных программ — их ConnectionString).
+        /// ServerConnectionString, у остальных программ — их ConnectionString). Без строки
+        /// подключения — ошибка БД (DbException), как у недоступного сервера.
         /// </summary>
         internal static SqlConnection Open()
         {
+            if (string.IsNullOrEmpty(MultiServerBL.ServerConnectionString))
+                throw new NotConfiguredException();
             SqlConnection connection = new SqlConnection(MultiServerBL.ServerConnectionString);
             connection.Open();
             return connection;
+        }
+
+        private class NotConfiguredException : System.Data.Common.DbException
+        {
+            public NotConfiguredException() : base("Строка подключения к серверной БД не задана.")
+            {
+            }
         }
 
         internal static SqlCommand Command(SqlConnection connection, string sql, params object[] nameValues)
