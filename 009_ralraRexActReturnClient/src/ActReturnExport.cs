@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using ralraRex.ActReturn.BusinessObjects;
@@ -76,7 +75,7 @@ namespace ralraRex.ActReturn.Client
                 ActReturnToContractor act = _acts[i];
                 var doc = new XmlDocument();
                 act.ToXml(doc, doc.AddNode("XML"));
-                string name = new string(act.MNEMOCODE.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c).ToArray());
+                string name = Utils.ReplaceInvalidFileNameChars(act.MNEMOCODE, '_');
                 doc.Save(Path.Combine(Folder, name + ".xml"));
                 _bl.SetExportedState(act.ID_ACT_RETURN_TO_CONTRACTOR, true);
                 act.IS_SEND = 1;

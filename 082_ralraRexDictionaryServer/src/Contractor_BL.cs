@@ -296,18 +296,6 @@ namespace ralraRex.Dictionary.Server
         {
             dalc.Delete(itemId, deleting);
         }
-
-        /// <summary>
-        /// Свёртка контрагентов: ссылки на idContractor переводятся на idContractorTo, а сам
-        /// idContractor удаляется (USP_CONTRACTOR_COLLAPSE).
-        /// </summary>
-        [OperationSecurityType(OperationSecurityTypes.WRITE_ROW)]
-        public void Collapse(long idContractor, long idContractorTo)
-        {
-            CustomDataService.ExecStoredProc("USP_CONTRACTOR_COLLAPSE",
-                CustomDataService.CreateSqlParameter("@ID_CONTRACTOR", SqlDbType.BigInt, idContractor),
-                CustomDataService.CreateSqlParameter("@ID_CONTRACTOR_TO", SqlDbType.BigInt, idContractorTo)).AsNonQuery();
-        }
         #endregion
     }
 }

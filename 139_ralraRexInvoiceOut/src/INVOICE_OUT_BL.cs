@@ -195,7 +195,7 @@ namespace ralraRex.InvoiceOut
         public static string Export2Txt(INVOICE_OUT invoiceOut, string dir)
         {
             string name = string.IsNullOrEmpty(invoiceOut.MNEMOCODE) ? invoiceOut.ID_INVOICE_OUT_GLOBAL.ToString() : invoiceOut.MNEMOCODE;
-            string fileName = new string(name.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c).ToArray()) + ".txt";
+            string fileName = ralraRex.MetaData.Core.Utils.ReplaceInvalidFileNameChars(name, '_') + ".txt";
 
             var lines = new List<string>();
             lines.Add(TxtLine(invoiceOut.MNEMOCODE, TxtDate(invoiceOut.DATE), invoiceOut.DOC_NUM, TxtDate(invoiceOut.DOC_DATE),

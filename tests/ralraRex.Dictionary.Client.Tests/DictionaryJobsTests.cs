@@ -189,7 +189,7 @@ namespace ralraRex.Dictionary.Client.Tests
 
         /// <summary>
         /// Contractor collapse: the two selected contractors are shown, and OK (confirmed) merges the
-        /// first into the second through CONTRACTOR_BL.Collapse.
+        /// first into the second through CONTRACTOR_BL.CollapseContractors.
         /// </summary>
         [Fact]
         public void ContractorCollapseMergesTheSelectedPair()
@@ -230,7 +230,7 @@ namespace ralraRex.Dictionary.Client.Tests
 
             Create("ralraRex.Dictionary.Client.Contractor.Actions.ContractorCollapseAction").Execute(grid.Controller, null);
             Assert.Equal(new[] { "ContractorCollapseForm", "MessageBoxForm" }, shown);
-            Assert.Contains("CONTRACTOR_BL.Collapse", failed.StackTrace);
+            Assert.Contains("CONTRACTOR_BL.CollapseContractors", failed.StackTrace);
         }
 
         /// <summary>

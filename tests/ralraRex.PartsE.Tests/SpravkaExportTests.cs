@@ -1,6 +1,9 @@
 using System.Data.SqlClient;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using ralraRex.ImportExport.SpravkaExport.BusinessObjects;
+using ralraRex.ImportExport.SpravkaExport.Client;
 using ralraRex.ImportExport.SpravkaExport.Client.Exporters;
 using ralraRex.MetaData.Server;
 using Xunit;
@@ -52,6 +55,35 @@ namespace ralraRex.PartsE.Tests
             {
                 ConnectionStringProvider.Current = saved;
             }
+        }
+
+        // The settings form writes the shown record back through its handler's settings pane when
+        // another record is picked or OK is pressed; a handler without settings of its own is kept
+        // with the record.
+        [Fact]
+        public void SettingsFormWritesBackRecordWithMdvHandler()
+        {
+            var record = new EXT_REF_EXPORT
+            {
+                NAME = "МДВ",
+                HANDLER = "ralraRex.ImportExport.SpravkaExport.Client.Exporters.MDVExporter, ralraRex.ImportExport"
+            };
+            using (var form = new ExtSpravkaExportSettingsForm())
+            {
+                form.Show();
+                var tree = (TreeView)typeof(ExtSpravkaExportSettingsForm)
+                    .GetField("exportsTreeView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var node = new TreeNode(record.NAME) { Tag = record };
+                tree.Nodes[0].Nodes.Add(node);
+                tree.SelectedNode = node;
+                Assert.Same(record, form.CurrentItem);
+
+                tree.SelectedNode = tree.Nodes[0];
+                Assert.Null(form.CurrentItem);
+            }
+
+            Assert.Equal("МДВ", record.NAME);
+            Assert.IsType<MDVExporter>(record.HandlerInstance);
         }
     }
 }

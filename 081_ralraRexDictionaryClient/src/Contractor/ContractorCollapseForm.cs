@@ -68,7 +68,7 @@ namespace ralraRex.Dictionary.Client.Contractor
             if (MessageBox.Show(this, string.Format("Вы действительно хотите заменить контрагента\r\n[{0}]\r\nна контрагента\r\n[{1}]\r\nВНИМАНИЕ: Контрагент [{0}] будет удален из системы!", tbFrom.Text, tbTo.Text),
                     Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
-            ((CONTRACTOR_BL)BLProvider.Instance.GetBL(typeof(CONTRACTOR_BL))).Collapse(idFrom, idTo);
+            ((CONTRACTOR_BL)BLProvider.Instance.GetBL(typeof(CONTRACTOR_BL))).CollapseContractors(idFrom, idTo);
             DialogResult = DialogResult.OK;
         }
     }

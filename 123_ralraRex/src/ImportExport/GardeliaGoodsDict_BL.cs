@@ -1,7 +1,5 @@
 using System.Data;
-using System.Data.SqlClient;
 using System.Xml;
-using ralraRex.MetaData;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.ImportExport
@@ -13,12 +11,15 @@ namespace ralraRex.ImportExport
     /// </summary>
     public class GardeliaGoodsDict_BL
     {
+        private const int Timeout = 600;
+
         /// <summary>
         /// Строки ROW под корнем XML (GardeliaGoodsDict.ToXml) заносятся в справочник.
         /// </summary>
         public void Load(XmlDocument doc)
         {
-            Exec("IMP_GARDELIA_GOODS", new SqlParameter("@XMLPARAM", SqlDbType.NText) { Value = doc.InnerXml });
+            CustomDataService.ExecStoredProc("IMP_GARDELIA_GOODS", Timeout,
+                CustomDataService.CreateSqlParameter("@XMLPARAM", SqlDbType.NText, doc.InnerXml)).AsNonQuery();
         }
 
         /// <summary>
@@ -28,7 +29,8 @@ namespace ralraRex.ImportExport
         /// </summary>
         public DataTable ExportNew(XmlDocument doc)
         {
-            DataSet ds = Exec("EXP_GARDELIA_NEW_GOODS", new SqlParameter("@XMLPARAM", SqlDbType.NText) { Value = doc.InnerXml });
+            DataSet ds = CustomDataService.ExecStoredProc("EXP_GARDELIA_NEW_GOODS", Timeout,
+                CustomDataService.CreateSqlParameter("@XMLPARAM", SqlDbType.NText, doc.InnerXml)).AsDataSet();
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 
@@ -37,22 +39,8 @@ namespace ralraRex.ImportExport
         /// </summary>
         public void SetGoodsMnemocodeCounter(long value)
         {
-            Exec("IMP_GARDELIA_SET_GOODS_COUNTER", new SqlParameter("@VALUE", SqlDbType.BigInt) { Value = value });
-        }
-
-        private static DataSet Exec(string procedure, SqlParameter parameter)
-        {
-            using (var connection = new SqlConnection(ConnectionStringProvider.Current.ConnectionString))
-            using (var command = new SqlCommand(procedure, connection))
-            {
-                command.CommandType = CommandType.StoredProcedure;
-                command.CommandTimeout = 600;
-                command.Parameters.Add(parameter);
-                connection.OpenConnection();
-                var ds = new DataSet();
-                new SqlDataAdapter(command).Fill(ds);
-                return ds;
-            }
+            CustomDataService.ExecStoredProc("IMP_GARDELIA_SET_GOODS_COUNTER", Timeout,
+                CustomDataService.CreateSqlParameter("@VALUE", SqlDbType.BigInt, value)).AsNonQuery();
         }
     }
 }

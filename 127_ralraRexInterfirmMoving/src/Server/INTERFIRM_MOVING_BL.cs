@@ -221,18 +221,11 @@ namespace ralraRex.InterfirmMoving.Server
         }
 
         /// <summary>
-        /// Склад льготный: привязан к целевой программе (TASK_PROGRAM_TO_STORE).
+        /// Склад льготный: один из складов настроек льготного отпуска (как у импорта остатков).
         /// </summary>
         public bool IsLgotaStore(long storeId)
         {
-            const string sql = @"
-        SELECT CASE WHEN EXISTS (
-            SELECT 1
-            FROM dbo.TASK_PROGRAM_TO_STORE tpts
-                JOIN dbo.STORE s ON s.ID_STORE_GLOBAL = tpts.ID_STORE_GLOBAL
-            WHERE s.ID_STORE = @storeId) THEN 1 ELSE 0 END";
-            using (var connection = new SqlConnection(dataService.ConnectionString))
-                return connection.QuerySingleOrDefault<int>(sql, new { storeId }) == 1;
+            return new ralraRex.ImportRemains.Server.IMPORT_REMAINS_BL().IsLgotaStore(storeId);
         }
 
         /// <summary>
@@ -263,25 +256,11 @@ namespace ralraRex.InterfirmMoving.Server
         }
 
         /// <summary>
-        /// Партии склада по данным ТСД (XML документа ТСД); место хранения передаётся, только если
-        /// задано.
+        /// Партии склада по данным ТСД (XML документа ТСД), как у внутреннего перемещения.
         /// </summary>
         public DataTable GetMovementLots(XmlDocument doc, long idStore, Guid idStorePlace)
         {
-            var result = new DataTable();
-            using (var connection = new SqlConnection(dataService.ConnectionString))
-            using (var cmd = new SqlCommand("USP_GET_INVENTORY_LOTS", connection) { CommandType = CommandType.StoredProcedure })
-            {
-                cmd.CommandTimeout = 3000000;
-                cmd.Parameters.Add("@XMLDATA", SqlDbType.NText).Value = doc.InnerXml;
-                cmd.Parameters.Add("@ID_STORE", SqlDbType.BigInt).Value = idStore;
-                if (idStorePlace != Guid.Empty)
-                    cmd.Parameters.Add("@ID_STORE_PLACE", SqlDbType.UniqueIdentifier).Value = idStorePlace;
-                connection.Open();
-                using (var adapter = new SqlDataAdapter(cmd))
-                    adapter.Fill(result);
-            }
-            return result;
+            return new ralraRex.Movement.Server.MOVEMENT_BL().GetMovementLots(doc, idStore, idStorePlace);
         }
 
         #endregion

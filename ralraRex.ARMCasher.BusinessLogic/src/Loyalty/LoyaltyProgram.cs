@@ -9,10 +9,10 @@ namespace ralraRex.ARMCasher.Loyalty
     /// Stand-in for the processing services of the outside loyalty programs (Mindbox, SailPlay,
     /// Golden and the rest: outside services that no part holds; the domestic programme is the
     /// project's own, LoyaltyDomesticProgram). It is the programme as the cash desk has it set up
-    /// (LOYALTY_SETTINGS) with the buyer's card: its name and parameters, the card put on the
-    /// cheque and the state of the cheque's transaction. It gives no discount of its own, knows no
-    /// balance, writes off and charges nothing and accepts every other discount. It stays in this
-    /// assembly, not in stubs/: LoyaltyProgManager.GetLoyaltyProgram here creates it.
+    /// (LOYALTY_SETTINGS) with the buyer's card: its name and parameters and the card put on the
+    /// cheque. It gives no discount of its own, knows no balance, writes off and charges nothing
+    /// and accepts every other discount. It stays in this assembly, not in stubs/:
+    /// LoyaltyProgManager.GetLoyaltyProgram here creates it.
     /// </summary>
     public class LoyaltyProgram : ILoyaltyProgram
     {
@@ -54,9 +54,6 @@ namespace ralraRex.ARMCasher.Loyalty
             get { return false; }
         }
 
-        /// <summary>Open, committed or rolled back: where the cheque's transaction stands.</summary>
-        public string TransactionState { get; private set; }
-
         public bool IsCompatibleTo(Guid idDiscount)
         {
             return true;
@@ -83,9 +80,9 @@ namespace ralraRex.ARMCasher.Loyalty
             return _card;
         }
 
+        /// <summary>The stand-in writes off and charges nothing: its transaction holds no operations.</summary>
         public void BeginTransaction()
         {
-            TransactionState = "Open";
         }
 
         /// <summary>The stand-in's card has no discount: there are no points to write off.</summary>
@@ -100,12 +97,10 @@ namespace ralraRex.ARMCasher.Loyalty
 
         public void Commit()
         {
-            TransactionState = "Committed";
         }
 
         public void Rollback()
         {
-            TransactionState = "RolledBack";
         }
 
         /// <summary>The stand-in holds no debits of its own: its result says that nothing was refunded.</summary>

@@ -227,6 +227,9 @@ namespace ralraRex.MetaTest
 
                 Timers.Instance.Set(Timers.Create(Timers.RevaluationRequestNew));
                 Timers.Instance.Set(Timers.Create(Timers.RevaluationOptPrice));
+                // Оповещение о неотработанных автоматических актах переоценки (016, константа
+                // NOTIFY_ABOUT_UNPROC_ACT_REVALUATION_AUTO): сообщение в строке состояния главного окна.
+                ActRevaluation2Notify.NotifySender.Run();
 
                 //Запуск плагина для вызова виджетов.
                 if (Utils.GetBool(ConfigurationManager.AppSettings["WidgetAutoStart"]))

@@ -12,7 +12,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public global::ralraRex.Dictionary.Client.StorePlace.StorePlaceFilterComponent Filter
+        public StorePlaceFilterComponent Filter
         {
             get
             {
@@ -22,7 +22,7 @@ namespace ralraRex.Dictionary.Client.StorePlace.New
                     return null;
                 }
                 // Gives null when the plugin form holds no StorePlaceFilterComponent.
-                return (global::ralraRex.Dictionary.Client.StorePlace.StorePlaceFilterComponent)PluginForm.ComponentList.Find(x => x is global::ralraRex.Dictionary.Client.StorePlace.StorePlaceFilterComponent);
+                return (StorePlaceFilterComponent)PluginForm.ComponentList.Find(x => x is StorePlaceFilterComponent);
             }
         }
     }

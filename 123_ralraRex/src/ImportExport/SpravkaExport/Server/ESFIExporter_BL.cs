@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Xml;
-using ralraRex.MetaData;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.ImportExport.SpravkaExport.Server
@@ -19,7 +17,8 @@ namespace ralraRex.ImportExport.SpravkaExport.Server
         /// </summary>
         public DataSet GetDataMDV(XmlDocument doc)
         {
-            return Exec("USP_EXT_REF_EXPORT_MDV", new SqlParameter("@XMLDATA", SqlDbType.NText) { Value = doc.InnerXml });
+            return CustomDataService.ExecStoredProc("USP_EXT_REF_EXPORT_MDV",
+                CustomDataService.CreateSqlParameter("@XMLDATA", SqlDbType.NText, doc.InnerXml)).AsDataSet();
         }
 
         /// <summary>
@@ -28,14 +27,15 @@ namespace ralraRex.ImportExport.SpravkaExport.Server
         /// </summary>
         public DataSet GetDataSoyuzFarma(XmlDocument doc)
         {
-            return Exec("USP_EXT_REF_EXPORT_SOYUZ_FARMA", new SqlParameter("@XMLDATA", SqlDbType.NText) { Value = doc.InnerXml });
+            return CustomDataService.ExecStoredProc("USP_EXT_REF_EXPORT_SOYUZ_FARMA",
+                CustomDataService.CreateSqlParameter("@XMLDATA", SqlDbType.NText, doc.InnerXml)).AsDataSet();
         }
 
         public void SaveHandlerSettings(Guid idExtRefExport, XmlDocument settings)
         {
-            Exec("USP_EXT_REF_EXPORT_HANDLER_SETTINGS_SAVE",
-                new SqlParameter("@ID_EXT_REF_EXPORT", SqlDbType.UniqueIdentifier) { Value = idExtRefExport },
-                new SqlParameter("@XMLDATA", SqlDbType.NText) { Value = settings.InnerXml });
+            CustomDataService.ExecStoredProc("USP_EXT_REF_EXPORT_HANDLER_SETTINGS_SAVE",
+                CustomDataService.CreateSqlParameter("@ID_EXT_REF_EXPORT", SqlDbType.UniqueIdentifier, idExtRefExport),
+                CustomDataService.CreateSqlParameter("@XMLDATA", SqlDbType.NText, settings.InnerXml)).AsNonQuery();
         }
 
         /// <summary>
@@ -43,27 +43,13 @@ namespace ralraRex.ImportExport.SpravkaExport.Server
         /// </summary>
         public XmlDocument LoadHandlerSettings(Guid idExtRefExport)
         {
-            DataSet ds = Exec("USP_EXT_REF_EXPORT_HANDLER_SETTINGS_LOAD",
-                new SqlParameter("@ID_EXT_REF_EXPORT", SqlDbType.UniqueIdentifier) { Value = idExtRefExport });
+            DataSet ds = CustomDataService.ExecStoredProc("USP_EXT_REF_EXPORT_HANDLER_SETTINGS_LOAD",
+                CustomDataService.CreateSqlParameter("@ID_EXT_REF_EXPORT", SqlDbType.UniqueIdentifier, idExtRefExport)).AsDataSet();
             if (ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0 || ds.Tables[0].Rows[0][0] == DBNull.Value)
                 return null;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml((string)ds.Tables[0].Rows[0][0]);
             return doc;
-        }
-
-        private static DataSet Exec(string procedure, params SqlParameter[] parameters)
-        {
-            using (var connection = new SqlConnection(ConnectionStringProvider.Current.ConnectionString))
-            using (var command = new SqlCommand(procedure, connection))
-            {
-                command.CommandType = CommandType.StoredProcedure;
-                command.Parameters.AddRange(parameters);
-                connection.OpenConnection();
-                var ds = new DataSet();
-                new SqlDataAdapter(command).Fill(ds);
-                return ds;
-            }
         }
     }
 }

@@ -42,11 +42,30 @@ namespace ralraRex.ImportExport.SpravkaExport.Client.Exporters
         public event EventHandler FolderOverrided;
 
         /// <summary>
-        /// Своих настроек у обработчика нет: панели настройки нет.
+        /// Форма настроек справочных систем сохраняет через панель настройки каждый обработчик
+        /// (ExtSpravkaExportSettingsForm.Control2Object); своих настроек у основы нет, и её панель
+        /// пуста.
         /// </summary>
         public virtual IHandlerSettingsControl HandlerSettingsControl
         {
-            get { return null; }
+            get { return settingsControl ?? (settingsControl = new NoSettingsControl()); }
+        }
+
+        private IHandlerSettingsControl settingsControl;
+
+        /// <summary>
+        /// Панель обработчика без настроек: сохранять нечего, сохранение всегда удаётся.
+        /// </summary>
+        private sealed class NoSettingsControl : System.Windows.Forms.UserControl, IHandlerSettingsControl
+        {
+            public void Init(IExtRefExporter handler)
+            {
+            }
+
+            public bool Save()
+            {
+                return true;
+            }
         }
 
         /// <summary>
