@@ -97,6 +97,11 @@ namespace ralraRex.Kiz.Processes.EfApiProcess
                 InfinityIntervalProcess<HaltGeneratorTasks>.Run();
                 InfinityIntervalProcess<ErrorCleaner>.Run();
                 GTINProcessor.AddTask(new GTINRepoUnclosedTask());
+                // The incoming-document and confirmed-state caches that acceptance and the
+                // cancel/destruction factories read are refreshed from the database, as the open
+                // documents are.
+                GTINProcessor.AddTask(new CacheProcess.GTINRepoSgtinCacheTask());
+                GTINProcessor.AddTask(new CacheProcess.GTINRepoStateCacheTask());
                 GTINProcessor.StartProcessing();
 
                 GTINUtils.Trace(Kz.Log, "Service start");
