@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ralraRex.ARMCasher.BusinessLogic;
+using ralraRex.ARMCasher.BusinessLogic.Events;
 using ralraRex.ARMCasher.BusinessObjects;
 using ralraRex.ARMCasher.Loyalty;
 using ralraRex.ARMCasherNew.Forms.AP;
@@ -149,6 +150,34 @@ namespace ralraRex.ARMCasherNew.Tests
             Assert.True(item.DESCRIPTION);
             Assert.True(presenter.Press(Keys.Alt | Keys.Space));
             Assert.False(item.DESCRIPTION);
+        }
+
+        [Fact]
+        public void CtrlLInTheClassicViewOpensTheLinesCategoricalGroupsWindow()
+        {
+            var presenter = new Presenter();
+            AddLine(presenter);
+
+            // without LOTO cards Ctrl+L is the line's categorical groups; the screen here shows no
+            // related goods panel, so they open in their window, whose presenter reads the line's
+            // groups from the till's database (none here)
+            Exception error = Record.Exception(() => presenter.Press(Keys.Control | Keys.L));
+
+            Assert.NotNull(error);
+            Assert.Contains("CategoricalGroupContextPresenter..ctor", error.StackTrace);
+            Assert.Contains("SqlConnection", error.StackTrace);
+        }
+
+        [Fact]
+        public void ThePrescriptionManagerOverTheScreenHearsEachLineBeingAdded()
+        {
+            var presenter = new Presenter();
+
+            var handlers = (Delegate)typeof(BusinessLogicEvents).GetField("ItemAddStart", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(BusinessLogicEvents.Instance);
+            Assert.Contains(handlers.GetInvocationList(), handler =>
+                handler.Target != null && handler.Target.GetType().Name == "PrescriptionControlManager"
+                && handler.Target.GetType().GetProperty("ParentWindow").GetValue(handler.Target) == presenter.View);
         }
 
         private static HttpListener DomesticService()

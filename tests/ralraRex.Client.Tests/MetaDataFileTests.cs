@@ -48,7 +48,7 @@ namespace ralraRex.Client.Tests
             {
                 var check = (ClientFolderCheck)domain.CreateInstanceFromAndUnwrap(
                     typeof(ClientFolderCheck).Assembly.Location, typeof(ClientFolderCheck).FullName);
-                string[] faults = check.Run(designer);
+                string[] faults = check.Run(designer, File.ReadAllText(Path.Combine(root, "README.md")));
                 Assert.True(faults.Length == 0, string.Join(Environment.NewLine, faults));
                 Assert.True(check.TypesCreated > 300, "types created: " + check.TypesCreated);
                 Assert.True(check.TypesTestedByDesigner > 300, "types the designer's TestTypes met: " + check.TypesTestedByDesigner);
@@ -92,7 +92,7 @@ namespace ralraRex.Client.Tests
 
         public int TypesTestedByDesigner { get; private set; }
 
-        public string[] Run(string designerExe)
+        public string[] Run(string designerExe, string readme)
         {
             var config = new LoggingConfiguration();
             config.AddTarget("memory", log);
@@ -143,6 +143,7 @@ namespace ralraRex.Client.Tests
             }
 
             RunDesignerChecks(designerExe);
+            CheckEveryGridActionPlaced(readme);
             faults.AddRange(log.Logs.Where(line => !line.Contains("System.Data.SqlClient.SqlConnection.Open")));
             return faults.ToArray();
         }
@@ -154,8 +155,9 @@ namespace ralraRex.Client.Tests
                 object instance = MetaNetType.CreateInstance(netType);
                 if (!expected.IsInstanceOfType(instance))
                     throw new InvalidOperationException(string.Format("{0} не является {1}", netType, expected.Name));
+                // A component is disposed by the view that initialized it (the view above).
                 IDisposable disposable = instance as IDisposable;
-                if (disposable != null)
+                if (disposable != null && !(instance is IPluginComponent))
                     disposable.Dispose();
                 TypesCreated++;
             });
@@ -199,6 +201,32 @@ namespace ralraRex.Client.Tests
             doc.Load(Utils.AppDir("MetaData.xml"));
             if (doc.SelectNodes("//Id").Count < 1000)
                 faults.Add("Id elements the designer's CheckGuid met: " + doc.SelectNodes("//Id").Count);
+        }
+
+        /// <summary>
+        /// Every grid-action type of the folder's assemblies is in a view of the file, or README
+        /// names it (section "Grid actions that the code creates itself") with the class that
+        /// creates it; else no menu reaches it.
+        /// </summary>
+        private void CheckEveryGridActionPlaced(string readme)
+        {
+            string named = File.ReadAllText(Utils.AppDir("MetaData.xml"));
+            int start = readme.IndexOf("### Grid actions that the code creates itself", StringComparison.Ordinal);
+            int end = start < 0 ? -1 : readme.IndexOf("\n#", start + 4, StringComparison.Ordinal);
+            string section = start < 0 ? string.Empty : (end < 0 ? readme.Substring(start) : readme.Substring(start, end - start));
+            foreach (string file in Directory.GetFiles(Utils.AppDir(string.Empty), "ralraRex*.dll"))
+            {
+                Type[] types;
+                try { types = Assembly.LoadFrom(file).GetTypes(); }
+                catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+                foreach (Type type in types)
+                {
+                    if (type.IsAbstract || type.IsInterface || !typeof(IPluginGridAction).IsAssignableFrom(type))
+                        continue;
+                    if (!named.Contains("<TypeName>" + type.FullName + "</TypeName>") && !section.Contains("`" + type.FullName + "`"))
+                        faults.Add("grid action in no view: " + type.FullName + ", " + type.Assembly.GetName().Name);
+                }
+            }
         }
 
         public bool Progress(string message)

@@ -271,6 +271,41 @@ namespace ralraRex.Dictionary.Client.Tests
             Assert.Contains("SqlConnection", error.StackTrace);
         }
 
+        /// <summary>
+        /// Typal routes: the dictionary's actions on its configuration. A live route is deleted
+        /// (not restored) through TYPAL_ROUTE_BL.Delete with the row's id; edit opens TypalRouteForm
+        /// on the focused route, loaded through TYPAL_ROUTE_BL.Load.
+        /// </summary>
+        [Fact]
+        public void TypalRouteActionsReachTheRoutesBusinessLogic()
+        {
+            var grid = new Grid();
+            DataRow live = Row("ID_TYPAL_ROUTE", 9L);
+            live.Table.Columns.Add("DATE_DELETED", typeof(DateTime));
+            var delete = Create("ralraRex.Dictionary.Client.TypalRoute.TypalRouteDelete");
+
+            Assert.True(delete.IsEnabled(grid.Controller, live));
+            Assert.False(Create("ralraRex.Dictionary.Client.TypalRoute.TypalRouteRestore").IsEnabled(grid.Controller, live));
+            var error = Assert.ThrowsAny<Exception>(() => delete.Execute(grid.Controller, live));
+            Assert.Contains("TYPAL_ROUTE_BL.Delete", error.StackTrace);
+            Assert.Contains("SqlConnection", error.StackTrace);
+
+            error = Assert.ThrowsAny<Exception>(() => Create("ralraRex.Dictionary.Client.TypalRoute.TypalRouteEdit").Execute(grid.Controller, live));
+            Assert.Contains("TypalRouteForm.InitForm", error.StackTrace);
+            Assert.Contains("TYPAL_ROUTE_BL.Load", error.StackTrace);
+        }
+
+        /// <summary>
+        /// Claim types are not copied: the grid reaches ClaimTypeCopyAction's own IsEnabled through
+        /// IPluginGridAction, not the dictionary's copy (whose form the configuration doesn't give).
+        /// </summary>
+        [Fact]
+        public void ClaimTypeCopyStaysDisabledInTheGrid()
+        {
+            var grid = new Grid();
+            Assert.False(Create("ralraRex.ClaimType.Client.ClaimTypeCopyAction").IsEnabled(grid.Controller, Row("ID_CLAIM_TYPE", 3L)));
+        }
+
         // A database without options (the tree control reads its scale factor from them).
         private class NoOptions : ralraRex.MetaData.Core.Interfaces.IDataService
         {

@@ -186,11 +186,17 @@ namespace ralraRex.ARMCasherNew.Presenter
     
         /// <summary>
         /// The related goods panel shows the line's categorical groups with their lots in stock
-        /// (read anew for each line; a line already shown is left as it is).
+        /// (read anew for each line; a line already shown is left as it is). The classic view has
+        /// no such panel: there the groups open in their window.
         /// </summary>
         private void OnAddCategoricalGroupRequest(object sender, ShowLotoRequestEventArgs e)
         {
             CHEQUE_ITEM item = e.ChequeItem;
+            if (item != null && e.IsClassicView)
+            {
+                ShowChequeItemCategoricalGroups(item);
+                return;
+            }
             if (item == null || View.IsRelatedGoodsStockLoaded(item))
                 return;
 
@@ -201,6 +207,29 @@ namespace ralraRex.ARMCasherNew.Presenter
                 { item.ID_GOODS, groups.Select(g => Tuple.Create(g.NAME, (IEnumerable<STOCK_DETAIL>)lots[g.ID_CATEGORICAL_GROUPS_GLOBAL])).ToList() }
             };
             View.FillRelatedGoodsPanel(related, item);
+        }
+
+        /// <summary>
+        /// The line's categorical groups in their window: the lots chosen there go on the cheque
+        /// when it closes; a replacement chosen there takes the line's place.
+        /// </summary>
+        private void ShowChequeItemCategoricalGroups(CHEQUE_ITEM item)
+        {
+            var chosen = new List<STOCK_DETAIL>();
+            using (var view = new FrmCategoricalGroups("Категорийные группы"))
+            using (var presenter = new CategoricalGroupContextPresenter(view, item))
+            {
+                presenter.SelectedStockDetail += (s, a) => chosen.Add(a.StockDetail);
+                presenter.ReplacementSelected += lot => item = OnReplaceCurrentItem(this, new ChequeItemReplacementEventArgs(item, lot)) ?? item;
+                presenter.ShowView();
+            }
+
+            foreach (STOCK_DETAIL lot in chosen)
+            {
+                CHEQUE_ITEM chequeItem = CreateChequeItemByStockDetail(1m, lot);
+                if (chequeItem != null)
+                    AddChequeItem(chequeItem, true);
+            }
         }
     
         /// <summary>

@@ -59,6 +59,9 @@ namespace ralraRex.ARMCasherNew.Presenter
             SubscribeRefundRequests();
             SubscribeSaleScreenRequests();
             BusinessLogicEvents.Instance.ChequeFiscalPrinting += ChequeFiscalPrinting;
+            // A prescription drug going on the cheque asks for its recipe over the screen: the
+            // manager subscribes itself to the item-add start that AddChequeItem raises.
+            new PrescriptionControlManager(view);
 
             View.InitializeForm(CurrentChequeInfo);
         }

@@ -56,6 +56,20 @@ namespace ralraRex.Auction.Client
         }
         #endregion
 
+        internal class AddAuctionSpecificationItemAction : AuctionSpecificationItemAction
+        {
+            public AddAuctionSpecificationItemAction() : base(EEditMode.NEW)
+            {
+            }
+        }
+
+        internal class EditAuctionSpecificationItemAction : AuctionSpecificationItemAction
+        {
+            public EditAuctionSpecificationItemAction() : base(EEditMode.EDIT)
+            {
+            }
+        }
+
         internal class AddAuctionSpecificationItemFromGoodsAction : IPluginGridAction
         {
             #region IPluginGridAction Members

@@ -165,6 +165,18 @@ namespace ralraRex.MetaData.Client
         public List<MetaFilter> GetFiltersForList()
         {
             List<MetaFilter> filters = new List<MetaFilter>(metaGrid.MetaFilterList);
+            // Фильтр с кодом компонента формы (IDataSourceFilterValues) берёт значения у него.
+            foreach (MetaFilter filter in filters)
+            {
+                IPluginComponent component = pluginForm == null || pluginForm.ComponentList == null ? null
+                    : pluginForm.ComponentList.Find(c => c.MetaComponent != null && c.MetaComponent.Mnemocode == filter.Mnemocode);
+                IDataSourceFilterValues source = component as IDataSourceFilterValues;
+                if (source == null)
+                    continue;
+                ArrayList values = source.GetValues(filter);
+                for (int i = 0; i < filter.ParamList.Count; i++)
+                    filter.ParamList[i].Value2 = values != null && i < values.Count ? values[i] : null;
+            }
             filters.Add(extraParameters);
             return filters;
         }
@@ -660,7 +672,7 @@ namespace ralraRex.MetaData.Client
                     item.Button.Image = image;
                     item.Button.DisplayStyle = ToolStripItemDisplayStyle.Image;
                 }
-                item.Button.Tag = item;
+                item.Button.Tag = metaAction;
                 item.Button.Click += OnActionClick;
                 panel.ToolStrip.Items.Add(item.Button);
                 actions.Add(item);
@@ -777,7 +789,7 @@ namespace ralraRex.MetaData.Client
         {
             try
             {
-                Execute((ActionItem)((ToolStripItem)sender).Tag);
+                Execute(actions.Find(item => item.Button == sender));
             }
             catch (Exception ex)
             {

@@ -98,7 +98,7 @@ namespace ralraRex.ClaimType.Client
         }
     }
 
-    internal class ClaimTypeCopyAction : Dictionary.Client.Tools.DictionaryActions.DictionaryCopyAction
+    internal class ClaimTypeCopyAction : Dictionary.Client.Tools.DictionaryActions.DictionaryCopyAction, IPluginGridAction
     {
         public ClaimTypeCopyAction()
             : base(new ClaimTypeDictionaryConfiguration())
@@ -107,8 +107,8 @@ namespace ralraRex.ClaimType.Client
         }
 
         /// <summary>
-        /// The new keyword hides the base Execute. It runs only when called through a
-        /// ClaimTypeCopyAction reference, not through the base type or an interface.
+        /// The new keyword hides the base Execute; the class names IPluginGridAction again, so the
+        /// grid calls this one.
         /// </summary>
         public new void Execute(IGridController gridController, DataRow row)
         {
