@@ -49,7 +49,7 @@ namespace ralraRex.Dictionary.Client
             var pFilter = new Panel { Dock = DockStyle.Top, Height = 36 };
             editContractor = new MetaPluginDictionarySelectControl { PluginMnemocode = "CONTRACTOR", Location = new Point(80, 7), Size = new Size(220, 21) };
             editCode = new TextBox { Location = new Point(350, 7), Size = new Size(100, 21) };
-            editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS", Location = new Point(510, 7), Size = new Size(250, 21) };
+            editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS2", Location = new Point(510, 7), Size = new Size(250, 21) };
             var bFind = new Button { Text = "Найти", Location = new Point(770, 6) };
             bFind.Click += (s, e) => Raise(FilterChanged);
             pFilter.Controls.Add(new Label { Text = "Поставщик:", AutoSize = true, Location = new Point(6, 10) });

@@ -25,7 +25,7 @@ namespace ralraRex.Dictionary.Client
             MaximizeBox = MinimizeBox = false;
 
             editContractor = new MetaPluginDictionarySelectControl { PluginMnemocode = "CONTRACTOR", Location = new Point(100, 10), Size = new Size(308, 21) };
-            editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS", Location = new Point(100, 37), Size = new Size(308, 21) };
+            editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS2", Location = new Point(100, 37), Size = new Size(308, 21) };
             editCode = new TextBox { Location = new Point(100, 64), Size = new Size(150, 21) };
             Controls.Add(new Label { Text = "Поставщик:", AutoSize = true, Location = new Point(10, 13) });
             Controls.Add(new Label { Text = "Товар:", AutoSize = true, Location = new Point(10, 40) });

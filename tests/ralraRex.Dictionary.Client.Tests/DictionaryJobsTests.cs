@@ -306,6 +306,37 @@ namespace ralraRex.Dictionary.Client.Tests
             Assert.False(Create("ralraRex.ClaimType.Client.ClaimTypeCopyAction").IsEnabled(grid.Controller, Row("ID_CLAIM_TYPE", 3L)));
         }
 
+        private class NoRows : ICustomDataSourceComponent
+        {
+            public DataTable LoadTable(string query, List<MetaFilter> metaFilters, EFilterKind context) { return new DataTable(); }
+        }
+
+        /// <summary>
+        /// "Show deleted" of the scaling ratios in the list the client builds: the action finds its
+        /// own button by the metadata the button carries and offers the opposite next.
+        /// </summary>
+        [Fact]
+        public void ScalingRatioShowDeletedRelabelsItsButton()
+        {
+            var grid = new MetaGrid { Mnemocode = "SCALING_RATIO", QueryCommon = "SELECT ID_SCALING_RATIO FROM SCALING_RATIO", RowId = "ID_SCALING_RATIO" };
+            grid.MetaActionGrid.Add(new MetaActionPluginGrid
+            {
+                Mnemocode = "ScalingRatioShowDeleted", Text = "Показать удаленные", Visible = true,
+                NetType = new MetaNetType { AssemblyName = "ralraRex.Dictionary.Client", TypeName = "ralraRex.Dictionary.Client.ScalingRatio.ScalingRatioShowDeleted" }
+            });
+            var plugin = new MetaPlugin { Mnemocode = "SCALING_RATIO" };
+            plugin.MetaGrids.Add(grid);
+            using (var view = new PluginFormView(plugin))
+            {
+                var list = (GridController)view.Grid(0);
+                list.CustomDataSource = new NoRows();
+                ToolStripItem button = list.GridControlPanel.ToolStrip.Items.Cast<ToolStripItem>().Single(i => i.Tag is MetaActionPluginGrid);
+                button.PerformClick();
+                Assert.Equal("Скрыть удаленные", button.Text);
+                Assert.Equal(true, list.GetParameterValue("@SHOW_DELETED"));
+            }
+        }
+
         // A database without options (the tree control reads its scale factor from them).
         private class NoOptions : ralraRex.MetaData.Core.Interfaces.IDataService
         {

@@ -228,7 +228,7 @@ namespace ralraRex.ARMCasherNew.Presenter
             {
                 CHEQUE_ITEM chequeItem = CreateChequeItemByStockDetail(1m, lot);
                 if (chequeItem != null)
-                    AddChequeItem(chequeItem, true);
+                    AddChequeItem(chequeItem, true, false, -1, false, true);
             }
         }
     

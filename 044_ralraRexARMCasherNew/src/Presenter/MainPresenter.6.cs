@@ -206,7 +206,9 @@ namespace ralraRex.ARMCasherNew.Presenter
         /// <summary>
         /// Puts the line on the cheque (at position, or last): the quantity is asked when
         /// askQuantity, the lot is reserved for the cheque, the discounts are counted again.
-        /// Nothing is added while a payment dialog is open.
+        /// Nothing is added while a payment dialog is open. With showCg the line's categorical
+        /// groups follow as Ctrl+L opens them (the window in the classic view, else the related
+        /// goods panel).
         /// </summary>
         protected virtual bool AddChequeItemInner(CHEQUE_ITEM chequeItem, bool askQuantity, bool associatedGoods, int position, bool showCg)
         {
@@ -239,6 +241,8 @@ namespace ralraRex.ARMCasherNew.Presenter
             ApplyDiscount();
             RefreshView(true);
             CheckPayments();
+            if (showCg)
+                OnAddCategoricalGroupRequest(View, new ShowLotoRequestEventArgs(chequeItem, View.IsClassicView, false));
             return true;
         }
 

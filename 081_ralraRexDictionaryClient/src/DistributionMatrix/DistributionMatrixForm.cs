@@ -18,7 +18,7 @@ namespace ralraRex.Dictionary.Client.DistributionMatrix
     {
         private readonly DISTRIBUTION_MATRIX_BL bl = (DISTRIBUTION_MATRIX_BL)BLProvider.Instance.GetBL(typeof(DISTRIBUTION_MATRIX_BL));
         private DISTRIBUTION_MATRIX editItem;
-        private readonly MetaPluginDictionarySelectControl editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS" };
+        private readonly MetaPluginDictionarySelectControl editGoods = new MetaPluginDictionarySelectControl { PluginMnemocode = "GOODS2" };
         private readonly MetaPluginDictionarySelectControl editStore = new MetaPluginDictionarySelectControl { PluginMnemocode = "STORE" };
         private readonly NumericUpDown numMin = new NumericUpDown { Maximum = 999999, DecimalPlaces = 2 };
         private readonly NumericUpDown numMax = new NumericUpDown { Maximum = 999999, DecimalPlaces = 2 };

@@ -23,6 +23,11 @@ namespace ralraRex.CommonEx.Controls
             public string StoreField;
             public string StateField;
             public long IdTableData;
+            // Ключи и номер, где они названы не по таблице (ID_<таблица>, ID_<таблица>_GLOBAL,
+            // MNEMOCODE); пустая строка - такой колонки у документа нет.
+            public string IdField;
+            public string GuidField;
+            public string NumberField;
         }
 
         private static readonly Dictionary<BaseDocumentType, Info> Infos = new Dictionary<BaseDocumentType, Info>
@@ -35,24 +40,30 @@ namespace ralraRex.CommonEx.Controls
             { BaseDocumentType.SALES_INVOICE_KIZ, new Info { Name = "Товарная накладная (маркировка)", Plugin = "SALES_INVOICE_KIZ", Table = "SALES_INVOICE", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.InvoiceOut, new Info { Name = "Расходная накладная", Plugin = "INVOICE_OUT", Table = "INVOICE_OUT", DateField = "DATE", StoreField = "ID_STORE", StateField = "STATE" } },
             { BaseDocumentType.Movement, new Info { Name = "Перемещение", Plugin = "Movement", Table = "MOVEMENT", DateField = "DATE", StoreField = "ID_STORE_FROM", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.MovementIn, new Info { Name = "Входящее перемещение", Plugin = "MovementIn", Table = "MOVEMENT", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.MovementIn, new Info { Name = "Входящее перемещение", Plugin = "Movement", Table = "MOVEMENT", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.Bill, new Info { Name = "Счёт", Plugin = "BILL", Table = "BILL", DateField = "DOC_DATE", StoreField = "ID_STORE", StateField = "DOC_STATE" } },
             { BaseDocumentType.ActReturnToBuyer, new Info { Name = "Акт возврата от покупателя", Plugin = "ActReturnBuyer", Table = "ACT_RETURN_BUYER", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.CashSession, new Info { Name = "Кассовая смена", Plugin = "CASH_SESSION", Table = "CASH_SESSION", DateField = "DATE_OPEN", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.Production, new Info { Name = "Производство", Plugin = "PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.ProductionOut, new Info { Name = "Выпуск продукции", Plugin = "PRODUCTION_OUT", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.AcceptanceProduction, new Info { Name = "Приёмка продукции", Plugin = "ACCEPTANCE_PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.REQUEST, new Info { Name = "Заявка", Plugin = "REQUEST", Table = "REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.RequestOperational, new Info { Name = "Оперативная заявка", Plugin = "REQUEST_OPERATIONAL", Table = "REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.ORDER, new Info { Name = "Заказ", Plugin = "ORDERS", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            // Документы производства - журнал PRODUCTION с его компонентом отбора (IProductionFilterComponent);
+            // склад отбора - склад-получатель, как его отбирают вызывающие формы (FilterIdStoreTo).
+            { BaseDocumentType.Production, new Info { Name = "Производство", Plugin = "PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.ProductionOut, new Info { Name = "Выпуск продукции", Plugin = "PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
+            { BaseDocumentType.AcceptanceProduction, new Info { Name = "Приёмка продукции", Plugin = "PRODUCTION", Table = "PRODUCTION", DateField = "DATE", StoreField = "ID_STORE_TO", StateField = "DOCUMENT_STATE" } },
+            // Ключ заявки ID_REQUEST - guid (REQUEST_BL части 183).
+            { BaseDocumentType.REQUEST, new Info { Name = "Заявка", Plugin = "REQUEST", Table = "REQUEST", DateField = "DOC_DATE", StoreField = "ID_STORE", StateField = "DOC_STATE", IdField = string.Empty, GuidField = "ID_REQUEST", NumberField = "DOC_NUM" } },
+            // Оперативная заявка (REQUEST_OPERATIONAL части 183): без склада.
+            { BaseDocumentType.RequestOperational, new Info { Name = "Оперативная заявка", Plugin = "REQUEST_OPERATIONAL", Table = "REQUEST_OPERATIONAL", DateField = "DATE_CREATED", StoreField = string.Empty, StateField = "STATE", IdField = string.Empty, NumberField = "NUMBER" } },
+            { BaseDocumentType.ORDER, new Info { Name = "Заказ", Plugin = "ORDERS", Table = "ORDERS", DateField = "DOC_DATE", StoreField = "ID_STORE", StateField = "DOC_STATE", IdField = string.Empty, GuidField = "ID_ORDER_GLOBAL", NumberField = "DOC_NUM" } },
             { BaseDocumentType.ORDER_BUYER_OUT, new Info { Name = "Заказ покупателя", Plugin = "ORDER_BUYER_OUT", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.ORDER_OUT_PROVISORY, new Info { Name = "Предварительный заказ", Plugin = "ORDER_OUT_PROVISORY", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.ORDER_BUYER_OUT_PROVISORY, new Info { Name = "Предварительный заказ покупателя", Plugin = "ORDER_BUYER_OUT_PROVISORY", Table = "ORDERS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.TorgProposal, new Info { Name = "Торговое предложение", Plugin = "TORG_PROPOSAL", Table = "TORG_PROPOSAL", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.SupplyContract, new Info { Name = "Договор поставки", Plugin = "CONTRACTS", Table = "CONTRACTS", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            // Договор: без склада и состояния, номер - наименование договора.
+            { BaseDocumentType.SupplyContract, new Info { Name = "Договор поставки", Plugin = "CONTRACTS", Table = "CONTRACTS", DateField = "START_DATE", StoreField = string.Empty, StateField = string.Empty, IdField = string.Empty, NumberField = "NAME" } },
             { BaseDocumentType.Eshop, new Info { Name = "Заказ интернет-магазина", Plugin = "INTERNET_ORDER", Table = "INTERNET_ORDER", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
-            { BaseDocumentType.RevaluationRequest, new Info { Name = "Заявка на переоценку", Plugin = "REVALUATION_REQUEST", Table = "REVALUATION_REQUEST", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOC_STATE" } },
-            { BaseDocumentType.RevaluationSale, new Info { Name = "Переоценка продажи", Plugin = "ACT_REVALUATION2", Table = "ACT_REVALUATION2", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
+            // Заявка на переоценку: ключ - ID_REVALUATION_REQUEST (без guid), без склада (получатели - контрагенты).
+            { BaseDocumentType.RevaluationRequest, new Info { Name = "Заявка на переоценку", Plugin = "REVALUATION_REQUEST", Table = "REVALUATION_REQUEST", DateField = "DOC_DATE", StoreField = string.Empty, StateField = "DOC_STATE", GuidField = string.Empty, NumberField = "DOC_NUM" } },
+            { BaseDocumentType.RevaluationSale, new Info { Name = "Акт переоценки", Plugin = "ACT_REVALUATION2", Table = "ACT_REVALUATION2", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } },
             { BaseDocumentType.CreationDocumentAsignment, new Info { Name = "Задание на создание документа", Plugin = "CREATION_DOCUMENT_ASIGNMENT", Table = "CREATION_DOCUMENT_ASIGNMENT", DateField = "DATE", StoreField = "ID_STORE", StateField = "DOCUMENT_STATE" } }
         };
 
@@ -96,12 +107,12 @@ namespace ralraRex.CommonEx.Controls
 
         public string IdField
         {
-            get { return "ID_" + info.Table; }
+            get { return info.IdField ?? "ID_" + info.Table; }
         }
 
         public string GuidField
         {
-            get { return "ID_" + info.Table + "_GLOBAL"; }
+            get { return info.GuidField ?? "ID_" + info.Table + "_GLOBAL"; }
         }
 
         public string IdStoreField
@@ -128,7 +139,7 @@ namespace ralraRex.CommonEx.Controls
         /// <summary>Колонка номера документа в строке журнала.</summary>
         public string DocNumField
         {
-            get { return "MNEMOCODE"; }
+            get { return info.NumberField ?? "MNEMOCODE"; }
         }
 
         /// <summary>Название вида документа (как Name).</summary>
@@ -138,7 +149,8 @@ namespace ralraRex.CommonEx.Controls
         }
 
         /// <summary>
-        /// Вид документа по коду формы журнала; None - не документ-основание.
+        /// Вид документа по коду формы журнала; None - не документ-основание. Журнал, который
+        /// несколько видов делят, даёт первый из них в таблице - вид, чей это журнал.
         /// </summary>
         public static BaseDocumentType GetDocumentType(string pluginMnemocode)
         {
@@ -159,17 +171,29 @@ namespace ralraRex.CommonEx.Controls
             item = null;
             if (row == null)
                 return false;
-            DataColumnCollection columns = row.Table.Columns;
-            long id = columns.Contains(IdField) && row[IdField] != DBNull.Value ? Convert.ToInt64(row[IdField]) : 0;
-            Guid guid = columns.Contains(GuidField) && row[GuidField] != DBNull.Value ? (Guid)row[GuidField] : Guid.Empty;
+            object idValue = GetValue(row, IdField);
+            long id = idValue == null || idValue is Guid ? 0 : Convert.ToInt64(idValue);
+            object guidValue = GetValue(row, GuidField);
+            Guid guid = guidValue is Guid ? (Guid)guidValue : Guid.Empty;
             if (id == 0 && guid == Guid.Empty)
                 return false;
-            string number = columns.Contains("MNEMOCODE") ? row["MNEMOCODE"] as string : null;
+            string number = GetValue(row, DocNumField) as string;
             string text = string.IsNullOrEmpty(number) ? Name : string.Format("{0} № {1}", Name, number);
-            if (columns.Contains(info.DateField) && row[info.DateField] is DateTime)
-                text += string.Format(CultureInfo.GetCultureInfo("ru-RU"), " от {0:dd.MM.yyyy}", (DateTime)row[info.DateField]);
+            object date = GetValue(row, info.DateField);
+            if (date is DateTime)
+                text += string.Format(CultureInfo.GetCultureInfo("ru-RU"), " от {0:dd.MM.yyyy}", (DateTime)date);
             item = new DataRowItem(id, guid, number, text);
             return true;
+        }
+
+        /// <summary>
+        /// Значение колонки строки; null - колонки нет (или вид её не имеет) либо значение пустое.
+        /// </summary>
+        private static object GetValue(DataRow row, string field)
+        {
+            if (string.IsNullOrEmpty(field) || !row.Table.Columns.Contains(field) || row[field] == DBNull.Value)
+                return null;
+            return row[field];
         }
 
         /// <summary>

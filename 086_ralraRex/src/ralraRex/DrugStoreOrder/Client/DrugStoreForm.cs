@@ -83,7 +83,7 @@ namespace ralraRex.DrugStoreOrder.Client
         private void AddGoods()
         {
             List<long> goods = new List<long>();
-            using (PluginFormView view = AppManager.GetPluginView("GOODS"))
+            using (PluginFormView view = AppManager.GetPluginView("GOODS2"))
             {
                 view.Show(ESelectMode.Multi);
                 if (!view.SelectResult)
