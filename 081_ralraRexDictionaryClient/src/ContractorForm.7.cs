@@ -943,6 +943,7 @@ namespace ralraRex.Dictionary.Client
             this.tabPage6.UseVisualStyleBackColor = true;
             this.snoTypesComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.labelNetwork.Text = "Сеть репликации:";
+            this.replNetwork.Mnemocode = "REPLICATION_NETWORK";
             this.MotivationPercent.DecimalPlaces = 2;
             AddPageRows(this.tabPage6,
                 "Система налогообложения:", this.snoTypesComboBox,
