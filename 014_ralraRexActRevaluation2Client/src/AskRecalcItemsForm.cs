@@ -64,8 +64,20 @@ namespace ralraRex.ActRevaluation2.Client
             // No value is selected until the user confirms with an option that uses a number.
             SelectedValue = 0;
             InitializeComponent();
-            IntPtr hIcon = LoadImage(0, (IntPtr)OIC_QUES, IMAGE_ICON, 0, 0, LR_SHARED);
-            pictureBox1.Image = Bitmap.FromHicon(hIcon);
+            // Where there is no user32 (Mono on Linux) the same stock icon comes from SystemIcons.
+            try
+            {
+                IntPtr hIcon = LoadImage(0, (IntPtr)OIC_QUES, IMAGE_ICON, 0, 0, LR_SHARED);
+                pictureBox1.Image = Bitmap.FromHicon(hIcon);
+            }
+            catch (DllNotFoundException)
+            {
+                pictureBox1.Image = SystemIcons.Question.ToBitmap();
+            }
+            catch (EntryPointNotFoundException)
+            {
+                pictureBox1.Image = SystemIcons.Question.ToBitmap();
+            }
             // Filling the combos fires SelectedIndexChanged. Events stay off so those calls do not
             // run Control2Object before Init has set the type.
             try

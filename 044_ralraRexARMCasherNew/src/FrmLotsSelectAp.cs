@@ -2062,8 +2062,19 @@ namespace ralraRex.ARMCasherNew
       return (bool)this.Invoke(new Func<bool>
       ( () =>
         {
-          IntPtr hWnd = GetForegroundWindow();
-          return this.Handle == hWnd;
+          try
+          {
+            IntPtr hWnd = GetForegroundWindow();
+            return this.Handle == hWnd;
+          }
+          catch (DllNotFoundException)
+          {
+          }
+          catch (EntryPointNotFoundException)
+          {
+          }
+          // Where there is no user32 (Mono on Linux) the form's own focus stands for it.
+          return this.ContainsFocus;
         }
       )
       );

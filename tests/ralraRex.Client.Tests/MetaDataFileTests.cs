@@ -11,6 +11,7 @@ using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Core.Enums;
 using ralraRex.MetaData.Core.MetaGe;
+using ralraRex.MetaData.Interfaces;
 using ralraRex.MetaData.Security;
 using Xunit;
 
@@ -21,12 +22,13 @@ namespace ralraRex.Client.Tests
         /// <summary>
         /// The client's MetaData.xml, read as the program reads it from its folder (069's output,
         /// in a domain whose base is that folder), behind the login: every view passes CheckValues
-        /// and opens (its grids, actions and filters built), the user's interface gives the whole
-        /// menu and each menu item names a view or a module, every type the file names (grid
-        /// actions, filter components, menu modules, table editor rows) is created from the
-        /// assemblies of the folder, and the designer's own checks (080 MetadataChecker.CheckGuid,
-        /// TestTypes) report nothing. A constructor that stops at the SqlClient connection counts
-        /// as joined up.
+        /// and opens (its grids, actions, filters and detail panels built), the user's interface
+        /// gives the whole menu and each menu item names a view or a module, every type the file
+        /// names (grid actions, filter components, detail panels, menu modules, table editor rows)
+        /// is created from the assemblies of the folder, every grid action, component and panel
+        /// type of the folder is in a view or named in README, and the designer's own checks (080
+        /// MetadataChecker.CheckGuid, TestTypes) report nothing. A constructor that stops at the
+        /// SqlClient connection counts as joined up.
         /// </summary>
         [Fact]
         public void TheShippedMetadataOpensEveryViewAndCreatesEveryType()
@@ -121,7 +123,7 @@ namespace ralraRex.Client.Tests
                         Create(plugin.Mnemocode, action.NetType, typeof(IPluginGridAction));
                 }
                 foreach (MetaComponent component in plugin.Components)
-                    Create(plugin.Mnemocode, component.MetaNetType, typeof(IPluginComponent));
+                    Create(plugin.Mnemocode, component.MetaNetType, typeof(IPluginComponent), typeof(IPluginGridPanel));
             }
             foreach (MetaTableEditor editor in store.LoadList(EMetaType.TableEditor))
                 Create(editor.Mnemocode, editor.ItemType, typeof(object));
@@ -143,21 +145,23 @@ namespace ralraRex.Client.Tests
             }
 
             RunDesignerChecks(designerExe);
-            CheckEveryGridActionPlaced(readme);
+            CheckEveryTypePlaced(readme, "### Grid actions that the code creates itself", "ralraRex*.dll", "grid action", typeof(IPluginGridAction));
+            CheckEveryTypePlaced(readme, "### Components and detail panels that the code creates itself", "*.dll", "component",
+                typeof(IPluginComponent), typeof(IPluginGridPanel));
             faults.AddRange(log.Logs.Where(line => !line.Contains("System.Data.SqlClient.SqlConnection.Open")));
             return faults.ToArray();
         }
 
-        private void Create(string owner, MetaNetType netType, Type expected)
+        private void Create(string owner, MetaNetType netType, params Type[] expected)
         {
             Try(owner, () =>
             {
                 object instance = MetaNetType.CreateInstance(netType);
-                if (!expected.IsInstanceOfType(instance))
-                    throw new InvalidOperationException(string.Format("{0} не является {1}", netType, expected.Name));
-                // A component is disposed by the view that initialized it (the view above).
+                if (!expected.Any(t => t.IsInstanceOfType(instance)))
+                    throw new InvalidOperationException(string.Format("{0} не является {1}", netType, expected[0].Name));
+                // A component or panel is disposed by the view that initialized it (the view above).
                 IDisposable disposable = instance as IDisposable;
-                if (disposable != null && !(instance is IPluginComponent))
+                if (disposable != null && !(instance is IPluginComponent) && !(instance is IPluginGridPanel))
                     disposable.Dispose();
                 TypesCreated++;
             });
@@ -204,27 +208,31 @@ namespace ralraRex.Client.Tests
         }
 
         /// <summary>
-        /// Every grid-action type of the folder's assemblies is in a view of the file, or README
-        /// names it (section "Grid actions that the code creates itself") with the class that
-        /// creates it; else no menu reaches it.
+        /// Every type of the kinds given (grid actions; filter components and detail panels) in
+        /// the folder's assemblies (those of the mask) is in a view of the file, or README names it
+        /// (in the section heading) with the class that creates it; else no menu reaches it.
         /// </summary>
-        private void CheckEveryGridActionPlaced(string readme)
+        private void CheckEveryTypePlaced(string readme, string heading, string mask, string kind, params Type[] kinds)
         {
             string named = File.ReadAllText(Utils.AppDir("MetaData.xml"));
-            int start = readme.IndexOf("### Grid actions that the code creates itself", StringComparison.Ordinal);
+            int start = readme.IndexOf(heading, StringComparison.Ordinal);
             int end = start < 0 ? -1 : readme.IndexOf("\n#", start + 4, StringComparison.Ordinal);
             string section = start < 0 ? string.Empty : (end < 0 ? readme.Substring(start) : readme.Substring(start, end - start));
-            foreach (string file in Directory.GetFiles(Utils.AppDir(string.Empty), "ralraRex*.dll"))
+            foreach (string file in Directory.GetFiles(Utils.AppDir(string.Empty), mask))
             {
+                string name = Path.GetFileName(file);
+                if (name.StartsWith("System.") || name.StartsWith("Microsoft.") || name.StartsWith("DevExpress"))
+                    continue;
                 Type[] types;
                 try { types = Assembly.LoadFrom(file).GetTypes(); }
                 catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+                catch (BadImageFormatException) { continue; }
                 foreach (Type type in types)
                 {
-                    if (type.IsAbstract || type.IsInterface || !typeof(IPluginGridAction).IsAssignableFrom(type))
+                    if (type.IsAbstract || type.IsInterface || !kinds.Any(k => k.IsAssignableFrom(type)))
                         continue;
                     if (!named.Contains("<TypeName>" + type.FullName + "</TypeName>") && !section.Contains("`" + type.FullName + "`"))
-                        faults.Add("grid action in no view: " + type.FullName + ", " + type.Assembly.GetName().Name);
+                        faults.Add(kind + " in no view: " + type.FullName + ", " + type.Assembly.GetName().Name);
                 }
             }
         }

@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel;
 using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using ralraRex.Controls.Extension;
 using ralraRex.Controls.NewControls;
@@ -56,6 +58,30 @@ namespace ralraRex.Controls.Tests
                 edit.Text = "1" + separator + "5";
                 Assert.True(edit.Refuses(separator));
             }
+        }
+
+        [Fact]
+        public void AFormHoldingAButtonEditOpensWithoutAMissingWindowsCall()
+        {
+            // Mono hands an exception thrown while a handle is created to Application.ThreadException.
+            Exception raised = null;
+            ThreadExceptionEventHandler handler = (s, e) => raised = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                using (Form form = new Form())
+                {
+                    ralraRexButtonEdit edit = new ralraRexButtonEdit();
+                    form.Controls.Add(edit);
+                    form.Show();
+                    Assert.True(edit.IsHandleCreated);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Null(raised);
         }
 
         [Fact]

@@ -29,8 +29,17 @@ namespace ralraRex.Controls.NewControls {
             m.LParam = (IntPtr)(width << 16);
             WndProc(ref m);
             // Adds the clip-children style to the window style so the text box does not paint over
-            // its buttons.
-            SetWindowLongA(Handle, (int)-16, GetWindowLongA(Handle, (int)-16) | 0x2000000);
+            // its buttons. Where there is no user32 (Mono on Linux) the edit goes on without it.
+            try
+            {
+                SetWindowLongA(Handle, (int)-16, GetWindowLongA(Handle, (int)-16) | 0x2000000);
+            }
+            catch (DllNotFoundException)
+            {
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
         }
 
         [DllImport("user32.dll", EntryPoint = "GetWindowLongA")]

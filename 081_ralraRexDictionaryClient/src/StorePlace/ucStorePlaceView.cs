@@ -70,8 +70,17 @@ namespace ralraRex.Dictionary.Client.StorePlace
             };
             base.WndProc(ref m);
             // Index -16 is the window style; the flag is OR-ed into the current style so the bits
-            // already set are kept.
-            UtilsApi.SetWindowLongA(base.Handle, -16, UtilsApi.GetWindowLongA(base.Handle, -16) | 0x2000000);
+            // already set are kept. Where there is no user32 (Mono on Linux) the box goes on without it.
+            try
+            {
+                UtilsApi.SetWindowLongA(base.Handle, -16, UtilsApi.GetWindowLongA(base.Handle, -16) | 0x2000000);
+            }
+            catch (DllNotFoundException)
+            {
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

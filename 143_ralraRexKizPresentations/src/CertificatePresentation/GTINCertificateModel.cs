@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Xml;
 using ralraRex.Kiz.Extensions.Bases;
@@ -14,10 +13,10 @@ namespace ralraRex.Kiz.Presentations.CertificatePresentation
     public class GTINCertificateModel
     {
         /// <summary>
-        /// Resolves to the main executable path plus ".config", so every host process reads and
-        /// writes its own file.
+        /// The application domain's configuration file, so every host process reads and writes its
+        /// own file (under Mono the process's main module is the mono runtime).
         /// </summary>
-        private static readonly string ConfigFile = string.Concat(Process.GetCurrentProcess().MainModule.FileName, ".config");
+        private static readonly string ConfigFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
         /// <summary>
         /// The one-element arrays are lazy holders filled on first use through GTINUtils.Get, so
         /// all instances share one document, root and key map.
@@ -33,6 +32,9 @@ namespace ralraRex.Kiz.Presentations.CertificatePresentation
         private string _password;
         private string _certId;
         private string _certPsw;
+        private string _efHost;
+        private int _efPort;
+        private bool _efUse;
 
         public GTINCertificateModel()
         {
@@ -45,6 +47,9 @@ namespace ralraRex.Kiz.Presentations.CertificatePresentation
             this._password = GTINCertificate.Decrypt(Kz.Cert, ReadNode<string>("Password"));
             this._certId = ReadNode<string>("CertId");
             this._certPsw = GTINCertificate.Decrypt(Kz.Cert, ReadNode<string>("CertPsw"));
+            this._efHost = ReadNode<string>("EfHost");
+            this._efPort = GTINUtils.As<int>(ReadNode<string>("EfPort"));
+            this._efUse = GTINUtils.As<bool>(ReadNode<string>("EfUse"));
         }
 
         public string ServiceHost
@@ -81,6 +86,24 @@ namespace ralraRex.Kiz.Presentations.CertificatePresentation
         {
             get { return this._certId; }
             set { this.SetValue(nameof(CertId), value, ref this._certId); }
+        }
+
+        public string EfHost
+        {
+            get { return this._efHost; }
+            set { this.SetValue(nameof(EfHost), value, ref this._efHost); }
+        }
+
+        public int EfPort
+        {
+            get { return this._efPort; }
+            set { this.SetValue(nameof(EfPort), value, ref this._efPort); }
+        }
+
+        public bool EfUse
+        {
+            get { return this._efUse; }
+            set { this.SetValue(nameof(EfUse), value, ref this._efUse); }
         }
 
         /// <summary>

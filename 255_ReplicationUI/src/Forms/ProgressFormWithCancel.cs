@@ -71,14 +71,32 @@ namespace ReplicationUI.Forms
         private void AnimateShow()
         {
             //Проявление формы эффектом похожим на растворение
-            AnimateWindow(Handle, 250, AW_BLEND);
+            try
+            {
+                AnimateWindow(Handle, 250, AW_BLEND);
+            }
+            catch (DllNotFoundException)
+            {
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
             Visible = true;
         }
 
         private void AnimateHide()
         {
             //Исчезновение формы эффектом похожим на растворение
-            AnimateWindow(Handle, 250, AW_HIDE | AW_BLEND);
+            try
+            {
+                AnimateWindow(Handle, 250, AW_HIDE | AW_BLEND);
+            }
+            catch (DllNotFoundException)
+            {
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
             // AnimateWindow hides the window itself, and setting Visible keeps the form's state in
             // step.
             Visible = false;

@@ -25,6 +25,7 @@ namespace DevExpress.XtraGrid
         private BaseView mainView;
         private CurrencyManager currencyManager;
         private int initCount;
+        private ISupportInitializeNotification waitingSource;
 
         public GridControl()
         {
@@ -46,7 +47,7 @@ namespace DevExpress.XtraGrid
         public object DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; OnDataSourceChanged(); }
+            set { StopWaiting(); dataSource = value; OnDataSourceChanged(); }
         }
 
         public string DataMember
@@ -91,18 +92,43 @@ namespace DevExpress.XtraGrid
         /// <summary>The rows of the data source (the currency manager's list when the form binds it).</summary>
         internal IList GetDataList()
         {
-            if (dataSource == null) return null;
+            if (dataSource == null || !SourceReady()) return null;
             if (currencyManager == null) BindCurrencyManager();
             return currencyManager != null ? currencyManager.List : ListAccess.GetList(dataSource, dataMember);
         }
 
         internal CurrencyManager GetCurrencyManager() { return currencyManager; }
 
+        /// <summary>
+        /// Whether the data source can give its rows: a source still in its initialization (a
+        /// BindingSource whose DataSet ends its EndInit later, so its data member is not there yet)
+        /// is bound when it raises Initialized, as the real grid waits for it.
+        /// </summary>
+        private bool SourceReady()
+        {
+            var init = dataSource as ISupportInitializeNotification;
+            if (init == null || init.IsInitialized) return true;
+            if (waitingSource == null) { waitingSource = init; init.Initialized += DataSource_Initialized; }
+            return false;
+        }
+
+        private void StopWaiting()
+        {
+            if (waitingSource != null) waitingSource.Initialized -= DataSource_Initialized;
+            waitingSource = null;
+        }
+
+        private void DataSource_Initialized(object sender, EventArgs e)
+        {
+            StopWaiting();
+            if (sender == dataSource) OnDataSourceChanged();
+        }
+
         private void BindCurrencyManager()
         {
             if (currencyManager != null) currencyManager.PositionChanged -= CurrencyManager_PositionChanged;
             currencyManager = null;
-            if (dataSource == null || BindingContext == null) return;
+            if (dataSource == null || BindingContext == null || !SourceReady()) return;
             try { currencyManager = BindingContext[dataSource, dataMember] as CurrencyManager; }
             catch (ArgumentException) { currencyManager = null; }
             if (currencyManager != null) currencyManager.PositionChanged += CurrencyManager_PositionChanged;
