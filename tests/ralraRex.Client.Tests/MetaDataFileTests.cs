@@ -145,7 +145,7 @@ namespace ralraRex.Client.Tests
             }
 
             RunDesignerChecks(designerExe);
-            CheckEveryTypePlaced(readme, "### Grid actions that the code creates itself", "ralraRex*.dll", "grid action", typeof(IPluginGridAction));
+            CheckEveryTypePlaced(readme, "### Grid actions that the code creates itself", "*.dll", "grid action", typeof(IPluginGridAction));
             CheckEveryTypePlaced(readme, "### Components and detail panels that the code creates itself", "*.dll", "component",
                 typeof(IPluginComponent), typeof(IPluginGridPanel));
             faults.AddRange(log.Logs.Where(line => !line.Contains("System.Data.SqlClient.SqlConnection.Open")));
