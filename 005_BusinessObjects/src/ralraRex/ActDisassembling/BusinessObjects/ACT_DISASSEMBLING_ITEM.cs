@@ -342,10 +342,10 @@ namespace ralraRex.ActDisassembling.BusinessObjects
 
         /// <summary>
         /// Copy constructor. It copies field by field rather than calling the default constructor,
-        /// so objectValidator, _kiz, handler, OFF_BALANCE, GOODS_CODE, the KIZ_PACK and SGTIN
+        /// so handler, OFF_BALANCE, GOODS_CODE, the KIZ_PACK and SGTIN
         /// strings, ID_KIZ_PACK_GLOBAL, ID_KIZ_PARENT, ID_KIZ_LOT_INPUT and
-        /// NUMERATOR_FROM/DENOMINATOR_FROM keep their type defaults; _kiz and objectValidator stay
-        /// null here.
+        /// NUMERATOR_FROM/DENOMINATOR_FROM keep their type defaults; _kiz starts empty and
+        /// objectValidator is bound to the copy.
         /// </summary>
         public ACT_DISASSEMBLING_ITEM(ACT_DISASSEMBLING_ITEM init)
         {
@@ -400,6 +400,9 @@ namespace ralraRex.ActDisassembling.BusinessObjects
             NUMERATOR_TO = init.NUMERATOR_TO;
             denominator = init.denominator;
             DENOMINATOR_TO = init.DENOMINATOR_TO;
+
+            objectValidator = new ItemValidator(this);
+            _kiz = new System.Collections.Generic.List<KizItem>();
         }
 
         /// <summary>
