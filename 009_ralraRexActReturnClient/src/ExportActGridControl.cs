@@ -306,10 +306,10 @@ namespace ralraRex.ActReturn.Client
                 gridView1.GetRow(gridView1.FocusedRowHandle) as ActReturnToContractor;
             if (actReturn != null)
             {
-                // The focused row handle is used directly as the state index. This matches the
-                // list-source index only while the rows are not sorted or filtered, and sorting
-                // and filtering are both off for these columns.
-                this.itemsCheckedState[gridView1.FocusedRowHandle] = !((bool)this.itemsCheckedState[gridView1.FocusedRowHandle]);
+                // The focused row handle is mapped to its list-source index, which is the state
+                // index whatever the current sort order of the rows.
+                int stateIndex = gridView1.GetDataSourceRowIndex(gridView1.FocusedRowHandle);
+                this.itemsCheckedState[stateIndex] = !((bool)this.itemsCheckedState[stateIndex]);
                 gridView1.RefreshData();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,8 @@ using ralraRex.MetaData.Server;
 using ralraRex.ActReturn.BusinessObjects;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Kiz.Extensions.Markings;
+using DevExpress.Data;
+using DevExpress.XtraGrid.Views.Base;
 using Xunit;
 
 namespace ralraRex.Acts.Tests
@@ -88,6 +91,32 @@ namespace ralraRex.Acts.Tests
 
 			item.Kiz.Add(new KizItem { QUANTITY = 1 });
 			Assert.Null(Message("InvalidActReturnToContractorItemKizValidationError", act, item));
+		}
+
+		private class ClickableActGrid : ExportActGridControl
+		{
+			public void ClickFocusedRow() { OnClick(EventArgs.Empty); }
+		}
+
+		// The export list's click toggles the act of the clicked row, also after the user sorted the list.
+		[Fact]
+		public void ClickOnASortedExportListTogglesTheClickedAct()
+		{
+			using (var grid = new ClickableActGrid())
+			{
+				grid.InnerGridControl.DataSource = new List<ActReturnToContractor>();
+				grid.AddItem(new ActReturnToContractor { ID_ACT_RETURN_TO_CONTRACTOR = 1, MNEMOCODE = "ВП-1" }, false);
+				grid.AddItem(new ActReturnToContractor { ID_ACT_RETURN_TO_CONTRACTOR = 2, MNEMOCODE = "ВП-2" }, false);
+				var view = (ColumnView)grid.InnerGridControl.MainView;
+				view.Columns.ColumnByFieldName("MNEMOCODE").SortOrder = ColumnSortOrder.Descending;
+				view.FocusedRowHandle = 0;
+				Assert.Equal("ВП-2", ((ActReturnToContractor)view.GetFocusedRow()).MNEMOCODE);
+
+				grid.ClickFocusedRow();
+
+				Assert.False(grid.GetItemCheckState(0));
+				Assert.True(grid.GetItemCheckState(1));
+			}
 		}
 
 		private class UnreachableDatabase : IConnectionStringProvider
