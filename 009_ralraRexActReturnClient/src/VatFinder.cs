@@ -63,10 +63,14 @@ namespace ralraRex.ActReturn.Client
         private LOT GetRootLot(Guid idLotGlobal, out Guid idRoot)
         {
             LOT res;
-            // Double-checked lookup. The first read avoids the lock, and the second read, made
-            // under the lock, stops two tasks from loading the same lot and adding the same key
-            // twice. The lock on _lotBl also serialises every database call made through it.
-            if (!_rootLots.TryGetValue(idLotGlobal, out res))
+            // Double-checked lookup. The first read takes only the short lock on the cache, and the
+            // second read, made under the lock on _lotBl, stops two tasks from loading the same lot
+            // and adding the same key twice. The lock on _lotBl also serialises every database call
+            // made through it.
+            bool cached;
+            lock (_rootLots)
+                cached = _rootLots.TryGetValue(idLotGlobal, out res);
+            if (!cached)
             {
                 lock (_lotBl)
                 {
@@ -75,7 +79,8 @@ namespace ralraRex.ActReturn.Client
                         idRoot = _lotBl.GetRootLotId(idLotGlobal);
                         res = _lotBl.Load(idRoot);
                         if (res != null)
-                            _rootLots.Add(idLotGlobal, res);
+                            lock (_rootLots)
+                                _rootLots.Add(idLotGlobal, res);
                     }
                     else
                         idRoot = res.ID_LOT_GLOBAL;
