@@ -468,6 +468,10 @@ namespace ralraRex.ActReturnBuyerPlugin.BusinessObjects
                 price_prod = this.price_prod,
                 supplier_adprice = this.supplier_adprice,
                 max_return_qty = this.max_return_qty,
+                goods_code = this.goods_code,
+                IS_PERSONAL_ORDER = this.IS_PERSONAL_ORDER,
+                retail_price_discounted = this.retail_price_discounted,
+                retail_sum_discounted = this.retail_sum_discounted,
 			};
 		}
 		#endregion
