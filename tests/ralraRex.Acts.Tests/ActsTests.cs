@@ -6,6 +6,7 @@ using ralraRex.Client.Core.Constants;
 using ralraRex.ActDisassembling.BusinessObjects;
 using ralraRex.ActDisassembling.Client.Validation;
 using ralraRex.ActDisassembling.Server;
+using ralraRex.ActReturnBuyerPlugin.BusinessObjects;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.Kiz.Extensions.Markings;
@@ -99,6 +100,26 @@ namespace ralraRex.Acts.Tests
 			Assert.NotNull(InvalidDestructionValidationError.Validate(act, lax));
 			act.KIZ_DESTRUCTION_OP = "SALE";
 			Assert.Null(InvalidDestructionValidationError.Validate(act, lax));
+		}
+
+		// A clone of the buyer's return (011) is a document of its own: its own lines, each with every stored field.
+		[Fact]
+		public void ReturnToBuyerCloneHasItsOwnLinesWithAllTheirFields()
+		{
+			var act = new MV_ACT_RETURN_TO_BUYER { ID_CONTRACTS_GLOBAL = Guid.NewGuid() };
+			act.Items.Add(new MV_ACT_RETURN_TO_BUYER_ITEM { GOODS_CODE = "4601", IS_PERSONAL_ORDER = true, RETAIL_PRICE_DISCOUNTED = 90m, RETAIL_SUM_DISCOUNTED = 180m });
+
+			var copy = (MV_ACT_RETURN_TO_BUYER)act.Clone();
+			copy.Items.Add(new MV_ACT_RETURN_TO_BUYER_ITEM());
+
+			Assert.Single(act.Items);
+			Assert.Equal(act.ID_CONTRACTS_GLOBAL, copy.ID_CONTRACTS_GLOBAL);
+			var line = copy.Items[0];
+			Assert.NotSame(act.Items[0], line);
+			Assert.Equal("4601", line.GOODS_CODE);
+			Assert.True(line.IS_PERSONAL_ORDER);
+			Assert.Equal(90m, line.RETAIL_PRICE_DISCOUNTED);
+			Assert.Equal(180m, line.RETAIL_SUM_DISCOUNTED);
 		}
 	}
 }

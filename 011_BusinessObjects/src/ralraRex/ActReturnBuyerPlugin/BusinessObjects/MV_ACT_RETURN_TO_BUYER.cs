@@ -391,6 +391,9 @@ namespace ralraRex.ActReturnBuyerPlugin.BusinessObjects
             total_with_vat_supplier = arb.total_with_vat_supplier;
 
             id_consignor = arb.id_consignor;
+            id_contracts_global = arb.id_contracts_global;
+            incoming_number = arb.incoming_number;
+            incoming_date = arb.incoming_date;
 
             items = new ValidatableList<MV_ACT_RETURN_TO_BUYER_ITEM>(new ValidationHandler(this.OnValidateItem));
             items.ListChanged += OnItemsChanged;
@@ -606,8 +609,12 @@ namespace ralraRex.ActReturnBuyerPlugin.BusinessObjects
                 id_consignor = this.id_consignor,
                 incoming_number = this.incoming_number,
                 incoming_date = this.incoming_date,
-                items = this.items,
+                id_contracts_global = this.id_contracts_global,
             };
+            foreach (MV_ACT_RETURN_TO_BUYER_ITEM item in this.items)
+            {
+                arb.items.Add((MV_ACT_RETURN_TO_BUYER_ITEM)item.Clone());
+            }
             return arb;
         }
         #region IContractsDoc Members
