@@ -91,6 +91,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
             // unchanged, while the KizItem objects inside are shared by both.
             var result = GTINUtils.MemberwiseCopy<ACT_RETURN_FROM_BUYER_ITEM>(Kz.Ext, this);
             result.objectValidator = new ItemValidator(result);
+            result.arbItemContracts = new ActReturnFromBuyerItemContracts(result);
             result._kiz = new List<KizItem>(_kiz);
             return result;
         }
@@ -194,8 +195,8 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
 
         public ACT_RETURN_FROM_BUYER_ITEM()
         {
-            // The wrapper for the second contracts grid is created once here. Because the field is
-            // readonly, the same instance serves for the item's whole life.
+            // The wrapper for the second contracts grid is created once here. Clone gives a copy its
+            // own wrapper, so the same instance serves for this item's whole life.
             arbItemContracts = new ActReturnFromBuyerItemContracts(this);
             // Each new item gets a fresh global id, so ToXml writes an id element for it unless
             // the id is later set to Guid.Empty.
@@ -792,7 +793,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
         /// </summary>
         private decimal retail_price_vat;
 
-        private readonly ActReturnFromBuyerItemContracts arbItemContracts;
+        private ActReturnFromBuyerItemContracts arbItemContracts;
 
         private DateTime lot_doc_date;
 
