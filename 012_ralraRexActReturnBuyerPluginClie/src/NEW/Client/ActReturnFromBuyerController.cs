@@ -99,6 +99,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
         /// </summary>
         private static ACT_RETURN_FROM_BUYER _obj;
         private static bool? _clientIsExternalStore;
+        private static long _storeId;
         private readonly GoodsDefectDetector _goodsDefectDetector = new GoodsDefectDetector();
         private readonly bool _checkBaseDocNotNull;
         private readonly ACT_RETURN_FROM_BUYER_BL _bl;
@@ -106,10 +107,11 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
         private readonly RegisterPriceCache _registerPriceCache;
         private readonly ISupplierDataValidator _supplierDataValidator;
         /// <summary>
-        /// Cached for the controller's lifetime after the first query, so a session opened later is
-        /// not seen by this instance.
+        /// Cached per document after the first query, so a session opened later for the same
+        /// document is not seen by this instance.
         /// </summary>
         private bool? _documentHasOpenSession;
+        private Guid _documentHasOpenSessionId;
         public readonly bool KizWithoutScanSysOption;
 
         public ActReturnFromBuyerController(IGridController gridController) : base(gridController)
@@ -161,9 +163,12 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
 
         private bool DocumentHasOpenSession(ACT_RETURN_FROM_BUYER obj)
         {
-            if (_documentHasOpenSession == null)
+            if (_documentHasOpenSession == null || _documentHasOpenSessionId != obj.ID_ACT_RETURN_FROM_BUYER_GLOBAL)
+            {
                 _documentHasOpenSession = RobotManager.Instance.DocumentHasOpenSession(Guid.Empty, Guid.Empty,
                     obj.ID_ACT_RETURN_FROM_BUYER_GLOBAL);
+                _documentHasOpenSessionId = obj.ID_ACT_RETURN_FROM_BUYER_GLOBAL;
+            }
             return _documentHasOpenSession.Value;
         }
 
@@ -265,18 +270,22 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
 
         protected static bool Get_Client_IS_EXTERNAL_STORE(ACT_RETURN_FROM_BUYER obj)
         {
-            // Reloads only when no flag is cached or a different document object is passed;
-            // comparison is by reference.
-            if (_clientIsExternalStore == null || !ReferenceEquals(_obj, obj))
+            // Reloads when no flag is cached, a different document object is passed or its store
+            // changed; comparison is by reference.
+            if (_clientIsExternalStore == null || !ReferenceEquals(_obj, obj) || _storeId != obj.ID_STORE)
             {
                 var idStore = obj.ID_STORE;
-                // With no store selected the previous flag is kept, and false is returned if none
-                // was ever cached.
+                // With no store selected the cached flag is cleared and false is returned.
                 if (idStore != 0)
                 {
                     var curStore = (STORE) new STORE_BL().Load(idStore);
                     _clientIsExternalStore = curStore.IS_EXTERNAL_STORE;
                     _obj = obj;
+                    _storeId = idStore;
+                }
+                else
+                {
+                    _clientIsExternalStore = null;
                 }
             }
 
