@@ -103,7 +103,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
             {
                 _alreadyCounted = true;
                 _item.QUANTITY = newItem.QUANTITY;
-                _calculateCallback(item, false, true);
+                _calculateCallback(_item, false, true);
                 labelStatusBar.Text = string.Format("Уже подобрано: {0}", _originalItem.QUANTITY);
                 labelStatusBar.Visible = true;
             }
@@ -317,6 +317,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
             _item.SUP_VAT_SUM = neSupplierVatSum.Value;
             _item.SUP_SUM_VAT = neSupplierSumVat.Value;
             _item.RETAIL_ADPRICE = neRetailAdprice.Value;
+            _item.RETAIL_VAT_PER_UNIT = neRetailVat.Value;
             _item.RETAIL_VAT_SUM = neRetailVatSum.Value;
             _item.RETAIL_PRICE_VAT = neRetailPriceVat.Value;
             _item.RETAIL_SUM_VAT = neRetailSumVat.Value;
