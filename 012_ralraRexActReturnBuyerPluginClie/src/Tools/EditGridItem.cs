@@ -198,8 +198,13 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.Tools {
 			EditGridItem fromDB = (arbi.ID_LOT == 0
 			                       	? FillByGood(arbi.ID_GOODS)
 			                       	: FillByLot(arbi.ID_LOT, arbi.ID_SCALING_RATIO));
+			if (fromDB == null) {
+				isLotDefined = true;
+				return;
+			}
 			// Fields are assigned directly, so no change notifications fire during construction.
 			lotNumber = fromDB.lotNumber;
+			storeName = fromDB.storeName;
 			goodName = fromDB.goodName;
 			manufacturerName = fromDB.manufacturerName;
 			idUnit = fromDB.idUnit;
