@@ -140,6 +140,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
           cmd.CommandType = CommandType.Text;
           cmd.AddParameterIn("@ID_TABLE", SqlDbType.BigInt, doc.ID_TABLE_DATA_DOCUMENT_BASE);
           cmd.AddParameterIn("@ID_DOCUMENT", SqlDbType.BigInt, doc.ID_DOCUMENT_BASE);
+          conn.Open();
           object res = cmd.ExecuteScalar();
           if (res != null && !(res is DBNull))
             return res.ToString();
