@@ -502,6 +502,7 @@ namespace ralraRex.ActRevaluation2.Client
             // Restore runs only when validation passes; the reserve is then rebuilt for editable
             // acts.
             _bl.Restore(item);
+            obj = (ACT_REVALUATION2)Load(item, EEditMode.EDIT);
 
             if (CanModifyObject(obj))
             {
