@@ -1558,7 +1558,7 @@ namespace ralraRex.ActRevaluation2.Client
             act.SUM_SUP = nbSupplierSumVat.Value;
             act.SVAT_SAL = nbRetailVatSum.Value;
             act.SUM_SAL = nbRetailSumVat.Value;
-            act.ID_STORE_TO = scStoreTo.Store.Id;
+            act.ID_STORE_TO = scStoreTo.Store == null ? 0 : scStoreTo.Store.Id;
             // The movement barcode flag is saved only while its checkbox is enabled.
             act.MOVEMENT_NEW_BARCODE = chkMovementNewBarcode.Enabled && chkMovementNewBarcode.Checked;
             act.NEW_BARCODE = chkNewBarcode.Checked;
