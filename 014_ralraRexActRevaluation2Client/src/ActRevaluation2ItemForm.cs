@@ -97,12 +97,13 @@ namespace ralraRex.ActRevaluation2.Client
 			nbRetailAdprice.Value = Item.RETAIL_ADPRICE;
 			nbISG.Value = Item.ISG;
 			Price2Control();
-			// Shows no more than the stock remaining, but only in the control. Item.QUANTITY keeps
-			// the larger value until ValueChanged or Save copies the control back. This must run
+			// Caps the quantity at the stock remaining and copies it to Item through ValueChanged,
+			// so Item and the shown sums follow the capped quantity. This must run
 			// after Price2Control, which sets the field from Item.
 			if (Item.QUANTITY_REM < Item.QUANTITY)
 			{
 				nbQty.Value = Item.QUANTITY_REM;
+				ValueChanged(nbQty, null);
 			}
 		}
 
