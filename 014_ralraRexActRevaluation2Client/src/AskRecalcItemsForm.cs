@@ -174,6 +174,7 @@ namespace ralraRex.ActRevaluation2.Client
                 rbMinPrice.Checked = recalculationType == PricingRecalculationType.MinPrice4Goods;
                 rbMaxPrice.Checked = recalculationType == PricingRecalculationType.MaxPrice4Goods;
                 rbAverage.Checked = recalculationType == PricingRecalculationType.AvgPrice4Goods;
+                rbStorePrice.Checked = recalculationType == PricingRecalculationType.StorePrice4Goods;
                 rbSupplierPrice.Checked = recalculationType == PricingRecalculationType.SupplierPrice;
                 SetContolsState();
             }
