@@ -24,15 +24,14 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
 		public RevaluationRequestController()
 			: this(null)
 		{
-			// Only the parameterless constructor creates LockedItems. An instance built with a
-			// grid controller has it as null, so CreateRevaluationAuto would fail.
-			LockedItems = new List<Tuple<DataRowItem, string>>();
+			// LockedItems is created by the constructor taking a grid controller.
 		}
 
 		public RevaluationRequestController(IGridController gridController)
 			: base(gridController)
 		{
 			_bl = new RevaluationRequestBl();
+			LockedItems = new List<Tuple<DataRowItem, string>>();
 		}
 		public List<Tuple<DataRowItem, string>> LockedItems { get; private set; }
 		public override BaseForm EditForm { get { return new RevaluationRequestForm(); } }
@@ -220,10 +219,10 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
             IEnumerable<long> goodsIdWithoutLot = request.Items.Where(itm => itm.LotId == Guid.Empty).Select(itm=>itm.IdGoods);
 			var goodIdAndSpecialLot = request.Items.Where(itm => itm.LotId != Guid.Empty).Select(itm => new {GoodId = itm.IdGoods, LotId= itm.LotId});
 
-			// A goods line without a lot selects every remain of that goods. If the same goods
-			// also has a line for a specific lot, that remain is added twice.
+			// A goods line without a lot selects every remain of that goods. A line for a specific
+			// lot of the same goods adds no further remain.
 			remainsToCalc.AddRange(remains.Where(rem => goodsIdWithoutLot.Any(el=>el == rem.IdGoods)));
-			remainsToCalc.AddRange(remains.Where(rem => goodIdAndSpecialLot.Any(el => rem.IdGoods == el.GoodId && rem.IdLotGlobal == el.LotId)));
+			remainsToCalc.AddRange(remains.Where(rem => !goodsIdWithoutLot.Any(el => el == rem.IdGoods) && goodIdAndSpecialLot.Any(el => rem.IdGoods == el.GoodId && rem.IdLotGlobal == el.LotId)));
 
 			return remainsToCalc;
 		}
