@@ -418,7 +418,7 @@ namespace ralraRex.ActRevaluationAutoCreator
             }
             catch (Exception ex)
             {
-                Logger.ErrorException(string.Format("Ошибка при разблокировке приложения для пользователя idUser = {0} на базе данных {1}", user.Id_user_global, initialCatalog), ex);
+                Logger.ErrorException(string.Format("Ошибка при разблокировке приложения для пользователя idUser = {0} на базе данных {1}", user != null ? (object)user.Id_user_global : null, initialCatalog), ex);
             }
         }
 
