@@ -36,7 +36,7 @@ namespace ralraRex.ARMDataExchanger.Barcode
             try
             {
                 XmlSerializer xmlser = new XmlSerializer(typeof(PrinterSetting[]));
-                using (StreamReader strmr = new StreamReader(fileName, Encoding.GetEncoding("Windows-1251")))
+                using (StreamReader strmr = new StreamReader(fileName, Encoding.UTF8))
                 {
                     if (!File.Exists(fileName))
                         return null;

@@ -22,7 +22,7 @@ namespace ralraRex.InternalBarcoding
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PrinterSetting[]));
                 // The writer is opened without an explicit encoding, so the file is written in
-                // UTF-8 while Load reads it back as Windows-1251.
+                // UTF-8, the encoding Load reads it back with.
                 using (StreamWriter sw = new StreamWriter(fileName))
                 {
                     serializer.Serialize(sw, printerSettings);
@@ -43,7 +43,7 @@ namespace ralraRex.InternalBarcoding
                 XmlSerializer serializer = new XmlSerializer(typeof(PrinterSetting[]));
                 // The reader is constructed before the existence check, so a missing file throws
                 // here and reaches the catch; either way the caller gets null.
-                using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding("Windows-1251")))
+                using (StreamReader sr = new StreamReader(fileName, Encoding.UTF8))
                 {
                     if (!File.Exists(fileName)) return null;
                     // Any content that is not a PrinterSetting array makes the cast yield null,
