@@ -403,10 +403,9 @@ namespace ralraRex.ARMCasher.AtolDriver_54FZ
             if (item.PRINT_GROUP_BARCODE && !string.IsNullOrEmpty(item.BARCODE))
             {
                 string groupSeparator = " Код СИЗ:";
-                // This line has no length guard. A barcode longer than the ribbon minus the
-                // separator makes the padding count negative.
+                // A barcode longer than the ribbon minus the separator gets no padding.
                 DrawString(String.Format("{0}{2}{1}", 
-                    groupSeparator, item.BARCODE, new string(' ', _ribbonLength - (item.BARCODE.Length + groupSeparator.Length))), 0);
+                    groupSeparator, item.BARCODE, new string(' ', Math.Max(0, _ribbonLength - (item.BARCODE.Length + groupSeparator.Length)))), 0);
             }
 
             ARMLogger.Trace("Регистрация позиции чека");
@@ -547,7 +546,7 @@ namespace ralraRex.ARMCasher.AtolDriver_54FZ
         private void SetAdditionalChequeInfo(KKM_CHEQUE cheque)
         {
             //необходимо установить только в том случае, когда один из товаров имеет тип КТН
-            if (!cheque.CHEQUE_ITEMS.Any(i => i.IsKiz))
+            if (cheque.CHEQUE_ITEMS == null || !cheque.CHEQUE_ITEMS.Any(i => i.IsKiz))
                 return;
 
             // открытие составного реквизита
@@ -685,7 +684,7 @@ namespace ralraRex.ARMCasher.AtolDriver_54FZ
             SetAdditionalChequeInfo(cheque);
             if (AppConfigurator.IsGardeliaLic)
             {
-                if (cheque.CHEQUE_ITEMS.Any(x => x.ItemType == (int)KKM_ChequeItemType.ChequeItemExciseGoods || x.ItemType == (int)KKM_ChequeItemType.ChequeItemGoods))
+                if (cheque.CHEQUE_ITEMS != null && cheque.CHEQUE_ITEMS.Any(x => x.ItemType == (int)KKM_ChequeItemType.ChequeItemExciseGoods || x.ItemType == (int)KKM_ChequeItemType.ChequeItemGoods))
                     DrawString("Обеспечительный платеж, невозврат при невыкупе товара", 0);
             }
             if (cheque.CHEQUE_ITEMS != null)
@@ -698,6 +697,8 @@ namespace ralraRex.ARMCasher.AtolDriver_54FZ
                         taxesWithCalculation = true;
                     //Регистрация товара/цены по-отдельности округленные как в юпосе во избежание расхождения сумм
                     decimal qty = item.QUANTITY;
+                    if (qty == 0)
+                        continue;
 
                     var itemSum = item.SUMM;
                     // A credit discount is taken off the sum registered in the printer. discSum
@@ -738,7 +739,7 @@ namespace ralraRex.ARMCasher.AtolDriver_54FZ
                     }
                     else if (Math.Truncate(qty) != qty)
                     {
-                        RegisterItem(item.LOT_PRICE_VAT, qty, item.SUMM, 0, item, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
+                        RegisterItem(item.LOT_PRICE_VAT, qty, itemSum, 0, item, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
                     }
                     else
                     {
