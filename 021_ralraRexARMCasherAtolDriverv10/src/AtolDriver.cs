@@ -32,6 +32,11 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
         private static IFptr _driver;
 
         /// <summary>
+        /// Экземпляр, создавший текущий драйвер
+        /// </summary>
+        private static AtolDriver _owner;
+
+        /// <summary>
         /// Порт
         /// </summary>
         private int _portNumber = 0;
@@ -125,6 +130,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             // _driver is static, so this replaces the handle used by every AtolDriver instance and
             // by the static CheckResult.
             _driver = new Fptr();
+            _owner = this;
 
             // Any ConnectionType other than "TCP/IP" or "USB", including null, falls through to
             // COM.
@@ -492,11 +498,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             if (item.PRINT_GROUP_BARCODE && !string.IsNullOrEmpty(item.BARCODE))
             {
                 const string promt = " Код СИЗ:";
-                // There is no width check here. If the prompt plus BARCODE is longer than the
-                // ribbon, the padding count is negative and new string throws
-                // ArgumentOutOfRangeException.
+                // If the prompt plus BARCODE is longer than the ribbon, no padding is added.
                 DrawString(string.Format("{0}{2}{1}", promt, item.BARCODE,
-                    new string(' ', (int)_ribbonLength - (item.BARCODE.Length + promt.Length))
+                    new string(' ', Math.Max(0, (int)_ribbonLength - (item.BARCODE.Length + promt.Length)))
                 ));
             }
             ARMLogger.Trace("Регистрация позиции чека");
@@ -507,11 +511,10 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             _driver.setParam(Constants.LIBFPTR_PARAM_TEXT_WRAP, 1);
             // The header goes on the left and "=value" is right-aligned to the ribbon width. On a
             // 32-character ribbon, a 12-character header with value "15.00" gets 32 − 18 = 14
-            // spaces. If header and value together exceed the ribbon, the count goes negative and
-            // throws.
+            // spaces. If header and value together exceed the ribbon, no padding is added.
             _driver.setParam(Constants.LIBFPTR_PARAM_TEXT, string.Format("{0}{1}{2}{3}",
             header,
-            new string(' ', (int)_ribbonLength - (header.Length + value.Length + 1)),
+            new string(' ', Math.Max(0, (int)_ribbonLength - (header.Length + value.Length + 1))),
             "=",
             value));
 
@@ -573,12 +576,18 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             // contractor fields go into one TLV block, with the fixed text "Оплата" in tag 1044.
             if (item.OffBalance && contractorInfo != null)
             {
-                SetSupplierInfo(item, Constants.LIBFPTR_AT_ANOTHER);
+                if (item.SupplierInfo != null)
+                {
+                    SetSupplierInfo(item, Constants.LIBFPTR_AT_ANOTHER);
+                }
                 _driver.setParam(1005, contractorInfo.BankAddress);
                 _driver.setParam(1016, contractorInfo.BankInn);
                 _driver.setParam(1026, contractorInfo.Bank);
                 _driver.setParam(1044, "Оплата");
-                _driver.setParam(1073, item.SupplierInfo.Phone);
+                if (item.SupplierInfo != null)
+                {
+                    _driver.setParam(1073, item.SupplierInfo.Phone);
+                }
                 _driver.setParam(1074, contractorInfo.Phone);
                 _driver.setParam(1075, contractorInfo.BankPhone);
                 _driver.utilFormTlv();
@@ -755,7 +764,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
         {
             // Only receipts with at least one marked item get tag 1084, whose value is a TLV of
             // tags 1085 and 1086.
-            if (cheque.CHEQUE_ITEMS.Where(i => i.IsKiz).Any() == false)
+            if (cheque.CHEQUE_ITEMS == null || cheque.CHEQUE_ITEMS.Where(i => i.IsKiz).Any() == false)
             {
                 return;
             }
@@ -819,7 +828,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             // notice line.
             if (AppConfigurator.IsGardeliaLic)
             {
-                if (cheque.CHEQUE_ITEMS.Any(x => x.ItemType == 2 || x.ItemType == 1))
+                if (cheque.CHEQUE_ITEMS != null && cheque.CHEQUE_ITEMS.Any(x => x.ItemType == 2 || x.ItemType == 1))
                 {
                     DrawString("Обеспечительный платеж, невозврат при невыкупе товара");
                 }
@@ -844,8 +853,11 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
                     // The unit price is floored to kopecks and the line total is recomputed from
                     // it, so price × quantity never exceeds the item sum. Example: SUMM 100.00 and
                     // QUANTITY 3 give a price of 33.33 and a totalSumm of 99.99, leaving 0.01
-                    // over. A zero QUANTITY throws DivideByZeroException here, before
-                    // RegisterItem's own zero check.
+                    // over. A zero QUANTITY is skipped here, as RegisterItem would skip it.
+                    if (quantity == 0)
+                    {
+                        continue;
+                    }
                     decimal priceWithDiscount = Math.Floor(summ / quantity * 100) / 100;
                     decimal totalSumm = Math.Floor(priceWithDiscount * quantity * 100) / 100;
                     decimal totalDiscount = Math.Round((item.SUMM_DISCOUNT + item.CREDIT_DISCOUNT), 2);
@@ -889,10 +901,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
                     }
                     else if (Math.Truncate(quantity) != quantity)
                     {
-                        // For a fractional quantity, the lot price and the original item.SUMM are
-                        // sent with zero discount. The summ reduced by the credit discount above
-                        // is not used in this branch.
-                        RegisterItem(item.LOT_PRICE_VAT, quantity, item.SUMM, 0, item, cheque.ContractorInfo, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
+                        // For a fractional quantity, the lot price and the summ reduced by the
+                        // credit discount above are sent with zero discount.
+                        RegisterItem(item.LOT_PRICE_VAT, quantity, summ, 0, item, cheque.ContractorInfo, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
                     }
                     else
                     {
@@ -1093,9 +1104,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             // Document was not closed
             if (!_driver.getParamBool(Constants.LIBFPTR_PARAM_DOCUMENT_CLOSED))
             {
-                // An unclosed receipt is cancelled, and no exception is raised.
+                // An unclosed receipt is cancelled, and an exception is raised.
                 _driver.cancelReceipt();
-                return;
+                throw new KKMException(KKMSysMessageUtils.GetMessageFailedCheckDocumentStatus());
             }
 
             // Document is not printed
@@ -1130,11 +1141,16 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             // The counters are captured before the shift is closed. The next ZReport read returns
             // this snapshot once, with the device number, shift number and non-resettable sum
             // refreshed after closing.
-            _preZReport = ZReport;
+            KKMZReport preZReport = ZReport;
 
             _driver.setParam(Constants.LIBFPTR_PARAM_REPORT_TYPE, Constants.LIBFPTR_RT_CLOSE_SHIFT);
-            _driver.report();
+            CheckResult(_driver.report());
             CheckResult(_driver.checkDocumentClosed());
+            if (!_driver.getParamBool(Constants.LIBFPTR_PARAM_DOCUMENT_CLOSED))
+            {
+                throw new KKMException(KKMSysMessageUtils.GetMessageFailedCheckDocumentStatus());
+            }
+            _preZReport = preZReport;
 
             // Cached so that the next NotResetSum read returns the value taken right after closing
             // without querying again. That read clears it.
@@ -1774,10 +1790,17 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
         /// </summary>
         public void Dispose()
         {
-            // _driver is static, so disposing any instance, including through the finalizer,
-            // closes the handle that all instances share.
+            // _driver is static and shared, so only the instance that last initialized it closes
+            // it, and only once.
+            if (_driver == null || !ReferenceEquals(_owner, this))
+            {
+                return;
+            }
             _driver.close();
             _driver.destroy();
+            _driver = null;
+            _owner = null;
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
