@@ -22,9 +22,11 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
         const int goodsNameMaxLength = 128;
         /// <summary>
         /// _driver is static, so every instance uses the Fptr created by the latest Initialize.
-        /// Disposing or finalizing any instance closes and destroys it for all of them.
+        /// Disposing any instance, or finalizing the instance that created it, closes and destroys
+        /// it for all of them.
         /// </summary>
         private static IFptr _driver;
+        private IFptr _ownedDriver;
 
         private int _portNumber;
         private int _ipPortNumber;
@@ -86,6 +88,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
         public void Initialize()
         {
             _driver = new Fptr();
+            _ownedDriver = _driver;
             // Any connection type other than "TCP/IP" or "USB" is treated as COM. Port 3 becomes
             // "COM3".
             if (_connectionType == "TCP/IP")
@@ -538,12 +541,18 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
         {
             if (item.OffBalance && contractorInfo != null)
             {
-                SetSupplierInfo(item, (int)AgentSupplierType.OffBalance); // комиссия
+                if (item.SupplierInfo != null)
+                {
+                    SetSupplierInfo(item, (int)AgentSupplierType.OffBalance); // комиссия
+                }
                 _driver.setParam(1005, contractorInfo.BankAddress);//адрес банка
                 _driver.setParam(1016, contractorInfo.BankInn);//инн банка
                 _driver.setParam(1026, contractorInfo.Bank);//банк
                 _driver.setParam(1044, "Оплата");//операция банк атента
-                _driver.setParam(1073, item.SupplierInfo.Phone);//телефон поставщика
+                if (item.SupplierInfo != null)
+                {
+                    _driver.setParam(1073, item.SupplierInfo.Phone);//телефон поставщика
+                }
                 _driver.setParam(1074, contractorInfo.Phone);//телефон оператора перевода
                 _driver.setParam(1075, contractorInfo.BankPhone);//телефон банка
                 _driver.utilFormTlv();
@@ -729,7 +738,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
         {
             // The industry data block is built only for cheques with at least one marked item. It
             // is attached to each marked item and written once more after all items.
-            if (!cheque.CHEQUE_ITEMS.Any(i => i.IsKiz))
+            if (cheque.CHEQUE_ITEMS == null || !cheque.CHEQUE_ITEMS.Any(i => i.IsKiz))
             {
                 return null;
             }
@@ -890,7 +899,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             // the receipt is opened and before any item.
             if (AppConfigManager.IsGardeliaLic)
             {
-                if (cheque.CHEQUE_ITEMS.Any(x => x.ItemType == 2 || x.ItemType == 1))
+                if (cheque.CHEQUE_ITEMS != null && cheque.CHEQUE_ITEMS.Any(x => x.ItemType == 2 || x.ItemType == 1))
                 {
                     DrawString("Обеспечительный платеж, невозврат при невыкупе товара", 0);
                 }
@@ -909,11 +918,16 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                         SUMM -= Math.Round(item.CREDIT_DISCOUNT, 2);
                     }
 
+                    if (QUANTITY == 0)
+                    {
+                        continue;
+                    }
+
                     // Whole-quantity lines are split so the fiscal total matches SUMM exactly. For
                     // SUMM 100.00 and QUANTITY 3, cardPrice is 33.33 and cardTotal is 99.99,
                     // leaving cardRest 0.01. The split then registers 2 × 33.33 = 66.66 and one
-                    // unit at 33.34. A QUANTITY of 0 throws DivideByZeroException here, before
-                    // RegisterItem's own zero check runs.
+                    // unit at 33.34. Lines with a QUANTITY of 0 are skipped above, as RegisterItem
+                    // would skip them.
                     var cardPrice = (Math.Floor((SUMM / QUANTITY) * 100)) / 100; // округленная цена товара без учета округления итоговой суммы
                     var cardTotal = Math.Floor(cardPrice * QUANTITY * 100) / 100;
                     var cardDiscount = Math.Round(item.SUMM_DISCOUNT + item.CREDIT_DISCOUNT, 2);
@@ -942,7 +956,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                     }
                     else if (Math.Truncate(QUANTITY) != QUANTITY)
                     {
-                        RegisterItem(item.LOT_PRICE_VAT, QUANTITY, item.SUMM, 0, item, cheque.ContractorInfo, additionalChequeInfo, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
+                        RegisterItem(item.LOT_PRICE_VAT, QUANTITY, SUMM, 0, item, cheque.ContractorInfo, additionalChequeInfo, GetVatSumm(cheque, item.VAT_SUM, item.VAT_SAL));
                     }
                     else
                     {
@@ -1119,12 +1133,12 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                 throw new KKMException(KKMSysMessageUtils.GetMessageFailedCheckDocumentStatus());
             }
 
-            // If the flag Annulate also tests is false, the receipt is cancelled and the method
-            // returns without the final CheckState.
+            // If the flag Annulate also tests is false, the receipt is cancelled and an exception
+            // is thrown.
             if (!_driver.getParamBool(65644))
             {
                 _driver.cancelReceipt();
-                return;
+                throw new KKMException(KKMSysMessageUtils.GetMessageFailedCheckDocumentStatus());
             }
             else if (!_driver.getParamBool(65709))
             {
@@ -1151,10 +1165,15 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             DrawString(" ", 0);
             // The register snapshot is taken before the Z report resets the counters. The next
             // ZReport read returns these pre-report values once and then clears the snapshot.
-            _preZReport = ZReport;
+            KKMZReport preZReport = ZReport;
             _driver.setParam(65546, 0);
-            _driver.report();
+            CheckResult(_driver.report());
             CheckResult(_driver.checkDocumentClosed());
+            if (!_driver.getParamBool(65644))
+            {
+                throw new KKMException(KKMSysMessageUtils.GetMessageFailedCheckDocumentStatus());
+            }
+            _preZReport = preZReport;
             // NotResetSum is read after the report and kept until the next NotResetSum read, which
             // returns it once and clears it.
             _notResetSumAfterZReport = NotResetSum;
@@ -1631,14 +1650,22 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
 
         public void Dispose()
         {
-            _driver.close();
-            _driver.destroy();
+            if (_driver != null)
+            {
+                _driver.close();
+                _driver.destroy();
+                _driver = null;
+            }
+            GC.SuppressFinalize(this);
         }
 
         ~AtolDriver()
         {
-            // The finalizer also closes the shared static driver.
-            Dispose();
+            // The finalizer closes the shared static driver only when this instance created it.
+            if (_driver != null && _driver == _ownedDriver)
+            {
+                Dispose();
+            }
         }
     }
 }
