@@ -512,7 +512,7 @@ namespace ralraRex.ARMCasher.AtolDriverUnified
             if (resultStatus == ResultStatus.Ready)
             {
                 // Data is present only in the Ready case, which is why unmasking is guarded here
-                // but not in the loop below.
+                // and in the loop below.
                 unmaskedrequest = UnmaskBytes(responseStatus.Data);
                 // Validate LEN 2 byte
                 ValidateDataLength(unmaskedrequest);
@@ -535,9 +535,12 @@ namespace ralraRex.ARMCasher.AtolDriverUnified
                 responseStatus = GetResponseData(request);
                 resultStatus = responseStatus.Status;
                 // Validate LEN 2 byte
-                unmaskedrequest = UnmaskBytes(responseStatus.Data);
-                
-                ValidateDataLength(unmaskedrequest);
+                if (responseStatus.Data != null)
+                {
+                    unmaskedrequest = UnmaskBytes(responseStatus.Data);
+
+                    ValidateDataLength(unmaskedrequest);
+                }
 
                 attempt++;
             }
@@ -549,8 +552,8 @@ namespace ralraRex.ARMCasher.AtolDriverUnified
                 AbortCurrentTask();
             }
 
-            // Reaching the attempt limit counts as failure even if the last poll returned Ready.
-            if (attempt >= Attempts)
+            // Reaching the attempt limit counts as failure unless the last poll returned Ready.
+            if (attempt >= Attempts && resultStatus != ResultStatus.Ready)
             {
                 return false;
             }
