@@ -15,7 +15,7 @@ namespace ralraRex.ARMCasher.FiscalBox
   /// </summary>
   public class FiscalBoxDriver : DefaultKKMDriver, IKkmDriver, IDisposable
   {
-    private static readonly HttpClient Client = new HttpClient();
+    private readonly HttpClient Client = new HttpClient();
 
     private int _ipPortNumber;
     private string _ipAddress;
@@ -78,7 +78,7 @@ namespace ralraRex.ARMCasher.FiscalBox
       catch (Exception e) {
         ARMLogger.Trace(e.ToString());
         
-        return null;
+        throw;
       }
     }
 
@@ -89,7 +89,8 @@ namespace ralraRex.ARMCasher.FiscalBox
     /// </summary>
     protected void SetSecurityProtocol()
     {
-      System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls;
+      System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls |
+        System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
       System.Net.ServicePointManager.ServerCertificateValidationCallback =
         (sender, certificate, chain, sslPolicyErrors) =>
           sslPolicyErrors == System.Net.Security.SslPolicyErrors.None ||
@@ -171,12 +172,12 @@ namespace ralraRex.ARMCasher.FiscalBox
           var product = new OrderRequest.Product();
           product.Name = chequeItem.GOODS_NAME;
           product.Barcode = chequeItem.BARCODE;
-          product.Amount = (long) chequeItem.QUANTITY * 1000L;
-          product.Price = (long) (chequeItem.PriceWithoutDiscount * chequeItem.QUANTITY);
-          product.ProductPrice = (long) chequeItem.PriceWithoutDiscount * 100L;
-          product.Vat = (long) chequeItem.VAT_SUM * 100L;
+          product.Amount = (long) (chequeItem.QUANTITY * 1000L);
+          product.Price = (long) (chequeItem.PriceWithoutDiscount * chequeItem.QUANTITY * 100L);
+          product.ProductPrice = (long) (chequeItem.PriceWithoutDiscount * 100L);
+          product.Vat = (long) (chequeItem.VAT_SUM * 100L);
           product.VatPercent = chequeItem.VAT_SAL;
-          product.Discount = (long) (chequeItem.SUMM_DISCOUNT + chequeItem.CREDIT_DISCOUNT);
+          product.Discount = (long) ((chequeItem.SUMM_DISCOUNT + chequeItem.CREDIT_DISCOUNT) * 100L);
           product.DiscountPercent = chequeItem.VAT_SAL;
           product.Other = 0;
           
@@ -187,9 +188,9 @@ namespace ralraRex.ARMCasher.FiscalBox
           Number = cheque.KkmChequeNumber,
           Time = cheque.ChequeDateOfSale.ToString(@"yyyy-MM-dd HH:mm:ss"),
           Cashier = cheque.CashierInfo.Name,
-          ReceivedCash = (int) cheque.SUMM * 100,
-          Change = (int) cheque.ChangeSum * 100,
-          ReceivedCard = (int) cheque.SUM_CARD,
+          ReceivedCash = (int) (cheque.SUMM * 100),
+          Change = (int) (cheque.ChangeSum * 100),
+          ReceivedCard = (int) (cheque.SUM_CARD * 100),
           OpenCashBox = false,
         };
 
