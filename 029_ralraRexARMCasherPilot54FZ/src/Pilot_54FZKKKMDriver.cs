@@ -127,6 +127,8 @@ namespace ralraRex.ARMCasher.Pilot_54FZ
                 TaxationType = Fs.Native.TaxationType.Common,
                 ClientId = cheque.ClientID
             });
+            try
+            {
             //напечатаем заголовок, если он есть
             if (!string.IsNullOrWhiteSpace(HeaderText))
                 rec.PrintText(HeaderText.NewLineString());
@@ -245,6 +247,13 @@ namespace ralraRex.ARMCasher.Pilot_54FZ
             // The receipt is sent to the register only by Complete. Its number is returned as the
             // result of PrintCheque.
             return rec.Complete().Number;
+            }
+            catch
+            {
+                try { rec.Abort(); }
+                catch (Exception ex) { ARMLogger.Error(ex.ToString()); }
+                throw;
+            }
         }
 
 

@@ -36,6 +36,12 @@ namespace Fw16.Ecr
         {
             throw EcrCtrl.Absent();
         }
+
+        /// <summary>Аннулирование открытого чека.</summary>
+        public void Abort()
+        {
+            throw EcrCtrl.Absent();
+        }
     }
 
     public class ReceiptEntry
