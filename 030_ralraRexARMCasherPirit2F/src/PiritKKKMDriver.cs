@@ -1414,6 +1414,21 @@ namespace ralraRex.ARMCasher.Pirit2F
 
         public void Dispose()
         {
+            if (_drawer != null)
+            {
+                _drawer.DeviceEnabled = false;
+                _drawer.ReleaseDevice();
+                _drawer.Close();
+                _drawer = null;
+            }
+
+            if (_driver != null)
+            {
+                _driver.DeviceEnabled = false;
+                _driver.ReleaseDevice();
+                _driver.Close();
+                _driver = null;
+            }
         }
 
         public void SetKKMOperatorName()

@@ -15,6 +15,8 @@ namespace Interop.OposFiscalPrinter_1_12_Lib
         int TotalizerType { get; set; }
         int Open(string DeviceName);
         int ClaimDevice(int Timeout);
+        int ReleaseDevice();
+        int Close();
         int BeginFiscalReceipt(bool PrintHeader);
         int EndFiscalReceipt(bool PrintHeader);
         int BeginNonFiscal();
@@ -67,6 +69,16 @@ namespace Interop.OposFiscalPrinter_1_12_Lib
         }
 
         public int ClaimDevice(int Timeout)
+        {
+            return Absent();
+        }
+
+        public int ReleaseDevice()
+        {
+            return Absent();
+        }
+
+        public int Close()
         {
             return Absent();
         }
