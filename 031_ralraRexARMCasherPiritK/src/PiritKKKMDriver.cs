@@ -167,7 +167,7 @@ namespace ralraRex.ARMCasher.PiritK
 
                         // Names are cut to 18 characters before being written to the printer's
                         // payment type table.
-                        data = paymentType.NAME.Length > 18 ? paymentType.NAME.Substring(0, 18) : paymentType.NAME;
+                        data = FixEncoding(paymentType.NAME.Length > 18 ? paymentType.NAME.Substring(0, 18) : paymentType.NAME);
 
                         // EXTERNAL_ID has already been checked as non-empty above, so the parsed
                         // code is always used here and payTypeNum is never advanced.
@@ -941,6 +941,20 @@ namespace ralraRex.ARMCasher.PiritK
         /// </summary>
         public void Dispose()
         {
+            if (_drawer != null)
+            {
+                _drawer.DeviceEnabled = false;
+                _drawer.ReleaseDevice();
+                _drawer.Close();
+                _drawer = null;
+            }
+            if (_driver != null)
+            {
+                _driver.DeviceEnabled = false;
+                _driver.ReleaseDevice();
+                _driver.Close();
+                _driver = null;
+            }
         }
 
         bool IKkmDriver.GetKizMarkProcessStatus(KIZ_MARK c)

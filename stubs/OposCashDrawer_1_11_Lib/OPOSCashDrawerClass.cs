@@ -10,6 +10,8 @@ namespace OposCashDrawer_1_11_Lib
         bool DrawerOpened { get; }
         int Open(string DeviceName);
         int ClaimDevice(int Timeout);
+        int ReleaseDevice();
+        int Close();
         int OpenDrawer();
     }
 
@@ -28,6 +30,16 @@ namespace OposCashDrawer_1_11_Lib
         }
 
         public int ClaimDevice(int Timeout)
+        {
+            return Absent();
+        }
+
+        public int ReleaseDevice()
+        {
+            return Absent();
+        }
+
+        public int Close()
         {
             return Absent();
         }

@@ -15,6 +15,8 @@ namespace OposFiscalPrinter_1_11_Lib
         int TotalizerType { get; set; }
         int Open(string DeviceName);
         int ClaimDevice(int Timeout);
+        int ReleaseDevice();
+        int Close();
         int BeginFiscalReceipt(bool PrintHeader);
         int EndFiscalReceipt(bool PrintHeader);
         int BeginNonFiscal();
@@ -65,6 +67,16 @@ namespace OposFiscalPrinter_1_11_Lib
         }
 
         public int ClaimDevice(int Timeout)
+        {
+            return Absent();
+        }
+
+        public int ReleaseDevice()
+        {
+            return Absent();
+        }
+
+        public int Close()
         {
             return Absent();
         }
