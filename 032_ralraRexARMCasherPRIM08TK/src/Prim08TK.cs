@@ -379,6 +379,13 @@ namespace ralraRex.ARMCasher.PRIM08TK
 
         public void Dispose()
         {
+            if (_driver != null)
+            {
+                _driver.DeviceEnabled = false;
+                _driver.ReleaseDevice();
+                _driver.Close();
+                _driver = null;
+            }
             
         }
 

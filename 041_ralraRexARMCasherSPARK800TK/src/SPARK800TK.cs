@@ -769,6 +769,13 @@ namespace ralraRex.ARMCasher.SPARK800TK
 
         public void Dispose()
         {
+            if (_driver != null)
+            {
+                _driver.DeviceEnabled = false;
+                _driver.ReleaseDevice();
+                _driver.Close();
+                _driver = null;
+            }
         }
 
         public void SetKKMOperatorName()

@@ -25,6 +25,16 @@ namespace OposFiscalPrinter_1_9_Lib
             return Absent();
         }
 
+        public int ReleaseDevice()
+        {
+            return Absent();
+        }
+
+        public int Close()
+        {
+            return Absent();
+        }
+
         public int BeginFiscalReceipt(bool PrintHeader)
         {
             return Absent();

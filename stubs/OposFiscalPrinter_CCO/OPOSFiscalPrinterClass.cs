@@ -31,6 +31,16 @@ namespace OposFiscalPrinter_CCO
             return Absent();
         }
 
+        public int ReleaseDevice()
+        {
+            return Absent();
+        }
+
+        public int Close()
+        {
+            return Absent();
+        }
+
         public int BeginFiscalReceipt(bool PrintHeader)
         {
             return Absent();
