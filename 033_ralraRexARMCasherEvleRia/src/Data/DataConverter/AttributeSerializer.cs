@@ -121,6 +121,8 @@ namespace ralraRex.ARMCasher.EvleRia.Data.DataConverter
             {
                 foreach (var el in document.Children)
                 {
+                    if (el == null)
+                        continue;
                     // A node with children is read as a nested object or list. Otherwise its text
                     // value is converted to the property type.
                     if (el.Children != null && el.Children.Count > 0)
