@@ -244,7 +244,7 @@ namespace ralraRex.ARMCasher.EvleRia.Data.Request
         /// <summary>
         /// Ставка НДС
         /// </summary>
-        [XmlExraData("1199", DataType.Amount)]
+        [XmlExraData("1199", DataType.Uint)]
         public Int32 TaxTypeInt { get { return Convert.ToInt32(TaxType); } set { TaxType = (TaxType)value; } }
 
         /// <summary>
