@@ -714,8 +714,16 @@ namespace ralraRex.ARMCasher.EvleRia
         {
             ARMLogger.Trace("Печать Z-отчета.");
             // Reading ZReport here captures the counters of the shift that is about to close. The
-            // close command below resets them on the register.
-            preZReport = ZReport;
+            // close command below resets them on the register. If they cannot be read, the shift
+            // is still closed and no snapshot is kept.
+            try
+            {
+                preZReport = ZReport;
+            }
+            catch (Exception)
+            {
+                preZReport = null;
+            }
             var requestData = new ArmShiftCloseRequestData
             {
                 UserLoginName = OperatorName,
@@ -952,8 +960,7 @@ namespace ralraRex.ARMCasher.EvleRia
                 decimal cumulativeTotalCashReturn = 0;
                 decimal cumulativeTotalCashlessReturn = 0;
                 string fnFactoryNumber = null;
-                // If reading counters fails, the report is built from zeros and a null FN number,
-                // and the error is only logged.
+                // If reading counters fails, the error is logged and rethrown.
                 try
                 {
                     var counters = GetKKTCounters();
@@ -975,6 +982,7 @@ namespace ralraRex.ARMCasher.EvleRia
                 catch (Exception ex)
                 {
                     ARMLogger.ErrorException("Ошибка получения значений регистров ККМ", ex);
+                    throw;
                 }
 
 
