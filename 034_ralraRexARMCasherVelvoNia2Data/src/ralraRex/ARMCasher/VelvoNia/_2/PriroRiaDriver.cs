@@ -462,9 +462,9 @@ public long PrintCheque(KKM_CHEQUE cheque, string kkmName, XmlDocument parameter
                                 CompressedSending = true
                             };
 
-                        // This uses the instance lock, not the static one that SendRequest takes,
-                        // so it does not serialize with requests from other instances.
-                        lock (locker)
+                        // This takes the same static lock as SendRequest, so it serializes with
+                        // all other requests.
+                        lock (LockObj)
                         {
                             ResponseData responseData = _device.SendMessage(requestData);
 
@@ -488,10 +488,13 @@ public long PrintCheque(KKM_CHEQUE cheque, string kkmName, XmlDocument parameter
                             RequestDataObject = new ArmData()
                         };
 
-                        ResponseData responseData =
-                                _device.SendMessage(
-                                new PriroRiaRequestData(req.ToString()));
-                        armResponse = ArmUtils.DeserializeObject<ArmResponse<ArmReceiptResponseData>>(responseData.Response);
+                        lock (LockObj)
+                        {
+                            ResponseData responseData =
+                                    _device.SendMessage(
+                                    new PriroRiaRequestData(req.ToString()));
+                            armResponse = ArmUtils.DeserializeObject<ArmResponse<ArmReceiptResponseData>>(responseData.Response);
+                        }
                     }
 
                     CheckResult(armResponse.ResponseBody);
@@ -852,8 +855,16 @@ public void PrintZReport(KKM_CASH_SESSION cashSession)
     ARMLogger.Trace("Печать Z-отчета.");
 
     // The counters are read before the shift closes and cached, so the first ZReport read after
-    // closing returns pre-close values.
-    preZReport = ZReport;
+    // closing returns pre-close values. If they cannot be read, the shift is still closed and no
+    // snapshot is kept.
+    try
+    {
+        preZReport = ZReport;
+    }
+    catch (Exception)
+    {
+        preZReport = null;
+    }
 
     var request = new ArmShiftCloseRequestData
                       {
@@ -1128,9 +1139,9 @@ public KKMZReport ZReport
         }
         catch (Exception exc)
         {
-            // Read failures are only logged and leave zero counters. GetCashSumm below runs
-            // outside the try, so its failure still throws.
+            // Read failures are logged and rethrown, as is a failure of GetCashSumm below.
             ARMLogger.ErrorException("Ошибка получения значений регистров ККМ", exc);
+            throw;
         }
 
         return new KKMZReport(shiftNumber, notResetSum, salesCount, returnCount, cashInSum, cashOutSum,
