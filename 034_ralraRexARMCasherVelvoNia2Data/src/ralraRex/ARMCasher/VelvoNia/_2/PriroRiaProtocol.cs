@@ -124,10 +124,10 @@ namespace ralraRex.ARMCasher.VelvoNia._2
                 }
                 catch (Exception ex)
                 {
-                    // A send error is logged and swallowed, so control falls through to the
-                    // InvalidCastException below rather than returning.
+                    // A send error is logged and then rethrown to the caller.
                     KKMLogger.AddLog("ERROR");
                     KKMLogger.AddLog(ex.ToString());
+                    throw;
                 }
                 finally
                 {
