@@ -184,9 +184,9 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
         /// <returns>True - документа, открыт, False - документ закрыт.</returns>
         public bool IsDocumentOpened()
         {
-            // Only the exact value 1 counts as open. Any other value, including 0, reads as
-            // closed. This reads DocumentsData, not CurrentDocument.
-            return DocumentsData[0] == 1;
+            // Any non-zero value counts as open. Only 0 reads as closed.
+            // This reads CurrentDocument, not DocumentsData.
+            return CurrentDocument[0] != 0;
         }
 
         /// <summary>
