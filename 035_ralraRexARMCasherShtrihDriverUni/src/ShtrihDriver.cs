@@ -282,9 +282,9 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
 
         /// <summary>
         /// Prints one receipt and returns the device's current document number. Sale and return
-        /// open a fiscal cheque, register every item, send the cheque-level tags and always close
-        /// the cheque. Cash in and cash out send one command each. Any other cheque type only
-        /// prints the register name.
+        /// open a fiscal cheque, register every item, send the cheque-level tags and close the
+        /// cheque, or annul it when a step before closing fails. Cash in and cash out send one
+        /// command each. Any other cheque type only prints the register name.
         /// </summary>
         public long PrintCheque(KKM_CHEQUE cheque, string kkmName, XmlDocument parameters)
         {
@@ -329,13 +329,21 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
                     }
                     if (parameters != null) PrintDiscountInfo(parameters);
                 }
-                finally
+                catch (Exception)
                 {
-                    // Kept in finally so the cheque the device has opened is still closed after a
-                    // failure in item registration or tag sending. Without it the device stays in
-                    // the open-document mode, and the next call has to annul that document.
-                    CloseChequeExtended(cheque);
+                    // A failure in item registration or tag sending annuls the cheque the device
+                    // has opened, so the device does not stay in the open-document mode.
+                    try
+                    {
+                        Annulate();
+                    }
+                    catch (Exception annulateEx)
+                    {
+                        ARMLogger.Error(annulateEx.ToString());
+                    }
+                    throw;
                 }
+                CloseChequeExtended(cheque);
             }
             else if (cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.CashInput ||
                      cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.CashOutput)
@@ -502,9 +510,9 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
             if (item.PRINT_GROUP_BARCODE && !String.IsNullOrEmpty(item.BARCODE))
             {
                 var headerText = " Код СИЗ:";
-                // The barcode is pushed to the right edge. It needs the header and the barcode
-                // together to be no wider than the ribbon.
-                DrawString(string.Format("{0}{2}{1}", headerText, item.BARCODE, new string(' ', _ribbonLength - (item.BARCODE.Length + headerText.Length)))); 
+                // The barcode is pushed to the right edge when the header and the barcode together
+                // fit the ribbon. Otherwise no padding is added.
+                DrawString(string.Format("{0}{2}{1}", headerText, item.BARCODE, new string(' ', Math.Max(0, _ribbonLength - (item.BARCODE.Length + headerText.Length))))); 
             }
         }
 
@@ -1236,6 +1244,7 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
         {
             ShtrihRequestData req;
             ShtrihResponseData resp;
+            bool connectionRetried = false;
             while (true)
             {
                 // Built by hand instead of through CreateRequest, because that method throws on a
@@ -1253,8 +1262,9 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
                     int modeNum = kkmState.RegimeNum;
                     byte submodeNum = kkmState.SubregimeNum;
 
-                    if (errCode == -1)
+                    if (errCode == -1 && !connectionRetried)
                     {
+                        connectionRetried = true;
                         Thread.Sleep(3000);
                         continue;
                     }
@@ -1408,7 +1418,7 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
         {
             var strings = new List<string>();
 
-            if (str.Length > _ribbonLength)
+            if (str.Replace("%##%", "").Length > _ribbonLength)
             {
                 if (wrap)
                 {//чтобы бить не по символьно, а по словам
