@@ -72,7 +72,7 @@ namespace ralraRex.ARMCasher.MStarDriver
         {
             List<string> strs = new List<string>();
 
-            if (str.Length > chequeWidth)
+            if (str.Replace("%##%", "").Length > chequeWidth)
             {
                 if (wrap)
                 {

@@ -70,7 +70,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver
         private bool DrawString(string str, bool isWide, bool wrap)
         {
             List<string> list = new List<string>();
-            if (str.Length > _chequeWidth)
+            if (str.Replace("%##%", "").Length > _chequeWidth)
             {
                 if (wrap)
                 {
@@ -481,7 +481,8 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver
                 // the discount and the credit slot is sent as zero. In both cases the credit
                 // amount is printed as text when it is positive.
                 var sumCreditMessage = cheque.RegisterCreditPaymentsInKKM ? "Из них к возмещению СК: {0}" : "Из них к возмещению по льготе: {0}";
-                ErrorValidate();
+                if (ErrorValidate() > 0)
+                    throw new Exception(_driver.ResultCodeDescription);
                 // Закрытие чека.            
                 CloseCheck(cheque.Recive > cheque.SUM_CASH ? cheque.Recive : cheque.SUM_CASH, cheque.SUM_CARD - sumSale,
                            cheque.RegisterCreditPaymentsInKKM ? cheque.SUM_CREDIT : 0,
@@ -508,7 +509,8 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver
                 }
 
             // Ошибка печати чека.
-            ErrorValidate();
+            if (ErrorValidate() > 0)
+                throw new Exception(_driver.ResultCodeDescription);
             return this.KKMChequeNumber;
         }
 
