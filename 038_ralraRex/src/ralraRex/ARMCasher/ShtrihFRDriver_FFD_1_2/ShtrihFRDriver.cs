@@ -119,7 +119,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
         private void DrawString(string str, bool isWide, bool wrap)
         {
             var list = new List<string>();
-            if (str.Length > _chequeWidth)
+            if (str.Replace("%##%", "").Length > _chequeWidth)
             {
                 if (wrap)
                 {
@@ -243,6 +243,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
             // later path then ends in either Failed or Successful.
             SetKizValidationResult(barCode, validationResult, ProcessStatus.InProgress);
 
+            try {
             // Checking a marking code needs an open shift, so a shift is opened first when needed.
             if (!SessionOpened) OpenSession();
 
@@ -275,17 +276,20 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
                 // returns. After that the container is read back as TLV and appended to s.
                 _driver.TagNumber = 1291;
                 _driver.TagType = 8;
-                var tagId = _driver.FNBeginSTLVTag();
+                CheckResult(_driver.FNBeginSTLVTag(), true);
+                var tagId = _driver.TagID;
 
                 _driver.TagNumber = 1293;
-                _driver.TagType = tagId;
+                _driver.TagType = (int)TagType.ttVLN;
+                _driver.TagID = tagId;
                 // Tag 1293 gets the quantity cast to int, so any fraction is dropped. Tag 1294
                 // gets the denominator.
                 _driver.TagValueVLN = ((int)kizMark.Quantity).ToString();
                 _driver.FNAddTag();
 
                 _driver.TagNumber = 1294;
-                _driver.TagType = tagId;
+                _driver.TagType = (int)TagType.ttVLN;
+                _driver.TagID = tagId;
                 _driver.TagValueVLN = kizMark.Denominator.ToString();
                 _driver.FNAddTag();
 
@@ -322,10 +326,9 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
             _driver.FNAcceptMakringCode();
             validationResult.KMStatus = (int)kmStatus;
 
-            try {
                 // Any device error left after the accept marks the mark as failed. The exception
                 // is then rethrown to the caller.
-                ErrorValidate();
+                if (ErrorValidate() > 0) throw new KKMException(_driver.ResultCodeDescription);
             } catch (Exception) {
                 SetKizValidationResult(barCode, validationResult, ProcessStatus.Failed);
                 throw; 
@@ -540,9 +543,17 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
             if (item.PRINT_GROUP_BARCODE && !string.IsNullOrEmpty(item.BARCODE))
             {
                 var gtinLabel = " Код СИЗ:";
-                // There is no fit check here. A barcode longer than the line makes the padding
-                // negative, and the string constructor throws.
-                DrawString(string.Format("{0}{2}{1}", gtinLabel, item.BARCODE, new string(' ', _chequeWidth - (item.BARCODE.Length + gtinLabel.Length))));
+                // When the label and the barcode do not fit on one line, each part gets its own
+                // line.
+                if (_chequeWidth < item.BARCODE.Length + gtinLabel.Length)
+                {
+                    DrawString(gtinLabel);
+                    DrawString(item.BARCODE);
+                }
+                else
+                {
+                    DrawString(string.Format("{0}{2}{1}", gtinLabel, item.BARCODE, new string(' ', _chequeWidth - (item.BARCODE.Length + gtinLabel.Length))));
+                }
             }
         }
 
@@ -664,7 +675,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
             _driver.Summ1 = summ;
             ARMLogger.Trace("Внесение наличных в кассу: {0}", _driver.Summ1);
 
-            CheckResult(_driver.CashIncome());
+            CheckResult(_driver.CashIncome(), true);
         }
 
         public void CashOutcome(decimal summ)
@@ -673,7 +684,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
 
             _driver.Summ1 = summ;
             ARMLogger.Trace("Изъятие наличных из кассы: {0}", _driver.Summ1);
-            CheckResult(_driver.CashOutcome());
+            CheckResult(_driver.CashOutcome(), true);
         }
 
         private int ErrorValidate()
@@ -779,7 +790,8 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
             if (item.OffBalance && contractorInfo != null)
             {
                 _driver.TagNumber = 1223;
-                var tagId = _driver.FNBeginSTLVTag();
+                CheckResult(_driver.FNBeginSTLVTag(), true);
+                var tagId = _driver.TagID;
                 FillTagValue(1005, contractorInfo.BankAddress, tagId);
                 _driver.FNAddTag();
 
@@ -1006,8 +1018,8 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
                 }
 
                 CheckResult(_driver.OpenCheck(), true);
-                // CloseCheck always runs once the cheque is open, even when item registration
-                // throws. The original exception is then lost if closing fails as well.
+                // If item registration throws, the open cheque is cancelled and the exception is
+                // passed on. Otherwise CloseCheck runs.
                 try
                 {
                     foreach (var chequeItem in cheque.CHEQUE_ITEMS)
@@ -1045,10 +1057,12 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
 
                     ErrorValidate();
                 }
-                finally
+                catch (Exception)
                 {
-                    CloseCheck(cheque);
+                    Annulate();
+                    throw;
                 }
+                CloseCheck(cheque);
             }
             else if (cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.CashIncome || cheque.CHEQUE_TYPE_ENUM == KKM_ChequeType.CashOutcome)
             {
