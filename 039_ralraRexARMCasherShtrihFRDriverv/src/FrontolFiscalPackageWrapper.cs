@@ -70,7 +70,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_vats
         {
             List<string> strs = new List<string>();
 
-            if (str.Length > chequeWidth)
+            if (str.Replace("%##%", "").Length > chequeWidth)
             {
                 if (wrap)
                 {
@@ -236,8 +236,10 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_vats
             {
                 _driver.Tax1 = 0;
                 _driver.Summ1 = discount;
-                _driver.Discount();
+                int discountResult = _driver.Discount();
                 string res = _driver.ResultCodeDescription;
+                if (discountResult != 0)
+                    return;
                 isDiscountApplied = true;
             }
 
