@@ -129,7 +129,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriverEx
         {
             //Разбиение текста на строки
             var strings = new List<string>();
-            if (str.Length > _chequeWidth)
+            if (str.Replace("%##%", "").Length > _chequeWidth)
             {
                 if(wrap) // печата по словам
                 {
@@ -249,11 +249,13 @@ namespace ralraRex.ARMCasher.ShtrihFRDriverEx
                     VAT_SUPPORTED = false;
                     _driver.Tax1 = 0;
                     if (isReturn)
-                        _driver.ReturnSale();
+                        j = _driver.ReturnSale();
                     else
-                        _driver.Sale();
+                        j = _driver.Sale();
                 }
                 ARMLogger.Error(string.Format("Ошибка при регистрации позиции чека: {0}, {1}", _driver.ResultCode, _driver.ResultCodeDescription));
+                if (j != 0)
+                    throw new Exception(_driver.ResultCodeDescription);
             }
             // The discount is applied right after its item, using the same tax number, so it
             // reduces that position.
@@ -472,7 +474,8 @@ namespace ralraRex.ARMCasher.ShtrihFRDriverEx
                         break;
                 }
             }
-            ErrorValidate();
+            if (ErrorValidate() > 0)
+                throw new Exception(_driver.ResultCodeDescription);
             return KKMChequeNumber;
         }
 
