@@ -66,9 +66,9 @@ namespace ralraRex.ARMCasher.Shtrih500
         private void DrawString(string str, bool isWide, bool wrap)
         {
             var lines = new List<string>();
-            // Lines of up to 30 characters print as given. Longer lines are either word-wrapped or
-            // cut to the first 30 characters.
-            if (str.Length > chequeWidth)
+            // Lines of up to 30 characters, not counting "%##%" markers, print as given. Longer
+            // lines are either word-wrapped or cut to the first 30 characters.
+            if (str.Replace("%##%", "").Length > chequeWidth)
             {
                 if (wrap)
                 {
