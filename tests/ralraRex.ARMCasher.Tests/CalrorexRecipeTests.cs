@@ -27,5 +27,13 @@ namespace ralraRex.ARMCasher.Tests
             Assert.Equal("77", root.SelectSingleNode("ID_PATIENT").InnerText);
             Assert.NotNull(root.SelectSingleNode("ITEMS"));
         }
+
+        // The fund's answer is applied to a copy of the sent recipe, which is saved and exported.
+        [Fact]
+        public void RecipeCopyForTheFundsAnswer_KeepsTheDoctor()
+        {
+            var recipe = new RECIPE { ID_DOCTOR = 42 };
+            Assert.Equal("42", ToXml((RECIPE)recipe.Clone()).SelectSingleNode("ID_DOCTOR").InnerText);
+        }
     }
 }

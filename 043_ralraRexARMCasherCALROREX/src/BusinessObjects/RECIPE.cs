@@ -360,6 +360,7 @@ namespace ralraRex.ARMCasher_CALROREX.BusinessObjects
             retVal.ppl_series = this.ppl_series;
             retVal.ppl_name = this.ppl_name;
             retVal.id_lpu = this.id_lpu;
+            retVal.id_doctor = this.id_doctor;
             retVal.remain_sum = this.remain_sum;
             retVal.sum_sk = this.sum_sk;
             retVal.sum_pay = this.sum_pay;
