@@ -37,7 +37,9 @@ namespace ralraRex.ARMCasher_CALROREX.Client
         public override IBusinessObject Load(DataRowItem dataRowItem, EEditMode editMode)
         {
             // Recipes are keyed by the row's Guid, not its integer Id, so loading goes through the
-            // Guid overload.
+            // Guid overload; Add starts from a new recipe instead.
+            if (editMode == EEditMode.Add)
+                return new RECIPE();
             return Load(dataRowItem.Guid,editMode);
         }
 
