@@ -64,9 +64,9 @@ namespace ralraRex.ARMCasher_CALROREX
 					// экземпляр, который уже есть в памяти (для ID_PATIENT), который возвращается формой
 					peoples = frmPolicy.Peoples;
 
-					// The stamp holds only minutes and seconds after the date, so two requests
+					// The stamp holds hours, minutes and seconds after the date, so two requests
 					// from one register in the same second share a name.
-					fileNamePeoples = String.Format("PPL_{0}_{1}.xml", DateTime.Now.ToString("dd.MM.yy.mm.ss"), idCashRegister);
+					fileNamePeoples = String.Format("PPL_{0}_{1}.xml", DateTime.Now.ToString("dd.MM.yy.HH.mm.ss"), idCashRegister);
 					// вышлем запрос
 					exporter.SendPeoples("CALROREX_SEND_FILES", fileNamePeoples, peoples);
                     
@@ -116,7 +116,7 @@ namespace ralraRex.ARMCasher_CALROREX
 			}
 
 			recipe.DATE_SOLD = DateTime.Now;
-			fileNameRecipe = String.Format("RECIPE_{0}_{1}.xml", DateTime.Now.ToString("dd.MM.yy.mm.ss"), idCashRegister);
+			fileNameRecipe = String.Format("RECIPE_{0}_{1}.xml", DateTime.Now.ToString("dd.MM.yy.HH.mm.ss"), idCashRegister);
 			recipe.FILE_NAME = fileNameRecipe;
 			// вышлем рецепт в ПЦ
 			exporter.SendRecipe("CALROREX_SEND_FILES", fileNameRecipe, recipe);
