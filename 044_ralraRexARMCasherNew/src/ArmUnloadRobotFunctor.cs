@@ -358,12 +358,18 @@ namespace ralraRex.ARMCasherNew
 		}
 
 		/// <summary>
-		/// Completion callback; EndInvoke is never called, so errors from the worker are not
-		/// brought back here.
+		/// Completion callback; it ends the call and logs any error raised by the worker.
 		/// </summary>
 		private static void DisplayResult(IAsyncResult result)
 		{
-
+			try
+			{
+				((BeginDoWorkFunction)result.AsyncState).EndInvoke(result);
+			}
+			catch (Exception e)
+			{
+				ARMLogger.ErrorException(e.Message, e);
+			}
 		}
 
 
