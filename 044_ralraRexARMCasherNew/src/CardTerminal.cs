@@ -103,9 +103,7 @@ namespace ralraRex.ARMCasherNew
                 {
                     var cardTerminaPrintStartEvent = ARMCasher.BusinessLogicEvents.Instance.OnCardTerminalPrintStart(new CardTerminalPrintStartEvent(cheque));
                     ARMLogger.Trace("Начинается печать слип-чеков");
-                    // Earlier payments are removed and replaced by a single card payment of the
-                    // charged sum.
-                    cheque.ClearChequePayments();
+                    // Earlier payments are kept and a card payment of the charged sum is added.
                     var cheque_payment = new CHEQUE_PAYMENT
                         (
                             sum,
@@ -318,6 +316,11 @@ namespace ralraRex.ARMCasherNew
             if (trx != null && trx.PrintedOnline)
             {
                 MessageBox.Show("Операция завершена, электронный чек возврата отправлен клиенту, просьба забрать товар");
+            }
+
+            if (trx == null || trx.IsCancelled || ((trx.Slips == null || trx.Slips.Count == 0) && !trx.PrintedOnline))
+            {
+                throw new AquiringOperationCanceledException(trx == null ? "Возврат отменён" : trx.Message);
             }
         }
 
