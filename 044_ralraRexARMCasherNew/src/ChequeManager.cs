@@ -981,7 +981,14 @@ namespace ralraRex.ARMCasherNew
                         }
                     }
                 }
-                UpdateDisocunt2CardAccumulateSum(chequeList);
+                try
+                {
+                    UpdateDisocunt2CardAccumulateSum(chequeList);
+                }
+                catch (Exception ex)
+                {
+                    ARMLogger.Error(ex.ToString());
+                }
 
                 if (kkmEnable && cashSessionTime > 0)
                 {
@@ -1039,7 +1046,16 @@ namespace ralraRex.ARMCasherNew
             // If there was no session, CheckCashSession opened one inside a local transaction.
             // That transaction is committed after the first successful cheque and rolled back,
             // with the session reset, if that cheque fails.
-            bool needCreateSession = !CheckCashSession();
+            bool needCreateSession;
+            try
+            {
+                needCreateSession = !CheckCashSession();
+            }
+            catch
+            {
+                isChequePrinting = false;
+                throw;
+            }
 
             // The loop stops at the first failing cheque. That cheque is marked faulty, and the
             // cheques after it are not printed.
@@ -1107,7 +1123,16 @@ namespace ralraRex.ARMCasherNew
                 ARMLogger.Trace("Открытие кассовой смены.");
                 // The session is opened on the register only when the driver cannot print without
                 // an open session.
-                CashSessionManager.OpenCashSession2(AppConfigurator.KKMSettings.kkmEnable && !KkmWrapper.Driver.AllowPrintChequeWithoutOpenCashSession);
+                try
+                {
+                    CashSessionManager.OpenCashSession2(AppConfigurator.KKMSettings.kkmEnable && !KkmWrapper.Driver.AllowPrintChequeWithoutOpenCashSession);
+                }
+                catch
+                {
+                    CashSessionManager.ResetSession();
+                    MultiServerBL.RollbackTransaction(ServerType.Local);
+                    throw;
+                }
                 ARMLogger.WriteTimeStamp("Открытие кассовой смены");
             }
 
