@@ -295,7 +295,7 @@ namespace ralraRex.ARMCasherNew.Controls
             {
                 return color.RATING > 0;
             }
-            return goodsColor is IStockDetailGoodsColor stockDetailGoodsColor && stockDetailGoodsColor.NO_LIQUID;
+            return goodsColor is STOCK_DETAIL stockDetail && stockDetail.RATING > 0;
         }
 
         private Color ApplyRaitingSale(IGoodsColor goodsColor)
