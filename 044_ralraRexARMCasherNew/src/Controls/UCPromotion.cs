@@ -360,8 +360,8 @@ namespace ralraRex.ARMCasherNew.Controls
             SelectedPromotion = e.Promotion;
             // Hidden while the banners are rebuilt, so the intermediate layouts are not drawn.
             Visible = false;
-            flowLayoutPanelAddition.Controls.Clear();
-            flowLayoutPanelSubstitute.Controls.Clear();
+            ClearBanners(flowLayoutPanelAddition);
+            ClearBanners(flowLayoutPanelSubstitute);
             additions = new List<PROMOTION_ITEM>();
             substitutes = new List<PROMOTION_ITEM>();
 
@@ -486,6 +486,16 @@ namespace ralraRex.ARMCasherNew.Controls
                 if (item != null && item.Height > flowLayoutPanelSubstitute.Height)
                     item.Height = flowLayoutPanelSubstitute.Height;
             }
+        }
+
+        private void ClearBanners(FlowLayoutPanel panel)
+        {
+            foreach (UCPromotionItem item in panel.Controls.OfType<UCPromotionItem>().ToList())
+            {
+                item.BannerClickedEvent -= ucItem_BannerClicked;
+                item.Dispose();
+            }
+            panel.Controls.Clear();
         }
 
         /// <summary>
