@@ -133,6 +133,7 @@ namespace ralraRex.ARMCasherNew
                     }
 
                     var loyaltyProgramsNode = xmlNode.AddNode("LoyaltyPrograms");
+                    if (currentCheque.LoyaltyPrograms != null)
                     foreach (var program in currentCheque.LoyaltyPrograms.Values)
                     {
                         // Only programs whose card is a LoyaltyCard are exported.
