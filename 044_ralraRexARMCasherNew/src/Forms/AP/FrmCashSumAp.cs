@@ -19,6 +19,7 @@ namespace ralraRex.ARMCasherNew.Forms.AP
     public class FrmCashSumAp : BaseFocusedForm
     {
         private CHEQUE cheque;
+        private decimal originalSumm;
 
         private IContainer components;
         private NumericTextBox txtCashSum;
@@ -45,9 +46,10 @@ namespace ralraRex.ARMCasherNew.Forms.AP
 
         private void FrmCashSumAp_Load(object sender, EventArgs e)
         {
-            // Reduces the cheque's own SUMM to what is left after prepayment and credit, so
-            // reloading the form on the same cheque subtracts them again. Example: 1000 with 200
+            // Reduces the cheque's own SUMM to what is left after prepayment and credit; cancelling
+            // with Escape restores the original value. Example: 1000 with 200
             // prepaid and 100 on credit leaves 700.
+            originalSumm = cheque.SUMM;
             cheque.SUMM = cheque.SUMM - (cheque.SUM_PREPAYMENT + cheque.SUM_CREDIT);
             txtSum.Text = cheque.SUMM.ToString("#0.00");
             // Prefills the larger of the earlier received amount and the sum due.
@@ -91,6 +93,7 @@ namespace ralraRex.ARMCasherNew.Forms.AP
                     }
                     break;
                 case Keys.Escape:
+                    cheque.SUMM = originalSumm;
                     DialogResult = DialogResult.Cancel;
                     break;
             }
