@@ -332,7 +332,7 @@ namespace ralraRex.ARMCasherNew.Forms
         private void SetAmountForCurrentItem()
         {
             var item = CurrentInternetOrderItem;
-            if (AllowInternetOrderItemSelectOrEdit(item))
+            if (!_isReadOnly && item != null && String.IsNullOrWhiteSpace(item.INCOME_SOURCE) && item.ID_LOT_GLOBAL != Guid.Empty)
             {
                 // Uses the decimal overload, so fractional quantities on the order line survive.
                 var quantity = SetAmount(item.ID_LOT_GLOBAL, item.QUANTITY);
@@ -699,8 +699,8 @@ namespace ralraRex.ARMCasherNew.Forms
         #endregion
 
         /// <summary>
-        /// Only lines with no income source and no lot yet can be picked or have their quantity
-        /// edited. Lines with a lot already are closed to reselection.
+        /// Only lines with no income source and no lot yet can be picked. Lines with a lot already
+        /// are closed to reselection.
         /// </summary>
         private bool AllowInternetOrderItemSelectOrEdit(INTERNET_ORDER_ITEM item)
         {
