@@ -117,7 +117,7 @@ namespace ralraRex.ARMCasherNew.Forms
 
         private ARMTableEditorControl CurrentTableEditorControl
         {
-            get { return tbContainer.SelectedTab.Tag as ARMTableEditorControl; }
+            get { return tbContainer.TabPages.Count > 0 ? tbContainer.SelectedTab.Tag as ARMTableEditorControl : null; }
         }
 
         private void Enter()
@@ -132,7 +132,7 @@ namespace ralraRex.ARMCasherNew.Forms
 
             StringTypeAp st = StringTypeDetectorAp.GetStringType(barcode);
 
-            STOCK_DETAIL currentStockDetail = CurrentTableEditorControl.BindingSource.Current as STOCK_DETAIL;
+            STOCK_DETAIL currentStockDetail = CurrentTableEditorControl?.BindingSource.Current as STOCK_DETAIL;
             // Nothing typed and no current row means there is nothing to search for.
             if (st == StringTypeAp.Empty && currentStockDetail == null)
                 return;
@@ -213,10 +213,11 @@ namespace ralraRex.ARMCasherNew.Forms
         {
             Keys keyCode = keyData & Keys.KeyCode;
 
-            // Assumes Load found at least one non-empty group; with no tabs _focusedControl is
-            // never set here and this cast fails on the first key press.
-            var dgv = ((ARMTableEditorControl) _focusedControl).DataGridView;
-            if (dgv.CurrentRow != null)
+            // With no tabs _focusedControl is never set by Load, so the row handling below is
+            // skipped and only the form keys apply.
+            var editor = _focusedControl as ARMTableEditorControl;
+            var dgv = editor != null ? editor.DataGridView : null;
+            if (dgv != null && dgv.CurrentRow != null)
             {
                 if (keyCode == Keys.Up || keyCode == Keys.Down || keyCode == Keys.Insert)
                 {
