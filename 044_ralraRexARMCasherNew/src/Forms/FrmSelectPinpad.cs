@@ -30,11 +30,15 @@ namespace ralraRex.ARMCasherNew.Forms
             rbtnIngenico.Text = ingenicoTitle;
             rbtnMKB.Text = inpasTitle;
 
-            // The designer pre-checks rbtnSber. Checking this button instead unchecks it, so a
-            // disabled Sber option is not left selected.
+            // The designer pre-checks rbtnSber. Checking this button instead unchecks it, and
+            // otherwise a disabled Sber option is cleared, so it is not left selected.
             if (prepaymentOnline)
             {
                 radioButtonInternetOrder.Checked = true;
+            }
+            else if (!rbtnSber.Enabled)
+            {
+                rbtnSber.Checked = false;
             }
         }
 
