@@ -76,13 +76,14 @@ namespace ralraRex.ARMCasherNew.Forms
 
                 default:
                 {
-                    // Each call resets the timer, so a key is kept only when it follows the
-                    // previous press by 50 ms or less. The first key after a pause is measured
-                    // from that pause and is not kept.
-                    if (GetKeyPressInterval()<= 50)
+                    // Each call resets the timer. A key that follows the previous press by more
+                    // than 50 ms starts a new run, so the buffer holds only the latest fast run,
+                    // including its first key.
+                    if (GetKeyPressInterval() > 50)
                     {
-                        keysInfo.Add(new Tuple<Message, Keys>(msg, keyData));
+                        keysInfo.Clear();
                     }
+                    keysInfo.Add(new Tuple<Message, Keys>(msg, keyData));
                     break;
                 }
             }
