@@ -88,7 +88,8 @@ namespace ralraRex.ARMCasherNew
                 // Applies the type name stored by the constructor's loyalty prefill; it must
                 // follow the DataSource assignment, since binding the list replaces the combo
                 // text.
-                cmbPaymentCardType.Text = this.paymentCardTypeName;
+                if (this.paymentCardTypeName != null)
+                    cmbPaymentCardType.Text = this.paymentCardTypeName;
             }
             catch (Exception exception)
             {
