@@ -121,7 +121,7 @@ namespace ralraRex.ARMCasherNew
             var scalingItem = cmbUnit.SelectedItem as ARM_SCALING_RATIO;
             // Source packages needed, rounded up. Example: 7 units at DENOMINATOR 3 gives
             // ceiling(2.33) = 3 packages.
-            var lNumAccessible = Math.Ceiling((txtQuantityDivised.Value / scalingItem.DENOMINATOR));
+            var lNumAccessible = Math.Ceiling((txtQuantityDivised.Value / ((decimal)scalingItem.DENOMINATOR * _baseScalingRatio.NUMERATOR / scalingItem.NUMERATOR / _baseScalingRatio.DENOMINATOR)));
 
             if (txbQuantitySolid.Value > numAccessible.Value)
             {
@@ -260,7 +260,7 @@ namespace ralraRex.ARMCasherNew
 
         private void txbQuantitySolid_TextChanged(object sender, EventArgs e)
         {
-            var lScalingItem = ((ARM_SCALING_RATIO)cmbUnit.SelectedItem).DENOMINATOR;
+            var lScalingItem = (decimal)((ARM_SCALING_RATIO)cmbUnit.SelectedItem).DENOMINATOR * _baseScalingRatio.NUMERATOR / ((ARM_SCALING_RATIO)cmbUnit.SelectedItem).NUMERATOR / _baseScalingRatio.DENOMINATOR;
 
             if (txbQuantitySolid.Value > numAccessible.Value)
             {
@@ -281,7 +281,7 @@ namespace ralraRex.ARMCasherNew
 
         private void txtQuantityDivised_TextChanged(object sender, EventArgs e)
         {
-            var lScalingItem = ((ARM_SCALING_RATIO)cmbUnit.SelectedItem).DENOMINATOR;
+            var lScalingItem = (decimal)((ARM_SCALING_RATIO)cmbUnit.SelectedItem).DENOMINATOR * _baseScalingRatio.NUMERATOR / ((ARM_SCALING_RATIO)cmbUnit.SelectedItem).NUMERATOR / _baseScalingRatio.DENOMINATOR;
             // Requested units are turned back into whole packages, rounded up, and written to the
             // package field.
             var lNumAccessible = Math.Ceiling((txtQuantityDivised.Value / lScalingItem));
