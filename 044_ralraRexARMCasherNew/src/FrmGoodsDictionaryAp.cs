@@ -332,7 +332,7 @@ namespace ralraRex.ARMCasherNew
 
         private void BindingSourceDetail_CurrentItemChanged(object sender, EventArgs e)
         {
-            SetDescription(trvDetail, grdAnalog.BindingSource.Current as IMPORT_EXPANDED_GOODS);
+            SetDescription(trvDetail, ((BindingSource)sender).Current as IMPORT_EXPANDED_GOODS);
         }
 
         /// <summary>
