@@ -840,6 +840,8 @@ namespace ralraRex.ARMCasherNew
                     _isDamaged = true;
 
                     Enter();
+
+                    _isDamaged = false;
                 }
                 else
                 {
@@ -1034,13 +1036,13 @@ namespace ralraRex.ARMCasherNew
                 {
                     Task.Factory.StartNew(() =>
                     {
-                        return _replacementBl.ListReplacements(sd, _baseCheque.CHEQUE_ITEMS);
+                        return _replacementBl.ListReplacements(sd, _baseCheque != null ? _baseCheque.CHEQUE_ITEMS : null);
                     }).ContinueWith(t =>
                     {
-                        // The continuation does not observe the token, so a superseded replacement
-                        // query can still overwrite the grid.
+                        // The continuation observes the token, so a superseded replacement
+                        // query never writes to the grid.
                         grdReplacement.DataSource = t.Result.Count == 0 ? null : t.Result;
-                    }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    }, cancellationTokenSourceReplacement.Token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
                 }
             }
         }
