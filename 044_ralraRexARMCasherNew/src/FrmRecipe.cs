@@ -281,7 +281,7 @@ namespace ralraRex.ARMCasherNew
 
 				var lpuBL = new LPU_BL();
 				txtLPU.Id = RecipeManager.Recipe.ID_LPU;
-				// The cast to int throws if ID_LPU holds no value.
+				// ID_LPU is 0 while no LPU is set; Load then finds none.
 				var lpu = lpuBL.Load((int)RecipeManager.Recipe.ID_LPU, false);
 				if (lpu != null)
 					txtLPU.Text = lpu.NAME;
@@ -303,7 +303,7 @@ namespace ralraRex.ARMCasherNew
 				err.AppendFormat("{0}. Не задана дата выписки.\r\n", counter++);
 			if (dtpDateIssued.Value > DateTime.Now)
 				err.AppendFormat("{0}. Дата выписки больше текущей.\r\n", counter++);
-			if (txtLPU.SelectedItem != null && txtLPU.Text.Trim() == string.Empty)
+			if (txtLPU.SelectedItem == null && txtLPU.Text.Trim() == string.Empty)
 				err.AppendFormat("{0}. Не задано ЛПУ.\r\n", counter++);
 
 
@@ -479,6 +479,7 @@ namespace ralraRex.ARMCasherNew
 			    if (_currentCheque.CHEQUE_ITEMS.Count == 0)
 			    {
                     InitCheque();
+                    _currentCheque.ID_CHEQUE_GLOBAL = RecipeManager.Recipe.ID_RECIPE_GLOBAL;
 			    }
 			    grdDetail.BindingSource.CurrencyManager.Refresh();
 			}
