@@ -174,6 +174,8 @@ namespace ralraRex.ARMCasherNew
             // This cancels work that was started for the previously selected line.
             if (_cancellationTokenSource != null)
                 _cancellationTokenSource.Cancel();
+            _cancellationTokenSource = new CancellationTokenSource();
+            var token = _cancellationTokenSource.Token;
 			if (grdChequeItems.BindingSource.Count > 0)
 			{
 				var currentItem = grdChequeItems.BindingSource.Current as CHEQUE_ITEM;
@@ -200,7 +202,7 @@ namespace ralraRex.ARMCasherNew
                                     var s = t.Result.Where(x => x.ACCESSIBLE >= currentItem.ACCESSIBLE).ToList();
                                     grdReplacement.DataSource = s.Count == 0 ? null : s;
                                 }, 
-								CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+								token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
 					}
 					else
 					{
