@@ -60,7 +60,9 @@ namespace ralraRex.ARMCasherNew
             if (GetChequeSourceList().Count > 0) return;
 
             // The old banners are removed before any early return, so an empty promotion or stock
-            // list leaves the panel blank rather than stale.
+            // list leaves the panel blank rather than stale. The removed tiles are disposed.
+            foreach (var tile in flowLayoutPanelGoodsDay.Controls.Cast<Control>().ToArray())
+                tile.Dispose();
             flowLayoutPanelGoodsDay.Controls.Clear();
             ClearPromotionControl();
             // Any failure while building banners is only logged, so the till keeps working with an

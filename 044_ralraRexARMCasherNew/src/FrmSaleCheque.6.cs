@@ -95,7 +95,12 @@ namespace ralraRex.ARMCasherNew
         {
             // Clearing removes every tile, fillers included, so the next call to
             // PaintBannersGoodsDay starts from an empty panel.
+            var tiles = flowLayoutPanelGoodsDay.Controls.Cast<Control>().ToArray();
             flowLayoutPanelGoodsDay.Controls.Clear();
+            foreach (var tile in tiles)
+            {
+                tile.Dispose();
+            }
             flowLayoutPanelGoodsDay.Visible = false;
             tableLayoutPanelCheque.Visible = true;
         }
