@@ -261,10 +261,9 @@ namespace ralraRex.ARMCasherNew
                                 ID_USER_LOG_GLOBAL = Guid.NewGuid()
                             };
                             ARMLogger.Info(log);
-                            // Invoke blocks this timer thread until the modal dialog closes, and
-                            // the lock on refreshMutex stays held the whole time, so the other
-                            // timers wait on it.
-                            _control.Invoke(desiredMethod);
+                            // BeginInvoke posts the modal dialog to the UI thread without waiting,
+                            // so this timer thread can release the lock on refreshMutex.
+                            _control.BeginInvoke(desiredMethod);
                         }
                     }
 
@@ -273,16 +272,22 @@ namespace ralraRex.ARMCasherNew
                     if (orders > 0)
                     {
                         notifies.Add(GetNotificationsForExpress(_currentOrders.ExpressOrders));
-                        expressIndicationLabel.Text = "EXPRESS: НЕСОБРАННЫЕ ИЗ — " + orders;
-                        // imageList must hold at least two images: 0 is shown when everything is
-                        // assembled, 1 when express orders are pending.
-                        expressIndicationBox.Image = imageList.Images[1];
+                        RunOnUi(() =>
+                        {
+                            expressIndicationLabel.Text = "EXPRESS: НЕСОБРАННЫЕ ИЗ — " + orders;
+                            // imageList must hold at least two images: 0 is shown when everything is
+                            // assembled, 1 when express orders are pending.
+                            expressIndicationBox.Image = imageList.Images[1];
+                        });
                     }
                 }
                 else
                 {
-                    expressIndicationLabel.Text = "EXPRESS: ВСЕ ИЗ СОБРАНЫ";
-                    expressIndicationBox.Image = imageList.Images[0];
+                    RunOnUi(() =>
+                    {
+                        expressIndicationLabel.Text = "EXPRESS: ВСЕ ИЗ СОБРАНЫ";
+                        expressIndicationBox.Image = imageList.Images[0];
+                    });
                     _expressOrderTimestamps.Clear();
                 }
 
@@ -290,6 +295,18 @@ namespace ralraRex.ARMCasherNew
                 {
                     SendNotifications(notifies);
                 }
+            }
+        }
+
+        private void RunOnUi(Action action)
+        {
+            if (_control.InvokeRequired)
+            {
+                _control.BeginInvoke(action);
+            }
+            else
+            {
+                action();
             }
         }
 
