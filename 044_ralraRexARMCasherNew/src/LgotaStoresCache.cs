@@ -42,10 +42,11 @@ namespace ralraRex.ARMCasherNew
             // throw.
             if (_lgotaStores == null)
             {
-                _lgotaStores = new Dictionary<long, bool>();
+                var lgotaStores = new Dictionary<long, bool>();
                 var stores = LgotaRecipeManager.GetLgotaStores();
                 foreach (var store in stores)
-                    _lgotaStores.Add(store, true);
+                    lgotaStores.Add(store, true);
+                _lgotaStores = lgotaStores;
             }
             return _lgotaStores.ContainsKey(idStore);
         }
