@@ -323,9 +323,9 @@ namespace ralraRex.ARMCasherNew
                     break;
                 case StringType.Text://если наименование
                     {
-                        // Text goes through the same mask argument as a numeric barcode, and
+                        // Text goes through the goods name mask argument, and
                         // CheckShowAllRemains is not applied here.
-                        List = bl.List(null, 0, Mask.Replace("*", "%").Replace("?", "_"), null, LgotaRecipeSeriaNumber,
+                        List = bl.List(Mask.Replace("*", "%").Replace("?", "_"), 0, null, null, LgotaRecipeSeriaNumber,
                             LgotaRecipeSaleDate, retailRecipeSelectLotInfo, false, xmlParams, selectedIdStore, CheckShowRemainingOnly);
                         MaskPrev = Mask;
 
