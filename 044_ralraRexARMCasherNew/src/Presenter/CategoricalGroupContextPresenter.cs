@@ -317,7 +317,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
         private void CategoricalGroupsPresenter_CurrentChanged(object sender, EventArgs e)
         {
-            if (!_showDescription)
+            if (!_showDescription || _currentViewGroup == null)
             {
                 return;
             }
