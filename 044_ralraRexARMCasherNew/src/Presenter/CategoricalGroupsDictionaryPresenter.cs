@@ -151,7 +151,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
         private void Enter()
         {
-            if (_currentViewGroup == null) { return; }
+            if (_currentViewGroup == null || _groupsForView[_currentViewGroup] == null) { return; }
             // Cast without a type check. Current is null when the filtered list is empty, which
             // the next line handles.
             var sd = (STOCK_DETAIL)_groupsForView[_currentViewGroup].Current;
@@ -229,10 +229,9 @@ namespace ralraRex.ARMCasherNew.Presenter
 
         private void FilterByInternalBarcode()
         {
-            // Assumes the current group has both a cache entry and a binding source already. A
-            // group skipped by LoadGroupDetails's missing-cache check would make these lookups
-            // throw.
-            if (_currentViewGroup == null) { return; }
+            // A binding source exists only for a group with a cache entry. A group skipped by
+            // LoadGroupDetails's missing-cache check has nothing to filter.
+            if (_currentViewGroup == null || _groupsForView[_currentViewGroup] == null) { return; }
 
             _groupsForView[_currentViewGroup].DataSource =
                 _stockDetailsCache[_currentViewGroup.ID_CATEGORICAL_GROUPS_GLOBAL].Where(sd => sd.INTERNAL_BARCODE == Filter);
