@@ -577,6 +577,7 @@ namespace ralraRex.ARMCasherNew.Presenter
 
             if (!beginChequeTransactionEvent2.IsOperationExists)
             {
+                ReplaceSoldGoods(cheque);
                 ChequeManager.PrintCheque(cheque, false);
             }
             UpdatePickOrders(cheque);
