@@ -521,11 +521,12 @@ namespace ralraRex.ARMCasherNew.Presenter
         }
         #endregion
         /// <summary>
-        /// Closing the form always releases the lock, even if the order was opened read-only.
+        /// Closing the form releases the lock only if this form took it, that is when the order was not opened read-only.
         /// </summary>
         private void View_FormClosed(object sender, EventArgs e)
         {
-            UnlockInternetOrder();
+            if (!_isReadOnly)
+                UnlockInternetOrder();
         }
 
         #endregion
