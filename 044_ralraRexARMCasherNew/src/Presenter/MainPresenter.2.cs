@@ -71,11 +71,13 @@ namespace ralraRex.ARMCasherNew.Presenter
 
                 if ( cheque.SUMM <= cheque.CHEQUE_PAYMENTS_SUM )
                     if ( MessageBox.Show( this.View, @"Указанная сумма платежей больше или равна стоимости покупки, Вы уверены, что хотите оплатить все эквайрингом? Все имеющиеся платежи будут обнулены.",
-                             @"Внимание", MessageBoxButtons.YesNo ) != DialogResult.Yes )
+                             @"Внимание", MessageBoxButtons.YesNo ) == DialogResult.Yes )
                     {
                         cheque.ClearChequePayments();
                         cheque.Recive = 0;
                     }
+                    else
+                        return false;
                 ARMLogger.Trace( "Оплата чека через эквайринг [GUID={0}]", cheque.ID_CHEQUE_GLOBAL );
                 if ( !ArmRobotBL.CheckUnloadStateBeforePrint( cheque ) )
                     return false;
@@ -327,6 +329,8 @@ namespace ralraRex.ARMCasherNew.Presenter
                         // return still passes through the finally, so the interface is unblocked.
                         if (pinpadTransaction == null)
                         {
+                            LoyaltyProgsRollbackProceed(cheque);
+                            CancelLoyaltyDiscount();
                             DeleteSavedCheque(cheque);
                             return false;
                         }
