@@ -363,7 +363,7 @@ namespace ralraRex.ARMCasherNew.Presenter
                 frmWaiting.ShowDialog();
             }
 
-            // If no SMS could be sent, the card is accepted without a code check.
+            // If no SMS could be sent, the card is refused.
             if (!string.IsNullOrEmpty(verifyCode))
             {
                 using (var verifyCodeForm = new FrmVerifyCode(verifyCode, card.MEMBER_PHONE))
@@ -375,7 +375,7 @@ namespace ralraRex.ARMCasherNew.Presenter
                 }
             }
 
-            return true;
+            return !string.IsNullOrEmpty(verifyCode);
         }
 
         private bool AddLpToCheque(ILoyaltyProgram lp)
