@@ -286,16 +286,16 @@ namespace ralraRex.ARMCasherNew.Presenter
                 // refusal just above applies only without the Gardelia licence.
                 if (master.HasPrepaymentItems())
                 {// это чек-предоплата значит
-                    // In online mode a prepayment receipt is always refused here. Only the
-                    // disconnected state goes on to the amount checks.
-                    if (MultiServerBL.OnlineState != ralraRex.CommonEx.OnlineState.Disconnected)
-                    {//сообщение, если не оффлайн
+                    // In offline mode a prepayment receipt is always refused here. Only the
+                    // connected state goes on to the amount checks.
+                    if (MultiServerBL.OnlineState == ralraRex.CommonEx.OnlineState.Disconnected)
+                    {//сообщение, если оффлайн
                         message = @"Данный чек является чеком предоплаты. Его возврат доступен только в онлайн режиме.";
                         UtilsArm.ShowMessageInformationOK(message);
                         return false;
                     }
                     else
-                    {//сообщение для оффлайна, и продолжаем работу с обычной проверкой мкз и т.д.
+                    {//для онлайна продолжаем работу с обычной проверкой мкз и т.д.
                         // Once the amount used to pay other receipts covers the total, nothing is
                         // left to refund. For example, SUMM 500 with 500 already used stops the
                         // return.
@@ -376,7 +376,7 @@ namespace ralraRex.ARMCasherNew.Presenter
                     partialRefundApplyable = true;
                 }
 
-                // This comes after the offline prepayment block, which has already set the flag
+                // This comes after the online prepayment block, which has already set the flag
                 // true. Here the flag is set false again only for a single item with quantity at
                 // most 1, so one receipt can get both messages.
                 if (master.HasPrepaymentItems() && master.SumUsedAsPrepayment > 0)//если использовали
