@@ -336,6 +336,11 @@ namespace ralraRex.ARMCasherNew.ScreenMultiManager
         /// </summary>
         private void OnTimer(Object source, ElapsedEventArgs args)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new ElapsedEventHandler(OnTimer), source, args);
+                return;
+            }
             _imgCounter++;
             SetImage();
         }
@@ -750,8 +755,9 @@ namespace ralraRex.ARMCasherNew.ScreenMultiManager
             int rowIndex = 0;
             int ExtendedValueTop = 0;
             // RowsInfo holds only rows laid out on screen, so the focused row may not be among
-            // them; when the grid has no rows, RowInfoHeight stays 0 and no extra height is added.
-            RowInfoHeight = viewInfo.RowsInfo.Count > 0 ? viewInfo.RowsInfo.FindRow(gridView.FocusedRowHandle).Bounds.Height : 0;
+            // them; when it is not, or the grid has no rows, RowInfoHeight stays 0 and no extra height is added.
+            var focusedRowInfo = viewInfo.RowsInfo.Count > 0 ? viewInfo.RowsInfo.FindRow(gridView.FocusedRowHandle) : null;
+            RowInfoHeight = focusedRowInfo != null ? focusedRowInfo.Bounds.Height : 0;
 
             if (gridView == gridViewChequeInfo)
             {
@@ -795,7 +801,7 @@ namespace ralraRex.ARMCasherNew.ScreenMultiManager
                 int width2 = 430;
                 tableLayoutPanel.ColumnStyles[1].Width = width2;
 
-                int width3 = tableLayoutPanel.Width - width1 - width2;
+                int width3 = Math.Max(0, tableLayoutPanel.Width - width1 - width2);
                 tableLayoutPanel.ColumnStyles[2].Width = width3;
 
                 float width1Text;
