@@ -96,7 +96,7 @@ namespace ralraRex.ARMCasher.Controls
             // The separator comes from the culture at construction time. Parse and ToString use
             // the current culture at call time, so both must match.
             _decimalSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            _decimalDigitCount = 2;
+            DecimalDigitCount = 2;
             _numericDigitCount = 10;
             TextChanged += new EventHandler(NumericTextBox_TextChanged);
         }
@@ -349,7 +349,7 @@ namespace ralraRex.ARMCasher.Controls
                     // Past the last fractional digit nothing follows the caret, so only the digits
                     // before it are kept.
                     string sTemp = (DecimalPartLocating() < _decimalDigitCount) ? 
-                        scDecimalPart.Substring(DecimalPartLocating(), _decimalDigitCount - DecimalPartLocating() - 1) : string.Empty;
+                        scDecimalPart.Substring(DecimalPartLocating(), _decimalDigitCount - DecimalPartLocating()) : string.Empty;
                     // Backspace removes the digit before the caret, shifts the digits after it
                     // left and pads with '0' on the right. For example, "1,23" with the caret at
                     // the end gives "1,20".
@@ -452,6 +452,9 @@ namespace ralraRex.ARMCasher.Controls
                 if (_decimalDigitCount == 0 && !Regex.IsMatch(strValue, @"^\d+$"))
                     return;
 
+                if (_decimalDigitCount == 0 && Text.Length - SelectionLength + strValue.Length > _numericDigitCount)
+                    return;
+
                 //Если использутся режим с плавающей точкой
                 if (_decimalDigitCount != 0)
                 {
@@ -473,13 +476,22 @@ namespace ralraRex.ARMCasher.Controls
                     if (!Regex.IsMatch(strValue, @"^\d+$"))
                         return;
 
+                    if (SelectionStart <= Text.IndexOf(_decimalSeparator) &&
+                        Text.IndexOf(_decimalSeparator) - SelectionLength + strValue.Length > _numericDigitCount)
+                        return;
+
                     // In fractional mode a pasted run of digits is reshaped to the selection
-                    // length before the base paste runs, so the text keeps its fixed width. Zeros
+                    // length and replaces the selection, so the text keeps its fixed width. Zeros
                     // pad it when it is shorter and it is cut when it is longer; for example,
                     // pasting "5" over two selected digits pastes "50".
                     if (SelectionStart > Text.IndexOf(_decimalSeparator))
-                        Clipboard.SetData("Text", SelectionLength > strValue.Length ?
-                            strValue.PadRight(SelectionLength, '0') : strValue.Substring(0, SelectionLength));
+                    {
+                        if (SelectionLength == 0)
+                            SelectionLength = Math.Min(strValue.Length, Text.Length - SelectionStart);
+                        SelectedText = SelectionLength > strValue.Length ?
+                            strValue.PadRight(SelectionLength, '0') : strValue.Substring(0, SelectionLength);
+                        return;
+                    }
                 }
             }
             base.WndProc(ref m);
