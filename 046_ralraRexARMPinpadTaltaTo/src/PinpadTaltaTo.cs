@@ -197,7 +197,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
 
                 Marshal.Copy(pathBytes, 0, path, pathBytes.Length);
                 Marshal.Copy(inBytes, 0, inBuffer, inBytes.Length);
-                self = eftp_create(eftp_create_addr.ToPointer());
+                self = eftp_create(path.ToPointer());
 
                 bool flag50 = false;
                 //создание библиотечного блока вызовом точки входа в dll
@@ -226,7 +226,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
 
                     if (flag50 && re == EFTP_TRY_OPER_LATER)
                     {
-                        inBytes = en.GetBytes("1000199993700C000000001000\0");
+                        inBytes = en.GetBytes("1000199993700C" + m_amount.ToString("D12") + "\0");
                         Marshal.Copy(inBytes, 0, inBuffer, inBytes.Length);
                         re = eftp_do(self, inBuffer.ToPointer(), outBuffer.ToPointer(), null, null);
                         LogMessage("Ответ: " + re);
@@ -268,6 +268,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
             catch
             {
                 Console.WriteLine("Не удалось получить ответ от пинпада");
+                throw;
             }
             finally
             {
