@@ -130,6 +130,7 @@ namespace ralraRex.ARMPinpad.MKB
                         if (response == null)
                         {
                             System.Windows.Forms.MessageBox.Show(PinpadSysMessageUtils.GetMessageServiceNotResponding());
+                            _ex = new NotCriticalCardException(PinpadSysMessageUtils.GetMessageServiceNotResponding());
                             return;
                         }
 
@@ -182,10 +183,10 @@ namespace ralraRex.ARMPinpad.MKB
                 }
                 query.TerminalID = _terminalId;
 
-                InitResources(dclink, chequeId);
+                InitResources(dclink, null);
 
                 System.Exception _ex;
-                var response = Exchange(dclink, query, chequeId, delete, out _ex);
+                var response = Exchange(dclink, query, null, delete, out _ex);
 
                 if (_ex != null)
                 {
@@ -218,8 +219,8 @@ namespace ralraRex.ARMPinpad.MKB
         }
 
         /// <summary>
-        /// A rollback requested from outside passes delete = true, so if this rollback fails in
-        /// turn, the nested rollback also gets deleteOnError = true.
+        /// A rollback requested from outside passes delete = true, which is handed on to the
+        /// exchange as deleteOnError = true.
         /// </summary>
         string IPinpad.Abort(System.Guid chequeId, uint amount, ACQUIRING_PARAMS pars)
         {
@@ -421,7 +422,7 @@ namespace ralraRex.ARMPinpad.MKB
                             lstReceipt.Add(cheque.ToString());
                             cheque = null;
                         }
-                        else
+                        else if (cheque != null)
                         {
                             cheque.AppendLine(row);
                         }
@@ -689,7 +690,7 @@ namespace ralraRex.ARMPinpad.MKB
                 System.Windows.Forms.MessageBox.Show(string.Format("Exchange:{0}-{1}", resp, dclink.ErrorDescription));
                 // Any other nonzero code rolls back the current transaction, if there is a cheque,
                 // and returns null. Exchange then tells the user that the service is not
-                // responding, and callers see a null response.
+                // responding and hands an error back to the caller.
                 this.Abort(chequeId, deleteOnError);
 
                 return null;
