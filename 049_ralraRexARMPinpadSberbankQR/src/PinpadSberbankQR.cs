@@ -27,7 +27,7 @@ namespace ralraRex.ARMPinpad.SberbankQR
 
 		private readonly long _idCashRegister;
 
-		private bool _operationCanceled;
+		protected bool _operationCanceled;
 
 		/// <summary>
 		/// Настройки пинпада.
@@ -158,8 +158,8 @@ namespace ralraRex.ARMPinpad.SberbankQR
 		public void CancelOperation()
 		{
 			// Only sets a flag. The polling loop in CheckOrderStatus reads it before and after
-			// each sleep, so the cancel takes effect within one interval. The flag is never reset,
-			// so every later Charge on this instance stops after its first sleep.
+			// each sleep, so the cancel takes effect within one interval. Charge resets the flag
+			// when a new payment starts.
 			_operationCanceled = true;
 		}
 
@@ -280,6 +280,7 @@ namespace ralraRex.ARMPinpad.SberbankQR
 		/// <param name="cheque">Чек.</param>
 		public virtual ICardAuthorizeTransaction Charge(decimal amount, CHEQUE cheque)
 		{
+			_operationCanceled = false;
 			OnProcessStaticMessage(PinpadSysMessageUtils.GetMessageWaitingQrCode());
 			Order order = new Order
 			{

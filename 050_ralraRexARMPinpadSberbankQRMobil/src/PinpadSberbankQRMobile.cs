@@ -24,6 +24,7 @@ namespace ralraRex.ARMPinpad.SberbankQRMobile
             {
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
+                    _operationCanceled = false;
                     OnProcessStaticMessage(PinpadSysMessageUtils.GetMessageWaitingQrCode());
                     // OrderSum is in minor units and the cast truncates: 12.345 becomes 1234.
                     // Amounts beyond the int range throw OverflowException.
