@@ -67,11 +67,12 @@ namespace ralraRex.ARMPinpadCreditEuropeBank
             }
             finally
             {
-                // Close runs even when the payment fails. If close also fails, its exception
-                // replaces the payment error.
-                ValidateResult(OperationType.Close, ((ICEBPaymentPlugin)plugin).close());
+                // Close runs even when the payment fails. A close failure is only logged, so it
+                // does not hide the payment outcome.
+                int closeResult = ((ICEBPaymentPlugin)plugin).close();
+                if (closeResult != 0) ARMLogger.Trace(string.Format("КредитЕвропаБанк [{0}] Ошибка: {1}", OperationType.Close, ((ICEBPaymentPlugin)plugin).geterrstr(closeResult)));
             }
-            // Reached only when open, payment and close all return 0. The rrn and authcode are the
+            // Reached only when open and payment return 0. The rrn and authcode are the
             // values the plugin filled in.
             ICardAuthorizeTransaction transaction = new CreditEuropeBankCardAuthorizeTransaction(chequeId, sum, authcode, rrn, this);
             return transaction;
@@ -96,7 +97,8 @@ namespace ralraRex.ARMPinpadCreditEuropeBank
             }
             finally
             {
-                ValidateResult(OperationType.Close, ((ICEBPaymentPlugin)plugin).close());
+                int closeResult = ((ICEBPaymentPlugin)plugin).close();
+                if (closeResult != 0) ARMLogger.Trace(string.Format("КредитЕвропаБанк [{0}] Ошибка: {1}", OperationType.Close, ((ICEBPaymentPlugin)plugin).geterrstr(closeResult)));
             }
             // The transaction is keyed to the base cheque, not the refund cheque.
             ICardAuthorizeTransaction transaction = new CreditEuropeBankCardAuthorizeTransaction(baseCheque.ID_CHEQUE_GLOBAL, sum, authcode, rrn, this);
