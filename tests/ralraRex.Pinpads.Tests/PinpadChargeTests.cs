@@ -8,6 +8,8 @@ using ralraRex.ARMPinpad.Ingenico;
 using ralraRex.ARMPinpad.MKB;
 using ralraRex.ARMPinpad.TaltaTo;
 using ralraRex.ARMPinpadCreditEuropeBank;
+using ralraRex.ARMSysMessage;
+using ralraRex.CommonEx;
 using Xunit;
 
 namespace ralraRex.Pinpads.Tests
@@ -79,6 +81,15 @@ namespace ralraRex.Pinpads.Tests
             var ex = Assert.ThrowsAny<Exception>(() => new PinpadTaltaTo());
 
             Assert.Equal("Не найдена библиотека пинпада", ex.Message);
+        }
+
+        [Fact]
+        public void MessagesThatCannotBeLoadedAreReportedNotFound()
+        {
+            // No database on this machine: the till's message table can't be read into the cache.
+            MemoryCache.Default.Remove("SysMessageCache");
+
+            Assert.Equal(SysMessage.GetCodeNotFoundText("ARM_PINPAD_NO_CONNECTION"), SysMessageForARM.GetMessage("ARM_PINPAD_NO_CONNECTION", 1));
         }
     }
 }

@@ -33,9 +33,11 @@ namespace ralraRex.ARMSysMessage.BL
             var cacheBl = new SysMessageCache(MemoryCacheManager.Create());
             var cache = cacheBl.GetCache();
 
-            string message; 
-            // A missing code leaves message null, which callers treat as not found.
-            cache.TryGetValue(code, out message);
+            string message = null;
+            // A missing code, or messages that could not be loaded, leave message null, which
+            // callers treat as not found.
+            if (cache != null)
+                cache.TryGetValue(code, out message);
 
             return message;
         }

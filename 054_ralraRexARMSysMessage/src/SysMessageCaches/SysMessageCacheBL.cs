@@ -15,7 +15,7 @@ namespace ralraRex.ARMSysMessage.SysMessageCaches
 
         /// <summary>
         /// Returns null, never an empty dictionary, when the query or connection fails; the error
-        /// is only logged.
+        /// is only logged, and the cache does not keep the null, so the next request loads again.
         /// </summary>
         public Dictionary<string, string> LoadSysMessageCache()
         {
@@ -24,10 +24,10 @@ namespace ralraRex.ARMSysMessage.SysMessageCaches
             {
                 using (SqlConnection connection = new SqlConnection(MultiServerBL.ClientConnectionString))
                 {
-                    // ToDictionary throws on a repeated CODE, so duplicate codes in the table make
-                    // the whole load fail and return null.
+                    // A repeated CODE in the table keeps the first VALUE read for it.
                     dictionary = connection.Query<KeyValuePair<string, string>>("SELECT CODE as [Key], VALUE as [Value] FROM SYS_MESSAGE", null, null, true, new int?(DefaultTimeout), new CommandType?(CommandType.Text))
-                        .ToDictionary(pair => pair.Key, pair => pair.Value);
+                        .GroupBy(pair => pair.Key)
+                        .ToDictionary(group => group.Key, group => group.First().Value);
                 }
             }
             catch (Exception exception)
