@@ -51,12 +51,12 @@ namespace ralraRex.Assembler.Controls
 		}
 
 		/// <summary>
-		/// Called on every Activated and EnabledChanged event; a handler already attached is not
-		/// removed first, so repeated calls can attach it more than once and one scan can then be
-		/// handled several times.
+		/// Called on every Activated and EnabledChanged event; a handler already attached is
+		/// removed first, so repeated calls leave it attached only once.
 		/// </summary>
 		private void InitializeSerialPortListener()
 		{
+			SerialPortManager.Instance.DataReceived -= SerialPortListenerOnDataReceived;
 			SerialPortManager.Instance.DataReceived += SerialPortListenerOnDataReceived;
 			_dataReceivedDelegate = OnSerialPortListenerOnDataReceived;
 		}
@@ -71,11 +71,12 @@ namespace ralraRex.Assembler.Controls
 		{
 
 			// The scanner bytes are decoded with the system ANSI code page.
-			lastFocused.Text = Encoding.Default.GetString(barcodes);
+			string scanned = Encoding.Default.GetString(barcodes);
+			lastFocused.Text = scanned;
 			_plugin.RefreshForm();
 
 			// если это был сканер сборщиков
-			if (ctxtBarcodeAssembler.Name == lastFocused.Name)
+			if (ctxtBarcodeAssembler.Name == lastFocused.Name && !Regex.IsMatch(scanned, @"\r$"))
 				bAssembly_Click(this, new EventArgs());
 				
 		}
