@@ -127,6 +127,10 @@ namespace ralraRex.AssortmentPlan.Client {
         }
 
         private void tbFileName_KeyPress(object sender, KeyPressEventArgs e) {
+            if (e.KeyChar != (char)Keys.Enter) {
+                return;
+            }
+            e.Handled = true;
             try {
                 var locFileName = tbFileName.Text;
                 LoadFromFile(locFileName);
