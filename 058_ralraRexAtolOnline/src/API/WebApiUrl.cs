@@ -14,9 +14,8 @@ namespace ralraRex.AtolOnline.API
         /// <returns>Url.</returns>
         public static string GetTokenUrl(string url, string login, string password)
         {
-            // Login and password go into the query string as they are, without escaping, so
-            // reserved URL characters in them change the URL.
-            return string.Format("{0}/possystem/v4/getToken?login={1}&pass={2}", url, login, password);
+            // Login and password are escaped before they go into the query string.
+            return string.Format("{0}/possystem/v4/getToken?login={1}&pass={2}", url, System.Uri.EscapeDataString(login), System.Uri.EscapeDataString(password));
         }
 
         /// <summary>
