@@ -103,6 +103,7 @@ namespace ralraRex.AtolOnline.BusinessLogic
                 config.AppSettings.Settings.Add(key, value);
             }
             config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         /// <summary>
