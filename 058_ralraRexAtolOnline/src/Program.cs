@@ -27,8 +27,7 @@ namespace ralraRex.AtolOnline
             var loadOrders = new JobLoadUnprocessedOrders();
             var exchange = new JobExchangeAtolOnline(loadOrders);
             var saveOrders = new JobSaveProcessedOrders(exchange);
-            // JobSaveProcessedOrders waits for printed cheques, so the session is closed on time by
-            // JobCloseSession.
+            // JobCloseSession closes the session on time as well, once a minute.
             var manager = new JobManager(loadOrders, exchange, saveOrders, new JobCloseSession()) { Settings = settings };
             manager.StartWork().Wait();
             return 0;

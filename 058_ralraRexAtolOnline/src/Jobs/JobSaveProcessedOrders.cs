@@ -48,9 +48,8 @@ namespace ralraRex.AtolOnline.Jobs
                 Guid idUserDB = Manager.Settings.IdUser;
                 long idCashRegister = GetCashRegister(bl);
 
-                // GetConsumingEnumerable blocks until orders arrive and only ends once the
-                // producer completes adding. Until then the loop below never reaches CloseSession
-                // or the one-second sleep.
+                // TryTake takes only the orders already queued and does not wait for more, so
+                // every pass reaches CloseSession and the one-second sleep.
                 while (true)
                 {
                     CloseSession(bl);
@@ -59,7 +58,8 @@ namespace ralraRex.AtolOnline.Jobs
                     // ids were found.
                     if (job != null && idUserDB != Guid.Empty && idUser != 0 && idCashRegister != 0)
                     {
-                        foreach (var order in job.PrintedChequeOrders.GetConsumingEnumerable())
+                        INTERNET_ORDER_ONLINE order;
+                        while (job.PrintedChequeOrders.TryTake(out order))
                         {
                             // A cheque already in the Confirmed state counts as saved and is not
                             // saved again.
@@ -157,6 +157,10 @@ namespace ralraRex.AtolOnline.Jobs
             else if (Manager == null || Manager.Settings == null)
             {
                 Logger.Error(string.Format("Ошибка определения настроек Manager.Settings"));
+            }
+            else
+            {
+                return Manager.Settings.IdUserData;
             }
 
             return 0;
