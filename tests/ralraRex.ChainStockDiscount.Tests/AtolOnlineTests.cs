@@ -1,7 +1,13 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using ralraRex.AtolOnline.BusinessLogic;
 using ralraRex.AtolOnline.Jobs;
+using ralraRex.AtolOnline.Transport;
 using ralraRex.Cheque.BusinessObjects;
 using ralraRex.Discount2.BusinessObjects;
 using Xunit;
@@ -50,6 +56,52 @@ namespace ralraRex.ChainStockDiscount.Tests
             Assert.Equal(12.35m, made.AMOUNT);
             Assert.True(made.INFO_ON_ITEM);
             Assert.Empty(second.Discount2MakeItemList);
+        }
+
+        [Fact]
+        public void JsonRequestIsSentAndAnUnreachableServiceGivesAFailedResponse()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            string received = null;
+            Task service = Task.Run(() =>
+            {
+                HttpListenerContext ctx = http.GetContext();
+                using (var reader = new StreamReader(ctx.Request.InputStream))
+                    received = reader.ReadToEnd();
+                byte[] body = Encoding.UTF8.GetBytes("{\"token\":\"t-1\"}");
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            });
+            Func<SimpleRequest> login = () => new SimpleRequest
+            {
+                Url = "http://127.0.0.1:" + port + "/possystem/v4/getToken", Method = "POST",
+                ContentType = "application/json", Accept = "application/json", ConnectionTimeout = 5,
+                Body = "{\"login\":\"l\",\"pass\":\"p\"}"
+            };
+            var manager = new ralraRex.AtolOnline.Transport.ConnectionManager();
+
+            SimpleResponse answer;
+            try
+            {
+                answer = manager.SendRequestAndGetResponse(login());
+                service.Wait(5000);
+            }
+            finally
+            {
+                http.Stop();
+            }
+
+            Assert.True(answer.Success);
+            Assert.Equal("{\"token\":\"t-1\"}", answer.Body);
+            Assert.Equal("{\"login\":\"l\",\"pass\":\"p\"}", received);
+            // Nothing listens on the port now: the failure comes back as a response.
+            Assert.False(manager.SendRequestAndGetResponse(login()).Success);
         }
     }
 }

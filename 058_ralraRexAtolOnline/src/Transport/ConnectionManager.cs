@@ -49,22 +49,22 @@ namespace ralraRex.AtolOnline.Transport
             var request = requestWrapper.ToHttpWebRequest();
             var requestBody = requestWrapper.Body;
             // This logs the body in plain text as well as the Base64 form of the request.
-            Logger.Trace(string.Format($"Начинаем отправку запроса {requestWrapper.Id}. Body = {requestBody}, ToString() запроса = {requestWrapper.ToString()}"));
-            // The request stream is only opened when there is a body. Writing to it for a GET
-            // would throw.
-            if (!string.IsNullOrEmpty(requestBody))
-            {
-                using (var streamWriter = new System.IO.StreamWriter(request.GetRequestStream()))
-                {
-                    streamWriter.Write(requestBody);
-                    streamWriter.Flush();
-                }
-            }
-
-            Logger.Trace(string.Format($"Получаем ответ на запрос {requestWrapper.Id}"));
+            Logger.Trace($"Начинаем отправку запроса {requestWrapper.Id}. Body = {requestBody}, ToString() запроса = {requestWrapper.ToString()}");
             SimpleResponse responseWrapper;
             try
             {
+                // The request stream is only opened when there is a body. Writing to it for a GET
+                // would throw.
+                if (!string.IsNullOrEmpty(requestBody))
+                {
+                    using (var streamWriter = new System.IO.StreamWriter(request.GetRequestStream()))
+                    {
+                        streamWriter.Write(requestBody);
+                        streamWriter.Flush();
+                    }
+                }
+
+                Logger.Trace(string.Format($"Получаем ответ на запрос {requestWrapper.Id}"));
                 using (var httpResponse = (HttpWebResponse)request.GetResponse())
                 {
                     responseWrapper = new SimpleResponse(httpResponse);

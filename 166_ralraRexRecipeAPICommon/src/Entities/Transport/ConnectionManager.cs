@@ -46,18 +46,18 @@ namespace ralraRex.RecipeAPI.Common.Entities.Transport
             var httpWebRequest = requestWrapper.ToHttpWebRequest();
             var body = requestWrapper.Body;
 
-            if (!string.IsNullOrEmpty(body))
-            {
-                using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
-                {
-                    streamWriter.Write(body);
-                    streamWriter.Flush();
-                }
-            }
-
             SimpleResponse response;
             try
             {
+                if (!string.IsNullOrEmpty(body))
+                {
+                    using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
+                    {
+                        streamWriter.Write(body);
+                        streamWriter.Flush();
+                    }
+                }
+
                 using (var httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
                 {
                     response = new SimpleResponse(httpWebResponse);
