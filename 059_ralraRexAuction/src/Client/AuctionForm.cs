@@ -46,7 +46,7 @@ namespace ralraRex.Auction.Client
 
       // Double-clicking a row opens the same edit dialog as the toolbar button.
       tecItems.DataGridView.DoubleClick += tsbEdit_Click;
-      tecItems.DataGridView.KeyDown += tsbEdit_Click;
+      tecItems.DataGridView.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditSpecificationItem(); };
     }
 
     #region Вспомогательные методы
