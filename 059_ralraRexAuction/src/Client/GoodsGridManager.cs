@@ -258,6 +258,7 @@ namespace ralraRex.Auction.Client
                         _gridView.Columns.Add(col);
                         _generatedColumns.Add(col);
                         col.Name = colName;
+                        col.FieldName = colName;
                         col.Caption = bid.SUPPLIER_NAME;
                         col.Tag = new SupplierInfo { ID_SUPPLIER = bid.ID_SUPPLIER };
                         col.UnboundType = DevExpress.Data.UnboundColumnType.Object;
