@@ -121,7 +121,9 @@ namespace ralraRex.Survey.Client
             if (_pluginForm == null)
                 return;
 
-            ((PluginFormView)_pluginForm).RefreshForm(false);
+            var pluginFormView = _pluginForm as PluginFormView;
+            if (pluginFormView != null)
+                pluginFormView.RefreshForm(false);
         }
 
         private void OnTextKeyDown(object sender, KeyEventArgs e)
