@@ -128,6 +128,7 @@ namespace ralraRex.BackupAgent
 
         private void RefreshInstances()
         {
+            _shared.Set();
             tvInstances.Nodes.Clear();
             tvDatabases.Nodes.Clear();
             // A null instance list is treated as empty.
@@ -206,13 +207,28 @@ namespace ralraRex.BackupAgent
         private void GetDatabasesCompleted(IAsyncResult res)
         {
             var func = (GetDatabasesDelegate)((AsyncResult)res).AsyncDelegate;
-            var databases = func.EndInvoke(res) ?? new SqlServerDatabase[] { };
             var sync = (AsyncState)res.AsyncState;
+            SqlServerDatabase[] databases;
+            try
+            {
+                databases = func.EndInvoke(res) ?? new SqlServerDatabase[] { };
+            }
+            catch (Exception ex)
+            {
+                Syncronized(this, () =>
+                {
+                    if (sync.IsModified()) return;
+                    lServerName.Text = string.Empty;
+                    ShowError(ex);
+                });
+                return;
+            }
             // The snapshot was taken when the load started. If the user has since picked another
             // instance, this result is stale and is dropped.
             if (sync.IsModified()) return;
             Syncronized(this, () =>
             {
+                if (sync.IsModified()) return;
                 // With no databases, the checkboxes are hidden so the placeholder message cannot
                 // be ticked.
                 tvDatabases.CheckBoxes = databases.Length > 0;
@@ -228,6 +244,7 @@ namespace ralraRex.BackupAgent
         {
             lServerName.Text = string.Empty;
             tvDatabases.Nodes.Clear();
+            _shared.Set();
 
             var inst = CurrentInstance;
             if (inst == null) return;
