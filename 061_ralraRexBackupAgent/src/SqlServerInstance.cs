@@ -46,8 +46,8 @@ namespace ralraRex.BackupAgent {
 				DataSource = DataSource,
 				InitialCatalog = database,
 				IntegratedSecurity = security.IntegratedSecurity,
-				UserID = security.UserId,
-				Password = security.Password
+				UserID = security.UserId ?? string.Empty,
+				Password = security.Password ?? string.Empty
 			};
 			return builder.ConnectionString;
 		}
