@@ -45,8 +45,8 @@ namespace ralraRex.BackupAgent
             string[] props = settings.Split(';');
             foreach (string prop in props)
             {
-                string[] kp = prop.Split('=');
-                // Segments without exactly one '=' are dropped, and so are empty segments.
+                string[] kp = prop.Split(new[] { '=' }, 2);
+                // Segments without an '=' are dropped, and so are empty segments.
                 if (kp.Length == 2)
                     dic.Add(kp[0], kp[1]);
             }

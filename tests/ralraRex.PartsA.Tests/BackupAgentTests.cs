@@ -35,5 +35,18 @@ namespace ralraRex.PartsA.Tests
                 Assert.Contains("SQLEXPRESS", instances.Nodes.Cast<TreeNode>().Select(node => node.Text));
             }
         }
+
+        [Fact]
+        public void AStoredPasswordWithAnEqualsSignReadsBackWhole()
+        {
+            var settings = new BackupAgentSettings(new MemorySettings());
+            var instance = new SqlServerInstance("SQLEXPRESS");
+            settings.SetSqlServerSecurity(instance, new SqlServerSecurity(false, "sa", "pa=ss"));
+
+            SqlServerSecurity read;
+            Assert.True(settings.GetSqlServerSecurity(instance, out read));
+            Assert.Equal("sa", read.UserId);
+            Assert.Equal("pa=ss", read.Password);
+        }
     }
 }
