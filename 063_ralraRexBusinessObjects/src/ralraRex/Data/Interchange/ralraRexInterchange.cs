@@ -520,7 +520,7 @@ namespace ralraRex.Data.Interchange
 						if (result == null)
 							result = package.Documents;
 						else
-							result.AddRange(package.Documents);
+							result.AddRange(package.Documents ?? new ArrayList());
 					}
 
 				}
@@ -775,7 +775,7 @@ namespace ralraRex.Data.Interchange
 		}			
 		public void LocalizeDocumentIds( string code )
 		{
-			foreach (IDocument doc in this.Documents )
+			foreach (IDocument doc in this.Documents ?? new ArrayList() )
 			{
 				BusinessObject businessObject = doc as BusinessObject;
 				if (businessObject != null)
@@ -854,6 +854,9 @@ namespace ralraRex.Data.Interchange
 				{
 					if (result == null)
 					{						
+						if (pdc == null)
+						{
+						InitPropertyDescriptors( doc.Document.GetType() );
 						// Two extra columns expose each document's import exception and
 						// conflicting local copy. They are computed per row through the lookups
 						// above.
@@ -863,6 +866,7 @@ namespace ralraRex.Data.Interchange
 						pdc.Add( new PropertyDescriptorEx( "ConflictDocument", null,
 												"Ошибка импорта", typeof(IDocument), 
 												pdc.ComponentType, new FieldGetter( GetConflictDocument ), null ) );
+						}
 						result = new BindableArrayList( pdc );
                     }
 					result.Add( doc.Document );
