@@ -54,19 +54,21 @@ namespace ralraRex.Employee.Client
         #region *Print*
 
         /// <summary>
-        /// rowNum is captured by the PrintPage handler and carries over between pages. Printing the
-        /// same document a second time starts past the end and draws nothing.
+        /// rowNum is captured by the PrintPage handler and carries over between pages. BeginPrint
+        /// resets it, so printing the same document a second time starts again at the first row.
         /// </summary>
         public static PrintDocument Print(DataTable badges, IDictionary settings, bool preview)
         {
             int rowNum = 0;
 
             PrintDocument doc = new PrintDocument();
+            doc.BeginPrint += (sender, e) => { rowNum = 0; };
 
             float printableAreaHeight = doc.DefaultPageSettings.PrintableArea.Height;
 
             doc.PrintPage += (sender, e) =>
                 {
+                    printableAreaHeight = e.PageSettings.PrintableArea.Height;
                     int colNum = 0; // номер бейджа на текущей странице
                     int vOffset;
                     // A badge is placed only while its vertical offset plus 340 fits the printable
@@ -166,7 +168,11 @@ namespace ralraRex.Employee.Client
                 }
 
                 else if (name == "BAR_CODE")
+                {
+                    if (row.Table.Columns.IndexOf(name) == -1 || row.IsNull(name))
+                        continue;
                     DrawBarCode(graph, hOffset, vOffset, (string)row["BAR_CODE"], LocationFromSettings(fieldSettings));
+                }
                 else if (name == "BADGE_PRINT_DATE")
                 {
                     // The print date uses the day of printing, not the date stored in the record.
@@ -252,8 +258,10 @@ namespace ralraRex.Employee.Client
         {
             if (!String.IsNullOrEmpty(bgImageFilename))
             {
-                Image bgImage = Image.FromFile(bgImageFilename);
-                DrawBackground(graph, hOffset, vOffset, badgeWidth, badgeHeight, bgImage, bgImageLayout);
+                using (Image bgImage = Image.FromFile(bgImageFilename))
+                {
+                    DrawBackground(graph, hOffset, vOffset, badgeWidth, badgeHeight, bgImage, bgImageLayout);
+                }
             }
         }
 

@@ -69,11 +69,13 @@ namespace ralraRex.CardDesigner
             // The row counter sits outside the PrintPage handler so it carries over from page to
             // page. Each PrintPage call resumes at the first row that has not been drawn yet.
             int rowNum = 0;
-            // The printable height is read once, from the default page settings, before the user
-            // picks a printer in the dialog.
+            doc.BeginPrint += delegate (object sender, PrintEventArgs e) { rowNum = 0; };
+            // The printable height is taken from the settings of each page as it is printed, so it
+            // follows the printer and paper the user picks in the dialog.
             float printableAreaHeight = doc.DefaultPageSettings.PrintableArea.Height;
             doc.PrintPage += delegate (object sender, PrintPageEventArgs e)
             {
+                printableAreaHeight = e.PageSettings.PrintableArea.Height;
                 int newRowIndex = 0;
 
                 int y;
@@ -161,6 +163,10 @@ namespace ralraRex.CardDesigner
                 }
                 else if (field.NAME == "BAR_CODE")
                 {
+                    if (row.Table.Columns.IndexOf(field.NAME) == -1 || row.IsNull(field.NAME))
+                    {
+                        continue;
+                    }
                     DrawBarCode(graph, hOffset, vOffset, (string)(row[field.NAME]), LocationFromSettings(field));
                 }
                 else if (field.NAME == "CARD_PRINT_DATE")
@@ -255,8 +261,10 @@ namespace ralraRex.CardDesigner
         {
             if (!string.IsNullOrEmpty(bgImageFilename))
             {
-                Image img = Image.FromFile(bgImageFilename);
-                DrawBackground(graph, hOffset, vOffset, _cardWidth, _cardHeight, img, bgImageLayout);
+                using (Image img = Image.FromFile(bgImageFilename))
+                {
+                    DrawBackground(graph, hOffset, vOffset, _cardWidth, _cardHeight, img, bgImageLayout);
+                }
             }
         }
 
