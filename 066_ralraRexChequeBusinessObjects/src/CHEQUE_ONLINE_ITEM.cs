@@ -1178,9 +1178,8 @@ namespace ralraRex.Cheque.BusinessObjects
         public object Clone()
         {
             // MemberwiseClone shares references. The validator, the discount list and the
-            // prepayment source are replaced below, but _kiz, Barcodes, Cheque and PREPAYMENTDEST
-            // are still shared with the original. Adding a marking code to the copy therefore also
-            // changes the original's list.
+            // prepayment source are replaced below, and so are the _kiz list and its entries, but
+            // Barcodes, Cheque and PREPAYMENTDEST are still shared with the original.
             var copy = (CHEQUE_ONLINE_ITEM)this.MemberwiseClone();
             //копируем коллекции
             copy._validator = new ItemValidator(copy);
@@ -1197,6 +1196,7 @@ namespace ralraRex.Cheque.BusinessObjects
                 }
             }
             copy.prepaymentSource = this.prepaymentSource == null ? null : (PrepaymentSource)this.prepaymentSource.Clone();
+            copy._kiz = this._kiz == null ? null : this._kiz.Select(k => new KizItem(k)).ToList();
             return copy;
         }
         #endregion
