@@ -173,9 +173,10 @@ namespace ralraRex.Cheque.BusinessObjects
             this.SEPARATE_TYPE_ENUM = type;
             this.summ = cashSumm;
             this.CARD_NUMBER = cardNumber;
-            // This assigns the parsed parameters directly and leaves the ACQUIRNING_PARAMS string
-            // null. ToXml reads AcquiringParams, so the XML still carries them.
+            // This assigns the parsed parameters directly and keeps the ACQUIRNING_PARAMS string
+            // in step with them. ToXml reads AcquiringParams, so the XML still carries them.
             this.AcquiringParams = acquiringParams;
+            this.acquirning_params = acquiringParams == null ? null : acquiringParams.ToString();
         }
 
         /// <summary>
@@ -239,7 +240,7 @@ namespace ralraRex.Cheque.BusinessObjects
         public object Clone()
         {
             // Backing fields are copied directly, so no enum conversion runs. AcquiringParams is
-            // not carried over and is null in the copy.
+            // carried over together with its string.
             return new CHEQUE_ONLINE_PAYMENT()
             {
                 idChequePayment = this.idChequePayment,
@@ -248,7 +249,9 @@ namespace ralraRex.Cheque.BusinessObjects
                 summ = this.summ,
                 idChequeGlobal = this.idChequeGlobal,
                 paymentTypeName = this.paymentTypeName,
-                separateType = this.separateType
+                separateType = this.separateType,
+                acquirning_params = this.acquirning_params,
+                AcquiringParams = this.AcquiringParams
             };
         }
 
