@@ -56,13 +56,21 @@ namespace ralraRex.Cheque.Client.Actions
             _guidDoc = guidDoc;
             // The lock uses the INV_BLOCK name and the receipt global id, not the CHEQUE name used
             // by the other receipt actions.
-            _metaLock = new MetaBindableLock("INV_BLOCK", guidDoc);
-            _metaLock.Lock();
+            MetaBindableLock metaLock = new MetaBindableLock("INV_BLOCK", guidDoc);
+            _metaLock = metaLock;
+            metaLock.Lock();
+            long idDoc = _idDoc;
             FrmChequePaymentTypeCorrection form = new FrmChequePaymentTypeCorrection(_guidDoc, _idDoc, payType);
             
-            // Fields are shared per action instance, so a second open form replaces the
-            // controller, id and lock kept from the first.
-            form.FormClosed += new FormClosedEventHandler(form_FormClosed);
+            // Fields are shared per action instance, so each form restores its own
+            // controller, id and lock before its close is handled.
+            form.FormClosed += delegate(object sender, FormClosedEventArgs e)
+            {
+                _controller = gridController;
+                _idDoc = idDoc;
+                _metaLock = metaLock;
+                form_FormClosed(sender, e);
+            };
             form.Show();
         }
 
