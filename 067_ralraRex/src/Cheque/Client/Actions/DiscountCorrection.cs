@@ -49,11 +49,18 @@ namespace ralraRex.Cheque.Client.Actions
 
             // The lock key here is the numeric receipt id, while the payment type action uses the
             // global id.
-            _metaLock = new MetaBindableLock("INV_BLOCK", idDoc);
-            _metaLock.Lock();
+            var metaLock = new MetaBindableLock("INV_BLOCK", idDoc);
+            metaLock.Lock();
+            _metaLock = metaLock;
             var form = new FrmDiscountCorrection();
             form.Init(idDoc, discount, gridController);
-            form.FormClosed += new FormClosedEventHandler(form_FormClosed);
+            form.FormClosed += (s, e) =>
+            {
+                _controller = gridController;
+                _idDoc = idDoc;
+                _metaLock = metaLock;
+                form_FormClosed(s, e);
+            };
             form.Show();
         }
 
