@@ -63,7 +63,7 @@ namespace ralraRex.Cheque.Client
         {
             get
             {
-                if (chkUseCashSessionFilter.Checked)
+                if (!chkUseCashSessionFilter.Checked)
                     return null;
                 
                 var list = new List<Guid>();
