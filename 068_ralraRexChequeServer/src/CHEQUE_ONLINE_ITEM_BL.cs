@@ -83,8 +83,8 @@ namespace ralraRex.Cheque.Server
                 // все CHEQUE_ONLINE_ITEM
                 var resultItemList =
                     itemsList
-                        .Distinct() // по какой-то причине иногда прилетают дубликаты
-                        .ToDictionary(k => k.ID_CHEQUE_ITEM_GLOBAL, v => v);
+                        .GroupBy(k => k.ID_CHEQUE_ITEM_GLOBAL) // по какой-то причине иногда прилетают дубликаты
+                        .ToDictionary(g => g.Key, g => g.First());
 
                 // ОБРАБОТКА СКИДОК - Начало 
                 foreach (var discount2MakeItem in discount2MakeItemList)
@@ -180,7 +180,7 @@ namespace ralraRex.Cheque.Server
                 command.Dispose();
 
                 // ИТОГОВАЯ ОБРАБОТКА
-                return itemsList.GroupBy(u => u.ID_CHEQUE_GLOBAL)
+                return resultItemList.Values.GroupBy(u => u.ID_CHEQUE_GLOBAL)
                                 .ToDictionary(g => g.Key, g => g.ToList());
             }
         }
