@@ -57,8 +57,9 @@ namespace ralraRex.Cheque.Server
                     if (ds.Tables.Count > 3)
                     {
                         List<CHEQUE_PAYMENT> listPayment = paymentLoader.GetList(ds.Tables[3]);
-                        // Only the first payment row is kept. An empty payment table throws.
-                        result.CHEQUE_PAYMENT = listPayment[0];
+                        // Only the first payment row is kept. An empty payment table leaves no payment.
+                        if (listPayment.Count > 0)
+                            result.CHEQUE_PAYMENT = listPayment[0];
                     }
                 }
             }
