@@ -350,7 +350,7 @@ namespace ralraRex.MetaTest
             foreach (var item in metaUserInterface.MenuItems)
             {
                 //#10128
-                if (item.Mnemocode.ToUpperInvariant() == "9BD6A6C9-1C58-4FE7-AF56-46D785DED824")
+                if (item.Mnemocode != null && item.Mnemocode.ToUpperInvariant() == "9BD6A6C9-1C58-4FE7-AF56-46D785DED824")
                     if (!SecurityContextEx.Context.TryPermission("c6dbfc23-43eb-4508-afae-dcd90d1bf5ce", "0", "2d8d3739-923c-4b62-86e3-0b321fc0a44b"))
                         item.Visible = false;
             }
