@@ -45,10 +45,10 @@ namespace ralraRex.Client.Core.Constants
             }
             catch (Exception e)
             {
-                // Any failure while loading or reading the XML is logged and returns Guid.Empty
-                // instead of throwing.
+                // Any failure while loading or reading the XML is logged, and the whole value is
+                // then tried as a GUID string (Guid.Empty on failure) instead of throwing.
                 Logger.InfoException(e);
-                result = Guid.Empty;
+                Guid.TryParse(xmlValue, out result);
             }
 
             return result;
