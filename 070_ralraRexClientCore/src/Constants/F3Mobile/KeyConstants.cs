@@ -69,8 +69,8 @@ namespace ralraRex.Client.Core.Constants.F3Mobile
     public class RegDevice2F3Mobile
     {
         /// <summary>
-        /// Written by the IdUserGlobal setter but never read here; the getter takes the id from
-        /// UserSelector.
+        /// Written by the IdUserGlobal setter; the getter falls back to it when UserSelector
+        /// has no Value.
         /// </summary>
         private Guid idUserGlobal;
         private string userName;
@@ -85,14 +85,14 @@ namespace ralraRex.Client.Core.Constants.F3Mobile
         /// </summary>
         public Guid IdUserGlobal
         {
-            // The id comes from the selector's current Value, so a code the dictionary cannot
-            // resolve reads back as Guid.Empty.
+            // The id comes from the selector's current Value, or from the stored id when the
+            // dictionary cannot resolve the code.
             get
             {
                 if (UserSelector != null && UserSelector.Value != null)
                     return UserSelector.Value.Guid;
                 else
-                    return Guid.Empty;
+                    return idUserGlobal;
             }
             set
             {
