@@ -132,9 +132,7 @@ namespace ralraRex.Client.Core.Constants.LgotaMovings
 
         private void btnEdit_Click(object sender, EventArgs e)
         {
-            btnEdit.Enabled = btnEditCanExecute();
-
-            if (!btnEdit.Enabled)
+            if (!btnEditCanExecute())
             {
                 return;
             }
@@ -151,10 +149,13 @@ namespace ralraRex.Client.Core.Constants.LgotaMovings
 
                 if (editor.ShowDialog() == DialogResult.OK)
                 {
+                    // The edited rule is built first, so a rule the editor refuses (it throws)
+                    // leaves the old rule in place.
+                    var changedRule = editor.ApplyChanges();
                     // The old rule is removed first so that an edit keeping the same sender and
                     // receiver is not rejected by Add as a duplicate of itself.
                     _rules.Remove(selectedRule.TargetFrom, selectedRule.TargetTo);
-                    AddRule(editor.ApplyChanges());
+                    AddRule(changedRule);
                     RefreshDataSource();
                 }
             }
@@ -169,9 +170,7 @@ namespace ralraRex.Client.Core.Constants.LgotaMovings
 
         private void btnRemove_Click(object sender, EventArgs e)
         {
-            btnRemove.Enabled = btnRemoveCanExecute();
-
-            if (!btnRemove.Enabled)
+            if (!btnRemoveCanExecute())
             {
                 return;
             }
