@@ -40,7 +40,7 @@ namespace ralraRex.Client.Core.Constants
 
         private string ControlToObject()
         {
-            var obj = ((BindingList<ActDeductionValidationSettings>)bindingSourceActDeductionValidationSettings.DataSource).First();
+            var obj = ((BindingList<ActDeductionValidationSettings>)bindingSourceActDeductionValidationSettings.DataSource).FirstOrDefault() ?? ActDeductionValidationSettings.FromXml(null);
 
             var ns = new XmlSerializerNamespaces();
             ns.Add(XmlQualifiedName.Empty.Name, XmlQualifiedName.Empty.Namespace);
