@@ -36,7 +36,7 @@ namespace ralraRex.Client.Core.Constants
 		{
 			try
 			{
-				AutomaticMovementAfterProduction sysOption = getParsedValue(item.VALUE);
+				AutomaticMovementAfterProduction sysOption = getParsedValue(item.VALUE) ?? new AutomaticMovementAfterProduction();
 
 				// Handlers are detached while loading so SetControlsState does not run between the
 				// two assignments; it runs once below, after both values are set.
