@@ -83,8 +83,11 @@ namespace ralraRex.Client.Core.Constants
 			List<DateTime> result = new List<DateTime> ( );
 			foreach (DataGridViewRow row in view.Rows)
 			{
-				// Each row must hold a DateTime in its first cell by the time this runs.
-				result.Add ( ( DateTime )row.Cells[ 0 ].Value );
+				// Rows whose first cell holds no date yet are skipped.
+				if ( row.Cells[ 0 ].Value is DateTime )
+				{
+					result.Add ( ( DateTime )row.Cells[ 0 ].Value );
+				}
 			}
 
 			return result;
