@@ -53,9 +53,9 @@ namespace ralraRex.Client.Core.Constants
             // parse.
             SysOptionKizPeriodExpiration opt = SysOption.Deserialize<SysOptionKizPeriodExpiration>(
                 !string.IsNullOrWhiteSpace(item.VALUE) ? item.VALUE : "<XML/>");
-            // Stored values are clamped to 15..365 before assignment. For example, 5 becomes 15,
+            // Stored values are clamped to 30..365 before assignment. For example, 5 becomes 30,
             // 400 becomes 365, and 120 stays 120.
-            numericUpDownDays.Value = opt.Timespan < 15 ? 15 : opt.Timespan > 365 ? 365 : opt.Timespan;
+            numericUpDownDays.Value = opt.Timespan < 30 ? 30 : opt.Timespan > 365 ? 365 : opt.Timespan;
         }
 
         protected override void Dispose(bool disposing)
