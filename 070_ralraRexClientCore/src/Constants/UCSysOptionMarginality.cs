@@ -29,7 +29,7 @@ namespace ralraRex.Client.Core.Constants
                 // The margin is recorded even when it repeats, so every later pair with the same
                 // value is also reported.
                 marginSet.Add(margin);
-                if (margin < 1 || margin > 7)
+                if (margin < 1 || margin > 6)
                     ex = new Exception("Значения маржинальности должны быть от 1 до 6 включительно");
             }
 
