@@ -93,10 +93,11 @@ namespace ralraRex.Client.Core.Constants
             gridLookUpEditReports.SuspendLayout();
             // Reports are reloaded on every popup so new ones appear. The earlier selection is
             // then restored onto the new list.
+            var currentEditValue = gridLookUpEditReports.EditValue;
             metaExternReportSettingsBindingSource.DataSource = LoadReports();
-            if (gridLookUpEditReports.OldEditValue != null)
+            if (currentEditValue != null)
             {
-               gridLookUpEditReports.EditValue = gridLookUpEditReports.OldEditValue;
+               gridLookUpEditReports.EditValue = currentEditValue;
             }
             gridLookUpEditReports.ResumeLayout();
         }
