@@ -114,10 +114,14 @@ namespace ralraRex.Client.Core.Constants
             // they were.
             try
             {
-                if (item.VALUE != null)
+                if (!string.IsNullOrEmpty(item.VALUE))
                 {
                     _value = SysOptionRegDevice2F3Mobile.FromXml(item.VALUE);
-                    bindingSource.DataSource = _value.RegDevice2F3MobileList;
+                    bindingSource.DataSource = _value.RegDevice2F3MobileList ?? new List<RegDevice2F3Mobile>();
+                }
+                else
+                {
+                    bindingSource.DataSource = new List<RegDevice2F3Mobile>();
                 }
             }
             catch (Exception exc)
