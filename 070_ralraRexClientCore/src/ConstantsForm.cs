@@ -508,6 +508,8 @@ namespace ralraRex.Client.Core
                     }
                     catch (Exception)
                     {
+                        sysOptionEditor = null;
+                        throw;
                     }
                     break;
 			}
@@ -603,7 +605,7 @@ namespace ralraRex.Client.Core
                 // stays on the invalid row.
                 var _selectedConstant = gridView.GetRow(e.RowHandle) as Constant;
 
-                if (_selectedConstant != null)
+                if (_selectedConstant != null && sysOptionEditor != null)
                 {
                     var validationResult = Save(_selectedConstant, sysOptionEditor);
                     if (validationResult != null)
