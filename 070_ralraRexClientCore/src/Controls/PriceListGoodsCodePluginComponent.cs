@@ -116,14 +116,12 @@ namespace ralraRex.Client.Core.Controls
 
             if (!string.IsNullOrEmpty(this.teGoodsName.Text))
             {
-                filter += String.IsNullOrEmpty(filter) ? firstFormatExpression : nextFormatExpression;
-                filter = String.Format(filter, String.Format("GOODS_NAME LIKE '{0}%'", EscapeLiteral(this.teGoodsName.Text)));
+                filter += String.Format(String.IsNullOrEmpty(filter) ? firstFormatExpression : nextFormatExpression, String.Format("GOODS_NAME LIKE '{0}%'", EscapeLiteral(this.teGoodsName.Text)));
             }
 
             if (this.producerSelect.SelectedItem != null && !String.IsNullOrEmpty(this.producerSelect.SelectedItem.Text))
             {
-                filter += String.IsNullOrEmpty(filter) ? firstFormatExpression : nextFormatExpression;
-                filter = String.Format(filter, String.Format("PRODUCER_NAME LIKE '{0}%'", EscapeLiteral(this.producerSelect.SelectedItem.Text.Trim())));
+                filter += String.Format(String.IsNullOrEmpty(filter) ? firstFormatExpression : nextFormatExpression, String.Format("PRODUCER_NAME LIKE '{0}%'", EscapeLiteral(this.producerSelect.SelectedItem.Text.Trim())));
 
             }
             if (!string.IsNullOrEmpty(filter))
