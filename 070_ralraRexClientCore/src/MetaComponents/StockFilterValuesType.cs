@@ -244,10 +244,10 @@ namespace ralraRex.Client.Core.MetaComponents
 
             if (MFSValue.Type.Equals(Controls.MFS.MFSItemsFactory.MFSItemName))
                 return " ([GOODS_NAME] like " + StringForSQL(FormatValueForLike(MFSValue.Value)) + ") ";
-            // The first two characters of the entered code are dropped before matching MNEMOCODE,
-            // so the value must be at least 2 characters long or Substring throws.
+            // The first two characters of the entered code are dropped before matching MNEMOCODE;
+            // a shorter value leaves nothing to match and so matches every code.
             if (MFSValue.Type.Equals(Controls.MFS.MFSItemsFactory.MFSItemCode))
-                return " (ID_GOODS IN (SELECT DISTINCT G.ID_GOODS FROM GOODS G WHERE (G.[MNEMOCODE] like " + StringForSQL(FormatValueForLike(MFSValue.Value.Substring(2))) + "))) ";
+                return " (ID_GOODS IN (SELECT DISTINCT G.ID_GOODS FROM GOODS G WHERE (G.[MNEMOCODE] like " + StringForSQL(FormatValueForLike(MFSValue.Value.Substring(Math.Min(2, MFSValue.Value.Length)))) + "))) ";
             if (MFSValue.Type.Equals(Controls.MFS.MFSItemsFactory.MFSItemInnerBarcode))
                 return " (ID_GOODS IN (SELECT DISTINCT L.ID_GOODS FROM MV_LOT L WHERE (L.[INTERNAL_BARCODE] like " + StringForSQL(FormatValueForLike(MFSValue.Value)) + "))) ";
             if (MFSValue.Type.Equals(Controls.MFS.MFSItemsFactory.MFSItemOuterBarcode))
