@@ -21,17 +21,18 @@ namespace ralraRex.Client.Core.OptionsEx
 			// у нас есть постоянно обновляемый кэш настроек.
 			// Если обновления кэша не было последние несколько секунд, то кэш сбрасывается.
 			double d = DateTime.Now.Subtract(loadDate).TotalSeconds;
+			Hashtable table = hashTable;
 
 			// Math.Abs also forces a reload if the system clock moves backwards. Reading an option
 			// does not update loadDate, so the table is at most about 3 seconds old.
 			if (Math.Abs(d) > 3)
 			{
-				hashTable = null;
+				table = null;
 			}
 
-			if (hashTable == null)
+			if (table == null)
 			{
-				hashTable = new Hashtable();
+				table = new Hashtable();
 				SYS_OPTION_BL bl = new SYS_OPTION_BL();
 				// Rebuilding the table is not synchronised; concurrent callers may each load the
 				// list.
@@ -41,12 +42,13 @@ namespace ralraRex.Client.Core.OptionsEx
 				foreach (SYS_OPTION v in list)
 				{
 					// Заполняем кэш
-					hashTable[v.CODE] = v;
+					table[v.CODE] = v;
 				}
+				hashTable = table;
 			}
 
 			{
-				SYS_OPTION tAdsOption = hashTable[valueName] as SYS_OPTION;
+				SYS_OPTION tAdsOption = table[valueName] as SYS_OPTION;
 				if (tAdsOption == null)
 				{
 					throw new Exception(String.Format("Не найдена константа {0}", valueName));
