@@ -53,6 +53,7 @@ namespace ralraRex.Client.Core.OptionsEx
 			{
 				System.Net.FtpWebRequest request = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(FtpAddress);
 				request.Credentials = new System.Net.NetworkCredential(FtpUserName, FtpPassword);
+				request.Method = System.Net.WebRequestMethods.Ftp.ListDirectory;
 				// GetResponse performs the request synchronously, so the click waits until the
 				// server answers or the request times out. A refused login or an unreachable host
 				// throws a WebException.
