@@ -114,6 +114,7 @@ namespace ralraRex.Client.Core.TCD
                         list.Add(xmlDocument);
                         itemList = Utils.AddNode(xmlDocument, "XML");
                     }
+                    countRow++;
 
                     string barCode, quantity;
                     string divider = null;                    
