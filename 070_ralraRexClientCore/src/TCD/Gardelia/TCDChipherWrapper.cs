@@ -126,6 +126,7 @@ namespace ralraRex.Client.Core.TCD.Gardelia
 						if (int.TryParse(quantityValue, out num2) && int.TryParse(denominatorValue, out num2) && !isError)
 						{
 							xmlNode3 = Utils.AddNode(xmlNode2, "ITEM", null);
+							num++;
 						}
 						else
 						{
