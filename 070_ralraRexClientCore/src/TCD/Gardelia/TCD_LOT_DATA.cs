@@ -324,9 +324,20 @@ namespace ralraRex.Client.Core.TCD.Gardelia
 		/// <returns>хэш код объекта</returns>
 		public override int GetHashCode()
 		{
-			// The hash is per reference, so two rows that are Equal usually hash differently;
-			// hashed collections will not treat them as duplicates.
-			return base.GetHashCode();
+			// The hash is built from the same fields that take part in Equals.
+			unchecked
+			{
+				int hash = 17;
+				hash = hash * 31 + (BARCODE != null ? BARCODE.GetHashCode() : 0);
+				hash = hash * 31 + QUANTITY.GetHashCode();
+				hash = hash * 31 + ID_LOT_GLOBAL.GetHashCode();
+				hash = hash * 31 + ID_GOODS.GetHashCode();
+				hash = hash * 31 + PRICE.GetHashCode();
+				hash = hash * 31 + ID_SCALING_RATIO.GetHashCode();
+				hash = hash * 31 + (CODE_1C != null ? CODE_1C.GetHashCode() : 0);
+				hash = hash * 31 + DENOMINATOR.GetHashCode();
+				return hash;
+			}
 		}
     }
 }
