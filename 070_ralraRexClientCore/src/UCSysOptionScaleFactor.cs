@@ -47,8 +47,8 @@ namespace ralraRex.Client.Core
             {
                 if (float.TryParse(item.VALUE, out float val))
                 {
-                    scaleFactorCurrent = val * 100;
-                    trackBarControlScaleFactor.EditValue = scaleFactorCurrent;
+                    scaleFactorCurrent = val;
+                    trackBarControlScaleFactor.EditValue = scaleFactorCurrent * 100;
                 }
             }
             trackBarControlScaleFactor.EditValueChanged += TrackBarControlScaleFactor_EditValueChanged;
