@@ -95,7 +95,7 @@ namespace ralraRex.Client.Core.VatCorrect
         [TableField]
         public decimal SUMM
         {
-            get { return summ = summ + sum_sup; }
+            get { return summ; }
             set { summ = value; }
         }
     }
