@@ -7,7 +7,7 @@ namespace ralraRex.Controls.Controls.Shell
     /// The callback must be kept referenced while native code may call it, or the collector can
     /// free the delegate.
     /// </summary>
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+    [UnmanagedFunctionPointer(CallingConvention.StdCall, CharSet = CharSet.Unicode)]
     internal delegate int BrowseCallBackProc(IntPtr hwnd, int msg,
                                              IntPtr lp, IntPtr wp);            
 }
