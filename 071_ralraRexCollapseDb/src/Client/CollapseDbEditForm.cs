@@ -38,7 +38,7 @@ namespace ralraRex.CollapseDb.Client
             bPrev.Visible = false;
 
  
-            // Only NOT_SYNC is offered, and the designer also hides and disables this combo box.
+            // Only NOT_SYNC is offered for new documents, and the designer also hides and disables this combo box.
             List<CollapseDBTypeDescription> collapseDBTypes = new List<CollapseDBTypeDescription>();
             collapseDBTypes.Add(new CollapseDBTypeDescription("NOT_SYNC"));
 
@@ -85,7 +85,20 @@ namespace ralraRex.CollapseDb.Client
             dtpDate.Value = editObject.COLLAPSE_DATE;
             pluginContractor.SetId(editObject.ID_CONTRACTOR);
 
-            cbCollapseDBType.SelectedItem = new CollapseDBTypeDescription(editObject.COLLAPSE_TYPE).ToString();
+            List<CollapseDBTypeDescription> types = (List<CollapseDBTypeDescription>) cbCollapseDBType.DataSource;
+            CollapseDBTypeDescription current = types.Find(t => t.Type == editObject.COLLAPSE_TYPE);
+            if (current == null && editObject.COLLAPSE_TYPE != null)
+            {
+                current = new CollapseDBTypeDescription(editObject.COLLAPSE_TYPE);
+                types.Add(current);
+                cbCollapseDBType.DataSource = null;
+                cbCollapseDBType.DisplayMember = "Description";
+                cbCollapseDBType.DataSource = types;
+            }
+            if (current != null)
+            {
+                cbCollapseDBType.SelectedItem = current;
+            }
                       
             // Binds the grid to the document's own list, so rows added or removed in the grid
             // change editObject.ItemsDocType directly.
@@ -304,6 +317,8 @@ namespace ralraRex.CollapseDb.Client
             this.tecItems.SearchingEnabled = true;
             this.tecItems.Size = new System.Drawing.Size(473, 219);
             this.tecItems.TabIndex = 6;
+            this.tecItems.ContextMenuAddRow += this.tecItems_ContextMenuAddRow;
+            this.tecItems.ContextMenuDelRow += this.tecItems_ContextMenuDelRow;
             // 
             // label3
             // 
