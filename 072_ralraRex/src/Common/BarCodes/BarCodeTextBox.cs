@@ -60,6 +60,7 @@ namespace ralraRex.Common.BarCodes
             else if (this._barCode.Length >= this._minBarCodeLength)
             {
                 this.OnSetBarCodeText(this._barCode);
+                this._barCode = string.Empty;
             }
             this._lastClick = now;
         }
