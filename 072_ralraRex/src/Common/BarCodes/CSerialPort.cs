@@ -72,16 +72,23 @@ namespace ralraRex.Common.BarCodes
                     // CancelIo is called before the thread is aborted so that the pending
                     // overlapped wait is released.
                     CancelIo(_hPort);
-                    if (_waitThread != null)
+                    Thread thread = _waitThread;
+                    _waitThread = null;
+                    if (thread != null && thread != Thread.CurrentThread)
                     {
-                        _waitThread.Abort();
-                        _waitThread = null;
+                        thread.Abort();
                     }
                     CloseHandle(_hPort);
                     _hPort = (IntPtr)(-1);
                     _portOpen = false;
                     _receiveEvent = null;
                     _scannerSubscribers = null;
+                    // The receive thread closing the port after an error ends quietly here, once
+                    // the port is released.
+                    if (thread == Thread.CurrentThread)
+                    {
+                        thread.Abort();
+                    }
                 }
             }
         }
@@ -107,7 +114,8 @@ namespace ralraRex.Common.BarCodes
                 {
                     // Opens the port for read and write, with no sharing, as an existing device,
                     // in overlapped mode.
-                    _hPort = CreateFile(_port, 0xc0000000, 0, IntPtr.Zero, 3, 0x40000000, IntPtr.Zero);
+                    string deviceName = _port.StartsWith(@"\\") ? _port : @"\\.\" + _port;
+                    _hPort = CreateFile(deviceName, 0xc0000000, 0, IntPtr.Zero, 3, 0x40000000, IntPtr.Zero);
                     if (_hPort == (IntPtr)(-1))
                     {
                         _portOpen = false;

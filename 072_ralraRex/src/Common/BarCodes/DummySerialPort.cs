@@ -29,14 +29,16 @@ namespace ralraRex.Common.BarCodes
                 }
                 if (_scannerSubscribers.Count == 0)
                 {
-                    if (_waitThread != null)
-                    {
-                        _waitThread.Abort();
-                        _waitThread = null;
-                    }
                     _portOpen = false;
                     _receiveEvent = null;
                     _scannerSubscribers = null;
+                    // Aborted last, as the receive thread itself may be closing the port.
+                    if (_waitThread != null)
+                    {
+                        Thread thread = _waitThread;
+                        _waitThread = null;
+                        thread.Abort();
+                    }
                 }
             }
         }
