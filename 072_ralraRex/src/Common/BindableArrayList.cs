@@ -236,6 +236,19 @@ namespace ralraRex.Common
 				// string.
 				return String.Join("!@#;", strValues).GetHashCode();
 			}
+
+			public override bool Equals(object obj)
+			{
+				IndexKey other = obj as IndexKey;
+				if (other == null || other.strValues.Length != strValues.Length)
+					return false;
+				for (int i = 0; i < strValues.Length; i++)
+				{
+					if (strValues[i] != other.strValues[i])
+						return false;
+				}
+				return true;
+			}
 		}
 		
 		/// <summary>
@@ -262,16 +275,16 @@ namespace ralraRex.Common
 				}
 				if (unique)
 				{
-					currentIndex[new IndexKey(values).GetHashCode()] = this[i];
+					currentIndex[new IndexKey(values)] = this[i];
 				}
 				else
 				{
 					System.Collections.ArrayList list;
-					list = currentIndex[new IndexKey(values).GetHashCode()] as System.Collections.ArrayList;
+					list = currentIndex[new IndexKey(values)] as System.Collections.ArrayList;
 					if (list == null)
 					{
 						list = new System.Collections.ArrayList();
-						currentIndex[new IndexKey(values).GetHashCode()] = list;
+						currentIndex[new IndexKey(values)] = list;
 					}
 					list.Add(this[i]);
 				}
@@ -285,7 +298,7 @@ namespace ralraRex.Common
 
 		private object LocateByIndex(System.Collections.Hashtable Index, object[] fieldValues)
 		{
-			return Index[new IndexKey(fieldValues).GetHashCode()];
+			return Index[new IndexKey(fieldValues)];
 		}
 
 		/// <summary>
@@ -294,6 +307,8 @@ namespace ralraRex.Common
 		/// </summary>
 		public object Locate(string[] fieldNames, object[] fieldValues)
 		{
+			if (indexes == null)
+				return null;
 			System.Collections.Hashtable currentIndex = indexes[string.Join(";", fieldNames)] as System.Collections.Hashtable;
 			if (currentIndex != null)
 			{
