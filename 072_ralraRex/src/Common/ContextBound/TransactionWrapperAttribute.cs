@@ -86,12 +86,12 @@ namespace ralraRex.Common.ContextBound
 					}
 					return result;
 				}
-				catch
+				catch(Exception e)
 				{
-					// If the chain or the commit throws, everything is rolled back and result is
-					// returned instead of an exception. result is null when Invoke itself threw.
+					// If the chain or the commit throws, everything is rolled back and the
+					// exception is reported to the caller in a return message.
 					ConnectionManager.RollbackTransationsAllProviders();
-					return result;
+					return new ReturnMessage(e, imCall as IMethodCallMessage);
 				}
 			}
 			else
