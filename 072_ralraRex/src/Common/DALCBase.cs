@@ -561,7 +561,21 @@ namespace ralraRex.Common
 
 		public virtual void Update(DomainObject obj, UpdateMode updateMode, UpdateMode detailUpdateMode)
 		{
-			UpdateUniversal(obj);
+			UpdateMode oldMode = this.UpdateMode;
+			UpdateMode oldDetailMode = detailDALC != null ? DetailUpdateMode : detailUpdateMode;
+			this.UpdateMode = updateMode;
+			if (detailDALC != null)
+				DetailUpdateMode = detailUpdateMode;
+			try
+			{
+				UpdateUniversal(obj);
+			}
+			finally
+			{
+				this.UpdateMode = oldMode;
+				if (detailDALC != null)
+					DetailUpdateMode = oldDetailMode;
+			}
 		}
 		#endregion
 
@@ -787,10 +801,14 @@ namespace ralraRex.Common
 				while (command.Parameters.Contains(eta + item.NameWithIndex))
 					item.ParamIndex++;
 
-				IDbDataParameter param = DbProvider.CreateParameter(eta + item.NameWithIndex, val.GetType());
-				param.Value = val;
+				// A null value gets no parameter, as in PrepareCommand; its text is "is null".
+				if (val != null)
+				{
+					IDbDataParameter param = DbProvider.CreateParameter(eta + item.NameWithIndex, val.GetType());
+					param.Value = val;
 
-				command.Parameters.Add(param);
+					command.Parameters.Add(param);
+				}
 
 				// Only the first pass adds " where "; after that the separator is empty, so the
 				// keyword appears once and the conditions come from GetParameterString.
@@ -1503,20 +1521,27 @@ namespace ralraRex.Common
 		{
 			try
 			{
-				// The connection is kept open so the identity query below runs on the same
-				// connection and transaction; the finally block closes it.
-				this.ExecuteCommandInContext(command, contextObj, false);
+				#region identity = ExecuteScalar(insert ... select SCOPE_IDENTITY())
 
-				#region identity = ExecuteScalar(select IDENT_CURRENT(tableName))
+				// SCOPE_IDENTITY is read in the insert's own batch, so it is the key this insert
+				// made, not one made by another session or by a trigger on the table.
+				command.CommandText += " select SCOPE_IDENTITY()";
+				DbProvider.OpenConnection(command.Connection);
 
-				// IDENT_CURRENT returns the last identity value generated for the table in any
-				// session, so this read relies on running right after the insert on the same
-				// connection, which is why that call leaves the connection open.
-				IDbCommand command2 = this.DbProvider.CreateCommandWithoutConnection("select IDENT_CURRENT('" + TableName + "')");
-				command2.Connection = command.Connection;
-				command2.Transaction = command.Transaction;
+				object objIdentity;
+				try
+				{
+					objIdentity = command.ExecuteScalar();
+				}
+				catch (Exception e)
+				{
+					Exception exception = e;
 
-				object objIdentity = command2.ExecuteScalar();
+					if (sqlErrorConvertor != null)
+						exception = sqlErrorConvertor.Convert(e, contextObj);
+
+					throw exception;
+				}
 				// The scalar comes back as int or decimal depending on the column type; a null
 				// result (no identity column) falls through to the exception.
 				if (objIdentity is int)
@@ -1564,6 +1589,10 @@ namespace ralraRex.Common
 
 		public void DeleteUniversal(long id)
 		{
+			if (UpdateMode == UpdateMode.ViewOnly)
+			{
+				return;
+			}
 			// With no object here, the Delete flag is the only check; a child layer in ViewOnly
 			// mode is still asked to delete.
 			if (NeedPersistDetails(null))
@@ -1586,6 +1615,10 @@ namespace ralraRex.Common
 
 		public void DeleteUniversal(IParamSet Params)
 		{
+			if (UpdateMode == UpdateMode.ViewOnly)
+			{
+				return;
+			}
 			if (NeedPersistDetails(null))
 			{
 				// When children exist, each parent is loaded and deleted one by one so that its
