@@ -56,9 +56,9 @@ namespace ralraRex.Common
                 return DBNull.Value;
 
             // DateTime.MaxValue turns into null through SqlDate, and the parameter then goes out
-            // with a null value rather than DBNull.
+            // as DBNull.
             if (val is DateTime)
-                return SqlDate((DateTime)val);
+                return (object)SqlDate((DateTime)val) ?? DBNull.Value;
 
             // Only boxed int is checked here; a long or short of 0 or below is passed through
             // unchanged.
@@ -94,9 +94,9 @@ namespace ralraRex.Common
         /// <param name="nullVal">значение заменяемое на NULL</param> 
         public static void AddParameterIn(SqlCommand cmd, string parName, SqlDbType type, object val, object nullVal)
         {
-            // This is reference equality on boxed objects, so two separately boxed equal numbers
-            // do not match; it matches reliably only for null or for the very same instance.
-            if (val == nullVal) val = DBNull.Value;
+            // Values are compared with object.Equals, so two separately boxed equal numbers
+            // match as well as null or the very same instance.
+            if (object.Equals(val, nullVal)) val = DBNull.Value;
             AddParameterIn(cmd, parName, type, val);
         }
 
@@ -346,9 +346,9 @@ namespace ralraRex.Common
 
             try
             {
-                // This uses the current culture, while AddNode writes decimals with a dot, so
-                // under a comma-separator culture "12.5" can fail to parse and quietly give 0.
-                decimal value = decimal.Parse(node.InnerText);
+                // This uses the en-US culture, matching the dot that AddNode writes for decimals,
+                // whatever the machine's regional settings are.
+                decimal value = decimal.Parse(node.InnerText, provider_en);
                 property = value;
             }
             catch
