@@ -362,8 +362,22 @@ namespace ralraRex.Common
         public void Dispose()
         {
             // This clears the thread's slot, so the next GetCurrent on this thread creates a fresh
-            // manager. Open connections are not closed here.
-            Thread.SetData(Thread.GetNamedDataSlot(threadSlotName), null);
+            // manager. Pending transactions are rolled back and open connections closed here.
+            allProvidersTranCount = 0;
+            tranCounters.Clear();
+
+            try
+            {
+                foreach (ConnectionTransactionContainer cc in connections.Values)
+                {
+                    cc.Rollback();
+                }
+            }
+            finally
+            {
+                Close();
+                Thread.SetData(Thread.GetNamedDataSlot(threadSlotName), null);
+            }
         }
     }
 }
