@@ -172,6 +172,7 @@ namespace ralraRex.Common.Data
 					BindingFlags.Public|
 					BindingFlags.NonPublic);
 				MethodInfo convertorMethod = null;
+				ConstructorInfo nullableCtor = null;
 				// Columns with no matching field only get traced, they never fail the mapping.
 				if (destField == null)
 				{
@@ -202,8 +203,8 @@ namespace ralraRex.Common.Data
 								// Если заданно "специальное" поведение для работы с Nullable типами
 								if(destField.FieldType.GetGenericArguments()[0] == fieldType)
 								{
-									// В этом случае лавирование не требуется, так что мы просто продолжаемся
-									continue;
+									// В этом случае значение оборачивается конструктором Nullable
+									nullableCtor = destField.FieldType.GetConstructor(new Type[] { fieldType });
 								}
 							}
 
@@ -225,7 +226,7 @@ namespace ralraRex.Common.Data
 						// Type mismatches are collected rather than thrown at once, so one
 						// exception lists every bad field; the throw comes only after the type is
 						// built.
-						if (convertorMethod == null)
+						if (convertorMethod == null && nullableCtor == null)
 						{
 							if (errorOutput == null)
 							{
@@ -284,6 +285,10 @@ namespace ralraRex.Common.Data
 				if (convertorMethod != null)
 				{
 					il.Emit(OpCodes.Call, convertorMethod);
+				}
+				if (nullableCtor != null)
+				{
+					il.Emit(OpCodes.Newobj, nullableCtor);
 				}
 				il.Emit(OpCodes.Stfld, destField);
 
@@ -445,6 +450,7 @@ namespace ralraRex.Common.Data
 			{
 				// Binary columns have no typed getter of their own, so GetValue is used.
 				case "Byte[]"	:   return ReaderType.GetMethod("GetValue");
+				case "Single"	:   return ReaderType.GetMethod("GetFloat");
 				default		:   return ReaderType.GetMethod("Get" + typeName);
 			}
 		}
