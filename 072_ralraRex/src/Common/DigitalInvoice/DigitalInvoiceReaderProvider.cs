@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Reflection;
 using System.IO;
@@ -54,16 +55,15 @@ namespace ralraRex.Common.DigitalInvoice
 			
 			Type tmp = type;
 			
-			// An interface is resolved through the map by its full name; a class type is created
-			// directly.
+			// An interface is resolved to the first type in the map that implements it; a class
+			// type is created directly.
 			if (type.IsInterface)
 			{
-				if (!typeMap.ContainsKey(type.FullName))
+				tmp = typeMap.Values.FirstOrDefault(t => type.IsAssignableFrom(t));
+				if (tmp == null)
 				{
 					throw new Exception(string.Format("Не найден класс загрузчика, по типу {0}", type));
 				}
-				
-				tmp = typeMap[type.FullName];
 			}
 			
 			// The resolved type needs a public parameterless constructor.
