@@ -107,7 +107,7 @@ namespace ralraRex.Common.EnumConverters
 			}
 			
 			// Unmatched text returns the value 0, even if 0 is not a defined member.
-			milGenerator.Emit(OpCodes.Ldc_I4, 0);
+			LoadEnumFieldValue(milGenerator, Enum.ToObject(enumType, 0), Enum.GetUnderlyingType(enumType));
 			milGenerator.Emit(OpCodes.Ret);
 			
 			return methodBuilder;
