@@ -105,8 +105,8 @@ namespace ralraRex.Common
 					return str;
 
 				string returnString = str;
-				Match matches = regex.Match(returnString);
-				foreach(Group group in matches.Groups)
+				MatchCollection matches = regex.Matches(returnString);
+				foreach(Match group in matches)
 				{
 					string propertyName = group.Value;
 					object actualValue = propertyAccessHelper.GetValue( propertySource, propertyName );
