@@ -144,11 +144,15 @@ namespace ralraRex.Common
                 }
                 sb.Append("}\n");
             }
-            // GetMethods also returns property accessors such as get_X and set_X, so they appear
-            // as methods beside the property lines.
+            // GetMethods also returns property accessors such as get_X and set_X, so special-name
+            // methods are skipped here.
             MethodInfo[] methodInfos = type.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
             foreach (MethodInfo mi in methodInfos)
             {
+                if (mi.IsSpecialName)
+                {
+                    continue;
+                }
                 sb.Append("\t\t");
                 if (mi.ReturnType == typeof(void))
                 {
