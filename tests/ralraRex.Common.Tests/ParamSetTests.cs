@@ -1,3 +1,4 @@
+using System.Linq;
 using ralraRex.Common.Params;
 using ralraRex.Interfaces;
 using ralraRex.Security.BusinessObjects;
@@ -17,6 +18,18 @@ namespace ralraRex.Common.Tests
 			Assert.Equal("((ID_OPERATION is null) AND (CATEGORY LIKE 'A\\%' OR CATEGORY = 'A'))", ps.GetFilterExpression());
 			Assert.Equal(3, ps.Count);
 			Assert.Equal("A\\%", ps["CATEGORY"].Value);
+		}
+
+		[Fact]
+		public void OpenPeriodAddsNoDanglingRule()
+		{
+			// As ralraRexInterchange adds the period of the publications, which may be open at both ends.
+			IParamSet ps = new ParamSet("ID_PUBLICATION", 7L);
+			ps.And(ParamSet.Between("DATE_MODIFIED", new Period()));
+
+			var text = typeof(ParamSet).GetInterfaces().Single(i => i.Name == "IParamSetInternal").GetMethod("GetParameterString");
+			Assert.Equal("((P.ID_PUBLICATION = @ID_PUBLICATION))", text.Invoke(ps, new object[] { new SqlDbProvider(""), "P" }));
+			Assert.Equal("((ID_PUBLICATION = 7))", ps.GetFilterExpression());
 		}
 
 		[Fact]

@@ -64,7 +64,7 @@ namespace ralraRex.Common.Params
 			{
                 IDbDataParameter[] res = new IDbDataParameter[1];
 			    // The parameter type follows the runtime type of the value, not the predicate.
-			    res[0] = p.CreateParameter(this.name, this.value.GetType());
+			    res[0] = p.CreateParameter((p.AllowIndexedParams || this.predicate == Predicate.LikeConverted) ? this.NameWithIndex : this.name, (this.value ?? DBNull.Value).GetType());
 			    res[0].Value = value;
 				return res;
 			}
@@ -130,7 +130,7 @@ namespace ralraRex.Common.Params
                 if (this.value == null || this.value is System.DBNull)
 					return string.Format("{0} is null", this.name);
                 if (this.value.GetType().IsPrimitive)
-					return string.Format("{0} {1} {2}", this.name, this.strpredicat,this.value);
+					return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", this.name, this.strpredicat,this.value);
 				else 
 					return string.Format("{0} {1} '{2}'", this.name, this.strpredicat, 
 						Convert.ToString(value,CultureInfo.InvariantCulture).Replace("'","''"));
@@ -378,6 +378,7 @@ namespace ralraRex.Common.Params
 			StringBuilder str = new StringBuilder("(");
 			foreach (ParamConnector pc in this.parameters)
 			{
+				if (((IParamSetInternal)pc.Parameter).GetParameterString(p, alias).Length == 0) continue;
 				// A length of 1 means only "(" has been written, so this is the first element and
 				// it gets no rule prefix.
 				if (str.Length == 1) 
@@ -389,6 +390,7 @@ namespace ralraRex.Common.Params
 					str.AppendFormat(" {0} {1}", pc.Rule, ((IParamSetInternal)pc.Parameter).GetParameterString(p, alias));
 				}
 			}
+			if (str.Length == 1) return string.Empty;
 			str.Append(")");
 			return str.ToString();
 		}
@@ -490,12 +492,14 @@ namespace ralraRex.Common.Params
 			StringBuilder str = new StringBuilder("(");
 			foreach (ParamConnector pc in this.parameters)
 			{
+				if (pc.Parameter.ToString().Length == 0) continue;
 				if (str.Length == 1) 
 					str.Append(((ParamConnector)pc).Parameter.ToString());
 				else str.AppendFormat(" {0} {1}",
 						((ParamConnector)pc).Rule,
 						((ParamConnector)pc).Parameter.ToString());
 			}
+			if (str.Length == 1) return string.Empty;
 			str.Append(")");
 			return str.ToString();
 		}
