@@ -90,6 +90,13 @@ namespace ralraRex.Communication
 					return;
 				}
 
+				// A failed dial can still return a handle; it is hung up and cleared before retrying.
+				if (phoneBook != IntPtr.Zero)
+				{
+					Ras.RasHangUp(phoneBook);
+					phoneBook = IntPtr.Zero;
+				}
+
 				Logger.Info(String.Format("Ошибка! RAS код ошибки = {0}", int32.ToString()));
 
 				// No wait follows the last failed attempt; the exception is thrown at once.

@@ -114,6 +114,7 @@ namespace ralraRex.Common.Ras
                         // A failed dial can still return a handle, and it must be hung up to free
                         // the port before retrying.
                         Ras.RasHangUp(rasConn);
+                        rasConn = IntPtr.Zero;
                     }
 
                     if (output != null)
