@@ -52,8 +52,8 @@ namespace ralraRex.Common
         #region Configuration
 
         /// <summary>
-        /// One cache per thread, keyed by the thread's hash code. The Hashtable is shared and has
-        /// no locks.
+        /// One cache per thread, keyed by the thread's hash code. The Hashtable is shared and its
+        /// writes are made under a lock on it.
         /// </summary>
         Hashtable RefsCaches = new Hashtable();
 
@@ -80,7 +80,8 @@ namespace ralraRex.Common
         public void StartCaching()
         {
             // Replaces, and so discards, any cache this thread already had.
-            RefsCaches[Thread.CurrentThread.GetHashCode()] = new Hashtable();
+            lock (RefsCaches)
+                RefsCaches[Thread.CurrentThread.GetHashCode()] = new Hashtable();
         }
 
         public void StopCaching()
@@ -90,7 +91,8 @@ namespace ralraRex.Common
             if (refsCache != null)
                 refsCache.Clear();
             
-            RefsCaches.Remove(Thread.CurrentThread.GetHashCode());
+            lock (RefsCaches)
+                RefsCaches.Remove(Thread.CurrentThread.GetHashCode());
         }
 
         /// <summary>
