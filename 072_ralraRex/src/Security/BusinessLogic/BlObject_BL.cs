@@ -207,9 +207,9 @@ namespace ralraRex.Security.BusinessLogic
         public void Validate(BlObject blObject, string path)
         {
             Type type = Interfaces.Utils.GetType(blObject.CLASS_NAME);
-            if (type == null && System.IO.File.Exists(path + blObject.ASSEMBLY_NAME))
+            if (type == null && System.IO.File.Exists(path + blObject.ASSEMBLY_NAME + ".dll"))
             {
-                Assembly assembly = Assembly.LoadFrom(AppDomain.CurrentDomain.BaseDirectory + blObject.ASSEMBLY_NAME);
+                Assembly assembly = Assembly.LoadFrom(path + blObject.ASSEMBLY_NAME + ".dll");
                 type = assembly.GetType(blObject.CLASS_NAME);
             }
             if ((type != null) ^ blObject.VALID)
