@@ -139,6 +139,10 @@ namespace ralraRex.Communication
 			// Rewinds so the whole stream is sent whatever its current position.
 			stream.Seek(0, SeekOrigin.Begin);
 
+			conn.WriteLine("TYPE I");
+			ArrayList typeResponse = conn.ReadResponse();
+			CheckErrors(typeResponse, "200", debugMsg);
+
 			using FtpListenerPassive pasChannel = new FtpListenerPassive(conn);
 			conn.WriteLine("STOR " + ftpFileName);
 			ArrayList response = conn.ReadResponse();
@@ -172,6 +176,7 @@ namespace ralraRex.Communication
 				nStream.Close();
 			}
 			response = conn.ReadResponse();
+			CheckErrors(response, "226,250", debugMsg);
 		}
 
 		protected override void ReadStatus(string okStatus, string actionMessage) {
