@@ -54,7 +54,7 @@ namespace ralraRex.Communication.FileProvider
 		{
 			byte[] bytes;
 			
-			using (var file = new FileStream(GetPathInBase(fileName), FileMode.Open))
+			using (var file = new FileStream(GetPathInBase(fileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				bytes = new byte[file.Length];
 				file.Read(bytes, 0, (int)file.Length);
