@@ -87,12 +87,12 @@ namespace ralraRex.Communication.FileProvider
 		
 		public string[] GetFileList(string path)
 		{
-			return remoteFileProvider.GetFileList(null);
+			return remoteFileProvider.GetFileList(path);
 		}
 
         public string[] GetDirectories(string path)
         {
-            return remoteFileProvider.GetDirectories(null);
+            return remoteFileProvider.GetDirectories(path);
         }
 
 		public void Open()
