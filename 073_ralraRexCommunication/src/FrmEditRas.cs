@@ -563,6 +563,10 @@ namespace ralraRex.Communication
 			if (nRet != 0)
 			{
 				Log("RAS error = " + nRet.ToString());
+				if (ptrHandle != IntPtr.Zero)
+				{
+					Ras.RasHangUp(ptrHandle);
+				}
 				return;
 			}
 

@@ -193,6 +193,10 @@ namespace ralraRex.Communication
 
 					if (ret != 0)
 					{
+						if (phoneBook != IntPtr.Zero)
+						{
+							Ras.RasHangUp(phoneBook);
+						}
 						throw new Exception(String.Format("Ошибка установления соединения {0}", dialParams.szEntryName));
 					}
 				}
