@@ -245,7 +245,7 @@ namespace ralraRex.Communication {
             }
             // Загружаем файл
             // если загружен полностью пропускаем, что бы не было ошибок
-            if (ftpFileInfo.TempFileSize < ftpFileInfo.RemoteFileSize) {
+            if (ftpFileInfo.TempFileSize < ftpFileInfo.RemoteFileSize || !File.Exists(ftpFileInfo.LocalFileNameTemp)) {
                 mFtpClient.GetFile(ftpFileInfo.RemoteFileName, ftpFileInfo.LocalFileNameTemp, ftpFileInfo.TempFileSize, ref cancelAsync);
             }
 
@@ -359,7 +359,7 @@ namespace ralraRex.Communication {
             // the temp name.
             String remoteTemporaryFileName = Path.Combine(Path.GetDirectoryName(ftpFileName), Path.GetFileNameWithoutExtension(ftpFileName) + ".st");
 
-            using (FileStream fileStream = new FileStream(localFileName, System.IO.FileMode.Open)) {
+            using (FileStream fileStream = new FileStream(localFileName, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
                 mFtpClient.SendStream(fileStream, remoteTemporaryFileName, ref cancelAsync);
             }
 
