@@ -216,9 +216,9 @@ namespace ralraRex.Communication
                 while (i < array.Length)
                 {
                     // Entries lie back to back, so entry i starts at i times the struct size, e.g.
-                    // with a size of 264 the third starts at offset 528. The cast to int truncates
-                    // pointers in a 64-bit process.
-                    RASENTRYNAME rasentryname = (RASENTRYNAME)Marshal.PtrToStructure((IntPtr)((int)pp + nSize * i), typeof(RASENTRYNAME));
+                    // with a size of 264 the third starts at offset 528. The offset is added at full
+                    // pointer width.
+                    RASENTRYNAME rasentryname = (RASENTRYNAME)Marshal.PtrToStructure(new IntPtr(pp.ToInt64() + (long)nSize * i), typeof(RASENTRYNAME));
                     array[i] = rasentryname.szEntryName;
                     i++;
                 }
@@ -273,7 +273,7 @@ namespace ralraRex.Communication
                 {
                     // Each record is read at the base pointer plus i times the struct size, so the
                     // struct layout must match the native one exactly for the offsets to line up.
-                    RASCONN rasconnected = (RASCONN)Marshal.PtrToStructure((IntPtr)((int)lpRasConnPtr + nSize * i), typeof(RASCONN));
+                    RASCONN rasconnected = (RASCONN)Marshal.PtrToStructure(new IntPtr(lpRasConnPtr.ToInt64() + (long)nSize * i), typeof(RASCONN));
                     array[i] = rasconnected;
                     i++;
                 }
