@@ -19,12 +19,13 @@ namespace ralraRex.Communication
 
 		public TCPConnection(string host, int port) {
 			try {
-				// A host with exactly four dot-separated parts is parsed as an IPv4 literal, and a
-				// malformed one fails in Parse. Any other host is resolved by name.
-				if (host.Split('.').Length == 4) {
+				// A host with exactly four dot-separated parts that parses as an IPv4 literal is
+				// connected to directly. Any other host is resolved by name.
+				System.Net.IPAddress address;
+				if (host.Split('.').Length == 4 && System.Net.IPAddress.TryParse(host, out address)) {
 					// используем IP адрес
 					socket = new TcpClient();
-					socket.Connect(System.Net.IPAddress.Parse(host), port);
+					socket.Connect(address, port);
 				}
 				else {
 					socket = new TcpClient(host, port);
@@ -50,7 +51,7 @@ namespace ralraRex.Communication
 			StringBuilder sb = new StringBuilder();
 			// wait response
 			for (int i = 0; i < 10; i++) {
-				if (socket.Available > 0) {
+				if (socket.Available > 0 || reader.Peek() >= 0) {
 					string line = reader.ReadLine();
 					sb.Append(line);
 					break;
@@ -66,7 +67,7 @@ namespace ralraRex.Communication
 
 			while (true) {
 				Thread.Sleep(100);
-				if (socket.Available > 0) {
+				if (socket.Available > 0 || reader.Peek() >= 0) {
 					break;
 				}
 
@@ -80,7 +81,7 @@ namespace ralraRex.Communication
 			string line = reader.ReadLine();
 			response.Add(line);
 			// A reply like "220-..." spans several lines, and reading goes on until a line starts
-			// with the same three characters.
+			// with the same three characters followed by a space.
 			if (line.Length > 4) {
 				if (line[3] == '-') {
 					string lineBegin = line.Substring(0, 3);
@@ -89,7 +90,7 @@ namespace ralraRex.Communication
 						line = reader.ReadLine();
 						response.Add(line);
 					}
-					while (line.StartsWith(lineBegin) == false);
+					while (line.StartsWith(lineBegin) == false || (line.Length > 3 && line[3] != ' '));
 				}
 			}
 
