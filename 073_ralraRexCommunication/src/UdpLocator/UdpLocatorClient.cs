@@ -6,8 +6,8 @@ using System.Threading;
 namespace ralraRex.Communication.UdpLocator
 {
     /// <summary>
-    /// Finds the first server that answers the broadcast request token; one shared instance is
-    /// reused by Start.
+    /// Finds the first server that answers the broadcast request token; Start creates a fresh
+    /// instance for each call.
     /// </summary>
     public class UdpLocatorClient : UdpLocator
     {
@@ -56,7 +56,15 @@ namespace ralraRex.Communication.UdpLocator
             // Место для ответа
             IPEndPoint endPoint = new IPEndPoint(IPAddress.Broadcast, 0);
             // Так как порт удаленного узла нам не известен, то применяем небезопасный метод получения сообщения
-            byte[] receivedBytes = this.udpClient.EndReceive(ar, ref endPoint);
+            byte[] receivedBytes;
+            try
+            {
+                receivedBytes = this.udpClient.EndReceive(ar, ref endPoint);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             // Если ответ верный, то переносим ip-адрес ответа в соответствующую переменную, создаем и вызываем событие OnServerFound и закрываем соединение
             if (IsResponceToken(receivedBytes))
             {
@@ -116,9 +124,8 @@ namespace ralraRex.Communication.UdpLocator
         private static UdpLocatorClient instance;
         public static void Start(int clientPort, int port, EventHandler<ServerFoundEventArgs> handler)
         {
-            // The instance is created once, so clientPort and port from later calls are ignored,
-            // and every handler added stays subscribed for all later runs.
-            if (instance == null) { instance = new UdpLocatorClient(clientPort, port); }
+            // A new instance is created on each call, so each run uses its own ports and handler.
+            instance = new UdpLocatorClient(clientPort, port);
             instance.ServerFound += handler;
             instance.Run();
         }
