@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using ralraRex.Communication.UdpLocator;
 using Xunit;
@@ -28,6 +29,25 @@ namespace ralraRex.Communication.Tests
 				// The server sees the stop after its next datagram.
 				using (var wake = new UdpClient())
 					wake.Send(new byte[1], 1, new IPEndPoint(IPAddress.Loopback, 47811));
+			}
+		}
+
+		[Fact]
+		public void MultipleClientReportsAServerThatStopsAnswering()
+		{
+			using (var server = new UdpClient(47814))
+			{
+				server.Client.ReceiveTimeout = 5000;
+				var found = new ManualResetEvent(false);
+				UdpLocatorClientMultiple.Start(IPAddress.Loopback, 47813, 47814, (sender, e) => found.Set());
+
+				// Only the first request is answered; the next ones are lost.
+				var client = new IPEndPoint(IPAddress.Any, 0);
+				server.Receive(ref client);
+				byte[] answer = Encoding.Unicode.GetBytes("$#@!");
+				server.Send(answer, answer.Length, client);
+
+				Assert.True(found.WaitOne(5000));
 			}
 		}
 	}

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
 
 namespace ralraRex.Communication.UdpLocator
 {
@@ -41,6 +43,7 @@ namespace ralraRex.Communication.UdpLocator
         }
 
         UdpClient udpClient;
+        private Timer timer;
         private IPEndPoint broadCastIPEndPoint;
 
         private UdpLocatorClientMultiple(int clientPort, int port)
@@ -55,13 +58,16 @@ namespace ralraRex.Communication.UdpLocator
         public Hashtable ips;
 
         //Метод для получения ответа от сервера
+        // The timer closes the socket on another thread, so a reply and the timeout are handled
+        // one at a time.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void ReceivedCallback(IAsyncResult ar)
         {
             // Count limits the run to attemptCount callbacks; when it reaches zero the socket is
             // closed and the collected addresses are reported, even though that callback's
             // datagram is not read.
             this.Count--;
-            if (this.Count == 0)
+            if (this.Count == 0 && !this.closed)
             {
                 this.Close();
                 // No event is raised when nobody answered.
@@ -116,7 +122,22 @@ namespace ralraRex.Communication.UdpLocator
 
         private void BeginReceive()
         {
+            this.timer.Change(this.millisecondsTimeout, Timeout.Infinite);
             this.udpClient.BeginReceive(this.ReceivedCallback, this.udpClient);
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        private void TimeoutCallback(object state)
+        {
+            if (this.closed)
+            {
+                return;
+            }
+            this.Close();
+            if (this.ips.Count > 0)
+            {
+                this.OnServerFound(new MultipleServersFoundEventArgs(this.ips));
+            }
         }
         private void Init()
         {
@@ -125,19 +146,21 @@ namespace ralraRex.Communication.UdpLocator
             this.closed = false;
             this.broadCastIPEndPoint = new IPEndPoint(ipAddress, this.Port);
             this.udpClient = new UdpClient(this.clientPort);
+            this.timer = new Timer(this.TimeoutCallback, null, Timeout.Infinite, Timeout.Infinite);
             // Required to send to a broadcast address from this socket.
             this.udpClient.EnableBroadcast = true;
         }
         private void Close()
         {
             this.closed = true;
+            this.timer.Dispose();
             this.udpClient.Close();
         }
         private static UdpLocatorClientMultiple instance;
         public static void Start(IPAddress ip, int clientPort, int port, EventHandler<MultipleServersFoundEventArgs> handler)
         {
             ipAddress = ip;
-            if (instance == null) { instance = new UdpLocatorClientMultiple(clientPort, port); }
+            instance = new UdpLocatorClientMultiple(clientPort, port);
             instance.ServerFound += handler;
             instance.Run();
         }
