@@ -60,6 +60,7 @@ namespace ralraRex.Communication.UdpLocator
             // Each call starts a new thread; calling Run twice while running would try to bind
             // Port twice.
             Thread thread = new Thread(new ThreadStart(InternalRun));
+            thread.IsBackground = true;
             thread.Start();
         }
     }
