@@ -207,9 +207,9 @@ namespace ralraRex.Contracts.Client.DeliverySchedule
             if (firstLoad)
                 this.SetFilterContractor(this._contracts.ID_CONTRACTOR_GLOBAL);
             this.InitGrid();
-            // CalcTotal gets no contractor here, so row totals and the grand total cover every
-            // contractor even when the period columns are filtered.
-            this.CalcTotal();
+            // CalcTotal gets the filtered contractor, so row totals and the grand total match the
+            // period columns.
+            this.CalcTotal(this.beContractor.EditValue as Guid?);
         }
 
         /// <summary>
