@@ -114,10 +114,9 @@ namespace ralraRex.Contracts.Client.TaskProgram
                 return;
             var gosContractType = selectedRows[0];
             var gosContractTypeRowItem = new DataRowItem(gridController, gosContractType);
-            // The row is found again by store and type rather than by reference; Single throws if
-            // the list holds no match or more than one, which two unset rows for one store would
-            // cause.
-            var store = stores.Single(s => s.StoreIdGlobal == storeToGosContractType.StoreIdGlobal && s.GosContractTypeIdGlobal == storeToGosContractType.GosContractTypeIdGlobal);
+            // The selected row object itself is edited, so other rows for the same store and
+            // type are left untouched.
+            var store = storeToGosContractType;
             store.GosContractTypeIdGlobal = gosContractTypeRowItem.Guid;
             store.GosContractTypeName = gosContractTypeRowItem.Text;
         }
