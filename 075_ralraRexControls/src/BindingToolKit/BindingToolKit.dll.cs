@@ -12,9 +12,9 @@ namespace BindingToolKit {
         None = 0,
         AllowNew = 0x00000001,
         AllowRemove = 0x00000002,
-        AllowEdit = 0x00000003,
+        AllowEdit = 0x00000008,
         SupportsSorting = 0x00000004,
-        SupportsSearching = 0x00000005,
+        SupportsSearching = 0x00000010,
     }
 
     /// <summary>
