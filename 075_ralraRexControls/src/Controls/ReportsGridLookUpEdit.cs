@@ -147,6 +147,7 @@ namespace ralraRex.Controls.Controls
         {
             gridLookUpEditReports.SuspendLayout();
             metaExternReportSettingsBindingSource.DataSource = LoadReports();
+            gridLookUpEditReports_EditValueChanged(gridLookUpEditReports, EventArgs.Empty);
             gridLookUpEditReports.ResumeLayout();
         }
 
