@@ -57,7 +57,7 @@ namespace ralraRex.Controls.Controls
             this.Properties.AppearanceDisabled.ForeColor = System.Drawing.Color.Black;
             this.Properties.AppearanceDisabled.Options.UseBackColor = true;
             this.Properties.AppearanceDisabled.Options.UseForeColor = true;
-            this.Properties.Mask.EditMask = "99.99.9999";
+            this.Properties.Mask.EditMask = "\\d{2}\\.\\d{2}\\.\\d{4}";
             this.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
             this.Properties.Name = "fProperties";
             this.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.ralraRexButtonDateTimePicker_ButtonClick);
