@@ -90,6 +90,7 @@ namespace ralraRex.Controls.Controls
         /// </summary>
         protected override void OnLoaded()
         {
+            base.OnLoaded();
             this.Properties.AppearanceDisabled.ForeColor = Color.Black;
             this.Properties.AppearanceDisabled.BackColor = Color.FromKnownColor(KnownColor.Control);
             this.Properties.AppearanceDisabled.Options.UseForeColor = true;
