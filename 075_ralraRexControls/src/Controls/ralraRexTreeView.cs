@@ -63,14 +63,30 @@ namespace ralraRex.Controls.Controls
         /// </summary>
         private void OnItemDeleted(int index)
         {
-            TreeNode node = indexHash[index] as TreeNode;
+            TreeNode node = indexHash != null ? indexHash[index] as TreeNode : null;
             if (node != null)
             {
                 object nodeId = KeyDescriptor.GetValue(node.Tag);
-                node.Parent.Nodes.Remove(node);
+                node.Remove();
                 indexHash.Remove(index);
                 nodesHash.Remove(nodeId);
             }
+            this.ShiftIndexes(index + 1, -1);
+        }
+
+        private void ShiftIndexes(int from, int delta)
+        {
+            if (indexHash == null)
+            {
+                return;
+            }
+            Hashtable shifted = new Hashtable();
+            foreach (DictionaryEntry entry in indexHash)
+            {
+                int position = (int)entry.Key;
+                shifted[position >= from ? position + delta : position] = entry.Value;
+            }
+            indexHash = shifted;
         }
 
         /// <summary>
@@ -98,11 +114,12 @@ namespace ralraRex.Controls.Controls
         }
 
         /// <summary>
-        /// A new item appears only when its parent key already maps to a node. Otherwise it is not
-        /// shown.
+        /// A new item with no parent (null or 0) is added at the top level; otherwise it appears
+        /// only when its parent key already maps to a node.
         /// </summary>
         private void OnItemAdded(int newIndex)
         {
+            this.ShiftIndexes(newIndex, 1);
             object item = bindingList[newIndex];
             if (item == null)
             {
@@ -111,7 +128,12 @@ namespace ralraRex.Controls.Controls
             object id = KeyDescriptor.GetValue(item);
             object parentId = ParentDescriptor.GetValue(item);
             object title = DisplayDescriptor.GetValue(item);
-            TreeNode parent = nodesHash[parentId] as TreeNode;
+            if (parentId == null || parentId.Equals(0L))
+            {
+                this.Nodes.Add(this.CreateTreeNode(id, title.ToString(), item, newIndex));
+                return;
+            }
+            TreeNode parent = nodesHash != null ? nodesHash[parentId] as TreeNode : null;
             if (parent != null)
             {
                 parent.Nodes.Add(this.CreateTreeNode(id, title.ToString(), item, newIndex));
@@ -165,8 +187,9 @@ namespace ralraRex.Controls.Controls
                 {
                     bindingList.ListChanged += new ListChangedEventHandler(this.OnDataSourceListChanged);
                 }
-                // Existing nodes are kept and the new ones are appended. A source that is not an
-                // ITypedList adds nothing.
+                // Existing nodes are replaced by the new ones. A source that is not an ITypedList
+                // adds nothing.
+                this.Nodes.Clear();
                 PopulateNodes(null, this.dataSource);
             }
         }
@@ -377,6 +400,12 @@ namespace ralraRex.Controls.Controls
             }
             if (root != null)
             {
+                ArrayList rootChilds = hash[-1L] as ArrayList;
+                if (rootChilds != null)
+                {
+                    root.Nodes.AddRange((TreeNode[])rootChilds.ToArray(typeof(TreeNode)));
+                    hash.Remove(-1L);
+                }
                 nodes.Add(root);
             }
         }
@@ -481,7 +510,7 @@ namespace ralraRex.Controls.Controls
         }
 
         /// <summary>
-        /// Skips dropping a node on itself, on its current parent or on its direct child. After the
+        /// Skips dropping a node on itself, on its current parent or on any node below it. After the
         /// move, the destination's key is written into the moved item's parent field so the list
         /// matches the tree.
         /// </summary>
@@ -489,7 +518,7 @@ namespace ralraRex.Controls.Controls
         {
             if (node != destinationNode &&
                 node.Parent != destinationNode &&
-                destinationNode.Parent != node)
+                !IsDescendantOf(destinationNode, node))
             {
                 node.Remove();
                 destinationNode.Nodes.Add(node);
@@ -497,6 +526,18 @@ namespace ralraRex.Controls.Controls
                 object destinationItem = destinationNode.Tag;
                 ParentDescriptor.SetValue(sourceItem, this.KeyDescriptor.GetValue(destinationItem));
             }
+        }
+
+        private static bool IsDescendantOf(TreeNode candidate, TreeNode ancestor)
+        {
+            for (TreeNode current = candidate.Parent; current != null; current = current.Parent)
+            {
+                if (current == ancestor)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
