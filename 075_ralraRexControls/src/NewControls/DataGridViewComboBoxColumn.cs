@@ -34,8 +34,7 @@ namespace ralraRex.Controls.NewControls
             this.AttachDataGridView();
         }
         /// <summary>
-        /// With no delegate the args stay empty, so the column is reset to a null data source on
-        /// each click.
+        /// With no delegate the args stay empty, so the column keeps the data source it already has.
         /// </summary>
         protected virtual void OnQueryComboBoxDataSource(QueryComboBoxDataSourceArgs args)
         {
@@ -61,7 +60,8 @@ namespace ralraRex.Controls.NewControls
                 OnQueryComboBoxDataSource(args);
                 // The source is replaced column-wide, so every row shares whatever list was
                 // returned for the last clicked row.
-                SetupComboBox(args.DataSource, args.ValueMember, args.DisplayMember);
+                if (_queryDataSourceDelegate != null || args.DataSource != null)
+                    SetupComboBox(args.DataSource, args.ValueMember, args.DisplayMember);
             }
         }
         private void SetupComboBox(object dataSource, string valueMember, string displayMember)
