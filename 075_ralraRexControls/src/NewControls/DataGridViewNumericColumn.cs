@@ -38,8 +38,8 @@ namespace ralraRex.Controls.NewControls
             // T must convert to decimal; a value outside decimal range makes ChangeType throw.
             editingControl.Minimum = (decimal)Convert.ChangeType(_minValue, typeof(decimal));
             editingControl.Maximum = (decimal)Convert.ChangeType(_maxValue, typeof(decimal));
-            // The cast throws when the cell holds DBNull or a boxed value of another type than T.
-            editingControl.EditingControlFormattedValue = (T)this.Value;
+            // Null and DBNull start the editor at default(T); the cast throws when the cell holds a boxed value of another type than T.
+            editingControl.EditingControlFormattedValue = (this.Value == null || this.Value == DBNull.Value) ? default(T) : (T)this.Value;
         }
         protected override System.Drawing.Rectangle GetErrorIconBounds(System.Drawing.Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex)
         {
