@@ -269,6 +269,11 @@ namespace ralraRex.Controls.NewControls.Forms
         /// <param name="maximum">Максимальное значение ProgressBar</param>
         public void InvokeResetProgerssBar(int maximum)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ProgressBarReset(InvokeResetProgerssBar), maximum);
+                return;
+            }
             // Value is zeroed before Maximum is changed so the current value never lies outside
             // the new range.
             progressBar.Value = 0;
@@ -283,6 +288,11 @@ namespace ralraRex.Controls.NewControls.Forms
         /// <param name="value">Значение</param>
         public void InvokeProgressBarStep(int value)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ProgressBarStep(InvokeProgressBarStep), value);
+                return;
+            }
             // The value must lie within the bar's current Minimum and Maximum.
             progressBar.Value = value;
         }
@@ -292,6 +302,11 @@ namespace ralraRex.Controls.NewControls.Forms
         /// </summary>
         public void InvokeProgressBarSave()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ProgressBarSave(InvokeProgressBarSave));
+                return;
+            }
             var state = new ProgressBarState(progressBar.Minimum, progressBar.Maximum, progressBar.Value);
             progressBarStates.Push(state);
         }
@@ -301,6 +316,11 @@ namespace ralraRex.Controls.NewControls.Forms
         /// </summary>
         public void InvokeProgressBarRestore()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ProgressBarRestore(InvokeProgressBarRestore));
+                return;
+            }
             // A restore with nothing saved is ignored.
             if (progressBarStates.Count > 0)
             {
