@@ -59,5 +59,28 @@ namespace ralraRex.Controls.Tests
                 Assert.Equal("Витамины", tree.Nodes[0].Nodes[1].Text);
             }
         }
+
+        [Fact]
+        public void DeletingRowsOneAfterAnotherRemovesTheirOwnNodes()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ID", typeof(long));
+            table.Columns.Add("PARENT", typeof(long));
+            table.Columns.Add("NAME", typeof(string));
+            table.Rows.Add(7L, 0L, "Лекарства");
+            table.Rows.Add(5L, 7L, "Анальгетики");
+            table.Rows.Add(9L, 7L, "Витамины");
+            table.AcceptChanges();
+            using (ralraRexTreeView tree = new ralraRexTreeView { KeyFieldName = "ID", ParentFieldName = "PARENT", DisplayFieldName = "NAME" })
+            {
+                tree.DataSource = table.DefaultView;
+                table.DefaultView.Delete(1);
+                table.DefaultView.Delete(1);
+                Assert.Empty(tree.Nodes[0].Nodes);
+
+                table.DefaultView.Delete(0);
+                Assert.Empty(tree.Nodes);
+            }
+        }
     }
 }

@@ -92,22 +92,42 @@ namespace ralraRex.Controls.NewControls
         }
 
         /// <summary>
-        /// indexHash maps list positions captured at load or add time. After deletions the
-        /// positions of later rows shift, but the map is not renumbered.
+        /// indexHash maps list positions captured at load or add time. After deletions and
+        /// insertions the map is renumbered to follow the shifted positions.
         /// </summary>
         private void OnItemDeleted(int index)
         {
-            TreeNode node = indexHash[index] as TreeNode;
+            TreeNode node = indexHash != null ? indexHash[index] as TreeNode : null;
 
             if (node != null)
             {
                 object key = KeyDescriptor.GetValue(node.Tag);
 
-                // Assumes the node has a parent; a top-level node here makes node.Parent null.
-                node.Parent.Nodes.Remove(node);
+                // Remove works for a top-level node as well as for a child.
+                node.Remove();
                 indexHash.Remove(index);
                 nodesHash.Remove(key);
             }
+
+            ShiftIndexes(index + 1, -1);
+        }
+
+        private void ShiftIndexes(int fromIndex, int delta)
+        {
+            if (indexHash == null)
+            {
+                return;
+            }
+
+            Hashtable shifted = new Hashtable();
+
+            foreach (DictionaryEntry entry in indexHash)
+            {
+                int i = (int)entry.Key;
+                shifted[i >= fromIndex ? i + delta : i] = entry.Value;
+            }
+
+            indexHash = shifted;
         }
 
         private void OnItemChanged(int index)
@@ -139,11 +159,13 @@ namespace ralraRex.Controls.NewControls
         }
 
         /// <summary>
-        /// A new row is attached only when its parent already has a node. A row with no parent, or
-        /// whose parent is missing, gets a node in the hash but stays off the tree.
+        /// A new row with no parent (null or 0) is added at the top level; otherwise it is attached
+        /// only when its parent already has a node. A row whose parent is missing stays off the tree.
         /// </summary>
         private void OnItemAdded(int newIndex)
         {
+            ShiftIndexes(newIndex, 1);
+
             object obj = bindingList[newIndex];
 
             if (obj == null)
@@ -155,11 +177,18 @@ namespace ralraRex.Controls.NewControls
             object parent = ParentDescriptor.GetValue(obj);
             object text = DisplayDescriptor.GetValue(obj);
 
-            TreeNode parentNode = nodesHash[parent] as TreeNode;
-
-            if (parentNode != null)
+            if (parent == null || parent.Equals(0L))
             {
-                parentNode.Nodes.Add(CreateTreeNode(key, text.ToString(), obj, newIndex));
+                Nodes.Add(CreateTreeNode(key, text.ToString(), obj, newIndex));
+            }
+            else
+            {
+                TreeNode parentNode = nodesHash != null ? nodesHash[parent] as TreeNode : null;
+
+                if (parentNode != null)
+                {
+                    parentNode.Nodes.Add(CreateTreeNode(key, text.ToString(), obj, newIndex));
+                }
             }
         }
 
@@ -210,6 +239,7 @@ namespace ralraRex.Controls.NewControls
                     bindingList.ListChanged += OnDataSourceListChanged;
                 }
 
+                Nodes.Clear();
                 PopulateNodes(null, dataSource);
             }
         }
@@ -450,6 +480,14 @@ namespace ralraRex.Controls.NewControls
 
             if (rootNode != null)
             {
+                ArrayList rootList = topNodesHash[-1L] as ArrayList;
+
+                if (rootList != null)
+                {
+                    rootNode.Nodes.AddRange((TreeNode[])rootList.ToArray(typeof(TreeNode)));
+                    topNodesHash.Remove(-1L);
+                }
+
                 nodeCollection.Add(rootNode);
             }
         }
@@ -556,12 +594,12 @@ namespace ralraRex.Controls.NewControls
 
         /// <summary>
         /// Re-parents the tree node and writes the destination key into the item's parent field, so
-        /// the list agrees with the tree. Dropping on itself, on its current parent or on its own
-        /// direct child is ignored; deeper descendants are not checked.
+        /// the list agrees with the tree. Dropping on itself, on its current parent or on any of
+        /// its descendants is ignored.
         /// </summary>
         internal void MoveNode(TreeNode node, TreeNode destinationNode)
         {
-            if (node != destinationNode && node.Parent != destinationNode && destinationNode.Parent != node)
+            if (node != destinationNode && node.Parent != destinationNode && !IsAncestorOf(node, destinationNode))
             {
                 node.Remove();
                 destinationNode.Nodes.Add(node);
@@ -572,6 +610,18 @@ namespace ralraRex.Controls.NewControls
                 ParentDescriptor.SetValue(lstItem, KeyDescriptor.GetValue(destinationItem));
             }
 
+        }
+
+        private static bool IsAncestorOf(TreeNode node, TreeNode other)
+        {
+            for (TreeNode current = other.Parent; current != null; current = current.Parent)
+            {
+                if (current == node)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public object CurrentObject
