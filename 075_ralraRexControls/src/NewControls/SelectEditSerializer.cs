@@ -26,6 +26,7 @@ namespace ralraRex.Controls.NewControls
             {
                 CodeMemberMethod method = null;
                 CodeMemberMethod method2 = null;
+                CodeMemberMethod onLoad = null;
                 CodeTypeMemberCollection members = typeDescription.Members;
                 foreach (CodeTypeMember member in members)
                 {
@@ -33,6 +34,8 @@ namespace ralraRex.Controls.NewControls
                         method = (CodeMemberMethod)member;
                     if (member.Name == SetBindedPropertiesMethodName)
                         method2 = (CodeMemberMethod)member;
+                    if (member.Name == "OnLoad")
+                        onLoad = (CodeMemberMethod)member;
                 }
 
                 if (method == null)
@@ -46,14 +49,18 @@ namespace ralraRex.Controls.NewControls
                     typeDescription.Members.Add(method);
                 }
 
-                // A new OnLoad is added on every call, so more than one control serialized into a
-                // form adds more than one.
-                CodeMemberMethod onLoad = new CodeMemberMethod();
-                onLoad.Name = "OnLoad";
-                onLoad.Attributes = MemberAttributes.Family | MemberAttributes.VTableMask | MemberAttributes.Override;
-                onLoad.ReturnType = new CodeTypeReference(typeof(void));
-                onLoad.Parameters.Add(new CodeParameterDeclarationExpression(typeof(EventArgs), "e"));
-                typeDescription.Members.Add(onLoad);
+                // OnLoad is added only once per form, however many controls are serialized into it.
+                if (onLoad == null)
+                {
+                    onLoad = new CodeMemberMethod();
+                    onLoad.Name = "OnLoad";
+                    onLoad.Attributes = MemberAttributes.Family | MemberAttributes.VTableMask | MemberAttributes.Override;
+                    onLoad.ReturnType = new CodeTypeReference(typeof(void));
+                    onLoad.Parameters.Add(new CodeParameterDeclarationExpression(typeof(EventArgs), "e"));
+                    onLoad.Statements.Add(new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), SetControlValuesMethodName));
+                    onLoad.Statements.Add(new CodeMethodInvokeExpression(new CodeBaseReferenceExpression(), "OnLoad", new CodeArgumentReferenceExpression("e")));
+                    typeDescription.Members.Add(onLoad);
+                }
 
                 if (method2 == null)
                 {
