@@ -32,7 +32,7 @@ namespace ralraRex.Controls.NewControls {
 		/// <summary>
 		/// Кнопка-действие.
 		/// </summary>
-		private ralraRexCollectionButton actionButton = new ralraRexCollectionButton();
+		private ralraRexCollectionButton actionButton = null;
 
 		#endregion
 
