@@ -178,7 +178,7 @@ namespace ralraRex.Controls.NewControls
 				// A negative index yields a None part with CharLen -1, so digit counting in
 				// OnKeyPress never reaches it.
 				if (_selectedDatePartPositionsIndex < 0)
-					return new DatePartPosition(DatePart.None, -1, TextStartPosition, -1);
+					return new DatePartPosition(DatePart.None, -1, -1, -1);
 				if (_datePartPositions == null)
 					InitDatePartPositions();
 
@@ -264,7 +264,7 @@ namespace ralraRex.Controls.NewControls
 						formatString = "HH:mm:ss";
 						break;
 					case DateTimePickerFormat.Custom:
-						formatString = CustomFormat;
+						formatString = CustomFormat ?? "dd.MM.yyyy";
 						break;
 				}
 
@@ -312,8 +312,8 @@ namespace ralraRex.Controls.NewControls
 			base.OnKeyPress(e);
 
 			// After as many digits as the part's format letters, e.g. two for "dd", a "." is sent
-			// to move to the next part.
-			if (char.IsDigit(e.KeyChar))
+			// to move to the next part. A part absent from the format (CharLen -1) never advances.
+			if (char.IsDigit(e.KeyChar) && SelectedDatePartPosition.CharLen > 0)
 			{
 				if (++_digitChars >= SelectedDatePartPosition.CharLen)
 				{
@@ -391,7 +391,7 @@ namespace ralraRex.Controls.NewControls
 			}
 			// Parts absent from the format get Position -1 so clicks and arrow moves skip them.
 			if (pos < 0)
-				return new DatePartPosition(datePart, -1, TextStartPosition, -1);
+				return new DatePartPosition(datePart, -1, -1, -1);
 
 			int lastIndex = formatString.LastIndexOf(datePartChar);
 			int positionPixels = TextStartPosition + PositionToPixels(pos);
