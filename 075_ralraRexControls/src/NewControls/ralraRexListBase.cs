@@ -211,9 +211,9 @@ namespace ralraRex.Controls.NewControls {
 
             objectList.Add ( item );
             if (objectAddEvent != null) {
-                // IndexOf returns the first match, so with duplicates the reported index can be
-                // earlier than the real one. For example, adding a to [a, b] reports 0, not 2.
-                objectAddEvent ( this , new ObjectEventArgsBase<T> ( item , objectList.IndexOf ( item ) ) );
+                // The new item is always the last one, so its index is Count - 1 even when
+                // duplicates exist.
+                objectAddEvent ( this , new ObjectEventArgsBase<T> ( item , objectList.Count - 1 ) );
             }
         }
 
@@ -274,7 +274,7 @@ namespace ralraRex.Controls.NewControls {
             T tmpObj = item;
             bool rc = objectList.Remove ( item );
 
-            if (objectRemoveEvent != null) {
+            if (rc && objectRemoveEvent != null) {
                 // The position is not looked up before removal, so -1 is passed in place of an
                 // index.
                 objectRemoveEvent ( this , new ObjectEventArgsBase<T> ( tmpObj , -1 ) );
@@ -312,9 +312,9 @@ namespace ralraRex.Controls.NewControls {
         /// <param name="array"></param>
         /// <param name="index"></param>
         public void CopyTo ( Array array , int index ) {
-            // Only an array of exactly T[] is accepted; an object[] or an array of a base type is
-            // rejected even when the items would fit.
-            if (array.GetType () != typeof ( T[] )) throw new Exception ( "Поддерживаются только элементы типа T[]!" );
+            // An array of exactly T[] is copied directly; any other array is handed to the
+            // non-generic copy, which accepts it when the items fit.
+            if (array.GetType () != typeof ( T[] )) { ((ICollection)objectList).CopyTo ( array , index ); return; }
             objectList.CopyTo ( array as T[] , index );
         }
 
@@ -347,16 +347,15 @@ namespace ralraRex.Controls.NewControls {
                 throw new Exception ( "Коллекция доступна только для чтения. Изменение невозможно!" );
             }
 
-            // The type match is exact, so an instance of a class derived from T is rejected. A
-            // null value throws NullReferenceException from GetType before any change is made.
-            if (value.GetType () == typeof ( T )) {
+            // Any instance of T or of a type derived from it is accepted. A null value is
+            // rejected before any change is made.
+            if (value is T) {
                 objectList.Add ( (T)value );
                 if (objectAddEvent != null) {
-                    objectAddEvent ( this , new ObjectEventArgsBase<T> ( (T)value , objectList.IndexOf ( (T)value ) ) );
+                    objectAddEvent ( this , new ObjectEventArgsBase<T> ( (T)value , objectList.Count - 1 ) );
                 }
-                // The returned index comes from a second IndexOf call, so with duplicates it is
-                // the first occurrence, not the new last slot.
-                return objectList.IndexOf ( (T)value );
+                // The returned index is the new last slot, even when duplicates exist.
+                return objectList.Count - 1;
             } else {
                 throw new Exception ( string.Format ( "Поддерживаются только элементы типа {0}!" , typeof ( T ).Name ) );
             }
@@ -368,9 +367,9 @@ namespace ralraRex.Controls.NewControls {
         /// <param name="value"></param>
         /// <returns>True, если объект найден - False в противном случае</returns>
         public bool Contains ( object value ) {
-            // The same exact-type rule applies to lookups: a derived instance throws instead of
+            // The same type rule applies to lookups: a value that is not a T throws instead of
             // returning false.
-            if (value.GetType () == typeof ( T )) {
+            if (value is T) {
                 return objectList.Contains ( (T)value );
             } else {
                 throw new Exception ( string.Format ( "Поддерживаются только элементы типа {0}!" , typeof ( T ).Name ) );
@@ -383,7 +382,7 @@ namespace ralraRex.Controls.NewControls {
         /// <param name="value"></param>
         /// <returns></returns>
         public int IndexOf ( object value ) {
-            if (value.GetType () == typeof ( T )) {
+            if (value is T) {
                 return objectList.IndexOf ( (T)value );
             } else {
                 throw new Exception ( string.Format ( "Поддерживаются только элементы типа {0}!" , typeof ( T ).Name ) );
@@ -402,7 +401,7 @@ namespace ralraRex.Controls.NewControls {
 
             // The type is checked before the insert, so a wrong type leaves the list unchanged and
             // raises no event.
-            if (value.GetType () == typeof ( T )) {
+            if (value is T) {
                 objectList.Insert ( index , (T)value );
                 if (objectAddEvent != null) {
                     objectAddEvent ( this , new ObjectEventArgsBase<T> ( (T)value , index ) );
@@ -429,10 +428,10 @@ namespace ralraRex.Controls.NewControls {
 
             // The item is captured before removal so the event can report it. As in Remove(T), the
             // index is given as -1.
-            if (value.GetType () == typeof ( T )) {
+            if (value is T) {
                 T tmpObj = (T)value;
-                objectList.Remove ( (T)value );
-                if (objectRemoveEvent != null) {
+                bool rc = objectList.Remove ( (T)value );
+                if (rc && objectRemoveEvent != null) {
                     objectRemoveEvent ( this , new ObjectEventArgsBase<T> ( tmpObj , -1 ) );
                 }
             } else {
@@ -455,7 +454,7 @@ namespace ralraRex.Controls.NewControls {
 
                 // The type check comes before the old value is read, so a rejected assignment
                 // changes nothing.
-                if (value.GetType () == typeof ( T )) {
+                if (value is T) {
                     T tmpObjA = objectList[index];
                     objectList[index] = (T)value;
                     if (objectReplaceEvent != null) {
