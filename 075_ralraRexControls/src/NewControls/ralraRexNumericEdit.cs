@@ -179,6 +179,16 @@ namespace ralraRex.Controls.NewControls
         public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
         {
             // The grid's own preference is ignored; the up-down decides which keys it keeps.
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.Up:
+                case Keys.Down:
+                case Keys.Home:
+                case Keys.End:
+                    return true;
+            }
             return IsInputKey(keyData);
         }
 
