@@ -166,11 +166,11 @@ namespace ralraRex.Controls.NewControls
             protected override void OnPaint(PaintEventArgs pevent)
             {
                 base.OnPaint(pevent);
-                // The cross is sized from the clip rectangle, so a partial repaint draws it scaled
-                // to that region rather than to the button.
-                var square = pevent.ClipRectangle;
-                // Shrinks the clip area by 5 pixels per side and shifts it 1 pixel left; a 20x20
-                // clip gives a 10x10 square at X 4..14, Y 5..15.
+                // The cross is sized from the client rectangle, so a partial repaint draws it at
+                // the same size and place as a full one.
+                var square = ClientRectangle;
+                // Shrinks the client area by 5 pixels per side and shifts it 1 pixel left; a 20x20
+                // button gives a 10x10 square at X 4..14, Y 5..15.
                 square.Inflate(-5, -5);
                 square.Offset(-1, 0);
                 var themeColor = SystemColors.ControlText;
