@@ -21,6 +21,7 @@ namespace ralraRex.Controls.PropertyTree
 		private object dataSource;
 		private Control detailsView;
 		private PropertyDescriptor dataSourceProp;
+		private Hashtable nodeSources = new Hashtable();
 		#endregion 
 
 		public PropertyTreeView()
@@ -61,11 +62,13 @@ namespace ralraRex.Controls.PropertyTree
 			TreeNode newTreeNode = parent.Nodes.Add(property.DisplayName);
 			// OnAfterSelect reads this Tag to find the property.
 			newTreeNode.Tag = property;
+			nodeSources[newTreeNode] = property.Mapper.Node.Source;
 		}
 		private void AddNode(TreeNode parent, NodeProperty property)
 		{
 			TreeNode newTreeNode = parent.Nodes.Add(property.DisplayName);
 			newTreeNode.Tag = property;			
+			nodeSources[newTreeNode] = property.Mapper.Node.Source;
 		}
 		private void BindNode(TreeNode treeNode, Node node, object source)
 		{
@@ -76,8 +79,8 @@ namespace ralraRex.Controls.PropertyTree
 			}
 
 			PropertyDescriptorCollection descs = TypeDescriptor.GetProperties(source);
-			// Overwritten on each bind. For a list source it holds the last item, and
-			// OnAfterSelect reads values from that object.
+			// Overwritten on each bind. For a list source it holds the last item; AddNode
+			// records the current object for each property node it creates.
 			node.Source = source;
 			if (treeNode != null)
 			{
@@ -143,11 +146,16 @@ namespace ralraRex.Controls.PropertyTree
 				return;
 			}
 
-			// Only a node being expanded is cleared first. A bind at the root adds to the existing
+			// A node being expanded is cleared first. A bind at the root replaces the existing
 			// root nodes.
 			if (node != null)
 			{
 				node.Nodes.Clear();
+			}
+			else
+			{
+				Nodes.Clear();
+				nodeSources.Clear();
 			}
 			if (dataSource is IEnumerable)
 			{
@@ -224,8 +232,8 @@ namespace ralraRex.Controls.PropertyTree
 				if (property != null)
 				{
 					// get property source
-					object propertyOwner = property.Mapper.Node.Source;
-					// Reads from the node's Source, the object last bound under that description.
+					object propertyOwner = nodeSources.Contains(e.Node) ? nodeSources[e.Node] : property.Mapper.Node.Source;
+					// Reads from the object that was bound when this tree node was created.
 					PropertyDescriptor prop = TypeDescriptor.GetProperties(propertyOwner)[property.Name];
 					
 					// Only list-valued properties are shown in the details. Any other selection
