@@ -191,6 +191,8 @@ namespace ralraRex.Controls
 		public void   Clear()
 		{
 			Value = "";
+			if(Value != "")
+				comboBox1.SelectedIndex = -1;
 		}
 
 		[Browsable(true)]
