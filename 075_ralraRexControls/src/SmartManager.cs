@@ -25,7 +25,7 @@ namespace ralraRex.Controls
 		{
 			ArrayList list = new ArrayList();
 			
-			ControlListRec(list,form.Controls,maxLevel);
+			ControlListRec(list,form.Controls,0,maxLevel);
 			
 			return list;
 		}
@@ -38,6 +38,10 @@ namespace ralraRex.Controls
 		public static void ControlListRec(ArrayList items,Control.ControlCollection controls,int level,int maxLevel)
 		{
 			if (controls == null)
+				return;
+
+			// A maxLevel of 0 or less means no depth limit.
+			if (maxLevel > 0 && level > maxLevel)
 				return;
 
 			foreach(Control ctrl in controls)
@@ -54,13 +58,13 @@ namespace ralraRex.Controls
 				GroupControl gr = ctrl as GroupControl;
 				
 				if (panel != null)
-					ControlListRec(items,panel.Controls,level+1);
+					ControlListRec(items,panel.Controls,level+1,maxLevel);
 				else if (gBox != null)
-					ControlListRec(items,gBox.Controls,level+1);
+					ControlListRec(items,gBox.Controls,level+1,maxLevel);
 				else if (tab != null)
-					ControlListRec(items,tab.Controls,level+1);
+					ControlListRec(items,tab.Controls,level+1,maxLevel);
 				else if (gr != null)
-					ControlListRec(items,gr.Controls,level+1);
+					ControlListRec(items,gr.Controls,level+1,maxLevel);
 				else
 					items.Add(ctrl);
 			}
