@@ -72,12 +72,13 @@ namespace ralraRex.Controller
                 _bindingManagerBase = _control.BindingContext[dataSource];
                 bmb_CurrentChangedEventHandler = new EventHandler( bmb_CurrentChanged );
                 _bindingManagerBase.CurrentChanged += bmb_CurrentChangedEventHandler;
+                PullData();
             }
             else
             {
                 IPropertyAccessHelper sourceHelper = PropertyAccessHelperFactory.Create( dataSource.GetType() );
                 _sourcePropertyDescriptor = sourceHelper.GetPropertyDescriptor( _dataMember );
-                // List sources are not pulled here. The control is filled when CurrentChanged
+                // List sources are pulled above and again when CurrentChanged
                 // fires.
                 PullData();
             }
@@ -244,7 +245,12 @@ namespace ralraRex.Controller
 
             // A failed conversion throws here and reaches control_Validate, which shows the
             // message and keeps focus.
-            value = Convert.ChangeType( value, _sourcePropertyDescriptor.PropertyType );
+            Type targetType = _sourcePropertyDescriptor.PropertyType;
+            Type underlyingType = Nullable.GetUnderlyingType( targetType );
+            if( underlyingType != null )
+                targetType = underlyingType;
+            if( value != null || underlyingType == null )
+                value = Convert.ChangeType( value, targetType );
             object propertyValue = CurrentObjectPropertyValue;
 
             // Check for changed value before setting it.
@@ -293,7 +299,11 @@ namespace ralraRex.Controller
             // Runs when the control is disposed and when a newer binding replaces this one. A
             // second call finds the fields cleared and skips those steps.
             if( _control != null )
+            {
                 _control.Validating -= control_ValidateEventHandler;
+                if( controlBindings[_control] == this )
+                    controlBindings.Remove( _control );
+            }
 
             if( _errorProvider != null )
             {
