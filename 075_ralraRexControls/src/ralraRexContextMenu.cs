@@ -137,8 +137,12 @@ namespace ralraRex.Controls
 			// Removing the handler before adding it keeps exactly one subscription however many
 			// items get a key.
 			KeyEventHandler ke	= new KeyEventHandler(SourceControl_KeyPress);
-			SourceControl.KeyUp		-= ke;
-			SourceControl.KeyUp		+= ke;
+			Control control		= GetSourceControl();
+			if (control != null)
+			{
+				control.KeyDown		-= ke;
+				control.KeyDown		+= ke;
+			}
 			AddMenuItemShortKey(menuItem, shortKey);
 		}
 
@@ -518,9 +522,9 @@ namespace ralraRex.Controls
 			{
 				gfx.FillRectangle(SystemBrushes.Menu, bounds);
 				// The image column is 4 + icon width + 6 pixels wide, so 16-pixel icons give a
-				// 26-pixel column. imageListEnabled must be set before an unselected item is
-				// drawn.
-				Rectangle imageBackRect		= new Rectangle(bounds.Left, bounds.Top, LEFT_MARGIN + imageListEnabled.ImageSize.Width + RIGHT_MARGIN, bounds.Height);
+				// 26-pixel column. The icon width comes from iconSize, which falls back to the
+				// system small icon size when there is no image list.
+				Rectangle imageBackRect		= new Rectangle(bounds.Left, bounds.Top, LEFT_MARGIN + iconSize.Width + RIGHT_MARGIN, bounds.Height);
 
 				Brush backBrush				=new System.Drawing.Drawing2D.LinearGradientBrush(imageBackRect, imageBackColorLeft, imageBackColorRight, 0.0f);
 				gfx.FillRectangle(backBrush, imageBackRect);
