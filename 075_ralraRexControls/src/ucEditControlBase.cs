@@ -38,6 +38,7 @@ namespace ralraRex.Controls
 		protected bool isOnForm;
 		// Признак продолжения редактирования после нажатия сохранить
 		protected bool continueEdit;
+		private bool lastSaveValid;
 
 		protected Control firstControl;
 
@@ -70,7 +71,7 @@ namespace ralraRex.Controls
 			if (list == null) return;
 			int[] selected = this.view.GetSelectedRows();
 			if (selected == null || selected.Length == 0) return;
-			int idx = selected[0];
+			int idx = this.view.GetDataSourceRowIndex(selected[0]);
 			list[idx] = rowObject;
 		}
 
@@ -174,7 +175,7 @@ namespace ralraRex.Controls
 			// Saves through the same path as the Save button, and ContinueEdit keeps the panel
 			// open afterwards.
 			this.recnav_SaveClick(this, null);
-			if (ContinueEdit)
+			if (!this.lastSaveValid || ContinueEdit)
 				return;
 			this.Exit();
 		}
@@ -360,10 +361,9 @@ namespace ralraRex.Controls
 
 		private void recnav_SaveClick(object sender, System.EventArgs e)
 		{
-			// Validation runs even when ContinueEdit stops the save.
+			// Validation runs before the save.
 			bool valid = this.ValidateControls();
-			if (this.ContinueEdit)
-				return;
+			this.lastSaveValid = valid;
 			if (valid && this.RecordIsChanged())
 			{
 				if (!this.isInsert)

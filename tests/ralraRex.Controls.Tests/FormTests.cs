@@ -66,6 +66,39 @@ namespace ralraRex.Controls.Tests
             }
         }
 
+        private class Editor : ucEditControlBase
+        {
+            public bool Valid;
+            public int Saves;
+            protected override bool ValidateControls() { return Valid; }
+            protected override bool IsRecordChanged { get { return true; } }
+            protected override void SetBusinessObject() { Saves++; }
+        }
+
+        [Fact]
+        public void OKKeepsAnInvalidRecordOpenAndSavesAValidOneWhenEditingContinues()
+        {
+            int closings = 0;
+            using (Form form = new Form())
+            {
+                Editor editor = new Editor { IsOnForm = true };
+                form.Controls.Add(editor);
+                form.FormClosing += (s, e) => closings++;
+                form.Show();
+                Button ok = (Button)editor.Controls.Find("buttonOK", true)[0];
+
+                ok.PerformClick();
+                Assert.Equal(0, closings);
+                Assert.Equal(0, editor.Saves);
+
+                editor.Valid = true;
+                editor.ContinueEdit = true;
+                ok.PerformClick();
+                Assert.Equal(1, editor.Saves);
+                Assert.Equal(0, closings);
+            }
+        }
+
         public class Goods
         {
             public string NAME { get; set; }
