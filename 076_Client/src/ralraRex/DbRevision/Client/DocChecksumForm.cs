@@ -396,7 +396,7 @@ namespace ralraRex.DbRevision.Client
                     return;
                 }
                 dts = frm.SelectedDocTypes; 
-                idcontractor = frm.Contractor.ID_CONTRACTOR;
+                idcontractor = frm.Contractor == null ? 0 : frm.Contractor.ID_CONTRACTOR;
             }
             if (dts.Count == 0)
             {
