@@ -93,8 +93,21 @@ namespace ralraRex.Designer
                     // With no resolver, the XML loader never fetches external entities or DTDs
                     // that a file names.
                     doc.XmlResolver = null;
-                    doc.Load(fileName);
+                    try
+                    {
+                        doc.Load(fileName);
+                    }
+                    catch (XmlException)
+                    {
+                        Logger.ShowInfo("Не удалось прочитать файл", fileName);
+                        continue;
+                    }
                     XmlNode node = doc.SelectSingleNode("//xml");
+                    if (node == null)
+                    {
+                        Logger.ShowInfo("Не удалось прочитать файл", fileName);
+                        continue;
+                    }
                     MetaPlugin metaPlugin = new MetaPlugin();
                     // Deserializing may set any Type, so the type is checked next before anything
                     // is saved.

@@ -215,11 +215,24 @@ namespace ralraRex.Designer
                     // Clearing the resolver stops the load from fetching external DTDs or entities
                     // that an imported file refers to.
                     doc.XmlResolver = null;
-                    doc.Load(fileName);
+                    try
+                    {
+                        doc.Load(fileName);
+                    }
+                    catch (XmlException)
+                    {
+                        Logger.ShowInfo("Не удалось прочитать файл", fileName);
+                        continue;
+                    }
 
                     // The export writes its content under a root element named "xml", so the
                     // import looks for that same element in the document.
                     XmlNode xmlRoot = doc.SelectSingleNode("//xml");
+                    if (xmlRoot == null)
+                    {
+                        Logger.ShowInfo("Не удалось прочитать файл", fileName);
+                        continue;
+                    }
                     MetaTableEditor metaEditor = new MetaTableEditor();
                     metaEditor.Deserialize(xmlRoot);
 
