@@ -26,10 +26,13 @@ namespace ralraRex.Dictionary.Client.ATS_Classifier
                 {
                     catalogTable = ds.Tables[0];
                     treeControl.Initialize(catalogTable, false);
-                    // Assumes the query returns at least one row, so there is a first node to
-                    // expand and select.
-                    treeControl.TreeView.Nodes[0].Expand();
-                    treeControl.TreeView.SelectedNode = treeControl.TreeView.Nodes[0];
+                    // When the query returns at least one row, the first node is expanded and
+                    // selected.
+                    if (treeControl.TreeView.Nodes.Count > 0)
+                    {
+                        treeControl.TreeView.Nodes[0].Expand();
+                        treeControl.TreeView.SelectedNode = treeControl.TreeView.Nodes[0];
+                    }
                 }
             }
         }
