@@ -46,15 +46,18 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 
             //Ждем немного, чтобы успело отобразиться окно прогресса (для больших матриц)
             TaskScheduler syncContext = TaskScheduler.FromCurrentSynchronizationContext();
-            // The three-second delay runs off the UI thread. The continuation uses no explicit
-            // scheduler, so GetArticles and the MessageBox/form calls below may run on a pool
-            // thread.
-            Task.Factory.StartNew(() => { System.Threading.Thread.Sleep(3000); })
-                .ContinueWith(p1 =>
+            // The three-second delay and GetArticles run off the UI thread. The continuation runs
+            // on the UI scheduler, so the MessageBox/form calls below run on the UI thread.
+            Task.Factory.StartNew(() =>
                 {
+                    System.Threading.Thread.Sleep(3000);
                     // GetArticles blocks until the scan ends, and the progress form stays open
                     // until it returns.
-                    var res = RobotManager.Instance.GetArticles(storeIdForm.StoreId);
+                    return RobotManager.Instance.GetArticles(storeIdForm.StoreId);
+                })
+                .ContinueWith(p1 =>
+                {
+                    var res = p1.Result;
                     progressForm.Close();
 
                     switch (res.ResultType)
@@ -87,7 +90,13 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 
                     // Refresh happens after every outcome, including failures.
                     gridController.RefreshData();
-                });
+                }, syncContext)
+                .ContinueWith(p2 =>
+                {
+                    if (!progressForm.IsDisposed)
+                        progressForm.Close();
+                    MessageBox.Show(p2.Exception.GetBaseException().Message, "Ошибка", MessageBoxButtons.OK);
+                }, System.Threading.CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, syncContext);
         }
 
         public bool IsEnabled(IGridController gridController, DataRow row)
