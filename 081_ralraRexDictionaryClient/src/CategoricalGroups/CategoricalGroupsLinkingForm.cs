@@ -433,7 +433,7 @@ namespace ralraRex.Dictionary.Client.CategoricalGroups
 			try
 			{
 				// A failed delete is logged and shown to the user, but is not rethrown.
-				_bl.DelCategoricalGroupsLink ( currentCategoricalGroup.ID_CATEGORICAL_GROUPS_GLOBAL, linkedCategoricalGroup.ID_CATEGORICAL_GROUPS_GLOBAL );
+				_bl.DelCategoricalGroupsLink ( currentCategoricalGroup.ID_CATEGORICAL_GROUPS_GLOBAL, linkedCategoricalGroup.ID_LINKED_CATEGORICAL_GROUPS_GLOBAL );
 			}
 			catch ( Exception error )
 			{
