@@ -34,8 +34,8 @@ namespace ralraRex.Dictionary.Client.Contractor.Actions
         static ContractorSystemGroupActionSecurity GetActionSecurity( IGridController controller, ContractorSystemGroup group )
         {
             // The check compares Group, and Create stores Unknown when no matching action is
-            // found, so such a group never matches here and a new entry is created and added on
-            // every call.
+            // found, so such a group never matches here; its entry is created on every call
+            // but not added.
             ContractorSystemGroupActionSecurity sec = secList.Find( delegate( ContractorSystemGroupActionSecurity s )
                 {
                     return s.Group == group;
@@ -44,7 +44,8 @@ namespace ralraRex.Dictionary.Client.Contractor.Actions
             if ( sec == null )
             {
                 sec = ContractorSystemGroupActionSecurity.Create( controller, group );
-                secList.Add( sec );
+                if ( sec.Group == group )
+                    secList.Add( sec );
             }
 
             return sec;
