@@ -555,10 +555,10 @@ namespace ralraRex.Dictionary.Client
 
         private void SetControlsState(bool isEnabled)
         {
-            // Every field is first enabled through the common switch, then the fields below are
-            // narrowed by the edit right; calling EnabledControls after this would undo these
+            // Every field is first set by the edit right through the common switch, then the fields
+            // below are narrowed further; calling EnabledControls after this would undo these
             // restrictions.
-            EnabledControls(true);
+            EnabledControls(isEnabled);
 
             bool isClient = editItem.IsClient();
             // The contractor representing this installation itself can never be renamed here, even
