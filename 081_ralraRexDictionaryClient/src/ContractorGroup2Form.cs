@@ -270,13 +270,13 @@ public class ContractorGroup2Form : BaseDialogForm
             return true;
         }
 
-        // When no parent is selected (ValueId 0), the filter has no parent condition. The name is
-        // then checked against every group not marked deleted, not only top-level ones.
+        // When no parent is selected (ValueId 0), the filter keeps only top-level groups. The name is
+        // then checked against top-level groups not marked deleted.
         var groups =
             bl.List(string.Format("DATE_DELETED IS NULL {0}",
                                   selectParent.ValueId > 0L
                                       ? string.Format(" AND ID_PARENT_GROUP = {0}", selectParent.ValueId)
-                                      : string.Empty));
+                                      : " AND (ID_PARENT_GROUP IS NULL OR ID_PARENT_GROUP = 0)"));
 
         foreach (CONTRACTOR_GROUP @group in groups)
         {
