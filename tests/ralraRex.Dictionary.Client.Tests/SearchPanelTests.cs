@@ -41,6 +41,28 @@ namespace ralraRex.Dictionary.Client.Tests
         }
 
         /// <summary>
+        /// A marking code scanned into a box that sits right on its form, not three levels deep, is
+        /// checked for the defective-return status: the scan reaches DBTools.GetKizStatus (no
+        /// database here) rather than failing on the missing ancestors.
+        /// </summary>
+        [Fact]
+        public void ScanInBoxRightOnItsFormReachesTheDefectCheck()
+        {
+            var box = new ralraRexBarCodeGoodsSelectTextBox();
+            var form = new Form();
+            form.Controls.Add(box);
+            var holder = (bool?[])typeof(ralraRexBarCodeGoodsSelectTextBox).GetField("GTINScanLanguageCorrectSysOptionHolder", Any).GetValue(null);
+            holder[0] = true;
+
+            box.Text = "01" + "04607028390018" + "21" + "5KPSXNB8HPVTK";
+            var args = new object[] { null, null, null, null, null, null };
+            var error = Assert.Throws<TargetInvocationException>(() => typeof(ralraRexBarCodeGoodsSelectTextBox).GetMethod("SelectGoods", Any).Invoke(box, args)).InnerException;
+
+            Assert.IsNotType<NullReferenceException>(error);
+            Assert.Contains("DBTools.GetKizStatus", error.StackTrace);
+        }
+
+        /// <summary>
         /// A barcode hit reaches the document form through the panel: one goods found by its barcode
         /// is handed on at once; in the internal-barcode mode a hit by the goods barcode is dropped.
         /// </summary>

@@ -199,8 +199,8 @@ namespace ralraRex.Dictionary.Client.Controls
           text = kizItem.GTIN_SGTIN;
 
         // Defective returned goods may still be scanned on the deduction and return forms; this
-        // assumes the control sits exactly three parents deep.
-        bool markedReturn = Parent.Parent.Parent.Name == "ActDeductionForm" || Parent.Parent.Parent.Name == "ActReturnEdit";
+        // looks for the form exactly three parents up.
+        bool markedReturn = Parent?.Parent?.Parent?.Name == "ActDeductionForm" || Parent?.Parent?.Parent?.Name == "ActReturnEdit";
         if (!markedReturn && DBTools.GetKizStatus(text) == DBTools.KizStatus.MarkedReturnsDefectiveGoods)
         {
           MessageBox.Show(
