@@ -52,11 +52,13 @@ namespace ralraRex.Dictionary.Client {
 
 			this.goodsItems.DataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			this.goodsItems.DataGridView.MouseUp += new MouseEventHandler(this.GoodsItems_MouseUp);
+			this.goodsItems.DataGridView.KeyDown += new KeyEventHandler(this.Items_KeyDown);
 			this.goodsItems.DataGridView.KeyUp += new KeyEventHandler(this.GoodsItems_KeyUp);
 			this.goodsItems.DataGridView.ReadOnly = true;
 
 			this.egkItems.DataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			this.egkItems.DataGridView.DoubleClick += new EventHandler(this.EgkItems_DoubleClick);
+			this.egkItems.DataGridView.KeyDown += new KeyEventHandler(this.Items_KeyDown);
 			this.egkItems.DataGridView.KeyUp += new KeyEventHandler(this.EgkItems_KeyUp);
 			this.egkItems.DataGridView.ReadOnly = true;
 
@@ -175,6 +177,11 @@ namespace ralraRex.Dictionary.Client {
 			// grid; Up and Down return first so the code list is not reloaded while moving through
 			// it.
 			GoodsItems_KeyUp(null, e);
+		}
+		void Items_KeyDown(object o, KeyEventArgs e) {
+			// Enter keeps the selected row, so KeyUp acts on that goods or code row.
+			if (e.KeyCode == Keys.Return)
+				e.Handled = true;
 		}
 		void EgkItems_DoubleClick(object o, EventArgs e) {
 			this.EgkItems_KeyUp(null, new KeyEventArgs(Keys.Return));
