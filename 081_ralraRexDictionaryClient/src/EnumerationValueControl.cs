@@ -16,6 +16,7 @@ namespace ralraRex.Dictionary.Client
     public class EnumerationValueControl : ralraRexComboBoxEdit
     {
         private EEnumerationGroup _enumerationGroup = EEnumerationGroup.MedicineForm;
+        private bool _listLoaded;
         
         public EnumerationValueControl()
         {
@@ -65,6 +66,15 @@ namespace ralraRex.Dictionary.Client
             }
         }
 
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (!_listLoaded)
+            {
+                RefreshList();
+            }
+        }
+
         private void RefreshList()
         {
             // Items are cleared first even in the designer, so no stale values remain there, and
@@ -74,6 +84,7 @@ namespace ralraRex.Dictionary.Client
             {
                 return;
             }
+            _listLoaded = true;
             ArrayList list = ENUMERATION_VALUE_BL.GetValues(this.EnumerationGroup); 
             foreach (object item in list)
             {
