@@ -95,9 +95,9 @@ namespace ralraRex.Dictionary.Client
 		/// <param name="e">аргумент события</param>
 		private void StartLoadData(Object sender, EventArgs e)
 		{
-			// The import runs on a fresh instance, so its progressForm field is null and every
-			// progress update below is skipped for it.
+			// The import runs on a fresh instance, which is given this instance's progress form.
 			FarmImporter dataLoader = new FarmImporter();
+			dataLoader.progressForm = this.progressForm;
 			dataLoader.LoadData(this.source);
 		}
 		/// <summary>
@@ -113,6 +113,7 @@ namespace ralraRex.Dictionary.Client
 			Cursor.Current = Cursors.WaitCursor;
 			Application.DoEvents();
 			String strCmd;
+			bool completed = false;
 			strCmd = @"select * from " + MSAccess.FarmGoodsTable;
 			try
 			{
@@ -165,6 +166,7 @@ namespace ralraRex.Dictionary.Client
 						}
 					}
 				}
+				completed = true;
 			}
 			finally
 			{
@@ -172,8 +174,13 @@ namespace ralraRex.Dictionary.Client
 				// has already been rolled back and set to null.
 				if (sqlTransaction != null)
 				{
-					Trace.WriteLine("Загрузка успешно завершена !");
-					sqlTransaction.Commit();
+					if (completed)
+					{
+						Trace.WriteLine("Загрузка успешно завершена !");
+						sqlTransaction.Commit();
+					}
+					else
+						sqlTransaction.Rollback();
 					sqlTransaction.Dispose();
 					sqlTransaction = null;
 				}
