@@ -90,6 +90,12 @@ namespace ralraRex.Dictionary.Client.Goods
 				return;
 			}
 
+			if (goodsSelect1.Id == 0 || goodsSelect2.Id == 0 || goodsSelect1.Id == goodsSelect2.Id)
+			{
+				MessageBox.Show("Необходимо выбрать два разных товара", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+
 			// Only the first product is checked, because it is the one removed; the second may
 			// carry a link.
 			if (bl.IsGoodsLinkedToEs(goodsSelect1.Id))
