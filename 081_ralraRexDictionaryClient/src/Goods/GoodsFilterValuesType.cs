@@ -435,16 +435,16 @@ namespace ralraRex.Dictionary.Client.Goods
             mName = pName;
             mCode = pCode;
             mBarcode = pBarcode;
-            // The passed dictionary objects are stored without attaching handlers, so their later
-            // edits are not relayed, unlike objects given through the property setters.
-            mProducer = pProducer;
-            mTradeMark = pTradeMark;
+            // The passed dictionary objects go through the property setters so their later edits
+            // are relayed; a null argument keeps the default object.
+            if (pProducer != null) Producer = pProducer;
+            if (pTradeMark != null) TradeMark = pTradeMark;
             registerPriceString = pRegisterPriceString;
             isZNVLS = pIsZnvls;
             isOA = pIsOA;
             isPKKN = pIsPKKN;
-            mGoodsKind = pGoodsKind;
-            mSubstance = pSubstance;
+            if (pGoodsKind != null) GoodsKind = pGoodsKind;
+            if (pSubstance != null) Substance = pSubstance;
             isMIBP = pIsMIBP;
         }
 
