@@ -614,10 +614,11 @@ namespace ralraRex.Dictionary.Client.GoodsClassifier
 
 		private void tsbAddGoods_Click(object sender, System.EventArgs e)
 		{
-			// The group list is reloaded even if AddGoods returned early without changes.
+			// The cached group list is reloaded, without rebinding the grid, even if AddGoods
+			// returned early without changes.
 			AddGoods(true);
 
-			RefreshGoodsClassifier();
+			classifiers = bl.GoodsClassifierList();
 		}
 
 		private void AddGoods(bool showWarning)
