@@ -59,6 +59,8 @@ namespace ralraRex.Dictionary.Client.GoodsCoGroups
             {
                 ClearSelection();
             }
+
+            SuppressAutoSelection = !ContainsFocus;
         }
     }
 }
