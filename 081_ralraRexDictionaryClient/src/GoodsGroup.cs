@@ -553,10 +553,10 @@ namespace ralraRex.Dictionary.Client.Goods.GoodsGroup
                 }
 				
 				// The root level has been scanned, so every node after the start node has been
-				// visited and the search stops here.
+				// visited and the search wraps around to the top of the tree.
 				if (node1 == this.ucCatalogTree1.TreeView)
 				{
-					return;
+					break;
 				}
 				
                 node2 = (TreeNode)node1;
