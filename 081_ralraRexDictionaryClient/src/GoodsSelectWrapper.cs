@@ -174,7 +174,7 @@ namespace ralraRex.Dictionary.Client
                 }
 
                 // With ids 5 and 7 this builds "ID_GOODS in ( 5,7 )". An empty collection gives
-                // "ID_GOODS in (  )".
+                // "ID_GOODS in ( NULL )", which matches no rows.
                 string[] _ids = new string[value.Count];
                 int _i = 0;
                 foreach (long _id in value)
@@ -183,7 +183,7 @@ namespace ralraRex.Dictionary.Client
                     ++_i;
                 }
 
-                _s += string.Format("ID_GOODS in ( {0} )", string.Join(",", _ids));
+                _s += string.Format("ID_GOODS in ( {0} )", _ids.Length == 0 ? "NULL" : string.Join(",", _ids));
 
                 this.PluginControl.Grid(0).SetParameterValue(advancedFilter,_s);
             }
