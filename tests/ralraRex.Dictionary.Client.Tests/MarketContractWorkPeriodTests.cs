@@ -1,7 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using NPOI.XSSF.UserModel;
 using ralraRex.CommonEx.Base.ObjectController;
+using ralraRex.Dictionary.Client.ImportMarketContractExcel;
+using ralraRex.Dictionary.Client.ImportMarketContractExcel.Interfaces;
+using ralraRex.Dictionary.Client.ImportMarketContractExcel.Models;
 using ralraRex.Dictionary.Client.MarketContract;
 using ralraRex.Dictionary.Client.MarketContract.Enums;
 using ralraRex.Dictionary.Client.MarketContract.SubEntities;
@@ -12,6 +19,7 @@ using ralraRex.MetaData.Core;
 using Xunit;
 using CalcForm = ralraRex.Dictionary.Client.MarketContract.Plan.MarketContractPlanSaleQtyCalcForm.MarketContractPlanSaleQtyCalcForm;
 using MC = ralraRex.Dictionary.Client.MarketContract.MarketContract;
+using Pharmacy = ralraRex.Dictionary.Client.ImportMarketContractExcel.Models.Contractor;
 
 namespace ralraRex.Dictionary.Client.Tests
 {
@@ -217,6 +225,75 @@ namespace ralraRex.Dictionary.Client.Tests
                 Assert.True(form.IsCellSaved(5, 2));
                 Assert.True(form.IsCellSaved(3, 1) && form.IsCellSaved(3, 2));
                 Assert.False(form.IsCellSaved(3, 0));
+            }
+        }
+
+        // The import's data access: goods are found by the codes asked for, the pharmacy always,
+        // no contract is stored yet; each save is noted with its plan XML.
+        private class ImportManager : IMarketContractManager
+        {
+            public readonly Dictionary<string, Good> Goods = new Dictionary<string, Good>();
+            public readonly Dictionary<string, string> SavedPlans = new Dictionary<string, string>();
+
+            public XmlContractData GetMarketContractByCode(string marketContractCode) { return null; }
+            public Pharmacy GetContractorByCodeOrName(string pharmacyCode, string pharmacyName) { return new Pharmacy { Id = Guid.NewGuid(), Name = pharmacyName }; }
+            public Dictionary<string, Good> GetGoodsByCodeList(List<string> codeList)
+            {
+                return codeList.Where(Goods.ContainsKey).ToDictionary(code => code, code => Goods[code]);
+            }
+            public void Import(string marketContractCode, string marketContractName, string xmlGoodsData, string xmlPharmacyData, string xmlPlanData,
+                string xmlPlanSaleData, string plannedDateFrom, string plannedDateTo, string organizerType, long idOrganizer)
+            {
+                SavedPlans[marketContractCode] = xmlPlanData;
+            }
+        }
+
+        /// <summary>
+        /// Plan import: a goods column left blank in the first contract row is still looked up, so a
+        /// later row's value for that goods is saved in its plan.
+        /// </summary>
+        [Fact]
+        public void ImportSavesGoodsLeftBlankInFirstRow()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            var workbook = new XSSFWorkbook();
+            var sheet = workbook.CreateSheet("План");
+            string[][] rows =
+            {
+                new[] { "Код аптеки", "Аптека", "Номер", "Договор", "Аспирин [100]", "Анальгин [200]" },
+                new[] { "A1", "Аптека 1", "MC1", "Договор 1" },
+                new[] { "A1", "Аптека 1", "MC2", "Договор 2" }
+            };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++)
+                    row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            // The first contract has no value for Аспирин; the second has one for each goods.
+            sheet.GetRow(1).CreateCell(5).SetCellValue(5);
+            var second = sheet.GetRow(2);
+            second.CreateCell(4).SetCellValue(7);
+            second.CreateCell(5).SetCellValue(3);
+            using (var stream = File.Create(file))
+                workbook.Write(stream);
+
+            var manager = new ImportManager();
+            var aspirin = new Good { Id = Guid.NewGuid(), Code = "100", Name = "Аспирин" };
+            manager.Goods.Add("100", aspirin);
+            manager.Goods.Add("200", new Good { Id = Guid.NewGuid(), Code = "200", Name = "Анальгин" });
+            try
+            {
+                var import = typeof(MarketContractImporter).GetMethod("Import", BindingFlags.Instance | BindingFlags.NonPublic);
+                var log = ((IEnumerable<string>)import.Invoke(new MarketContractImporter(manager),
+                    new object[] { file, PlanParameter.SaleQty, 1L, OrganizerType.Supplier, CancellationToken.None })).ToList();
+
+                Assert.DoesNotContain(log, line => line.StartsWith("Не найден товар"));
+                Assert.Contains(aspirin.Id.ToString(), manager.SavedPlans["MC2"]);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }

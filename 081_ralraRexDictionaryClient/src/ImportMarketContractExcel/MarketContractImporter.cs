@@ -58,9 +58,9 @@ namespace ralraRex.Dictionary.Client.ImportMarketContractExcel
 
             var index = 0;
             this.OnUpdated(index, excelMarketContracts.Count);
-            // Good codes come from the first row only; every row shares the same header columns,
-            // but a row that failed to yield a value in some column has a shorter, shifted list.
-            var goodCodes = excelMarketContracts[0].PlannedValues.Select(plannedValue => plannedValue.GoodCode).ToList();
+            // Good codes are gathered from every row, since a row that failed to yield a value in
+            // some column lacks that column's code.
+            var goodCodes = excelMarketContracts.SelectMany(contract => contract.PlannedValues).Select(plannedValue => plannedValue.GoodCode).Distinct().ToList();
             // Empty codes are dropped before the lookup, so the single-column sum layout, which
             // has no good codes, queries with an empty list.
             parameters.goods = this.manager.GetGoodsByCodeList(goodCodes.Where(goodCode => !string.IsNullOrEmpty(goodCode)).ToList());
@@ -419,7 +419,7 @@ namespace ralraRex.Dictionary.Client.ImportMarketContractExcel
 
                     var cell = dataRow.GetCell(i);
                     // Only numeric cells count: text, formula or blank cells are logged and
-                    // dropped, which shifts later values against the first row's code order.
+                    // dropped.
                     if (cell != null && cell.CellType == CellType.Numeric)
                     {
                         // Formatted with the current culture, so the decimal separator stored in
