@@ -60,7 +60,12 @@ namespace ralraRex.Dictionary.Client.MKB10
             treeControl.EditAction += (s, a) => new EditGroupAction().Execute(this.pluginForm.Grid(0), this.pluginForm.Grid(0).SelectedRows().Count == 0 ? null : this.pluginForm.Grid(0).SelectedRows()[0]);
             treeControl.AddAction += (s, a) => new AddGroupAction().Execute(this.pluginForm.Grid(0), this.pluginForm.Grid(0).SelectedRows().Count == 0 ? null : this.pluginForm.Grid(0).SelectedRows()[0]);
             // A double click on the tree runs the same action as the edit command.
-            treeControl.DoubleClick += (s, a) => new EditGroupAction().Execute(this.pluginForm.Grid(0), this.pluginForm.Grid(0).SelectedRows().Count == 0 ? null : this.pluginForm.Grid(0).SelectedRows()[0]);
+            treeControl.DoubleClick += (s, a) =>
+            {
+                EditGroupAction editAction = new EditGroupAction();
+                if (!editAction.IsEnabled(this.pluginForm.Grid(0), null)) return;
+                editAction.Execute(this.pluginForm.Grid(0), this.pluginForm.Grid(0).SelectedRows().Count == 0 ? null : this.pluginForm.Grid(0).SelectedRows()[0]);
+            };
 
             // Called last, after the handlers are attached, so the first load shows the tree with
             // its menu events already wired.

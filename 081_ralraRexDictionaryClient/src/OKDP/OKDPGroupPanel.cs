@@ -80,7 +80,12 @@ namespace ralraRex.Dictionary.Client.OKDP
             treeControl.EditAction += ((param0, param1) => new EditGroupAction().Execute(pluginForm.Grid(0), pluginForm.Grid(0).SelectedRows().Count == 0 ? null : pluginForm.Grid(0).SelectedRows()[0]));
             treeControl.AddAction += ((param0, param1) => new AddGroupAction().Execute(pluginForm.Grid(0), pluginForm.Grid(0).SelectedRows().Count == 0 ? null : pluginForm.Grid(0).SelectedRows()[0]));
             // A double click on the tree opens the same edit action as the menu.
-            treeControl.DoubleClick += ((param0, param1) => new EditGroupAction().Execute(pluginForm.Grid(0), pluginForm.Grid(0).SelectedRows().Count == 0 ? null : pluginForm.Grid(0).SelectedRows()[0]));
+            treeControl.DoubleClick += ((param0, param1) =>
+            {
+                var editAction = new EditGroupAction();
+                if (!editAction.IsEnabled(pluginForm.Grid(0), null)) return;
+                editAction.Execute(pluginForm.Grid(0), pluginForm.Grid(0).SelectedRows().Count == 0 ? null : pluginForm.Grid(0).SelectedRows()[0]);
+            });
             
             // The tree is loaded once the handlers are attached, so it is filled as soon as the
             // panel is initialized.
