@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Core;
 using ralraRex.Dictionary.Client.MarketContract.Cache;
@@ -72,11 +73,11 @@ namespace ralraRex.Dictionary.Client.MarketContract
                                     Guid idGoodsGlobal,
                                     Guid idContractorGlobal)
         {
-            // The key holds only the period and the plan parameter, so any later call with the
-            // same three values reuses the first entry, and its CalcFact lambda keeps the mc
-            // captured on that first call. Entries are never removed here, so the dictionary grows
+            // The key holds the period, the plan parameter and the identity of the mc instance,
+            // so each contract object gets its own entry whose CalcFact lambda keeps that mc.
+            // Entries are never removed here, so the dictionary grows
             // by one per distinct key for the life of the controller.
-            var cacheKey = string.Format("{0}|{1}|{2}", dateFrom, dateTo, planParameter);
+            var cacheKey = string.Format("{0}|{1}|{2}|{3}", dateFrom, dateTo, planParameter, RuntimeHelpers.GetHashCode(mc));
             if (!_factCache.ContainsKey(cacheKey))
             {
                 var cache = new MarketContractFactCache();
@@ -88,8 +89,8 @@ namespace ralraRex.Dictionary.Client.MarketContract
             }
 
             var c = _factCache[cacheKey];
-            // Goods and members are added on every call, including cache hits, so one cache entry
-            // can gather the sets of several contracts that share the key.
+            // Goods and members are added on every call, including cache hits, so goods and
+            // members added to the contract since the last call are fetched too.
             c.AddGoods(mc.GoodsValue);
             c.AddMembers(mc.GetFullListOfMembers());
             // Lookup is by global goods and contractor identifiers. Passing Guid.Empty for either
