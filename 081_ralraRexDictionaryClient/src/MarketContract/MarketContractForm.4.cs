@@ -478,10 +478,10 @@ namespace ralraRex.Dictionary.Client.MarketContract {
                 // Values are assigned only when they differ, so no ValueChanged event is raised
                 // without need.
                 if (nbPlanPurchaseSum.Value != lPlanPurchaseSum) {
-                    nbPlanPurchaseSum.Value = lPlanPurchaseSum;
+                    nbPlanPurchaseSum.PerformSafely(() => nbPlanPurchaseSum.Value = lPlanPurchaseSum);
                 }
                 if (nbPlanSaleSum.Value != lPlanSaleSum) {
-                    nbPlanSaleSum.Value = lPlanSaleSum;
+                    nbPlanSaleSum.PerformSafely(() => nbPlanSaleSum.Value = lPlanSaleSum);
                 }
             }
             var controller = (MarketContractController)_controller;

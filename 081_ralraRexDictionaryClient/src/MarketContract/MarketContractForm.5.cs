@@ -84,9 +84,9 @@ namespace ralraRex.Dictionary.Client.MarketContract
                 var mc = _controller as MarketContractController;
 
                 var bonusStats = mc.RefreshMarketContractBonusStats(obj.DateFrom, obj.DateTo, obj.GoodsValue.ToArray(), obj.GetFullListOfMembers().ToArray(), PlanParameter.SaleQty, obj.SaleBonusUnitValue, obj);
-                nbSaleBonusPlan.Value = bonusStats.BonusPlan;
-                nbSaleBonusFact.Value = bonusStats.BonusFact;
-                nbSaleBonusProg.Value = bonusStats.BonusProg;
+                nbSaleBonusPlan.PerformSafely(() => nbSaleBonusPlan.Value = bonusStats.BonusPlan);
+                nbSaleBonusFact.PerformSafely(() => nbSaleBonusFact.Value = bonusStats.BonusFact);
+                nbSaleBonusProg.PerformSafely(() => nbSaleBonusProg.Value = bonusStats.BonusProg);
 
                 progressPanelSalesBonus.PerformSafely(() => progressPanelSalesBonus.Hide());
             });
@@ -265,9 +265,9 @@ namespace ralraRex.Dictionary.Client.MarketContract
                 return;
             }
             progressPanelContractorBous.Show();
-            // refreshContractorBonus reads and writes controls, and here it runs on a pool thread;
-            // only the progress panel is updated through PerformSafely.
-            Task.Factory.StartNew(() => {  refreshContractorBonus(); });
+            // refreshContractorBonus reads and writes controls, so it is marshalled back to the UI
+            // thread through PerformSafely.
+            Task.Factory.StartNew(() => {  progressPanelContractorBous.PerformSafely(() => refreshContractorBonus()); });
 
         }
 
