@@ -34,6 +34,7 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             // and throws, and @GUID_STORE must be a valid Guid string.
             DataTable garroNexMarketingEventGroupByLegalName = GARRONEX_MARKETING_BL.GetGarroNexMarketingEventGroupByLegalName(DateTime.Parse(parameter.Value2.ToString()), DateTime.Parse(parameter2.Value2.ToString()), parameter3.Value2.ToString(), parameter4.Value2.ToString(), new Guid(parameter5.Value2.ToString()), parameter6.Value2.ToString());
             string str = null;
+            FormProgressReport report = null;
             try
             {
                 // Splits the rows into one table per legal entity; a new table starts only when
@@ -84,7 +85,7 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
                 {
                     return;
                 }
-                FormProgressReport report = null;
+                report = null;
                 // The progress window is shown only for more than one file; with no rows nothing
                 // is written and nothing is shown.
                 if (source.Count > 1)
@@ -148,6 +149,11 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             catch (Exception exception)
             {
                 Logger.Exception(exception);
+                if (report != null)
+                {
+                    report.letClose = true;
+                    report.Close();
+                }
                 // The original exception is logged, then rethrown with only its message kept.
                 throw new Exception(string.Format("Ошибка загрузки отчета по ММ.\n{0}", exception.Message));
             }
