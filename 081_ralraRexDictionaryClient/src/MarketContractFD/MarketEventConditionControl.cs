@@ -19,14 +19,19 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
 
         public void RefreshData(IGridController grid, DataRow row)
 		{
-			// A null row or missing conditions returns without clearing, so the panel keeps
-			// showing the previous event's values.
+			// A null row or missing conditions clears the panel before returning.
 			if (row == null)
+			{
+				ClearConditions();
 				return;
+			}
             var eventId = Utils.GetInt(row["ID_MARKETING_EVENT"]);
             var ecv = GARRONEX_MARKETING_BL.GetConditions(eventId);
             if (ecv == null)
+            {
+                ClearConditions();
                 return;
+            }
             this.labelMemberTypeValue.Text = ecv.MEMBER_TYPE;
             // These check boxes have AutoCheck off, so only these assignments change them and
             // clicks do not.
@@ -44,6 +49,23 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             this.labelMaxBonusThresholdPercentValue.Text = String.Format("{0:F2}", ecv.MAX_BONUS_THRESHOLD_PERCENT);
             this.labelDeflatorValue.Text = String.Format("{0:F2}", ecv.DEFLATOR_PERCENT);
             this.labelInflatorValue.Text = String.Format("{0:F2}", ecv.INFLATOR_PERCENT);
+        }
+
+        private void ClearConditions()
+        {
+            this.labelMemberTypeValue.Text = String.Empty;
+            this.checkBoxExtendDepartments.Checked = false;
+            this.labelCompletedTypeValue.Text = String.Empty;
+            this.labelGoodsPriorityValue.Text = String.Empty;
+            this.checkBoxNeedAllEventsCompleted.Checked = false;
+            this.checkBoxBonusLimited.Checked = false;
+            this.labelFullBonusThresholdPercentValue.Text = String.Empty;
+            this.checkBoxHaveMinBonusThreshold.Checked = false;
+            this.checkBoxHaveMaxBonusThreshold.Checked = false;
+            this.labelMinBonusThresholdPercentValue.Text = String.Empty;
+            this.labelMaxBonusThresholdPercentValue.Text = String.Empty;
+            this.labelDeflatorValue.Text = String.Empty;
+            this.labelInflatorValue.Text = String.Empty;
         }
     }
 }
