@@ -48,9 +48,9 @@ namespace ralraRex.Dictionary.Client
             text.Parent = this;
             
             trace = new TextBoxTrace(text);
-            // The listener is added globally and is never removed here, so later Trace output
-            // keeps reaching this text box.
+            // The listener is added globally and is removed again once the form has closed.
             Trace.Listeners.Add(trace);
+            FormClosed += (s, e) => Trace.Listeners.Remove(trace);
             trace.Enabled = true;
             trace.Clear();
         }

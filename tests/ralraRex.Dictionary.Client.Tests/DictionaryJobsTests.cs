@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -399,6 +400,28 @@ namespace ralraRex.Dictionary.Client.Tests
                 form.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "Печать").PerformClick();
             }
             Assert.Equal(documents, printForm.Printed);
+        }
+
+        /// <summary>
+        /// The progress window of the FARM import leaves the global trace listeners once it has
+        /// closed, so later trace output no longer reaches its text box.
+        /// </summary>
+        [Fact]
+        public void ProgressFormLeavesTraceListenersWhenClosed()
+        {
+            var form = new ProgressForm((s, e) => { }) { End = true };
+            try
+            {
+                form.Show();
+                form.Close();
+
+                Assert.True(form.IsDisposed);
+                Assert.DoesNotContain(form.trace, Trace.Listeners.Cast<TraceListener>());
+            }
+            finally
+            {
+                Trace.Listeners.Remove(form.trace);
+            }
         }
     }
 }
