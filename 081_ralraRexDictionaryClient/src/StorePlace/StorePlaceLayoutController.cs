@@ -92,9 +92,8 @@ namespace ralraRex.Dictionary.Client.StorePlace
 
             var schema = _bl.Load(id, editMode == EEditMode.Copy);
             string name;
-            // A non-empty name typed in the filter panel replaces the loaded name, including for
-            // edit and copy.
-            if (TryGetFilterValue(out name))
+            // A non-empty name typed in the filter panel prefills the name of a new record.
+            if (editMode == EEditMode.Add && TryGetFilterValue(out name))
             {
                 schema.Name = name;
             }
