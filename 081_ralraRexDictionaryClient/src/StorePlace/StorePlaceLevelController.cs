@@ -57,9 +57,8 @@ namespace ralraRex.Dictionary.Client.StorePlace
             var storePlaceLevel = _bl.Load(id, editMode == EEditMode.Copy);
 
             string filterTextBoxValue;
-            // Runs for every mode, so a non-empty quick-filter name overwrites the loaded name
-            // even when editing or copying.
-            if (TryGetFilterValue(out filterTextBoxValue))
+            // Only a new level takes a non-empty quick-filter name as its initial name.
+            if (editMode == EEditMode.Add && TryGetFilterValue(out filterTextBoxValue))
             {
                 storePlaceLevel.Name = filterTextBoxValue;
             }
