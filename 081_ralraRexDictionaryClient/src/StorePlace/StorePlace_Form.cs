@@ -234,6 +234,7 @@ namespace ralraRex.Dictionary.Client.StorePlace
 
         private void bEditName_Click(object sender, EventArgs e)
         {
+            if (!CanModify) return;
             STORE_PLACE sp = (STORE_PLACE)EditObject;
             using (var frm = new StorePlaceNameEditForm(sp, (StorePlaceController)_controller))
             {
