@@ -378,6 +378,7 @@ namespace ralraRex.Dictionary.Client
 
         #endregion
 
+        [DataProperty]
         public DateTime DateDeleted
         {
             get { return _dateDeleted; }
