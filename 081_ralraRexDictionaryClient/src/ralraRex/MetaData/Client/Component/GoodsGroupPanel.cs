@@ -64,6 +64,7 @@ namespace ralraRex.MetaData.Client.Component
             // from the grid, where this stays null.
             dragGroup = e.Item as System.Windows.Forms.TreeNode;
             this.treeControl.TreeView.DoDragDrop(e.Item, System.Windows.Forms.DragDropEffects.Copy);
+            dragGroup = null;
             
             var treeId = this.treeControl.Id;
         }
@@ -108,9 +109,8 @@ namespace ralraRex.MetaData.Client.Component
                 if (this.treeControl.Id != 0 && SecurityContextEx.Context.TryPermission("898e573a-1c53-40af-9983-20dddeec3692", "", "896d320f-ce85-4cbf-afcb-418cc640180f")) //Право перемещать товар(ы) в группу
                 {
                     strip.Items.Add("Переместить");
-                    // Index 1 assumes the copy item was added first; if copy permission is
-                    // missing, move becomes item 0 and this index does not exist.
-                    strip.Items[1].Click += new System.EventHandler(this.MoveGroup);
+                    // The move item is the last one added, whether or not copy is present.
+                    strip.Items[strip.Items.Count - 1].Click += new System.EventHandler(this.MoveGroup);
                 }
 
                 if (strip.Items.Count > 0)
@@ -198,9 +198,9 @@ namespace ralraRex.MetaData.Client.Component
 
                 ralraRex.Dictionary.Server.GOODS_2_GROUP_BL link = new ralraRex.Dictionary.Server.GOODS_2_GROUP_BL();
 
-                // The first menu item is copy, which passes 0 as the source so the goods are only
+                // The copy item passes 0 as the source so the goods are only
                 // linked; move passes the old group so they are taken out of it.
-                link.Save(rows, this.treeControl.Id, (selectedItem.Owner.Items[0] == selectedItem) ? 0 : groupfrom);
+                link.Save(rows, this.treeControl.Id, (selectedItem.Text == "Копировать") ? 0 : groupfrom);
                 pluginForm.Grid().RefreshData();
                 this.RefreshDataFull();
 
