@@ -40,9 +40,9 @@ namespace ralraRex.Dictionary.Server
                         // the database rows are read.
                         dt.Load(dr);
 
-                        // Rows are mapped as REVALUATION_REASON, so the returned list holds that
-                        // type and not ASSORT_PLAN_SUP_CORR.
-                        SqlLoaderEx<REVALUATION_REASON> loader = new SqlLoaderEx<REVALUATION_REASON>();
+                        // Rows are mapped as ASSORT_PLAN_SUP_CORR, so the returned list holds that
+                        // type.
+                        SqlLoaderEx<ASSORT_PLAN_SUP_CORR> loader = new SqlLoaderEx<ASSORT_PLAN_SUP_CORR>();
                         list = loader.GetList(dt);
                         }
                     }
