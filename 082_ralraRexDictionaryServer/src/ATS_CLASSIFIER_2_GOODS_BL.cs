@@ -124,7 +124,7 @@ namespace ralraRex.Dictionary.Server
         [OperationSecurityType(OperationSecurityTypes.remove)]
         public void Delete(long itemId, bool deleting)
         {
-            Delete(itemId, deleting);
+            Delete(itemId);
         }
 
         public override void Delete(long itemId)

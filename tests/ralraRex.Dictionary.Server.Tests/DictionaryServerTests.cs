@@ -44,6 +44,13 @@ namespace ralraRex.Dictionary.Server.Tests
 		}
 
 		[Fact]
+		public void DeletingAnAtsClassifierLinkReachesTheDatabase()
+		{
+			// No database here: the delete fails at its SqlClient connection.
+			Assert.Throws<InvalidOperationException>(() => new ATS_CLASSIFIER_2_GOODS_BL().Delete(1, true));
+		}
+
+		[Fact]
 		public void MindBoxFeedThatCannotReadTheGoodsReportsTheFailure()
 		{
 			GoodsYmlLoadingResult result = new GoodsYmlLoader().GetFile();
