@@ -168,6 +168,8 @@ namespace ralraRex.Dictionary.Server
         {
             using (SqlConnection conn = new SqlConnection(dataService.ConnectionString))
             {
+                if (goodsIds.Count == 0)
+                    return new List<Tuple<long, string, string>>();
                 var goodsIdsString = string.Join(",", goodsIds);
                 var query = string.Format(barcodeQuery, goodsIdsString);
                 if (!string.IsNullOrWhiteSpace(barcodeType))
