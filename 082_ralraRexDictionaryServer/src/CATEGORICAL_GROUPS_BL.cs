@@ -94,7 +94,7 @@ namespace ralraRex.Dictionary.Server
 
                 // The output id is read after ExecuteNonQuery, since output parameters are only
                 // filled once the command has run.
-                object resultValue = (Guid)command.Parameters["@ID_GLOBAL"].Value;
+                object resultValue = command.Parameters["@ID_GLOBAL"].Value;
                 Guid? result = null;
                 if (resultValue != null && resultValue is Guid)
                 {
