@@ -117,13 +117,13 @@ namespace ralraRex.Dictionary.Server
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
 				DbProvider.CloseConnection(cmd.Connection);
 			}
-			// Reached only when the try block throws; the exception is swallowed, so an error and
-			// an empty result both appear as null.
+			// Not reached: the try block either returns or rethrows its exception to the caller.
 			return null;
 		}
 
