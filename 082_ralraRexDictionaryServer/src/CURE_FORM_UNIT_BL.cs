@@ -114,13 +114,13 @@ namespace ralraRex.Dictionary.Server
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
 				DbProvider.CloseConnection(cmd.Connection);
 			}
-			// Reached only after a swallowed exception, so callers cannot tell an error from an
-			// empty result.
+			// Not reached: every path through the try block returns or throws.
 			return null;
 		}
 	}
