@@ -68,9 +68,12 @@ namespace ralraRex.Dictionary.Server
 
         public ENUMERATION_VALUE GetRow(long itemId) 
 		{
-			ArrayList list = (ArrayList)dalc.List(itemId);
-            // No null check is needed here because the DALC List builds its list with
-            // LoadUniversal; an empty result gives null from GetRow.
+			ArrayList list = new ArrayList();
+			ENUMERATION_VALUE loaded = dalc.Load(itemId);
+			if (loaded != null)
+				list.Add(loaded);
+            // No null check is needed here because the list is created above;
+            // an empty result gives null from GetRow.
             if (list.Count > 0)
             {
                 ENUMERATION_VALUE obj = list[0] as ENUMERATION_VALUE;
