@@ -232,13 +232,12 @@ namespace ralraRex.Dictionary.Server
 		}
 
 		/// <summary>
-		/// This reads the global configuration connection string instead of dataService's. An
-		/// instance built with an explicit connection string still queries the default database
-		/// here.
+		/// This uses dataService's connection string, so an instance built with an explicit
+		/// connection string queries that database here.
 		/// </summary>
 		public long[] GetAnalogsByAtsClassifier(long idGoods)
 		{
-			using (var connection = new SqlConnection(ConfigSystem.Configuration.ConnectionString))
+			using (var connection = new SqlConnection(dataService.ConnectionString))
 			{
 				connection.Open();
 				using (var command = new SqlCommand("USP_GOODS_ATS_ANALOGS", connection))
