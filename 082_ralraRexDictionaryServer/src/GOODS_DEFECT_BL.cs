@@ -33,7 +33,7 @@ namespace ralraRex.Dictionary.Server
         {
 
             const string cacheKey = "GOODS_DEFECT_BL";
-            static readonly Lazy<Singleton> lazy = new Lazy<Singleton>(() => new Singleton());
+            static readonly Lazy<Singleton> lazy = new Lazy<Singleton>(() => new Singleton(), System.Threading.LazyThreadSafetyMode.PublicationOnly);
             public static Singleton Instance { get { return lazy.Value; } }
             int refreshIntervalInMinutes = 2;
             int checkLastModifiedDateIntervalInSeconds = 10;
@@ -218,14 +218,16 @@ namespace ralraRex.Dictionary.Server
         /// кэширующий метод для поиска признака брака в клиентской части для быстродействия. Кэширует каждую запись на 2 минуты.
         /// </summary>
         /// <param name="ID_ITEM_GLOBAL"></param>
+        /// <param name="ID_GOODS">внутренний идентификатор препарата</param>
+        /// <param name="SERIES_NUMBER">серийный номер</param>
         /// <returns></returns>
-        public bool? FindInCache(Guid ID_ITEM_GLOBAL)
+        public bool? FindInCache(Guid ID_ITEM_GLOBAL, Int64 ID_GOODS, string SERIES_NUMBER)
         {
-            // null means the GUID is not in the cache, which is different from false meaning
-            // cached and not defective.
+            // null means the GUID is not in the cache, or is cached for other goods or another
+            // series, which is different from false meaning cached and not defective.
             bool? result = null;
             var item = Singleton.Instance.GetCached(ID_ITEM_GLOBAL.ToString());
-            if (item != null)
+            if (item != null && item.ID_GOODS == ID_GOODS && item.SERIES_NUMBER == SERIES_NUMBER)
             {
                 result = item.IS_DEFECT;
             }
@@ -283,6 +285,8 @@ namespace ralraRex.Dictionary.Server
                     // The cached object is changed in place because AddToCache cannot replace an
                     // existing key.
                     item.IS_DEFECT = true;
+                    item.ID_GOODS = ID_GOODS;
+                    item.SERIES_NUMBER = SERIES_NUMBER;
                 }
                 return true;
             }
@@ -295,6 +299,8 @@ namespace ralraRex.Dictionary.Server
             else
             {
                 item.IS_DEFECT = false;
+                item.ID_GOODS = ID_GOODS;
+                item.SERIES_NUMBER = SERIES_NUMBER;
             }
 
             return false;
@@ -364,9 +370,10 @@ namespace ralraRex.Dictionary.Server
 
             IEnumerable<Tuple<Int64, string>> items = null;
             var guids = docItems.Select(s => s.Item3).ToList();
-            // Only cached entries for the document's own GUIDs are used; the rest of the document
-            // goes to the database.
-            var cached = Singleton.Instance.GetCachedValues().Where(w => guids.Contains(w.ID_ITEM_GLOBAL)).ToList();
+            // Only cached entries for the document's own GUIDs with the same goods and series are
+            // used; the rest of the document goes to the database.
+            var cached = Singleton.Instance.GetCachedValues().Where(w => guids.Contains(w.ID_ITEM_GLOBAL)
+                && docItems.Any(d => d.Item3 == w.ID_ITEM_GLOBAL && d.Item1 == w.ID_GOODS && d.Item2 == w.SERIES_NUMBER)).ToList();
             if (cached.Any())
             {
                 var x1 = docItems.AsQueryable();
@@ -387,7 +394,15 @@ namespace ralraRex.Dictionary.Server
                 var fromDb = Singleton.Instance.GetFromDb(docItems);
                 foreach (var goodDefectTuple in fromDb)
                 {
-                    Singleton.Instance.AddToCache(goodDefectTuple);
+                    var existing = Singleton.Instance.GetCached(goodDefectTuple.ID_ITEM_GLOBAL.ToString());
+                    if (existing != null)
+                    {
+                        existing.ID_GOODS = goodDefectTuple.ID_GOODS;
+                        existing.SERIES_NUMBER = goodDefectTuple.SERIES_NUMBER;
+                        existing.IS_DEFECT = goodDefectTuple.IS_DEFECT;
+                    }
+                    else
+                        Singleton.Instance.AddToCache(goodDefectTuple);
                 }
                 if (items != null)
                     items = items.Union(fromDb.Where(w => w.IS_DEFECT).Select(s => new Tuple<Int64, string>(s.ID_GOODS, s.SERIES_NUMBER)));

@@ -26,7 +26,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
             }
 
             // A cached result for this line's global id is used before querying defect data again.
-            var cached = _goodsDefectBl.FindInCache(item.IdItemGlobal);
+            var cached = _goodsDefectBl.FindInCache(item.IdItemGlobal, item.IdGoods, item.SeriesNumber);
             bool success;
             if (cached != null)
             {
