@@ -198,7 +198,7 @@ namespace ralraRex.Dictionary.Server.GoodsForMindBox
             {
                 var element = new XElement("param");
                 element.Add(new XAttribute("name", attrName));
-                element.Value = attrValue;
+                element.Value = RemoveInvalidXmlChars(attrValue);
 
                 elementToAdd.Add(element);
             }
