@@ -41,7 +41,7 @@ namespace ralraRex.Dictionary.Server
 				 cn.Open();
 
 
-                 using (SqlCommandEx cmd = new SqlCommandEx("USP_CONTRACTOR_CODE_DEL", cn))
+                 using (SqlCommandEx cmd = new SqlCommandEx("USP_STORE_CODE_DEL", cn))
                  {
 				    cmd.AddParameterIn("@itemId", SqlDbType.BigInt, itemId);
 				    cmd.AddParameterIn("@deleting", SqlDbType.Bit, deleting);
