@@ -127,6 +127,7 @@ namespace ralraRex.Dictionary.Server
         {
             return new UNSATISFIED_DEMAND_REASON
                 {
+                    ID_UNSATISFIED_DEMAND_REASON = reader.GetInt64(reader.GetOrdinal("ID_UNSATISFIED_DEMAND_REASON")),
                     ID_UNSATISFIED_DEMAND_REASON_GLOBAL = reader.GetGuid(o.ID_UNSATISFIED_DEMAND_REASON_GLOBAL),
                     REASON = reader.GetString(o.REASON),
                     DATE_DELETED = reader.IsDBNull(o.DATE_DELETED) ? DateTime.MinValue : reader.GetDateTime(o.DATE_DELETED),
