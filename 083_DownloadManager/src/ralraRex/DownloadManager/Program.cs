@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
@@ -132,9 +133,23 @@ namespace ralraRex.DownloadManager
                 }
                 // GetHicon creates a separate icon handle, so the returned icon stays usable after
                 // the bitmap is disposed.
-                return Icon.FromHandle(b.GetHicon());
+                var hIcon = b.GetHicon();
+                try
+                {
+                    using (var tmp = Icon.FromHandle(hIcon))
+                    {
+                        return (Icon) tmp.Clone();
+                    }
+                }
+                finally
+                {
+                    DestroyIcon(hIcon);
+                }
             }
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// Field initializers run before the constructor body, so InitializeComponent can already
@@ -210,7 +225,12 @@ namespace ralraRex.DownloadManager
 
         private void OnConnectionStateChanged(EventArgs obj)
         {
+            var oldIcon = notifyIcon1.Icon;
             notifyIcon1.Icon = StateIcon(_service.ConnectionState);
+            if (oldIcon != null)
+            {
+                oldIcon.Dispose();
+            }
         }
 
         private void OnOldVersionError(EventArgs obj)
