@@ -448,6 +448,8 @@ namespace ralraRex.DownloadManager.Common
 
         public Stream Download(string remoteUrl, string fileName)
         {
+            if (Path.GetFileName(fileName) != fileName)
+                throw new ArgumentException("Неверное имя файла", "fileName");
             var localDir = DirUtils.GetLocalDir("Downloads");
             _downloader.Download(remoteUrl, fileName, localDir);
             return new FileStream(Path.Combine(localDir, fileName), FileMode.Open, FileAccess.Read, FileShare.None, 8192, FileOptions.DeleteOnClose);
@@ -457,6 +459,8 @@ namespace ralraRex.DownloadManager.Common
         {
             var localDir = DirUtils.GetLocalDir("Downloads");
             var fileName = data.GetHeaderValue("FileName");
+            if (Path.GetFileName(fileName) != fileName)
+                throw new ArgumentException("Неверное имя файла", "FileName");
             var tempFile = Path.Combine(localDir, fileName);
 
             const int size = 4096;
