@@ -24,15 +24,15 @@ namespace ralraRex.DownloadManager.Common.Lgota {
       // Only hashes newer than the saved timestamp are loaded, and the last one is taken as the
       // highest.
       LgotaContractServiceDocumentHash[] hashes = _service.LoadDocumentHashes(_service.DocumentCrcTimestamp);
-      if(hashes.Length > 0) {
-        // The timestamp moves forward before the remote exchange, so if that exchange fails these
-        // hashes are not sent again.
-        _service.DocumentCrcTimestamp = hashes[hashes.Length - 1].Timestamp;
-      }
 
       // The exchange runs even with no local hashes, so remote checksums are still received.
       DocumentHash[] hashesResult = _remote.DocumentHashesExchange(
           hashes.Select(DocumentHashConvert).ToArray());
+      if(hashes.Length > 0) {
+        // The timestamp moves forward only after the remote exchange succeeds, so if that exchange
+        // fails these hashes are sent again.
+        _service.DocumentCrcTimestamp = hashes[hashes.Length - 1].Timestamp;
+      }
       if(hashesResult.Length > 0) {
         _service.SaveDocumentHashes(
           hashesResult.Select(DocumentHashConvert).ToArray());
@@ -68,9 +68,11 @@ namespace ralraRex.DownloadManager.Common.Lgota {
       try {
         DocumentHashesExchange();
       } catch(Exception e) {
-        // An error with no inner exception is swallowed without a notification.
+        // An error with no inner exception is reported with its own message.
         if (e.InnerException != null)
           OnNotify("{0}: {1}", e.Message, e.InnerException.Message);
+        else
+          OnNotify("{0}", e.Message);
       }
     }
   }
