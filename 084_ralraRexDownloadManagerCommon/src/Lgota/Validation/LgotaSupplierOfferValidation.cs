@@ -75,14 +75,15 @@ namespace ralraRex.DownloadManager.Common.Lgota.Validation
 
       if (_checkContractors)
       {
-        // Contractor errors go only into the builder, after Message was already set, so they never
-        // reach Message and never trigger the timestamp reset below.
+        // Contractor errors are appended to the builder and copied into Message, so they also
+        // trigger the timestamp reset below.
         ValidateContractors(supplierOfferResult, stringBuilder);
+        Message = stringBuilder.ToString();
       }
 
       if (!string.IsNullOrEmpty(Message))
       {
-        // Any program or contract-item mismatch restores the timestamp taken before saving, so
+        // Any program, contract-item or contractor mismatch restores the timestamp taken before saving, so
         // this batch is not treated as fully received.
         supplierOfferResult.TS = tsBeforeSave;
       }
