@@ -135,6 +135,8 @@ namespace ralraRex.DownloadManager.Common
 					// catch.
 					var idGoodsByEs = dataManager.GetIdGoodsByEs(esg).ToDictionary(item => item.Key.IdEs, item => item.Value);
 
+					var failed = new Dictionary<Guid, LgotaOrderImportStatus>();
+
 					foreach (Order order in orders)
 					{
 						Guid idOrderGlobal = Utils.GetGuid(order.IdOrderGlobal);
@@ -143,13 +145,22 @@ namespace ralraRex.DownloadManager.Common
 						// still comes from the validation result.
 						if (idOrderGlobal != Guid.Empty)
 						{
-							ImportOrder(idOrderGlobal, order, idGoodsByEs);
+							var status = ImportOrder(idOrderGlobal, order, idGoodsByEs);
+							if (status.Code == "ERR")
+							{
+								failed[idOrderGlobal] = status;
+							}
 						}
 					}
 
 					var result = ordersValidation
 								.Result
 								.ToDictionary(item => Utils.GetGuid(item.Id), item => new LgotaOrderImportStatus(item.Id, item.Code, item.Note));
+
+					foreach (var failure in failed)
+					{
+						result[failure.Key] = failure.Value;
+					}
 
 					long timestamp = _service.OrderTimestamp;
 
@@ -306,6 +317,8 @@ namespace ralraRex.DownloadManager.Common
 				OnNotify("{0}: {1}",
 						string.Format("Ошибка: {0}\n{1}", ex.Message, ex.StackTrace),
 						ex.InnerException != null ? ex.InnerException.StackTrace : string.Empty);
+				result.Code = "ERR";
+				result.Note = ex.Message;
 			}
 
 			return result;
@@ -351,16 +364,17 @@ namespace ralraRex.DownloadManager.Common
 					// contracts that validation may remove.
 					contractValidation.ValidateObject(ref contracts);
 
+					result = contractValidation.Result;
+
 					foreach (var contract in contracts)
 					{
-						result = contractValidation.Result;
 						// Each imported contract's result replaces the validation entry that has
-						// the same IdContractsGlobal.
-						result[
-							result.FindIndex(
+						// the same IdContractsGlobal, or is added when there is none.
+						int index = result.FindIndex(
 								item => item.Id.Equals(contract.IdContractsGlobal)
-							)
-						] = ImportContract(contract, idGoodsByEs);
+							);
+						var processed = ImportContract(contract, idGoodsByEs);
+						if (index < 0) result.Add(processed); else result[index] = processed;
 					}
 
 					if (!string.IsNullOrEmpty(contractValidation.Message))
@@ -428,6 +442,8 @@ namespace ralraRex.DownloadManager.Common
 				OnNotify("{0}: {1}",
 						string.Format("Ошибка: {0}\n{1}", ex.Message, ex.StackTrace),
 						ex.InnerException != null ? ex.InnerException.StackTrace : string.Empty);
+				result.Code = "ERR";
+				result.Note = ex.Message;
 			}
 
 			return result;
