@@ -248,7 +248,8 @@ namespace ralraRex.DownloadManager.Common
 
 						// Only a successfully loaded recipe is reserved; a failed reservation
 						// replaces the LOADED status in the report.
-						if (status.Code == LgotaRecipeStatusCode.LOADED && _settings.RecipeReserve)
+						if (status.Code == LgotaRecipeStatusCode.LOADED && _settings.RecipeReserve
+							&& (string.IsNullOrEmpty(recipe.DrugstoreSoldId) || recipe.DrugstoreSoldId == _settings.ClientId))
 						{
 							status = Reserve(seriaNumber);
 						}
@@ -264,11 +265,15 @@ namespace ralraRex.DownloadManager.Common
 				}
 				bool result = _remoteLgotaRecipe.RecipeResponse(infos.ToArray());
 				// The date is taken from the first status only and is stored only when the remote
-				// side accepted the response, so a rejected batch is resent on the next pass.
+				// side accepted the response, so a rejected batch is resent on the next exchange.
 				DateTime dateKey = infos[0].ExchangeDate;
 				if (result && dateKey > DateTime.MinValue)
 				{
 					_service.LastExchangeDate = dateKey;
+				}
+				else
+				{
+					break;
 				}
 			}
 		}
