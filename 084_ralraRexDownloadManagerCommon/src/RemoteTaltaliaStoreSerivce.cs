@@ -288,8 +288,8 @@ namespace ralraRex.DownloadManager.Common
                 order.Phone = user.phone;
                 order.Email = user.email;
             }
-            // Only the first delivery entry is read. An empty array would throw here.
-            if (orderSession.orderDelivery != null && orderSession.orderDelivery[0] != null)
+            // Only the first delivery entry is read. An empty array leaves the address unset.
+            if (orderSession.orderDelivery != null && orderSession.orderDelivery.Length > 0 && orderSession.orderDelivery[0] != null)
             {
                 OrderDelivery delivery = orderSession.orderDelivery[0];
                 order.Address = delivery.address;
