@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using ralraRex.Hosts;
+using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 
 namespace ralraRex.DownloadManager.Common
@@ -41,8 +42,9 @@ namespace ralraRex.DownloadManager.Common
 
                 Run(service, remote, settings.DisableUploadPriceList);
             }
-            catch (TaltaliaStoreServiceException)
+            catch (TaltaliaStoreServiceException ex)
             {
+                Logger.InfoException(ex);
             }
         }
 
@@ -138,14 +140,12 @@ namespace ralraRex.DownloadManager.Common
                     // This assumes the exception always wraps an inner exception. The remote
                     // wrapper always supplies one.
                     service.Notify(string.Format("{0}: {1}", ex.Message, ex.InnerException.Message));
-                    if (ex.Timeout > 0)
-                    {
-                        _serviceHost.WaitDisconnect(ex.Timeout);
-                    }
+                    _serviceHost.WaitDisconnect(ex.Timeout > 0 ? ex.Timeout : 5*60*1000);
                 }
                 catch(TaltaliaStoreServiceException ex)
                 {
                     service.Notify(string.Format("{0}: {1}", ex.Message, ex.InnerException.Message));
+                    _serviceHost.WaitDisconnect(5*60*1000);
                 }
 
             }
