@@ -143,7 +143,7 @@ namespace ralraRex.DownloadManager.Common.Validation
             }
             else
             {
-                if (resultWithSameId.Code == "OK")
+                if (resultWithSameId.Code == "OK" || result.Code == "ERR")
                 {
                     resultWithSameId.Code = result.Code;
                 }

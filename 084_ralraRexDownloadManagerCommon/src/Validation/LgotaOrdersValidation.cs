@@ -154,7 +154,7 @@ namespace ralraRex.DownloadManager.Common.Validation
             }
             else
             {
-                if (existResult.Code == "OK")
+                if (existResult.Code == "OK" || result.Code == "ERR")
                 {
                     existResult.Code = result.Code;
                 }
