@@ -57,7 +57,7 @@ namespace ralraRex.DrugStoreOrder.Server
         public List<DRUG_STORE_ORDER_ITEM> LoadRemains(long itemId)
         {
             var loader = CustomDataService.ExecStoredProc("DRUG_STORE_ORDER_LOAD_REMAINS",
-                CustomDataService.CreateNullableSqlParameter("@ID", System.Data.SqlDbType.UniqueIdentifier, itemId))
+                CustomDataService.CreateNullableSqlParameter("@ID", System.Data.SqlDbType.BigInt, itemId))
                 .AsCustomDataServiceReader<GenericCollectionDataLoader<DRUG_STORE_ORDER_ITEM>>();
             return loader.Collection;
         }

@@ -99,7 +99,7 @@ namespace ralraRex.TorviLor.Server
         public List<TORVILOR_ITEM> LoadRemains(long itemId)
         {
             return ((CollectionDataLoader<TORVILOR_ITEM>)CustomDataService.ExecStoredProc("TORVILOR_LOAD_REMAINS",
-                CustomDataService.CreateNullableSqlParameter("@ID", System.Data.SqlDbType.UniqueIdentifier, itemId))
+                CustomDataService.CreateNullableSqlParameter("@ID", System.Data.SqlDbType.BigInt, itemId))
                 .AsCustomDataServiceReader<GenericCollectionDataLoader<TORVILOR_ITEM>>()).Collection;
         }
 
