@@ -92,10 +92,12 @@ namespace ralraRex.EDM.Views
 			// Общие настройки запуска
 			temporaryFolderPathTextBox.Text = settingsManager.StartupSettings.TemporaryFolderPath;
 			// The designer leaves this NumericUpDown at its default range of 0 to 100, and setting
-			// Value outside that range throws. A stored interval of 150 minutes would fail the
-			// load. A value like 90 seconds becomes 1.5.
+			// Value outside that range throws. The maximum is raised to fit a longer stored
+			// interval. A value like 90 seconds becomes 1.5.
+			var syncIntervalMinutes = (decimal)settingsManager.StartupSettings.SyncInterval.TotalMinutes;
+			syncIntervalNumericUpDown.Maximum = Math.Max(syncIntervalNumericUpDown.Maximum, syncIntervalMinutes);
 			syncIntervalNumericUpDown.Value =
-				(decimal)settingsManager.StartupSettings.SyncInterval.TotalMinutes;
+				syncIntervalMinutes;
 			// The same default range of 0 to 100 applies to the number of days.
 			numberOfDaysToSyncNumericUpDown.Value = 
 				settingsManager.StartupSettings.NumberOfDaysToSync;
