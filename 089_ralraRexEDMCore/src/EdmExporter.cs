@@ -424,11 +424,13 @@ namespace ralraRex.EDM.Core
                                 string.Format("Non-exportable report: {0}", document.Name));
                         }
 
-                        // The file is named only after the report, so two exports writing the same
-                        // report name into the temporary folder overwrite each other.
+                        // The file is named only after the report and is written to its own
+                        // subfolder of the temporary folder, so concurrent exports stay apart.
                         var actionDocumentPath = Path.Combine(
                             this.settingsManager.StartupSettings.TemporaryFolderPath,
+                            Guid.NewGuid().ToString("N"),
                             document.NameWithExtension);
+                        Directory.CreateDirectory(Path.GetDirectoryName(actionDocumentPath));
 
                         var exportType = new ReportFormatConverter().ConvertToExportType(document.ReportFormat);
                         reportForm.Export(exportType, actionDocumentPath);
@@ -475,26 +477,32 @@ namespace ralraRex.EDM.Core
         }
 
         /// <summary>
-        /// Runs lazily; the caches it fills are plain dictionaries that are not locked.
+        /// Runs lazily; the caches it fills are plain dictionaries accessed under the lock.
         /// </summary>
         private IEnumerable<Report<IExternalReport>> GetReports(DocumentType documentType)
         {
             List<BatchPrinting> batches;
 
-            if (!this.documentTypeToBatchPrinting.TryGetValue(documentType, out batches))
+            lock (this.@lock)
             {
-                batches = this.batchPrintingDataManager.GetByDocumentType(documentType);
-                this.documentTypeToBatchPrinting.Add(documentType, batches);
+                if (!this.documentTypeToBatchPrinting.TryGetValue(documentType, out batches))
+                {
+                    batches = this.batchPrintingDataManager.GetByDocumentType(documentType);
+                    this.documentTypeToBatchPrinting.Add(documentType, batches);
+                }
             }
 
             foreach (var batch in batches)
             {
                 IExternalReport reportEntity;
 
-                if (!this.dllNameToReportEntity.TryGetValue(batch.DllName, out reportEntity))
+                lock (this.@lock)
                 {
-                    reportEntity = new MetaExternReport_BL().Load(batch.DllName);
-                    this.dllNameToReportEntity.Add(batch.DllName, reportEntity);
+                    if (!this.dllNameToReportEntity.TryGetValue(batch.DllName, out reportEntity))
+                    {
+                        reportEntity = new MetaExternReport_BL().Load(batch.DllName);
+                        this.dllNameToReportEntity.Add(batch.DllName, reportEntity);
+                    }
                 }
 
                 yield return new Report<IExternalReport>(
