@@ -30,7 +30,7 @@ namespace ralraRex.EDM.Data.Managers
                     i.INCOMING_DATE AS [Date],
                     fc.ID_CONTRACTOR_GLOBAL AS [SenderId],
                     tc.ID_CONTRACTOR_GLOBAL AS [RecipientId],
-                    ts.ID_STORE_GLOBAL AS [SenderStoreId],
+                    ts.ID_STORE_GLOBAL AS [RecipientStoreId],
                     i.DOCUMENT_DATE AS [DocumentDate]
                 FROM 
                     dbo.INVOICE i
@@ -63,7 +63,7 @@ namespace ralraRex.EDM.Data.Managers
                     i.INCOMING_DATE AS [Date],
                     fc.ID_CONTRACTOR_GLOBAL AS [SenderId],
                     tc.ID_CONTRACTOR_GLOBAL AS [RecipientId],
-                    ts.ID_STORE_GLOBAL AS [SenderStoreId],
+                    ts.ID_STORE_GLOBAL AS [RecipientStoreId],
                     i.DOCUMENT_DATE AS [DocumentDate]
                 FROM 
                     dbo.INVOICE i
@@ -91,7 +91,7 @@ namespace ralraRex.EDM.Data.Managers
                     i.INCOMING_DATE AS [Date],
                     fc.ID_CONTRACTOR_GLOBAL AS [SenderId],
                     tc.ID_CONTRACTOR_GLOBAL AS [RecipientId],
-                    ts.ID_STORE_GLOBAL AS [SenderStoreId],
+                    ts.ID_STORE_GLOBAL AS [RecipientStoreId],
                     i.DOCUMENT_DATE AS [DocumentDate]
                 FROM 
                     dbo.INVOICE i

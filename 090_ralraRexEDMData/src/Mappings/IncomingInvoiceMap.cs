@@ -89,12 +89,12 @@ namespace ralraRex.EDM.Data.Mappings {
         public IncomingInvoiceMap () {
             #region Из приложения
 
-            // Sender and Recipient are only created with their Id set. RecipientStoreId is never
-            // filled from the DTO and must be set elsewhere.
+            // Sender and Recipient are only created with their Id set. SenderStoreId is ignored:
+            // the receiving store is the recipient's.
             CreateMap<IncomingInvoiceDto, IncomingInvoice> ()
                 .ForPath (d => d.Sender.Id, opt => opt.MapFrom (src => src.SenderId))
                 .ForPath (d => d.Recipient.Id, opt => opt.MapFrom (src => src.RecipientId))
-                .ForMember (d => d.RecipientStoreId, opt => opt.Ignore ());
+                .ForMember (d => d.SenderStoreId, opt => opt.Ignore ());
 
             #endregion
 

@@ -13,6 +13,6 @@ namespace ralraRex.EDM.Data.Models.Entities
         public Guid SenderId { get; set; }
         public Guid RecipientId { get; set; }
         public DateTime? DocumentDate { get; set; }
-        public Guid? SenderStoreId { get; set; }
+        public Guid? RecipientStoreId { get; set; }
     }
 }
