@@ -55,5 +55,22 @@ namespace ralraRex.EDM.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void AnInvoiceFileWithoutAShipperIsReadWithTheSellerAsSender()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "ON_SCHFDOPPR_1_2_20210305_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, Upd.Replace("<ГрузОт><ОнЖе>он же</ОнЖе></ГрузОт>", ""), Encoding.GetEncoding(1251));
+            try
+            {
+                var importer = new EdmImporter(new SettingsManager(new FakeEnvironment()), new FakeDocumentEntities(), new FakeContractors(), new FakeProvider(), new FakeDocuments(), new AutoMapperConfiguration().Configure().CreateMapper());
+
+                Assert.Equal("7707083893", importer.GetIncomingInvoice(path).Sender.Inn);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace ralraRex.EDM.Data.Mappings {
                 // The shipper element is a choice: either a separate shipper block or a marker
                 // meaning "same as seller". Anything other than the shipper block makes the
                 // seller's identification the sender.
-                var грузОтпр = source.ГрузОт.Item as ralraRex.EDM.Data.Models.Schemes.Invoice.ФайлДокументСвСчФактГрузОтГрузОтпр;
+                var грузОтпр = source.ГрузОт?.Item as ralraRex.EDM.Data.Models.Schemes.Invoice.ФайлДокументСвСчФактГрузОтГрузОтпр;
 
                 if (грузОтпр == null) {
                     // Falling back to the seller keeps Sender filled when the document states the
