@@ -321,10 +321,10 @@ namespace ralraRex.EDM.Diadoc.Providers
 						a.DocumentInfo.DocumentDateAndNumber.DocumentDate != null)
 					{
 						var parseDocDate = DateTime.Parse(a.DocumentInfo.DocumentDateAndNumber.DocumentDate);
-						if (parseDocDate.Date <= fromDate)
+						if (parseDocDate.Date >= fromDate.Date)
 						{
 							var parseDate = DateTime.Parse(a.DocumentInfo.DocumentDateAndNumber.DocumentDate).Date;
-							if (parseDate.AddDays(1).AddTicks(-1) >= toDate)
+							if (parseDate <= toDate.Date)
 							{
 								return true;
 							}
@@ -630,10 +630,6 @@ namespace ralraRex.EDM.Diadoc.Providers
 		/// <returns>Титул получателя в формате xml.</returns>
 		private GeneratedFile GenerateRecipientTitleXml(global::Diadoc.Api.Proto.Documents.Document document)
 		{
-			// This is the counterparty's organization. Its short name goes into the title as the
-			// document creator.
-			Organization org = diadocApi.GetOrganizationByBoxId(document.CounteragentBoxId);
-
 			var diadocUser = diadocApi.GetMyUserV2(authToken);
 
 			var mybox = GetMyBoxId();
@@ -647,7 +643,7 @@ namespace ralraRex.EDM.Diadoc.Providers
 
             var title = new UniversalTransferDocumentBuyerTitle
 						{
-                            DocumentCreator = org.ShortName,
+                            DocumentCreator = orgList.ShortName,
                             OperationContent = "Принято без претензий",
                             AcceptanceDate = DateTime.Today.ToShortDateString(),
                             Employee = new Models.Buyer.EmployeeUtd
