@@ -19,8 +19,7 @@ namespace ralraRex.EDM.Sbis.Mappings
             CreateMap<SbisSettings, LoggingSettings>()
                 .ForMember(d => d.FilePath, opt => opt.MapFrom(settings => settings.ExtendedLoggingPath))
                 .ReverseMap();
-            // The user's AuthCertImprint becomes CertImprint, whose setter uppercases it and
-            // throws on null.
+            // The user's AuthCertImprint becomes CertImprint, whose setter uppercases it.
             CreateMap<SbisUserSettings, CertificateInfo>()
                 .ForMember(d => d.CertImprint, opt => opt.MapFrom(settings => settings.AuthCertImprint))
                 .ReverseMap();

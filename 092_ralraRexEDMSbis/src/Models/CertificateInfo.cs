@@ -84,8 +84,8 @@ namespace ralraRex.EDM.Sbis.Models
             set
             {
                 // The imprint is stored uppercase, so comparisons see one case. Assigning null
-                // throws.
-                this.certImprint = value.ToUpper();
+                // leaves it empty.
+                this.certImprint = value == null ? null : value.ToUpper();
             }
         }
 
