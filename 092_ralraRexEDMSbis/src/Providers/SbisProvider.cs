@@ -142,11 +142,10 @@ namespace ralraRex.EDM.Sbis.Providers
                 {
                     Файл invoice = actData.Deserialize<Файл>();
                     var freightTransportationDocument = invoice.Документ.СвПродПер.СвПер.ОснПер.FirstOrDefault();
-                    // The check is on НомОсн but НаимОсн is the value copied, so a basis with a
-                    // number and no name sets ContractNumber to that name value.
+                    // The check is on НомОсн and НомОсн is the value copied into ContractNumber.
                     if (freightTransportationDocument != null && !string.IsNullOrWhiteSpace(freightTransportationDocument.НомОсн))
                     {
-                        document.ContractNumber = freightTransportationDocument.НаимОсн;
+                        document.ContractNumber = freightTransportationDocument.НомОсн;
                     }
                 }
             }
