@@ -28,14 +28,6 @@ namespace ralraRex.prinoTo.API
 
         public bool AuthenticateUser(string userName, string password)
         {
-            if (userName == "user" && password == "<test-password>")
-            {
-                var identity = new GenericIdentity(userName, "user");
-                var principal = new GenericPrincipal(identity, null);
-                Thread.CurrentPrincipal = principal;
-                return true;
-            }
-
             if (userName == "hashcode")
             {
                 try
