@@ -173,7 +173,7 @@ namespace ralraRex.prinoTo.API.SymeVan.DAL
                             goods.MaxBalance,
                             goods.MinSafetyStock,
                             goods.IdAssortmentType,
-                            goods.IsDeleted.HasValue);
+                            goods.IsDeleted ?? false);
                     }
 
                     foreach (var distributor in assortmentPlan.Distributors)
