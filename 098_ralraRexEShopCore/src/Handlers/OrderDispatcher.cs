@@ -236,8 +236,8 @@ where o.ID_ESHOP_ORDER = @ID_ESHOP_ORDER
             }
 
         /// <summary>
-        /// Marks items delivered when such child bids exist, and completes the order once every one
-        /// of them has a processed acceptance act.
+        /// Marks items delivered once a processed acceptance act exists for such child bids, and
+        /// completes the order once every one of them has a processed acceptance act.
         /// </summary>
         private bool CheckMovingAcceptanceActs(ESHOP_ORDER order)
             {
@@ -258,7 +258,7 @@ where o.ID_ESHOP_ORDER = @ID_ESHOP_ORDER
                 // found; e.g. 3 bids and 2 acts only log 2/3.
                 var result = connection.QueryFirst<Tuple<int, int>>(sql, new { ID_ESHOP_ORDER = order.ID_ESHOP_ORDER });
 
-                if (result.Item1 > 0)
+                if (result.Item2 > 0)
                     _shopOrderDataManager.ChangeItemsStatus(order.ID_ESHOP_ORDER, OrderItemStatus.Delivered);
 
                 // With zero qualifying bids, 0 equals 0 and the order is completed at once.
