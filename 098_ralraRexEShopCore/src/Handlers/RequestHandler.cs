@@ -104,9 +104,9 @@ namespace ralraRex.EShop.Core.Handlers
 								foreach (var idInterfirmMoving in idInterfirmMovings)
 								{
 									var interfirmMovingBl = new INTERFIRM_MOVING_BL();
-									// These deletes do not receive the connection or transaction,
-									// so they are not undone by the rollback below.
-									interfirmMovingBl.Delete(new DataRowItem { Guid = idInterfirmMoving });
+									// These deletes use the shared connection and transaction, so
+									// the rollback below undoes them.
+									interfirmMovingBl.Delete(new DataRowItem { Guid = idInterfirmMoving }, connection, transaction);
 									Logger.Debug("ПМП {0} успешно удалено", idInterfirmMoving);
 								}
 							}

@@ -137,6 +137,17 @@ namespace ralraRex.InterfirmMoving.Server
         }
 
         /// <summary>
+        /// Помечает перемещение на удаление в соединении и транзакции вызывающего.
+        /// </summary>
+        public void Delete(DataRowItem item, SqlConnection connection, SqlTransaction transaction)
+        {
+            SqlCommand command = new SqlCommand("USP_INTERFIRM_MOVING_DELETE", connection, transaction);
+            command.CommandType = CommandType.StoredProcedure;
+            command.Parameters.Add("@ID_INTERFIRM_MOVING_GLOBAL", SqlDbType.UniqueIdentifier).Value = item.Guid;
+            command.ExecuteNonQuery();
+        }
+
+        /// <summary>
         /// Сохраняет перемещение со строками одним XML-документом.
         /// </summary>
         public void Save(INTERFIRM_MOVING item)
