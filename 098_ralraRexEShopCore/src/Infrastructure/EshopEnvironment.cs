@@ -141,6 +141,11 @@ ELSE
 			Set(key, value, AsString, idShop);
 		}
 
+		public void SetString(string key, string value, Guid? idShop = null)
+		{
+			Set(key, value, AsString, idShop);
+		}
+
 		public void SetDateTime(string key, DateTime value, Guid? idShop = null)
 		{
 			Set(key, value, AsDateTime, idShop);
