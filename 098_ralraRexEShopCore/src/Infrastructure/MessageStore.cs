@@ -32,7 +32,7 @@ namespace ralraRex.EShop.Core.Infrastructure
 select m.*, b.* 
 from dbo.Messages m 
 	left join dbo.MessageBlobs b on m.IdMessage = b.IdMessage 
-where MessageType = @Type and m.IsSent = 1 and @Now > m.ExpiresUtc
+where MessageType = @Type and m.IsSent = 1 and m.IdSender = @IdSender and @Now > m.ExpiresUtc
 	and not exists(
                 select * 
                 from dbo.Messages m2 
@@ -47,6 +47,7 @@ where MessageType = @Type and m.IsSent = 1 and @Now > m.ExpiresUtc
                     Type = MessageTypes.ReserveRequestMessage,
                     Now = DateTime.UtcNow,
                     Type2 = MessageTypes.ReserveResponseMessage,
+                    IdSender = NodeConfiguration.IdNode,
                     MaxErrorCount = NodeConfiguration.MaxErrorCount
                 },
                 CreateReserveRequest);
