@@ -424,9 +424,9 @@ FROM INTERFIRM_MOVING AS M
 WHERE O.ID_ESHOP_ORDER = @IdOrder
     AND (M.GOODS_SENT = 1 OR M.DOCUMENT_STATE = 'PROC')";
 
-                // True when at least one matching moving row is returned. Several rows would make
-                // QuerySingleOrDefault throw.
-                result = connection.QuerySingleOrDefault<int?>(sql, new { IdOrder = idOrder }) != null;
+                // True when at least one matching moving row is returned. Several rows are allowed;
+                // only the first is read.
+                result = connection.QueryFirstOrDefault<int?>(sql, new { IdOrder = idOrder }) != null;
             }
 
             return result;
@@ -507,8 +507,8 @@ from dbo.ESHOP_ORDER_ITEM as i
                 case OrderItemStatus.ELECTRONIC_DOCUMENT_IS_PROCESSED:
                     // The first branch counts reserves on bids moved between firms whose
                     // acceptance act is processed. The second counts bids where recipient and
-                    // handler are the same and the bid status is in the listed set. UNION removes
-                    // duplicate rows across the two branches. An item is updated only when the
+                    // handler are the same and the bid status is in the listed set. UNION ALL keeps
+                    // identical rows from both branches. An item is updated only when the
                     // summed reserve equals its quantity, and items with status -1 or 30 are
                     // skipped.
                     sql = @"
@@ -530,7 +530,7 @@ from (
 		where m.ID_BASE_DOC = b.ID_WHOLESALE_BID
 	)
 	group by o.ID_ESHOP_ORDER, bi.ID_GOODS_GLOBAL
-	union
+	union all
 	select 
 		o.ID_ESHOP_ORDER,
 		bi.ID_GOODS_GLOBAL,
