@@ -22,7 +22,7 @@ SELECT
 FROM
     dbo.ESHOP_INCOMING_DATA
 WHERE
-    PARSING_COMPETITION_STATUS <> 1";
+    (PARSING_COMPETITION_STATUS IS NULL OR PARSING_COMPETITION_STATUS <> 1)";
             using (var conn = new SqlConnection(ConnectionStringProvider.Current.ConnectionString))
                 return conn.Query<IncomingData>(query, commandTimeout: 600);
         }
