@@ -99,6 +99,8 @@ namespace ralraRex.EShop.ImportExport
                     return OrderStatus.Error;
                 case "V":
                     return OrderStatus.SearchObject;
+                case "D":
+                    return OrderStatus.Delivered;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(bitrixStatus), bitrixStatus, null);
             }

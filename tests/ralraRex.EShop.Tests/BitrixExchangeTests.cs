@@ -102,5 +102,11 @@ namespace ralraRex.EShop.Tests
 			Assert.Throws<ArgumentOutOfRangeException>(() => converter.ConvertToPrinotoStatus("Z"));
 			Assert.Throws<ArgumentOutOfRangeException>(() => converter.ConvertToBitrixStatus(OrderStatus.New));
 		}
+
+		[Fact]
+		public void ADeliveredOrderComesBackFromTheSite()
+		{
+			Assert.Equal(OrderStatus.Delivered, new StatusConverter().ConvertToPrinotoStatus("D"));
+		}
 	}
 }
