@@ -28,9 +28,9 @@ namespace ralraRex.EShop.ImportExport
             // The source is materialized once, so it is not re-enumerated on every recursion
             // level.
             var enumerable = collection as IList<T> ?? collection.ToList();
-            // Each level scans the whole list, so a full walk costs O(n²). A null parent id on a
-            // reference-type key throws on Equals, and a parent cycle recurses without end.
-            return enumerable.Where(element => parentIdSelector(element).Equals(rootId)).Select(c => new TreeItem<T>()
+            // Each level scans the whole list, so a full walk costs O(n²). A parent cycle recurses
+            // without end.
+            return enumerable.Where(element => EqualityComparer<TKey>.Default.Equals(parentIdSelector(element), rootId)).Select(c => new TreeItem<T>()
             {
                 Item = c, Children = enumerable.GenerateTree(idSelector, parentIdSelector, idSelector(c))
             });
