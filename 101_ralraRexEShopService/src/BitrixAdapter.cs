@@ -109,7 +109,14 @@ namespace ralraRex.EShop.Service
             {
                 // The timer is rearmed as one-shot after DownloadInterval, so the interval counts
                 // from the end of a run, not its start.
-                _downloadTimer.Change(_configuration.DownloadInterval, TimeSpan.Zero);
+                try
+                {
+                    _downloadTimer.Change(_configuration.DownloadInterval, TimeSpan.Zero);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The adapter was disposed during the run; there is nothing to rearm.
+                }
             }
         }
 
@@ -156,7 +163,14 @@ namespace ralraRex.EShop.Service
             {
                 // One-shot rearm after UploadInterval, counted from the end of the run, as in
                 // Download.
-                _uploadTimer.Change(_configuration.UploadInterval, TimeSpan.Zero);
+                try
+                {
+                    _uploadTimer.Change(_configuration.UploadInterval, TimeSpan.Zero);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The adapter was disposed during the run; there is nothing to rearm.
+                }
             }
         }
 

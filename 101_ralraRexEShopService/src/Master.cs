@@ -180,7 +180,14 @@ namespace ralraRex.EShop.Service
             {
                 // Restarts as a one-shot: next check 30 minutes after this one ends, whether it
                 // failed or not; a zero period means no automatic repeat.
-                _oldReserveCheckTimer.Change(new TimeSpan(0, 30, 0), TimeSpan.Zero);
+                try
+                {
+                    _oldReserveCheckTimer.Change(new TimeSpan(0, 30, 0), TimeSpan.Zero);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The master was stopped during the check; there is nothing to rearm.
+                }
             }
         }
 
