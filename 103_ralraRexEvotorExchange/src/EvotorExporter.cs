@@ -225,7 +225,7 @@ namespace ralraRex.Evotor.Exchange
                 // Reached only when every batch succeeded; a failure leaves the old timestamp so
                 // the next run resends.
                 storeDataManager.UpdateLastExportTimestamp(store.Id, lastDatabaseTimestamp);
-            }, TaskContinuationOptions.OnlyOnRanToCompletion);
+            }, TaskContinuationOptions.NotOnCanceled);
         }
 
         public Task ProductDeleteAsync(CancellationToken cancellationToken)
@@ -247,7 +247,7 @@ namespace ralraRex.Evotor.Exchange
                 }
                 // Resetting to 0 makes the next change-only export behave like a full one.
                 storeDataManager.UpdateLastExportTimestamp(store.Id, 0);
-            }, TaskContinuationOptions.OnlyOnRanToCompletion);
+            }, TaskContinuationOptions.NotOnCanceled);
         }
 
         public Task QuantityExportAsync(bool isOnlyСhange, int maxElementCount, CancellationToken cancellationToken)
@@ -294,7 +294,7 @@ namespace ralraRex.Evotor.Exchange
                     ResponseIsValid(exportTask.Result);
                 }
                 storeDataManager.UpdateLastExportTimestamp(store.Id, lastDatabaseTimestamp);
-            }, TaskContinuationOptions.OnlyOnRanToCompletion);
+            }, TaskContinuationOptions.NotOnCanceled);
         }
 
         #endregion
