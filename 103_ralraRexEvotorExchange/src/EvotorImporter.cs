@@ -452,8 +452,8 @@ namespace ralraRex.Evotor.Exchange
         public Task StoreImportAsync(CancellationToken cancellationToken)
         {
             Task<EvotorResponse<EvotorBaseHeader, List<EvotorStore>>> apiTask = evotorApi.GetStoresAsync(cancellationToken);
-            // With OnlyOnRanToCompletion the body runs only if the API call completed. If the call
-            // faults or is cancelled, the returned task ends cancelled and nothing is stored.
+            // With NotOnCanceled a faulted API call faults the returned task (t.Result rethrows);
+            // a cancelled one cancels it. Either way nothing is stored.
             return apiTask.ContinueWith(t =>
                                         {
                                             if (!ResponseIsValid(t.Result))
@@ -463,7 +463,7 @@ namespace ralraRex.Evotor.Exchange
 
                                             storeDataManager.AddOrUpdate(stores);
                                         },
-                                        TaskContinuationOptions.OnlyOnRanToCompletion);
+                                        TaskContinuationOptions.NotOnCanceled);
         }
 
         public Task DeviceImportAsync(CancellationToken cancellationToken)
@@ -479,7 +479,7 @@ namespace ralraRex.Evotor.Exchange
 
                         deviceDataManager.AddOrUpdate(devices);
                     },
-                TaskContinuationOptions.OnlyOnRanToCompletion);
+                TaskContinuationOptions.NotOnCanceled);
         }
 
         public Task EmployeeImportAsync(CancellationToken cancellationToken)
@@ -531,7 +531,7 @@ namespace ralraRex.Evotor.Exchange
                                                 employeeDataManager.AddStores(employeeProjection.Id, storeIds.ToArray());
                                             }
                                         },
-                                        TaskContinuationOptions.OnlyOnRanToCompletion);
+                                        TaskContinuationOptions.NotOnCanceled);
         }
 
         public Task DocumentImportAsync(Guid storeId, Guid? deviceId, DateTime? dateFrom, DateTime? dateTo, CancellationToken cancellationToken)
@@ -606,7 +606,7 @@ namespace ralraRex.Evotor.Exchange
                                                         ProcessSessions(
                                                             evotorDocuments.Where(c => c.Type == "OPEN_SESSION" || c.Type == "CLOSE_SESSION"));
                                                     ProcessSales(evotorDocuments.Where(c => c.Type == "SELL" || c.Type == "PAYBACK"));
-                                                    ProcessFPrint(evotorDocuments.Where(c => c.Type == "FPRINT"));
+                                                    ProcessFPrint(evotorDocuments.Where(c => c.Type == "Z_REPORT"));
                                                     ProcessCloseSessions(needToCloseSessions);
                                                 }
                                             }
@@ -618,7 +618,7 @@ namespace ralraRex.Evotor.Exchange
                                         if (deviceId == null && dateTo == currentDate)
                                             storeDataManager.UpdateLastImportDocumentDate(store.Id, currentDate);
                                         },
-                                        TaskContinuationOptions.OnlyOnRanToCompletion);
+                                        TaskContinuationOptions.NotOnCanceled);
         }
         #endregion Методы
     }

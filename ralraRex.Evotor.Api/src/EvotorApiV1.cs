@@ -107,7 +107,7 @@ namespace ralraRex.Evotor.Api
                 if (response.HttpCode == 200 && !string.IsNullOrEmpty(response.Response))
                     response.Content = JsonConvert.DeserializeObject<T>(response.Response, jsonSettings);
                 return response;
-            }, cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.Default);
+            }, cancellationToken, TaskContinuationOptions.NotOnCanceled, TaskScheduler.Default);
         }
 
         private Task<EvotorResponse<EvotorBaseHeader>> SendAsync(string method, string path, string body, CancellationToken cancellationToken)
