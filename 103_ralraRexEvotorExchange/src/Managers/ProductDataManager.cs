@@ -21,8 +21,8 @@ namespace ralraRex.Evotor.Exchange.Managers
 
         /// <summary>
         /// Shared prefix that fills #Temp; each caller appends its own WHERE and then selects from
-        /// #Temp in the same batch. A lot joined to several KIZ_2_DOCUMENT_ITEM rows appears once
-        /// per row.
+        /// #Temp in the same batch. A lot with several KIZ_2_DOCUMENT_ITEM rows appears only
+        /// once.
         /// </summary>
         private const string getAllProductsQuery = @"
 SELECT
@@ -45,7 +45,7 @@ SELECT
 INTO #Temp
 FROM dbo.LOT l
     JOIN dbo.GOODS g ON g.ID_GOODS = l.ID_GOODS
-    LEFT JOIN KIZ_2_DOCUMENT_ITEM kl ON Kl.ID_DOCUMENT_ITEM_ADD  = L.ID_DOCUMENT_ITEM_ADD
+    OUTER APPLY (SELECT TOP(1) k.ID_KIZ_GLOBAL FROM KIZ_2_DOCUMENT_ITEM k WHERE k.ID_DOCUMENT_ITEM_ADD = l.ID_DOCUMENT_ITEM_ADD) kl
     LEFT JOIN dbo.SCALING_RATIO sr ON sr.ID_SCALING_RATIO = l.ID_SCALING_RATIO
     LEFT JOIN dbo.UNIT u ON u.ID_UNIT = sr.ID_UNIT";
 
