@@ -62,6 +62,7 @@ namespace ralraRex.ExpandedRangeImport.BusinessObjects
             }
 
             if (value is short ||
+                value is int ||
                 value is decimal ||
                 value is long ||
                 value is double)
