@@ -114,7 +114,8 @@ namespace ralraRex.ExpandedRangeImport
                                 bl.ExecuteSQL(tableForImport.ScriptBeforeImport());
                             using (OleDbCommand command = new OleDbCommand(tableForImport.DataSourceQuery(), conn))
                             {
-                                OleDbDataReader reader = command.ExecuteReader();
+                                using (OleDbDataReader reader = command.ExecuteReader())
+                                {
 
                                 int iCounter = 0;
                                 while (reader.Read())
@@ -150,6 +151,7 @@ namespace ralraRex.ExpandedRangeImport
                                     xmlDoc.RemoveAll();
                                     reportProgress.Invoke(0, string.Format("Таблица: {0}; обработано: {1} записей", printTableName, countAllRowInTable));
                                 } //if
+                                } //using reader
                             } //using
                             importProgress.Append(string.Format("{0} Конец импорта таблицы:  {1}; обработано записей: {2}\r\n",
 DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss"), printTableName, countAllRowInTable));
