@@ -35,7 +35,7 @@ namespace ralraRex.Export.PharmReferenceExport.BusinessLogic
                 addCmd.ExecuteNonQuery();
             }
             catch (Exception ex)
-            { ex.ToString(); }
+            { ex.ToString(); throw; }
             finally
             {
                 this.DbProvider.CloseConnection(addCmd.Connection);
