@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Configuration.Install;
+using System.ServiceModel;
 using System.ServiceProcess;
 using System.IdentityModel.Selectors;
 using System.Web.Http;
@@ -55,6 +56,7 @@ namespace ralraRex.ChainStock.WebService
                 // database must be reachable before the endpoint can open.
                 var config = new HttpSelfHostConfiguration(chainStockSettings.ServiceHost);
                 config.UserNamePasswordValidator = new AuthValidator(_chainStockBl);
+                config.ClientCredentialType = HttpClientCredentialType.Basic;
 
                 // The action is part of the URL, so each request names the method it calls.
                 config.Routes.MapHttpRoute("getStockInfo", "api/{controller}/{action}");

@@ -1,5 +1,6 @@
 using System;
 using System.IdentityModel.Selectors;
+using System.ServiceModel;
 using System.ServiceProcess;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
@@ -40,7 +41,8 @@ namespace ralraRex.Export.Service
                 var selfHostConfig =
                     new HttpSelfHostConfiguration(AppConfig.Host)
                     {
-                        UserNamePasswordValidator = new AuthValidator(new ExportServiceBl())
+                        UserNamePasswordValidator = new AuthValidator(new ExportServiceBl()),
+                        ClientCredentialType = HttpClientCredentialType.Basic
                     };
                 
                 // Api common

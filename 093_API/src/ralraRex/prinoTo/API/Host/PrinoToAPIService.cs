@@ -2,6 +2,7 @@ using ralraRex.prinoTo.API.DAL;
 using System;
 using System.Configuration;
 using System.IdentityModel.Selectors;
+using System.ServiceModel;
 using System.ServiceProcess;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
@@ -54,6 +55,7 @@ namespace ralraRex.prinoTo.API.Host
                 // Setting a validator makes the self-host require HTTP Basic credentials.
                 // AuthValidator decides which name and password pairs are accepted.
                 config.UserNamePasswordValidator = new AuthValidator();
+                config.ClientCredentialType = HttpClientCredentialType.Basic;
 
                 // Routes must be in the configuration before the server is built from it.
                 SetupRoutes(config);

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.ServiceModel;
 using System.ServiceProcess;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
@@ -38,6 +39,7 @@ namespace ralraRex.Loyalty.Domestic.Service
 
                 var config = new HttpSelfHostConfiguration(host);
                 config.UserNamePasswordValidator = new AuthValidator(new LoyaltyDomesticBl());
+                config.ClientCredentialType = HttpClientCredentialType.Basic;
                 config.Routes.MapHttpRoute("ld", "api/{controller}/{action}");
 
                 _server = new HttpSelfHostServer(config);

@@ -29,6 +29,9 @@ namespace System.Web.Http.SelfHost
 
         public HostNameComparisonMode HostNameComparisonMode { get; set; }
 
+        /// <summary>Kept as set; the host asks for Basic credentials whenever a validator is set.</summary>
+        public HttpClientCredentialType ClientCredentialType { get; set; }
+
         /// <summary>Set: every request must bring HTTP Basic credentials that it accepts.</summary>
         public UserNamePasswordValidator UserNamePasswordValidator { get; set; }
     }
