@@ -182,8 +182,12 @@ namespace ralraRex.Export1c.BusinessObjects
                             if (len < 1) { len = 128; }
                             name.Append("CHAR(" + len.ToString() + ")");
                             break;
+                        case "System.Boolean":
+                            name.Append("LOGICAL");
+                            break;
                         default:
-                            name.Append(pi.GetType().ToString());
+                            // Other types, Guid among them, are stored as MEMO text.
+                            name.Append("MEMO");
                             break;
                     }
                 }
