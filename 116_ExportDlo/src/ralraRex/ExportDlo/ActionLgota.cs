@@ -63,9 +63,16 @@ namespace ralraRex.ExportDlo
                             doc.Save(tempF);
 
                             ap.Send(tempF, "LG", Path.GetFileName(tempF));
-                            // Process.Start does not wait, so invoices are marked exported without
-                            // waiting for the tool to finish or succeed.
-                            Process.Start(file, string.Format("export IOE {0}", type));
+                            // The tool is awaited, and invoices are marked exported only when it
+                            // exits successfully.
+                            using (Process proc = Process.Start(file, string.Format("export IOE {0}", type)))
+                            {
+                                if (proc == null)
+                                    return;
+                                proc.WaitForExit();
+                                if (proc.ExitCode != 0)
+                                    return;
+                            }
 
                             // Every checked invoice is marked, even when the list is empty.
                             // MarkAsExported returns early in that case.
