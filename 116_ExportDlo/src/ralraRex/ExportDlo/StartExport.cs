@@ -33,8 +33,11 @@ namespace ralraRex.ExportDlo
 
             ChoiceCodeType ccd = new ChoiceCodeType();
             // The chosen code type decides whether the product code comes from C_LS or from C_RLS.
-            // The dialog result is not checked.
+            // Closing the dialog without OK leaves CodeType null and aborts the export (OK closes
+            // the dialog without setting a DialogResult, so ShowDialog gives Cancel then too).
             ccd.ShowDialog();
+            if (ccd.CodeType == null)
+                return;
 
             List<Guid> fIdsToExport = new List<Guid>();
             // The cast throws if NEED_EXPORT is DBNull for any row.
