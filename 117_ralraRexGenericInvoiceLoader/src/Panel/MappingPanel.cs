@@ -55,10 +55,11 @@ namespace ralraRex.GenericInvoiceLoader.Panel
         private void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             DataGridViewCell cell = DataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            // The popup handler is attached on every edit start, so repeated edits can open the
-            // editor more than once.
+            // The popup handler is detached before it is attached on every edit start, so repeated
+            // edits open the editor once.
             if (cell is GenericInvoiceLoader.Controls.DataGridViewPopupCell) 
             {
+                ((GenericInvoiceLoader.Controls.DataGridViewPopupCell)cell).CellPopup -= new EventHandler(OnCellPopup);
                 ((GenericInvoiceLoader.Controls.DataGridViewPopupCell)cell).CellPopup += new EventHandler(OnCellPopup);
             }
         }
