@@ -62,6 +62,7 @@ namespace ralraRex.GenericInvoiceLoader.Panel.Text
       DataGridViewCell cell = DataGridView.CurrentCell;
       if (cell is Controls.DataGridViewPopupCell)
       {
+        ((Controls.DataGridViewPopupCell)cell).CellPopup -= new EventHandler(OnPopup);
         ((Controls.DataGridViewPopupCell)cell).CellPopup += new EventHandler(OnPopup);
       }
     }
