@@ -61,6 +61,7 @@ namespace ralraRex.GenericInvoiceLoader.Panel.Text
       DataGridViewCell cell = DataGridView.CurrentCell;
       if (cell is Controls.DataGridViewPopupCell)
       {
+        ((Controls.DataGridViewPopupCell)cell).CellPopup -= OnPopup;
         ((Controls.DataGridViewPopupCell)cell).CellPopup += OnPopup;
       }
     }
