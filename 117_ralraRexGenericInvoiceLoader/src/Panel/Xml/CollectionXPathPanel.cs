@@ -51,6 +51,7 @@ namespace ralraRex.GenericInvoiceLoader.Panel.Xml
             DataGridViewCell cell = DataGridView.CurrentCell;
             if (cell is GenericInvoiceLoader.Controls.DataGridViewPopupCell)
             {
+                ((GenericInvoiceLoader.Controls.DataGridViewPopupCell)cell).CellPopup -= new EventHandler(OnPopup);
                 ((GenericInvoiceLoader.Controls.DataGridViewPopupCell)cell).CellPopup += new EventHandler(OnPopup);
             }
         }
