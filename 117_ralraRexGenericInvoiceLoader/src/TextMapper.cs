@@ -85,6 +85,8 @@ namespace ralraRex.GenericInvoiceLoader
                 // or collection object; both dictionaries must be restored after processing,
                 // because the specs are edited in place.
                 Dictionary<RawField<TextField>, string> tempCollSeparator = new Dictionary<RawField<TextField>, string>();
+                try
+                {
                 foreach (RawField<TextField> field in blocks)
                 {
                     RawFieldBlock<TextField, TextBlock, TextCollection> block = (RawFieldBlock<TextField, TextBlock, TextCollection>)field;
@@ -141,9 +143,10 @@ namespace ralraRex.GenericInvoiceLoader
                 //И тут же обрабатываем
                 process(data, this.TextInvoice, document);
 
-                // Restores the separators swapped above. This is skipped when an
-                // IndexOutOfRangeException escapes processing, which leaves the temporary
-                // separators in the mapping.
+                }
+                finally
+                {
+                // Restores the separators swapped above, even when processing throws.
                 foreach (KeyValuePair<RawField<TextField>, string> pair in tempSeparator)
                 {
                     ((RawFieldBlock<TextField, TextBlock, TextCollection>)pair.Key).BlockFormatSpec.BlockSeparator = pair.Value;
@@ -151,6 +154,7 @@ namespace ralraRex.GenericInvoiceLoader
                 foreach (KeyValuePair<RawField<TextField>, string> pair in tempCollSeparator)
                 {
                     ((RawFieldCollection<TextField, TextCollection>)pair.Key).CollectionFormatSpec.FieldSeparator = pair.Value;
+                }
                 }
             }
             catch (IndexOutOfRangeException)
@@ -182,7 +186,7 @@ namespace ralraRex.GenericInvoiceLoader
                     {
                         // For a nested block the stored rows of the target level are concatenated
                         // with no separator between them.
-                        List<string> current = levelCollections[currentLevel + field.FormatSpec.Level];
+                        List<string> current = levelCollections[currentLevel - 1 + field.FormatSpec.Level];
                         string invoice = string.Empty;
                         for (int i = 0; i < current.Count; i++)
                         {
