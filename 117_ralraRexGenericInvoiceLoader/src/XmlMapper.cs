@@ -47,9 +47,9 @@ namespace ralraRex.GenericInvoiceLoader
                     if (field.FormatSpec.XPath != string.Empty)
                     {
                         var n = node.SelectSingleNode(field.FormatSpec.XPath);
-                        // If the XPath matches nothing, n is null and this throws, and the
-                        // XPathException handler does not catch that.
-                        s = n.InnerText;
+                        // If the XPath matches nothing, n is null and the field is written with
+                        // empty text.
+                        s = n != null ? n.InnerText : string.Empty;
                     }
 				
                     Utils.AddNode(outNode, field.Name, s);
@@ -80,6 +80,8 @@ namespace ralraRex.GenericInvoiceLoader
 		        // The block XPath is evaluated from the node passed in, and the collection XPath
 		        // from the block node it finds.
 		        var xmlBlock = node.SelectSingleNode(block.BlockFormatSpec.XPath);
+		        if (xmlBlock == null)
+		            return;
 
 		        var xmlCollectionElements =
 		            xmlBlock.SelectNodes(block.Collection.CollectionFormatSpec.XPath);
