@@ -221,9 +221,12 @@ namespace ralraRex.GlobalRests
         void RestsFilter_PageLoaded(object sender, PageLoadEventAgrs e)
         {
             GridView gridView = ((pluginForm.Grid(0) as GridController)).GridView;
-            if (fSortOptions != null)
+            lock (lockObj)
             {
-                gridView.SortInfo.ClearAndAddRange(fSortOptions.ToArray());
+                if (fSortOptions != null && fSortOptions.All(s => s.Column != null && s.Column.View == gridView))
+                {
+                    gridView.SortInfo.ClearAndAddRange(fSortOptions.ToArray());
+                }
             }
         }
 
