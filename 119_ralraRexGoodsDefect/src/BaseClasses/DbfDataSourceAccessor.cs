@@ -121,6 +121,8 @@ namespace ralraRex.GoodsDefect.BaseClasses
         public IEnumerator GetRowEnumerator(string uri)
         {
             InitDataSet(uri);
+            if (enumerator != null)
+                enumerator.Reset();
             return enumerator;
         }
 
@@ -185,6 +187,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
                 return 0;
 
             int rowCount = 0;
+            enumerator.Reset();
             while (enumerator.MoveNext())
                 rowCount++;
             
