@@ -267,6 +267,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
 			if (ds == null || ds.Tables == null || ds.Tables.Count == 0)
 			{
 				inited = false;
+				enumerator = null;
 				return; 
 			}
 
@@ -292,6 +293,8 @@ namespace ralraRex.GoodsDefect.BaseClasses
         public IEnumerator GetRowEnumerator(string uri)
         {
             InitDataSet(uri);
+            if (enumerator != null)
+                enumerator.Reset();
             return enumerator;
         }
 
@@ -341,6 +344,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
 				return 0;
 
 			int count = 0;
+			enumerator.Reset();
 			while (enumerator.MoveNext())
 				count++;
 
