@@ -91,6 +91,8 @@ namespace ralraRex.GoodsDefect.BaseClasses
 		public IEnumerator GetRowEnumerator(string uri)
 		{
 			InitDataSet(uri);
+			if (enumerator != null)
+				enumerator.Reset();
 			return enumerator;
 		}
 		
@@ -134,6 +136,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
 				return 0;
 
 			int count = 0;
+			enumerator.Reset();
 			while(enumerator.MoveNext())
 				count++;
 
