@@ -84,6 +84,8 @@ namespace ralraRex.GoodsDefect.BaseClasses
 		public IEnumerator GetRowEnumerator(string uri)
 		{
 			InitDataSet(uri);
+			if (enumerator != null)
+				enumerator.Reset();
 			return enumerator;
 		}
 
@@ -115,6 +117,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
 				return 0;
 
 			int count = 0;
+			enumerator.Reset();
 			while (enumerator.MoveNext())
 				count++;
 
