@@ -100,10 +100,13 @@ namespace ralraRex.GoodsDefect.BaseClasses
 				{
 					cmd.CommandText = "EXECS([FREE TABLE " + Path.GetFileNameWithoutExtension(fileName) + "])";
 					cmd.ExecuteNonQuery();
-					conn.Close();
-					conn.Dispose();
-					cmd.Dispose();
 				}
+			}
+			finally
+			{
+				conn.Close();
+				conn.Dispose();
+				cmd.Dispose();
 			}
 			
 			// The .cdx index is never copied, so this only removes one that happens to be at the
@@ -141,6 +144,8 @@ namespace ralraRex.GoodsDefect.BaseClasses
 		public IEnumerator GetRowEnumerator(string uri)
 		{
 			InitDataSet(uri);
+			if (enumerator != null)
+				enumerator.Reset();
 			return enumerator;
 		}
 		
@@ -172,6 +177,7 @@ namespace ralraRex.GoodsDefect.BaseClasses
 				return 0;
 
 			int count = 0;
+			enumerator.Reset();
 			while (enumerator.MoveNext())
 				count++;
 
