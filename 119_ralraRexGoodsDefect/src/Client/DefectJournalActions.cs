@@ -147,22 +147,22 @@ namespace ralraRex.GoodsDefect.Client
                 SqlCommand cmDelete = new SqlCommand("Delete From DEFECT_JOURNAL_DETAIL where ID_DEFECT_JOURNAL = @ID_DEFECT_JOURNAL", m_cn);
                 cmDelete.Parameters.AddWithValue("@ID_DEFECT_JOURNAL", ID_DEFECT_JOURNAL);
                 m_cn.Open();
+                SqlTransaction tran = m_cn.BeginTransaction();
+                cmDelete.Transaction = tran;
                 cmDelete.ExecuteNonQuery();
-                m_cn.Close();
                 cmDelete.Dispose();
 
                 //fill data
-                cmDelete = new SqlCommand("Select DEFECT_SETTINGS From DEFECT_JOURNAL where ID_DEFECT_JOURNAL = @ID_DEFECT_JOURNAL", m_cn);
+                cmDelete = new SqlCommand("Select DEFECT_SETTINGS From DEFECT_JOURNAL where ID_DEFECT_JOURNAL = @ID_DEFECT_JOURNAL", m_cn, tran);
                 cmDelete.Parameters.AddWithValue("@ID_DEFECT_JOURNAL", ID_DEFECT_JOURNAL);
                 if (m_cn.State == System.Data.ConnectionState.Closed)
                     m_cn.Open();
                 // This throws when the journal has no row, because ExecuteScalar then returns
                 // null.
                 string xmlData = cmDelete.ExecuteScalar().ToString();
-                m_cn.Close();
                 cmDelete.Dispose();
 
-                SqlCommand command = new SqlCommand("USP_FILL_DEFECT_JOURNAL_DETAIL", m_cn);
+                SqlCommand command = new SqlCommand("USP_FILL_DEFECT_JOURNAL_DETAIL", m_cn, tran);
                 SqlParameter oprm = new SqlParameter();
                 oprm.ParameterName = "@ID";
                 oprm.SqlDbType = SqlDbType.BigInt;
@@ -184,6 +184,7 @@ namespace ralraRex.GoodsDefect.Client
                 // of the default 30.
                 command.CommandTimeout = 4000;
                 command.ExecuteNonQuery();
+                tran.Commit();
                 m_cn.Close();
                 gridController.RefreshData();
             }
