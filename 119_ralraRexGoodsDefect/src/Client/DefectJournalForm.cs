@@ -144,7 +144,7 @@ namespace ralraRex.GoodsDefect.Client
             obj.DOC_DATE = dateTimePickerDOC_DATE.Value;
             obj.MNEMOCODE = txtBoxMNEMOCODE.Text;
             obj.ID_STORE = storeContractor.Store.Id;
-            obj.CHECKREMAINS = m_cmboBoxCheckRemains.SelectedText;
+            obj.CHECKREMAINS = m_cmboBoxCheckRemains.Text;
             ToSettings(obj);
         }
 
