@@ -117,5 +117,18 @@ namespace ralraRex.GoodsDefect.Tests
             Assert.Equal("Аспирин", packet.SelectSingleNode("/XML/ITEM/DRUGTXT").InnerText);
             Assert.Equal("A12", packet.SelectSingleNode("/XML/ITEM/SERIESNR").InnerText);
         }
+
+        /// <summary>A template opened and saved again keeps the note it was stored with.</summary>
+        [Fact]
+        public void TemplateFormKeepsTheStoredNote()
+        {
+            DEFECT_JOURNAL_TEMPLATE template = new DEFECT_JOURNAL_TEMPLATE { Doc_date = new DateTime(2024, 3, 1), Note = "Проверить серии" };
+            using (DefectJournalFormTemplate form = new DefectJournalFormTemplate())
+            {
+                form.Object2Control(template);
+                form.Control2Object(template);
+            }
+            Assert.Equal("Проверить серии", template.Note);
+        }
     }
 }

@@ -116,6 +116,7 @@ namespace ralraRex.GoodsDefect.Client
             FromSettings(defectJournal);
             dateCreate.Value = defectJournal.Doc_date;
             txtBoxUser.Text = defectJournal.Name_user;
+            rtbNote.Text = defectJournal.Note;
             // Cleared first so a reused control does not keep suppliers or stores from an earlier
             // object.
             ucMultiSelect.ContractorList.Clear();
