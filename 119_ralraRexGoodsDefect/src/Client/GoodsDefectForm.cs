@@ -107,6 +107,7 @@ namespace ralraRex.GoodsDefect.Client
 			obj.ContractorList = ucMultiSelect.ContractorList;
 			obj.StoreList = ucMultiSelect.StoreList;
 
+			obj.Id_goods_defect_global_list.Clear();
 			foreach(TEST_DEFECT td in sList)
 			{
 				obj.Id_goods_defect_global_list.Add(td.ID_GOODS_DEFECT_GLOBAL);
