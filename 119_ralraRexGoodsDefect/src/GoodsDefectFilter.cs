@@ -189,8 +189,14 @@ namespace ralraRex.GoodsDefect
             // Reloaded on each query, so settings changed since the panel opened are the ones
             // sent.
             m_cn.Open();
-            this.XMLstr = m_SqlGetXML_DATA.ExecuteScalar().ToString();
-            m_cn.Close();
+            try
+            {
+                this.XMLstr = m_SqlGetXML_DATA.ExecuteScalar().ToString();
+            }
+            finally
+            {
+                m_cn.Close();
+            }
 
             // Item order is part of the result: the WHERE text, then 1 or 0 for checkStore, then
             // the settings XML.
