@@ -106,7 +106,7 @@ namespace ralraRex.GoodsDefect.Settings
                     {
                         m_txtBoxLengthSeries.Text = childNode.FirstChild.Value == null ? "" : childNode.FirstChild.Value.ToString();
                     }
-                    if (childNode.Name == "CHECKREMAINS")
+                    if (childNode.Name == "CHECKREMAINS" && childNode.FirstChild != null)
                     {
                         m_cmboBoxCheckRemains.Text = childNode.FirstChild.Value == null ? "" : childNode.FirstChild.Value.ToString();
                     }
@@ -178,7 +178,7 @@ namespace ralraRex.GoodsDefect.Settings
                 }
                 if (childNode.Name == "CHECKREMAINS")
                 {
-                    childNode.FirstChild.Value = m_cmboBoxCheckRemains.Text;
+                    childNode.InnerText = m_cmboBoxCheckRemains.Text;
                 }
             }
             
