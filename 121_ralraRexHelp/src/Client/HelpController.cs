@@ -85,8 +85,9 @@ namespace ralraRex.Help.Client
 
         public ralraRex.Help.BusinessObjects.HelpError SendMail(IBusinessObject item)
         {
-            // The result is ignored, so mail is still sent after validation reports problems.
-            Validate(item);
+            // Mail is only sent when validation reports no errors.
+            if (!Validate(item))
+                return ralraRex.Help.BusinessObjects.HelpError.UNKNOWN;
             return _bl.SendMail((BusinessObjects.Help)item);
         }
 
