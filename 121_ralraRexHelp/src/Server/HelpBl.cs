@@ -224,16 +224,22 @@ namespace ralraRex.Help.Server
             {
                 message.Attachments.Add(item.AttachedFile);
             }
-            // A send failure or a WriteFile failure sets ERROR and NO_INTERNET. A file error after
-            // a successful send also ends up as ERROR.
+            // A send failure sets ERROR and NO_INTERNET. A file error after a successful send
+            // leaves the item as SENT.
             try
             {
                 // попытка отправить почту
                 AccessPointManagerMail accessPointManager = new AccessPointManagerMail(accessPoint);
                 accessPointManager.Send(message);
-                WriteFile(item, body);
                 // все ок, пометим item как отправленный
                 item.STATUS = "SENT";
+                try
+                {
+                    WriteFile(item, body);
+                }
+                catch (Exception)
+                {
+                }
             }
             catch (Exception)
             {
