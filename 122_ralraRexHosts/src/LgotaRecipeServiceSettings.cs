@@ -4,6 +4,7 @@ using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Server;
 using System.Xml;
+using System.Runtime.Serialization;
 
 namespace ralraRex.Hosts
 {
@@ -19,7 +20,14 @@ namespace ralraRex.Hosts
         /// Not carried by binary serialization. Filled only from StoresXml, and Stores hands out
         /// this same list instance.
         /// </summary>
-        [NonSerialized] private readonly List<DataRowItem> _stores = new List<DataRowItem>();
+        [NonSerialized] private List<DataRowItem> _stores = new List<DataRowItem>();
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            _stores = new List<DataRowItem>();
+            RefreshStores();
+        }
 
         private string _clientId;
         private string _url;
