@@ -340,7 +340,13 @@ namespace ralraRex.Hosts
 		void EndAutoConnect(IAsyncResult ar)
 		{
 			RemotingOperationDelegate op = (RemotingOperationDelegate)((AsyncResult)ar).AsyncDelegate;
-			op.EndInvoke(ar);
+			try
+			{
+				op.EndInvoke(ar);
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		public ClientUpdater2 GetClientUpdater()
