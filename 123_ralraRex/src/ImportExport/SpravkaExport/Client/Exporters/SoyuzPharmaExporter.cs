@@ -81,9 +81,9 @@ namespace ralraRex.ImportExport.SpravkaExport.Client.Exporters
                         decimal QTY = Utils.GetDecimal(dr, "QTY");
 
                         // Every line has 20 fields, each ending in ";". The empty EAN_CODE ({1})
-                        // fills every unused column. The n2 format follows the current culture:
-                        // 1234.5 becomes "1,234.50" under en-US.
-                        sw.Write("{0};{1};{2};{1};{1};{1};{1};{1};{1};{1};{1};{3};{4};{5};{6:n2};{7:n2};{8:n2};{1};{1};{1};", new object[] { SUP_CODE, EAN_CODE, EGK_CODE, GOODS, PRODUCER, COUNTRY, PRICE_SAL, PRICE_SUP, QTY });
+                        // fills every unused column. The F2 format writes no group separators:
+                        // 1234.5 becomes "1234,50" under ru-RU.
+                        sw.Write("{0};{1};{2};{1};{1};{1};{1};{1};{1};{1};{1};{3};{4};{5};{6:F2};{7:F2};{8:F2};{1};{1};{1};", new object[] { SUP_CODE, EAN_CODE, EGK_CODE, GOODS, PRODUCER, COUNTRY, PRICE_SAL, PRICE_SUP, QTY });
                         sw.WriteLine();
                     }
                 }
