@@ -315,21 +315,26 @@ namespace ralraRex.Common
             {
                 // A rollback ends every nesting level at once, unlike Commit, which only
                 // decrements.
-                allProvidersTranCount = 0;
+                RollbackAll();
+            }
+        }
 
-                tranCounters.Clear();
+        private void RollbackAll()
+        {
+            allProvidersTranCount = 0;
 
-                try
+            tranCounters.Clear();
+
+            try
+            {
+                foreach (ConnectionTransactionContainer cc in connections.Values)
                 {
-                    foreach (ConnectionTransactionContainer cc in connections.Values)
-                    {
-                        cc.Rollback();
-                    }
+                    cc.Rollback();
                 }
-                finally
-                {
-                    Close();
-                }
+            }
+            finally
+            {
+                Close();
             }
         }
 
@@ -363,19 +368,12 @@ namespace ralraRex.Common
         {
             // This clears the thread's slot, so the next GetCurrent on this thread creates a fresh
             // manager. Pending transactions are rolled back and open connections closed here.
-            allProvidersTranCount = 0;
-            tranCounters.Clear();
-
             try
             {
-                foreach (ConnectionTransactionContainer cc in connections.Values)
-                {
-                    cc.Rollback();
-                }
+                RollbackAll();
             }
             finally
             {
-                Close();
                 Thread.SetData(Thread.GetNamedDataSlot(threadSlotName), null);
             }
         }
