@@ -399,8 +399,8 @@ namespace ralraRex.ImportReestrPrice.Client
 
         private void ReestrPriceImportForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is refused while the thread is Running. bClose is also disabled then.
-            if ((this.thread != null) && (this.thread.ThreadState == ThreadState.Running))
+            // Closing is refused while the thread is alive. bClose is also disabled then.
+            if ((this.thread != null) && this.thread.IsAlive)
             {
                 e.Cancel = true;
             }
