@@ -29,6 +29,7 @@ namespace ralraRex.ImportRemains.Client.Client
         private CancellationTokenSource tokenSource = new CancellationTokenSource();
         private Dictionary<Guid, string> invalidRows = new Dictionary<Guid, string>();
         private List<CellValidationArgs> invalidCells = new List<CellValidationArgs>();
+        private readonly object cacheLock = new object();
         private List<Task> tasks = new List<Task>();
 
         public List<ValidationArgs> AutoValidatedArgs = new List<ValidationArgs>();
@@ -195,8 +196,11 @@ namespace ralraRex.ImportRemains.Client.Client
             // The caches are emptied before the new pass starts, so errors from an earlier pass
             // never mix with the new ones.
             DisposeTasks();
-            invalidRows.Clear();
-            invalidCells.Clear();
+            lock (cacheLock)
+            {
+                invalidRows.Clear();
+                invalidCells.Clear();
+            }
             var columnNames = GetColumnNames();
             try
             {
@@ -212,9 +216,12 @@ namespace ralraRex.ImportRemains.Client.Client
                         form.ValidateItemBase(null, args);
                         if (args.ErorrsList.Count > 0)
                         {
-                            // Add throws if the same global ID shows up twice in Items. The outer
-                            // catch only covers StartNew, so the exception stays inside the task.
-                            invalidRows.Add(item.ID_IMPORT_REMAINS_ITEM_GLOBAL, string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message)));
+                            // The entry is set by key, so an ID already cached by an edit is
+                            // overwritten rather than added twice.
+                            lock (cacheLock)
+                            {
+                                invalidRows[item.ID_IMPORT_REMAINS_ITEM_GLOBAL] = string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message));
+                            }
                         }
                     }
                     // Each item keeps its own list of cell errors, and they are merged only after
@@ -251,7 +258,10 @@ namespace ralraRex.ImportRemains.Client.Client
                     {
                         return false;
                     }
-                    invalidCells.AddRange(tasks.SelectMany(sm => sm));
+                    lock (cacheLock)
+                    {
+                        invalidCells.AddRange(tasks.SelectMany(sm => sm));
+                    }
                     return true;
                 }, token);
                 tasks.Add(task);
@@ -365,39 +375,42 @@ namespace ralraRex.ImportRemains.Client.Client
             string errorTextAfter;
             // invalidRows caches the last known row error for each item ID. It lets
             // ValidateWithAlreadyData repaint the grid without validating again.
-            var contains = invalidRows.ContainsKey(item.ID_IMPORT_REMAINS_ITEM_GLOBAL);
-            if (args.ErorrsList.Count > 0)
+            lock (cacheLock)
             {
-                errorTextAfter = string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message));
-            }
-            else
-            {
-                errorTextAfter = string.Empty;
-                if (contains)
+                var contains = invalidRows.ContainsKey(item.ID_IMPORT_REMAINS_ITEM_GLOBAL);
+                if (args.ErorrsList.Count > 0)
                 {
-                    invalidRows.Remove(item.ID_IMPORT_REMAINS_ITEM_GLOBAL);
+                    errorTextAfter = string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message));
                 }
-                // Once the row is valid its entry has been removed, so clearing the flag stops the
-                // branch below from writing an empty message back under that ID.
-                contains = false;
-            }
-            // A non-null result means the error text changed and the caller must update the grid.
-            // Null means nothing changed, so no repaint is needed.
-            if (string.Compare(errorTextBefore, errorTextAfter) != 0)
-            {
-                if (contains)
+                else
                 {
-                    invalidRows[item.ID_IMPORT_REMAINS_ITEM_GLOBAL] = errorTextAfter;
+                    errorTextAfter = string.Empty;
+                    if (contains)
+                    {
+                        invalidRows.Remove(item.ID_IMPORT_REMAINS_ITEM_GLOBAL);
+                    }
+                    // Once the row is valid its entry has been removed, so clearing the flag stops the
+                    // branch below from writing an empty message back under that ID.
+                    contains = false;
                 }
-                else if (!string.IsNullOrEmpty(errorTextAfter))
+                // A non-null result means the error text changed and the caller must update the grid.
+                // Null means nothing changed, so no repaint is needed.
+                if (string.Compare(errorTextBefore, errorTextAfter) != 0)
                 {
-                    invalidRows.Add(item.ID_IMPORT_REMAINS_ITEM_GLOBAL, errorTextAfter);
+                    if (contains)
+                    {
+                        invalidRows[item.ID_IMPORT_REMAINS_ITEM_GLOBAL] = errorTextAfter;
+                    }
+                    else if (!string.IsNullOrEmpty(errorTextAfter))
+                    {
+                        invalidRows.Add(item.ID_IMPORT_REMAINS_ITEM_GLOBAL, errorTextAfter);
+                    }
+                    res = new Tuple<IMPORT_REMAINS_ITEM, string>(item, errorTextAfter);
                 }
-                res = new Tuple<IMPORT_REMAINS_ITEM, string>(item, errorTextAfter);
-            }
-            else
-            {
-                res = null;
+                else
+                {
+                    res = null;
+                }
             }
             return res;
         }
@@ -514,42 +527,45 @@ namespace ralraRex.ImportRemains.Client.Client
             string errorTextAfter;
             // A cell error is keyed by item ID plus field name, with the field name compared
             // case-sensitively and ordinally.
-            var cell = invalidCells.FirstOrDefault(w => w.Id == item.ID_IMPORT_REMAINS_ITEM_GLOBAL && string.Compare(w.FieldName, fieldName) == 0);
-            if (args.ErorrsList.Count > 0)
+            lock (cacheLock)
             {
-                errorTextAfter = string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message));
-            }
-            else
-            {
-                errorTextAfter = string.Empty;
-                if (cell != null)
+                var cell = invalidCells.FirstOrDefault(w => w.Id == item.ID_IMPORT_REMAINS_ITEM_GLOBAL && string.Compare(w.FieldName, fieldName) == 0);
+                if (args.ErorrsList.Count > 0)
                 {
-                    invalidCells.Remove(cell);
+                    errorTextAfter = string.Join(Environment.NewLine, args.ErorrsList.Select(s => s.Message));
                 }
-                // The entry was removed above, so the reference is dropped. An empty message can
-                // then never be stored for a valid cell.
-                cell = null;
-            }
-            if (string.Compare(errorTextBefore, errorTextAfter) != 0)
-            {
-                if (cell != null)
+                else
                 {
-                    cell.Message = errorTextAfter;
-                }
-                else if (!string.IsNullOrEmpty(errorTextAfter))
-                {
-                    invalidCells.Add(new CellValidationArgs
+                    errorTextAfter = string.Empty;
+                    if (cell != null)
                     {
-                        Id = item.ID_IMPORT_REMAINS_ITEM_GLOBAL,
-                        FieldName = fieldName,
-                        Message = errorTextAfter
-                    });
+                        invalidCells.Remove(cell);
+                    }
+                    // The entry was removed above, so the reference is dropped. An empty message can
+                    // then never be stored for a valid cell.
+                    cell = null;
                 }
-                res = new Tuple<IMPORT_REMAINS_ITEM, string>(item, errorTextAfter);
-            }
-            else
-            {
-                res = null;
+                if (string.Compare(errorTextBefore, errorTextAfter) != 0)
+                {
+                    if (cell != null)
+                    {
+                        cell.Message = errorTextAfter;
+                    }
+                    else if (!string.IsNullOrEmpty(errorTextAfter))
+                    {
+                        invalidCells.Add(new CellValidationArgs
+                        {
+                            Id = item.ID_IMPORT_REMAINS_ITEM_GLOBAL,
+                            FieldName = fieldName,
+                            Message = errorTextAfter
+                        });
+                    }
+                    res = new Tuple<IMPORT_REMAINS_ITEM, string>(item, errorTextAfter);
+                }
+                else
+                {
+                    res = null;
+                }
             }
             return res;
         }
@@ -636,48 +652,51 @@ namespace ralraRex.ImportRemains.Client.Client
                     }
                 ).ToList();
 
-            foreach (var invalid in invalidRows)
+            lock (cacheLock)
             {
-                // A row whose message equals the cached one is already shown, so it is dropped to
-                // avoid writing it again.
-                var row = rows.FirstOrDefault(f => f.Id == invalid.Key && string.Compare(f.Message, invalid.Value) == 0);
-                if (row != null)
+                foreach (var invalid in invalidRows)
                 {
-                    rows.Remove(row);
+                    // A row whose message equals the cached one is already shown, so it is dropped to
+                    // avoid writing it again.
+                    var row = rows.FirstOrDefault(f => f.Id == invalid.Key && string.Compare(f.Message, invalid.Value) == 0);
+                    if (row != null)
+                    {
+                        rows.Remove(row);
+                    }
                 }
-            }
-            foreach (var invalid in invalidCells)
-            {
-                var cell = allCells.FirstOrDefault(f => f.Id == invalid.Id && string.Compare(f.Message, invalid.Message) == 0 && string.Compare(f.FieldName, invalid.FieldName) == 0);
-                if (cell == null)
+                foreach (var invalid in invalidCells)
                 {
-                    allCells.Remove(cell);
+                    var cell = allCells.FirstOrDefault(f => f.Id == invalid.Id && string.Compare(f.Message, invalid.Message) == 0 && string.Compare(f.FieldName, invalid.FieldName) == 0);
+                    if (cell != null)
+                    {
+                        allCells.Remove(cell);
+                    }
                 }
-            }
-            var rowsIds = rows.Select(s => s.Id).ToList();
-            var invalidRowsIds = invalidRows.Keys.Where(w => rowsIds.Contains(w)).ToList();
-            // For IDs that appear both in the cache and in the new results, an Empty entry is
-            // added, so the join in ManualValidate can also see the earlier error being cleared.
-            foreach (var id in invalidRowsIds) // we should clear previous error validation
-            {
-                rows.Add(new CellValidationArgs
+                var rowsIds = rows.Select(s => s.Id).ToList();
+                var invalidRowsIds = invalidRows.Keys.Where(w => rowsIds.Contains(w)).ToList();
+                // For IDs that appear both in the cache and in the new results, an Empty entry is
+                // added, so the join in ManualValidate can also see the earlier error being cleared.
+                foreach (var id in invalidRowsIds) // we should clear previous error validation
                 {
-                    Id = id,
-                    Message = string.Empty,
-                    Empty = true
-                });
-            }
-            var colIds = allCells.Select(s => s.Id).ToList();
-            var invalidColIds = invalidCells.Where(w => colIds.Contains(w.Id)).ToList();
-            foreach (var id in invalidColIds) // we should clear previous error validation
-            {
-                allCells.Add(new CellValidationArgs
+                    rows.Add(new CellValidationArgs
+                    {
+                        Id = id,
+                        Message = string.Empty,
+                        Empty = true
+                    });
+                }
+                var colIds = allCells.Select(s => s.Id).ToList();
+                var invalidColIds = invalidCells.Where(w => colIds.Contains(w.Id)).ToList();
+                foreach (var id in invalidColIds) // we should clear previous error validation
                 {
-                    Id = id.Id,
-                    Message = string.Empty,
-                    FieldName = id.FieldName,
-                    Empty = true
-                });
+                    allCells.Add(new CellValidationArgs
+                    {
+                        Id = id.Id,
+                        Message = string.Empty,
+                        FieldName = id.FieldName,
+                        Empty = true
+                    });
+                }
             }
             var cellsToValidateGrouped = allCells.
                 GroupBy(u => u.Id).
@@ -703,6 +722,12 @@ namespace ralraRex.ImportRemains.Client.Client
                     Cells = y.Value
                 }
                 ).ToList();
+            source.AddRange(cellsToValidateGrouped.Where(w => !rows.Any(r => r.Id == w.Key)).Select(w => new SomethingForValidationByButtons
+            {
+                Id = w.Key,
+                Row = null,
+                Cells = w.Value
+            }));
             if (source.Count > 0)
             {
                 var count = source.Count;
@@ -746,7 +771,13 @@ namespace ralraRex.ImportRemains.Client.Client
         /// </summary>
         public void ValidateWithAlreadyData(bool ignoreValidating = false)
         {
-            var alreadyValidated = invalidRows.Select(s => new CellValidationArgs { Id = s.Key, Message = s.Value }).ToList();
+            List<CellValidationArgs> alreadyValidated;
+            List<CellValidationArgs> cachedCells;
+            lock (cacheLock)
+            {
+                alreadyValidated = invalidRows.Select(s => new CellValidationArgs { Id = s.Key, Message = s.Value }).ToList();
+                cachedCells = invalidCells.ToList();
+            }
             var ids = alreadyValidated.Select(s => s.Id).ToList();
             // Items are matched by global ID, so two items sharing an ID would both take the
             // cached text.
@@ -762,7 +793,7 @@ namespace ralraRex.ImportRemains.Client.Client
                 Select(s => columnNames.Select(c => new CellValidationArgs { Id = s.ID_IMPORT_REMAINS_ITEM_GLOBAL, Message = string.Empty, FieldName = c })).
                 SelectMany(s => s);
             var rowsAndCells = rows.AsQueryable();
-            var alreadyValidatedAsyncCells = invalidCells.AsQueryable();
+            var alreadyValidatedAsyncCells = cachedCells.AsQueryable();
             // The left join keeps one entry for each item and column. The cached error wins when
             // there is one, and an empty message is used otherwise.
             var bothRowsAndCells = rowsAndCells.
@@ -836,15 +867,18 @@ namespace ralraRex.ImportRemains.Client.Client
         /// </summary>
         public void RemoveRow(List<System.Guid> ids, bool ignoreValidating = false)
         {
-            var invalidIds = invalidRows.Keys.Where(w => ids.Contains(w)).ToList();
-            foreach (var id in invalidIds)
+            lock (cacheLock)
             {
-                invalidRows.Remove(id);
-            }
-            var invalidCellsIds = invalidCells.Where(w => ids.Contains(w.Id)).ToList();
-            foreach (var id in invalidCellsIds)
-            {
-                invalidCells.Remove(id);
+                var invalidIds = invalidRows.Keys.Where(w => ids.Contains(w)).ToList();
+                foreach (var id in invalidIds)
+                {
+                    invalidRows.Remove(id);
+                }
+                var invalidCellsIds = invalidCells.Where(w => ids.Contains(w.Id)).ToList();
+                foreach (var id in invalidCellsIds)
+                {
+                    invalidCells.Remove(id);
+                }
             }
             var autoValidatedIds = AutoValidatedArgs.Where(w => ids.Contains(((IMPORT_REMAINS_ITEM)w.Item).ID_IMPORT_REMAINS_ITEM_GLOBAL)).ToList();
             foreach (var id in autoValidatedIds)
