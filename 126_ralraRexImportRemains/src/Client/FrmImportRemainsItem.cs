@@ -221,11 +221,13 @@ namespace ralraRex.ImportRemains.Client
 			cmbSupplierVat.TaxRate = item.VAT;
 			cmbSupplierVat.ValueChanged += SupplierVat_SelectedIndexChanged;
 
-			// A line without a supplier takes the last one used; the change handler is attached
-			// again by then, so it recalculates prices.
+			// A line without a supplier takes the last one used; when a calculator is present the
+			// change handler is attached again by then, so it recalculates prices.
 			if (item.ID_SUPPLIER == 0)
 			{
+				if (_iric == null) ucContractorSelect1.OnValueChanged -= ucContractorSelect1_OnValueChanged;
 				ucContractorSelect1.IdContractor = _idSupplier;
+				if (_iric == null) ucContractorSelect1.OnValueChanged += ucContractorSelect1_OnValueChanged;
 			}
 
 			teRetailSum.Value = item.RETAIL_SUM;
