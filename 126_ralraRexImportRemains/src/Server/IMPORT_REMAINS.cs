@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml;
 using ralraRex.CommonEx.Base.ObjectController;
 using ralraRex.CommonEx.Base.Validation;
@@ -133,8 +134,15 @@ namespace ralraRex.ImportRemains.Server
         /// The contract groups and the item lookup are not serialized. After deserialization they
         /// are not restored, and so they are empty.
         /// </summary>
-        [NonSerialized] private readonly List<ImportRemainsContractsDoc> contractsDoc = new List<ImportRemainsContractsDoc>();
-        [NonSerialized] private readonly Dictionary<IMPORT_REMAINS_ITEM, ImportRemainsContractsDoc> itemsDocsDict = new Dictionary<IMPORT_REMAINS_ITEM, ImportRemainsContractsDoc>();
+        [NonSerialized] private List<ImportRemainsContractsDoc> contractsDoc = new List<ImportRemainsContractsDoc>();
+        [NonSerialized] private Dictionary<IMPORT_REMAINS_ITEM, ImportRemainsContractsDoc> itemsDocsDict = new Dictionary<IMPORT_REMAINS_ITEM, ImportRemainsContractsDoc>();
+
+        [OnDeserialized]
+        private void OnDeserializedInitCollections(StreamingContext context)
+        {
+            contractsDoc = new List<ImportRemainsContractsDoc>();
+            itemsDocsDict = new Dictionary<IMPORT_REMAINS_ITEM, ImportRemainsContractsDoc>();
+        }
 
         public IMPORT_REMAINS() : this(null)
         {
@@ -223,8 +231,12 @@ namespace ralraRex.ImportRemains.Server
             if (kizItem != null && string.IsNullOrWhiteSpace(kizItem.SSCC) && string.CompareOrdinal(propertyName, "GTIN") == 0 && !string.IsNullOrEmpty(kizItem.GTIN))
             {
                 // This depends on _gtins being filled by RefreshGtins. Until it is called, every
-                // GTIN is reported as missing from the document.
-                if (!_gtins.Contains(kizItem.GTIN))
+                // GTIN is reported as missing from the document. The read takes the lock that
+                // RefreshGtins holds.
+                bool known;
+                lock (_gtins)
+                    known = _gtins.Contains(kizItem.GTIN);
+                if (!known)
                 {
                     message = string.Format("GTIN {0} отсутствует в документе", kizItem.GTIN);
                 }
@@ -301,8 +313,7 @@ namespace ralraRex.ImportRemains.Server
 
         public void RefreshGtins()
         {
-            // The lock covers only the rebuild. Lookups in the validation code read the set
-            // without taking it.
+            // The lock covers the rebuild; lookups in the validation code take it too.
             lock (_gtins)
             {
                 _gtins.Clear();
