@@ -187,6 +187,8 @@ namespace ralraRex.ImportRemains.Client
                     _bl.Save((IMPORT_REMAINS)item, worker);
                 };
                 f.ShowDialog();
+                // The dialog has shown the error already; the save is then reported as not done.
+                if (f.Error != null) throw new OperationCanceledException(f.Error.Message, f.Error);
             }
         }
         #endregion

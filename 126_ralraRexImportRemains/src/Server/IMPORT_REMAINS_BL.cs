@@ -176,7 +176,7 @@ namespace ralraRex.ImportRemains.Server
                 if (returnValue != 0)
                 {
                     tran.Rollback();
-                    return;
+                    throw new InvalidOperationException(String.Format("USP_IMPORT_REMAINS_HEAD_SAVE returned {0}; the document was not saved.", returnValue));
                 }
 
                 // The id and the new-document flag come from the head save, and every row batch
@@ -230,12 +230,12 @@ namespace ralraRex.ImportRemains.Server
                     flag = (bool)cmd.Parameters["@Flag"].Value;
 
                     // Any nonzero return from a batch rolls back the head and all earlier batches.
-                    // The method then returns without any error, so the caller cannot tell a
-                    // rejected save from a successful one.
+                    // The method then throws, so the caller can tell a rejected save from a
+                    // successful one.
                     if (returnValue != 0)
                     {
                         tran.Rollback();
-                        return;
+                        throw new InvalidOperationException(String.Format("USP_IMPORT_REMAINS_ITEMS_SAVE returned {0}; the document was not saved.", returnValue));
                     }
 
                     from += count;
