@@ -742,9 +742,9 @@ namespace ralraRex.InterfirmMoving.Client
             {
                 res = frm.ShowDialog();
             }
-            // Only None and Cancel continue. Abort also stops here, so delegateCancel below can
-            // never be true.
-            if (res != DialogResult.None && res != DialogResult.Cancel)
+            // None and Cancel stop here. Abort replaces the existing lines, so delegateCancel
+            // below is true only for it.
+            if (res == DialogResult.None || res == DialogResult.Cancel)
             {
                 return;
             }
