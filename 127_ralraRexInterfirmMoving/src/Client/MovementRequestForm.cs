@@ -103,7 +103,7 @@ namespace ralraRex.InterfirmMoving.Client
             tsmiDel.Enabled = canModify && CanWorkItem;
 
             lotSearchPanel.Enabled = canModify && CanWorkLot;
-            lotSearchPanel.SearchPluginControl.Enabled = canModify && !(Request.ID_CONTRACTOR_FROM == Request.ID_CONTRACTOR_SELF);
+            lotSearchPanel.SearchPluginControl.Enabled = canModify && CanWorkLot;
             tsmiDelLot.Enabled = canModify && CanWorkLot;
         }
 
