@@ -247,7 +247,7 @@ namespace ralraRex.InterfirmMoving.Client
             }
             else
             {
-                _storeTransit.ContractorId = null;
+                _storeTransit.ContractorId = _storeMain.Contractor == null ? 0 : (int)_storeMain.Contractor.Id;
             }
 
             _storeTransit.ButtonSelectClick();
