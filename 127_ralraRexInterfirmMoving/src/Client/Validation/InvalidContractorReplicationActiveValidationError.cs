@@ -17,12 +17,12 @@ namespace ralraRex.InterfirmMoving.Client.Validation
             string msgReplConfigToNull = null;
             string msgReplConfigToIsNotActive = null;
 
-            // A missing config is reported through ContractorFrom.NAME. The message assumes the
-            // contractor itself was loaded.
+            // A missing config is reported through ContractorFrom.NAME. The name is left empty
+            // when the contractor itself was not loaded.
             if (data.ReplConfigFrom == null)
             {
                 msgReplConfigFromNull = string.Format("Контрагент {0} отсутствует в настройках репликации.",
-                                                      data.ContractorFrom.NAME);
+                                                      data.ContractorFrom != null ? data.ContractorFrom.NAME : null);
             }
             else if (proc && !data.ReplConfigFrom.IS_ACTIVE)
             {
@@ -33,7 +33,7 @@ namespace ralraRex.InterfirmMoving.Client.Validation
             if (data.ReplConfigTo == null)
             {
                 msgReplConfigToNull = string.Format("Контрагент {0} отсутствует в настройках репликации.",
-                                                    data.ContractorTo.NAME);
+                                                    data.ContractorTo != null ? data.ContractorTo.NAME : null);
             }
             else if (proc && !data.ReplConfigTo.IS_ACTIVE)
             {
