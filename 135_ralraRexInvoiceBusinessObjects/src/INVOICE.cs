@@ -911,8 +911,7 @@ namespace ralraRex.Invoice.BusinessObjects
 
 		/// <summary>
 		/// Rebuilds the GTIN lookup used by code validation from the current lines. The lock guards
-		/// against a concurrent rebuild. The check in GetKizItemGtinValidationMessage reads the set
-		/// without the lock.
+		/// against a concurrent rebuild; the check in GetKizItemGtinValidationMessage takes it too.
 		/// </summary>
 		public void RefreshGtins()
 		{
@@ -958,8 +957,12 @@ namespace ralraRex.Invoice.BusinessObjects
 			if (kizItem != null && string.IsNullOrWhiteSpace(kizItem.SSCC) && string.CompareOrdinal(propertyName, "GTIN") == 0 && !string.IsNullOrEmpty(kizItem.GTIN))
 			{
 				// _gtins is filled only by RefreshGtins. It must be called after Items changes, or
-				// stale or empty contents will mark valid codes as absent.
-				if (!_gtins.Contains(kizItem.GTIN))
+				// stale or empty contents will mark valid codes as absent. The read takes the lock
+				// that RefreshGtins holds.
+				bool known;
+				lock (_gtins)
+					known = _gtins.Contains(kizItem.GTIN);
+				if (!known)
 				{
 					error = $"GTIN {kizItem.GTIN} отсутствует в документе";
 				}

@@ -366,8 +366,11 @@ namespace ralraRex.InterfirmMoving.Server
                 string.CompareOrdinal(propertyName, "GTIN") == 0 &&
                 !string.IsNullOrEmpty(kizItem.GTIN))
             {
-                // This read does not take the lock that RefreshGtins holds.
-                if (!_gtins.Contains(kizItem.GTIN))
+                // This read takes the lock that RefreshGtins holds.
+                bool known;
+                lock (_gtins)
+                    known = _gtins.Contains(kizItem.GTIN);
+                if (!known)
                 {
                     msg = string.Format("GTIN {0} отсутствует в документе", kizItem.GTIN);
                 }
