@@ -481,6 +481,7 @@ namespace ralraRex.InterfirmMoving.Server
 			// The list is new, so adding or removing codes on the clone leaves the original's list
 			// alone, but both lists hold the same KizItem objects.
 			clone._kiz = new List<KizItem>(this._kiz);
+			clone.SGTINs = new List<SGTIN>(this.SGTINs);
 			return clone;
 		}
 
