@@ -161,12 +161,12 @@ namespace ralraRex.InterfirmMoving.Server
                     _item = Create();
                     break;
                 }
-                if (!reader.NextResult())
+                if (_item == null || !reader.NextResult())
                     return;
 
                 // When the first result set had rows, _item holds the request, and the AddRange
-                // calls below use it. If that set was empty but later sets exist, _item is null
-                // here.
+                // calls below use it. If that set was empty, reading stops above and _item stays
+                // null.
                 _itemLoader.Read(this, new SqlDataReaderEventArgs(reader));
                 _item.Items.AddRange(_itemLoader.Collection);
 
