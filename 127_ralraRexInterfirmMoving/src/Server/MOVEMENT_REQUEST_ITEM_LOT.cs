@@ -325,9 +325,9 @@ namespace ralraRex.InterfirmMoving.Server
         [EqualityIgnore]
         public decimal QUANTITY_AVAIL
         {
-            // Available quantity equals the remainder and does not subtract QUANTITY_RES; with a
-            // remainder of 10 and a reserve of 3 it still shows 10.
-            get { return QUANTITY_REM; }
+            // Available quantity is the remainder less QUANTITY_RES; with a
+            // remainder of 10 and a reserve of 3 it shows 7.
+            get { return QUANTITY_REM - QUANTITY_RES; }
         }
         /// <summary>
         /// Название коэффициента масштабирования
