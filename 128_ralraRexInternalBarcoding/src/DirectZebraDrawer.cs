@@ -185,9 +185,13 @@ namespace ralraRex.InternalBarcoding
                                 }
                                 else
                                 {
-                                    // A value no longer than N becomes empty, so {X:4} on "ABC"
-                                    // prints nothing rather than "ABC".
-                                    shortValue = string.Empty;
+                                    // A value no longer than N is kept as is for {X:N}, so {X:4}
+                                    // on "ABC" prints "ABC"; for {X:N-M} the offset lies past its
+                                    // end, so it becomes empty.
+                                    if (to != 0)
+                                    {
+                                        shortValue = string.Empty;
+                                    }
                                 }
                             }
                         }
@@ -241,9 +245,11 @@ namespace ralraRex.InternalBarcoding
                                 }
                                 else
                                 {
-                                    // Same rule as for the price block: a value no longer than N
-                                    // is blanked.
-                                    shortValue = string.Empty;
+                                    // Same rule as for the price block.
+                                    if (to != 0)
+                                    {
+                                        shortValue = string.Empty;
+                                    }
                                 }
                             }
                         }

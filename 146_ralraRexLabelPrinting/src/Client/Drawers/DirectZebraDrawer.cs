@@ -86,9 +86,9 @@ namespace ralraRex.LabelPrinting.Client.Drawers
                     {
                         int len = MetaData.Core.Utils.GetInt(propName.Groups["Length"].Value);
                         int to = MetaData.Core.Utils.GetInt(propName.Groups["To"].Value);
-                        // A value no longer than len is blanked, so {X:5} on "ABC" prints nothing
-                        // rather than "ABC".
-                        if (str.Length <= len) str = string.Empty;
+                        // A value no longer than len is kept as is for {X:N}, so {X:5} on "ABC" prints
+                        // "ABC"; for {X:N-M} the offset lies past its end, so it becomes empty.
+                        if (str.Length <= len) { if (to != 0) str = string.Empty; }
                         else
                         {
                             // Without a "to" part, the first len characters are kept; with one, up
