@@ -14,11 +14,10 @@ namespace ralraRex.InternalBarcoding
 		public EAN8Encoder()
 		{
 			this._barcodeBase = 8;
-			// 11 + 7*7 = 60 here, while GetImageWidth uses 11 + 8*7 = 67, so images are wider than
-			// the width used for centring.
+			// 11 + 8*7 = 67 here, the same module count that GetImageWidth uses.
 			this._barCount = 11;
 			//длина штрихкода
-			this._barCount += (this._barcodeBase - 1) * 7;
+			this._barCount += this._barcodeBase * 7;
 		}
 
 		public override Image GenImage(int[] barcodeNumber, int lineWidth, int lineLength, int verticalRes, int horisontalRes)
@@ -149,7 +148,7 @@ namespace ralraRex.InternalBarcoding
 		}
 
 		/// <summary>
-		/// Example: imageWidth 180 gives 180 / 60 = 3 px per module.
+		/// Example: imageWidth 180 gives 180 / 67 = 2 px per module.
 		/// </summary>
 		public override void GetBarcodeLineParams(int imageWidth, int imageHeight, out int lineWidth, out int lineHeight)
 		{
