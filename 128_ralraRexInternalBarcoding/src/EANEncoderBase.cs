@@ -117,7 +117,8 @@ namespace ralraRex.InternalBarcoding
 		}
 
 		/// <summary>
-		/// Even indexes weigh 1 and odd indexes weigh 3. Example EAN-13 "400638133393": odd-index
+		/// Weights alternate 3 and 1 from the rightmost digit, so for EAN-13 even indexes weigh 1
+		/// and odd indexes weigh 3. Example EAN-13 "400638133393": odd-index
 		/// sum 0+6+8+3+3+3 = 23, even-index sum 4+0+3+1+3+9 = 20, total 89, check 1.
 		/// </summary>
 		public int GetCRC(int[] barcodeNumber)
@@ -130,11 +131,11 @@ namespace ralraRex.InternalBarcoding
 			int repeat = 0;
 			int nonRepeat = 0;
 
-			for (int i = 0; i < this._barcodeBase - 1; i += 2)
+			for (int i = (this._barcodeBase - 1) % 2; i < this._barcodeBase - 1; i += 2)
             {
                 nonRepeat += barcodeNumber[i];
             }
-			for (int i = 1; i < this._barcodeBase - 1; i += 2)
+			for (int i = this._barcodeBase % 2; i < this._barcodeBase - 1; i += 2)
             {
                 repeat += barcodeNumber[i];
             }

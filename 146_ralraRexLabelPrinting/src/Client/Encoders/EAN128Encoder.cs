@@ -119,12 +119,13 @@ namespace ralraRex.LabelPrinting.Client.Encoders
             }
             int sumOdd = 0;
             int sumEven = 0;
-            // Even indexes (1st, 3rd... digit) weigh 1, odd indexes weigh 3.
-            for (int index = 0; index < this._barcodeBase - 1; index += 2)
+            // Weights alternate 3 and 1 from the rightmost digit, so for EAN-13 even indexes (1st,
+            // 3rd... digit) weigh 1 and odd indexes weigh 3.
+            for (int index = (this._barcodeBase - 1) % 2; index < this._barcodeBase - 1; index += 2)
             {
                 sumEven += barcodeNumber[index];
             }
-            for (int index = 1; index < this._barcodeBase - 1; index += 2)
+            for (int index = this._barcodeBase % 2; index < this._barcodeBase - 1; index += 2)
             {
                 sumOdd += barcodeNumber[index];
             }
