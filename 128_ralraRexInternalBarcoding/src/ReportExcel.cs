@@ -728,8 +728,11 @@ namespace ralraRex.InternalBarcoding
                 saveFileDialog.RestoreDirectory = true;
                 //если в диалоге была нажата кнопка ОК то 
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
                     //копируем временный файл в указанный 
+                    if (File.Exists(saveFileDialog.FileName)) File.Delete(saveFileDialog.FileName);
                     File.Move(this.resultFileFullName, saveFileDialog.FileName);
+                }
             }
             else System.Diagnostics.Process.Start(this.resultFileFullName);
         }
@@ -807,7 +810,7 @@ namespace ralraRex.InternalBarcoding
                     // A value of 0 turns breaks off.
                     if (info.PAGE_BREAK_ON_VERTICAL > 0 && i % info.PAGE_BREAK_ON_VERTICAL == 0 && i > 0)   //Установка разрыва листа
                     {
-                        resultSheet.HPageBreaks.Add(rowDelta, 1);
+                        resultSheet.HPageBreaks.Add(rowDelta + 1, 1);
                     }
                     #endregion
 
@@ -978,8 +981,8 @@ namespace ralraRex.InternalBarcoding
                     {
                         cur_cell = resultSheet.Cells[copiedRow.Index, copiedCol];
                         // num_row is the 1-based band of ROWS_IN_LABEL sheet rows. With 15 rows
-                        // per label, rows 0 to 14 give 1 and rows 15 to 29 give 2.
-                        int num_row = (copiedRow.Index - copiedRow.Index % info.ROWS_IN_LABEL) / info.ROWS_IN_LABEL + 1;
+                        // per label, rows 1 to 15 give 1 and rows 16 to 30 give 2.
+                        int num_row = (copiedRow.Index - 1 - (copiedRow.Index - 1) % info.ROWS_IN_LABEL) / info.ROWS_IN_LABEL + 1;
                         int num_col = (copiedCol - copiedCol % info.COLUMNS_IN_LABEL) / info.COLUMNS_IN_LABEL + 1;
                         // The label number counts row by row. With 6 across, num_row 2 and num_col
                         // 3 give label 9.
@@ -1186,6 +1189,7 @@ namespace ralraRex.InternalBarcoding
                 {
                     // A picture that fails to load is only reported, and layout continues.
                     Logger.ShowInfo("Невозможно извлечь рисунок из файла" + cellFrom.StringValue);
+                    return;
                 }
                 Picture pic = sheetTo.Pictures[numberPic];
                 if (info.CHK_SCALING_BARCODE == true)
@@ -1207,8 +1211,12 @@ namespace ralraRex.InternalBarcoding
                     else MessageBox.Show("Данные не содержат поле " + name);
                     break;
                 case TypeOfField.pic:
-                    if (File.Exists(ReportExcel.GetFileName(name))) result = true;
-                    else MessageBox.Show("Ошибка при попытке найти файл: " + name);
+                    try
+                    {
+                        if (File.Exists(ReportExcel.GetFileName(name))) result = true;
+                    }
+                    catch (Exception) { }
+                    if (!result) MessageBox.Show("Ошибка при попытке найти файл: " + name);
                     break;
                 default: result = true;
                     break;
