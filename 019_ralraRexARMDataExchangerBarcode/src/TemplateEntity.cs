@@ -73,11 +73,12 @@ namespace ralraRex.ARMDataExchanger.Barcode
 			}
 			set
 			{
-				// Only the parts are stored; the passed Font object itself is not kept as the
-				// cached font.
+				// Only the parts are stored; the cached font is reset, so the next read builds
+				// the new font.
 				_fontName = value.FontFamily.Name;
 				_fontSize = value.Size;
 				_fontStyle = value.Style;
+				_font = null;
 			}
 		}
 		public string FontName

@@ -82,11 +82,12 @@ namespace ralraRex.InternalBarcoding
             }
             set 
             { 
-                // The setter stores only name, size and style and does not reset the cached _font,
-                // so a getter that has already run keeps returning the old font.
+                // The setter stores name, size and style and resets the cached _font,
+                // so the next read builds the new font.
                 _fontName = value.FontFamily.Name;
                 _fontSize = value.Size;
                 _fontStyle = value.Style;
+                _font = null;
             }
         }
 
