@@ -505,12 +505,13 @@ namespace ralraRex.InternetOrder.BusinessObjects
 
 
         /// <summary>
-        /// Untyped copy: MemberwiseClone copies every field as it stands, then the marking list is
-        /// replaced with a new list holding the same KizItem objects.
+        /// Untyped copy: MemberwiseClone copies every field as it stands, then the copy gets its own
+        /// validator and the marking list is replaced with a new list holding the same KizItem objects.
         /// </summary>
         public object Clone()
         {
             INTERNET_ORDER_ITEM item = (INTERNET_ORDER_ITEM)this.MemberwiseClone();
+            item._validator = new ItemValidator(item);
             item._kiz = new List<KizItem>(this._kiz);
             return item;
         }
@@ -542,7 +543,9 @@ namespace ralraRex.InternetOrder.BusinessObjects
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Hash uses only the line id, which Equals also requires to match, so equal lines always
+            // share a hash, and editing QUANTITY or SC_PAID does not change it.
+            return ID_INTERNET_ORDER_ITEM_GLOBAL.GetHashCode();
         }
 
         #region ITableEditorItem Members
