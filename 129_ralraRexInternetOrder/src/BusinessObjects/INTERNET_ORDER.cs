@@ -390,9 +390,10 @@ namespace ralraRex.InternetOrder.BusinessObjects
       // MemberwiseClone copies references, so the line and discount program lists are rebuilt
       // below to keep the clone from sharing them with the source.
       INTERNET_ORDER obj = (INTERNET_ORDER)MemberwiseClone();
-      // The new list is wired to this instance's OnValidateItem, so line validation in the clone
-      // is raised through the source order's ValidateItem handler.
-      obj.items = new ValidatableList<INTERNET_ORDER_ITEM>(OnValidateItem);
+      obj._validator = new ItemValidator(obj);
+      // The new list is wired to the clone's OnValidateItem, so line validation in the clone
+      // is raised through the clone's own ValidateItem handler.
+      obj.items = new ValidatableList<INTERNET_ORDER_ITEM>(obj.OnValidateItem);
       foreach (var p in items)
       {
         obj.items.Add((INTERNET_ORDER_ITEM)p.Clone());
