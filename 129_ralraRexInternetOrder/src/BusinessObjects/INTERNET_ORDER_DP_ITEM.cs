@@ -75,12 +75,18 @@ namespace ralraRex.InternetOrder.BusinessObjects
     }
 
     /// <summary>
-    /// Hash comes from the base object while Equals compares ids, so equal entries can hash
-    /// differently; these objects should not be used as dictionary or set keys.
+    /// Hash comes from the same three ids that Equals compares, so equal entries hash alike.
     /// </summary>
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      unchecked
+      {
+        int hash = 17;
+        hash = hash * 31 + ID_INTERNET_ORDER_DP_ITEM_GLOBAL.GetHashCode();
+        hash = hash * 31 + ID_INTERNET_ORDER_GLOBAL.GetHashCode();
+        hash = hash * 31 + ID_DISCOUNT2_PROGRAM_GLOBAL.GetHashCode();
+        return hash;
+      }
     }
   }
 }
