@@ -612,8 +612,9 @@ namespace ralraRex.InternetOrder.Client
                 // отменяем заказ
                 mInternetOrderBl.SetDocState_DELETE(mInternetOrder.ID_INTERNET_ORDER_GLOBAL, null, true);
             }
-            // The lock is released on every close.
-            UnlockInternetOrder(mInternetOrder.ID_INTERNET_ORDER_GLOBAL);
+            // The lock is released on close unless the form was opened read-only.
+            if (!isReadOnly)
+                UnlockInternetOrder(mInternetOrder.ID_INTERNET_ORDER_GLOBAL);
         }
         #endregion
 
@@ -903,7 +904,7 @@ namespace ralraRex.InternetOrder.Client
                 // Parent lines are the lot-less lines from own stock (blank INCOME_SOURCE) with
                 // the same CODE, waiting for a lot. A parent whose requested best-before matches
                 // the lot's date is preferred; otherwise one with no requested date is used.
-                var childItems = mInternetOrder.Items.Where(item => string.IsNullOrWhiteSpace(item.INCOME_SOURCE)).Where(item => item.CODE == locItem.CODE && item.ID_LOT_GLOBAL == Guid.Empty).ToList();
+                var childItems = mInternetOrder.Items.Where(item => string.IsNullOrWhiteSpace(item.INCOME_SOURCE)).Where(item => item.CODE == locItem.CODE && item.ID_LOT_GLOBAL == Guid.Empty && !ReferenceEquals(item, locItem)).ToList();
                 if (childItems.Count > 0)
                 {
                     var dateChildItem = childItems.Where(x => x.BEST_BEFORE_REQUEST == locItem.BEST_BEFORE_GOODS).FirstOrDefault();
