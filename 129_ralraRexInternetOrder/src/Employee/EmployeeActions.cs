@@ -92,23 +92,24 @@ namespace ralraRex.InternetOrder.Employee
         {
             using (FrmInternetOrderEmployee frmEmployee = new FrmInternetOrderEmployee())
             {
+                if (row == null) return;
                 INTERNET_ORDER_EMPLOYEE employee = new INTERNET_ORDER_EMPLOYEE();
                 employee.ID_INTERNET_ORDER_EMPLOYEE_GLOBAL = (Guid)row["ID_INTERNET_ORDER_EMPLOYEE_GLOBAL"];
                 employee.ID_CONTRACTOR = (long)gridController.PluginForm.Grid(0).GetParameterValue("@ID_CONTRACTOR");
-                // BIRTHDATE is the only column checked for DBNull; the direct casts below throw
-                // InvalidCastException if any other column holds DBNull.
+                // Columns that may hold DBNull are checked or read with "as", so empty values
+                // are left unset instead of being cast directly.
                 if (row["BIRTHDATE"] != System.DBNull.Value) employee.BIRTHDATE = (DateTime)row["BIRTHDATE"];
-                employee.CODE = (string)row["CODE"];
-                employee.FIRST_NAME = (string)row["FIRST_NAME"];
-                employee.INFO = (string)row["INFO"];
-                employee.JOB = (string)row["JOB"];
-                employee.LAST_NAME = (string)row["LAST_NAME"];
-                employee.MIDDLE_NAME = (string)row["MIDDLE_NAME"];
-                employee.ROOM = (string)row["ROOM"];
-                employee.SEX = (bool)row["SEX"];
-                employee.TEL_1 = (string)row["TEL_1"];
-                employee.TEL_2 = (string)row["TEL_2"];
-                employee.ID_INTERNET_ORDER_ADDRESS_GLOBAL = (Guid)row["ID_INTERNET_ORDER_ADDRESS_GLOBAL"];
+                employee.CODE = row["CODE"] as string;
+                employee.FIRST_NAME = row["FIRST_NAME"] as string;
+                employee.INFO = row["INFO"] as string;
+                employee.JOB = row["JOB"] as string;
+                employee.LAST_NAME = row["LAST_NAME"] as string;
+                employee.MIDDLE_NAME = row["MIDDLE_NAME"] as string;
+                employee.ROOM = row["ROOM"] as string;
+                if (row["SEX"] != System.DBNull.Value) employee.SEX = (bool)row["SEX"];
+                employee.TEL_1 = row["TEL_1"] as string;
+                employee.TEL_2 = row["TEL_2"] as string;
+                if (row["ID_INTERNET_ORDER_ADDRESS_GLOBAL"] != System.DBNull.Value) employee.ID_INTERNET_ORDER_ADDRESS_GLOBAL = (Guid)row["ID_INTERNET_ORDER_ADDRESS_GLOBAL"];
 
                 frmEmployee.Employee = employee;
                 if (frmEmployee.ShowDialog() == DialogResult.OK)
