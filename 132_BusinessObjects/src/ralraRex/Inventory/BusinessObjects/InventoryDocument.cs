@@ -68,7 +68,7 @@ namespace ralraRex.Inventory.BusinessObjects
 		public InventoryDocument(InventoryDocument doc)
 			: this()
 		{
-			IdBaseInventory = doc.IdBaseInventory;
+			IdBaseInventory = doc.IdInventory;
 			Date = doc.Date;
 			Type = doc.Type;
 			IdStore = doc.IdStore;
