@@ -8,6 +8,7 @@ using ralraRex.Inventory.Client.Export;
 using ralraRex.Inventory.Client.InventorySession;
 using ralraRex.Inventory.Client.InventoryVed.New.BusinessObject;
 using ralraRex.Kiz.Extensions.Markings;
+using ralraRex.MetaData.Server;
 using Xunit;
 
 namespace ralraRex.Inventory.Tests
@@ -79,6 +80,28 @@ namespace ralraRex.Inventory.Tests
 
 			check.DOC_MODE = "WARN";
 			Assert.Equal(InventorySessionCheckMode.Warning, check.CheckMode);
+		}
+
+		private class NoDatabase : IConnectionStringProvider
+		{
+			public string ConnectionString { get { return ""; } }
+		}
+
+		// The list of checks can't be read, so no check has run: the session may not open.
+		[Fact]
+		public void SessionCheckThatFailsToRunDoesNotPass()
+		{
+			IConnectionStringProvider saved = ConnectionStringProvider.Current;
+			ConnectionStringProvider.Current = new NoDatabase();
+			try
+			{
+				using (var checker = new FullInventorySessionChecker())
+					Assert.False(checker.Check());
+			}
+			finally
+			{
+				ConnectionStringProvider.Current = saved;
+			}
 		}
 	}
 }

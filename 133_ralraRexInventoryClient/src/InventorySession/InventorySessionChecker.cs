@@ -87,9 +87,10 @@ namespace ralraRex.Inventory.Client.InventorySession
           }
           catch (Exception exception)
           {
-            // If an exception escapes here, counting stops and Check() returns from the errors
-            // counted so far.
+            // If an exception escapes here, counting stops and the failed run counts as a blocking
+            // error, so Check() returns false.
             _trace.Error(exception);
+            err++;
           }
         });
       // Warnings never block; only Error-mode checks found Incorrect make this false.
