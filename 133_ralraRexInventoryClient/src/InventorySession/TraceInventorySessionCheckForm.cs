@@ -289,6 +289,7 @@ namespace ralraRex.Inventory.Client.InventorySession
                         // Reports the failure on the UI thread, then the loop returns to sleeping.
                         form.Error(ex);
                     }
+                    args = null;
                 }
             }
         }
@@ -374,9 +375,9 @@ namespace ralraRex.Inventory.Client.InventorySession
             var reserveDocGoodsCheckingItem = _list.Find(item => item.CODE == "GOODS_DOC_RESERVE");
 
             // The button is enabled when GOODS_RESERVE has state None or GOODS_DOC_RESERVE has
-            // state Error. It is re-evaluated on every Write.
+            // state None. It is re-evaluated on every Write.
             var isSuccess = (reserveGoodsCheckingItem != null && reserveGoodsCheckingItem.CheckState == InventorySessionCheckState.None) ||
-                                (reserveDocGoodsCheckingItem != null && reserveDocGoodsCheckingItem.CheckState == InventorySessionCheckState.Error);
+                                (reserveDocGoodsCheckingItem != null && reserveDocGoodsCheckingItem.CheckState == InventorySessionCheckState.None);
 
             buttonExcelReport.Enabled = isSuccess;
         }
