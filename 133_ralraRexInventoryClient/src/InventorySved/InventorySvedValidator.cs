@@ -73,14 +73,17 @@ namespace ralraRex.Inventory.Client.InventorySved
                 }
             }
 
-            // When shortages exist, the result of the shortage dialog decides the outcome and the
-            // marking-code checks below are skipped entirely.
+            // When shortages exist, declining the shortage dialog stops validation; confirming it
+            // continues with the marking-code checks below.
             var items = _bl.GetShortage(_inventory.ID_DOCUMENT_GLOBAL).ToArray();
             if (items.Length > 0)
             {
                 var inventorySvedShortageForm = new InventorySvedShortageForm(items, _inventory.DOC_NUM, _inventory.STORE_NAME);
                 inventorySvedShortageForm.ShowDialog();
-                return inventorySvedShortageForm.DialogResult == DialogResult.OK;
+                if (inventorySvedShortageForm.DialogResult != DialogResult.OK)
+                {
+                    return false;
+                }
             }
 
             var validateKiz = string.Empty;
