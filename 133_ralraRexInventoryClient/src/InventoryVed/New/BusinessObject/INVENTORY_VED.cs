@@ -252,13 +252,13 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.BusinessObject
 
         /// <summary>
         /// A line is valid only when its scanned marking quantity exactly matches the line
-        /// quantity. This check is also applied to lines that need no marking codes, and it reads
-        /// Kiz without a null check.
+        /// quantity. Lines that need no marking codes are always valid, and a missing Kiz list
+        /// counts as nothing scanned.
         /// </summary>
         public bool IsValid(int i)
         {
             var item = i >= 0 && i < ITEMS.Count ? ITEMS[i] : null;
-            return item != null && item.Kiz.Sum(x => x.QUANTITY) == item.QUANTITY;
+            return item != null && (!item.IS_KIZ || (item.Kiz == null ? 0 : item.Kiz.Sum(x => x.QUANTITY)) == item.QUANTITY);
         }
     }
 }
