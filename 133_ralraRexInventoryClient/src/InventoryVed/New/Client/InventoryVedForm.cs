@@ -839,6 +839,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
 
             var errorList = new List<INVENTORY_VED_ITEM>();
             var tcdData = TCDProgressReader<TCD_LOT_DATA>.Init(_bl.GetInventoryLots, oInventory.ID_STORE, oInventory.ID_STORE_PLACE, errorList);
+            if (tcdData == null) return;
             using (var frm = new FrmSetLots { DataList = tcdData, LotsInformation = GetErrorDescription(errorList) })
             {
                 if (frm.ShowDialog() == DialogResult.OK)
@@ -906,8 +907,6 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
                         addItemsHelper.RefreshItemsStorePlace(oInventory.ITEMS, oInventory.ID_CONTRACTOR);
                     }
 
-                    CalculateSummary();
-
                     var itemList = tecItems.BindingSource.DataSource as IList;
 
                     // Обновляем итоговое кол-во
@@ -940,6 +939,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
                             }
                         }
                     }
+                    CalculateSummary();
                     tecItems.BindingSource.ResetBindings(false);
                 }
             }
