@@ -325,7 +325,7 @@ namespace ralraRex.Inventory.Client.InventoryVed.New.Client
         private void PriceValidated(object sender, EventArgs e)
         {
             ralraRexNumericBox control = sender as ralraRexNumericBox;
-            if (control == null)
+            if (control == null || ReferenceEquals(control, neRegisterPrice))
             {
                 return;
             }
