@@ -74,10 +74,10 @@ namespace ralraRex.Inventory.Server
 				// sees no value instead of 0.
 				if (item.IdLot != 0) row.Attributes.Append(CreateAttribute(doc, "ID_LOT", item.IdLot.ToString()));
 				if (item.IdScalingRatio != 0) row.Attributes.Append(CreateAttribute(doc, "ID_SCALING_RATIO", item.IdScalingRatio.ToString()));
-				// Quantities use ToString without numberInfo, so their format follows the current
-				// culture, unlike the prices.
-				row.Attributes.Append(CreateAttribute(doc, "QUANTITY", item.Quantity.ToString()));
-				row.Attributes.Append(CreateAttribute(doc, "QUANTITY_STORE", item.QuantityStore.ToString()));
+				// Quantities use numberInfo, so like the prices their format does not follow the
+				// current culture.
+				row.Attributes.Append(CreateAttribute(doc, "QUANTITY", item.Quantity.ToString(numberInfo)));
+				row.Attributes.Append(CreateAttribute(doc, "QUANTITY_STORE", item.QuantityStore.ToString(numberInfo)));
 				if (item.IdGoods != 0) row.Attributes.Append(CreateAttribute(doc, "ID_GOODS", item.IdGoods.ToString()));
 				if (item.IdSupplier != 0) row.Attributes.Append(CreateAttribute(doc, "ID_SUPPLIER", item.IdSupplier.ToString()));
 				row.Attributes.Append(CreateAttribute(doc, "HAS_SERIES", item.HasSeries ? "1" : "0"));
