@@ -897,8 +897,8 @@ namespace ralraRex.Invoice.BusinessObjects
 			KIZ_ACCEPTION_TYPE = ((text == null) ? null : new short?(Utils.GetShort(text)));
 			KIZ_CODE = Utils.GetString(root, "KIZ_CODE");
 			KIZ_CODE_SUP = Utils.GetString(root, "KIZ_CODE_SUP");
-			ID_DOC_BASE_GLOBAL = Utils.GetGuid(root, "ID_DOC_BASE_GLOBAL");
-			ID_TABLE_DATA_BASE = Utils.GetLong(root, "ID_TABLE_DATA_BASE");
+			ID_DOC_BASE_GLOBAL = ((Utils.GetString(root, "ID_DOC_BASE_GLOBAL") == null) ? null : new Guid?(Utils.GetGuid(root, "ID_DOC_BASE_GLOBAL")));
+			ID_TABLE_DATA_BASE = ((Utils.GetString(root, "ID_TABLE_DATA_BASE") == null) ? null : new long?(Utils.GetLong(root, "ID_TABLE_DATA_BASE")));
 		}
 
 		private void OnValidateItem(object sender, ValidationArgs e)
