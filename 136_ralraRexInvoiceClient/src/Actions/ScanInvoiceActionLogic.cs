@@ -50,8 +50,8 @@ namespace ralraRex.Invoice.Client.Actions {
 
         public List<INVOICE> Do(List<Guid> rowGuids, IGridController gridController) {
             var lockedRows = new List<Guid>();
-            // Rows another user already holds are skipped rather than failing, yet they are still
-            // loaded and may be saved; only rows locked here are released in finally.
+            // Rows another user already holds are skipped rather than failing; only rows locked
+            // here are loaded, may be saved, and are released in finally.
             foreach (var rowGuid in rowGuids) {
                 var locked = this.blocker.TryLock(rowGuid);
                 if (locked) {
@@ -61,7 +61,7 @@ namespace ralraRex.Invoice.Client.Actions {
 
             var modifiedInvoices = new List<INVOICE>();
             try {
-                var data = GetDataSourceForScanForm(rowGuids);
+                var data = GetDataSourceForScanForm(lockedRows);
 
                 var joinInfo = data.Item1;
                 var invoices = data.Item2;
