@@ -728,6 +728,9 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
 
         private void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            if (e.RowIndex < 0)
+                return;
+
             var link = (DigitalInvoiceItemGoodsLink) gridGoods.BindingSource[e.RowIndex];
             SetLinkConcuredByCellStyle(link, e);
         }
@@ -1535,6 +1538,9 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
 
                 try
                 {
+                    if (finishEx != null)
+                        throw finishEx;
+
                     // A null or empty result returns here. The finally block still clears
                     // _searching and refreshes button state.
                     if (goods == null || goods.Count == 0)
@@ -1573,7 +1579,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                 return;
 
             ShowPluginSysnonims();
-            ReInit(true, _selectedAction, new ConcuredType[0]);
+            ReInit(true, _selectedAction, null);
             _selectedAction = ConcurGoodsAction.None;
         }
 
@@ -1641,7 +1647,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                 return;
 
             ShowPluginExclusions();
-            ReInit(true, _selectedAction, new ConcuredType[0]);
+            ReInit(true, _selectedAction, null);
             _selectedAction = ConcurGoodsAction.None;
         }
 
