@@ -82,10 +82,22 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
                 }
                 catch (Exception ex)
                 {
-                    Logger.Error($"Ошибка при загрузке файла настроек {SettingsFilePath}: {ex}\r\nСодержимое файла настроек: {File.ReadAllText(SettingsFilePath)}");
+                    Logger.Error($"Ошибка при загрузке файла настроек {SettingsFilePath}: {ex}\r\nСодержимое файла настроек: {ReadContentsForLog(SettingsFilePath)}");
                 }
             }
             return settings;
+        }
+
+        private static string ReadContentsForLog(string path)
+        {
+            try
+            {
+                return File.ReadAllText(path);
+            }
+            catch (Exception ex)
+            {
+                return $"<не удалось прочитать: {ex.Message}>";
+            }
         }
 
         public void SaveSettings(CustomConcurFormGridGoodsColumnSettings settings)
