@@ -102,7 +102,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
 
         public Guid IdItemGlobal { get { return Guid.Empty; } }
 
-        public string GTIN { get { return GTIN; } }
+        public string GTIN { get { return string.Empty; } }
 
         public long IdSupplier { get { throw new NotSupportedException("SupplierDataCheckItemGoodsLink doesn't support IdSupplier property"); } }
     }
