@@ -283,7 +283,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
                 {
                     var docStore = values.DocStoreList.Find(x => x.IdDocumentType == 2L);
 
-                    if (docStore != null)
+                    if (docStore != null && storeContractorRecipient.Contractor != null)
                     {
                         var storeId = _invoiceBl.GetStoreNortavel(storeContractorRecipient.Contractor.Id, docStore.StoreTypeCode);
 
