@@ -82,15 +82,15 @@ namespace ralraRex.Invoice.Client.GardeliaLoader
 				{
 					var cert = new CertificateItem();
 					cert.CERT_NUMBER = lst[1];
-					var tmp = lst[2];
+					var tmp = lst[2].TrimStart();
 					// In the 3-part form the date and issuing organ share one part, separated by
-					// the first space; the date text starts after the first character, so "
+					// the first space; leading spaces are skipped, so "
 					// 01.02.2020 Organ" gives date 01.02.2020 and organ "Organ". Without a space
 					// only the number is set.
 					var index = tmp.IndexOf(' ');
 					if (index > 0)
 					{
-						cert.CERT_DATE = tmp.Substring(1, index - 1).GetDate();
+						cert.CERT_DATE = tmp.Substring(0, index).GetDate();
 						cert.CERT_ORGAN = tmp.Substring(index + 1);
 					}
 					certificates.Add(cert);

@@ -264,15 +264,14 @@ namespace ralraRex.Invoice.Client.XmlLoader
                 {
                     CertificateItem item = new CertificateItem();
                     item.CERT_NUMBER = items[1];
-                    string dt = items[2];
+                    string dt = items[2].TrimStart();
                     // In the three-field layout the third field holds the date and the body
-                    // separated by the first space. The date is read from position 1, skipping one
-                    // leading character. If there is no space past position 0, only the number is
-                    // kept.
+                    // separated by the first space; leading spaces are skipped. If there is no
+                    // space past position 0, only the number is kept.
                     int index = dt.IndexOf(' ');
                     if(index > 0)
                     {
-                        item.CERT_DATE = Utils.GetDate(dt.Substring(1, index - 1));
+                        item.CERT_DATE = Utils.GetDate(dt.Substring(0, index));
                         item.CERT_ORGAN = dt.Substring(index + 1);
                     }
                     this.certificates.Add(item);
