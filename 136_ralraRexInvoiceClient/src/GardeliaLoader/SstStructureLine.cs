@@ -33,6 +33,7 @@ namespace ralraRex.Invoice.Client.GardeliaLoader
         public object Clone()
         {
             SstStructureLine result = (SstStructureLine)this.MemberwiseClone();
+            result.mapList = new Dictionary<string, string>(this.mapList);
             return result;
         }
 
