@@ -310,7 +310,7 @@ namespace ralraRex.Invoice.Client
                                    DocDate = dtpDate.Value,
                                    IdSupplier = beContractorFrom.IdContractor,
                                    RestrictLotNum = ucGosContract.Contract == null ? string.Empty : ucGosContract.Contract.LOT_NUM,
-                                   IdStore = storeContractor.Store.Id
+                                   IdStore = storeContractor.Store == null ? 0 : storeContractor.Store.Id
                                };
 
                 contractsSelector.SetDefaultContract(args);

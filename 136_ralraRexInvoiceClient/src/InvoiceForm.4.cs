@@ -179,7 +179,7 @@ namespace ralraRex.Invoice.Client
                     var entry = _iic.Entries.Find("ЦРсНДС");
                     // The contract price is scaled by the item's numerator/denominator. For
                     // example, a price of 100 with a ratio of 1/10 feeds 10 into the named entry.
-                    _iic.CalcEntry(entry, priceCBn * _iic.PricingItem.NUMERATOR / _iic.PricingItem.DENOMINATOR, false, true);
+                    _iic.CalcEntry(entry, _iic.PricingItem.DENOMINATOR == 0 ? priceCBn : priceCBn * _iic.PricingItem.NUMERATOR / _iic.PricingItem.DENOMINATOR, false, true);
                 }
             }
             // ReSharper restore PossibleNullReferenceException
@@ -196,7 +196,7 @@ namespace ralraRex.Invoice.Client
                     var priceCBn = ((IContractsGoodsDocItem)item).PRICE;
                     // Here the supply contract price goes into a different named entry, with the
                     // final flag false, unlike the government contract path.
-                    _iic.CalcEntry(_iic.Entries.Find("ЦПсНДС"), priceCBn * _iic.PricingItem.NUMERATOR / _iic.PricingItem.DENOMINATOR, false, false);
+                    _iic.CalcEntry(_iic.Entries.Find("ЦПсНДС"), _iic.PricingItem.DENOMINATOR == 0 ? priceCBn : priceCBn * _iic.PricingItem.NUMERATOR / _iic.PricingItem.DENOMINATOR, false, false);
                     return;
             }
         }
@@ -348,7 +348,7 @@ namespace ralraRex.Invoice.Client
             e.DocDate = dtpDate.Value;
             e.IdSupplier = beContractorFrom.IdContractor;
             e.RestrictLotNum = ucGosContract.Contract == null ? string.Empty : ucGosContract.Contract.LOT_NUM;
-            e.IdStore = storeContractor.Store.Id;
+            e.IdStore = storeContractor.Store == null ? 0 : storeContractor.Store.Id;
             var contractControl = SysOptionCached.GetContractControl(false);
             e.IsHidePerformed = !contractControl.AllowSavingInvoiceWithSumExcess;
         }
@@ -530,7 +530,7 @@ namespace ralraRex.Invoice.Client
                     case ERangeType.OverUpper:
                         var baseColor = Convert.ToByte(255);
                         var customColor = Color.FromArgb(EditObject.PricingModel.COLOR_PRICE_SUP_OUT_RANGE);
-                        if (customColor == Color.Empty)
+                        if (customColor.ToArgb() == 0)
                         {
                             e.CellStyle.BackColor = Color.LemonChiffon;
                             e.CellStyle.SelectionForeColor = Color.Yellow;
