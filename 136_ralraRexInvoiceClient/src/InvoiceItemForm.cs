@@ -259,6 +259,7 @@ namespace ralraRex.Invoice.Client
 			editAuctionOrder.SubstanceId = goods.ID_SUBSTANCE;
 
             // ABILIRY OVERRIDE FLAG 'IS_KIZ' FOR INVOICE ITEM 
+            m_abilityToOverrideIsKizValue = null;
             if (m_abilityToOverrideIsKizValue == null)
             {
                 bool isAdmin = SecurityContextEx.IsLogin() && SecurityContextEx.Context.TryPermission("047109BA-43CD-431E-860E-9650110DB66A", "0", "0ae1008a-c8dc-487f-92ae-be57976854c4");
@@ -546,7 +547,7 @@ namespace ralraRex.Invoice.Client
 
 			editAuctionOrder.ReadOnly = !canEdit;
 
-			// The KIZ checkbox also needs the once-computed override right.
+			// The KIZ checkbox also needs the override right computed for the current line.
 			chbAllowKizEntry.Enabled = canEdit && _abilityToOverrideIsKizValue;
         }
 
