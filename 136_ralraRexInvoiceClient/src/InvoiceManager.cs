@@ -76,11 +76,12 @@ namespace ralraRex.Invoice.Client
     }
 
     /// <summary>
-    /// This manager holds a single _form, so each Execute that opens a new editor replaces the form
-    /// this handler acts on.
+    /// This manager holds a single _form, so each Execute that opens a new editor replaces that field;
+    /// this handler acts on the form that raised the event.
     /// </summary>
     private void OnFormClosed(object sender, FormClosedEventArgs e)
     {
+      var _form = (InvoiceForm) sender;
       ((PluginFormView) _gridController.PluginForm).AutoSaveGetObject -= _form.GetDocument;
       _form.Unlock(_form.EditObject.ID_INVOICE_GLOBAL);
 
