@@ -43,10 +43,13 @@ namespace ralraRex.Invoice.Client
         return;
 
       _guidDoc = docId;
-      // The document is locked before the form opens and unlocked only in form_FormClosed.
+      // The document is locked before the form opens and unlocked in form_FormClosed, or at once
+      // if opening the form fails.
       _metaLock = new MetaBindableLock("INV_BLOCK", docId);
       _metaLock.Lock();
 
+      try
+      {
       var bl  = new INVOICE_BL();
       // The policy from the server decides which of the two correction forms is shown; both get
       // the same setup.
@@ -68,6 +71,16 @@ namespace ralraRex.Invoice.Client
         form.Location = new Point(150, 200);
         form.FormClosed += form_FormClosed;
         form.ShowDialog();
+      }
+      }
+      catch
+      {
+        if (_metaLock != null)
+        {
+          _metaLock.Unlock();
+          _metaLock = null;
+        }
+        throw;
       }
     }
 
