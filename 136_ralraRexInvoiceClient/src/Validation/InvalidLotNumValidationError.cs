@@ -17,8 +17,8 @@ namespace ralraRex.Invoice.Client.Validation
       if (gosContract == null) { return; }
       string contLotNum = contract.LOT_NUM;
       string gosContLotNum = gosContract.LOT_NUM;
-      // Null and empty compare as different here, yet both are shown with the same placeholder.
-      if (contLotNum != gosContLotNum)
+      // Null and empty compare as equal here, and both are shown with the same placeholder.
+      if ((contLotNum ?? string.Empty) != (gosContLotNum ?? string.Empty))
       {
         if (string.IsNullOrEmpty(contLotNum))
         { contLotNum = "<пусто>"; }
