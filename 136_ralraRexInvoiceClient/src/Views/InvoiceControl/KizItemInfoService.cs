@@ -28,13 +28,13 @@ namespace ralraRex.Invoice.Client.Views.InvoiceControl
 
 		private string GetEfUrlService()
 		{
-			// The check reads the GTINEfHost setting, but the value returned below comes from
-			// Kz.Config.EfHost.
+			// The check reads the GTINEfHost setting, and the value returned below comes from
+			// the same setting.
 			if (string.IsNullOrWhiteSpace(Kz<ralraRex.Kiz.AppConfig.GTINEfHost>.As))
 			{
 				GTINGuard.Throw(Kz.Guard, "В конфиге не указан url сервиса KIZAPI (нода <GTINEfHost>)");
 			}
-			return Kz.Config.EfHost;
+			return Kz<ralraRex.Kiz.AppConfig.GTINEfHost>.As;
 		}
 
 		public void WriteLine(object message)
