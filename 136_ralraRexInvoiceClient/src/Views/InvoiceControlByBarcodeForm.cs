@@ -22,6 +22,7 @@ namespace ralraRex.Invoice.Client.Views
     {
         private readonly INVOICE_ITEM_BL _invoiceItemBl = new INVOICE_ITEM_BL();
         private readonly SGTIN_BL _sgtinBl = new SGTIN_BL();
+        private readonly object _kizSync = new object();
 
         private INVOICE _invoice;
         private IList<INVOICE_ITEM> _notControlledItems;
@@ -130,7 +131,14 @@ namespace ralraRex.Invoice.Client.Views
 
         private void ControlAndUiUpdate(Task<List<INVOICE_ITEM>> task)
         {
-            // Result rethrows a worker fault here as AggregateException.
+            // A worker fault is reported here; Result would rethrow it as AggregateException.
+            if (task.IsFaulted)
+            {
+                Logger.ErrorException(task.Exception);
+                MessageBox.Show(this, task.Exception.GetBaseException().Message, "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ControlAndUiUpdate((List<INVOICE_ITEM>)null);
+                return;
+            }
             ControlAndUiUpdate(task.Result);
         }
 
@@ -242,15 +250,18 @@ namespace ralraRex.Invoice.Client.Views
             // A line that is already full, or already holds the same code, rejects the scan, so a
             // repeat scan never adds quantity. A code whose only matching line is full is neither
             // bound nor recorded.
-            if (item is null || item.Kiz.Sum(a => a.QUANTITY) >= item.QUANTITY || item.Kiz.Any(x => x.KIZ == kizItem.KIZ))
+            lock (_kizSync)
             {
-                return null;
+                if (item is null || item.Kiz.Sum(a => a.QUANTITY) >= item.QUANTITY || item.Kiz.Any(x => x.KIZ == kizItem.KIZ))
+                {
+                    return null;
+                }
+
+                kizItem.ID_DOCUMENT = _invoice.ID_INVOICE_GLOBAL;
+                kizItem.ID_DOCUMENT_ITEM = item.ID_INVOICE_ITEM_GLOBAL;
+
+                item.Kiz.Add(kizItem);
             }
-
-            kizItem.ID_DOCUMENT = _invoice.ID_INVOICE_GLOBAL;
-            kizItem.ID_DOCUMENT_ITEM = item.ID_INVOICE_ITEM_GLOBAL;
-
-            item.Kiz.Add(kizItem);
 
             // This runs on a pool thread, so the binding reset is marshalled to the grid's thread.
             tecItems.Invoke(new Action(() => bsTecItems.ResetBindings(false)));
@@ -298,7 +309,7 @@ namespace ralraRex.Invoice.Client.Views
 
         private void AddNewScannedSgtin(KizItem kizItem)
         {
-            var notBindedGroupByGtin = _scannedGtinGroups.All(a => a.Items.All(k => k.SERIES_NUMBER != kizItem.GTIN_SGTIN));
+            var notBindedGroupByGtin = _scannedGtinGroups.All(a => a.Items.All(k => k.SGTIN_IDENTIFIER != kizItem.GTIN_SGTIN));
 
             if (notBindedGroupByGtin)
             {
@@ -618,7 +629,8 @@ namespace ralraRex.Invoice.Client.Views
                 IS_KIZ && item.QUANTITY > item.Kiz.Sum(kiz => kiz.QUANTITY)
             );
 
-            var allBindedKiz = _scannedGtinGroups.SelectMany(gtin => gtin.Items);
+            var allBindedKiz = _scannedGtinGroups.SelectMany(gtin => gtin.Items)
+                .Where(sg => !_invoice.Items.Any(i => i.Kiz.Any(k => k.GTIN_SGTIN == sg.SGTIN_IDENTIFIER)));
 
             // Each run binds at most one code per line, so a line needing several codes needs
             // repeated runs.
