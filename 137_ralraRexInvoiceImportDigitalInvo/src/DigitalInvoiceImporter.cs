@@ -204,11 +204,14 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
                         return;
                     }
 
-                // Building this list throws if binding returned a null list. It also throws if any
-                // link has a null ConcuredGoods. When the checks keep the import going after a
-                // failed bind, both can happen.
+                // A null list from binding is treated as empty, and links with a null ConcuredGoods
+                // are left out. When the checks keep the import going after a failed bind, both
+                // can happen.
+                if (vatRateAndPriceListMismatch == null)
+                    vatRateAndPriceListMismatch = new List<DigitalInvoiceItemGoodsLink>();
                 var concursion =
                     (from digitalInvoiceItemGoodsLink in vatRateAndPriceListMismatch
+                     where digitalInvoiceItemGoodsLink.ConcuredGoods != null
                      let d_i_2_gl = new DigitalInvoiceItem2GoodsLink(digitalInvoiceItemGoodsLink.InvoiceItem, digitalInvoiceItemGoodsLink.ConcuredGoods.ID_GOODS, digitalInvoiceItemGoodsLink.TrustSupplierGoodsInfo, digitalInvoiceItemGoodsLink.ConcuredGoodsCode)
                      select d_i_2_gl).ToList();
 
@@ -245,7 +248,8 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
                     // against an empty card counts as a mismatch, and a supplier rate of 0 against
                     // an empty card does not.
                     var mismatchedVatRetesLinq = from a in vatRateAndPriceListMismatch
-                                                 where a.InvoiceItem.SupplierVat !=
+                                                 where a.ConcuredGoods != null &&
+                                                       a.InvoiceItem.SupplierVat !=
                                                        (a.ConcuredGoodsVatRate.HasValue
                                                             ? a.ConcuredGoodsVatRate.Value
                                                             : 0)
@@ -493,7 +497,12 @@ where id_pricing_pricing_model = @id
                     DigitalInvoiceItem2GoodsLink link = concursion.Find(DigitalInvoiceItem2GoodsLinkUtils.FindLink);
 
                     if (link == null)
+                    {
+                        // Items left unbound by a failed bind are skipped; the import stops later.
+                        if (concursion.Count < digitalInvoice.Items.Count)
+                            continue;
                         throw new Exception("Не найдена строка ПН в коллекции связок с товарами");
+                    }
 
                     GOODS goods = GetGoods(link.IdGoods, invoice);
 
