@@ -112,9 +112,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
             {
                 IDigitalInvoiceReader invoiceReader = GetDraftReader(draft);
 
-                // Draft files are written under their stored names, so two drafts with the same
-                // name overwrite each other in the folder.
-                string filePath = Path.Combine(_tempFolder, draft.FileName);
+                // Each draft file is written under its stored name in its own subfolder, so two
+                // drafts with the same name do not overwrite each other.
+                string draftFolder = Path.Combine(_tempFolder, Path.GetRandomFileName());
+                Directory.CreateDirectory(draftFolder);
+                string filePath = Path.Combine(draftFolder, draft.FileName);
 
                 SaveFile(filePath, draft.FileData);
 
