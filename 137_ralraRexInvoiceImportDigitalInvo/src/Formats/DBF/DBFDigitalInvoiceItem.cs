@@ -197,6 +197,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.DBF
                 };
 
                 ser.Certificates.Add(cert);
+                return ser;
             }
             return null;
         }
