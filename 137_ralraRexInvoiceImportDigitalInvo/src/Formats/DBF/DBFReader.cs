@@ -174,13 +174,13 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.DBF
 
             digitalInvoice.Date = GetDateTime(dataReader.GetString(IC_DATE_DOC).Trim());
 
-            // PayerCode is not trimmed, while stored codes are trimmed before comparison, so
-            // padding on the DBF value prevents a match.
-            digitalInvoice.PayerCode = dataReader.GetString(IC_ID_APTEKA);
+            // PayerCode is trimmed, as stored codes are trimmed before comparison, so padding on
+            // the DBF value does not prevent a match.
+            digitalInvoice.PayerCode = dataReader.GetString(IC_ID_APTEKA).Trim();
 
             digitalInvoice.Payer = LoadRecipientName(digitalInvoice.PayerCode, codes);
 
-            var recipientCode = dataReader.GetString(IC_ID_FILIAL);
+            var recipientCode = dataReader.GetString(IC_ID_FILIAL).Trim();
 
             // An empty branch code falls back to the pharmacy code, so the recipient becomes the
             // payer.
