@@ -119,7 +119,9 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.GenericLoader
             invoice.SupplierCode = Utils.GetString(node, "SUPPLER_CODE");
             invoice.Supplier = Utils.GetString(node, "SUPPLER_NAME");
             invoice.ContrNum = Utils.GetString(node, "CONTR_NUM");
-            invoice.ContrDate = Utils.GetDate(node, "CONTR_DATE");
+            var contrDate = Utils.GetDate(node, "CONTR_DATE");
+            if (contrDate != DateTime.MinValue)
+                invoice.ContrDate = contrDate;
         }
 
         /// <summary>
