@@ -110,6 +110,39 @@ namespace ralraRex.InvoiceImport.Tests
 			Assert.Contains("не соответствует формату SST", error.Message);
 		}
 
+		[Fact]
+		public void XmlReaderRepairsAFileWithoutDeclarationAndKeepsCharacterReferences()
+		{
+			string file = TempFile(".xml", "<Документ><ЗаголовокДокумента><НомерДок>X-6</НомерДок></ЗаголовокДокумента><ТоварныеПозиции>" +
+				"<ТоварнаяПозиция><Товар>Бинт & вата &#8470;1</Товар></ТоварнаяПозиция></ТоварныеПозиции></Документ>", new UTF8Encoding(false));
+
+			IDigitalInvoiceItem item = CreateReader("XML").Read(file, new ParentContextData(0, 0)).Single().Items.Single();
+
+			Assert.Equal("Бинт & вата №1", item.Goods);
+		}
+
+		[Fact]
+		public void PdReaderReadsTheLastItemColumnWithoutATrailingDelimiter()
+		{
+			string file = TempFile(".pd", "PD\r\n;\r\nНомер;C;10\r\nP-1\r\nCD_M;C;10;NM_M;C;50;QTY;N;10\r\n77;Бинт;2\r\n", Encoding.GetEncoding(1251));
+
+			IDigitalInvoiceItem item = CreateReader("PD").Read(file, new ParentContextData(0, 0)).Single().Items.Single();
+
+			Assert.Equal("Бинт", item.Goods);
+			Assert.Equal(2m, item.Quantity);
+		}
+
+		[Fact]
+		public void DbfItemReturnsItsSeries()
+		{
+			Type type = typeof(DigitalInvoiceReaderBase).Assembly.GetType("ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.DBF.DBFDigitalInvoiceItem");
+			object item = Activator.CreateInstance(type);
+			type.GetProperty("Series").SetValue(item, "S1");
+			type.GetProperty("BestBefore").SetValue(item, new DateTime(2026, 1, 1));
+
+			Assert.Equal("S1", ((IInvoiceItemMethods)item).GetSeries(5).SERIES_NUMBER);
+		}
+
 		private const string SelroroFile = "<?xml version=\"1.0\" encoding=\"utf-8\"?><КоммерческаяИнформация>" +
 			"<Каталог><Товар Идентификатор=\"g1\" ИдентификаторВКаталоге=\"1\" Наименование=\"Бинт\"/></Каталог>" +
 			"<Документ Номер=\"R-9\" Дата=\"05.02.2024\"><ТоварнаяПозиция Товар=\"g1\" Цена=\"12.5\" Количество=\"4\" Сумма=\"55\">" +

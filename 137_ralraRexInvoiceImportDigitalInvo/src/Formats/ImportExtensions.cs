@@ -28,7 +28,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats
                     if (reader.Read())
                     {
                         var encodingProperty = reader.GetAttribute("encoding");
-                        encoding = Encoding.GetEncoding(encodingProperty);
+                        encoding = encodingProperty != null ? Encoding.GetEncoding(encodingProperty) : Encoding.UTF8;
                     }
                 }
 
@@ -47,9 +47,9 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats
 
             using (var streamReader = new StreamReader(stream, encoding))
             {
-                // Escapes every ampersand not starting one of the five predefined entities, so
-                // numeric character references are escaped too.
-                var xml = Regex.Replace(streamReader.ReadToEnd(), @"&(?!amp;|quot;|apos;|lt;|gt;)", @"&amp;");
+                // Escapes every ampersand not starting one of the five predefined entities or a
+                // numeric character reference.
+                var xml = Regex.Replace(streamReader.ReadToEnd(), @"&(?!amp;|quot;|apos;|lt;|gt;|#[0-9]+;|#x[0-9a-fA-F]+;)", @"&amp;");
                 // The repaired text is re-encoded with the same encoding so the XML declaration
                 // stays consistent with the bytes.
                 var nstream = new MemoryStream(encoding.GetBytes(xml));
