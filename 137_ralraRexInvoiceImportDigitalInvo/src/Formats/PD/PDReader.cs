@@ -93,9 +93,9 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Formats.PD
                 string itemCols = sr.ReadLine();
                 List<string> itemColNames = new List<string>();
                 string[] itemColList = itemCols.Split(ch);
-                // The bound Length - 3 leaves out the last full triple. E.g. 12 fields give names
-                // at 0, 3 and 6 only, but 13 fields (a trailing delimiter) give 0, 3, 6 and 9.
-                for (int i = 0; i < itemColList.Length - 3; i += 3)
+                // Only full triples count. E.g. 12 fields give names at 0, 3, 6 and 9, and 13
+                // fields (a trailing delimiter) give the same.
+                for (int i = 0; i <= itemColList.Length - 3; i += 3)
                 {
                     itemColNames.Add(itemColList[i]);
                 }
