@@ -300,37 +300,34 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
         /// </summary>
         private Synonim CreateSynonim(string goods)
         {
-            // Check, lock, check again, so the database is queried once per word; the unlocked
-            // check keeps the common hit path lock-free.
-            if (!_synonimKeys.ContainsKey(goods))
+            // Check and read under the lock, so the database is queried once per word and the
+            // caches are never read while being written.
+            Guid key;
+            lock (_lockObj)
             {
-                lock (_lockObj)
+                if (!_synonimKeys.ContainsKey(goods))
                 {
-                    if (!_synonimKeys.ContainsKey(goods))
-                    {
-                        _synonimKeys.Add(goods, _keywordsLoader.GetSynonimKey(goods));
-                    }
+                    _synonimKeys.Add(goods, _keywordsLoader.GetSynonimKey(goods));
                 }
+                key = _synonimKeys[goods];
             }
 
-            var key = _synonimKeys[goods];
             if (key == Guid.Empty)
             {
                 return new Synonim(new string[]{goods});
             }
 
-            if (!_synonims.ContainsKey(key))
+            string[] words;
+            lock (_lockObj)
             {
-                lock (_lockObj)
+                if (!_synonims.ContainsKey(key))
                 {
-                    if (!_synonims.ContainsKey(key))
-                    {
-                        _synonims.Add(key, _keywordsLoader.LoadSynonims(key));
-                    }
+                    _synonims.Add(key, _keywordsLoader.LoadSynonims(key));
                 }
+                words = _synonims[key];
             }
 
-            return new Synonim(_synonims[key]);
+            return new Synonim(words);
         }
 
         /// <summary>
