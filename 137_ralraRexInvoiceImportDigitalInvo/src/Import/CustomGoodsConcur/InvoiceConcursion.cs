@@ -255,7 +255,7 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
                 ConcurWordDelegate action = ConcurWord;
                 ProcessIdsDelegate processIds = ids => FillRating(rating, ids, sync, ratingFillLock);
                 // The event is passed as async state and set in the completion callback, which
-                // also calls EndInvoke so worker exceptions surface there.
+                // also calls EndInvoke so worker exceptions are observed and traced there.
                 action.BeginInvoke(keys, keyword, processIds, sync, callback, handle);
             }
 
@@ -336,8 +336,18 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
         static void ConcurWordCompleted(IAsyncResult ar)
         {
             var worker = (ConcurWordDelegate)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate;
-            worker.EndInvoke(ar);
-            ((ManualResetEvent) ar.AsyncState).Set();
+            try
+            {
+                worker.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError(ex.ToString());
+            }
+            finally
+            {
+                ((ManualResetEvent) ar.AsyncState).Set();
+            }
         }
     }
 }
