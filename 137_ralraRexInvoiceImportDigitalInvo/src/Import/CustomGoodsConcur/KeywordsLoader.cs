@@ -27,11 +27,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport.Import.CustomGoodsConcur
         {
             // Id 0 leaves @id out, so the query is by key only.
             var dict = Load(selector, 0, key);
-            if (!dict.ContainsKey(key))
+            if (!dict.ContainsKey(key.ToLower()))
             {
                 return new List<long>();
             }
-            return dict[key];
+            return dict[key.ToLower()];
         }
 
         private Dictionary<string, List<long>> Load(KeywordsSelector selector, long id, string key)
