@@ -38,6 +38,8 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
             #endregion
 
             ExecProcedure(Resources.InvoiceImportSynonim_Insert, id,created,createdby,changed,changedby,timestamp,word,synonim,use_regex,is_exclusion);
+            if (timestamp.Value is byte[])
+                item.Timestamp = (byte[])timestamp.Value;
 
             #region Interceptor -> OnAfterInsert
             #endregion
@@ -67,9 +69,11 @@ namespace ralraRex.Invoice.Import.DigitalInvoicesImport
             #region Interceptor -> OnBeforeUpdate
             #endregion
 
-            // The refreshed timestamp is not copied back to item, so a second Update with the same
-            // object passes the old value.
+            // The refreshed timestamp is copied back to item, so a second Update with the same
+            // object passes the current value.
             int rowsAffected = ExecProcedure(Resources.InvoiceImportSynonim_Update, id,created,createdby,changed,changedby,timestamp,word,synonim,use_regex,is_exclusion);
+            if (timestamp.Value is byte[])
+                item.Timestamp = (byte[])timestamp.Value;
 
             #region Interceptor -> OnAfterSuccessfulUpdate
             #endregion
