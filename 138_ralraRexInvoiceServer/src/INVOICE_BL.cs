@@ -815,13 +815,18 @@ create table #InvoiceItem (
                             .AsParallel()
                             .ForAll(f =>
                             {
-                                // ForAll runs these additions in parallel. Two invoices from the
-                                // same file add concurrently to one list in result.
+                                // ForAll runs these additions in parallel, so access to result is
+                                // serialized by a lock.
                                 f.Invoice.Items.AddRange(f.Items);
-                                // result[FILE_NAME] throws KeyNotFoundException here, because the
-                                // file names reaching this point were filtered to absent keys. The
-                                // catch below logs the error, so the caller sees no exception.
-                                result[f.Invoice.FILE_NAME].Add(f.Invoice);
+                                // The file names reaching this point are absent from result, so a
+                                // list is created for a file on its first invoice.
+                                lock (result)
+                                {
+                                    IList<IDigitalInvoice> list;
+                                    if (!result.TryGetValue(f.Invoice.FILE_NAME, out list))
+                                        result[f.Invoice.FILE_NAME] = list = new List<IDigitalInvoice>();
+                                    list.Add(f.Invoice);
+                                }
                             });
                     }
                 }
@@ -1088,7 +1093,7 @@ create table #InvoiceItem (
             // item with no user can keep the previous item's user.
             var sampleParameter = new PRICING_MODEL_SAMPLE_PARAMETERS();
 
-            var goodsLots = GetGoodsLots(invoice.ID_INVOICE_GLOBAL);
+            var goodsLots = GetGoodsLots(invoice.ID_INVOICE_GLOBAL) ?? new List<Tuple<long, Guid, Guid, Guid>>();
             var allSampleParameters = blSampleParameters.LoadSampleParameters(invoice.ID_INVOICE_GLOBAL);
 
             foreach (var item in invoice.Items)
@@ -1099,8 +1104,7 @@ create table #InvoiceItem (
                                                                              && sp.ID_GOODS == item.ID_GOODS);
                 sampleParameter.ID_STORE = invoice.ID_STORE;
                 sampleParameter.ID_GOODS = item.ID_GOODS;
-                // goodsLots is null when the invoice has no lots, and Where then throws before the
-                // null check runs.
+                // goodsLots is empty when the invoice has no lots, so no item matches.
                 var currGoods = goodsLots.Where(x => x.Item1 == item.ID_GOODS && x.Item3 == item.ID_INVOICE_ITEM_GLOBAL);
                 if (currGoods != null && currGoods.Any())
                 {
