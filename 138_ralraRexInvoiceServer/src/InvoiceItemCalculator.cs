@@ -31,6 +31,7 @@ namespace ralraRex.Invoice.Server
         private readonly Dictionary<long, long> _pricingModelOptPriceCacheByStore = new Dictionary<long, long>();
 
         private bool? _inNotRevaluateGoodsGroup;
+        private long _inNotRevaluateGoodsGroupIdGoods;
         private bool? _isGardelia;
         private bool? _useOptPriceRecalc;
 
@@ -74,10 +75,13 @@ namespace ralraRex.Invoice.Server
         {
             get
             {
-                // Cached on first access, so a calculator instance is expected to price one goods
-                // item; a later line with other goods would reuse the first answer.
-                if (!_inNotRevaluateGoodsGroup.HasValue)
-                    _inNotRevaluateGoodsGroup = CheckIfGoodsInNotRevaluateGoodsGroup(((INVOICE_ITEM) pricingItem).ID_GOODS);
+                // Cached for the last goods checked; a line with other goods checks again.
+                long idGoods = ((INVOICE_ITEM) pricingItem).ID_GOODS;
+                if (!_inNotRevaluateGoodsGroup.HasValue || _inNotRevaluateGoodsGroupIdGoods != idGoods)
+                {
+                    _inNotRevaluateGoodsGroup = CheckIfGoodsInNotRevaluateGoodsGroup(idGoods);
+                    _inNotRevaluateGoodsGroupIdGoods = idGoods;
+                }
 
                 return (bool) _inNotRevaluateGoodsGroup;
             }
