@@ -24,8 +24,7 @@ namespace ralraRex.InvoiceOut
         // Функция отправляет созданный файл в выбранную точку доступа
         private void Export(AccessPointResult accessPointResult, string fileName, AccessPointManager contractorAccessPoint, AccessPointManager customAccessPoint, string defaultDir, StringBuilder stringBuilder)
         {
-            // With no contractor access point only a note is added, yet the local file is still
-            // deleted further down.
+            // With no contractor access point only a note is added and the local file is kept.
             if (accessPointResult == AccessPointResult.Contractor)
             {
                 if (contractorAccessPoint != null)
@@ -36,6 +35,7 @@ namespace ralraRex.InvoiceOut
                 else
                 {
                     stringBuilder.Append("точка доступа не задана");
+                    return;
                 }
             }
             // Assumes the form supplies a custom access point whenever Custom is chosen; there is
@@ -52,8 +52,7 @@ namespace ralraRex.InvoiceOut
                 stringBuilder.Append(defaultDir);
                 return;
             }
-            // After sending, the local copy is removed; this also runs when the contractor has no
-            // access point, so that file is lost.
+            // After sending, the local copy is removed.
             File.Delete(Path.Combine(defaultDir, fileName));
         }
 

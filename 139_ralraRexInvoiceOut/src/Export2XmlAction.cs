@@ -33,10 +33,9 @@ namespace ralraRex.InvoiceOut
                     if (contractorAccessPoint != null)
                     {
                         contractorAccessPoint.Send(Path.Combine(defaultDir, fileName), fileName);
+                        File.Delete(Path.Combine(defaultDir, fileName));
                     }
-                    // The file is deleted even when the contractor has no access point, so nothing
-                    // remains locally for that document.
-                    File.Delete(Path.Combine(defaultDir, fileName));
+                    // With no contractor access point nothing is sent and the file is kept.
                     break;
                         
                 case AccessPointResult.Custom:

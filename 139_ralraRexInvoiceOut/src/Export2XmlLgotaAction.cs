@@ -21,22 +21,21 @@ namespace ralraRex.InvoiceOut
     {
         /// <summary>
         /// Sends one saved file and deletes the local copy for the Contractor and Custom choices;
-        /// for any other choice the file stays in defaultDir. The stringBuilder argument is not
-        /// used here.
+        /// for any other choice, or a contractor with no access point, the file stays in defaultDir.
+        /// The stringBuilder argument is not used here.
         /// </summary>
         private void Export(AccessPointResult accessPointResult, string fileName, AccessPointManager contractorAccessPoint, AccessPointManager customAccessPoint,  string defaultDir, StringBuilder stringBuilder)
         {
             switch (accessPointResult)
             {
-                // With no contractor access point the file is still deleted, so for that
-                // contractor it is neither sent nor kept.
+                // With no contractor access point nothing is sent and the file is kept.
                 case AccessPointResult.Contractor:
                     if (contractorAccessPoint != null)
                     {
                         contractorAccessPoint.Send(Path.Combine(defaultDir, fileName), fileName);
-                    }
 
-                    File.Delete(Path.Combine(defaultDir, fileName));
+                        File.Delete(Path.Combine(defaultDir, fileName));
+                    }
                     break;
                 case AccessPointResult.Custom:
                     customAccessPoint.Send(Path.Combine(defaultDir, fileName), fileName);

@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using ralraRex.CommonEx.DocumentReserve;
 using ralraRex.Contracts.BusinessObjects;
 using ralraRex.Contracts.Client;
+using ralraRex.InvoiceOut.Validation;
 using ralraRex.MetaData.Core;
+using ralraRex.Request.BusinessObjects;
 using Xunit;
 
 namespace ralraRex.InvoiceOut.Tests
@@ -94,6 +97,39 @@ namespace ralraRex.InvoiceOut.Tests
             Assert.Equal("РН_15.txt", file);
             Assert.Equal(new[] { "РН/15;05.03.2024;15;04.03.2024;22;2;1", "77;Бинт  стерильный;S1;31.01.2026;2;11;10;1;22" },
                 File.ReadAllLines(Path.Combine(dir, file), Encoding.GetEncoding(1251)));
+        }
+
+        /// <summary>
+        /// Sending an exported file to the contractor's access point when the contractor has none
+        /// sends nothing and keeps the file, in each export.
+        /// </summary>
+        [Fact]
+        public void ExportToAContractorWithoutAccessPointKeepsTheFile()
+        {
+            string dir = Path.GetTempPath(), name = Guid.NewGuid() + ".txt";
+            foreach (var action in new object[] { new Export2TxtAction(), new Export2XmlAction(), new Export2XmlLgotaAction() })
+            {
+                File.WriteAllText(Path.Combine(dir, name), "1");
+                action.GetType().GetMethod("Export", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(action, new object[] { AccessPointResult.Contractor, name, null, null, dir, new StringBuilder() });
+                Assert.True(File.Exists(Path.Combine(dir, name)), action.GetType().Name);
+            }
+            File.Delete(Path.Combine(dir, name));
+        }
+
+        /// <summary>
+        /// A line linked to a request that is not loaded (other checks skip such links) is left out
+        /// of the request contractor and contract checks instead of stopping them.
+        /// </summary>
+        [Fact]
+        public void RequestChecksSkipALinkWhoseRequestIsNotLoaded()
+        {
+            var item = new INVOICE_OUT_ITEM();
+            item.REQUEST_OPERATIONAL_2_DOCUMENT_ITEM_DICT.Add(Guid.NewGuid(), new REQUEST_OPERATIONAL_2_DOCUMENT_ITEM());
+            var invoiceOut = new INVOICE_OUT(new[] { item });
+
+            Assert.Null(new InvalidReqOperNoEqualsContractsValidationError(new REQUEST_OPERATIONAL[0], invoiceOut).Message);
+            Assert.Null(new InvalidReqOperNoEqualsContractorsValidationError(new REQUEST_OPERATIONAL[0], invoiceOut).Message);
         }
     }
 }
