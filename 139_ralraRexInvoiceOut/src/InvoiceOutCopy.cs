@@ -54,7 +54,7 @@ namespace ralraRex.InvoiceOut
 
       // Only an OK close refreshes the row, so a cancelled copy leaves the grid unchanged.
       if (form.DialogResult == DialogResult.OK)
-        gridController.RefreshRow(gridController.RowGuid());
+        gridController.RefreshRow(form.InvoiceOut.ID_INVOICE_OUT_GLOBAL);
     }
 
     /// <summary>

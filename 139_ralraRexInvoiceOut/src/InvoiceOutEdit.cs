@@ -75,7 +75,7 @@ namespace ralraRex.InvoiceOut
         return;
 
       // Unlike the copy action, the row is refreshed whatever the dialog result.
-      gridController.RefreshRow(gridController.RowGuid());
+      gridController.RefreshRow(form.InvoiceOut.ID_INVOICE_OUT_GLOBAL);
     }
 
     /// <summary>
