@@ -144,6 +144,9 @@ namespace ralraRex.InvoiceOut
     {
       // e.RowIndex is used directly as an index into Items, so the grid must be bound to Items in
       // the same order.
+      if (e.RowIndex >= _invoiceOut.Items.Count)
+        return;
+
       INVOICE_OUT_ITEM item = _invoiceOut.Items[e.RowIndex];
 
       DataGridViewNumericCell2.SetWeightStyle("QUANTITY", item.IS_WEIGHT, sender, e);
