@@ -415,7 +415,8 @@ namespace ralraRex.InvoiceOut
 			if (_invoiceOut.AUTH_DATE != DateTime.MinValue) {
 				dateAuth.Value = _invoiceOut.AUTH_DATE;
 				dateAuth.Checked = true;
-			}
+			} else
+				dateAuth.Checked = false;
 			textAuthValidPeriod.Text = _invoiceOut.AUTH_VALID_PERIOD;
 			textRecipeNumber.Text = _invoiceOut.RECIPE_NUMBER;
 			textRecipeSeria.Text = _invoiceOut.RECIPE_SERIA;
