@@ -457,7 +457,7 @@ namespace ralraRex.InvoiceOut
 
             bool visibleAddFromWarnhouse = SecurityContextEx.Context.TryPermission(id_f_role_security, "0", privilegeIdsStr);
             // Adding from stock needs the permission and a selected store with a positive id.
-            addItemsFromStock.Enabled = visibleAddFromWarnhouse && storeContractor.Store.Id > 0;
+            addItemsFromStock.Enabled = visibleAddFromWarnhouse && storeContractor.Store != null && storeContractor.Store.Id > 0;
 
             actionStrip.Show(Cursor.Position, ToolStripDropDownDirection.AboveRight);
         }
