@@ -78,7 +78,7 @@ namespace ralraRex.InvoiceOut
             var newItems = LoadItems(e);
             // Read before AddItems runs, because AddItems grows Items and the check would then
             // always be false.
-            bool first = _invoiceOut.Items.Count == 0;
+            bool first = _invoiceOut.Items.Count == 0 && newItems.Count > 0;
             if (first)
             {
                 _invoiceOut.ID_STORE = newItems[0].ID_STORE;
@@ -636,8 +636,8 @@ namespace ralraRex.InvoiceOut
             if (isGardelia && _invoiceOut.ID_PAYER == 0 && storeContractor.Contractor != null && textContractorTo.Value.Row != null)
             {
                 var ourContractor = _contractorBl.GetRow(storeContractor.Contractor.Id);
-                var contractorToInn = (string)textContractorTo.Value.Row["INN"];
-                if (ourContractor.INN == contractorToInn)
+                var contractorToInn = textContractorTo.Value.Row["INN"] as string;
+                if (contractorToInn != null && ourContractor.INN == contractorToInn)
                 {
                     _invoiceOut.ID_PAYER = _contractorBl.GetContractorIdByCode(1514) ?? 0;
                     RefreshForm(DocumentChanged.PayerChanged);
