@@ -209,9 +209,9 @@ namespace ralraRex.InvoiceOut
                         args.AddError(new BalanceOffBalanceValidationError(EBalanceOffBalanceDocument.INVOICE_OUT, _invoiceOut.Items, item));
                         args.AddError(new InvalidInvoiceOutItemKizValidationWarning(_invoiceOut, item));
                         // At Document level, defect goods count as an error for each item whenever
-                        // settings exist, even if Enabled is false.
+                        // settings exist and Enabled is true.
                         var gds = GetGoodsDefectWarnSettings();
-                        if (gds != null)
+                        if (gds != null && gds.Enabled)
                         {
                             args.AddError(new GoodsDefectItemsIncludedValidationError(_invoiceOut, gds, true, item));
                         }
