@@ -58,7 +58,7 @@ namespace ralraRex.InvoiceOut
             errorArgs.AddError(new UnprocessValidationError(obj));
 
             var warnArgs = new ValidationArgs(obj);
-            errorArgs.AddError(new InvalidInternetOrderSent2AptValidationWarning(obj));
+            warnArgs.AddError(new InvalidInternetOrderSent2AptValidationWarning(obj));
 
             warnArgs.GetValidationItemSummaryWarnings(obj.Items);
 
