@@ -22,6 +22,9 @@ namespace ralraRex.InvoiceOut.RobotBl
             if (!RobotManager.Instance.IsStockRobot(invoiceOut.ID_STORE))
                 return true;
 
+            // Create the block form's handle first so the handler always marshals to this thread
+            // and runs only once the modal loop of the block form is pumping.
+            IntPtr blockFormHandle = _frmBlock.Handle;
             // Subscribe before sending the pick so a fast completion is not missed; the handler
             // removes itself after closing the block form.
             StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;

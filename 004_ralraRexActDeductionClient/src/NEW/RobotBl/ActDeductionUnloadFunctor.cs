@@ -41,6 +41,9 @@ namespace ralraRex.ActDeduction.Client.NEW.RobotBl
                     }
                 }
 
+                // The block form's handle is created first, so the completion handler marshals to this
+                // thread and runs only once the block form's modal loop is pumping.
+                IntPtr blockFormHandle = _frmBlock.Handle;
                 ActDeductionRobotBl.RobotPickItem(items, actDeduction);
 
                 // Blocks until the pick-complete handler sets DialogResult and closes the form.

@@ -22,6 +22,9 @@ namespace ralraRex.ActReturn.Server.RobotBl
            if (containsRobotItems)
            {
                if (MessageBox.Show(@"Выгрузить из робота?", @"Вопрос", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return false;
+               // The block form's handle is created first, so the completion handler marshals to this
+               // thread and runs only once the block form's modal loop is pumping.
+               var blockFormHandle = _frmBlock.Handle;
                ActReturnRobotBl.RobotPickItem(itemList, actReturnToContractor);
                
                // Blocks until the completion handler sets DialogResult: Ignore means the robot had

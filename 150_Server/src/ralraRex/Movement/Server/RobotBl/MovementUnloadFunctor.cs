@@ -42,6 +42,9 @@ namespace ralraRex.Movement.Server.RobotBl
                         return false;
                 }
 
+                // The block form's handle is created first, so the completion handler marshals to this
+                // thread and runs only once the block form's modal loop is pumping.
+                IntPtr blockFormHandle = _frmBlock.Handle;
                 //формирование запроса на выгрузку
                 MovementRobotBl.RobotPickItem(movementItemsList, movement);
 
