@@ -27,6 +27,7 @@ namespace ralraRex.InvoiceOut.Validation
                 // Requests linked to several items appear once per link, so they are collapsed by
                 // global id before merging.
                 reqOperListIncluded = reqOperIncluded.Select(di => di.Value.REQUEST_OPERATIONAL)
+                    .Where(ro => ro != null)
                     .GroupBy(ro => ro.ID_REQUEST_OPERATIONAL_GLOBAL)
                     .Select(ro => ro.First()).ToList();
             }

@@ -29,6 +29,7 @@ namespace ralraRex.InvoiceOut.Validation
         // Items can share a request order, so links are grouped by global id to keep one order
         // each.
         oldReqOperList = (from di in old.Select(di => di.Value.REQUEST_OPERATIONAL)
+                          where di != null
                           group di by di.ID_REQUEST_OPERATIONAL_GLOBAL into ro
                           select ro.First()).ToList();
       }
