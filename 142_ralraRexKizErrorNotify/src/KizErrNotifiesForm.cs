@@ -34,7 +34,7 @@ namespace ralraRex.Kiz.ErrorNotify
                 if (notify != null)
                 {
                     List<KIZ_ERR_MESSAGE> messages;
-                        // The query is deferred, so Any() and the list box binding each run the
+                        // The query is deferred, so Any() and ToList() each run the
                         // flattening and the newest-first sort again.
                         var notifyMessages = notify.SelectMany(n => n.MESSAGES).OrderByDescending(m => m.DATE_MODIFIED);
                         // With no messages, or a null load result, the list keeps whatever it was
@@ -42,7 +42,7 @@ namespace ralraRex.Kiz.ErrorNotify
                         if (notifyMessages.Any())
                         {
                             messages = notifyMessages.ToList();
-                            Object2Control(notifyMessages);
+                            Object2Control(messages);
                         }
                    
                 }
