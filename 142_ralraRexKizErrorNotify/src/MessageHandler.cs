@@ -92,8 +92,7 @@ namespace ralraRex.Kiz.ErrorNotify
             if (countUnhandledMessages > 0 || countAllMessages > 0)
             {
                 var msg = new ErrorMessage(text);
-                // Both counts travel in Keys as strings; the show handler reads Keys[0] and
-                // Keys[1] back as ints for placement.
+                // Both counts travel in Keys as strings.
                 msg.Keys.Add(countUnhandledMessages.ToString());
                 msg.Keys.Add(countAllMessages.ToString());
                 var msgArg = new MessageEventArgs(msg);
@@ -128,19 +127,9 @@ namespace ralraRex.Kiz.ErrorNotify
             // нижняя правая сторона экрана
             if (form != null)
             {
-                // Keys hold the offsets; missing keys leave 0, which puts the form's right edge at
-                // x = 0.
-                int height = 0, widht = 0;
-                if (mea != null && mea.Value != null)
-                {
-                    if (mea.Value.Keys.Count > 0)
-                        height = Utils.GetInt(mea.Value.Keys[0]);
-                    if (mea.Value.Keys.Count > 1)
-                        widht = Utils.GetInt(mea.Value.Keys[1]);
-                }
-                var widhtPoint = widht - kizErrNotifiesForm.Width;
-                // Example: form height 800, offset 40, popup 200 gives y = 560.
-                var heightPoint = form.Height - height - kizErrNotifiesForm.Height;
+                var widhtPoint = form.Width - kizErrNotifiesForm.Width;
+                // Example: form height 800, popup 200 gives y = 600.
+                var heightPoint = form.Height - kizErrNotifiesForm.Height;
                 kizErrNotifiesForm.Location = new Point(widhtPoint, heightPoint);
                 kizErrNotifiesForm.Show(form);
             }
