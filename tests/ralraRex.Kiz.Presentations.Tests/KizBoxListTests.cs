@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Presentations.BasePresentations;
@@ -46,6 +47,23 @@ namespace ralraRex.Kiz.Presentations.Tests
             Assert.Empty(boxes);
             Assert.Empty(contents);
             Assert.Single(items);
+        }
+
+        /// <summary>
+        /// Setting the last row (as a bound grid does) replaces the line, with one delete and one add.
+        /// </summary>
+        [Fact]
+        public void SettingTheLastRowReplacesItWithOneDeleteAndOneAdd()
+        {
+            var items = new KizBoxList<Line>(null, new[] { new Line() }, new List<KizBox>(), null);
+            var changes = new List<ListChangedType>();
+            items.ListChanged += (s, e) => changes.Add(e.ListChangedType);
+            var other = new Line();
+
+            items[0] = other;
+
+            Assert.Same(other, Assert.Single(items));
+            Assert.Equal(new[] { ListChangedType.ItemDeleted, ListChangedType.ItemAdded }, changes.ToArray());
         }
     }
 }

@@ -336,7 +336,11 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 		{
 			// Removes the whole product line with all its boxes from every view, not just the row
 			// at index.
-			Remove(_current[index].Item);
+			var item = _current[index].Item;
+			Remove(item, _items);
+			Remove(item, _boxes);
+			Remove(item, _all);
+			RemoveKizBox(item);
 			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, index));
 		}
 
@@ -385,11 +389,18 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 		{
 			if (IndexOf(item, _items) >= 0)
 				return;
+			if (index == Count)
+			{
+				Add(item);
+				return;
+			}
 			// The new line is placed before the entry currently at index, with matching positions
 			// found in each list.
 			var curItem = _current[index].Item;
 			int itemsIndex = IndexOf(curItem, _items);
 			int boxesIndex = IndexOf(curItem, _boxes);
+			if (boxesIndex < 0)
+				boxesIndex = _boxes.Count(x => IndexOf(x.Item, _items) < itemsIndex);
 			int allIndex = IndexOf(curItem, _all);
 		    
             SetKizItemList(item);
@@ -416,9 +427,7 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
         {
             InitItem(item);
 			RemoveAt(index);
-			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, index));
 			Insert(index, item);
-			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, index));
 		}
 
 		private void AddBoxes(T item)
@@ -445,7 +454,12 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
 		private void InsertBoxes(T item, int boxesIndex, int allIndex)
 		{
 			foreach (var kizItem in item.Kiz)
+			{
+				if (!kizItem.IS_SSCC)
+					continue;
+				LoadBoxContent(item, kizItem);
 				InsertBox(item, kizItem, boxesIndex++, allIndex++);
+			}
 		}
 
 		public void InsertBox(T item, KizItem kiz, int index)
