@@ -14,28 +14,28 @@ namespace ralraRex.Kiz.Presentations.BioPresentations
         /// <summary>
         /// Справочник номенклатуры
         /// </summary>
-        [DataMember]
+        [EnumMember]
         [Description("Справочник номенклатуры")]
         Ef = 0,
 
         /// <summary>
         /// Справочник ЕС
         /// </summary>
-        [DataMember]
+        [EnumMember]
         [Description("Справочник ЕС")]
         Es = 1,
 
         /// <summary>
         /// ГИС МТ
         /// </summary>
-        [DataMember]
+        [EnumMember]
         [Description("ГИС \"Мониторинг товаров\"")]
         Mt = 2,
 
         /// <summary>
         /// Руками
         /// </summary>
-        [DataMember]
+        [EnumMember]
         [Description("Вручную")]
         Manually = 3
     }
