@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -23,6 +24,7 @@ namespace ralraRex.Kiz.Presentations.ComponentPresentations
         private readonly MemoryStream _waitImageStream;
         private PictureBox _pictureBox;
         private Form _form;
+        private HashSet<Control> _keptDisabled;
 
         public WaitBox()
         {
@@ -93,7 +95,14 @@ namespace ralraRex.Kiz.Presentations.ComponentPresentations
         private void SetEnabled(bool isEnabled)
         {
             // Throws NullReferenceException when the control has no parent form.
-            SetEnabled(isEnabled, FindParentForm().Controls);
+            var controls = FindParentForm().Controls;
+            if (!isEnabled)
+            {
+                if (_keptDisabled != null) return;
+                _keptDisabled = new HashSet<Control>();
+            }
+            SetEnabled(isEnabled, controls);
+            if (isEnabled) _keptDisabled = null;
         }
 
         private void SetEnabled(bool isEnabled, Control.ControlCollection controls)
@@ -102,8 +111,14 @@ namespace ralraRex.Kiz.Presentations.ComponentPresentations
             {
                 // Skips the overlay itself so it stays enabled while everything else is disabled.
                 if (ReferenceEquals(ctrol, this)) continue;
-                ctrol.Enabled = isEnabled;
                 SetEnabled(isEnabled, ctrol.Controls);
+                if (_keptDisabled != null && _keptDisabled.Contains(ctrol)) continue;
+                if (!isEnabled && !ctrol.Enabled)
+                {
+                    _keptDisabled.Add(ctrol);
+                    continue;
+                }
+                ctrol.Enabled = isEnabled;
             }
         }
 
