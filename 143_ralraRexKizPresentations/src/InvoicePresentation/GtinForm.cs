@@ -516,6 +516,11 @@ namespace ralraRex.Kiz.Presentations.InvoicePresentation
                 // minus one; for an empty list it is -1.
                 _allSgtins.Add(gtinSgtinSscc, items.Count - 1);
 
+                if (item.IsSscc())
+                {
+                    _currentSscc[gtinSgtinSscc] = items.Count - 1;
+                }
+
                 AddKizItem(items, item);
             }
             else
