@@ -43,7 +43,7 @@ namespace ralraRex.Kiz.Presentations.KizPresentation
             switch (keyData & Keys.KeyCode)
             {
                 case Keys.Return:
-                    // Blank text or no subscriber falls through to base handling. Returning true
+                    // No subscriber falls through to base handling; blank text is swallowed. Returning true
                     // in the branch also stops the multiline box from inserting a newline.
                     if (!string.IsNullOrWhiteSpace(Kiz) && InputKiz != null)
                     {
@@ -74,6 +74,10 @@ namespace ralraRex.Kiz.Presentations.KizPresentation
                             Close();
                         }
 
+                        return true;
+                    }
+                    if (string.IsNullOrWhiteSpace(Kiz))
+                    {
                         return true;
                     }
                     break;
