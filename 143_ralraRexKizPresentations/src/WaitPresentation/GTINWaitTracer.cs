@@ -151,12 +151,14 @@ namespace ralraRex.Kiz.Presentations.WaitPresentation
 
         private void WaitFormWriteLine(string message)
         {
+            GTINWaitForm waitForm;
             lock (_waitFormHolder)
             {
-                if (_waitFormHolder[0] != null)
-                {
-                    _waitFormHolder[0].Invoke(new Action<string>(_waitFormHolder[0].WriteLine), message);
-                }
+                waitForm = _waitFormHolder[0];
+            }
+            if (waitForm != null)
+            {
+                waitForm.Invoke(new Action<string>(waitForm.WriteLine), message);
             }
         }
     }
