@@ -195,14 +195,20 @@ namespace ralraRex.Kiz.Processes.BaseProcesses {
                                                     // Waiting here blocks a pool thread until the inner
                                                     // task ends; any failure is rethrown according to
                                                     // ignoreErrors.
-                                                    innerTask.Wait();
+                                                    try {
+                                                        innerTask.Wait();
+                                                    } catch (AggregateException) {
+                                                    }
                                                     innerTask.Exception
                                                              .With(x => Kz.Guard
                                                                           .Throw(ignoreErrors, x));
                                                     return innerTask.Result;
                                                 });
             // Blocks the calling thread until the outer task completes.
-            task.Wait();
+            try {
+                task.Wait();
+            } catch (AggregateException) {
+            }
             task.Exception
                 .With(x => Kz.Guard
                              .Throw(ignoreErrors, x));
@@ -224,14 +230,20 @@ namespace ralraRex.Kiz.Processes.BaseProcesses {
                                                  {
                                                      var innerTask =
                                                          func();
-                                                     innerTask.Wait();
+                                                     try {
+                                                         innerTask.Wait();
+                                                     } catch (AggregateException) {
+                                                     }
                                                      innerTask.Exception
                                                               .With(x => Kz.Guard
                                                                            .Throw(
                                                                                ignoreErrors,
                                                                                x));
                                                  });
-            task.Wait();
+            try {
+                task.Wait();
+            } catch (AggregateException) {
+            }
             task.Exception
                 .With(x => Kz.Guard
                              .Throw(ignoreErrors, x));
@@ -489,9 +501,13 @@ namespace ralraRex.Kiz.Processes.BaseProcesses {
                          {
                              while (condition()) {
                                  // Each pass processes all items in parallel and waits for them
-                                 // all before sleeping; an exception from work ends the loop and
-                                 // faults a task nobody observes.
-                                 Parallel.ForEach(collection, work);
+                                 // all before sleeping; an exception from work is traced and the
+                                 // loop goes on with the next pass.
+                                 try {
+                                     Parallel.ForEach(collection, work);
+                                 } catch (Exception exception) {
+                                     Trace.WriteLine(exception);
+                                 }
                                  // The pause starts after a pass finishes, so the real period is
                                  // the pass time plus periodMilliseconds.
                                  Wait(null, periodMilliseconds);
