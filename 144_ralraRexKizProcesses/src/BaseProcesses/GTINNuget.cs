@@ -162,10 +162,10 @@ namespace ralraRex.Kiz.Processes.BaseProcesses
 
         private static XmlNode CreateRuntimeNode(XmlDocument doc)
         {
-            // The xmlns attribute gives the new assemblyBinding the standard binding namespace,
-            // which the redirects created later reuse through NamespaceURI.
+            // The new assemblyBinding gets the standard binding namespace, declared by its xmlns
+            // attribute, which the redirects created later reuse through NamespaceURI.
             XmlElement runtime = doc.CreateElement("runtime");
-            XmlElement assemblyBinding = doc.CreateElement("assemblyBinding");
+            XmlElement assemblyBinding = doc.CreateElement("assemblyBinding", "urn:schemas-microsoft-com:asm.v1");
             XmlAttribute xmlns = doc.CreateAttribute("xmlns");
             xmlns.Value = "urn:schemas-microsoft-com:asm.v1";
             assemblyBinding.SetAttributeNode(xmlns);
