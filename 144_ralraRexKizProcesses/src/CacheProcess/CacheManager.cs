@@ -20,6 +20,7 @@ namespace ralraRex.Kiz.Processes.CacheProcess
         /// across cache folders.
         /// </summary>
         private static readonly ConcurrentDictionary<Guid, object> lockerList = new ConcurrentDictionary<Guid, object>();
+        private static readonly Dictionary<Guid, int> lockerUsers = new Dictionary<Guid, int>();
         protected abstract string GetPath(Guid requestId);
 
         /// <summary>
@@ -106,19 +107,31 @@ namespace ralraRex.Kiz.Processes.CacheProcess
                     lockerList.TryAdd(id, locker);
                 }
 
+                int users;
+                lockerUsers.TryGetValue(id, out users);
+                lockerUsers[id] = users + 1;
+
                 return locker;
             }
         }
 
         /// <summary>
-        /// Removes the lock object after each operation, so a later call on the same id gets a new
-        /// object.
+        /// Removes the lock object once no operation on the id still uses it, so a later call on the
+        /// same id gets a new object.
         /// </summary>
         private void ReleaseLocker(Guid id)
         {
             object locker;
             lock (lockerList)
             {
+                int users;
+                if (lockerUsers.TryGetValue(id, out users) && users > 1)
+                {
+                    lockerUsers[id] = users - 1;
+                    return;
+                }
+
+                lockerUsers.Remove(id);
                 lockerList.TryRemove(id, out locker);
             }
         }
