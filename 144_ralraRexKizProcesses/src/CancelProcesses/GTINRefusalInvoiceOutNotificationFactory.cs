@@ -45,11 +45,13 @@ namespace ralraRex.Kiz.Processes.CancelProcesses
             // Reasons accumulate across pulls rather than overwrite.
             kizDocument.CancelReason = $"{kizDocument.CancelReason} {doc1.reason}";
 
+            if (doc1.order_details.sgtin != null)
             foreach (var gtin in doc1.order_details.sgtin)
             {
                 kizDocument.Add(new KizItem { GTIN_SGTIN = gtin });
             }
 
+            if (doc1.order_details.sscc != null)
             foreach (var sscc in doc1.order_details.sscc)
             {
                 kizDocument.Add(new KizItem { SSCC = sscc });
