@@ -401,10 +401,10 @@ namespace ralraRex.Kiz.Processes.EfApiProcess
 			{
 				var report = new GTINEfReport
 				{
-					certEf = Kz<GTINEfCert>.As,
-					certKz = Kz<GTINKzCert>.As,
-					clientId = Kz<GTINKzId>.As,
-					secret = Kz<GTINKzSecret>.As,
+					certEf = null,
+					certKz = null,
+					clientId = null,
+					secret = null,
 					host = Kz<GTINKzHost>.As,
 					port = Kz<GTINEfPort>.As.As<int>(),
 					stateCount = Kz.Cache.State.Count,
