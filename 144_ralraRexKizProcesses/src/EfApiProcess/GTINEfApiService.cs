@@ -396,8 +396,8 @@ namespace ralraRex.Kiz.Processes.EfApiProcess
                     GTINUtils.Trace( Kz.Log, "ServiceController controller - created" );
                
                     // The loop repeats until Start succeeds. Each InvalidOperationException is
-                    // logged and retried after waiting for Stopped again, so this thread can wait
-                    // without limit.
+                    // logged; if the service is still stopped, the attempt is left to the next
+                    // timer tick, otherwise it is retried after waiting for Stopped again.
                     while( true )
                     {
                         GTINUtils.Trace( Kz.Log, "while( true )" );
@@ -423,6 +423,11 @@ namespace ralraRex.Kiz.Processes.EfApiProcess
                         catch( System.InvalidOperationException ex )
                         {
                             GTINUtils.Trace( Kz.Log, "catch( InvalidOperationException ex ):\n{0}", ex.ToString() );
+                            controller.Refresh();
+                            if ( controller.Status == ServiceControllerStatus.Stopped )
+                            {
+                                return;
+                            }
                         }
                     }
                 }
