@@ -301,7 +301,8 @@ ALTER VIEW DBO.MV_FUNCTIONS AS SELECT
             	{
             		GTINUtils.Trace(Kz.Log, "ServiceController controller - created");
             		// Loops until Start succeeds. Each attempt first waits for the updater service
-            		// to reach Stopped, and an InvalidOperationException simply retries.
+            		// to reach Stopped; after an InvalidOperationException it waits a bounded time for
+            		// the service to run and retries, or throws if it never does.
             		// WaitForStatus has no timeout, so this can block forever.
             		while (true)
             		{
@@ -321,6 +322,7 @@ ALTER VIEW DBO.MV_FUNCTIONS AS SELECT
             			catch (InvalidOperationException ex)
             			{
             				GTINUtils.Trace(Kz.Log, "catch( InvalidOperationException ex ):\n{0}", ex.ToString());
+            				controller.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(ConnectToUpdateTimeOutSecond));
             			}
             		}
             	}
