@@ -56,7 +56,8 @@ namespace ralraRex.Kiz.Processes.ActReturn
                 {
                     if (item.order_details.sscc == null)
                         item.order_details.sscc = new List<string>();
-                    item.order_details.sscc.Add(p.SSCC);
+                    if (!item.order_details.sscc.Contains(p.SSCC))
+                        item.order_details.sscc.Add(p.SSCC);
                 }
                 else if (!String.IsNullOrWhiteSpace(p.GTIN_SGTIN))
                 {

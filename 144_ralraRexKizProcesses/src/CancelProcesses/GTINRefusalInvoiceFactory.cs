@@ -54,7 +54,8 @@ namespace ralraRex.Kiz.Processes.CancelProcesses
                 {
                     if (refusal.order_details.sscc == null)
                         refusal.order_details.sscc = new List<string>();
-                    refusal.order_details.sscc.Add(sscc);
+                    if (!refusal.order_details.sscc.Contains(sscc))
+                        refusal.order_details.sscc.Add(sscc);
                     continue;
                 }
                 var gtinSgtin = item.GTIN_SGTIN;

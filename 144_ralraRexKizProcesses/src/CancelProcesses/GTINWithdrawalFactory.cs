@@ -50,7 +50,8 @@ namespace ralraRex.Kiz.Processes.CancelProcesses
                     if (arg.order_details.sscc == null)
                         arg.order_details.sscc = new System.Collections.Generic.List<string>();
 
-                    arg.order_details.sscc.Add(sscc);
+                    if (!arg.order_details.sscc.Contains(sscc))
+                        arg.order_details.sscc.Add(sscc);
 
                     continue;
                 }

@@ -78,7 +78,8 @@ namespace ralraRex.Kiz.Processes.DestructionProcess
                         org.order_details.sscc = new System.Collections.Generic.List<string>();
                     }
 
-                    org.order_details.sscc.Add(sscc);
+                    if (!org.order_details.sscc.Contains(sscc))
+                        org.order_details.sscc.Add(sscc);
                 }
             }
 

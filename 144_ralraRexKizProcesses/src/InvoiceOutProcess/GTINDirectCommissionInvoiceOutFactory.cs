@@ -55,7 +55,10 @@ namespace ralraRex.Kiz.Processes.InvoiceOutProcess
 						kizDispatch.order_details.sscc = new List<string>();
 					}
 
-					kizDispatch.order_details.sscc.Add(sscc);
+					if (!kizDispatch.order_details.sscc.Contains(sscc))
+					{
+						kizDispatch.order_details.sscc.Add(sscc);
+					}
 				}
 				else
 				{

@@ -56,7 +56,8 @@ namespace ralraRex.Kiz.Processes.InvoiceOutProcess
                     {
                         stateDispatch.order_details.sscc = new List<string>();
                     }
-                    stateDispatch.order_details.sscc.Add(s);
+                    if (!stateDispatch.order_details.sscc.Contains(s))
+                        stateDispatch.order_details.sscc.Add(s);
                 }
                 else 
                 {

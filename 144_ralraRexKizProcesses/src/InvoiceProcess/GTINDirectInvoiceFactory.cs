@@ -95,8 +95,9 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
                         accept.order_details.sscc = new List<string>();
                     }
 
-                    accept.order_details.sscc.Add(
-                        sscc);
+                    if (!accept.order_details.sscc.Contains(sscc))
+                        accept.order_details.sscc.Add(
+                            sscc);
                     continue;
                 }
 

@@ -57,7 +57,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
                         request.order_details.sscc = new List<string>();
                     }
 
-                    request.order_details.sscc.Add(sscc);
+                    if (!request.order_details.sscc.Contains(sscc))
+                        request.order_details.sscc.Add(sscc);
                 }
                 else if ((gtin_sgtin = item.GTIN_SGTIN) != null)
                 {

@@ -65,7 +65,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
                     {
                         order.order_details.sscc = new List<string>();
                     }
-                    order.order_details.sscc.Add(sscc);
+                    if (!order.order_details.sscc.Contains(sscc))
+                        order.order_details.sscc.Add(sscc);
                 }
             }
 

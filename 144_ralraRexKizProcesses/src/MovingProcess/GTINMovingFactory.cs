@@ -54,7 +54,8 @@ namespace ralraRex.Kiz.Processes.MovingProcess
                     {
                         recipe.order_details.sscc = new List<string>();
                     }
-                    recipe.order_details.sscc.Add(sscc);
+                    if (!recipe.order_details.sscc.Contains(sscc))
+                        recipe.order_details.sscc.Add(sscc);
                     continue;
                 }
                 string skGtin = kiz.GTIN_SGTIN;
