@@ -74,9 +74,9 @@ namespace ralraRex.Kiz.Processes.InvoiceOutProcess
                 {
                     var xKIZ = Kz.Xml.AddNode(xMain, "KIZ");
 
-                    if (ID_DOCUMENT_ITEM != Guid.Empty)
+                    if (item.ID_DOCUMENT_ITEM != Guid.Empty)
                     {
-                        Kz.Xml.AddNode(xKIZ, "ID_KIZ_DOC_GLOBAL", ID_DOCUMENT_ITEM);
+                        Kz.Xml.AddNode(xKIZ, "ID_KIZ_DOC_GLOBAL", item.ID_DOCUMENT_ITEM);
                     }
 
                     if (ID_DOCUMENT != Guid.Empty)
