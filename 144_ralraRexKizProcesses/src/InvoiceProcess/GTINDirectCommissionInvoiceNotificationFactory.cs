@@ -112,6 +112,7 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
 
     private bool AcceptKiz(KizDocument kizDoc, KizItem kizItem)
     {
+      if (kizItem.StateOuter == TargetState) return IsCompleted;
       kizItem.StateOuter = TargetState;
       AcceptedCounter++;
       // Completion compares a running count against the item total: with 3 items, the third
