@@ -15,6 +15,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
     public class GTINDirectInvoiceNotificationFactory :
         GTINNotificationFactory<mark_doc_filter_request, move_order_notification_header>
     {
+        private readonly HashSet<KizItem> _acceptedItems = new HashSet<KizItem>();
+
         /// <summary>
         /// Конструктор
         /// </summary>
@@ -263,10 +265,13 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
             // get the unconfirmed note.
             kizItem.StateOuter = TargetState;
 
-            // The counter counts calls, not distinct items. The same item matched in several
-            // notifications is counted each time, and completion needs the counter to reach
+            // The counter counts distinct items. The same item matched in several
+            // notifications is counted once, and completion needs the counter to reach
             // Items.Length.
-            AcceptedCounter += 1;
+            if (_acceptedItems.Add(kizItem))
+            {
+                AcceptedCounter += 1;
+            }
             IsCompleted = (AcceptedCounter >= kizDoc.Items.Length);
 
             return IsCompleted;
