@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Xml.Linq;
 using ralraRex.Kiz.DatabaseLayer;
 using ralraRex.Kiz.Extensions.Bases;
 using ralraRex.Kiz.Extensions.Markings;
 using ralraRex.Kiz.Extensions.Structures;
+using ralraRex.Kiz.Processes.BaseProcesses;
 using ralraRex.Kiz.Processes.InvoiceProcess;
 using ralraRex.Kiz.Processes.MovingProcess;
 using Xunit;
@@ -72,6 +74,44 @@ namespace ralraRex.Kiz.Processes.Tests
             // A notice with the other code completes the document: the result is null.
             Assert.Null(factory.GetResult(Notice(Sgtin2), doc));
             Assert.True(factory.IsCompleted);
+        }
+
+        [Fact]
+        public void LgotaCodeConfirmedInTwoNoticesCountsOnce()
+        {
+            var doc = Document(new KizItem { GTIN_SGTIN = Sgtin1 }, new KizItem { GTIN_SGTIN = Sgtin2 });
+            var factory = new GTINDirectLgotaInvoiceNotificationFactory(doc, EKizOperation.LGOTA_SENT, EKizStateOuter.Connected, EKizStateOuter.Completed);
+
+            factory.GetResult(Notice(Sgtin1), doc);
+            Assert.Same(doc, factory.GetResult(Notice(Sgtin1), doc));
+            Assert.False(factory.IsCompleted);
+        }
+
+        [Fact]
+        public void MovingKizLoadCompletesWhenSomeCodesWereMovedBefore()
+        {
+            var last = new KizItem { GTIN_SGTIN = Sgtin2 };
+            var doc = Document(new KizItem { GTIN_SGTIN = Sgtin1, StateOuter = EKizStateOuter.Completed }, last);
+            var factory = new GTINMovingKizLoadFactory(doc, EKizStateOuter.Connected, EKizStateOuter.Completed);
+
+            Assert.Equal(Sgtin2, factory.CreateRequest(doc).filter.sgtin);
+            factory.GetResult(new mark_sgtin_response { entries = new[] { new mark_sgtin { sgtin = Sgtin2 } } }, doc);
+
+            Assert.True(factory.IsCompleted);
+            Assert.Equal(string.Empty, last.ERROR_OUTER_NOTE);
+        }
+
+        [Fact]
+        public void RunInfinityGoesOnAfterTheWorkThrows()
+        {
+            var calls = 0;
+            var again = new ManualResetEventSlim();
+            Kz.Async.RunInfinity(10, new[] { 1 }, x =>
+            {
+                if (Interlocked.Increment(ref calls) == 1) throw new InvalidOperationException();
+                again.Set();
+            });
+            Assert.True(again.Wait(5000));
         }
 
         private static state_dispatch_notification_header Notice(string sgtin)

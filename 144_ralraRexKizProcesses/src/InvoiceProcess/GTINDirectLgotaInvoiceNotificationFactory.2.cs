@@ -153,8 +153,11 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         /// </summary>
         private bool AcceptKiz(KizDocument kizDoc, KizItem kizItem)
         {
-            kizItem.StateOuter = TargetState;
-            AcceptedCounter += 1;
+            if (kizItem.StateOuter != TargetState)
+            {
+                kizItem.StateOuter = TargetState;
+                AcceptedCounter += 1;
+            }
             IsCompleted = (AcceptedCounter >= kizDoc.Items.Length);
             return IsCompleted;
         }
