@@ -112,8 +112,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
 
     private bool AcceptKiz(KizDocument kizDoc, KizItem kizItem)
     {
+      if (kizItem.StateOuter != TargetState) AcceptedCounter++;
       kizItem.StateOuter = TargetState;
-      AcceptedCounter++;
       // Completion compares a running count against the item total: with 3 items, the third
       // acceptance sets IsCompleted.
       IsCompleted = AcceptedCounter >= kizDoc.Items.Length;
