@@ -28,8 +28,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         }
 
         /// <summary>
-        /// Returns null if any unchecked item is still unmatched or the last match completes the
-        /// document; otherwise notes are written for every item.
+        /// Returns null once a match completes the document, as the accept service expects;
+        /// otherwise notes are written for every item.
         /// </summary>
         public override KizDocument GetResult(posting_notification_header doc, KizDocument kizDoc)
         {
@@ -89,8 +89,8 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         }
 
         /// <summary>
-        /// Null means the item matched without finishing the document or was not found at all; the
-        /// document comes back only when a match completed every item.
+        /// Null means the match completed every item; a match that leaves the document incomplete,
+        /// or no match at all, returns the document.
         /// </summary>
         private KizDocument FindItem(posting_notification_header doc, KizDocument kizDoc, KizItem item)
         {
@@ -150,8 +150,11 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         /// </summary>
         private bool AcceptKiz(KizDocument kizDoc, KizItem kizItem)
         {
-            kizItem.StateOuter = TargetState;
-            AcceptedCounter += 1;
+            if (kizItem.StateOuter != TargetState)
+            {
+                kizItem.StateOuter = TargetState;
+                AcceptedCounter += 1;
+            }
             IsCompleted = (AcceptedCounter >= kizDoc.Items.Length);
             return IsCompleted;
         }
