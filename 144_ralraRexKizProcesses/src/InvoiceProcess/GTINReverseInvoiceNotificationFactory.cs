@@ -97,6 +97,11 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         /// </summary>
         private KizDocument FindItem(accept_notification_header doc, KizDocument kizDoc, KizItem item)
         {
+            if (doc.accept_notifications == null)
+            {
+                return kizDoc;
+            }
+
             foreach (var acceptNotification in doc.accept_notifications)
             {
                 if (acceptNotification.order_details == null)
@@ -137,13 +142,16 @@ namespace ralraRex.Kiz.Processes.InvoiceProcess
         }
 
         /// <summary>
-        /// Each call increments the counter, so a code accepted twice would count twice toward
-        /// completion.
+        /// Only a code not yet in the target state increments the counter, so a code accepted twice
+        /// counts once toward completion.
         /// </summary>
         private bool AcceptKiz(KizDocument kizDoc, KizItem kizItem)
         {
-            kizItem.StateOuter = TargetState;
-            AcceptedCounter++;
+            if (kizItem.StateOuter != TargetState)
+            {
+                kizItem.StateOuter = TargetState;
+                AcceptedCounter++;
+            }
             IsCompleted = AcceptedCounter >= kizDoc.Items.Length;
             return IsCompleted;
         }
