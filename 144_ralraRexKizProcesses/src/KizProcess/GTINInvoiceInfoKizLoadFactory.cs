@@ -18,6 +18,7 @@ namespace ralraRex.Kiz.Processes.KizProcess
         private readonly KizItem _acceptItem;
         private readonly KizItem[] _items;
         private int _itemsCounter;
+        private readonly int _alreadyAccepted;
 
         public GTINInvoiceInfoKizLoadFactory(GTINEfApiInfo info) : this(info.Document, (EKizStateOuter)info.StateFrom, (EKizStateOuter)info.StateTo)
         { }
@@ -34,6 +35,7 @@ namespace ralraRex.Kiz.Processes.KizProcess
             list.RemoveAt(0);
             RemoveSscc(list);
             _items = list.ToArray();
+            _alreadyAccepted = _items.Count(x => x.StateOuter >= targetState);
             _itemsCounter = 0;
         }
 
@@ -83,10 +85,10 @@ namespace ralraRex.Kiz.Processes.KizProcess
                             kiz.EXPIRATION_DATE = info.expiration_date;
                             kiz.SERIES_NUMBER = info.batch;
                             AcceptedCounter += 1;
-                            // Completion needs one accepted entry per remaining item, for example
-                            // 1200 items over three requests of 500, 500 and 200. The marker item
-                            // moves to the target state only then.
-                            IsCompleted = AcceptedCounter >= _items.Length;
+                            // Completion needs one accepted entry per remaining item not already at
+                            // the target state, for example 1200 items over three requests of 500,
+                            // 500 and 200. The marker item moves to the target state only then.
+                            IsCompleted = AcceptedCounter + _alreadyAccepted >= _items.Length;
                             if (IsCompleted) _acceptItem.StateOuter = TargetState;
                         }
                     }
