@@ -55,11 +55,15 @@ namespace ralraRex.Kiz.Processes.KizProcess
                     }
                 }
             }
-            // A missing or empty SSCC tree is recorded as error -2, and so is a not-found result.
-            // This also happens after SGTIN details were copied above.
-            if (kiz_info == null || kiz_info.sscc_down == null || kiz_info.sscc_down.tree == null || kiz_info.sscc_down.tree.Count == 0 || (kiz_info.result != null && !kiz_info.result.found))
+            // A not-found result is recorded as error -2, and so is a missing or empty SSCC tree
+            // unless the result was found.
+            if (kiz_info == null || (kiz_info.result != null && !kiz_info.result.found) || ((kiz_info.sscc_down == null || kiz_info.sscc_down.tree == null || kiz_info.sscc_down.tree.Count == 0) && (kiz_info.result == null || !kiz_info.result.found)))
             {
                 kizDocument.WriteError(-2, "Запись не найдена", base.CurrentState);
+                return kizDocument;
+            }
+            if (kiz_info.sscc_down == null || kiz_info.sscc_down.tree == null || kiz_info.sscc_down.tree.Count == 0)
+            {
                 return kizDocument;
             }
             // A node with an SGTIN becomes a pack item, otherwise a node with an SSCC becomes a
@@ -114,8 +118,8 @@ namespace ralraRex.Kiz.Processes.KizProcess
                     break;
                 }
                 var sgtin = item.GTIN_SGTIN;
-                // Only null is checked here, so an empty SGTIN still ends the search.
-                if (sgtin != null)
+                // An empty or blank SGTIN does not end the search.
+                if (!string.IsNullOrWhiteSpace(sgtin))
                 {
                     request.sgtin = sgtin;
                     has = true;
