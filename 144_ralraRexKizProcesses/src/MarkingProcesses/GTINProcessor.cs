@@ -11,6 +11,7 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
         private const int PeriodMilliseconds = 999;
 
         private static readonly List<GTINTask> Tasks = new List<GTINTask>();
+        private static readonly List<GTINTask> RunningTasks = new List<GTINTask>();
         /// <summary>
         /// The single slot serves both as the lock object and as a tri-state flag: null means no
         /// start attempt yet, true means the loop thread began, false means the start attempt
@@ -98,10 +99,32 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
                 {
                     foreach (GTINTask task in Tasks)
                     {
-                        // Each pass fires a separate pool task per queued item without waiting, so
-                        // a slow Execute can overlap with the next pass and run twice for the same
-                        // task.
-                        System.Threading.Tasks.Task.Factory.StartNew(() => Execute(task));
+                        // Each pass fires a separate pool task per queued item without waiting; an
+                        // item whose previous run is still in progress is skipped.
+                        lock (RunningTasks)
+                        {
+                            if (RunningTasks.Exists(t => ReferenceEquals(t, task)))
+                            {
+                                continue;
+                            }
+
+                            RunningTasks.Add(task);
+                        }
+
+                        System.Threading.Tasks.Task.Factory.StartNew(() =>
+                        {
+                            try
+                            {
+                                Execute(task);
+                            }
+                            finally
+                            {
+                                lock (RunningTasks)
+                                {
+                                    RunningTasks.RemoveAll(t => ReferenceEquals(t, task));
+                                }
+                            }
+                        });
                     }
                 }
 
