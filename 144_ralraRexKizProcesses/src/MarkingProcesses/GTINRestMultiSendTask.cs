@@ -23,18 +23,17 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
 
         /// <summary>
         /// Sends items one at a time, each wrapped in its own single-item document, and waits for
-        /// each send before starting the next. Index 0 is skipped, so a document with fewer than
-        /// two items sends nothing.
+        /// each send before starting the next. An empty document sends nothing.
         /// </summary>
         protected override void OnExecute()
         {
             var items = Document.Items;
-            if( items.Length < 2 ) return;
+            if( items.Length < 1 ) return;
 
             // One scratch document is reused for every send; it is cleared before each item is
             // added, so it never holds more than one item.
             var doc = new KizDocument();
-            for (int i = 1; i < Document.Items.Length; i++)
+            for (int i = 0; i < Document.Items.Length; i++)
             {
                 var item = items[i];
                 doc.Clear();
