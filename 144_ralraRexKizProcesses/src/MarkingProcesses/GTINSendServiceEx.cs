@@ -125,7 +125,7 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
             Guid documentOutId = doc1.document_id;
             foreach (KizItem kItem in doc.Items)
             {
-                if (item.REQUEST_OUT_ID.HasValue && item.REQUEST_OUT_ID.Value == requestId)
+                if (kItem.REQUEST_OUT_ID.HasValue && kItem.REQUEST_OUT_ID.Value == requestId)
                 {
                     kItem.DOCUMENT_OUT_ID = documentOutId;
                     kItem.StateOuter = gtinFactory.TargetState;
