@@ -47,6 +47,12 @@ namespace ralraRex.Kiz.Processes.MovingProcess
             IsLoaded = _itemsCounter >= _items.Length;
             if (IsLoaded)
             {
+                KizItem last = resultDocument.entries.Length > 0 && resultDocument.entries[0] != null
+                    ? kizDocument.Get(resultDocument.entries[0].sgtin) : null;
+                if (last != null)
+                {
+                    last.StateOuter = TargetState;
+                }
                 Commit();
                 _itemsCounter = 0;
             }
@@ -86,12 +92,17 @@ namespace ralraRex.Kiz.Processes.MovingProcess
                     break;
                 }
                 item = _items[_itemsCounter++];
+                if (item.StateOuter >= TargetState)
+                {
+                    ++AcceptedCounter;
+                }
             } while (item.StateOuter >= TargetState);
 
             // Past the end of the list, results are committed and null signals nothing left to
             // ask.
             if (item == null)
             {
+                IsCompleted = AcceptedCounter >= _items.Length;
                 Commit();
                 return null;
             }
