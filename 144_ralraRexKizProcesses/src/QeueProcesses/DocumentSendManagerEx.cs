@@ -90,14 +90,9 @@ namespace ralraRex.Kiz.Processes.QeueProcesses
             info.DateFinish = DateTime.Now;
             info.ElapsedMilliseconds = response.ExecutionMilliseconds;
             infoWriter.WriteInfo(info);
-            if (repeat)
+            // An empty id would queue a status fetch for no request, so it is not queued.
+            if (repeat && element != Guid.Empty)
             {
-                // An empty id would queue a status fetch for no request, so it throws before the
-                // id reaches that queue.
-                if (element == Guid.Empty)
-                {
-                    throw new ApplicationException();
-                }
                 // The second argument, 30, is passed as-is to the status-fetch queue.
                 GetRequestInfoManager.Instance.AddRequest(element, 30);
             }

@@ -12,8 +12,8 @@ namespace ralraRex.Kiz.Processes.QeueProcesses
     public class DownloadTicketManagerEx : DownloadTicketManager
     {
         /// <summary>
-        /// A successful receipt is passed to the ticket cache. On 401 the token is reset, and on
-        /// 429 the element is queued again. Other errors are only logged.
+        /// A successful receipt is passed to the ticket cache. On 401 the token is reset and the
+        /// element is queued again, as on 429. Other errors are only logged.
         /// </summary>
         protected override void ProcessResponse(object state, bool timedOut)
         {
@@ -37,6 +37,7 @@ namespace ralraRex.Kiz.Processes.QeueProcesses
                         // Wait() blocks this callback until the token reset finishes, so the next
                         // request uses the new token.
                         service.ResetAuthToken().Wait();
+                        RepeatReqeust(element, 15);
                         break;
                     case (HttpStatusCode)429:
                         RepeatReqeust(element);

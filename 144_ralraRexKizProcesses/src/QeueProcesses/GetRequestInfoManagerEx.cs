@@ -51,14 +51,18 @@ namespace ralraRex.Kiz.Processes.QeueProcesses
                     }
                     else
                     {
-                        // An empty id cannot be polled again, so it throws instead of queuing a
-                        // request that can never resolve.
+                        // An empty id cannot be polled again, so it is recorded as an error instead
+                        // of queuing a request that can never resolve.
                         if (requestId == Guid.Empty)
-                            throw new ApplicationException();
-
-                        // Any other status means the registry is still processing, so the same id
-                        // is queued again with 30.
-                        AddRequest(requestId, 30);
+                        {
+                            exchangeUnit.Error = "Пустой идентификатор запроса";
+                        }
+                        else
+                        {
+                            // Any other status means the registry is still processing, so the same
+                            // id is queued again with 30.
+                            AddRequest(requestId, 30);
+                        }
                     }
                 } 
 
@@ -73,8 +77,9 @@ namespace ralraRex.Kiz.Processes.QeueProcesses
                     {
                         case System.Net.HttpStatusCode.Unauthorized:
                             // On 401 the token is reset synchronously before the unit is logged;
-                            // the request itself is not queued again on this path.
+                            // the request itself is then queued again with 30.
                             service.ResetAuthToken().Wait();
+                            AddRequest(requestId, 30);
                             break;
                         // 429 is written as a number because HttpStatusCode on .NET Framework 4.0
                         // has no named member for it.
