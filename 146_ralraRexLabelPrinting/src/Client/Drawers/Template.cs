@@ -113,7 +113,7 @@ namespace ralraRex.LabelPrinting.Client.Drawers
                 try
                 {
                     // The font is built once and cached. Changing FontName, FontSize or FontStyle
-                    // afterwards does not rebuild a font that was already created.
+                    // clears the cache, so the next read rebuilds it.
                     if (_font == null)
                     {
                         // If this constructor throws, the error is logged and null is returned.
@@ -129,11 +129,12 @@ namespace ralraRex.LabelPrinting.Client.Drawers
             }
             set
             {
-                // Only name, size and style are kept. The cached _font is not replaced, so a font
-                // that was already built keeps being returned.
+                // Only name, size and style are kept. The cached _font is cleared, so the next read
+                // builds a font from the new values.
                 _fontName = value.FontFamily.Name;
                 _fontSize = value.Size;
                 _fontStyle = value.Style;
+                _font = null;
             }
         }
 
@@ -143,7 +144,7 @@ namespace ralraRex.LabelPrinting.Client.Drawers
         public string FontName
         {
             get { return _fontName; }
-            set { _fontName = value;}
+            set { _fontName = value; _font = null; }
         }
 
         /// <summary>
@@ -152,7 +153,7 @@ namespace ralraRex.LabelPrinting.Client.Drawers
         public float FontSize
         {
             get { return _fontSize; }
-            set { _fontSize = value; }
+            set { _fontSize = value; _font = null; }
         }
 
         /// <summary>
@@ -161,7 +162,7 @@ namespace ralraRex.LabelPrinting.Client.Drawers
         public FontStyle FontStyle
         {
             get { return _fontStyle; }
-            set { _fontStyle = value; }
+            set { _fontStyle = value; _font = null; }
         }
 
         /// <summary>
@@ -206,6 +207,7 @@ namespace ralraRex.LabelPrinting.Client.Drawers
 
         public void Deserialize(XmlNode node)
         {
+            _font = null;
             _fontName = Utils.GetString(node, "FontName");
             _fontSize = (float)Utils.GetDecimal(node, "FontSize");
             string fontStyle = Utils.GetString(node, "FontStyle");
