@@ -1,6 +1,7 @@
 using System.Drawing;
 using ralraRex.LabelPrinting.BusinessObjects;
 using ralraRex.LabelPrinting.Client.Drawers;
+using ralraRex.LabelPrinting.Client.Encoders;
 using Xunit;
 
 namespace ralraRex.LabelPrinting.Tests
@@ -43,6 +44,15 @@ namespace ralraRex.LabelPrinting.Tests
 				Assert.False(Dark(bmp, 0, 0, 200, 400));     // the first cell
 				Assert.False(Dark(bmp, 200, 201, 400, 400)); // the cell below
 			}
+		}
+
+		[Fact]
+		public void Ean8LinesFitTheImageWidth()
+		{
+			int lineWidth, lineHeight;
+			// 67 modules are drawn: two pixels each would need 134.
+			new EAN8Encoder().GetBarcodeLineParams(120, 40, out lineWidth, out lineHeight);
+			Assert.Equal(1, lineWidth);
 		}
 	}
 }

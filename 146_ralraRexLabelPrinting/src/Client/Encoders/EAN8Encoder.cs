@@ -9,16 +9,16 @@ namespace ralraRex.LabelPrinting.Client.Encoders
 	public class EAN8Encoder : EANEncoderBase
 	{
 		/// <summary>
-		/// The bar count is 11 guard modules (3 + 5 + 3) plus 7 modules per digit. Using
-		/// (_barcodeBase - 1) gives 11 + 49 = 60, one digit short of the 67 modules actually drawn.
+		/// The bar count is 11 guard modules (3 + 5 + 3) plus 7 modules per digit, giving
+		/// 11 + 56 = 67, the number of modules actually drawn.
 		/// </summary>
 		public EAN8Encoder()
 		{
 			_barcodeBase = 8;
 			_barCount = 11;
 			// GetImageWidth uses all 8 digits (11 + 56 = 67). Centering and GetBarcodeLineParams
-			// rely on _barCount, so the two counts differ by 7 modules.
-			_barCount += (_barcodeBase - 1) * 7;
+			// rely on _barCount, so the two counts must match.
+			_barCount += _barcodeBase * 7;
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace ralraRex.LabelPrinting.Client.Encoders
 
 			Rectangle rectText = new Rectangle(rect.X, rect.Y + rect.Height - font.Height, rect.Width, font.Height);
 			// The image is centred horizontally. Its width reduces to lineWidth * _barCount, so
-			// with a width of 2 it is 120. When the symbol is wider than rect, the X offset
+			// with a width of 2 it is 134. When the symbol is wider than rect, the X offset
 			// becomes negative.
 			Rectangle rectImage = new Rectangle(rect.X + ((rect.Width - (lineWidth * _barCount)) / 2), rect.Y,
 				rect.Width - (rect.Width - (lineWidth * _barCount)), rect.Height - font.Height);
@@ -159,7 +159,7 @@ namespace ralraRex.LabelPrinting.Client.Encoders
 		public override void GetBarcodeLineParams(int imageWidth, int imageHeight, out int lineWidth, out int lineHeight)
 		{
 			lineHeight = imageHeight;
-			// Integer division: a 130-pixel image with _barCount 60 gives a line width of 2. A
+			// Integer division: a 140-pixel image with _barCount 67 gives a line width of 2. A
 			// result of 0 is later clamped to 1 when drawing.
 			lineWidth = imageWidth / _barCount;
 		}
