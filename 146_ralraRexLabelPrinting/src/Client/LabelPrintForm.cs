@@ -868,7 +868,7 @@ namespace ralraRex.LabelPrinting.Client
           // Фильтруем элемент из самого внутреннего условия наружу,
           // т.к. фильтры наложены и элемент д.б. пройдены по всем фильтрам.
           // Поэтому вложенный фильтр инвертируем	
-          bool allowed = ( filterByBox && item.BOX == goodsBox || !filterByBox ) &&
+          bool allowed = ( filterByBox && ( item.BOX ?? string.Empty ) == goodsBox || !filterByBox ) &&
             ( filterByPriceList && item.SPEC_PRICE > 0 && item.IdSyteTor == _priceListSelectControlHost.PriceListSelect.PriceList ||
               !filterByPriceList);
 
