@@ -83,19 +83,18 @@ namespace ralraRex.LabelPrinting.Client.LayoutManagers {
 
             PrintDocument doc = new PrintDocument();
             doc.PrinterSettings.PrinterName = Printer;
-            // Only the horizontal resolution is used to scale all four margins.
+            // The printer resolution is not used to scale the margins.
             int horizontalResolution = doc.PrinterSettings.DefaultPageSettings.PrinterResolution.X;
             int verticalResolution = doc.PrinterSettings.DefaultPageSettings.PrinterResolution.Y;
 
             doc.DefaultPageSettings.PrinterResolution.Kind = PrinterResolutionKind.High;
             
             // Offsets are in millimetres, and PrintDocument margins are in hundredths of an inch.
-            // For example, 20 mm at a resolution of 600 gives 20*600/263.402, which truncates to
-            // 45.
-            doc.DefaultPageSettings.Margins.Bottom = (int) (BottomOffset * horizontalResolution / 263.402);
-            doc.DefaultPageSettings.Margins.Left = (int) (LeftOffset * horizontalResolution / 263.402);
-            doc.DefaultPageSettings.Margins.Right = (int) (RightOffset * horizontalResolution / 263.402);
-            doc.DefaultPageSettings.Margins.Top = (int) (TopOffset * horizontalResolution / 263.402);
+            // For example, 20 mm gives 20*100/25.4, which truncates to 78.
+            doc.DefaultPageSettings.Margins.Bottom = (int) (BottomOffset * 100 / 25.4);
+            doc.DefaultPageSettings.Margins.Left = (int) (LeftOffset * 100 / 25.4);
+            doc.DefaultPageSettings.Margins.Right = (int) (RightOffset * 100 / 25.4);
+            doc.DefaultPageSettings.Margins.Top = (int) (TopOffset * 100 / 25.4);
 
             doc.PrintPage += new PrintPageEventHandler(OnPrintPage);
 
@@ -115,12 +114,14 @@ namespace ralraRex.LabelPrinting.Client.LayoutManagers {
 
         private int itemCounter;
         private LabelPrintEventArgs lpea;
+        private bool isPreviewPass;
 
         /// <summary>
         /// The cell size comes from integer division, so leftover pixels stay unused at the right
         /// and bottom. A zero row or column count throws DivideByZeroException.
         /// </summary>
         private void OnPrintPage(object sender, PrintPageEventArgs e) {
+            isPreviewPass = ((PrintDocument)sender).PrintController.IsPreview;
             int colWidth = e.MarginBounds.Width/qtyInRow;
             int rowHeight = e.MarginBounds.Height/qtyInCol;
 
@@ -177,6 +178,10 @@ namespace ralraRex.LabelPrinting.Client.LayoutManagers {
 
             string templateFile;
             if (!lpea.Action.GetTemplateFilePath(out templateFile)) {
+                itemCounter = 0;
+                lpea = null;
+                e.HasMorePages = false;
+                OnReset(EventArgs.Empty);
                 return false;
             }
             
@@ -187,9 +192,10 @@ namespace ralraRex.LabelPrinting.Client.LayoutManagers {
              
             drawer.Draw(e.Graphics, rect, template, lpea.Label);
             itemCounter--;
-            // Each copy is marked as printed as soon as it is drawn, and this happens during
-            // preview too.
-            new LABEL_PRINT_ITEM_BL().SetPrinted(lpea.Label);
+            // Each copy is marked as printed as soon as it is drawn, but not during preview.
+            if (!isPreviewPass) {
+                new LABEL_PRINT_ITEM_BL().SetPrinted(lpea.Label);
+            }
             return true;
         }
 
