@@ -134,7 +134,7 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
                                             // Shifts values two slots toward the end so the pair
                                             // of slots after the matched barcode can be
                                             // overwritten.
-                                            if ((j + 2) > indexList.Count)
+                                            if ((j + 2) < indexList.Count)
                                             {
                                                 for (Int32 k = indexList.Count - 1; k > (j + 1); k--)
                                                 {
@@ -147,13 +147,13 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
                                                 eItem.OldID.ToUpper() == "EXTERNAL_BARCODE" ? SpaceBarcodeElement.BarcodeTypeEnum.External.ToString() :
                                                 eItem.OldID.ToUpper() == "NOPRINT_BARCODE" ? SpaceBarcodeElement.BarcodeTypeEnum.NoPrint.ToString() :
                                                             SpaceBarcodeElement.BarcodeTypeEnum.Internal.ToString();
-                                            // The view is Img only when Properties has more than
-                                            // three child nodes after the two appends, otherwise
-                                            // Num.
+                                            // The view is Num when the section holds other values
+                                            // besides the barcode and its two settings, otherwise
+                                            // Img.
                                             Entity["Properties"].ChildNodes.Item(indexList[j + 2]).InnerText =
-                                                Entity["Properties"].ChildNodes.Count > 3 ? 
-                                                    SpaceBarcodeElement.BarcodeViewEnum.Img.ToString() : 
-                                                    SpaceBarcodeElement.BarcodeViewEnum.Num.ToString();
+                                                indexList.Count > 3 ? 
+                                                    SpaceBarcodeElement.BarcodeViewEnum.Num.ToString() : 
+                                                    SpaceBarcodeElement.BarcodeViewEnum.Img.ToString();
                                             // More than three positions means the section holds
                                             // other values besides the barcode and its two
                                             // settings.
