@@ -32,5 +32,17 @@ namespace ralraRex.LabelPrinting.Tests
 				Assert.False(template.BORDER_SHOW);
 			}
 		}
+
+		[Fact]
+		public void NewTemplateAfterATableIsNoTable()
+		{
+			using (var designer = new TemplateDesignerControl())
+			{
+				designer.Init(typeof(LABEL_PRINT_ITEM));
+				designer.OpenXml("<Template stel=\"1\"><TemplateEntities /></Template>");
+				designer.New();
+				Assert.DoesNotContain("stel", designer.GetXml());
+			}
+		}
 	}
 }

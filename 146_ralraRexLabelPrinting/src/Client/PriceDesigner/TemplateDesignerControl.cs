@@ -796,6 +796,8 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
         private void SpacePanel_DragDrop(object sender, DragEventArgs e)
         {
             LabelElement le = e.Data.GetData(typeof(LabelElement)) as LabelElement;
+            if (le == null)
+                return;
             Point p = (sender as Panel).PointToClient(new Point(e.X, e.Y));
 
             // A field dropped on the bare label area gets a new section at the drop point.
@@ -836,6 +838,11 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
         private void SpacePanel_DragOver(object sender, DragEventArgs e)
         {
             LabelElement le = e.Data.GetData(typeof(LabelElement)) as LabelElement;
+            if (le == null)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
             if ((sender as Control) == SpacePanel) e.Effect = DragDropEffects.Copy;
             if ((sender as Control) != SpacePanel)
             {
@@ -997,6 +1004,7 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
         {
             List<Control> l = new List<Control>();
             xmlForCompare = string.Empty;
+            bStel = false;
             // Children are copied first because Dispose removes a control from SpacePanel.Controls
             // while it is being enumerated.
             foreach (Control ctrl in SpacePanel.Controls)
