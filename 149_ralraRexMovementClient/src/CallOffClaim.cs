@@ -28,7 +28,7 @@ namespace ralraRex.Movement.Client
 		public bool IsEnabled(IGridController gridController, DataRow row)
 		{
 			// Offered only for processed movements that still carry a claim.
-			return row != null && Utils.GetString(row, "DOCUMENT_STATE") == "PROC" && Utils.GetBool(row, "IS_CLAIM") && !Utils.GetBool("RPL");
+			return row != null && Utils.GetString(row, "DOCUMENT_STATE") == "PROC" && Utils.GetBool(row, "IS_CLAIM") && !Utils.GetBool(row, "RPL");
 		}
 	}
 }
