@@ -50,7 +50,10 @@ namespace ralraRex.Movement.Client
 					storeDocs.Add(selectedStore, new List<DataRow>());
 				}
 
-				storeDocs[selectedStore].Add(selected);
+				if (storeDocs.ContainsKey(selectedStore))
+				{
+					storeDocs[selectedStore].Add(selected);
+				}
 			}
 
 			foreach (var keyValuePair in storeDocs)
