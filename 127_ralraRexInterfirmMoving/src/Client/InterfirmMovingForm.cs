@@ -717,7 +717,8 @@ namespace ralraRex.InterfirmMoving.Client
 
         private void OnAddFromPDA(object sender, EventArgs e)
         {
-			var list = TCDProgressReader<TCD_LOT_DATA>.Init(((InterfirmMovingController) _controller).GetMovementLots, transitStoreSelectorFrom.StoreMain.Id, Guid.Empty);
+			var store = transitStoreSelectorFrom.StoreMain;
+			var list = TCDProgressReader<TCD_LOT_DATA>.Init(((InterfirmMovingController) _controller).GetMovementLots, store == null ? 0 : store.Id, Guid.Empty);
             AddDataFromPDA(list);
         }
 

@@ -614,7 +614,7 @@ namespace ralraRex.Movement.Client.Forms
         /// </summary>
         private void SetLegalPerson(StoreContractor from, StoreContractor to)
         {
-            to.SetLegalPersonFilter(from.Contractor.Id != 0 ? from.LegalPerson : null);
+            to.SetLegalPersonFilter(from.Contractor != null && from.Contractor.Id != 0 ? from.LegalPerson : null);
         }
 
         private UCStoreFilter2 GetStoreFilter(IPluginForm pluginForm)
@@ -864,7 +864,9 @@ namespace ralraRex.Movement.Client.Forms
                 MessageBox.Show("Юридические лица у контрагентов отличаются.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 smartContractorStoreSelectTo.LoadByStoreId(0);
             }
-            else if (!Controller.CreationControlValidate(smartContractorStoreSelectFrom.Contractor.Id, smartContractorStoreSelectTo.Contractor.Id))
+            else if (!Controller.CreationControlValidate(
+                smartContractorStoreSelectFrom.Contractor == null ? 0 : smartContractorStoreSelectFrom.Contractor.Id,
+                smartContractorStoreSelectTo.Contractor == null ? 0 : smartContractorStoreSelectTo.Contractor.Id))
             {
                 MessageBox.Show("Разрешено выбирать аптеку-получателя, только если аптека-получатель совпадает с аптекой-отправителем или в карточке аптеки-получателя в поле \"Родительский контрагент\" указана аптека-отправитель.",
                     "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1195,11 +1197,12 @@ namespace ralraRex.Movement.Client.Forms
         }
 
         /// <summary>
-        /// Requires a sending store, because its Id is read directly.
+        /// With no sending store selected, 0 is passed as the store Id.
         /// </summary>
         private void OnAddFromPDA(object sender, EventArgs e)
         {
-            var list = TCDProgressReader<TCD_LOT_DATA>.Init(Controller.GetMovementLots, smartContractorStoreSelectFrom.Store.Id, Guid.Empty);
+            var store = smartContractorStoreSelectFrom.Store;
+            var list = TCDProgressReader<TCD_LOT_DATA>.Init(Controller.GetMovementLots, store == null ? 0 : store.Id, Guid.Empty);
             AddDataFromPDA(list);
         }
 
@@ -1258,7 +1261,7 @@ namespace ralraRex.Movement.Client.Forms
         {
             Movement.ID_DOC_BASE_GLOBAL = Guid.Empty;
             Movement.BASE_DOCUMENT_NAME = string.Empty;
-            RefreshForm(DocumentChangedType.BaseDocChanged);
+            SetBaseDoc(0, Guid.Empty, string.Empty);
         }
 
         /// <summary>
