@@ -168,7 +168,7 @@ namespace ralraRex.Movement.Client
                         // Reduces what is still to be placed by the amount given to this store;
                         // the lot is dropped when nothing is left or its own reserve is covered.
                         fd.QTY -= rem.QTY;
-                        if (fd.QTY <= 0 || (rem.RESERVE_SELF <= fd.QTY)) notDistributed.Remove(fd);
+                        if (fd.QTY <= 0 || (fd.QTY <= rem.RESERVE_SELF)) notDistributed.Remove(fd);
                     });
             }
 
@@ -279,11 +279,15 @@ namespace ralraRex.Movement.Client
 
             // The save runs on a pool thread; createdMovements is a plain List filled from several
             // tasks, and callers rely on Task.WaitAll in Distribute before reading it.
+            var savingController = _controller;
             if (movement != null && movement.Items.Count > 0)
                 docSaving.Add(Task.Factory.StartNew(() =>
                 {
-                    _controller.ValidateAndSave(movement);
-                    createdMovements.Add(movement);
+                    savingController.ValidateAndSave(movement);
+                    lock (createdMovements)
+                    {
+                        createdMovements.Add(movement);
+                    }
                 }));
 
             // Recursion ends when a pass defers nothing, because an empty collection returns at
