@@ -354,11 +354,12 @@ namespace ralraRex.Movement.Client
         {
             MOVEMENT movement = (MOVEMENT) item;
             // "SWE" is stored only when the last Validate found item warnings and the receiving
-            // store has a stock robot; otherwise every save resets the state to "SAVE", including
-            // a state of "SWL" set earlier by the caller.
-            movement.DOCUMENT_STATE = (_hasWarnings && RobotManager.Instance.IsStockRobot(movement.ID_STORE_TO)
-                ? "SWE"
-                : "SAVE");
+            // store has a stock robot; otherwise the save resets the state to "SAVE". A state of
+            // "SWL" set earlier by the caller is kept.
+            if (movement.DOCUMENT_STATE != "SWL")
+                movement.DOCUMENT_STATE = (_hasWarnings && RobotManager.Instance.IsStockRobot(movement.ID_STORE_TO)
+                    ? "SWE"
+                    : "SAVE");
                 
             // The reserve is refreshed after the save so it reflects the stored items.
             _bl.Save(movement);
@@ -427,7 +428,7 @@ namespace ralraRex.Movement.Client
             reserve.ActualCurrentReserve(movement);
             
             // If a robot session is still open for this document, it is marked "SWL"; Save below
-            // then overwrites that with "SAVE" or "SWE".
+            // keeps that state.
             if (RobotManager.Instance.DocumentHasOpenSession(movement.ID_MOVEMENT_GLOBAL, Guid.Empty, Guid.Empty))
                 movement.DOCUMENT_STATE = "SWL";
 
