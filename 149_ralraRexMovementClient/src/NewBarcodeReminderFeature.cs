@@ -18,7 +18,7 @@ namespace ralraRex.Movement.Client
         }
 
         /// <summary>
-        /// Returns true only when the stored value is "1"; the out value stays false in every case
+        /// Returns true only when the stored value is "1"; the out value matches the returned value
         /// and the caller applies it only on true.
         /// </summary>
         private bool LoadNewbarCodeCheck(out bool newBarcode)
@@ -32,7 +32,8 @@ namespace ralraRex.Movement.Client
             }
             else
             {
-                return result == "1";
+                newBarcode = result == "1";
+                return newBarcode;
             }
         }
 
