@@ -272,11 +272,15 @@ namespace ralraRex.Movement.Server.RobotBl
                         while (reader.Read())
                         {
                             long idGoods = reader.GetInt64(idGoodsNameIndex);
-                            // A NULL code becomes null, and ContainsKey below throws
-                            // ArgumentNullException for a null key.
+                            // A NULL code becomes null; such a row has no barcode to link and
+                            // is skipped.
                             string code = reader.IsDBNull(codeIndex)
                                               ? null
                                               : reader.GetString(codeIndex);
+                            if (code == null)
+                            {
+                                continue;
+                            }
                             bool isEan13 = reader.GetBoolean(isEan13Index);
 
                             LinkedBarcode barcode;
