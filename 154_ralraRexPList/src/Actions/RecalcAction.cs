@@ -55,7 +55,7 @@ namespace ralraRex.PList.Actions
 						throw new AggregateException(exceptions);
 
 					token.ThrowIfCancellationRequested();
-				}, token);
+				}, token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Current);
 		}
 
 		private void Recalc(Guid idPList, bool forceUpdate, Form ownerForm, string caption)
