@@ -34,9 +34,9 @@ namespace ralraRex.PList.Data.PriceUpdater
 
             command.Parameters.Add(idPlistParam);
 
-            // TimeSpan.Seconds is only the seconds component, not the total: a 2-minute timeout
-            // gives 0 here, which ADO.NET treats as no limit.
-            command.CommandTimeout = Timeout.Seconds;
+            // TimeSpan.TotalSeconds is the whole span in seconds, so a 2-minute timeout
+            // gives 120 here.
+            command.CommandTimeout = (int)Timeout.TotalSeconds;
         }
 
         public IEnumerable<LotProjection> GetLotProjections()
@@ -53,7 +53,7 @@ namespace ralraRex.PList.Data.PriceUpdater
                                                                                     .Query<LotProjection>("dbo.USP_PListItemsForUpdate",
                                                                                                        new {ID_P_LIST = _idPriceList},
                                                                                                        commandType: CommandType.StoredProcedure,
-                                                                                                       commandTimeout: Timeout.Seconds));
+                                                                                                       commandTimeout: (int)Timeout.TotalSeconds));
 
             return retValues;
         }
