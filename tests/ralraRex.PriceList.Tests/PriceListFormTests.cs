@@ -58,5 +58,13 @@ namespace ralraRex.PriceList.Tests
                 Assert.All(pickers, name => Assert.False(picker(name).Enabled));
             }
         }
+
+        [Fact]
+        public void RowWithoutProducerIsCopied()
+        {
+            var copy = (PRICE_LIST_ITEM)new PRICE_LIST_ITEM { GOODS = "Аспирин" }.Clone();
+            Assert.Equal("Аспирин", copy.GOODS);
+            Assert.Null(copy.PRODUCER);
+        }
     }
 }

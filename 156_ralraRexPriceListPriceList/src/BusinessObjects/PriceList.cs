@@ -616,14 +616,13 @@ namespace ralraRex.PriceList.PriceList.BusinessObjects
             
             obj.ID_STORE = ID_STORE;
             obj.ID_GOODS = ID_GOODS;
-            // String.Clone returns the same instance, so this only passes the reference. GOODS,
-            // PRODUCER, COUNTRY and SUPPLIER must be non-null or a NullReferenceException is
-            // thrown.
-            obj.GOODS = (String)GOODS.Clone();
-            obj.PRODUCER = (String)PRODUCER.Clone();
-            obj.COUNTRY = (String)COUNTRY.Clone();
+            // Strings are immutable, so the references are shared and null values are copied as
+            // null.
+            obj.GOODS = GOODS;
+            obj.PRODUCER = PRODUCER;
+            obj.COUNTRY = COUNTRY;
             obj.ID_SUPPLIER = ID_SUPPLIER;
-            obj.SUPPLIER = (String)SUPPLIER.Clone();
+            obj.SUPPLIER = SUPPLIER;
             
             obj.QTY = QTY;
             obj.BEST_BEFORE = BEST_BEFORE;
