@@ -249,9 +249,15 @@ namespace ralraRex.PriceList.PriceList.Client
 
             // Runs last so the rules of the loaded format (enabled fields, reduced lists, forced
             // values) are applied on top of the loaded values. The handler rebuilds both combo
-            // lists and sets their selections again, so it can replace the lot and price just
-            // assigned above.
+            // lists and sets their selections again, so it can replace the lot just assigned
+            // above. The loaded sale price is selected again when the rebuilt list offers it.
             cbFormat_SelectedIndexChanged(null, null);
+
+            var loadedPrice = new PriceSaleDescription(obj.RETURN_PRICE_SALE);
+            if (cbPriceSale.Items.Contains(loadedPrice))
+            {
+                cbPriceSale.SelectedItem = loadedPrice;
+            }
         }
 
         public void SetControlsState(bool canModify)
