@@ -111,13 +111,11 @@ namespace ralraRex.PriceList.PriceList.Client
                     return;
                 }
 
-                // Every field is copied onto the same lot object, so when several rows are
-                // selected only the last one is kept. With no rows, lot keeps its default
-                // ID_LOT_GLOBAL.
+                // Each selected row becomes its own lot.
                 List<DataRow> invoiceLotCollection = addLotWrapper.GridController.SelectedRows();
-                ORDERS_ITEM_LOTS lot = new ORDERS_ITEM_LOTS();
                 foreach (DataRow row in invoiceLotCollection)
                 {
+                    ORDERS_ITEM_LOTS lot = new ORDERS_ITEM_LOTS();
                     lot.LOT_NAME = Utils.GetString(row, "INVOICE_SOURCE");
                     lot.GOODS_NAME = Utils.GetString(row, "GOODS_NAME");
                     lot.COUNTRY_NAME = Utils.GetString(row, "COUNTRY_NAME");
@@ -131,14 +129,17 @@ namespace ralraRex.PriceList.PriceList.Client
                     lot.DENOMINATOR = Utils.GetInt(row, "DENOMINATOR");
                     lot.RETAIL_PRICE = Utils.GetDecimal(row, "LOT_PRICE_VAT");
                     lot.SUPPLIER_PRICE = Utils.GetDecimal(row, "LOT_PRICE_SUPPLIER_VAT");
+
+                    // A lot already reserved for this item is not added a second time.
+                    if (orderItem.LOTS_LIST.Exists(_lot => _lot.ID_LOT_GLOBAL == lot.ID_LOT_GLOBAL))
+                        continue;
+
+                    lot.ID_ORDER_ITEM_GLOBAL = orderItem.ID_ORDER_ITEM_GLOBAL;
+                    orderItem.LOTS_LIST.Add(lot);
                 }
 
-                // A lot already reserved for this item is not added a second time.
-                if (orderItem.LOTS_LIST.Exists(_lot => _lot.ID_LOT_GLOBAL == lot.ID_LOT_GLOBAL))
-                    return;
-
-                lot.ID_ORDER_ITEM_GLOBAL = orderItem.ID_ORDER_ITEM_GLOBAL;
-                orderItem.LOTS_LIST.Add(lot);
+                orderItem.QUANTITY_BIND = 0;
+                orderItem.RETAIL_SUM_PASS = 0;
                 Calculate(orderItem);
 
                 // The "+" mark shows the item has reserved lots; OnDelItems clears it when the
@@ -280,13 +281,15 @@ namespace ralraRex.PriceList.PriceList.Client
             ORDERS command = (ORDERS)EditObject;
             ORDER_ITEM item = (ORDER_ITEM)tecItems.BindingSource.Current;
             // Replaces the item's lots with those the controller loads for this order and item;
-            // the totals are not reset before Calculate.
+            // the totals are reset before Calculate.
             List< ORDERS_ITEM_LOTS> lots = ((OrdersController)_controller).OrdersItemLotsLoad(command.ID_ORDER_GLOBAL, item.ID_ORDER_ITEM_GLOBAL);
 
             item.LOTS_LIST.Clear();
             item.LOTS_LIST.AddRange(lots);
             GridResetLot(false);
 
+            item.QUANTITY_BIND = 0;
+            item.RETAIL_SUM_PASS = 0;
             Calculate(item);
             SetAddEnabledValidateBindLot(item);
             GridResetItem(true);
@@ -296,11 +299,12 @@ namespace ralraRex.PriceList.PriceList.Client
         {
             ORDERS command = (ORDERS)EditObject;
             // Guid.Empty asks for lots of all items; they are split by ID_ORDER_ITEM_GLOBAL and
-            // appended to each item's existing lots.
+            // replace each item's existing lots.
             List<ORDERS_ITEM_LOTS> lots = ((OrdersController)_controller).OrdersItemLotsLoad(command.ID_ORDER_GLOBAL, Guid.Empty);
 
             foreach (ORDER_ITEM item in command.Items)
             {
+                item.LOTS_LIST.Clear();
                 item.LOTS_LIST.AddRange(lots.FindAll(lot => lot.ID_ORDER_ITEM_GLOBAL == item.ID_ORDER_ITEM_GLOBAL));
                 item.QUANTITY_BIND = 0;
                 item.RETAIL_SUM_PASS = 0;
