@@ -162,9 +162,8 @@ namespace ralraRex.PriceList.PriceList.Server
                         // numerator/denominator pairs; e.g. 10 × 1 × 2 / 1 / 1 = 20. Integer
                         // division would truncate if these fields are integral.
                         item.QUANTITY_BIND += (row.QUANTITY * row.NUMERATOR * item.DENOMINATOR) / row.DENOMINATOR / item.NUMERATOR;
-                        // Adds the running bound quantity, not this lot's share, so with several
-                        // lots earlier quantities are counted again.
-                        item.RETAIL_SUM_PASS += item.QUANTITY_BIND * (order.PRICE_SALE == "SUPPLIER" ? row.SUPPLIER_PRICE : row.RETAIL_PRICE) * row.DENOMINATOR * item.NUMERATOR / row.NUMERATOR / item.DENOMINATOR;
+                        // Adds this lot's share of the quantity, converted to the item's unit.
+                        item.RETAIL_SUM_PASS += (row.QUANTITY * row.NUMERATOR * item.DENOMINATOR) / row.DENOMINATOR / item.NUMERATOR * (order.PRICE_SALE == "SUPPLIER" ? row.SUPPLIER_PRICE : row.RETAIL_PRICE) * row.DENOMINATOR * item.NUMERATOR / row.NUMERATOR / item.DENOMINATOR;
                         // заполняем список партий для строки-товара
                         item.LOTS_LIST.Add(row);
                     }
@@ -332,7 +331,7 @@ namespace ralraRex.PriceList.PriceList.Server
                 var dir = Utils.TempDir();
                 Utils.ClearFolder(dir);
                 string txt = ConvertToIni(order);
-                var fileName = Path.Combine(dir, String.Format("DEF{0}.INI", order.DOC_NUM));
+                var fileName = Path.Combine(dir, String.Format("DEF{0}.INI", order.DOC_NUM.Replace('/', '_')));
                 var fileNameFlg = fileName + ".FLG";
                 StreamWriter writer = File.CreateText(fileName);
                 try
