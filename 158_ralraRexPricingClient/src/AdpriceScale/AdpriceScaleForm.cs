@@ -280,12 +280,12 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 
 		private void btnCopy_Click(object sender, System.EventArgs e)
 		{
-			// Cloned, then given a new Ids list, so adding or removing ids in the copy leaves the
-			// original's list intact. Each id is then retagged with the copy's ids.
+			// Cloned, then given a new Ids list of copied ids, so changes to the copy's ids leave
+			// the original's list and ids intact. Each id is then retagged with the copy's ids.
 			ralraRex.Pricing.BusinessObjects.PRICING_CONDITION condition = (ralraRex.Pricing.BusinessObjects.PRICING_CONDITION)((DomainObject)((ralraRex.Pricing.BusinessObjects.PRICING_CONDITION)lbConditions.SelectedItem)).Clone();
 			condition.ID_PRICING_CONDITION = 0L;
 			condition.ID_PRICING_CONDITION_GLOBAL = System.Guid.NewGuid();
-			condition.Ids = new List<ralraRex.Pricing.BusinessObjects.PRICING_CONDITION_IDS>(condition.Ids);
+			condition.Ids = condition.Ids.Select(item => new ralraRex.Pricing.BusinessObjects.PRICING_CONDITION_IDS { IdAsLong = item.IdAsLong, ID = item.ID, NAME = item.NAME }).ToList();
 			foreach (ralraRex.Pricing.BusinessObjects.PRICING_CONDITION_IDS id in condition.Ids)
 			{
 				id.ID_PRICING_CONDITION = condition.ID_PRICING_CONDITION;
