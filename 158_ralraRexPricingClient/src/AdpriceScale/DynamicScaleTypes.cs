@@ -99,7 +99,10 @@ namespace ralraRex.Pricing.Client.AdpriceScale
 			var uniqueColumns = new HashSet<string>();
 			foreach (ConditionProjection condition in projections.SelectMany(p => p.Conditions).Distinct())
 			{
-				uniqueColumns.Add(condition.FieldName);
+				if (!uniqueColumns.Add(condition.FieldName))
+				{
+					continue;
+				}
 
 				table.Columns.Add(condition.FieldName, typeof (string));
 
