@@ -87,7 +87,7 @@ namespace ralraRex.Pricing.Client
 				return false;
 			}
 			
-			if (_bl.ExistsPriority(Convert.ToInt32(edtPriority.Value), _editItem.ID_PRICING_ADPRICE_SCALE, ucMetaPluginSelect1.Id))
+			if (_bl.ExistsPriority(Convert.ToInt32(edtPriority.Value), _editMode == EEditMode.Copy ? 0 : _editItem.ID_PRICING_ADPRICE_SCALE, ucMetaPluginSelect1.Id))
 			{
 				MessageBox.Show("Такое значение приоритета уже используется. Выберите другое", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				edtPriority.Focus();
