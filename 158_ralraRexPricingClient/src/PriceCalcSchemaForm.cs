@@ -141,8 +141,11 @@ namespace ralraRex.Pricing.Client
             {
                 PRICING_PRICE_CALC_SCHEMA_TYPE_BL typeBL = (PRICING_PRICE_CALC_SCHEMA_TYPE_BL)BLProvider.Instance.GetBL(typeof(PRICING_PRICE_CALC_SCHEMA_TYPE_BL));
                 PRICING_PRICE_CALC_SCHEMA_TYPE typeEI = (PRICING_PRICE_CALC_SCHEMA_TYPE)typeBL.GetObject(new ParamSet("ID_PRICING_PRICE_CALC_SCHEMA_TYPE", editItem.ID_PRICING_PRICE_CALC_SCHEMA_TYPE));
-                typeEI.ID_PRICING_PRICE_CALC_SCHEMA_DEFAULT = editItem.ID_PRICING_PRICE_CALC_SCHEMA;
-                typeBL.Update(typeEI);
+                if (typeEI != null)
+                {
+                    typeEI.ID_PRICING_PRICE_CALC_SCHEMA_DEFAULT = editItem.ID_PRICING_PRICE_CALC_SCHEMA;
+                    typeBL.Update(typeEI);
+                }
             }
             else
             {
@@ -150,7 +153,7 @@ namespace ralraRex.Pricing.Client
                 // scheme's default is left intact.
                 PRICING_PRICE_CALC_SCHEMA_TYPE_BL typeBL = (PRICING_PRICE_CALC_SCHEMA_TYPE_BL)BLProvider.Instance.GetBL(typeof(PRICING_PRICE_CALC_SCHEMA_TYPE_BL));
                 PRICING_PRICE_CALC_SCHEMA_TYPE typeEI = (PRICING_PRICE_CALC_SCHEMA_TYPE)typeBL.GetObject(new ParamSet("ID_PRICING_PRICE_CALC_SCHEMA_TYPE", editItem.ID_PRICING_PRICE_CALC_SCHEMA_TYPE));
-                if (typeEI.ID_PRICING_PRICE_CALC_SCHEMA_DEFAULT == editItem.ID_PRICING_PRICE_CALC_SCHEMA)
+                if (typeEI != null && typeEI.ID_PRICING_PRICE_CALC_SCHEMA_DEFAULT == editItem.ID_PRICING_PRICE_CALC_SCHEMA)
                 {
                     // 0 means the kind has no default scheme.
                     typeEI.ID_PRICING_PRICE_CALC_SCHEMA_DEFAULT = 0;
