@@ -264,6 +264,7 @@ namespace ralraRex.Pricing.Client
 			{
 				UpdateCompareItemSource(_pricingConditionParams.SingleOrDefault(p => p.ID_PRICING_CONDITION_PARAM == ucParameter.Id));
 				ChangeValueEditor();
+				_oldCompareType = ((EPricingCompareTypeDescription)ucCompareType.SelectedItem).Type;
 				UpdateValueCombobox();
 				_oldConditionParam = ucParameter.Id;
 			}
