@@ -100,6 +100,10 @@ namespace ralraRex.Pricing.Client
 
                 foreach (PRICING_ADPRICE_SCALE scale in adpriceScaleList)
                 {
+                    if (scale.ID_PRICING_ADPRICE_SCALE_TYPE != type.ID_PRICING_ADPRICE_SCALE_TYPE) {
+                        continue;
+                    }
+
                     predicate = null;
 
                     XmlNode scaleNode = Utils.AddNode(scaleTypeNode, "ADPRICE_SCALE", "");
@@ -126,6 +130,10 @@ namespace ralraRex.Pricing.Client
 
                 foreach (PRICING_ROUND_SCALE scale in roundScaleList)
                 {
+                    if (scale.ID_PRICING_ROUND_SCHEMA != schema.ID_PRICING_ROUND_SCHEMA) {
+                        continue;
+                    }
+
                     predicate = null;
 
                     XmlNode scaleNode = Utils.AddNode(schemaNode, "ROUND_SCALE", "");
@@ -151,6 +159,10 @@ namespace ralraRex.Pricing.Client
 
                 foreach (PRICING_EXTREME_ADPRICE_SCHEMA schema in extremeAdpriceSchemaList)
                 {
+                    if (schema.ID_PRICING_EXTREME_ADPRICE_SCHEMA_TYPE != type.ID_PRICING_EXTREME_ADPRICE_SCHEMA_TYPE) {
+                        continue;
+                    }
+
                     predicate = null;
 
                     XmlNode schemaNode = Utils.AddNode(typeNode, "EXTREME_ADPRICE_SCHEMA", "");
@@ -180,6 +192,10 @@ namespace ralraRex.Pricing.Client
 
                 foreach (PRICING_MIN_ADPRICE_SCHEMA schema in minAdpriceSchemaList)
                 {
+                    if (schema.ID_PRICING_MIN_ADPRICE_SCHEMA_TYPE != type.ID_PRICING_MIN_ADPRICE_SCHEMA_TYPE) {
+                        continue;
+                    }
+
                     predicate = null;
 
                     XmlNode schemaNode = Utils.AddNode(typeNode, "MIN_ADPRICE_SCHEMA", "");
@@ -207,6 +223,10 @@ namespace ralraRex.Pricing.Client
 
                 foreach (PRICING_PRICE_CALC_SCHEMA calcSchema in priceCalcSchemaList)
                 {
+                    if (calcSchema.ID_PRICING_PRICE_CALC_SCHEMA_TYPE != type.ID_PRICING_PRICE_CALC_SCHEMA_TYPE) {
+                        continue;
+                    }
+
                     predicate = null;
 
                     XmlNode schemaNode = Utils.AddNode(calcSchemaParentNode, "CALC_SCHEMA", "");
