@@ -1505,6 +1505,12 @@ exists
                 foreach (var formula in list)
                 {
                     var pricingEntry = entries.Find(formula.NAME);
+                    if (pricingEntry == null)
+                    {
+                        pricingEntry = new PricingEntry(formula.NAME, formula.FORMULA, formula.BACKREF, formula.BACKREFFORMULA, 0, formula.DESCRIPTION);
+                        entries.entries.Add(pricingEntry.Name, pricingEntry);
+                        continue;
+                    }
                     pricingEntry.Formula = formula.FORMULA;
                     pricingEntry.BackRefEntryName = formula.BACKREF;
                     pricingEntry.BackFormula = formula.BACKREFFORMULA;
