@@ -27,6 +27,12 @@ namespace ralraRex.Pricing.Compilation
         public bool Calculated;
 
         /// <summary>
+        /// The propagation (one per setValue) in which this entry's Update last ran.
+        /// </summary>
+        private static int propagation;
+        private int updatedIn;
+
+        /// <summary>
         /// These are the entries named in this entry's Formula. They are recomputed before this
         /// entry in Calculate.
         /// </summary>
@@ -156,6 +162,7 @@ namespace ralraRex.Pricing.Compilation
         {
             // Resets the recursion depth counter, since each call starts a fresh propagation.
             StackOverflowController.ResetLevel();
+            propagation++;
             Value = val;
             Calculated = true;
             // The backward pass runs before the forward one, so entries derived backward are
@@ -248,10 +255,10 @@ namespace ralraRex.Pricing.Compilation
                         }
                         backRefReferencedBy.Calculated = true;
 
+                        // The chain continues backward from the target, so a series of back formulas
+                        // is followed to its end.
+                        backRefReferencedBy.UpdateBackRef();
                     }
-                    // The chain continues backward from the target, so a series of back formulas
-                    // is followed to its end.
-                    backRefReferencedBy.UpdateBackRef();
                 }
             }
         }
@@ -267,14 +274,18 @@ namespace ralraRex.Pricing.Compilation
 
         /// <summary>
         /// Recalculates each dependent, then its own dependents, depth first. Entries already
-        /// Calculated are skipped inside Calculate.
+        /// Calculated are skipped inside Calculate, and a dependent already updated in this
+        /// propagation is not updated again, which also ends cycles.
         /// </summary>
         public void Update()
         {
             StackOverflowController.AddLevel();
+            updatedIn = propagation;
             if (ReferencedBy.Count != 0)
                 foreach (PricingEntry p in ReferencedBy)
                 {
+                    if (p.updatedIn == propagation)
+                        continue;
                     // Calculate comes before Update, so the dependent's value is current before
                     // anything reads it.
                     p.Calculate();
