@@ -47,11 +47,14 @@ namespace ralraRex.Pricing.Compilation
                 Tuple<Type, string> cacheKey = Tuple.Create(instanceType, propertyName);
                 Func<object, T> getter;
 
-                // This read happens without the lock; the lock below covers only the build and
+                // This read also takes the lock, since the lock below covers only the build and
                 // insert.
-                if (_getters.TryGetValue(cacheKey, out getter))
+                lock (_getters)
                 {
-                    return getter;
+                    if (_getters.TryGetValue(cacheKey, out getter))
+                    {
+                        return getter;
+                    }
                 }
 
                 lock (_getters)
