@@ -29,5 +29,26 @@ namespace ralraRex.Production.Tests
             Assert.Equal(12m, ingredient.Cost);
             Assert.Equal(12m, item.Cost);
         }
+
+        [Fact]
+        public void RemovingAnIngredientOrALotLeavesTheLineCostRight()
+        {
+            var item = new PRODUCTION_ITEM { ExitQty = 1, Numerator = 1, Denominator = 1, Quantity = 1 };
+            var kept = new PRODUCTION_CALCULATION_CARD_ITEM { IdGoods = 7, Quantity = 1, Numerator = 1, Denominator = 1 };
+            var removed = new PRODUCTION_CALCULATION_CARD_ITEM { IdGoods = 8, Quantity = 1, Numerator = 1, Denominator = 1 };
+            item.Items.Add(kept);
+            item.Items.Add(removed);
+            var lot = new PRODUCTION_ITEM_LOT { CalculationCardItemIdGoods = 7, Numerator = 1, Denominator = 1, Quantity = 1, Price = 4 };
+            item.Lots.Add(lot);
+            item.Lots.Add(new PRODUCTION_ITEM_LOT { CalculationCardItemIdGoods = 8, Numerator = 1, Denominator = 1, Quantity = 1, Price = 3 });
+
+            item.Items.Remove(removed);
+            Assert.Equal(4m, item.Cost);
+
+            // A lot taken out of the line no longer reaches it when it changes.
+            item.Lots.Remove(lot);
+            lot.Quantity = 2;
+            Assert.Equal(0m, item.Cost);
+        }
     }
 }

@@ -95,8 +95,8 @@ namespace ralraRex.Production.BusinessObjects
                 {
                     // Each matching lot is converted to the ingredient's own units through the
                     // lot's ratio and then the ingredient's inverted ratio. A zero lot Denominator
-                    // or ingredient Numerator throws here, unlike the guarded line above.
-                    quantityLot += (itemLot.Quantity*itemLot.Numerator/itemLot.Denominator)*(decimal) item.Denominator/item.Numerator;
+                    // or ingredient Numerator adds 0, like the guarded line above.
+                    quantityLot += itemLot.Denominator != 0 && item.Numerator != 0 ? (itemLot.Quantity*itemLot.Numerator/itemLot.Denominator)*(decimal) item.Denominator/item.Numerator : 0;
                     cost += itemLot.Cost;
                 }
             }
@@ -379,11 +379,16 @@ namespace ralraRex.Production.BusinessObjects
             {
                 case ListChangedType.ItemAdded:
                     // A newly added ingredient gets its needed and drawn quantities and cost
-                    // computed at once; removals and edits do not recalculate.
+                    // computed at once; removals and resets re-sum the line cost; edits do not
+                    // recalculate.
                     CalculateCalculationCardItem(_items[e.NewIndex]);
                     break;
                 case ListChangedType.Reset:
                 case ListChangedType.ItemDeleted:
+                    // ItemDeleted comes before the ingredient leaves the list, so the one at
+                    // NewIndex is left out; a reset gives -1 and leaves none out.
+                    Cost = Math.Round(_items.Where((x, i) => i != e.NewIndex).Sum(x => x.Cost), 7);
+                    break;
                 case ListChangedType.ItemMoved:
                 case ListChangedType.ItemChanged:
                 case ListChangedType.PropertyDescriptorAdded:
