@@ -297,7 +297,7 @@ namespace ralraRex.Production.BusinessObjects
 
 
         /// <summary>Признак готовности КИЗа.</summary>
-        [DataProperty("IS_KIZ")]
+        [DataProperty("IS_KIZ_READY")]
         public bool IS_KIZ_READY { get; set; }
 
         /// <summary>Признак КИЗа, это свёртка.</summary>
