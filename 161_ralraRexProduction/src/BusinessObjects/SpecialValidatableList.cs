@@ -49,6 +49,12 @@ namespace ralraRex.Production.BusinessObjects
                 ((INotifyPropertyChanged)item).PropertyChanged += OnPropertyChanged;
         }
 
+        private void ReleaseItem(T item)
+        {
+            if (item is INotifyPropertyChanged)
+                ((INotifyPropertyChanged)item).PropertyChanged -= OnPropertyChanged;
+        }
+
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             var propDescr = _propertyCollection[e.PropertyName];
@@ -103,11 +109,13 @@ namespace ralraRex.Production.BusinessObjects
         }
 
         /// <summary>
-        /// Items removed by Clear stay subscribed to PropertyChanged, and only a single Reset event
+        /// Items removed by Clear are unsubscribed from PropertyChanged, and only a single Reset event
         /// is raised.
         /// </summary>
         public void Clear()
         {
+            foreach (var item in _innerList)
+                ReleaseItem(item);
             _innerList.Clear();
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
@@ -209,6 +217,7 @@ namespace ralraRex.Production.BusinessObjects
             var removed = _innerList.Remove(item);
             if (removed)
             {
+                ReleaseItem(item);
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, oldIndex));
                 // Each item that shifted down reports a move from i+1 to i, so listeners can
                 // renumber it.
@@ -242,10 +251,11 @@ namespace ralraRex.Production.BusinessObjects
             {
                 return _innerList[index];
             }
-            // The replaced item is not unsubscribed, and the new one is initialised before it is
+            // The replaced item is unsubscribed, and the new one is initialised before it is
             // stored.
             set
             {
+                ReleaseItem(_innerList[index]);
                 InitItem(value);
                 _innerList[index] = value;
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, index));
