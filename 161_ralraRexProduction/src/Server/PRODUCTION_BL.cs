@@ -39,9 +39,10 @@ namespace ralraRex.Production.Server
         var linkItemsGuid = new Dictionary<Guid, PRODUCTION_ITEM>();
         foreach (var item in itemLoader.Collection)
         {
-          // Items are keyed by goods id, so a document with two items for the same goods id throws
-          // ArgumentException here, and the whole load fails.
-          linkItems.Add(item.IdGoodsGlobal, item);
+          // Items are keyed by goods id. When two items share a goods id, the first one is kept
+          // for attaching recipe components.
+          if (!linkItems.ContainsKey(item.IdGoodsGlobal))
+            linkItems.Add(item.IdGoodsGlobal, item);
           linkItemsGuid.Add(item.IdProductionItemGlobal, item);
           Single.Items.Add(item);
         }
