@@ -69,7 +69,7 @@ namespace ralraRex.QueryExecutor.BusinessLogic
             using (var cmd = new SqlCommand("", connection))
             {
                 var isPossiblyResults = new List<DataTable>();
-                // The script is upper-cased, parameters are substituted, and it is split into
+                // Parameters are substituted, and the script is split into
                 // batches before anything is sent to the server.
                 var sqlQueries = NormalizeSql(sql, parameters);
                 // Server print and info messages go to the tracer while batches run; with no
@@ -136,14 +136,14 @@ namespace ralraRex.QueryExecutor.BusinessLogic
         /// <returns>Набор запросов</returns>
         private static string[] NormalizeSql(string sql, Dictionary<string, string> parameters)
         {
-            // The whole script is upper-cased, string literals included, before parameters are
-            // replaced. Keys are upper-cased to match, and the values are inserted as given.
-            sql = sql.ToUpper();
+            // The script keeps its original case. Keys are matched ignoring case, and the values
+            // are inserted as given.
             if (parameters != null)
             {
                 foreach (var parameter in parameters.Keys)
                 {
-                    sql = sql.Replace(parameter.ToUpper(), parameters[parameter]);
+                    var value = parameters[parameter];
+                    sql = Regex.Replace(sql, Regex.Escape(parameter), m => value, RegexOptions.IgnoreCase);
                 }
             }
             // GO counts as a separator only when a non-word character or a text edge is on both
