@@ -41,8 +41,11 @@ namespace ralraRex.QueryExecutor.BusinessObject
                 return;
             }
             var str = Result.GetXml();
-            _queryLog.RESULT = Compress(str);
-            _queryLog.SIGNED_HASH = Create(_queryLog.RESULT);
+            if (_correct && (_queryLog.RESULT == null || _queryLog.RESULT.Length == 0 || Decompress(_queryLog.RESULT) != str))
+            {
+                _queryLog.RESULT = Compress(str);
+                _queryLog.SIGNED_HASH = Create(_queryLog.RESULT);
+            }
             _queryLog.ToXml(root);
         }
 
