@@ -14,6 +14,7 @@ namespace ralraRex.QueryExecutor.BusinessObject
         private string _sqlPost;
         private string _sqlPre;
         private string _sql;
+        private string _command;
         private readonly bool _correct;
         private readonly List<string> _parameters;
 
@@ -81,8 +82,19 @@ namespace ralraRex.QueryExecutor.BusinessObject
             {
                 Utils.AddNode(rootGroups, "PARAMETER", p);
             }
-            _query.COMMAND = Compress(doc.InnerXml);
-            _query.SIGNED_HASH = Create(_query.COMMAND);
+            // The first call, from the constructor, keeps the text as loaded. The command is
+            // rewritten and signed only when it is missing or the text was edited since, so an
+            // unedited query keeps its bytes and one whose signature fails is not signed again.
+            if (_command == null)
+            {
+                _command = doc.InnerXml;
+            }
+            if (_query.COMMAND == null || _query.COMMAND.Length == 0 || _command != doc.InnerXml)
+            {
+                _command = doc.InnerXml;
+                _query.COMMAND = Compress(doc.InnerXml);
+                _query.SIGNED_HASH = Create(_query.COMMAND);
+            }
 
             return doc.InnerXml;
         }
