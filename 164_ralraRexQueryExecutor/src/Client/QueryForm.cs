@@ -1066,9 +1066,7 @@ namespace ralraRex.QueryExecutor.Client
 
         private void ExecClick(object sender, EventArgs e)
         {
-            // The parameters are kept in a field so that POST-SQL, run when the form closes, uses
-            // the same values as this run.
-            var parameters = this.GetParametersFromUser(); _parameters = parameters;
+            var parameters = this.GetParametersFromUser();
 
             // Null means the user cancelled the parameter dialog. An empty dictionary means the
             // report has no parameters, and the run goes ahead.
@@ -1077,6 +1075,9 @@ namespace ralraRex.QueryExecutor.Client
                 return;
             }
 
+            // The parameters are kept in a field so that POST-SQL, run when the form closes, uses
+            // the same values as this run.
+            _parameters = parameters;
             this._isExec = true;
 
             this.tileResults.ClearContainer();
@@ -1223,7 +1224,7 @@ namespace ralraRex.QueryExecutor.Client
                 }
             }
 
-            this.AddResult(tables);
+            this.Invoke(new MethodInvoker(() => this.AddResult(tables)));
 
             // Unsubscribe before closing, so a normal finish is not treated as a cancel that adds
             // bits and aborts the thread.
@@ -1592,6 +1593,7 @@ namespace ralraRex.QueryExecutor.Client
         private void QueryFormClosed(object sender, EventArgs e)
         {
             this._disposing = true;
+            this._thread.Abort();
 
             this.AskAndSave();
 
