@@ -663,13 +663,14 @@ namespace ralraRex.QueryExecutor.Client
 
 			var node = new TreeNode(this.GetUniqueName(nodes));
 			var item = new T();
-			// The item joins the source before the Adding handlers run, so it stays in the source
-			// even when the add is cancelled.
+			// The item joins the source before the Adding handlers run, and is taken out of the
+			// source again when the add is cancelled.
 			this._source.Add(item);
 			node.Tag = item;
 
 			if (this.OnAdding(node))
 			{
+				this._source.Remove(item);
 				return;
 			}
 
