@@ -134,7 +134,9 @@ namespace ralraRex.RecipeAPI.Transport
                                 // Keeps whatever ApiSource the server sent and only fills it in
                                 // when blank; a body that is not ApiResponse JSON is left exactly
                                 // as received.
-                                var fromResponseBody = JsonConvert.DeserializeObject<ApiResponse>(body);
+                                var fromResponseBody = JsonConvert.DeserializeObject<ApiResponse>(
+                                    body,
+                                    new JsonSerializerSettings { MissingMemberHandling = MissingMemberHandling.Error });
 
                                 if (string.IsNullOrWhiteSpace(fromResponseBody.ApiSource))
                                 {
