@@ -73,7 +73,15 @@ namespace ralraRex.SyvoVexAPI
             // request is skipped, returning null.
             if (!this._settings.IsToken)
             {
-                Login();
+                try
+                {
+                    Login();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(string.Format("Ошибка при выполнении метода {0}", "patient-login"));
+                    Logger.Error(ex);
+                }
             }
 
             if (this._settings.IsToken)

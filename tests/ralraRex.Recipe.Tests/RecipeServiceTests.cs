@@ -229,5 +229,18 @@ namespace ralraRex.Recipe.Tests
             Assert.Equal(recipe.RecipeGuid, node["ID_EXT"].InnerText);
             Assert.Null(node["RECIPE_SOURCE"]);
         }
+
+        [Fact]
+        public void AFailedLoginGivesNoAnswerRatherThanAnError()
+        {
+            using (var service = new Service(Answer(500, "")))
+            {
+                var settings = Settings(service.Url);
+                settings.Token = "";
+
+                Assert.Null(new SyvoVexManagerApi(settings).RetailRecipeStateChange(new RetailRecipeStateChangeRequest()));
+                Assert.Equal("/api/Patient/patient-login", service.Seen.Single()[1]);
+            }
+        }
     }
 }
