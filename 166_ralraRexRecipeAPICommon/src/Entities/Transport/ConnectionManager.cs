@@ -8,7 +8,7 @@ namespace ralraRex.RecipeAPI.Common.Entities.Transport
     public class ConnectionManager : MarshalByRefObject
     {
         public ConnectionManager()
-            : this(SecurityProtocolType.Tls)
+            : this(SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls)
         {
         }
 
