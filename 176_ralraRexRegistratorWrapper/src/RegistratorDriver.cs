@@ -15,10 +15,10 @@ namespace ralraRex.RegistratorWrapper
     {
         private readonly object _locker = new object();
         /// <summary>
-        /// One HttpClient shared by every driver instance, so credentials set by SetCredentials
-        /// apply to all instances, and Dispose on any instance closes it for all.
+        /// One HttpClient per driver instance, so credentials set by SetCredentials
+        /// apply only to this instance, and Dispose closes only this instance's client.
         /// </summary>
-        private static readonly HttpClient Client = new HttpClient();
+        private readonly HttpClient Client = new HttpClient();
 
         /// <summary>
         /// Per-instance cache of check results keyed by the raw code string; once cached, a code is
