@@ -65,9 +65,9 @@ namespace ralraRex.RegistratorWrapper.TransferDataObjects.RequestObjects
             public string DateString {
                 get 
                 {
-                    // Formats the local time without converting it, yet appends a literal Z.
-                    // Example: 2020-05-01 14:30:00 becomes "2020-05-01T14:30:00Z".
-                    return Date.ToString("yyyy-MM-ddTHH:mm:ssZ");
+                    // Converts the time to UTC, then formats it with a literal Z appended.
+                    // Example: 2020-05-01 14:30:00 UTC becomes "2020-05-01T14:30:00Z".
+                    return Date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
                 }
             }
 
