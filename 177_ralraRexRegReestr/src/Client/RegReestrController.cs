@@ -24,9 +24,9 @@ namespace ralraRex.RegReestr.Client
 
         public override IBusinessObject Load(DataRowItem dataRowItem, EEditMode editMode)
         {
-            // A new entry is loaded with an empty Guid so the business layer creates it; ForceEdit
-            // is passed on as the force flag.
-            return bl.Load(editMode == EEditMode.New ? System.Guid.Empty : dataRowItem.Guid, editMode == EEditMode.ForceEdit);
+            // A new entry is loaded with an empty Guid so the business layer creates it; Copy
+            // is passed on as the copy flag.
+            return bl.Load(editMode == EEditMode.New ? System.Guid.Empty : dataRowItem.Guid, editMode == EEditMode.Copy);
         }
 
         public override void Save(IBusinessObject item)
