@@ -25,10 +25,10 @@ namespace ralraRex.Replication.Domain.Configuration
             appOptionRabbitConfigurations = new AppOptionRabbitConfigurations();
 
         /// <summary>
-        /// The field is static but is set from the instance constructor. The last constructed
-        /// manager decides the direction that IsSendFromApteka sees for every instance.
+        /// The field is set from the instance constructor. Each manager keeps its own direction
+        /// for IsSendFromApteka.
         /// </summary>
-        private static EReplicationRmDirection direction;
+        private EReplicationRmDirection direction;
         private string queueName;
 
         /// <summary>
