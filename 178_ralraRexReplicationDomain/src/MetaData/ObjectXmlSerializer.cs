@@ -96,6 +96,11 @@ namespace ralraRex.Replication.Domain.MetaData
                 if (!propType.IsArray && typeof(IList).IsAssignableFrom(propType) && propValue != null)
                 {
                     IList list = (IList)propInfo.GetValue(objRes, null);
+                    if (list == null && propInfo.CanWrite)
+                    {
+                        list = (IList)Activator.CreateInstance(propType);
+                        propInfo.SetValue(objRes, list, null);
+                    }
                     if (list != null)
                     {
                         foreach (object val in (Array)propValue)
@@ -104,7 +109,7 @@ namespace ralraRex.Replication.Domain.MetaData
                         }
                     }
                 }
-                if (propInfo.CanWrite) 
+                else if (propInfo.CanWrite) 
                     propInfo.SetValue(objRes, propValue, null);
             }
             return objRes;
