@@ -200,6 +200,7 @@ namespace ralraRex.Replication.Receiver
                                 Arguments = updateObj.DestinationDirectory
                             });
                             Process.GetCurrentProcess().Close();
+                            Environment.Exit(0);
                         }
                         return;
                     }
