@@ -55,9 +55,9 @@ namespace ralraRex.Replication.Sender
 
             try
             {
-                // A missing key is read as null, which converts to 0, so a missing key yields 0
-                // rather than the default; only text that is not a number falls back to 30.
-                result = Convert.ToInt32(ConfigurationManager.AppSettings[Name]);
+                // A missing key falls back to the default, as does text that is not a number.
+                string value = ConfigurationManager.AppSettings[Name];
+                result = value == null ? defValue : Convert.ToInt32(value);
             }
             catch { result = defValue; }
 
