@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Ionic.Zip;
 using ralraRex.Replication.Common;
 
@@ -83,10 +84,10 @@ namespace ralraRex.Replication.Updater
                         {
                             Log.Info("Применение скрипта на БД [{0}]", s);
                             var text = File.ReadAllText(s);
-                            // Splits only on "go" followed by CRLF, so a separator with LF endings
-                            // or at the end of the file stays in the batch; the split also hits
-                            // any line ending in those letters, such as a column name.
-                            var splitted = text.Split(new[] {"go\r\n","GO\r\n","Go\r\n","gO\r\n"}, StringSplitOptions.RemoveEmptyEntries);
+                            // Splits on lines that hold only "go" in any case, with CRLF or LF endings
+                            // or at the end of the file; blank batches are skipped.
+                            var splitted = Regex.Split(text, @"^[ \t]*go[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase)
+                                                .Where(b => !string.IsNullOrWhiteSpace(b)).ToArray();
                             foreach (var cmd in splitted)
                             {
                                 Log.Debug(cmd);
