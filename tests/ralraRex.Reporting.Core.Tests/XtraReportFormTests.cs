@@ -14,5 +14,16 @@ namespace ralraRex.Reporting.Core.Tests
 				Assert.True(form.Visible);
 			}
 		}
+
+		[Fact]
+		public void TheWindowClosesBeforeAnyReportIsSet()
+		{
+			using (var form = new XtraReportForm(false))
+			{
+				form.Show();
+				form.Close();
+				Assert.True(form.IsDisposed);
+			}
+		}
 	}
 }

@@ -245,7 +245,7 @@ namespace ralraRex.Reporting
         {
             // The report can already be disposed by the time the form closes. The check avoids
             // disposing it twice.
-            if(!fReport.IsDisposed)
+            if(fReport != null && !fReport.IsDisposed)
                 fReport.Dispose();
         }
         public bool AutoPrint { get; set; }
