@@ -1,3 +1,4 @@
+using System;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Client;
 using Xunit;
@@ -21,6 +22,19 @@ namespace ralraRex.Movement.Tests
             Assert.True(controller.CanModifyObject(new REQUEST { DOC_STATE = "SAVE" }));
             Assert.False(controller.CanModifyObject(new REQUEST { DOC_STATE = "PROC" }));
             Assert.False(controller.CanModifyObject(new REQUEST { DOC_STATE = "DEL" }));
+        }
+
+        [Fact]
+        public void RemovingADuplicateLineLeavesTheFirstLineFoundByGoods()
+        {
+            var request = new REQUEST();
+            var first = new REQUEST_ITEM { ID_REQUEST_ITEM = Guid.NewGuid(), ID_GOODS_LONG = 7 };
+            request.Items.Add(first);
+            request.Items.Add(new REQUEST_ITEM { ID_REQUEST_ITEM = Guid.NewGuid(), ID_GOODS_LONG = 7 });
+
+            request.Items.RemoveAt(1);
+
+            Assert.Same(first, Assert.Single(request.FindByGoods(7, Guid.Empty)));
         }
     }
 }

@@ -158,10 +158,10 @@ namespace ralraRex.Request.BusinessObjects
 					idGoods = requestItem.ID_GOODS_LONG;
 					idClassifier = requestItem.ID_GOODS_CLASSIFIER;
 
-					// Removes the goods key even if the removed line was a duplicate that never
-					// owned the entry, which can drop the index entry of the line that is still
-					// present.
-					if (_goodsIndex.ContainsKey(idGoods) && idGoods > 0L)
+					// Removes the goods key only when the removed line is the one that owns the
+					// entry, so a remaining line keeps its index entry.
+					if (_goodsIndex.ContainsKey(idGoods) && idGoods > 0L &&
+						ReferenceEquals(_goodsIndex[idGoods], requestItem))
 						_goodsIndex.Remove(idGoods);
 
 					if (goodsClassifierIndex.ContainsKey(idClassifier) && idClassifier != Guid.Empty)
