@@ -196,7 +196,7 @@ namespace ralraRex.Request.Client
         /// </summary>
         private void DataGridViewRest_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.RowIndex >= this.tecRestItem.BindingSource.Count)
+            if (e.RowIndex < 0 || e.RowIndex >= this.tecRestItem.BindingSource.Count)
             {
                 return;
             }
@@ -509,7 +509,7 @@ namespace ralraRex.Request.Client
             {
                 goodsIds.Add(item.Guid);
             }
-            List<REQUEST_ITEM> source = ((RequestObjectController) this._controller).LoadItems(goodsIds, this.beContractor.Contractor.Id, this.beContractor.Store.Id);
+            List<REQUEST_ITEM> source = ((RequestObjectController) this._controller).LoadItems(goodsIds, (this.beContractor.Contractor == null) ? 0 : this.beContractor.Contractor.Id, (this.beContractor.Store == null) ? 0 : this.beContractor.Store.Id);
             this.AddItems(source, e);
         }
 
@@ -596,9 +596,15 @@ namespace ralraRex.Request.Client
         private void UpdateStoreRemains()
         {
             REQUEST editObject = (REQUEST) base.EditObject;
-            editObject.ID_STORE = this.beContractor.Store.Id;
-            editObject.ID_CONTRACTOR = this.beContractor.Contractor.Id;
-            editObject.ID_CONTRACTOR_GLOBAL = this.beContractor.Contractor.Guid;
+            if (this.beContractor.Store != null)
+            {
+                editObject.ID_STORE = this.beContractor.Store.Id;
+            }
+            if (this.beContractor.Contractor != null)
+            {
+                editObject.ID_CONTRACTOR = this.beContractor.Contractor.Id;
+                editObject.ID_CONTRACTOR_GLOBAL = this.beContractor.Contractor.Guid;
+            }
             ((RequestObjectController) this._controller).RefreshItems(editObject);
             this.tecItems.BindingSource.ResetBindings(false);
         }
