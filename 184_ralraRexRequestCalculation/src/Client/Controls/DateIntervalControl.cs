@@ -208,8 +208,8 @@ namespace ralraRex.Request.Calculation.Client.Controls
 		// ============================================================
 		internal bool ValidateDate()
 		{
-			// Only period 1 is required; this reads the cached fields, not the editors.
-			if (DateFr1 <= MIN_DATE || DateTo1 >= MAX_DATE)
+			// Only period 1 is required; this reads the editors, not the cached fields.
+			if (ucPeriod1.DateFrom <= MIN_DATE || ucPeriod1.DateTo >= MAX_DATE)
 				return false;
 
 			return true;
