@@ -222,7 +222,12 @@ namespace ralraRex.Request.Calculation.Client
             List<REQUEST_CALCULATION_ITEM>  itemList;
             // Groups are handled after all goods, so the children's LAST_SALE_DATE values are
             // already computed.
-            foreach (REQUEST_CALCULATION_ITEM rec in list.FindAll(delegate(REQUEST_CALCULATION_ITEM _item) { return _item.IS_GROUP; }))
+            // Subgroups may appear after their parent, so the groups are processed once more for
+            // each group inside a group. Each pass takes child group dates from the previous pass.
+            List<REQUEST_CALCULATION_ITEM> groupList = list.FindAll(delegate(REQUEST_CALCULATION_ITEM _item) { return _item.IS_GROUP; });
+            int subgroups = groupList.FindAll(delegate(REQUEST_CALCULATION_ITEM _item) { return _item.ID_GOODS_CLASSIFIER != Guid.Empty; }).Count;
+            for (int pass = 0; pass <= subgroups; pass++)
+            foreach (REQUEST_CALCULATION_ITEM rec in groupList)
             {
                 // The children of a group are the items whose ID_GOODS_CLASSIFIER equals the
                 // group's ID_GOODS. The filter does not exclude groups, so child groups count as
