@@ -182,7 +182,7 @@ namespace ralraRex.Request.Calculation.Client
                 s += "-";
             }
 
-            if (dateTo2.Date < new DateTime(2100, 1, 1))
+            if (dateTo2.Date > DateTime.MinValue && dateTo2.Date < new DateTime(2100, 1, 1))
             {
                 s += dateTo2.Date.ToShortDateString();
             }
@@ -197,7 +197,7 @@ namespace ralraRex.Request.Calculation.Client
                 s += "-";
             }
 
-            if (dateTo3.Date < new DateTime(2100, 1, 1))
+            if (dateTo3.Date > DateTime.MinValue && dateTo3.Date < new DateTime(2100, 1, 1))
             {
                 s += dateTo3.Date.ToShortDateString();
             }
