@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using ralraRex.Request.Calculation.BusinessObjects;
 using ralraRex.Request.Calculation.Client;
+using ralraRex.Request.Calculation.Server;
 using Xunit;
 
 namespace ralraRex.DownloadManager.Tests
@@ -39,6 +40,20 @@ namespace ralraRex.DownloadManager.Tests
             Assert.Equal(selling.LAST_SALE_DATE, group.LAST_SALE_DATE);
             Assert.False(group.UNMARKETABLE_GOODS);
             Assert.Equal(string.Empty, error);
+        }
+
+        [Fact]
+        public void SummingAgainLeavesTheGroupGoodsOnTheWayUnchanged()
+        {
+            var group = new REQUEST_CALCULATION_ITEM { ID_GOODS = Guid.NewGuid(), IS_GROUP = true };
+            var request = new REQUEST_CALCULATION();
+            request.ITEMS.AddRange(new[] { group, new REQUEST_CALCULATION_ITEM { ID_GOODS_CLASSIFIER = group.ID_GOODS, ON_THE_WAY = 4 } });
+
+            var bl = new REQUEST_CALCULATION_BL();
+            bl.SumValues(request);
+            bl.SumValues(request);
+
+            Assert.Equal(4, group.ON_THE_WAY);
         }
 
         [Fact]

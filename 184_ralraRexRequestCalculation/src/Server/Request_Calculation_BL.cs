@@ -536,6 +536,7 @@ namespace ralraRex.Request.Calculation.Server
                 rci.MIN_QTY = 0;
                 rci.REMAIN = 0;
                 rci.LAST_PRICE = 0;
+                rci.ON_THE_WAY = 0;
                 
                 rci.QTY_SUB = 0;
                 rci.SUPPLIER_SUM = 0;
@@ -576,6 +577,7 @@ namespace ralraRex.Request.Calculation.Server
             //перезаполняем значения
             foreach (KeyValuePair<REQUEST_CALCULATION_ITEM, List<REQUEST_CALCULATION_ITEM>> pair in groupDict)
             {
+                if (pair.Value.Count == 0) continue;
                 string producer = pair.Value[0].PRODUCER_NAME;
                 string supplier = pair.Value[0].SUPPLIER_NAME;
                 DateTime date = DateTime.MinValue;
