@@ -138,18 +138,18 @@ namespace ralraRex.MidaVel
                 digitalInvoice.IsFullDiscount = dataRow.IS_FULLDISCOUNT;
 
                 // If any row carries marking codes, the invoice-level KIZ fields are filled from
-                // the first rows that have them. First() throws when no marking row has a
-                // non-blank value for the field.
+                // the first rows that have them. A field stays unset when no marking row has a
+                // non-blank value for it.
                 var kizRows = groupedData.Value.AsParallel().Where(w => w.IsKiz).ToList();
                 var potentialKiz = kizRows.Any();
                 if (potentialKiz)
                 {
                     // нам достаточно одного доступного кода
-                    digitalInvoice.KizCode = kizRows.First(f => !string.IsNullOrWhiteSpace(f.KIZ_CODE)).KIZ_CODE;
-                    digitalInvoice.KizCodeSup = kizRows.First(f => !string.IsNullOrWhiteSpace(f.KIZ_CODE_SUP)).KIZ_CODE_SUP;
+                    digitalInvoice.KizCode = kizRows.Select(f => f.KIZ_CODE).FirstOrDefault(s => !string.IsNullOrWhiteSpace(s));
+                    digitalInvoice.KizCodeSup = kizRows.Select(f => f.KIZ_CODE_SUP).FirstOrDefault(s => !string.IsNullOrWhiteSpace(s));
 
                     // нам достаточно только одного ТИП_ПРИЕМКИ для ВСЕЙ накладной
-                    digitalInvoice.KizAcceptionType = kizRows.First(f => f.KizAcceptionType.HasValue).KizAcceptionType;
+                    digitalInvoice.KizAcceptionType = kizRows.Select(f => f.KizAcceptionType).FirstOrDefault(v => v.HasValue);
                 }
 
                 result.Add(digitalInvoice);
