@@ -146,13 +146,14 @@ namespace ralraRex.RobotUnloadedItems
             List<Lot> movementLots = new List<Lot>();
             // Merges items with the same ID_LOT_GLOBAL into one lot with summed quantity, e.g. two
             // unloads of 3 and 2 from one lot give a single lot with QTY 5. Items whose
-            // ID_LOT_GLOBAL is Guid.Empty all merge together, and the first item's ID_LOT is kept.
+            // ID_LOT_GLOBAL is Guid.Empty merge only when their ID_LOT is the same.
             obj.Items.ForEach(item =>
             {
 
                 if (movementLots.Count > 0)
                 {
-                    Lot lot = movementLots.Find(l => l.ID_LOT_GLOBAL == item.ID_LOT_GLOBAL);
+                    Lot lot = movementLots.Find(l => l.ID_LOT_GLOBAL == item.ID_LOT_GLOBAL
+                        && (item.ID_LOT_GLOBAL != Guid.Empty || l.ID_LOT == item.ID_LOT));
                     if (lot != null) 
                     {
                         lot.QTY += item.UNLOAD_QUANTITY;
