@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ralraRex.Dictionary.BusinessObjects;
 using ralraRex.MetaData;
 using ralraRex.Server.Core.LgotaMovings;
@@ -69,6 +70,20 @@ namespace ralraRex.Server.Core.Tests
 			Assert.Equal(MovingGrants.Allowed, rules.TryGetGrants(Pharmacy, LgotaType, null, Branch, RetailType, null));
 			Assert.Equal(MovingGrants.Forbidden, rules.TryGetGrants(Pharmacy, RetailType, null, Branch, RetailType, null));
 			Assert.Equal(MovingGrants.Allowed, rules.TryGetGrants(Branch, RetailType, null, Pharmacy, RetailType, null));
+		}
+
+		[Fact]
+		public void RemovingARuleOfSharedPriorityRemovesThatRule()
+		{
+			var rules = new MovingRules(new[]
+			{
+				new RuleRecord(new StoreMask(Pharmacy), new StoreMask(), MovingGrants.Forbidden, 0),
+				new RuleRecord(new StoreMask(Branch), new StoreMask(), MovingGrants.Forbidden, 0)
+			});
+
+			rules.Remove(new StoreMask(Pharmacy), new StoreMask());
+
+			Assert.Equal(new StoreMask(Branch), rules.GetItems().Single().TargetFrom);
 		}
 
 		[Fact]

@@ -82,9 +82,11 @@ namespace ralraRex.Server.Core.LgotaMovings
 
       var key = new Tuple<StoreMask, StoreMask>(targetFrom, targetTo);
 
+      SortRules();
       int index;
       if (ContainsKey(key, out index))
       {
+        var target = _rules[index];
         // Each pass swaps priority with the next rule and re-sorts, carrying the matched rule to
         // the end before it is dropped.
         for (; index != _rules.Count - 1; index++)
@@ -92,7 +94,7 @@ namespace ralraRex.Server.Core.LgotaMovings
           RulesSwapPriority(index, false);
           SortRules();
         }
-        _rules.RemoveAt(_rules.Count - 1);
+        _rules.RemoveAt(_rules.FindIndex(item => ReferenceEquals(item, target)));
       }
     }
 
@@ -105,7 +107,7 @@ namespace ralraRex.Server.Core.LgotaMovings
         Guid? idStoreTo)
     {
       // First match wins; no match means the move is allowed.
-      foreach (var pair in _rules)
+      foreach (var pair in _rules.OrderBy(item => item.Priority))
       {
         if (pair.TargetFrom.IsApplyTo(idContractorFrom, idTypeStoreFrom, idStoreFrom)
             && pair.TargetTo.IsApplyTo(idContractorTo, idTypeStoreTo, idStoreTo))
