@@ -33,11 +33,13 @@ namespace ralraRex.Server.Core.Provider
 		private Hashtable _dalcs;
 
 		/// <summary>
-		/// The check and the Add are not locked, so two threads asking for a new type at once can
-		/// both pass the check and the second Add throws on the duplicate key.
+		/// The check and the Add run under a lock, so each type is created and added only once
+		/// even when several threads ask for it at the same time.
 		/// </summary>
 		public DALCBase GetDALC(Type dalcType)
 		{
+			lock(this._dalcs)
+			{
 			if(!this._dalcs.ContainsKey(dalcType))
 			{
 				// The type needs a public parameterless constructor and must derive from DALCBase,
@@ -47,6 +49,7 @@ namespace ralraRex.Server.Core.Provider
 			}
 
 			return (DALCBase)this._dalcs[dalcType];
+			}
 		}
 	}
 }
