@@ -1192,7 +1192,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                     var sdsds = inner.ToList().Where(w => w.Item2 != null && String.Compare(w.Item1, w.Item2.GTIN) != 0).ToList();
                     if (sdsds.Any())
                     {
-                        sdsds.AsParallel().ForAll(f => { f.Item2.GTIN = f.Item1; });
+                        sdsds.AsParallel().ForAll(f => { f.Item2.GTIN = f.Item1; f.Item2.DATE_MODIFIED = DateTime.Now; });
 
                         var zzgoods = sdsds.Select(s => s.Item2).ToList();
 
@@ -1646,6 +1646,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
 
 
             Dictionary<object, List<IKizEntity>> aaqqq = new Dictionary<object, List<IKizEntity>>();
+            Dictionary<IKizEntity, Guid> itemDocumentIds = new Dictionary<IKizEntity, Guid>();
             var lotsWithKizesFrom = new List<long>();
 
             Dictionary<INVOICE_OUT, List<IKizEntity>> invs = new Dictionary<INVOICE_OUT, List<IKizEntity>>();
@@ -1666,6 +1667,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                        });
                     invs.Add(invLoaded, itemsList);
                     aaqqq.Add(invLoaded, itemsList);
+                    itemsList.ForEach(it => itemDocumentIds[it] = i);
                     lotsWithKizesFrom.AddRange(lotsFrom);
                 }
             }
@@ -1679,6 +1681,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                 List<IKizEntity> itemsList = move2.Items.ToList<IKizEntity>();
                 zzee.Add(move2, itemsList);
                 aaqqq.Add(move2, itemsList);
+                itemsList.ForEach(it => itemDocumentIds[it] = tuple.Item2);
                 var lotsInMov = move2.Items.Select(s => s.ID_LOT_FROM).ToList();
                 lotsWithKizesFrom.AddRange(lotsInMov);
             }
@@ -1701,6 +1704,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                         });
                     dwww.Add(act2, itemsList);
                     aaqqq.Add(act2, itemsList);
+                    itemsList.ForEach(it => itemDocumentIds[it] = tuple.Item2);
                     lotsWithKizesFrom.AddRange(lotsFrom);
                 }
             }
@@ -1786,7 +1790,7 @@ WHERE K.GTIN_SGTIN COLLATE Cyrillic_General_CS_AS in ({0}) {1}
                         // Points the newly attached codes at this item before the document is
                         // saved.
                         this.SynchronizeKizItemsBeforeSave(new List<ISimpleKizEntity>() {invoiceItem},
-                            invoiceItem.ID_DOCUMENT_ITEM);
+                            itemDocumentIds[invoiceItem]);
 
                         // Taken codes leave the lot's pool, so the next item of the same lot gets
                         // the following ones. When nothing was taken, the predicate is true for
