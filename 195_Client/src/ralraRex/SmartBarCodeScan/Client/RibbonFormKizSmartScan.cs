@@ -394,9 +394,8 @@ namespace ralraRex.SmartBarCodeScan.Client
 
         /// <summary>
         /// Global keyboard hook for the whole application. While the window is active, non-control
-        /// keys are held in keysBuffer and marked handled, and Enter replays them into the hidden
-        /// buffer box so a scanner's keystrokes arrive as one string instead of typing into
-        /// whatever editor has focus.
+        /// keys not typed into a text editor are held in keysBuffer and marked handled, and Enter
+        /// replays them into the hidden buffer box so a scanner's keystrokes arrive as one string.
         /// </summary>
         private void m_GlobalHook_KeyDown(object sender, KeyEventArgs e)
         {
@@ -490,6 +489,10 @@ namespace ralraRex.SmartBarCodeScan.Client
                                                     kSimulator.SendKey(simulatedKey.KeyValue, simulatedKey.Modifiers);
                                                 }
                                             }
+                                            else
+                                            {
+                                                activated = true;
+                                            }
                                         }
                                     }
                                 };
@@ -503,6 +506,11 @@ namespace ralraRex.SmartBarCodeScan.Client
                             messageFilter.CapsLock = Control.IsKeyLocked(Keys.Capital);
                             break;
                         default:
+                            Control keyTarget = messageFilter.GetFocusedControl();
+                            if (keyTarget is DevExpress.XtraEditors.TextBoxMaskBox && keyTarget != bufferTextBox)
+                            {
+                                break;
+                            }
                             keysBuffer.Add(e);
                             e.Handled = true;
                             break;
@@ -564,6 +572,10 @@ namespace ralraRex.SmartBarCodeScan.Client
             if (focused.IS_KIZ)
             {
                 formQuantity.SpinEditQuantity.Enabled = false;
+            }
+            else
+            {
+                formQuantity.SpinEditQuantity.Enabled = true;
             }
             var oldGroup = focused.GroupIndex;
             if (formQuantity.ShowDialog() == DialogResult.OK)
@@ -702,7 +714,7 @@ namespace ralraRex.SmartBarCodeScan.Client
             // ChooseItemForAddExternalBarcodeAss are picked up.
             List<Tuple<long, string, string>> bcdts = barcodeBL.List(goodsIds, string.Empty)
                 .AsParallel()
-                .Where(f => string.IsNullOrWhiteSpace(f.Item3))
+                .Where(f => string.IsNullOrWhiteSpace(f.Item2))
                 .ToList();
             // Left join: lines with no dictionary barcode still appear (with a null barcode) so
             // their INTERNAL_BARCODE is still checked.
@@ -711,7 +723,7 @@ namespace ralraRex.SmartBarCodeScan.Client
                          on s.IdGoods
                          equals d.Item1 into bcs
                          from subr in bcs.DefaultIfEmpty()
-                         select new { Item = s, BarCode = (subr != null) ? subr.Item2 : null };
+                         select new { Item = s, BarCode = (subr != null) ? subr.Item3 : null };
             var res = source
                 .GroupBy(u => u.Item)
                 .ToDictionary(g => g.Key,
@@ -1220,7 +1232,7 @@ namespace ralraRex.SmartBarCodeScan.Client
         /// </summary>
         private void repositoryItemLookUpEditLabelPrintScenario_QueryPopUp(object sender, CancelEventArgs e)
         {
-            var scenBl = new LABEL_PRINT_SCEN_BL();
+            var scenBl = string.IsNullOrWhiteSpace(ConnectionString) ? new LABEL_PRINT_SCEN_BL() : new LABEL_PRINT_SCEN_BL(ConnectionString);
             var serviceDataSource = scenBl.List();
             var lookUp = (LookUpEdit)sender;
             if (lookUp.Properties.DataSource != null)
