@@ -24,8 +24,8 @@ namespace ralraRex.StockRobot.Client
         {
             try
             {
-                // Errors are logged and swallowed here, so the caller cannot tell whether the save
-                // succeeded.
+                // Errors are shown to the user, logged and swallowed here, so the caller cannot tell
+                // whether the save succeeded.
                 var cmd = new SqlCommand("USP_Tray_SAVE");
                 cmd.CommandType = CommandType.StoredProcedure;
                 var xmlData = cmd.Parameters.Add("@XMLDATA", SqlDbType.NText);
@@ -42,6 +42,10 @@ namespace ralraRex.StockRobot.Client
                 {
                     string msg = "Лоток нельзя сохранить. Уже существует лоток с таким номером";
                     MessageBox.Show(msg);
+                }
+                else
+                {
+                    MessageBox.Show("Лоток не сохранён: " + exc.Message);
                 }
 
                 Logger.Instance.Add(LogType.Error, exc.ToString());
@@ -161,7 +165,7 @@ namespace ralraRex.StockRobot.Client
 
         internal int GetKkmDefaultTray(long idCashRegister)
         {
-            Tray tray = KkmDefaultTray(idCashRegister);
+            Tray tray = KkmDefaultTray(idCashRegister) ?? new Tray();
             return tray.ID_TRAY_RS;
         }
 
