@@ -26,9 +26,14 @@ namespace ralraRex.StockRobot.Common.Events
 
 		private static void InvokeEventHandler<T>(T e) where T : EventArgs
 		{
-			// Looks up a private instance field named exactly like T's type name. If no such field
+			// Looks up a private instance field named like T's type name without its Args suffix. If no such field
 			// exists or it holds no handlers, nothing is raised.
-			FieldInfo field = Instance.GetType().GetField(typeof(T).Name, BindingFlags.Instance | BindingFlags.NonPublic);
+			string fieldName = typeof(T).Name;
+			if (fieldName.EndsWith("Args", StringComparison.Ordinal))
+			{
+				fieldName = fieldName.Substring(0, fieldName.Length - 4);
+			}
+			FieldInfo field = Instance.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.NonPublic);
 			if (field != null)
 			{
 				EventHandler<T> eventHandler = (EventHandler<T>)field.GetValue(Instance);
