@@ -22,9 +22,8 @@ namespace ralraRex.StockRobot.Consis.Commands
         {
             get
             {
-                // Parsing uses ShortDatePattern ddMMyy, so 31 December 2025 is stored as "311225".
-                var dfi = new DateTimeFormatInfo { ShortDatePattern = "ddMMyy" };
-                return Convert.ToDateTime(_expiryDate, dfi);
+                // Parsing uses the exact format ddMMyy, so 31 December 2025 is stored as "311225".
+                return DateTime.ParseExact(_expiryDate, "ddMMyy", CultureInfo.InvariantCulture);
             }
             set { _expiryDate = value.ToString("ddMMyy"); }
         }
