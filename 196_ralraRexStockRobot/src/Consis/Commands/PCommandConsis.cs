@@ -28,7 +28,7 @@ namespace ralraRex.StockRobot.Consis.Commands
         {
             get
             {
-                return Convert.ToDateTime(_expiryDate, dfi);
+                return _expiryDate == null ? DateTime.MinValue : DateTime.ParseExact(_expiryDate, dfi.ShortDatePattern, dfi);
             }
             set
             {
