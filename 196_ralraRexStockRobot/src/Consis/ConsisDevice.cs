@@ -65,6 +65,7 @@ namespace ralraRex.StockRobot.Consis
         private readonly System.Timers.Timer _timer;
         private ManualResetEvent _aDialogResetEvent;
         private IDialog _dialog;
+        private int _pickOrderNumber;
         private ManualResetEvent _bDialogResetEvent;
         private IDialog _bDialog;
         private Stopwatch _stopwatch;
@@ -580,13 +581,15 @@ namespace ralraRex.StockRobot.Consis
 
         /// <summary>
         /// A completed order wakes the waiting pick only if its number is in ActiveOrders. A cancel
-        /// always wakes it and removes the order.
+        /// or queue-full answer removes the order and wakes the pick only when it is the order
+        /// being picked.
         /// </summary>
         private void ConsisDevicePickOrderEvent(ReadDialogArgs e)
         {
             AMessageConsis msg = (AMessageConsis)e.Dialog;
 
             int dictKeyToRemove = 0;
+            bool isActiveOrder = false;
 
             // RequesterNumber 999 with order 0 marks an order aborted by a link failure. Its stock
             // is saved with an empty document id, and no waiter is woken.
@@ -602,13 +605,14 @@ namespace ralraRex.StockRobot.Consis
                     if (ActiveOrders.ContainsKey(msg.OrderNumber))
                     {
                         dictKeyToRemove = msg.OrderNumber;
+                        isActiveOrder = true;
                     }
                 }
             }
 
-            // dictKeyToRemove stays 0 when the order is not active, so a completed order numbered
-            // 0 still passes this check.
-            if (msg.OrderNumber == dictKeyToRemove && msg.OrderState == AMessageState.OrderCompleted)
+            // dictKeyToRemove stays 0 when the order is not active; isActiveOrder keeps such an
+            // order from passing this check.
+            if (isActiveOrder && msg.OrderNumber == dictKeyToRemove && msg.OrderState == AMessageState.OrderCompleted)
             {
                 lock (ActiveOrders)
                 {
@@ -618,14 +622,17 @@ namespace ralraRex.StockRobot.Consis
                 _aDialogResetEvent.Set();
             }
 
-            if (msg.OrderState == AMessageState.Canceled)
+            if (msg.OrderState == AMessageState.Canceled || msg.OrderState == AMessageState.QueueFull)
             {
                 lock (ActiveOrders)
                 {
                     ActiveOrders.Remove(msg.OrderNumber);
                 }
-                _dialog = e.Dialog;
-                _aDialogResetEvent.Set();
+                if (_aDialogResetEvent != null && msg.OrderNumber == _pickOrderNumber)
+                {
+                    _dialog = e.Dialog;
+                    _aDialogResetEvent.Set();
+                }
             }
         }
 
@@ -636,6 +643,9 @@ namespace ralraRex.StockRobot.Consis
             {
                 PCommandConsis command = new PCommandConsis(msg);
                 command.ItemName = lot.GoodsName;
+                command.ItemType = lot.ItemType;
+                command.ItemUnit = lot.ItemUnit;
+                PushCommand(command);
             }
         }
 
@@ -880,6 +890,7 @@ namespace ralraRex.StockRobot.Consis
 
             // A fresh event is created for each pick. ConsisDevicePickOrderEvent sets whichever
             // instance is current when the A answer arrives.
+            _pickOrderNumber = orderNumber;
             _aDialogResetEvent = new ManualResetEvent(false);
 
             IList<DistributionMatrixArticle> articles = CommonBL.GetDistributionMatrixArticles(_robotSettings.IdStore);
@@ -1055,9 +1066,9 @@ namespace ralraRex.StockRobot.Consis
                     command.Barcode = barcode;
                     PushCommand(command);
 
-                    // WaitOne has no timeout, so this call blocks until a B answer arrives; the
-                    // else branch never runs.
-                    if (_bDialogResetEvent.WaitOne())
+                    // WaitOne is bounded by the diagnostic timeout; with no B answer in that time
+                    // the else branch logs the barcode and null is returned.
+                    if (_bDialogResetEvent.WaitOne(_robotSettings.DiagnosticTimeout))
                     {
                         return ((BMessageConsis)_bDialog).ToLot();
                     }
