@@ -13,7 +13,7 @@ namespace ralraRex.StockRobot.Consis.Messages
 	public class IMessageConsis : BaseMessage
 	{
 		readonly DateTimeFormatInfo dfi = new DateTimeFormatInfo()
-		{ ShortDatePattern = "ddmmyy" };
+		{ ShortDatePattern = "ddMMyy" };
 
 		public int OrderNumber { get; set; }
 
@@ -107,7 +107,7 @@ namespace ralraRex.StockRobot.Consis.Messages
 		{
 			get
 			{
-				return Convert.ToDateTime(_expiryDate, this.dfi);
+				return _expiryDate == null ? DateTime.MinValue : DateTime.ParseExact(_expiryDate, this.dfi.ShortDatePattern, this.dfi);
 			}
 			set
 			{
