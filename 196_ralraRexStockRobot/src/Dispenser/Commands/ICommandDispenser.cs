@@ -25,19 +25,19 @@ namespace ralraRex.StockRobot.Dispenser.Commands
 
         /// <summary>
         /// ExpiryDate and Date share one backing string. This class writes it with the pattern
-        /// "ddmmyyyy", while IMessageConsis and PCommandDispenser use "ddmmyy".
+        /// "ddMMyyyy", while IMessageConsis and PCommandDispenser use "ddMMyy".
         /// </summary>
         public DateTime ExpiryDate
 		{
 			get
 			{
 				DateTimeFormatInfo dfi = new DateTimeFormatInfo()
-				{ ShortDatePattern = "ddmmyyyy" };
-				return Convert.ToDateTime(_expiryDate, dfi);
+				{ ShortDatePattern = "ddMMyyyy" };
+				return _expiryDate == null ? DateTime.MinValue : DateTime.ParseExact(_expiryDate, dfi.ShortDatePattern, dfi);
 			}
 			set
 			{
-                _expiryDate = value.ToString("ddmmyyyy");
+                _expiryDate = value.ToString("ddMMyyyy");
 			}
 		}
 
