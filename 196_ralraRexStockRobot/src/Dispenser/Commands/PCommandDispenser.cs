@@ -12,7 +12,7 @@ namespace ralraRex.StockRobot.Dispenser.Commands
 	public class PCommandDispenser : BaseCommand
 	{
 		readonly DateTimeFormatInfo dfi = new DateTimeFormatInfo()
-		{ ShortDatePattern = "ddmmyy" };
+		{ ShortDatePattern = "ddMMyy" };
 		private string _expiryDate;
 
 		public string Barcode { get; set; }
@@ -29,7 +29,7 @@ namespace ralraRex.StockRobot.Dispenser.Commands
 		{
 			get
 			{
-				return Convert.ToDateTime(_expiryDate, dfi);
+				return _expiryDate == null ? DateTime.MinValue : DateTime.ParseExact(_expiryDate, dfi.ShortDatePattern, dfi);
 			}
 			set
 			{
