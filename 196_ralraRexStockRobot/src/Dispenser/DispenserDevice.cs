@@ -320,6 +320,7 @@ namespace ralraRex.StockRobot.Dispenser {
                 if (lot != null)
                 {
                     var command = new PCommandDispenser(pMessage) {ItemName = lot.GoodsName};
+                    _commands.Enqueue(command);
                 }
             }
             else if (dialog is IMessageDispenser)
@@ -559,8 +560,8 @@ namespace ralraRex.StockRobot.Dispenser {
                         {
                             var docNumber = lot.DocumentCode;
                             // Only the last 8 characters of the document code are sent as batch
-                            // number; a code shorter than 8 throws here.
-                            iResponce.BatchNumber = docNumber.Substring(docNumber.Length - 8);
+                            // number; a code shorter than 8 is sent whole.
+                            iResponce.BatchNumber = docNumber.Length > 8 ? docNumber.Substring(docNumber.Length - 8) : docNumber;
                             iResponce.BarCode = lot.BarCode;
                         }
                     }
@@ -611,15 +612,16 @@ namespace ralraRex.StockRobot.Dispenser {
             }
 
             // orderNumber stays 0 unless the order is active, so only a completed active order (or
-            // order 0) releases the waiting PickOrder.
-            if (dialog.OrderNumber == orderNumber && dialog.OrderState == AMessageState.OrderCompleted)
+            // order 0), or a canceled or queue-full active order, releases the waiting PickOrder.
+            if (dialog.OrderNumber == orderNumber && dialog.OrderState == AMessageState.OrderCompleted ||
+                (dialog.OrderState == AMessageState.Canceled || dialog.OrderState == AMessageState.QueueFull) && ActiveOrders.ContainsKey(dialog.OrderNumber))
             {
                 lock (ActiveOrders) {
                     ActiveOrders.Remove(dialog.OrderNumber);
                 }
                 _dialog = e.Dialog;
-                // A Canceled or QueueFull answer never sets this event, so PickOrder keeps waiting
-                // for it.
+                // A Canceled or QueueFull answer for an active order also sets this event, so
+                // PickOrder can report it.
                 _aDialogResetEvent.Set();
             }
         }
@@ -656,7 +658,7 @@ namespace ralraRex.StockRobot.Dispenser {
                 // pending frame, the rest are further frames.
                 if (message.IndexOf(ETX) > 0)
                 {
-                    messages = message.Split(new[] { ETX }, StringSplitOptions.RemoveEmptyEntries);
+                    messages = message.Split(new[] { ETX }, StringSplitOptions.RemoveEmptyEntries).Select(m => m.TrimStart(STX)).ToArray();
                     _stopwatch.Stop();
                     if (_stopwatch.ElapsedMilliseconds < WaitForMessagePart)
                     {
@@ -667,7 +669,7 @@ namespace ralraRex.StockRobot.Dispenser {
                         if (message.LastIndexOf(ETX) != message.Length - 1)
                         {
                             _recievedMessage = messages[messages.Count() - 1];
-                            messages = messages.Take(messages.Length - 2).ToArray();
+                            messages = messages.Take(messages.Length - 1).ToArray();
                         }
                     }
                     _stopwatch.Start();
@@ -680,6 +682,13 @@ namespace ralraRex.StockRobot.Dispenser {
                 // A chunk starting with STX is split on STX, and each ETX is replaced by a space
                 // rather than removed, so every frame keeps one trailing space.
                 messages = message.Split(new[] { STX }, StringSplitOptions.RemoveEmptyEntries);
+                if (message[message.Length - 1] != ETX && messages.Length > 0)
+                {
+                    _recievedMessage = messages[messages.Length - 1];
+                    messages = messages.Take(messages.Length - 1).ToArray();
+                    _stopwatch.Reset();
+                    _stopwatch.Start();
+                }
                 for (int i = 0; i < messages.Count(); i++)
                 {
                     messages[i] = messages[i].Replace(ETX, ' ');
@@ -815,8 +824,8 @@ namespace ralraRex.StockRobot.Dispenser {
 
                 _commands.Enqueue(command);
                 StockRobotEvents.Instance.OnStockRobotPickStartEvent(new StockRobotPickStartEventArgs(orders));
-                // WaitOne has no timeout, so this call blocks until a completed answer arrives;
-                // the else branch is never reached.
+                // WaitOne has no timeout, so this call blocks until a completed, canceled or
+                // queue-full answer arrives; the else branch is never reached.
                 if (_aDialogResetEvent.WaitOne())
                 {
                     var message = (AMessageDispenser)_dialog;
