@@ -87,7 +87,7 @@ namespace ralraRex.StockRobot.Dispenser.Messages
         /// </summary>
         public DateTime ExpiryDate
         {
-            get { return Convert.ToDateTime(_expiryDate, dfi); }
+            get { return _expiryDate == null ? DateTime.MinValue : DateTime.ParseExact(_expiryDate, dfi.ShortDatePattern, dfi); }
             // Only the date part is kept, so any time of day is lost when the value is read back.
             set { _expiryDate = value.ToString(dfi.ShortDatePattern); }
         }
