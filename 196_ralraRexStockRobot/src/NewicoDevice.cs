@@ -262,7 +262,7 @@ namespace ralraRex.StockRobot
                                 {
                                     var content = NewicoSerialization.Serialize(command);
                                     _client.Write(content);
-                                    Logger.Instance.Add(LogType.Sent, content);
+                                    Logger.Instance.Add(LogType.Sent, command.GetType().Name);
                                 }
                             }
                         }
@@ -1070,6 +1070,12 @@ namespace ralraRex.StockRobot
             _timer.Start();
             _connected = false;
             _canConnect = true;
+            // A pick order still waiting for A messages is released, since no more can arrive on
+            // this connection.
+            if (_aDialogResetEvent != null)
+            {
+                _aDialogResetEvent.Set();
+            }
             _client.Disconnect();
             Raise.Event(Disconnected, this, EventArgs.Empty);
             Raise.Event(Progress, this, "Нет связи с устройством");
@@ -1223,9 +1229,10 @@ namespace ralraRex.StockRobot
                 command.Quantity = Convert.ToInt32(orders[0].Quantity);
                 _commands.Enqueue(command);
                 StockRobotEvents.Instance.OnStockRobotPickStartEvent(new StockRobotPickStartEventArgs(orders));
-                // WaitOne with no argument blocks until NewicoDevicePickOrderEvent calls Set for
-                // this document. The lock on _robotSettings is held for the whole wait.
-                if (_aDialogResetEvent.WaitOne())
+                // WaitOne blocks until NewicoDevicePickOrderEvent calls Set for this document, the
+                // connection drops or the pick-order timeout passes. The lock on _robotSettings is
+                // held for the whole wait.
+                if (_aDialogResetEvent.WaitOne(_robotSettings.PickOrderTimeout))
                 {
                     Logger.Instance.Add(LogType.Info, "PickOrder if (_aDialogResetEvent.WaitOne())");
 
@@ -1417,6 +1424,13 @@ namespace ralraRex.StockRobot
                 {
                     result.ResultType = PickOrderResultType.Timeout;
                     Logger.Instance.Add(LogType.Info, string.Format("Pick order Timeout OrderNumber: {0}", orderNumber));
+                    // The missing A messages are given up, so the next pick can count its lots again.
+                    PickOrderCollectionsClear(doc);
+                    lock (ActiveOrders)
+                    {
+                        ActiveOrders.Remove(orderNumber);
+                        TransactionToActiveOrders.Remove(transactionId);
+                    }
                 }
             }
             return result;
@@ -1859,7 +1873,7 @@ docMessageItemValueItem.Version={16}",
                                         _docMessages[doc].Count={0}, 
                                         Qty={1}", _docMessages[doc].Count, qty));
 
-                    // This is the only place that releases the PickOrder wait. Every A message for
+                    // Apart from a disconnect, this is what releases the PickOrder wait. Every A message for
                     // the document counts, whatever its status, because all four forwarded codes
                     // are added above. The total is compared with the sum of ordered quantities,
                     // not with the number of order lines. For example, lines of 2 and 3 units give
