@@ -389,6 +389,7 @@ namespace ralraRex.StockRobot
         private IPickOrderResult PickOrder(ref int orderNumber, ref List<ILot> lots, ref List<ILot> picked, ref Guid idDocument, ref bool showCompleteMessage)
         {
             PickOrderResult result = new PickOrderResult();
+            bool failed = false;
             SetOrderNumberForLots(orderNumber, lots);
             Dictionary<RobotInfo, List<ILot>> storeToLots = GroupLotsByStores(lots);
             // выгрузка каждого из лотов на определенном РС
@@ -397,14 +398,23 @@ namespace ralraRex.StockRobot
                 if (!_robotToTray.ContainsKey(keyValuePair.Key) || _robotToTray[keyValuePair.Key] == null)
                 {
                     OnProgress(keyValuePair.Key.Device, new ProgressEventArgs("Лоток не назначен"));
-                    result.ResultType = PickOrderResultType.NoTray;
+                    if (!failed)
+                    {
+                        result.ResultType = PickOrderResultType.NoTray;
+                    }
+                    failed = true;
                     Thread.Sleep(100);
                     continue;
                 }
 
-                result = (PickOrderResult)keyValuePair.Key.Device.PickOrder(orderNumber,
+                var deviceResult = (PickOrderResult)keyValuePair.Key.Device.PickOrder(orderNumber,
                                                                             _robotToTray[keyValuePair.Key].ID_TRAY_RS,
-                                                                            lots, ref picked, idDocument);
+                                                                            keyValuePair.Value, ref picked, idDocument);
+                if (!failed)
+                {
+                    result = deviceResult;
+                    failed = result == null || result.ResultType != PickOrderResultType.OK;
+                }
             }
             // The device result is cast to PickOrderResult and may be null, so callers always get
             // an object with a ResultType.
@@ -932,7 +942,7 @@ namespace ralraRex.StockRobot
         public RobotInfo GetNewicoRobotInfo()
         {
             var first =
-                _robotToTray.Where(item => item.Key.RobotSettings.Type ==
+                RobotToTray.Where(item => item.Key.RobotSettings.Type ==
                                            StockRobotSetting.RobotType.Newico.ToString()).FirstOrDefault();
 
             return first.Key;
