@@ -123,6 +123,11 @@ namespace ralraRex.StockRobot
         /// The active orders dictionary.
         /// </summary>
         private Dictionary<int, Document> _activeOrders;
+
+        /// <summary>
+        /// The received text after the last closing tag, kept until the next read.
+        /// </summary>
+        private string _readBuffer = string.Empty;
         #endregion
 
         #region Constructors and Destructors
@@ -607,11 +612,13 @@ namespace ralraRex.StockRobot
                 }
                 else
                 {
-                    // A lot whose reserved total equals the requested quantity is left out.
-                    // Otherwise the reserved total is returned, not the lot that was asked about.
-                    if (lot.Quantity != aLot.Quantity)
+                    // A lot whose reserved total covers the requested quantity is left out.
+                    // Otherwise the quantity left after the reserved total is returned.
+                    if (lot.Quantity < aLot.Quantity)
                     {
-                        result.Add(lot);
+                        var rest = aLot.Copy<Lot>();
+                        rest.Quantity = aLot.Quantity - lot.Quantity;
+                        result.Add(rest);
                     }
                 }
             }
@@ -1077,9 +1084,9 @@ namespace ralraRex.StockRobot
                                 if (lot.UseBatchAccounting)
                                 {
                                     var code = lot.DocumentCode;
-                                    // Sends only the last 8 characters of DocumentCode. Substring
-                                    // throws if the code is shorter than 8 characters.
-                                    command.BatchNumber = code.Substring(code.Length - 8);
+                                    // Sends only the last 8 characters of DocumentCode, or the
+                                    // whole code when it is shorter than 8 characters.
+                                    command.BatchNumber = code.Length > 8 ? code.Substring(code.Length - 8) : code;
                                     command.ExternalIdCode = lot.InternalBarcode;
                                 }
                             }
@@ -1185,9 +1192,14 @@ namespace ralraRex.StockRobot
             MetaData.Core.Logger.LogMessage(string.Format("{2}:{0} {1}", LogType.Received, e.Data, TypeName));
             Logger.Instance.Add(LogType.Received, e.Data);
             var sep = new[] { "<WaWi>" };
-            // One read may hold several <WaWi> messages, or trailing fragments. Each piece is cut
-            // back to its closing tag before it is deserialized.
-            var debragers = e.Data.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+            // One read may hold several <WaWi> messages, or trailing fragments. Text after the
+            // last closing tag is kept and joined to the next read. Each piece is cut back to its
+            // closing tag before it is deserialized.
+            var data = _readBuffer + e.Data;
+            var end = data.LastIndexOf("</WaWi>", StringComparison.Ordinal);
+            end = end < 0 ? 0 : end + "</WaWi>".Length;
+            _readBuffer = data.Substring(end);
+            var debragers = data.Substring(0, end).Split(sep, StringSplitOptions.RemoveEmptyEntries);
             try
             {
                 foreach (var debrager in debragers)
@@ -1275,6 +1287,7 @@ namespace ralraRex.StockRobot
             // Clears any write that was pending when the old connection dropped, so the send
             // thread is not blocked forever.
             _canSend = true;
+            _readBuffer = string.Empty;
             Raise.Event(Connected, this, EventArgs.Empty);
             Raise.Event(Progress, this, "Устройство подключено");
         }
@@ -1305,10 +1318,12 @@ namespace ralraRex.StockRobot
             }
 
             // rowaOrderNumber stays 0 unless a matching active order was saved. So this only wakes
-            // the waiting PickOrder for a completed order that was found, or for a completed
-            // message whose order number is 0. Canceled, QueueFull and ChangeOfQuantity never set
-            // the event.
-            if (message.OrderNumber == rowaOrderNumber && message.OrderState == AMessageState.OrderCompleted)
+            // the waiting PickOrder for a completed order that was found, for a completed
+            // message whose order number is 0, or for a Canceled or QueueFull answer to an active
+            // order. ChangeOfQuantity never sets the event.
+            if ((message.OrderNumber == rowaOrderNumber && message.OrderState == AMessageState.OrderCompleted)
+                || ((message.OrderState == AMessageState.Canceled || message.OrderState == AMessageState.QueueFull)
+                    && ActiveOrders.ContainsKey(message.OrderNumber)))
             {
                 lock (ActiveOrders)
                 {
