@@ -14,7 +14,7 @@ namespace ralraRex.StockRobot.Utils
         /// </summary>
         public void Enqueue(T item)
         {
-            // Only Enqueue takes the lock. Dequeue and Count read the queue without it.
+            // Enqueue, Dequeue and Count all take the lock on the queue.
             lock (_queue)
             {
                 _queue.Enqueue(item);
@@ -25,12 +25,15 @@ namespace ralraRex.StockRobot.Utils
         {
             // Throws InvalidOperationException when the queue is empty, and does not wait for an
             // item.
-            return _queue.Dequeue();
+            lock (_queue)
+            {
+                return _queue.Dequeue();
+            }
         }
 
         public int Count
         {
-            get { return _queue.Count; }
+            get { lock (_queue) { return _queue.Count; } }
         }
     }
 }
