@@ -47,6 +47,20 @@ namespace ralraRex.StockRobot.Tests
         }
 
         [Fact]
+        public void ConsisInputRequestKeepsItsExpiryDateForTheAnswer()
+        {
+            // payload 'i': order, requester, batch, 20 blanks, quantity, expiry ddMMyy, state, article, barcode
+            var payload = "i00000042005" + "R123".PadRight(12) + new string(' ', 20) + "00003" + "311227" + "00"
+                          + "4601234567890".PadRight(30) + "4601234567890".PadRight(20);
+            var request = Assert.IsType<IMessageConsis>(Assert.Single(
+                ConsisSerialization.Deserialize("100000100" + payload.Length.ToString("D4") + payload)));
+            Assert.Equal(new DateTime(2027, 12, 31), request.ExpiryDate);
+
+            // the device answers with an ICommandConsis built from the request
+            Assert.Equal("311227", new ICommandConsis(request).Date);
+        }
+
+        [Fact]
         public void DispenserPickAnswerRoundTrips()
         {
             var message = new AMessageDispenser { RequesterNumber = 4, OrderNumber = 9, OrderState = AMessageState.Canceled };

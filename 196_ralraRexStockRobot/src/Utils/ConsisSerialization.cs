@@ -555,14 +555,13 @@ namespace ralraRex.StockRobot.Utils
                 iMessage.Quantity = int.Parse(message.Substring(57, 5));
 
 
-                // A bad expiry date is only logged and leaves ExpiryDate unset. DateTime.Parse
-                // uses the current culture, so the same six characters can parse differently on
-                // another machine.
+                // A bad expiry date is only logged and leaves ExpiryDate unset. The date is read
+                // as ddMMyy with the invariant culture, the same layout the P command writes.
                 try
                 {
                     var expiryDate = message.Substring(62, 6);
 
-                    iMessage.ExpiryDate = DateTime.Parse(expiryDate);
+                    iMessage.ExpiryDate = DateTime.ParseExact(expiryDate, "ddMMyy", CultureInfo.InvariantCulture);
                 }
                 catch (Exception exception)
                 {
