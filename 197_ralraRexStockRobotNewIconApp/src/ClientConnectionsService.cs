@@ -49,7 +49,9 @@ namespace ralraRex.StockRobot.NewIcon.App
             string messageString = ASCIIEncoding.UTF8.GetString( data ).Replace( "\0", "" );
             if ( string.IsNullOrEmpty( messageString ) ) return;
 
-            foreach ( ClientConnectionHandler client in _clientHandlers.ToList() )
+            List<ClientConnectionHandler> clients;
+            lock ( _clientHandlers ) clients = _clientHandlers.ToList();
+            foreach ( ClientConnectionHandler client in clients )
             {
                 if ( client.ClientSocket.Connected )
                 {
@@ -67,7 +69,7 @@ namespace ralraRex.StockRobot.NewIcon.App
                 }
                 else
                 {
-                    _clientHandlers.Remove( client );
+                    lock ( _clientHandlers ) _clientHandlers.Remove( client );
                     Logger.Info( $"Client {client.ClientNumber} disconnected" );
                 }
             }
@@ -80,9 +82,12 @@ namespace ralraRex.StockRobot.NewIcon.App
                 TcpClient clientSocket = this._listener.AcceptTcpClient();
 
                 ClientConnectionHandler clientHandler = new ClientConnectionHandler();
-                int number = _clientHandlers.Count + 1;
-                clientHandler.StartClient(clientSocket, number);
-                _clientHandlers.Add(clientHandler);
+                lock ( _clientHandlers )
+                {
+                    int number = _clientHandlers.Count + 1;
+                    clientHandler.StartClient(clientSocket, number);
+                    _clientHandlers.Add(clientHandler);
+                }
 
                 Thread.Sleep(100);
             }
@@ -96,7 +101,9 @@ namespace ralraRex.StockRobot.NewIcon.App
         {
             while ( true )
             {
-                foreach ( ClientConnectionHandler client in _clientHandlers.ToList() )
+                List<ClientConnectionHandler> clients;
+                lock ( _clientHandlers ) clients = _clientHandlers.ToList();
+                foreach ( ClientConnectionHandler client in clients )
                 {
                     if ( client.ClientSocket.Connected ) //проверка подключения
                     {
@@ -108,7 +115,8 @@ namespace ralraRex.StockRobot.NewIcon.App
 
                             try
                             {
-                                client.ClientStream.Read( buffer, 0, rBufferSize );
+                                int bytesRead = client.ClientStream.Read( buffer, 0, rBufferSize );
+                                Array.Resize( ref buffer, bytesRead );
                                 Logger.Info($"Message from client {client.ClientNumber} received");
 
                                 StoreSenderOfMessage(buffer, client);
@@ -123,7 +131,7 @@ namespace ralraRex.StockRobot.NewIcon.App
                     }
                     else
                     {
-                        _clientHandlers.Remove(client);
+                        lock ( _clientHandlers ) _clientHandlers.Remove(client);
                         Logger.Info($"Client {client.ClientNumber} disconnected");
                     }
                 }
