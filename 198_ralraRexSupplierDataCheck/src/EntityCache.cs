@@ -139,7 +139,7 @@ where c.ID_GOS_CONTRACT = @Item1 and c.ID_GOODS = @Item2";
             var sql =
             @"
 select 
-    Id = c.ID_GOODS, 
+    IdGoods = c.ID_GOODS, 
     Price = c.PRICE
 from dbo.GOS_CONTRACT_GOODS c
 where 
