@@ -33,5 +33,18 @@ namespace ralraRex.SupplierDataCheck.Tests
                 Assert.Equal("Витамины", ((GoodsGroupAdpriceScale)table.BindingSource[0]).GoodsGroupName);
             }
         }
+
+        [Fact]
+        public void MarkupPercentAboveHundredIsShownForEditing()
+        {
+            string mnemocode = new SupplierDataCheckDescription(TypeSupplierDataCheck.MinPercMarkupOfOutsideOrders).Mnemocode;
+            ISupplierDataCheckParameter parameter = SUPPLIER_DATA_CHECK.CreateParameter(mnemocode, "<XML><Percent>150</Percent></XML>");
+            using (ISupplierDataCheckParameterEditingControl control = parameter.Control)
+            {
+                control.Object2Control(parameter);
+
+                Assert.Equal(150m, ((Control)control).Controls.OfType<NumericUpDown>().Single().Value);
+            }
+        }
     }
 }

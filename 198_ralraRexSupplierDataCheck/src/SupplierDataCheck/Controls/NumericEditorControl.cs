@@ -51,8 +51,10 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.Controls
 			if (_decimalValueEditor == null)
 				throw new InvalidOperationException(String.Format("{0} doesn't implements IDecimalValueEditor", parameter));
 
-            // The designer leaves the default NumericUpDown range of 0 to 100, and values outside
-            // it throw ArgumentOutOfRangeException.
+            // The designer leaves the default NumericUpDown range of 0 to 100, so the range is
+            // widened here to take in values outside it.
+            editValue.Minimum = Math.Min(editValue.Minimum, _decimalValueEditor.Value);
+            editValue.Maximum = Math.Max(editValue.Maximum, _decimalValueEditor.Value);
             editValue.Value = _decimalValueEditor.Value;
 		}
 
