@@ -124,6 +124,15 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
         {
             StringBuilder builder = new StringBuilder();
 
+            if (incomingDocumentProjection == null)
+            {
+                builder.AppendLine(
+                    SysMessage.GetMessage("DATA_CONTROL_MATCHING_DETAILS_ELECTRONIC_DOCUMENT_AND_INCOMING_DOCUMENT_SUPPLIER_SUM_WITH_VAT",
+                        null,
+                        document.SupplierSumWithVat));
+                return builder.ToString();
+            }
+
             // Interfirm movements skip the sum comparison, so for them nothing is compared.
             if (environment.Source != SupplierDataCheckSource.InterfirmMovement)
             {
