@@ -54,6 +54,12 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
                 return;
             }
 
+            // A zero supplier price has no finite markup, so nothing is reported.
+            if (item.SupplierPriceVat == 0)
+            {
+                return;
+            }
+
             // Markup in percent of the supplier price. Example: retail 120 on supplier 100 gives
             // (120 - 100) / 100 * 100 = 20.
             var markup = (item.RetailPriceVat - item.SupplierPriceVat) / item.SupplierPriceVat * 100;
