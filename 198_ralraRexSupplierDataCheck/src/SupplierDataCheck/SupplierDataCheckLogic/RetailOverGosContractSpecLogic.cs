@@ -47,9 +47,9 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
 				contractPrices = cache.GetEntity<List<PriceContractProjection>>(Tuple.Create(documentDetails.IdContract, item.IdGoods)).OfType<PriceSpecificationProjection>().ToList();
 			}
 
-            // Reports when the retail price is below any specification price. All prices are
+            // Reports when the retail price is above any specification price. All prices are
             // listed, in "n2" format, so the user can see each candidate.
-            if (contractPrices.Any(specPrice => item.RetailPriceVat < specPrice.Price))
+            if (contractPrices.Any(specPrice => item.RetailPriceVat > specPrice.Price))
 			{
 				message = SysMessage.GetMessage("DATA_CONTROL_RETAIL_OVER_GOS_CONTRACT_SPEC",
 					item.RetailPriceVat,
