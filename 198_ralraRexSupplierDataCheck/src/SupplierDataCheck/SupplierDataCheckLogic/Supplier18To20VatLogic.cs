@@ -20,7 +20,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic
 				// On incoming invoices, the declared supplier VAT of 18 is reported only if the
 				// prices do not themselves work out to an 18 percent difference.
 				if (environment.DocumentDate >= StartNewRule && item.SupplierUseVat && item.SupplierVat == 18
-					&& !ValidateSupplierVat(item))
+					&& ValidateSupplierVat(item))
 				{
 					checkMessages.Message = SysMessage.GetMessage("DATA_CONTROL_SUPPLIER_18_TO_20_VAT");
 					checkMessages.SummaryMessage = SysMessage.GetMessage("DATA_CONTROL_SUPPLIER_18_TO_20_VAT_S");
