@@ -300,6 +300,7 @@ order by c.ID_SUPPLIER_CHECK_CONDITION";
                     catch
                     {
                         trans.Rollback();
+                        throw;
                     }
                 }
             }
