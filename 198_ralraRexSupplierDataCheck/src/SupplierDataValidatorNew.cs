@@ -28,8 +28,8 @@ namespace ralraRex.SupplierDataCheck
 			new Dictionary<Type, HashSet<TypeSupplierDataCheck>>();
 
 		/// <summary>
-		/// Guards writes to both caches. Reads happen outside the lock, so only the first lookup
-		/// for a key pays for reflection.
+		/// Guards reads and writes of both caches; only the first lookup for a key pays for
+		/// reflection.
 		/// </summary>
 		private static readonly object Lock = new object();
 		private readonly IEntityCache _entityCache;
@@ -197,10 +197,6 @@ namespace ralraRex.SupplierDataCheck
 		{
 			Tuple<Type, string> key = new Tuple<Type, string>(type, propertyName);
 			HashSet<TypeSupplierDataCheck> set;
-			if (PropertyLevelChecks.TryGetValue(key, out set))
-				return set;
-			// Double-checked: another thread may have added the key between the unlocked read and
-			// taking the lock, and Add would then throw on the duplicate.
 			lock (Lock)
 			{
 				if (PropertyLevelChecks.TryGetValue(key, out set))
@@ -225,8 +221,6 @@ namespace ralraRex.SupplierDataCheck
 		protected virtual HashSet<TypeSupplierDataCheck> GetCheckList(Type type)
 		{
 			HashSet<TypeSupplierDataCheck> set;
-			if (RowLevelChecks.TryGetValue(type, out set))
-				return set;
 			lock (Lock)
 			{
 				if (RowLevelChecks.TryGetValue(type, out set))
