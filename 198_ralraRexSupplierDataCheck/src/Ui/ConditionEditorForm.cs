@@ -134,6 +134,7 @@ namespace ralraRex.SupplierDataCheck.Ui
 				UpdateCompareItemSource(_pricingConditionParams.SingleOrDefault(p => p.ID_PRICING_CONDITION_PARAM == ucParameter.Id));
 				ChangeValueEditor();
 				_oldConditionParam = ucParameter.Id;
+				_oldCompareType = ((EPricingCompareTypeDescription)ucCompareType.SelectedItem).Type;
 			}
 			finally
 			{
