@@ -118,6 +118,10 @@ namespace ralraRex.SupplierDataCheck.Ui
                         cmbAction.Items.Remove(dscr);
                         OverridedActionSource.Items.Remove(dscr);
                         OverridedActionTarget.Items.Remove(dscr);
+                        if (OverridedActionSource.SelectedItem == null)
+                            OverridedActionSource.SelectedIndex = 0;
+                        if (OverridedActionTarget.SelectedItem == null)
+                            OverridedActionTarget.SelectedIndex = 0;
                         // Break right after Remove, because continuing the foreach over the
                         // modified Items collection would throw.
                         break;
