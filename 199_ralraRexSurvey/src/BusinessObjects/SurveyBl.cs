@@ -19,8 +19,9 @@ namespace ralraRex.Survey.BusinessObjects
             // than with one query per question.
             List<SURVEY_QUESTION_2_CONTRACTOR> relationsToContractors = GetRelationsToContracotors();
             // Last second of today rather than midnight: a DATE_FROM later today still passes the
-            // <= check, and a DATE_TO earlier today fails the >= check.
+            // <= check. DATE_TO is compared with the start of today, so it stays valid all day.
             DateTime today = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
+            DateTime startOfToday = DateTime.Now.Date;
 
             using (var entities = new Model(MultiServerBL.ServerConnectionString))
             {
@@ -31,7 +32,7 @@ namespace ralraRex.Survey.BusinessObjects
                     .Where(w => w.ID_SURVEY_QUESTION_PARENT_GLOBAL == null 
                         && w.DATE_DELETED == null
                         && (w.DATE_FROM == null || w.DATE_FROM <= today) 
-                        && (w.DATE_TO == null || w.DATE_TO >= today)).OrderBy(o => o.POS)
+                        && (w.DATE_TO == null || w.DATE_TO >= startOfToday)).OrderBy(o => o.POS)
                     .Select(s => new SURVEY_QUESTION
                     {
                         ID_SURVEY_QUESTION_GLOBAL = s.ID_SURVEY_QUESTION_GLOBAL,
@@ -102,6 +103,7 @@ namespace ralraRex.Survey.BusinessObjects
             // whose DATE_TO is today stays active all day. This must match LoadActiveQuestions or
             // a child could show while its parent is hidden.
             DateTime today = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
+            DateTime startOfToday = DateTime.Now.Date;
 
             //Query 1
             List<SURVEY_QUESTION> list = new List<SURVEY_QUESTION>();
@@ -110,7 +112,7 @@ namespace ralraRex.Survey.BusinessObjects
                 list = entities.MV_SURVEY_QUESTION.AsNoTracking()
                     .Where(w => w.ID_SURVEY_QUESTION_PARENT_GLOBAL != null && w.DATE_DELETED == null
                         && (w.DATE_FROM == null || w.DATE_FROM <= today)
-                        && (w.DATE_TO == null || w.DATE_TO >= today)
+                        && (w.DATE_TO == null || w.DATE_TO >= startOfToday)
                         && (w.ID_SURVEY_QUESTION_PARENT != null && w.ID_SURVEY_QUESTION_PARENT == parentQuestionId)
                 ).OrderBy(o => o.POS)
                 .Select(s => new SURVEY_QUESTION
