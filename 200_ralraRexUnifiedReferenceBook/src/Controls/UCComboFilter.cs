@@ -336,7 +336,14 @@ namespace ralraRex.UnifiedReferenceBook.Controls
 
 
 
-            if (field != null) _fields.Remove(field);
+            if (field != null)
+            {
+                _fields.Remove(field);
+
+                comboField.DataSource = null;
+
+                comboField.DataSource = _fields;
+            }
 
         }
 
@@ -353,6 +360,12 @@ namespace ralraRex.UnifiedReferenceBook.Controls
         {
 
             _fields.Clear();
+
+            _fields.Add(_empty);
+
+            comboField.DataSource = null;
+
+            comboField.DataSource = _fields;
 
             // Column 1 keeps its current width until the next Add.
             _maxTextWidth = 0;
