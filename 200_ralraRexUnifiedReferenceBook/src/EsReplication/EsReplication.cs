@@ -49,6 +49,7 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
         private readonly bool[] _isRunning = new bool[1];
         private readonly bool[] _isPacket = new bool[1];
         private readonly EsReplicationLogger _logger = new EsReplicationLogger();
+        private bool _failed;
 
         protected EsReplicationSession(bool isExport)
         {
@@ -109,14 +110,21 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
             // logged under the same codes.
             string state = "IMP_OK";
             int error = 0;
+            _failed = false;
             try
             {
                 RunInternal();
                 // IsPacket is set only when a packet filled up and the helper was cancelled; a
                 // session that ends without filling a packet clears it and the loop stops.
-                while (IsPacket)
+                // A remote error also stops the loop.
+                while (IsPacket && !_failed)
                 {
                     RunInternal();
+                }
+                if (_failed)
+                {
+                    state = "IMP_ERR";
+                    error = 1;
                 }
             }
             #region Обработка ошибки
@@ -131,6 +139,7 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
             #endregion
             finally
             {
+                _logger.Dispose();
                 ES_BL.Instance.LogSessionImport(state, _logger.GetTotal(), error);
             }
         }
@@ -152,6 +161,7 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
             // as soon as replication begins.
             IsRunning = true;
             IsPacket = false;
+            _logger.ResetDescriptions();
 
             string message = _isExport ? "Автоматическая выгрузка данных в единый справочник" : "Автоматическая загрузка данных из единого справочника";
             _logger.ToFile(message);
@@ -197,6 +207,7 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
             if(e.Error != null)
             {
                 string message = e.Error.Message;
+                _failed = true;
                 _logger.ProcessReplicationEvent("Ошибка автоматического обмена данными с единым справочником");
                 _logger.ToFile("Ошибка автоматического обмена данными с единым справочником");
                 _logger.ToLabel("Ошибка автоматического обмена данными с единым справочником");
@@ -209,7 +220,7 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
                     _logger.ToWindow(message.Replace("Server was unable to process request.", string.Empty).Replace("--->", string.Empty));
                 }
             }
-            else if (e.Cancelled)
+            else if (e.Cancelled && !IsPacket)
             {
                 string message = _isExport ? "Автоматическая выгрузка данных в единый справочник прервана пользователем" : "Автоматическая загрузка данных из единого справочника прервана пользователем";
                 _logger.ProcessReplicationEvent(message);
@@ -371,8 +382,8 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
         {
             lock (_descriptions)
             {
-                // Each distinct description is handled once per logger; a step whose text repeats
-                // later is not counted again.
+                // Each distinct description is handled once per packet; a step whose text repeats
+                // later in the same packet is not counted again.
                 if (_descriptions.Contains(description))
                     return;
                 _descriptions.Add(description);
@@ -434,6 +445,12 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
             return _total;
         }
 
+        public void ResetDescriptions()
+        {
+            lock (_descriptions)
+                _descriptions.Clear();
+        }
+
         #region Обработка очередей
 
         /// <summary>
@@ -469,8 +486,6 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
                 {
                     while (true)
                     {
-                        if (!_isRunning)
-                            break;
                         EsReplicationLoggerTask task = null;
                         lock (_tasks)
                         {
@@ -486,6 +501,8 @@ namespace ralraRex.UnifiedReferenceBook.EsReplication
                         }
                         else
                         {
+                            if (!_isRunning)
+                                break;
                             // An idle loop polls about once a second, so a task can wait that long
                             // before it runs.
                             Thread.Sleep(777);
