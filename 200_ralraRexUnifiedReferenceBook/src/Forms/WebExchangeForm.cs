@@ -219,10 +219,10 @@ namespace ralraRex.UnifiedReferenceBook.Forms
             // cannot start a second abort.
             _loadingThread.Abort();
 
-            if (IsThreadAbort())
+            if (_loadingThread.IsAlive)
                 Trace.WriteLine(EsTypedMessage.ToLabel("Подождите, выполняется прерывание загрузки..."));
 
-            while (IsThreadAbort())
+            while (_loadingThread.IsAlive)
             {
                 Thread.Sleep(333);
                 Application.DoEvents();
