@@ -135,6 +135,7 @@ namespace ralraRex.UpdateManagmentPlan
             gBoxSort.Enabled = true;
             _Version = "'START'";
             _OrderBy = "'ORDER BY NAME ASC'";
+            radioButtonASC.Checked = true;
         }
 
         public void RadionButton_EndVersion_OnClick(object sender, EventArgs e)
@@ -142,6 +143,7 @@ namespace ralraRex.UpdateManagmentPlan
             gBoxSort.Enabled = true;
             _Version = "'END'";
             _OrderBy = "'ORDER BY NAME ASC'";
+            radioButtonASC.Checked = true;
         }
 
         /// <summary>
