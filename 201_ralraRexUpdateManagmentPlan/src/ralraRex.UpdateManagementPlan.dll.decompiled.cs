@@ -44,7 +44,7 @@ namespace ralraRex.UpdateManagmentPlan.Actions
             // Both conditions must hold: accepting is only offered on the central replication node
             // and only for a plan whose status is new. The node check runs first, so the plan is
             // loaded only when it passes.
-            isSelfReplicationConfig = isSelfReplicationConfig && controller.IsPlanHasStatusNew(new DataRowItem(gridController, row));
+            isSelfReplicationConfig = isSelfReplicationConfig && row != null && controller.IsPlanHasStatusNew(new DataRowItem(gridController, row));
             return isSelfReplicationConfig;
         }
     }
@@ -74,7 +74,7 @@ namespace ralraRex.UpdateManagmentPlan.Actions
             // Reset is offered only on the central node and only when the business layer reports
             // the plan can be cancelled; Execute checks CanBeReset again because the plan may have
             // changed since the menu state was computed.
-            return isSelfReplicationConfig && controller.CanBeReset(item);
+            return isSelfReplicationConfig && row != null && controller.CanBeReset(item);
         }
     }
     public class TableDoubleClickAction : IPluginGridAction
