@@ -30,12 +30,15 @@ namespace ralraRex.UpdateServer
 			JobNotifyEventArgs jne = e as JobNotifyEventArgs;
 			if (jne == null)
 				return;
-			// The first notification for a job creates its buffer, so later lookups by that id
-			// always find one.
-			if (!_messages.ContainsKey(jne.JobId))
-				_messages.Add(jne.JobId, new StringBuilder());
 			string msg = NotifyUtils.GetDatedMessage(jne);
-			_messages[jne.JobId].AppendLine(msg);
+			lock (_messages)
+			{
+				// The first notification for a job creates its buffer, so later lookups by that id
+				// always find one.
+				if (!_messages.ContainsKey(jne.JobId))
+					_messages.Add(jne.JobId, new StringBuilder());
+				_messages[jne.JobId].AppendLine(msg);
+			}
 			OnMessage(new JobListMessageCacheArgs(jne.JobId, msg));
 		}
 
@@ -59,8 +62,11 @@ namespace ralraRex.UpdateServer
 		/// </summary>
 		public void Clear(string id)
 		{
-			if (_messages.ContainsKey(id))
-				_messages[id].Length = 0;
+			lock (_messages)
+			{
+				if (_messages.ContainsKey(id))
+					_messages[id].Length = 0;
+			}
 		}
 
 		/// <summary>
@@ -68,8 +74,11 @@ namespace ralraRex.UpdateServer
 		/// </summary>
 		public string Messages(string id)
 		{
-			if (_messages.ContainsKey(id))
-				return _messages[id].ToString();
+			lock (_messages)
+			{
+				if (_messages.ContainsKey(id))
+					return _messages[id].ToString();
+			}
 			return  string.Empty;
 		}
 
