@@ -414,7 +414,18 @@ namespace ralraRex.UpdateServer
                 if (_busyStatusChanged != null)
                     _busyStatusChanged(this, new BusyStatusEventArgs(CurrentBusyStatus));
 
-                RemoteControl.QueueQueryUpdate();
+                try
+                {
+                    RemoteControl.QueueQueryUpdate();
+                }
+                catch
+                {
+                    // A failed remote call leaves the status Unknown and announces it.
+                    CurrentBusyStatus = BusyStatus.Unknown;
+                    var busyStatusChanged = _busyStatusChanged;
+                    if (busyStatusChanged != null)
+                        busyStatusChanged(this, new BusyStatusEventArgs(CurrentBusyStatus));
+                }
             });
         }
 
