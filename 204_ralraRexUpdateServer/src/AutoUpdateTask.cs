@@ -217,10 +217,11 @@ namespace ralraRex.UpdateServer
 
 			DateTime now = DateTime.Now;
 			var settings = UpdateInformingSettings.GetFromDatabase();
-			// TimeSpan.Days truncates, so a critical date 2.9 days away counts as 2 days. Nothing
-			// happens until that count is below InformingDaysCount, and the update itself also
-			// waits for this window.
-			if (settings.IsInformingEnabled && (upContractor.Plan.CRITICAL_DATE - now).Days < settings.InformingDaysCount)
+			// TimeSpan.Days truncates, so a critical date 2.9 days away counts as 2 days. Notices
+			// wait until that count is below InformingDaysCount; the update starts once the
+			// critical date has passed, whether or not informing is enabled.
+			if ((settings.IsInformingEnabled && (upContractor.Plan.CRITICAL_DATE - now).Days < settings.InformingDaysCount)
+				|| upContractor.Plan.CRITICAL_DATE <= now)
 			{
 				//В случае если критическая дата уже наступила/закончилась, инициируем обновление
 				if (upContractor.Plan.CRITICAL_DATE <= now)
@@ -248,7 +249,7 @@ namespace ralraRex.UpdateServer
 						this.RegisterStep(UpdateStatusType.Delivered, string.Format("Не удалось произвести уведомление администратора о предстоящем обновлении. Подробности: {0}", ex.Message));
 					}
 				}
-				else if ((now - upContractor.LAST_INFORM_DATETIME).Hours >= settings.IntervalLength)
+				else if ((now - upContractor.LAST_INFORM_DATETIME).TotalHours >= settings.IntervalLength)
 				{
 					//По интервалу уведомлений отправляем информ. сообщение на АРМы
 					this.OnProgress(new AutoUpdateTaskProgressEventArgs("Начинается отправка уведомления подключенным клиентам о необхоидмости произвести обновление"));
