@@ -89,12 +89,14 @@ namespace ralraRex.UpdateServer
 			var remUri = remFile.AccessPoint.GetUriString();
 			_downloadManager.Download(remUri, remName, localPath);
 			// The file is saved under its remote name. When the name asked for differs beyond
-			// letter case, it is moved to that name, and File.Move throws if a file by that name
+			// letter case, it is moved to that name, replacing any file by that name that
 			// already exists.
 			if (!remName.Equals(fileName, StringComparison.InvariantCultureIgnoreCase))
 			{
 				var locFileName = Path.Combine(localPath, remName);
 				var renFileName = Path.Combine(localPath, fileName);
+				if (File.Exists(renFileName))
+					File.Delete(renFileName);
 				File.Move(locFileName, renFileName);
 			}
 		}
