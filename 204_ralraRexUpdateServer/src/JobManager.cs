@@ -63,7 +63,8 @@ namespace ralraRex.UpdateServer
         /// </summary>
         public bool HasErrors(string jobId)
         {
-            return _jobErrors.ContainsKey(jobId) && _jobErrors[jobId];
+            lock (_jobErrors)
+                return _jobErrors.ContainsKey(jobId) && _jobErrors[jobId];
         }
 
         /// <summary>
@@ -282,7 +283,21 @@ namespace ralraRex.UpdateServer
                 var job = _runningJobs[jobId].Peek();
                 // подгружаем последнюю сохраненную конфигурацию задачи
                 if (!(job is ServiceJob))
-                    job = _jobStore.Load(job.Id);
+                {
+                    Job loaded;
+                    if (!TryLoadJob(job.Id, out loaded))
+                    {
+                        // The run that cannot be loaded is dropped; the next queued run, if any, starts.
+                        _runningJobs[jobId].Dequeue();
+                        if (_runningJobs[jobId].Count == 0)
+                            _runningJobs.Remove(jobId);
+                        if (_runningJobs.Count == 0 && Status == JobManagerStatus.Stopping)
+                            Status = JobManagerStatus.Stopped;
+                        RunQueuedJob(jobId);
+                        return;
+                    }
+                    job = loaded;
+                }
 
                 var runner = new AppDomainJobRunner(job);
                 runner.JobComplete += OnJobComplete;
@@ -375,15 +390,18 @@ namespace ralraRex.UpdateServer
             if (e.IsServiceJob)
                 return;
 
-            if (e.EventType == JobNotifyEvent.TaskStart)
+            lock (_jobErrors)
             {
-                _jobErrors.Remove(e.JobId);
-            }
-            if (e.EventType == JobNotifyEvent.TaskException)
-            {
-                if (!_jobErrors.ContainsKey(e.JobId))
-                    _jobErrors.Add(e.JobId, false);
-                _jobErrors[e.JobId] = true;
+                if (e.EventType == JobNotifyEvent.TaskStart)
+                {
+                    _jobErrors.Remove(e.JobId);
+                }
+                if (e.EventType == JobNotifyEvent.TaskException)
+                {
+                    if (!_jobErrors.ContainsKey(e.JobId))
+                        _jobErrors.Add(e.JobId, false);
+                    _jobErrors[e.JobId] = true;
+                }
             }
         }
     }
