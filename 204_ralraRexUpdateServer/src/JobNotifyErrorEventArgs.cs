@@ -14,7 +14,7 @@ namespace ralraRex.UpdateServer
         public int? DocumentTypeId { get; private set; }
 
         public JobNotifyErrorEventArgs(Job job, ITaskSettings settings, JobNotifyEvent eventType, Exception ex, string message, Guid? documentId, int? documentTypeId)
-            : base(job, settings, eventType, message)
+            : base(job, settings, eventType, "{0}", message)
         {
             ExceptionInfo = ex;
             DocumentId = documentId;

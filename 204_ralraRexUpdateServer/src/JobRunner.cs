@@ -196,7 +196,7 @@ namespace ralraRex.UpdateServer
                 OnJobProgress(e2);
                 return;
             }
-            var e3 = new JobNotifyEventArgs(job, settings, JobNotifyEvent.TaskProgress, e.Message, new object[0]);
+            var e3 = new JobNotifyEventArgs(job, settings, JobNotifyEvent.TaskProgress, "{0}", new object[] { e.Message });
             OnJobProgress(e3);
         }
 

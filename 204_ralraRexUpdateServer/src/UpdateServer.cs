@@ -304,7 +304,7 @@ namespace ralraRex.UpdateServer
             }
             catch( Exception e )
             {
-                _notificationService.AsyncNotify( new ServerNotifyEventArgs( ServerNotifyEvent.Exception, e.Message ) );
+                _notificationService.AsyncNotify( new ServerNotifyEventArgs( ServerNotifyEvent.Exception, "{0}", e.Message ) );
             }
         }
 
