@@ -246,7 +246,7 @@ namespace ralraRex.UpdateServer
 					continue;
 				if (!_bl.IsReportFile(fileName))
 					continue;
-				var localFileBase = _bl.ReportFileBase(localReport);
+				var localFileBase = _bl.ReportFileBase(fileName);
 				if (!remoteFileBase.Equals(localFileBase, StringComparison.InvariantCultureIgnoreCase))
 					continue;
 				var localFileVersion = _bl.ReportFileVersion(fileName);
