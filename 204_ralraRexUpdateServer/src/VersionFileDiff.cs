@@ -172,6 +172,8 @@ namespace ralraRex.UpdateServer
             {
                 var sp = server.Patches[i];
                 var cp = j < client.Patches.Length ? client.Patches[j] : null;
+                while (cp != null && cp.VersionNumber < sp.VersionNumber)
+                    cp = ++j < client.Patches.Length ? client.Patches[j] : null;
 
                 if (cp == null)
                 {
@@ -360,11 +362,11 @@ namespace ralraRex.UpdateServer
             foreach (var pathc in serverDiff.Patches)
             {
                 // list is built in dbDiff order, so List.BinarySearch stays valid only while
-                // dbDiff patches are sorted. Appended server patches can break the order that
-                // later searches and the constructor need.
+                // dbDiff patches are sorted. Server patches are inserted at their sorted position
+                // to keep the order that later searches and the constructor need.
                 var dbPatchIndex = list.BinarySearch(pathc);
                 if (dbPatchIndex < 0)
-                    list.Add(pathc);
+                    list.Insert(~dbPatchIndex, pathc);
             }
 
             return new VersionFileDiff(version, list.ToArray());
