@@ -253,11 +253,11 @@ FROM DISK = '{1}' WITH REPLACE, STATS
                     {
                         if (infoMessage.Class <= 10)
                         {
-                            OnNotify(infoMessage.Message);
+                            OnNotify("{0}", infoMessage.Message);
                         }
                         else
                         {
-                            OnNotify(infoMessage.Message + "Class={0}", infoMessage.Class);
+                            OnNotify("{0}Class={1}", infoMessage.Message, infoMessage.Class);
                             exceptionBuilder.AppendLine(infoMessage.Message);
                         }
                     }
