@@ -68,8 +68,8 @@ namespace ralraRex.UpdateServer.Service
                 using (var controller = new ServiceController(
                     Path.GetFileNameWithoutExtension("ralraRex.UpdateService.exe")))
                 {
-                    // Waits for the updater service to be fully stopped, then retries until Start
-                    // succeeds.
+                    // Waits for the updater service to be fully stopped, then retries while Start
+                    // fails only because the updater service has left the stopped state meanwhile.
                     while (true)
                     {
                         if (controller.Status != ServiceControllerStatus.Stopped)
@@ -84,8 +84,15 @@ namespace ralraRex.UpdateServer.Service
                             });
                             break;
                         }
-                        catch (InvalidOperationException)
-                        { }
+                        catch (InvalidOperationException ex)
+                        {
+                            controller.Refresh();
+                            if (controller.Status == ServiceControllerStatus.Stopped)
+                            {
+                                EventLog.WriteEntry(ex.ToString(), EventLogEntryType.Error);
+                                break;
+                            }
+                        }
                     }
                 }
             }
