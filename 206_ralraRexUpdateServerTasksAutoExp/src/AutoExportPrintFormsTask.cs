@@ -149,9 +149,8 @@ namespace ralraRex.UpdateServer.Tasks.AutoExportPrintForms
         /// <param name="roundInfo"></param>
         private void ExportTypalRouteRound(TypalRouteRoundInfo roundInfo)
         {
-            // This counts failures for the whole round, not per invoice. Once any form or upload
-            // fails, that invoice and every later one in the round skip the exported mark, and so
-            // does the round.
+            // This counts failures for the whole round. An invoice skips the exported mark only
+            // when its own forms or upload fail, while any failure skips the round's mark.
             var wasNotExportedForms = 0;
             // The leading underscore marks a folder that is still being filled. It is renamed
             // without the underscore once the round is done.
@@ -166,6 +165,7 @@ namespace ralraRex.UpdateServer.Tasks.AutoExportPrintForms
             {
                 var id = item.RowItem.Guid;
                 var fileNames = new List<string>();
+                var failedBeforeInvoice = wasNotExportedForms;
                 List<ReportExportSettingsItem> reportsSettings;
                 // Invoices whose pack has no settings are skipped entirely: nothing is written,
                 // sent or marked.
@@ -213,7 +213,7 @@ namespace ralraRex.UpdateServer.Tasks.AutoExportPrintForms
 
                             try
                             {
-                                var consigneePath = new DirectoryInfo(Path.Combine(roundPath, item.Consignee));
+                                var consigneePath = new DirectoryInfo(Path.Combine(roundPath, ReportUtils.CleanUpReportExportFileName(item.Consignee)));
                                 if (!consigneePath.Exists)
                                 {
                                     consigneePath.Create();
@@ -283,7 +283,7 @@ namespace ralraRex.UpdateServer.Tasks.AutoExportPrintForms
 
                     // An invoice whose recipient is not registered in SBIS uploads nothing, yet it
                     // is still marked here if nothing failed.
-                    if (wasNotExportedForms == 0)
+                    if (wasNotExportedForms == failedBeforeInvoice)
                     {
                         _bl.MarkInvoiceOutAsAutoExported(id);
                     }
