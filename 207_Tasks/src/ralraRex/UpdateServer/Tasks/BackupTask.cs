@@ -222,7 +222,7 @@ namespace ralraRex.UpdateServer.Tasks
 				case BackupTaskRoll.Size:
 				{
 					var minFilesSize = (long)deleteLimit*1024*1024;
-					long overall = lastBackup.Length;
+					long overall = files.Exists(f => String.Equals(f.FullName, lastBackup.FullName, StringComparison.OrdinalIgnoreCase)) ? 0 : lastBackup.Length;
 					files.ForEach(f =>
 						{
 							if (f.Exists)
