@@ -126,9 +126,11 @@ namespace ralraRex.UpdateServer.Tasks.EsExchangeTask
 
         private void CollapseGoods(string connectionString)
         {
-            // Each call adds another listener that is never removed; repeated runs report each
-            // trace line once per listener added.
-            Trace.Listeners.Add(new EsExecTraceListener(ref Progress));
+            // The listener is added for the duration of this call and removed when it ends.
+            var traceListener = new EsExecTraceListener(ref Progress);
+            Trace.Listeners.Add(traceListener);
+            try
+            {
             var collapseBusinessLogic = new COLLAPSE_BL(connectionString);
 
             //Подготовка к свертке
@@ -147,6 +149,11 @@ namespace ralraRex.UpdateServer.Tasks.EsExchangeTask
 
             //Завершен
             OnProgress(new TaskProgressEventArgs(String.Format("Свертка товаров завершена")));
+            }
+            finally
+            {
+                Trace.Listeners.Remove(traceListener);
+            }
         }
 
         private void OnImportProgress(object sender, ReplicationHelper.ReplicationHelperEventArgs e)
