@@ -144,6 +144,7 @@ namespace ralraRex.UpdateServer.Tasks.Export1C
                 {
                     throw new NotImplementedException("Путь к фалу должен быть локальным или сетевым.");
                 }
+                remoteUri = uri.LocalPath;
                 if (!Directory.Exists(remoteUri))
                 {
                     Directory.CreateDirectory(remoteUri);
