@@ -138,8 +138,8 @@ namespace ralraRex.UpdateServer.Tasks.ExportDiscountIBM
                 // address keeps its first 100 characters.
                 pharmacies.Add(new PHARMACY()
                 {
-                    CODE = Truncate(Utils.GetString(pharmacyDirectory[i]["CODE"]), 20),
-                    INN = Truncate(Utils.GetString(pharmacyDirectory[i]["INN"]), 15),
+                    CODE = Truncate(Utils.GetString(pharmacyDirectory[i]["CODE"]) ?? string.Empty, 20),
+                    INN = Truncate(Utils.GetString(pharmacyDirectory[i]["INN"]) ?? string.Empty, 15),
                     LEGALENTITY = legalEntity != null ? Truncate(legalEntity, 60) : string.Empty,
                     NUM = num != null ? Truncate(num, 60) : string.Empty,
                     NAME = name != null ? Truncate(name, 100) : string.Empty,
