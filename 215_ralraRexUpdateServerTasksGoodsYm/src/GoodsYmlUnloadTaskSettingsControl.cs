@@ -86,7 +86,10 @@ namespace ralraRex.UpdateServer.Tasks.GoodsYmlUnload
 
         private void GoodsYmlUnloadTaskSettingsControl_Load(object sender, EventArgs e)
         {
-            FillAccessPointsList();
+            if (AccessPointBox.Items.Count == 0)
+            {
+                FillAccessPointsList();
+            }
         }
 
         private void AccessPointBox_SelectedIndexChanged(object sender, EventArgs e)
