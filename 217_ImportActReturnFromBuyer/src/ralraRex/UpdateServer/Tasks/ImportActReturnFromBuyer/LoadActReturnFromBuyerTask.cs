@@ -141,8 +141,13 @@ namespace ralraRex.UpdateServer.Tasks.ImportActReturnFromBuyer
 
 			var archFile = Path.Combine(archDir, fileName);
 
-			// An archive file with the same name is never overwritten; the source is still
-			// deleted, so the newer file is lost.
+			// An archive file with the same name is never overwritten; the newer file is
+			// archived under a name with a time stamp added.
+			if (File.Exists(archFile))
+			{
+				archFile = Path.Combine(archDir, Path.GetFileNameWithoutExtension(fileName) + DateTime.Now.ToString("_yyyyMMddHHmmssfff") + Path.GetExtension(fileName));
+			}
+
 			if (!File.Exists(archFile))
 			{
 				File.Copy(path, archFile);
@@ -164,9 +169,9 @@ namespace ralraRex.UpdateServer.Tasks.ImportActReturnFromBuyer
 
 			using (var streamWriter = new StreamWriter(path, true, Encoding.GetEncoding(1251)))
 			{
-				// The message is used as a format string, so braces in it (for example from
-				// exception text) can make Format throw.
-				streamWriter.WriteLine("[{0:dd.MM.yyyy HH:mm:ss}] {1}", DateTime.Now, string.Format(message, args));
+				// The message is used as a format string only when arguments are given, so braces
+				// in plain text (for example from exception text) are written as they are.
+				streamWriter.WriteLine("[{0:dd.MM.yyyy HH:mm:ss}] {1}", DateTime.Now, args != null && args.Length > 0 ? string.Format(message, args) : message);
 			}
 		}
 

@@ -181,8 +181,12 @@ namespace ralraRex.UpdateServer.Tasks.LoadInvoiceOutTask
         Directory.CreateDirectory(ArchivePath);
       }
       String ArchiveFileName = Path.Combine(ArchivePath, FileName);
-      // If a file with the same name is already archived, the copy is skipped and the source is
-      // still deleted. The archived copy is kept as it was.
+      // An archived file with the same name is kept as it was; the new file is archived under a
+      // name with a time stamp added.
+      if (File.Exists(ArchiveFileName))
+      {
+        ArchiveFileName = Path.Combine(ArchivePath, Path.GetFileNameWithoutExtension(FileName) + DateTime.Now.ToString("_yyyyMMddHHmmssfff") + Path.GetExtension(FileName));
+      }
       if (!File.Exists(ArchiveFileName))
       {
         File.Copy(aPathFileName, ArchiveFileName);
