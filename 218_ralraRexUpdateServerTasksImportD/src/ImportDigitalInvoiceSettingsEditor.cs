@@ -105,6 +105,10 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
             {
                 ContragentComboBox.SelectedValue = contractor.Id;
             }
+            else
+            {
+                ContragentComboBox.SelectedIndex = -1;
+            }
 
            
                 dataGridViewContractorStore.Rows.Clear();
