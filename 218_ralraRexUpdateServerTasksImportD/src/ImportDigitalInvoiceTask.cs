@@ -572,8 +572,8 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
 
             // The priority option decides which pass runs first. Each pass is handed the same
             // links and relies on the concur helpers to fill in only the links still unmatched;
-            // the log is cleared between passes, and the event handler is attached only during the
-            // code pass, so only code matching is logged.
+            // the log is cleared before the code pass, and the event handler is attached only
+            // during the code pass, so only code matching is logged.
             if (SysOption.GetValue("INVOICE_IMPORT_CONCUR_PRIORITY") == "ШК")
             {
                 // сначала сопоставляем по штрихкоду, затем по коду
@@ -587,9 +587,9 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
             else
             {
                 // сначала сопоставляем по коду, затем по штрихкоду
+                CustomGoodsConcurLog.Clear();
                 CustomGoodsConcur.OnGetDigitalInvoiceItemGoodsLink += OnGetDigitalInvoiceItemGoodsLink;
                 CustomGoodsConcur.ConcurGoodsByCode(links, supplier.ID_CONTRACTOR, relevanceDate, security);
-                CustomGoodsConcurLog.Clear();
                 CustomGoodsConcur.OnGetDigitalInvoiceItemGoodsLink -= OnGetDigitalInvoiceItemGoodsLink;
                 CustomGoodsConcur.ConcurGoodsByBarcode(links, supplier.ID_CONTRACTOR, relevanceDate, security);
             }
