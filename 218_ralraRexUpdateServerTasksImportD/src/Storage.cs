@@ -17,6 +17,10 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
 
         public Guid IdGlobal;
 
+        public Storage()
+        {
+        }
+
         public Storage( long id, string name, Guid idGlobal )
         {
             Id = id;
