@@ -121,7 +121,7 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
         /// <param name="isError">TRUE - to folder Archive\Errors</param>
         private void StoreFileToArchive(string aPathFileName, bool isError) {
             // Copy then delete, not Move: if a file of that name is already in the archive it is
-            // kept, and the source is still deleted, so the new file is lost.
+            // kept, and the new file is archived under a distinct name.
             if(aPathFileName == null) return;
 
             string dir = Path.GetDirectoryName(aPathFileName);
@@ -138,6 +138,8 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                 Directory.CreateDirectory(archiveFolder);
 
             string newArchivePathFileName = Path.Combine(archiveFolder, name);
+            if(File.Exists(newArchivePathFileName))
+                newArchivePathFileName = Path.Combine(archiveFolder, Path.GetFileNameWithoutExtension(name) + "_" + Guid.NewGuid().ToString("N") + Path.GetExtension(name));
             if(!File.Exists(newArchivePathFileName))
                 File.Copy(aPathFileName, newArchivePathFileName);
 
