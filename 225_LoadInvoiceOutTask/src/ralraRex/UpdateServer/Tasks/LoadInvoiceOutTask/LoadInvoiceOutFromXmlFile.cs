@@ -215,6 +215,12 @@ namespace ralraRex.UpdateServer.Tasks.LoadInvoiceOutTask
             if(!String.IsNullOrEmpty(invoiceOutResult.WarningMessage))
               mXmlLoadWarningList.Add(new XmlLoadErrorList(IdInvoiceOutGlobal, invoiceOutResult.WarningMessage));
 
+            if(!String.IsNullOrEmpty(invoiceOutResult.ErrorMessage))
+            {
+              mInvoiceOutError++;
+              mXmlLoadErrorList.Add(new XmlLoadErrorList(IdInvoiceOutGlobal, invoiceOutResult.ErrorMessage));
+            }
+
             // Refusal files go to a "Refusals" subfolder next to the source file. Nothing is
             // written when the procedure returns no refusal XML.
             var refusalsPath = Path.Combine(Path.GetDirectoryName(FileName), "Refusals");
