@@ -66,11 +66,10 @@ namespace ralraRex.PriceList.PriceList.Server
                         }
                         foreach (PRICE_LIST_ITEM _i in res.Items)
                         {
-                            if (ids.ContainsKey(_i.ID_PRICE_LIST_ITEM))
+                            // An item with no price row keeps its own price object; its net sale
+                            // price is then left as loaded.
+                            if (ids.ContainsKey(_i.ID_PRICE_LIST_ITEM) && ids[_i.ID_PRICE_LIST_ITEM] != null)
                             {
-                                // CurrentPrice can be null here for an item with no price row, and
-                                // the next line then throws; the price table must cover every
-                                // item.
                                 _i.CurrentPrice = ids[_i.ID_PRICE_LIST_ITEM];
                                 // Net sale price is the gross price minus the VAT amount, e.g.
                                 // PRICE_SAL 118.00 with PVAT_SAL 18.00 gives PRICE_SAL0 100.00.
@@ -190,7 +189,7 @@ namespace ralraRex.PriceList.PriceList.Server
                 }
                 foreach (PRICE_LIST_ITEM _i in res)
                 {
-                    if (ids.ContainsKey(_i.ID_PRICE_LIST_ITEM))
+                    if (ids.ContainsKey(_i.ID_PRICE_LIST_ITEM) && ids[_i.ID_PRICE_LIST_ITEM] != null)
                     {
                         _i.CurrentPrice = ids[_i.ID_PRICE_LIST_ITEM];
                         _i.PRICE_SAL0 = _i.PRICE_SAL - _i.CurrentPrice.PVAT_SAL;
