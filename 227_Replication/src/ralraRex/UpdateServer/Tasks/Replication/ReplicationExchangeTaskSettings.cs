@@ -356,7 +356,8 @@ namespace ralraRex.UpdateServer.Tasks.Replication
 		/// </summary>
 		public override void Write(string message)
 		{
-			this.m_TaskTextInfo(new TaskProgressEventArgs(message));
+			if (this.m_TaskTextInfo != null)
+				this.m_TaskTextInfo(new TaskProgressEventArgs(message));
 		}
 
 		public override void WriteLine(string message)
