@@ -24,9 +24,9 @@ namespace ralraRex.UpdateServer.Tasks.ReplicationTransportTask
 
         public override void Write(string message)
         {
-            // Throws if no handler was attached when the listener was built, since the stored
+            // Does nothing if no handler was attached when the listener was built, since the stored
             // delegate is then null.
-            m_TaskTextInfo(new TaskProgressEventArgs(message));
+            if (m_TaskTextInfo != null) m_TaskTextInfo(new TaskProgressEventArgs(message));
         }
 
         public override void WriteLine(string message)
