@@ -48,10 +48,10 @@ from dbo.P_LIST_ITEM li
     join dbo.P_LIST_STORE ls on ls.ID_STORE = l.ID_STORE and ls.ID_P_LIST = @ID_P_LIST and ls.IS_DELETED = 0";
             if (_useReserve)
             {
-            // One row is produced per reserve record, so a lot with several reserves can appear
-            // more than once.
+            // Reserve records are summed per lot, so each lot appears
+            // only once.
             queryLots += @"
-    left join dbo.DOC_RESERVE dr on dr.ID_LOT = l.ID_LOT";
+    left join (select ID_LOT, Sum(QUANTITY) as QUANTITY from dbo.DOC_RESERVE group by ID_LOT) dr on dr.ID_LOT = l.ID_LOT";
             }
             // Only lots with a 1:1 scaling ratio are used. Lots are ordered by highest price
             // first, then earliest expiry, where no expiry sorts last, then smallest available
