@@ -59,7 +59,7 @@ namespace ralraRex.WholesaleBid.Data
             {
                 bid.Status = BidStatus.Failed;
             }
-            else if (!statuses.Contains(BidItemStatus.Failed) && statuses.Contains(BidItemStatus.FullyProcessed))
+            else if (statuses.Count == 1 && statuses.Contains(BidItemStatus.FullyProcessed))
             {
                 bid.Status = BidStatus.FullyProcessed;
             }
