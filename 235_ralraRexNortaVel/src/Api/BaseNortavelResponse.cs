@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using ralraRex.MetaData.Core;
 using Newtonsoft.Json;
 
@@ -233,9 +234,9 @@ namespace ralraRex.NortaVel.Api
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             double value;
-            // TryParse uses the current culture, so "12.5" can fail under a culture whose decimal
-            // separator is a comma.
-            if (reader.Value != null && Double.TryParse(reader.Value.ToString(), out value))
+            // Text and numbers are read with the invariant culture, so "12.5" parses whatever the
+            // current culture is.
+            if (reader.Value != null && Double.TryParse(Convert.ToString(reader.Value, CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 // The result is returned as a double, matching the double? properties that use
                 // this converter.
