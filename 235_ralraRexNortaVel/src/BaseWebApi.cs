@@ -144,7 +144,7 @@ namespace ralraRex.NortaVel
                 wc.Headers[HttpRequestHeader.Authorization] = string.Format("Basic {0}", usernamePassword);
             }
 
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls;
 
             return wc;
         }
