@@ -42,5 +42,19 @@ namespace ralraRex.PartsE.Tests
             Assert.Equal(7, Assert.Single(back.Contractors).Id);
             Assert.Equal(goodsBind, Assert.Single(loaded.Binds).Id);
         }
+
+        /// <summary>
+        /// A system read from the table is saved as it is, its settings never opened.
+        /// </summary>
+        [Fact]
+        public void LoadedSystemIsWrittenWithItsExportSettings()
+        {
+            var system = new EXT_REF_SYSTEM { NAME = "МДВ", EXPORT_SETTINGS = "<XML><EXPORT_SETTINGS><EXPORTER>BaseMDV</EXPORTER></EXPORT_SETTINGS></XML>" };
+            var doc = new XmlDocument();
+            XmlNode root = doc.AppendChild(doc.CreateElement("SYSTEM"));
+            system.ToXml(root);
+
+            Assert.Contains("BaseMDV", root.SelectSingleNode("EXPORT_SETTINGS").InnerText);
+        }
     }
 }

@@ -104,8 +104,8 @@ namespace ExtRefSystemExport.BusinessObjects
         }
 
         /// <summary>
-        /// Reads the settings field directly, so Settings must have been accessed before this call,
-        /// or it throws on null. Each settings group is written as a nested XML document stored as
+        /// Reads through Settings, so the loader is built on demand if it was not accessed before.
+        /// Each settings group is written as a nested XML document stored as
         /// text.
         /// </summary>
         public void ToXml(XmlNode root)
@@ -115,7 +115,7 @@ namespace ExtRefSystemExport.BusinessObjects
             Utils.AddNode(root, "DESCRIPTION", this.description);
             XmlDocument importSettingsDoc = new XmlDocument();
             XmlNode importSettingsNode = Utils.AddNode(importSettingsDoc, "XML");
-            foreach(ImportSettings importSetting in this.settings.ImportSettings)
+            foreach(ImportSettings importSetting in this.Settings.ImportSettings)
             {
                 XmlNode node = Utils.AddNode(importSettingsNode, "IMPORT_SETTINGS");
                 importSetting.Serialize(node);
@@ -124,7 +124,7 @@ namespace ExtRefSystemExport.BusinessObjects
             XmlDocument exportXmlDocument = new XmlDocument();
             XmlNode exportXmlNode = Utils.AddNode(exportXmlDocument, "XML");
             XmlNode exportNode = Utils.AddNode(exportXmlNode, "EXPORT_SETTINGS");
-            this.settings.ExportSettings.Serialize(exportNode);
+            this.Settings.ExportSettings.Serialize(exportNode);
             Utils.AddNode(root, "EXPORT_SETTINGS", exportXmlDocument.InnerXml);
         }
 	}
