@@ -78,7 +78,7 @@ namespace ExtRefSystemExport.Client
             get
             {
                 // An empty or missing file name is shown as "Не задан" instead of a blank line.
-                return String.Format("Файл: {0}\r\nКодировка: {1}",String.IsNullOrEmpty(fileName)?"Не задан":String.Format(fileName),new EncodingDescription(CodePage));
+                return String.Format("Файл: {0}\r\nКодировка: {1}",String.IsNullOrEmpty(fileName)?"Не задан":fileName,new EncodingDescription(CodePage));
             }
         }
     }
