@@ -469,6 +469,7 @@ namespace ExtRefSystemExport.Client
             foreach (EXT_REF_SYSTEM_CODES code in codes)
             {
                 string[] words = NormStringAndSplit(code.NAME);
+                if (words == null) continue;
                 foreach (string word in words)
                 {
                     if (!m_WordsCodes.ContainsKey(word))
