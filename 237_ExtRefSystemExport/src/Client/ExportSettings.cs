@@ -80,7 +80,7 @@ namespace ExtRefSystemExport.Client
         }
         /// <summary>
         /// Filters and binds are cleared first, so loading replaces the lists instead of appending,
-        /// even when the exporter or its settings turn out null and nothing else is read.
+        /// even when the exporter turns out null and nothing else is read.
         /// </summary>
         public void Deserialize(XmlNode root)
         {
@@ -99,12 +99,11 @@ namespace ExtRefSystemExport.Client
             {
                 return;
             }
-            if (exporter.Settings == null)
+            if (exporter.Settings != null)
             {
-                return;
+                // settings
+                exporter.Settings.Deserialize(root);
             }
-            // settings
-            exporter.Settings.Deserialize(root);
 
             // filters
             var nodeFilterList = root.SelectNodes("EXPORT_FILTER");
