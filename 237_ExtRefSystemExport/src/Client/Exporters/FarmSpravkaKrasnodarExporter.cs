@@ -83,9 +83,15 @@ namespace ExtRefSystemExport.Client.Exporters
                 }
             }
 
-            // The minute-precision timestamp keeps runs apart, but two pharmacies whose cleaned
-            // names match overwrite each other within the same minute.
-            string filePath = Path.Combine(folder, string.Format("{0}_{1:yyMMdd_HHmm}.dbf", contractor_name, DateTime.Now));
+            // The minute-precision timestamp keeps runs apart, and a numeric suffix keeps apart
+            // two pharmacies whose cleaned names match within the same minute.
+            DateTime stamp = DateTime.Now;
+            string filePath = Path.Combine(folder, string.Format("{0}_{1:yyMMdd_HHmm}.dbf", contractor_name, stamp));
+            int suffix = 1;
+            while (File.Exists(filePath))
+            {
+                filePath = Path.Combine(folder, string.Format("{0}_{1:yyMMdd_HHmm}_{2}.dbf", contractor_name, stamp, suffix++));
+            }
             File.Copy(file, filePath, true);
             File.Delete(file);
 
