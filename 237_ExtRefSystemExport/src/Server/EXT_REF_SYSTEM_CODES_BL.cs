@@ -41,8 +41,10 @@ namespace ExtRefSystemExport.Server
 
         public void Commit()
         {
+            SqlConnection conn = tran.Connection;
             tran.Commit();
             tran = null;
+            conn.Dispose();
         }
 
         /// <summary>
@@ -53,8 +55,10 @@ namespace ExtRefSystemExport.Server
         {
             if (tran != null && tran.Connection != null)
             {
+                SqlConnection conn = tran.Connection;
                 tran.Rollback();
                 tran = null;
+                conn.Dispose();
             }
         }
 
