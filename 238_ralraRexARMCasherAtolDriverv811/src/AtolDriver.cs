@@ -150,12 +150,12 @@ namespace ralraRex.ARMCasher.AtolDriver_v8_11
             driver.Name = sbItemName.ToString();
             Logger.Trace(string.Format("Наименование товара в чеке: {0}", driver.Name));
 
-            // Price and quantity are rounded to 2 decimals before they go to the register. A
-            // weighed quantity such as 0.456 is therefore sent as 0.46.
+            // Price is rounded to 2 decimals and quantity to 3 before they go to the register. A
+            // weighed quantity such as 0.456 is therefore sent as 0.456.
             driver.Price = Math.Round(Convert.ToDouble(item.LOT_PRICE_VAT), 2);
             Logger.Trace(string.Format("Цена товара в чеке: {0}", driver.Price));
 
-            driver.Quantity = Math.Round(Convert.ToDouble(item.QUANTITY), 2);
+            driver.Quantity = Math.Round(Convert.ToDouble(item.QUANTITY), 3);
             Logger.Trace(string.Format("Количество товара в чеке: {0}", driver.Quantity));
 
             driver.AdvancedRegistration = true;
@@ -899,9 +899,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v8_11
                 driver.RegisterNumber = 3;
 
                 driver.CheckType = 1;
-                // Card totals are read with TypeClose 3, although card payments in CloseCheck are
+                // Card totals are read with TypeClose 1, as card payments in CloseCheck are
                 // made with TypeClose 1.
-                driver.TypeClose = 3;
+                driver.TypeClose = 1;
                 if (driver.GetRegister() == 0)
                     result = Convert.ToDecimal(driver.Summ);
                 else
@@ -941,7 +941,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v8_11
                 driver.RegisterNumber = 3;
 
                 driver.CheckType = 2;
-                driver.TypeClose = 3;
+                driver.TypeClose = 1;
                 if (driver.GetRegister() == 0)
                 {
                     result = Convert.ToDecimal(driver.Summ);
