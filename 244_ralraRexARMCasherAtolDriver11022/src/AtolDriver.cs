@@ -216,6 +216,7 @@ namespace ralraRex.ARMCasher.AtolDriver_11022009
             if (summ == 0)
                 return;
 
+            driver.Password = _password;
             driver.GetCurrentMode();
 
             if (driver.Mode != 1)
@@ -239,6 +240,7 @@ namespace ralraRex.ARMCasher.AtolDriver_11022009
             if (summ == 0)
                 return;
 
+            driver.Password = _password;
             driver.GetCurrentMode();
 
             if (driver.Mode != 1)
