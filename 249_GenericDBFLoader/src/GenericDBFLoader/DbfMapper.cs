@@ -115,8 +115,9 @@ namespace GenericDBFLoader
         {
             if (string.IsNullOrEmpty(Provider)) Provider = "ODBC";
             // The template gets the file's folder, not the file, so {0} is the directory holding
-            // the tables; "{{" in the ODBC template is an escaped brace that becomes "{" here.
-            return string.Format(_providerMap[Provider], Path.GetDirectoryName(filePath));
+            // the tables, except for Excel, where {0} is the workbook file itself; "{{" in the ODBC
+            // template is an escaped brace that becomes "{" here.
+            return string.Format(_providerMap[Provider], Provider == "Excel" ? filePath : Path.GetDirectoryName(filePath));
         }
 
         public void SetConnectionString(string connectionString)
