@@ -84,6 +84,7 @@ namespace GenericDBFLoader
 		public void Init(string invoiceField, List<string> items, GetDbfFieldDelegate getDbfField)
 		{
 			Caption = Caption;
+			InvoiceField = invoiceField;
 
 			// The list is cleared even when items is null, which leaves nothing to choose.
 			ComboFields.Items.Clear();
