@@ -109,8 +109,6 @@ namespace BrameRio
             billNumber = Utils.GetString(row, "DOK");
             //d.DD
             billDate = Utils.GetDate(row, "DD");
-            //d.PRIM
-            recipient = Utils.GetString(row, "PRIM");
 
             // Marking acceptance type and code are left unset; only the supplier subject id comes
             // from the file.
