@@ -52,5 +52,23 @@ namespace ralraRex.InvoiceImport.Tests
 			Assert.Equal("Вата", table.Rows[1]["NAME"]);
 			Assert.Equal(DateTime.MinValue, table.Rows[1]["GDATE"]);
 		}
+
+		[Fact]
+		public void DbfReaderReadsAmountWithDecimalsExactly()
+		{
+			var file = new MemoryStream();
+			// Header: 1 record, header 32 + 32 + 1, record 1 + 9; field SUMMA N(9,2).
+			file.Write(new byte[] { 3, 124, 2, 5, 1, 0, 0, 0, 65, 0, 10, 0 }, 0, 12);
+			file.Write(new byte[20], 0, 20);
+			byte[] field = Field("SUMMA", 'N', 9);
+			field[17] = 2;
+			file.Write(field, 0, 32);
+			file.WriteByte(0x0D);
+			file.Write(Encoding.ASCII.GetBytes(" 123456.78"), 0, 10);
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dbf");
+			File.WriteAllBytes(path, file.ToArray());
+
+			Assert.Equal(123456.78m, new DBFReader(path, Encoding.ASCII).DataSource.Tables[0].Rows[0]["SUMMA"]);
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Text;
+using System.Globalization;
 
 namespace BrameRio
 {
@@ -156,12 +157,12 @@ namespace BrameRio
                 switch (type)
                 {
                     case 'N':
-                        // Numeric fields with decimals are declared float, but FillDataTable
-                        // stores decimal into them and DataTable converts the value.
+                        // Numeric fields with decimals are declared decimal, matching the
+                        // values FillDataTable stores into them.
                         if (prec == 0)
                             fieldType = typeof(long);
                         else
-                            fieldType = typeof(float);
+                            fieldType = typeof(decimal);
                         break;
                     case 'C': fieldType = typeof(string); break;
                     case 'D': fieldType = typeof(DateTime); break;
@@ -238,12 +239,12 @@ namespace BrameRio
                         case 'N':
                             if (Fields[i].Precision != 0)
                             {
-                                // The dot is replaced by a comma so parsing under the current
-                                // culture works where comma is the decimal separator; unparsable
+                                // A comma is replaced by a dot and the text is parsed with the
+                                // invariant culture, whatever the machine culture; unparsable
                                 // text becomes 0.
-                                val = val.Replace('.', ',');
+                                val = val.Replace(',', '.');
                                 decimal v;
-                                decimal.TryParse(val, out v);
+                                decimal.TryParse(val, NumberStyles.Number, CultureInfo.InvariantCulture, out v);
                                 Row[i] = v;
                             }
                             else
