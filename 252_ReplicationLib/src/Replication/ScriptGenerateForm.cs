@@ -79,12 +79,19 @@ namespace Replication
                     System.Diagnostics.Trace.WriteLine(script);
 
                     System.Diagnostics.Trace.WriteLine("Выполнение скрипта репликации...");
-                    // Runs in list order with no catch here, so a failing database stops the loop
-                    // and leaves the remaining ones unprocessed.
+                    // Runs in list order; a failing database is reported and the loop goes on
+                    // with the remaining ones.
                     foreach (ConnectionStringInfo connStrInfo in form.CheckedListBox.CheckedItems)
                     {
                         System.Diagnostics.Trace.WriteLine(string.Format("{0}", connStrInfo));
-                        Utils.ExecuteScript(script, connStrInfo.ConnectionString);
+                        try
+                        {
+                            Utils.ExecuteScript(script, connStrInfo.ConnectionString);
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Trace.WriteLine(string.Format("{0}: {1}", connStrInfo, ex.Message));
+                        }
                     }
 
                     // The reported size is the builder's character count, which is not the same as
