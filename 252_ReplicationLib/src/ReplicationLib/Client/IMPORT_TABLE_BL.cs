@@ -56,6 +56,7 @@ namespace ReplicationLib.Client
             if (documentTree != null)
             {
                 documentTree.Clear();
+                documentTree = null;
             }
         }
 
@@ -157,8 +158,8 @@ namespace ReplicationLib.Client
                 return false;
             }
             // The tree is loaded once per instance and reused for later sessions until
-            // ClearDocumentTree empties it. After a clear the list is empty, not null, so it is
-            // not reloaded.
+            // ClearDocumentTree empties it. After a clear the list is null, so it is reloaded on
+            // the next call.
             if (this.documentTree == null)
             {
                 this.documentTree = LoadTree(sessionId);
