@@ -210,12 +210,11 @@ namespace ReplicationLib.Client
 				// в таблицу на репликацию, сообщим об этом пользователю
 				foreach (KeyValuePair<REPLICATION_CONFIG, List<REPLICATION_SESSION_ITEM>> item in this.Sessions)
 				{
-					// Entries are matched by ID_REPLICATION_CONFIG, not by reference. On each pass
-					// IS_ACTIVE is cleared on every result entry and copied back only onto the one
-					// whose id matches the current form entry.
+					// Entries are matched by ID_REPLICATION_CONFIG. The result holds the form's own
+					// config and item objects, so IS_ACTIVE and Selected are copied, never cleared
+					// first: a clear would also clear the form value that is copied back.
 					foreach (KeyValuePair<REPLICATION_CONFIG, List<REPLICATION_SESSION_ITEM>> item2 in ps.Dict)
 					{
-						item2.Key.IS_ACTIVE = false;
 						if (item.Key.ID_REPLICATION_CONFIG == item2.Key.ID_REPLICATION_CONFIG)
 						{
 							item2.Key.IS_ACTIVE = item.Key.IS_ACTIVE;
@@ -226,9 +225,8 @@ namespace ReplicationLib.Client
 								bool exist = false;
 								foreach (REPLICATION_SESSION_ITEM rsi2 in item2.Value)
 								{
-									// Selected is cleared first and restored only for the result
-									// item with the same ID_ROW_GLOBAL.
-									rsi2.Selected = false;
+									// Selected is copied onto the result item with the same
+									// ID_ROW_GLOBAL.
 									if (rsi.ID_ROW_GLOBAL == rsi2.ID_ROW_GLOBAL)
 									{
 										rsi2.Selected = rsi.Selected;
