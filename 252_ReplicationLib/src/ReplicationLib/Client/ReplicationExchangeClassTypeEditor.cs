@@ -52,9 +52,9 @@ namespace ReplicationLib.Client
                 }
                 catch (Exception ex)
                 {
-                    // Uses InnerException, which assumes the creation error wraps another
-                    // exception.
-                    if (MessageBox.Show(string.Format("Тип скорее всего не будет использован т.к. невозможно создать экземляр типа\r\nОшибка: {0}\r\n\r\nВы уверены что тип подходит?", ex.InnerException.Message), "Предупреждение", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                    // Uses InnerException when the creation error wraps another exception,
+                    // otherwise the exception itself.
+                    if (MessageBox.Show(string.Format("Тип скорее всего не будет использован т.к. невозможно создать экземляр типа\r\nОшибка: {0}\r\n\r\nВы уверены что тип подходит?", (ex.InnerException ?? ex).Message), "Предупреждение", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                     {
                         return value;
                     }
