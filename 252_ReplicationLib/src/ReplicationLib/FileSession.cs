@@ -153,6 +153,9 @@ namespace ReplicationLib
                         GlobalCodeTo = fileNameParts[ 2 ] ?? "";
                         SessionNumber = ConvertToInt32Internal( fileNameParts[ 3 ] );
                         break;
+
+                    default:
+                        return this;
                 }
                 
                 // Reached only when every index and substring above succeeded.
