@@ -49,17 +49,19 @@ namespace ReplicationLib
 
         public object Clone()
         {
-            // MemberwiseClone leaves the clone sharing ExportObjectOrder and both compatibility
-            // lists with the source, along with the same parent; only DocumentsList and
-            // ImportTables get new lists.
+            // MemberwiseClone leaves the clone with the same parent; every list is given a new
+            // instance below.
             RepConfig repConfig = (RepConfig)this.MemberwiseClone();
+            repConfig.CompatibilityProductVersions = new List<string>(compatibilityProductVersions);
+            repConfig.CompatibilityReplVersions = new List<string>(compatibilityReplVersions);
+            repConfig.ExportObjectOrder = new List<RepDocument>();
             // The lists are replaced through the setters before the loops, yet the loops below
             // read this instance's properties, so they copy from the source, not from the new
             // empty lists.
             repConfig.ImportTables = new List<RepConfigTableImport>();
             repConfig.DocumentsList = new List<RepDocument>();
-            // Cloned documents are new objects, so a shared ExportObjectOrder still points at the
-            // source's documents, not at these clones.
+            // Cloned documents are new objects, so ExportObjectOrder is mapped onto these clones
+            // by position in DocumentsList.
             foreach (RepDocument rep in DocumentsList)
             {
                 RepDocument repClone = (RepDocument)rep.Clone();
@@ -69,6 +71,11 @@ namespace ReplicationLib
             {
                 RepConfigTableImport tableImportClone = (RepConfigTableImport)tableImport.Clone();
                 repConfig.ImportTables.Add(tableImportClone);
+            }
+            foreach (RepDocument rep in ExportObjectOrder)
+            {
+                int idx = DocumentsList.IndexOf(rep);
+                repConfig.ExportObjectOrder.Add(idx >= 0 ? repConfig.DocumentsList[idx] : rep);
             }
             return repConfig;
         }
@@ -561,9 +568,8 @@ namespace ReplicationLib
             {
                 if (repDoc.ReplicationModel == EForReplicationModel.DCT)
                 {
-                    if (activeRepDocOnly)
+                    if (!activeRepDocOnly || repDoc.IsActive)
                     {
-                        if (repDoc.IsActive)
                         {
                             List<string> tableNameList = new List<string>();
                             foreach (RepTableExportStructure exportTable in repDoc.ExportTablesAll())
