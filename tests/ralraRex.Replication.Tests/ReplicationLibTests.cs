@@ -128,6 +128,40 @@ namespace ralraRex.Replication.Tests
 			return session.REPLICATION_MODEL + " " + session.DIRECTION;
 		}
 
+		[Fact]
+		public void NestedObjectsUnderOneParentAreJoinedOnlyThroughTheirOwnAncestors()
+		{
+			var conf = new RepConfiguration();
+			foreach (string name in new[] { "DOC", "DOC_ITEM", "ITEM_A", "ITEM_B" })
+				conf.RepTableList.Add(new RepTable(conf) { TableName = name, PrimaryKeyGlobal = "ID_" + name + "_GLOBAL", IsRootObjectTable = name.StartsWith("ITEM") });
+			conf.RefreshCache();
+			var doc = new RepDocument(new RepConfig(conf)) { TableName = "DOC", TableNumber = 5, PrimaryKeyGlobal = "ID_DOC_GLOBAL" };
+			var top = new RepTableExportStructure(conf) { TableNameParent = "DOC", TableNameLocal = "DOC_ITEM", KeyFieldParent = "ID_DOC", KeyFieldLocal = "ID_DOC", InheritTableTree = false };
+			doc.ExportTables.Add(top);
+			foreach (string name in new[] { "ITEM_A", "ITEM_B" })
+				doc.ExportTables.Add(new RepTableExportStructure(conf) { ParentId = top.Id, TableNameParent = "DOC_ITEM", TableNameLocal = name, KeyFieldParent = "ID_DOC_ITEM", KeyFieldLocal = "ID_DOC_ITEM", InheritTableTree = false });
+
+			string script = doc.ChildObject();
+
+			Assert.DoesNotContain("ITEM_A", script.Substring(script.IndexOf("-- DOC_ITEM -- ITEM_B")));
+		}
+
+		[Fact]
+		public void BatchImportRemapsAReferenceWhoseKeyIsWrittenInAnotherCase()
+		{
+			var conf = new RepConfiguration();
+			var table = new RepTable(conf) { TableName = "LOT", PrimaryKeyLocal = "ID_LOT", ImportRowsByBatch = true, TableImportType = ETableImportType.UpdateInsert };
+			foreach (string name in new[] { "ID_LOT", "ID_GOODS" })
+				table.TableFields.Add(new RepTableField { Name = name, Type = "bigint", Import = true });
+			table.TableRefs.Add(new RepTableRef(table) { KeyFieldLocal = "id_goods", TableNameRemote = "GOODS", KeyFieldRemote = "ID_GOODS" });
+			conf.RepTableList.Add(table);
+			conf.RefreshCache();
+
+			string script = new ReplicationLib.SqlScript.REPL_TABLE_IMPORT(new RepConfig(conf)).ImportProcedure(table, false);
+
+			Assert.Contains("FROM DBO.[REPL_GOODS$MAP]", script);
+		}
+
 		/// <summary>
 		/// Stands for the REPLICATION_CONFIG rows that ReplicationConfigManager reads once from the database;
 		/// null drops them.

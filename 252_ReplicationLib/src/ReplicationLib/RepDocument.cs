@@ -1036,9 +1036,8 @@ FROM {3} (NOLOCK)", this.TableNumber, this.PrimaryKeyGlobal, table.PrimaryKeyGlo
                     sb.AppendFormat("{0}-- {1} -- {2}\r\n", space4, exps1.TableNameParent, exps1.TableNameLocal);
                     sb.AppendLine("");
                 }
-                level++;
-                joinExp = string.Format("    {0}{1}", join1, joinExp);
-                ChildObjectChild(level, sb, tree, exps1.Id, joinExp);
+                string childJoinExp = string.Format("    {0}{1}", join1, joinExp);
+                ChildObjectChild(level + 1, sb, tree, exps1.Id, childJoinExp);
             }
         }
 
