@@ -1440,13 +1440,13 @@ GO", TableName, ProcPrepareNameSuffix(prepareType), spVersion);
 
         /// <summary>
         /// Emits the INSERT for one export node exp at the given indent level, then its children.
-        /// Returns an empty string when checkNestedObject is set and no object table lies below
-        /// exp.
+        /// Returns an empty string when checkNestedObject is set, exp's table is not a root object
+        /// table and no object table lies below exp.
         /// </summary>
         public string ScriptCreatePrepareProcBody(RepDocument rootDoc, RepTableExportStructure exp, int level, bool fullTree, EPrepareType prepareType, bool checkNestedObject)
         {
             RepTable repTableThis = exp.Parent.RepTableByName(exp.TableNameLocal, true);
-            if (checkNestedObject && !ExportStructTreeContainsObject(rootDoc.ExportTablesAll(), exp.Id))
+            if (checkNestedObject && !repTableThis.IsRootObjectTable && !ExportStructTreeContainsObject(rootDoc.ExportTablesAll(), exp.Id))
             {
                 return String.Empty;
             }
@@ -1800,8 +1800,7 @@ CREATE TABLE {0} (", TempTable);
         }
 
         /// <summary>
-        /// level is incremented inside the loop, so each later sibling is indented one step deeper
-        /// and counts toward the limit of 32.
+        /// Every child is printed one level deeper than its parent; siblings share one level.
         /// </summary>
         private void ObjectMemberTablesChildInfo(int level, StringBuilder sb, Guid parentId, string parentName)
         {
@@ -1822,8 +1821,7 @@ CREATE TABLE {0} (", TempTable);
                 {
                     sb.AppendFormat("{0}{1}   ({2})\r\n", tab2, exp.TableNameLocal, exp.ToString());
 
-                    level++;
-                    ObjectMemberTablesChildInfo(level, sb, exp.Id, exp.TableNameLocal);
+                    ObjectMemberTablesChildInfo(level + 1, sb, exp.Id, exp.TableNameLocal);
                 }
             }
         }
