@@ -75,6 +75,8 @@ namespace ReplicationLib
                     foreach (RepTableExportStructure rets in repDoc.ExportTablesAll())
                     {
                         RepTable rtb = rets.Parent.RepTableByName(rets.TableNameLocal);
+                        if (rtb == null)
+                            continue;
                         foreach (RepTableTransform rtt in rtb.TableTransform)
                         {
                             if (!cfg.CompatibilityReplVersions.Contains(rtt.ReplVersion))
@@ -312,38 +314,6 @@ namespace ReplicationLib
                                         , xxx, yyy);
                                     sb.Append(err);
                                 }
-
-                                // The export structure, fake-UPDATE and optimisation checks sit
-                                // inside the resolved-reference branch. They run once per fully
-                                // resolved reference and never for a table without one.
-                                foreach (RepTableExportStructure rets in repTable.ExportTables)
-                                {
-                                    if (string.IsNullOrEmpty(rets.TableNameParent))
-                                        sb.AppendFormat("* Не задана родительская таблица для: {0}\n\n", rets.ToString());
-
-                                    if (string.IsNullOrEmpty(rets.TableNameLocal))
-                                        sb.AppendFormat("* Не задано имя таблицы для: {0}\n\n", rets.ToString());
-
-                                    if (string.IsNullOrEmpty(rets.KeyFieldLocal))
-                                        sb.AppendFormat("* Не задано поле для связи для: {0}\n\n", rets.ToString());
-
-                                    if (string.IsNullOrEmpty(rets.KeyFieldParent))
-                                        sb.AppendFormat("* Не задано поле родительской таблицы для связи для: {0}\n\n", rets.ToString());
-
-                                }
-                                
-                                // A root object table must name a column for the fake UPDATE.
-                                if (repTable.IsRootObjectTable && string.IsNullOrEmpty(repTable.ColumnForFakeUpdate))
-                                {
-                                    sb.AppendFormat("* Не задан столбец для фиктивного UPDATE-а для таблицы: {0}\n\n", repTable.TableName);
-                                }
-
-                                // Export optimisation is accepted only on the root table of an
-                                // object.
-                                if (repTable.ExportOptimisation && !repTable.IsRootObjectTable)
-                                {
-                                    sb.AppendFormat("* Оптимизация допускается только для корневой таблицы объекта (для таблицы: {0})\n\n", repTable.TableName);
-                                }
                                 
                             }
                         }
@@ -351,6 +321,37 @@ namespace ReplicationLib
                 }
             }
             
+            // The export structure, fake-UPDATE and optimisation checks run once per table,
+            // independently of the table references.
+            foreach (RepTableExportStructure rets in repTable.ExportTables)
+            {
+                if (string.IsNullOrEmpty(rets.TableNameParent))
+                    sb.AppendFormat("* Не задана родительская таблица для: {0}\n\n", rets.ToString());
+
+                if (string.IsNullOrEmpty(rets.TableNameLocal))
+                    sb.AppendFormat("* Не задано имя таблицы для: {0}\n\n", rets.ToString());
+
+                if (string.IsNullOrEmpty(rets.KeyFieldLocal))
+                    sb.AppendFormat("* Не задано поле для связи для: {0}\n\n", rets.ToString());
+
+                if (string.IsNullOrEmpty(rets.KeyFieldParent))
+                    sb.AppendFormat("* Не задано поле родительской таблицы для связи для: {0}\n\n", rets.ToString());
+
+            }
+
+            // A root object table must name a column for the fake UPDATE.
+            if (repTable.IsRootObjectTable && string.IsNullOrEmpty(repTable.ColumnForFakeUpdate))
+            {
+                sb.AppendFormat("* Не задан столбец для фиктивного UPDATE-а для таблицы: {0}\n\n", repTable.TableName);
+            }
+
+            // Export optimisation is accepted only on the root table of an
+            // object.
+            if (repTable.ExportOptimisation && !repTable.IsRootObjectTable)
+            {
+                sb.AppendFormat("* Оптимизация допускается только для корневой таблицы объекта (для таблицы: {0})\n\n", repTable.TableName);
+            }
+
             if (sb.Length > 0)
             {
                 string err = string.Format("Ошибки настройки таблицы {0}:\n\n{1}", repTable.Name, sb);
