@@ -370,10 +370,10 @@ namespace ReplicationLib
 
         public long TransportFatal(long aID_PARENT, DateTime? aDATE_BEGIN = null, DateTime? aDATE_END = null, string aFILE_NAME = null, string aPROCEDURE = null, string aTYPE = null, string aTITLE = null, string aDESCRIPTION = null)
         {
-            // Transport methods use the opposite comparison: a message is written when LogLevel is
-            // at or above its number (Fatal 4, Error 3, Info 2, Debug 1, Trace 0). With LogLevel
-            // 2, Info, Debug and Trace are written, and Error and Fatal return -1.
-            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel >= 4)
+            // Transport methods use the same comparison: a message is written when LogLevel is
+            // at or below its number (Fatal 4, Error 3, Info 2, Debug 1, Trace 0). With LogLevel
+            // 2, Info, Error and Fatal are written, and Debug and Trace return -1.
+            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel <= 4)
             {
                 long aIdLog = Run_USP_REPLICATION_TRANSPORT_LOG2_SAVE2(aID_PARENT, aDATE_BEGIN, aDATE_END, aFILE_NAME, aPROCEDURE, aTYPE, aTITLE, aDESCRIPTION);
 
@@ -385,7 +385,7 @@ namespace ReplicationLib
 
         public long TransportError(long aID_PARENT, DateTime? aDATE_BEGIN = null, DateTime? aDATE_END = null, string aFILE_NAME = null, string aPROCEDURE = null, string aTYPE = null, string aTITLE = null, string aDESCRIPTION = null)
         {
-            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel >= 3)
+            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel <= 3)
             {
                 long aIdLog = Run_USP_REPLICATION_TRANSPORT_LOG2_SAVE2(aID_PARENT, aDATE_BEGIN, aDATE_END, aFILE_NAME, aPROCEDURE, aTYPE, aTITLE, aDESCRIPTION);
 
@@ -397,7 +397,7 @@ namespace ReplicationLib
 
         public long TransportInfo(long aID_PARENT, DateTime? aDATE_BEGIN = null, DateTime? aDATE_END = null, string aFILE_NAME = null, string aPROCEDURE = null, string aTYPE = null, string aTITLE = null, string aDESCRIPTION = null)
         {
-            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel >= 2)
+            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel <= 2)
             {
                 long aIdLog = Run_USP_REPLICATION_TRANSPORT_LOG2_SAVE2(aID_PARENT, aDATE_BEGIN, aDATE_END, aFILE_NAME, aPROCEDURE, aTYPE, aTITLE, aDESCRIPTION);
 
@@ -409,7 +409,7 @@ namespace ReplicationLib
 
         public long TransportDebug(long aID_PARENT, DateTime? aDATE_BEGIN = null, DateTime? aDATE_END = null, string aFILE_NAME = null, string aPROCEDURE = null, string aTYPE = null, string aTITLE = null, string aDESCRIPTION = null)
         {
-            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel >= 1)
+            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel <= 1)
             {
                 long aIdLog = Run_USP_REPLICATION_TRANSPORT_LOG2_SAVE2(aID_PARENT, aDATE_BEGIN, aDATE_END, aFILE_NAME, aPROCEDURE, aTYPE, aTITLE, aDESCRIPTION);
 
@@ -421,9 +421,9 @@ namespace ReplicationLib
 
         public long TransportTrace(long aID_PARENT, DateTime? aDATE_BEGIN = null, DateTime? aDATE_END = null, string aFILE_NAME = null, string aPROCEDURE = null, string aTYPE = null, string aTITLE = null, string aDESCRIPTION = null)
         {
-            // This holds for any LogLevel of zero or more, so Trace is skipped only when LogLevel
-            // is negative.
-            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel >= 0)
+            // This holds for any LogLevel of zero or less, so Trace is skipped whenever LogLevel
+            // is positive.
+            if (m_ReplTransportConfig.REPLICATION_TRANSPORT_LOG2_LogLevel <= 0)
             {
                 long aIdLog = Run_USP_REPLICATION_TRANSPORT_LOG2_SAVE2(aID_PARENT, aDATE_BEGIN, aDATE_END, aFILE_NAME, aPROCEDURE, aTYPE, aTITLE, aDESCRIPTION);
 
