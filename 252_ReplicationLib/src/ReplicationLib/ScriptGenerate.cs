@@ -1136,13 +1136,12 @@ CREATE TABLE #SERIES_IN_LOT (
                       //  проверка
 
                         string test = RepTableValidate.Validate(cfg); 
-                        // If validation fails, the message is written to trace and the loop stops.
-                        // Configurations after this one are not generated, and the script
-                        // generated so far is still returned.
+                        // If validation fails, the message is written to trace and an exception
+                        // is thrown, so no partial script is returned.
                         if(!string.IsNullOrEmpty(test)) 
                         {
 						    System.Diagnostics.Trace.Write(test);
-						    break;
+						    throw new Exception(test);
                         }
 
                         StringBuilder sbResult = new StringBuilder();
