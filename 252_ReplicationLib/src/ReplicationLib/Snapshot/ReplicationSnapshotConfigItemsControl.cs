@@ -164,9 +164,9 @@ namespace ReplicationLib.Snapshot
             if (keyData == Keys.Space) {
                 if (this.ActiveControl == dgvModelDictionary || this.ActiveControl == dgvModelDocument) {
                     InvertValues(this.ActiveControl);
-                    // Returning false reports the key as unhandled, so normal key processing still
-                    // runs after the inversion.
-                    return false;
+                    // Returning true reports the key as handled, so the grid does not toggle the
+                    // current tick box again after the inversion.
+                    return true;
                 }
             }
             return base.ProcessCmdKey(ref msg, keyData);
