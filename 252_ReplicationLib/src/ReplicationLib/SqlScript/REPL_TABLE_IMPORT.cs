@@ -806,7 +806,7 @@ END
         -- строка есть; если данные разные - обновить
         IF EXISTS(
             SELECT * FROM {0} T WHERE (1 = 2
-", repTable.TableAlias);
+", repTable.TableName);
             //updateList
             foreach (RepTableField rtField in updateList)
             {
@@ -1112,7 +1112,7 @@ FOR SELECT
             {
                 foreach (RepTableRef rtRef in refDict.Values)
                 {
-                    if (locFieldName == rtRef.KeyFieldLocal)
+                    if (UtilsEx.Key(locFieldName) == UtilsEx.Key(rtRef.KeyFieldLocal))
                     {
                         String mappingTableName = String.Format("DBO.[REPL_{0}$MAP]", rtRef.TableNameRemote);
                         StringBuilder sbTemp = new StringBuilder();
