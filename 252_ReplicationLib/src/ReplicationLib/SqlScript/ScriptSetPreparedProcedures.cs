@@ -313,8 +313,8 @@ END
                 ", doc.TableNumber);
             #endregion
 
-            // Placeholders: {0} procedure name in the OBJECT_ID check, {1} table name in the
-            // ALTER, {2} table number, {3} before-script, {4} after-script, {5} network block. The
+            // Placeholders: {0} procedure name, {1} table name (used only in comments), {2} table
+            // number, {3} before-script, {4} after-script, {5} network block. The
             // network block ({5}) runs after old log entries are deleted and before the general
             // insert. It removes network rows from #AFFECTED_ROW, so the final cross join logs
             // only non-network rows. Example: 4 changed rows, 1 of them with a network, and 2
@@ -323,7 +323,7 @@ END
             sbSame.AppendFormat(@"IF OBJECT_ID('{0}') IS NULL EXEC('CREATE PROCEDURE {0} AS RETURN')
 GO
 ---------------------------------------------------------------------------------------------------
-ALTER PROCEDURE DBO.REPL_SET_PREPARED_{1}
+ALTER PROCEDURE {0}
     @EXPORT_MODEL nvarchar(100) = NULL,
     @ID_CONTRACTOR_EXCLUDE bigint = NULL
 AS
@@ -490,7 +490,8 @@ GO
         OR
         {1}
     )
-", doc.FilterForPrepareProcForCenter, doc.FilterForPrepareProcForPeriferia);
+", inFilter != null ? doc.FilterForPrepareProcForCenter : "1 = 1",
+    outFilter != null ? doc.FilterForPrepareProcForPeriferia : "1 = 1");
             }
 
             StringBuilder sbName = new StringBuilder(String.Empty);
