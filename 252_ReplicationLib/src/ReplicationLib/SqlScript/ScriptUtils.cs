@@ -24,9 +24,10 @@ namespace ReplicationLib.SqlScript
 			nameProc = string.Format("DBO.[{0}]", nameProc);
 			// Creating a stub only when missing and then using ALTER keeps existing permissions
 			// and lets the script be rerun without a "procedure already exists" error.
-			sb.AppendFormat("IF OBJECT_ID('{0}') IS NULL\r\n", nameProc);
+			sb.AppendFormat("IF OBJECT_ID('{0}') IS NULL BEGIN\r\n", nameProc);
 			sb.AppendFormat("    EXEC('CREATE PROCEDURE {0} AS RETURN')\r\n", nameProc);
 			sb.AppendFormat("    GRANT EXECUTE ON {0} TO PUBLIC\r\n", nameProc);
+			sb.AppendLine("END");
 			// CREATE PROCEDURE must be the first statement in its batch, hence the GO before
 			// ALTER.
 			sb.AppendLine("GO");
