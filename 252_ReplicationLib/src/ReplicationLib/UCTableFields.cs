@@ -223,8 +223,7 @@ namespace ReplicationLib
             try
             {
                 // список полей из базы
-                IDataService svc = new DataService_BL();
-                SqlServer sqlServer = new SqlServer(svc.ConnectionString);
+                SqlServer sqlServer = new SqlServer(this.connectionString);
                 List<TableColumn> fields = sqlServer.GetColumns(tableName);
 
                 // список старых полей 
@@ -427,8 +426,8 @@ namespace ReplicationLib
         /// <summary>
         /// The first qualifying cell decides the value and every qualifying selected cell is set to
         /// it, so a mixed selection becomes uniform. For example, a selection of true, false, true
-        /// becomes all false. If that first cell holds no bool, the value stays true. Import and
-        /// Export cells are changed only when they already hold a bool.
+        /// becomes all false. If that first cell holds no bool, the value stays true. Only Import
+        /// and Export cells that already hold a bool are changed.
         /// </summary>
         void InvertValues()
         {
@@ -438,7 +437,7 @@ namespace ReplicationLib
             {
                 string propertyName = cell.OwningColumn.DataPropertyName;
 
-                if ((propertyName != "Import" && propertyName != "Export") || cell.Value is bool)
+                if ((propertyName == "Import" || propertyName == "Export") && cell.Value is bool)
                 {
                     if ((r++ == 0) && (cell.Value is bool))
                         val = !(bool)cell.Value;
@@ -448,15 +447,15 @@ namespace ReplicationLib
         }
 
         /// <summary>
-        /// Space inverts the selected values. The method returns false, so the key still goes on to
-        /// normal processing afterwards.
+        /// Space inverts the selected values. In the grid the key is then reported as handled, so the
+        /// grid does not toggle the current tick box again; elsewhere it goes on to normal processing.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == Keys.Space)
             {
                 InvertValues();
-                return false;
+                return this.ActiveControl == this.dataGrid;
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
