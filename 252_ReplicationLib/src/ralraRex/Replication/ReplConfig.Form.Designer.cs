@@ -716,12 +716,12 @@ namespace ralraRex.Replication
 			this.ucAccessPointError.ELikeTextOption = MetaData.Core.ELikeTextOption.Auto;
 			this.ucAccessPointError.FocusAfterSelectEntity = true;
 			this.ucAccessPointError.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic);
-			this.ucAccessPointError.Location = new System.Drawing.Point(347, 64);
+			this.ucAccessPointError.Location = new System.Drawing.Point(287, 12);
 			this.ucAccessPointError.Name = "ucAccessPointError";
 			this.ucAccessPointError.PluginMnemocode = "ACCESS_POINT";
 			this.ucAccessPointError.SelectNextControlAfterSelectEntity = false;
-			this.ucAccessPointError.Size = new System.Drawing.Size(238, 20);
-			this.ucAccessPointError.TabIndex = 6;
+			this.ucAccessPointError.Size = new System.Drawing.Size(300, 20);
+			this.ucAccessPointError.TabIndex = 1;
 			this.ucAccessPointError.UseEnterToOpenPlugin = true;
 			this.ucAccessPointError.UseSpaceToOpenPlugin = true;
 			// 
@@ -732,12 +732,12 @@ namespace ralraRex.Replication
 			this.ucAccessPointCriticalError.ELikeTextOption = MetaData.Core.ELikeTextOption.Auto;
 			this.ucAccessPointCriticalError.FocusAfterSelectEntity = true;
 			this.ucAccessPointCriticalError.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Italic);
-			this.ucAccessPointCriticalError.Location = new System.Drawing.Point(287, 12);
+			this.ucAccessPointCriticalError.Location = new System.Drawing.Point(347, 64);
 			this.ucAccessPointCriticalError.Name = "ucAccessPointCriticalError";
 			this.ucAccessPointCriticalError.PluginMnemocode = "ACCESS_POINT";
 			this.ucAccessPointCriticalError.SelectNextControlAfterSelectEntity = false;
-			this.ucAccessPointCriticalError.Size = new System.Drawing.Size(300, 20);
-			this.ucAccessPointCriticalError.TabIndex = 1;
+			this.ucAccessPointCriticalError.Size = new System.Drawing.Size(238, 20);
+			this.ucAccessPointCriticalError.TabIndex = 6;
 			this.ucAccessPointCriticalError.UseEnterToOpenPlugin = true;
 			this.ucAccessPointCriticalError.UseSpaceToOpenPlugin = true;
 			// 
