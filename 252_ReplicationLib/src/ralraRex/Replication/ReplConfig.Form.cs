@@ -568,9 +568,9 @@ namespace ralraRex.Replication
 			if (keyData == Keys.Space) {
 				if (this.ActiveControl == dgvModelDocument || this.ActiveControl == dgvModelDictionary || this.ActiveControl == dgvModelRest) {
 					InvertValues();
-					// Returning false lets Space still reach the grid after the values have been
+					// Returning true keeps Space from reaching the grid after the values have been
 					// inverted.
-					return false;
+					return true;
 				}
 			}
 			return base.ProcessCmdKey(ref msg, keyData);
