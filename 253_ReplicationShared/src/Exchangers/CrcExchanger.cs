@@ -56,7 +56,7 @@ namespace ReplicationShared.Exchangers
                     string xml;
                     if (ExportXmlParams(id, xmlFileName, out xml)) result.Add(file);
                     //----------------------------------------
-                    if (Utils.GetGuid(dr, "ID_CRC_EXCHANGE_REQUEST") != Guid.Empty)
+                    if (Utils.GetGuid(dr, "ID_CRC_EXCHANGE_REQUEST") != Guid.Empty && !String.IsNullOrEmpty(xml))
                     {
                         //Парсинг параметров выгружаемой сессии.
                         var doc = new XmlDocument();
