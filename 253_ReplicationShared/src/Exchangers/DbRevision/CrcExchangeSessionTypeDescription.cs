@@ -37,7 +37,7 @@ namespace ReplicationShared.Exchangers.DbRevision
         }
 
         /// <summary>
-        /// Description and NodeName are filled only for CHECKSUM_LIST and DOC_LIST; any other type
+        /// Description and NodeName are filled only for CHECKSUM_LIST, DOC_LIST and EXPORT_DOC_LIST; any other type
         /// leaves Description empty and NodeName null.
         /// </summary>
         public CrcExchangeSessionTypeDescription(CrcExchangeSessionType type)
@@ -60,6 +60,12 @@ namespace ReplicationShared.Exchangers.DbRevision
                     {
                         this.description = "Список документов";
                         this.nodeName = "DOC_LIST";
+                        break;
+                    }
+                case CrcExchangeSessionType.EXPORT_DOC_LIST:
+                    {
+                        this.description = "Список документов для экспорта";
+                        this.nodeName = "EXPORT_DOC_LIST";
                         break;
                     }
                 default:
