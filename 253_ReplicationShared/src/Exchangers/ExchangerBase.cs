@@ -151,6 +151,7 @@ namespace ReplicationShared.Exchangers
                     catch (Exception e)
                     {
                         System.Diagnostics.Trace.WriteLine(e.Message);
+                        throw;
                     }
                 }
             }

@@ -58,6 +58,7 @@ namespace ReplicationShared.Exchangers
                     catch (Exception e)
                     {
                         Trace.WriteLine(e.Message);
+                        throw;
                     }
                 }
             }
