@@ -117,9 +117,8 @@ namespace ReplicationShared
             // Uses the start time of the most recent StartOperation call; without it the start is
             // DateTime.MinValue.
             TimeSpan ts = DateTime.Now - startOperation;
-            // Milliseconds is only the 0-999 component, not the total: a 2.5 s operation gives
-            // 500, so duration never exceeds 999.
-            duration = ts.Milliseconds;
+            // TotalMilliseconds is the whole elapsed time: a 2.5 s operation gives 2500.
+            duration = (int)ts.TotalMilliseconds;
 
             int pause = 0;
 
