@@ -487,7 +487,7 @@ namespace ReplicationTransportLib
                 exportDctFileList
                     .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.D2),
                             f => f.FileSession.GlobalCodeTo.ToUpper(),
-                            r => r.GLOBAL_CODE,
+                            r => r.GLOBAL_CODE.ToUpper(),
                             (f, r) => new { f, r }
                          )
                     .OrderBy(c => c.r.AP_EXPORT)
@@ -616,8 +616,8 @@ namespace ReplicationTransportLib
             var globalCode8ApMnemoCodeList =
                 exportDocFileList
                     .Join(mRtpd.GetGlobalCode8ApExportMnemoCodeByClassic(EReplicationModel.D1),
-                            f => f.FileSession.GlobalCodeTo,
-                            r => r.GLOBAL_CODE,
+                            f => f.FileSession.GlobalCodeTo.ToUpper(),
+                            r => r.GLOBAL_CODE.ToUpper(),
                             (f, r) => new { f, r }
                          )
                     .OrderBy(c => c.r.AP_EXPORT)
@@ -893,7 +893,7 @@ namespace ReplicationTransportLib
                 exportNetworkDct8DocFileList
                     .Join(apExportByClassicList,
                             f => f.FileSession.GlobalCodeTo.ToUpper(),
-                            r => r.GLOBAL_CODE,
+                            r => r.GLOBAL_CODE.ToUpper(),
                             (f, r) => new { f, r }
                          )
                     .OrderBy(c => c.r.AP_EXPORT)
@@ -904,7 +904,7 @@ namespace ReplicationTransportLib
             globalCode8ApMnemoCodeList.AddRange( exportNetworkDct8DocFileList
                     .Join(apExportByClassicList,
                             f => f.FileSession.GlobalCodeFromNetwork.ToUpper(),
-                            r => r.GLOBAL_CODE,
+                            r => r.GLOBAL_CODE.ToUpper(),
                             (f, r) => new { f, r }
                          )
                     .OrderBy(c => c.r.AP_EXPORT)
