@@ -193,10 +193,10 @@ namespace ReplicationTransportLib
 
         private void InitRcByRabbitNetwork()
         {
-            ReplLog.Trace(@"ReplTransportProviderData.InitRcByRabbit()");
-            var locRcByRabbit = RcSelected.Where(c => c.TRANSPORT_TYPE == (int)ETransportType.Rabbit).Select(c => new ReplPairGlobalCode8ApMnemoCode(c.GLOBAL_CODE, String.Empty)).ToList();
-            RcByRabbit = locRcByRabbit;
-            ReplLog.Trace(@"RcByRabbit.Count", RcByRabbit.Count);
+            ReplLog.Trace(@"ReplTransportProviderData.InitRcByRabbitNetwork()");
+            var locRcByRabbit = RcSelectedNetwork.Where(c => c.TRANSPORT_TYPE == (int)ETransportType.Rabbit).Select(c => new ReplPairGlobalCode8ApMnemoCode(c.GLOBAL_CODE, String.Empty)).ToList();
+            RcByRabbitNetwork = locRcByRabbit;
+            ReplLog.Trace(@"RcByRabbitNetwork.Count", RcByRabbitNetwork.Count);
         }
 
 
