@@ -13,6 +13,7 @@ namespace ReplicationTransportLib
 	public class TransportByRabbit
 	{
 		static IConnection connectionImport;
+		static IConnection connectionError;
 		static ACCESS_POINT_DTO mAccessPointMe = null;
 		static ACCESS_POINT_DTO mAccessPointAll = null;
 		static ACCESS_POINT_DTO mAccessPointTarget = null;
@@ -47,6 +48,10 @@ namespace ReplicationTransportLib
 			if (connectionImport != null) {
 				connectionImport.Dispose();
 				connectionImport = null;
+			}
+			if (connectionError != null) {
+				connectionError.Dispose();
+				connectionError = null;
 			}
 		}
 
@@ -162,8 +167,11 @@ namespace ReplicationTransportLib
 			factory.SocketWriteTimeout = accessPoint.SocketWriteTimeout.HasValue ? TimeSpan.FromMilliseconds(accessPoint.SocketWriteTimeout.Value) : factory.SocketWriteTimeout;
 			factory.RequestedHeartbeat = accessPoint.RequestedHeartbeat.HasValue ? TimeSpan.FromSeconds(accessPoint.RequestedHeartbeat.Value) : factory.RequestedHeartbeat;
 
-			var connection = factory.CreateConnection();
-			return connection.CreateModel();
+			if (connectionError != null) {
+				connectionError.Dispose();
+			}
+			connectionError = factory.CreateConnection();
+			return connectionError.CreateModel();
 		}
 
 		public static string GetQueueNameError()
