@@ -193,9 +193,9 @@ namespace ReplicationUI.ReplicationNetwork
                 if (ActiveControl == dgvModelDictionary || ActiveControl == dgvModelDocument)
                 {
                     InvertValues(ActiveControl);
-                    // Returning false leaves the key unhandled, so normal processing of the space
-                    // key continues after the inversion.
-                    return false;
+                    // Returning true marks the key as handled, so the grid does not toggle the
+                    // current checkbox again after the inversion.
+                    return true;
                 }
             }
 
