@@ -53,8 +53,9 @@ namespace ReplicationUI
             }
             catch (Exception e)
             {
-                // Non-abort errors are only logged, and the transport step is then skipped.
+                // Non-abort errors are logged and shown, and the transport step is then skipped.
                 ReplicationUtils.WriteLog(e.ToString());
+                MessageBox.Show(e.Message, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
