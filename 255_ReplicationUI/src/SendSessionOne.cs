@@ -41,9 +41,11 @@ namespace ReplicationUI
             catch (Exception e)
             {
                 ReplicationUtils.WriteLog(e.ToString());
+                MessageBox.Show(e.Message, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
-            // Shown even when sending failed.
+            // Not shown when sending failed with a general error.
             MessageBox.Show("Сессия отправлена!", "Сообщение", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 

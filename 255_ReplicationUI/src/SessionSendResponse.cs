@@ -45,9 +45,11 @@ namespace ReplicationUI
             catch (Exception e)
             {
                 ReplicationUtils.WriteLog(e.ToString());
+                MessageBox.Show(e.Message, "Репликация", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
-            // Shown even when sending failed, because errors are only logged or shown as info.
+            // Not shown when sending failed with a general error.
             MessageBox.Show("Ответ отправлен!", "Сообщение", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
