@@ -40,7 +40,7 @@ namespace ReplicationUI.Telemetry
             MessageBox.Show("Демо режим.", "Сообщение", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Filter = "txt files (*.xml)|*.xml|All files (*.*)|*.*";
+            saveFileDialog1.Filter = "Excel files (*.xls)|*.xls|All files (*.*)|*.*";
             // The second filter entry, All files, is selected when the dialog opens.
             saveFileDialog1.FilterIndex = 2;
             // The dialog returns the process to its previous working directory after closing.
