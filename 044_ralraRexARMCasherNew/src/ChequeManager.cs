@@ -452,10 +452,10 @@ namespace ralraRex.ARMCasherNew
             item.IS_PRESCRIPTION = stockDetail.IS_PRESCRIPTION;
             item.IN_DRUG = stockDetail.IN_DRUG;
             var loader = new ExternalBarcodesCache(cm);
-            var cache1 = loader.GetCache();
+            var externalBarcodes = loader.GetCache();
             // This overwrites the stock barcode with the last external 8- or 13-character barcode
             // for the goods, or with null when there is none.
-            item.BARCODE = cache1.Where(cache => cache.Value.Contains(item.ID_GOODS) && (cache.Key.Length == 8 || cache.Key.Length == 13)).Select(cache => cache.Key).LastOrDefault();
+            item.BARCODE = externalBarcodes.Where(cache => cache.Value.Contains(item.ID_GOODS) && (cache.Key.Length == 8 || cache.Key.Length == 13)).Select(cache => cache.Key).LastOrDefault();
             var goodsGroupsCache = new GoodsGroupCache(cm);
             var groupsCache = goodsGroupsCache.GetCache();
             var goodsGroupsCache2 = new Goods2GroupCache(cm);
@@ -466,7 +466,7 @@ namespace ralraRex.ARMCasherNew
             item.PRINT_GROUP_BARCODE = goodsGroupsCache2Value.Any(t => printGroupBarcode != null && (t.ID_GOODS_GLOBAL == item.ID_GOODS_GLOBAL && t.ID_GOODS_GROUP == printGroupBarcode.ID_GOODS_GROUP));
             if (item.PRINT_GROUP_BARCODE)
             {
-                string valueItemAction = cache1.Where(cache => cache.Value.Contains(item.ID_GOODS) && cache.Key.StartsWith("24000")).Select(cache => cache.Key).LastOrDefault();
+                string valueItemAction = externalBarcodes.Where(cache => cache.Value.Contains(item.ID_GOODS) && cache.Key.StartsWith("24000")).Select(cache => cache.Key).LastOrDefault();
                 if (!string.IsNullOrEmpty(valueItemAction))
                 {
                     item.BARCODE = valueItemAction;
@@ -1702,8 +1702,8 @@ namespace ralraRex.ARMCasherNew
                 }
             }
 
-            string s = kkmCheque.ToXML();
-            ARMLogger.Trace("KKM_CHEQUE: " + s);
+            string kkmChequeXml = kkmCheque.ToXML();
+            ARMLogger.Trace("KKM_CHEQUE: " + kkmChequeXml);
             return kkmCheque;
         }
 
@@ -1828,7 +1828,7 @@ namespace ralraRex.ARMCasherNew
         public static decimal CalculateFloorSum(decimal quantity, decimal fullQuantity, decimal fullSum)
         {
             decimal fullSumWithoutSign = Math.Abs(fullSum);
-            int fullSumSign = (int)Math.Sign(fullSum);
+            int fullSumSign = Math.Sign(fullSum);
             // The result is never larger in magnitude than fullSum. The sign is applied after the
             // floor, so negative sums also round toward zero. Example: quantity 1, fullQuantity 3,
             // fullSum -10 gives -3.33.

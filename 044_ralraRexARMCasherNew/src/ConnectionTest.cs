@@ -57,15 +57,15 @@ namespace ralraRex.ARMCasherNew
 		public static bool TestLocalDb()
 		{
 			var connection = AppConfigManager.LocalConnectionString;
-			string text;
+			string errorText;
 
-			var testResult = TestLocalDb(connection, out text);
+			var testResult = TestLocalDb(connection, out errorText);
 
 			if (!testResult)
 			{
 				if (UtilsArm.ShowMessageQuestionYesNoCancel(
 					string.Format("Ошибка доступа к локальной БД:\r\n{0}\r\nВозможно ошибка вызвана тем, что локальный сервер БД еще не запустился.\r\nЖелаете запустить автоматический опрос локального сервера БД?",
-					text)) == DialogResult.Yes)
+					errorText)) == DialogResult.Yes)
 				{
 					while (true)
 					{

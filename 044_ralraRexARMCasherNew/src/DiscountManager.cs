@@ -64,8 +64,7 @@ namespace ralraRex.ARMCasherNew
             }
 
             ci.Items.Clear();
-            var muls = discountPrepare.GetChequeInfoItems(cheque);
-            ci.Items.AddRange(muls);
+            ci.Items.AddRange(discountPrepare.GetChequeInfoItems(cheque));
             // The default server type is used unless the cash desk is online and local discount
             // calculation is off.
             ServerType discountServer = GetDiscountServer();
@@ -94,9 +93,9 @@ namespace ralraRex.ARMCasherNew
             List<Guid> idLots = cheque.CHEQUE_ITEMS.Select((CHEQUE_ITEM s) => s.ID_LOT_GLOBAL).Distinct().ToList();
             // Discounts for lots that are no longer on the cheque are dropped before anything is
             // applied.
-            List<DISCOUNT_VALUE_INFO> muls = sDiscountCardCollection.Where((DISCOUNT_VALUE_INFO w) => { return idLots.Contains(w.ID_LOT_GLOBAL); }).ToList();
+            List<DISCOUNT_VALUE_INFO> lotDiscounts = sDiscountCardCollection.Where((DISCOUNT_VALUE_INFO w) => { return idLots.Contains(w.ID_LOT_GLOBAL); }).ToList();
 
-            foreach (DISCOUNT_VALUE_INFO discountValueInfo in muls)
+            foreach (DISCOUNT_VALUE_INFO discountValueInfo in lotDiscounts)
             {
                 foreach (ILoyaltyProgram lp in cheque.LoyaltyPrograms.Values)
                 {
@@ -115,9 +114,9 @@ namespace ralraRex.ARMCasherNew
                     }
                 }
 
-                List<CHEQUE_ITEM> muls2 = cheque.CHEQUE_ITEMS.Where((CHEQUE_ITEM w) => w.ID_LOT_GLOBAL.Equals(discountValueInfo.ID_LOT_GLOBAL)).ToList();
+                List<CHEQUE_ITEM> lotChequeItems = cheque.CHEQUE_ITEMS.Where((CHEQUE_ITEM w) => w.ID_LOT_GLOBAL.Equals(discountValueInfo.ID_LOT_GLOBAL)).ToList();
 
-                foreach (CHEQUE_ITEM item in muls2)
+                foreach (CHEQUE_ITEM item in lotChequeItems)
                 {
                     DISCOUNT2_MAKE_ITEM discountItem = new DISCOUNT2_MAKE_ITEM
                     {
@@ -293,8 +292,7 @@ namespace ralraRex.ARMCasherNew
             rapid.SpecialDiscountParam = new SpecialDiscountParam();
             rapid.SpecialDiscountParam.Value = specialPolicyParam;
 
-            List<DISCOUNT_VALUE_INFO> sDiscountCardCollection = new List<DISCOUNT_VALUE_INFO>();
-            return sDiscountCardCollection;
+            return new List<DISCOUNT_VALUE_INFO>();
         }
 
         private static IEnumerable<DISCOUNT_VALUE_INFO> ApplyInternetOrderProgram(CHEQUE cheque)

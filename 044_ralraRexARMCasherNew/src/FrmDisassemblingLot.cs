@@ -175,15 +175,15 @@ namespace ralraRex.ARMCasherNew
                 // Whole-unit count the requested quantity maps back to in the lot's own unit.
                 // Example: base 1/1, target 1/10, 30 requested gives 30*10*1/1/1 = 300, which
                 // passes; 25 requested against a 1/4 target gives 25*4/1 = 100.
-                var num = (decimal)DisassembledQuantity * ((decimal)scalingItem.DENOMINATOR) * ((decimal)_baseScalingRatio.NUMERATOR) / ((decimal)scalingItem.NUMERATOR) / ((decimal)_baseScalingRatio.DENOMINATOR);
+                var lotUnitQuantity = (decimal)DisassembledQuantity * ((decimal)scalingItem.DENOMINATOR) * ((decimal)_baseScalingRatio.NUMERATOR) / ((decimal)scalingItem.NUMERATOR) / ((decimal)_baseScalingRatio.DENOMINATOR);
 
-                if (quantityMin > num)
+                if (quantityMin > lotUnitQuantity)
                 {
                     throw new Exception("К-во для разукомплектации превышает остаток");
                 }
                 // A fractional result means the requested units cannot be cut from a whole number
                 // of source packages, so the act is refused.
-                if (num % 1 != 0)
+                if (lotUnitQuantity % 1 != 0)
                 {
                     throw new Exception("Количество после разукомплектации нецелое");
                 }

@@ -1191,7 +1191,7 @@ namespace ralraRex.ARMCasherNew
 
       StringTypeAp stringTypeAp = StringTypeDetectorAp.GetStringType(this.Mask, this.ucFilterAp.IsExtSearch, new Func<StringTypeAp>(ProcSearchType5));
       string mask = this.Mask;
-      string mask2 = this.Mask;
+      string kizMask = this.Mask;
       if (stringTypeAp != StringTypeAp.Kiz)
       {
         // EarlyArticleSelector also fills lotsByExternalBarcodeList as a side effect. The "~"
@@ -1227,11 +1227,11 @@ namespace ralraRex.ARMCasherNew
       {
         // A marking code is normalised and, when the scanning cache resolves it, replaced by its
         // GTIN_SGTIN before the search.
-        mask2 = GTINUtilsEx.KizCorrect(Kz.UI, mask2);
-        KizItem kizItem = this._scanningCache.ResolveKiz(mask2, null);
+        kizMask = GTINUtilsEx.KizCorrect(Kz.UI, kizMask);
+        KizItem kizItem = this._scanningCache.ResolveKiz(kizMask, null);
         if (kizItem is not null)
         {
-          mask2 = kizItem.GTIN_SGTIN;
+          kizMask = kizItem.GTIN_SGTIN;
         }
       }
       switch (stringTypeAp)
@@ -1264,12 +1264,12 @@ namespace ralraRex.ARMCasherNew
           {
             ArmSecurityManager.OperationPermitionValidation(ArmSecurityOperation.FindBySerialNumber);
           }
-          string msg = this.Mask.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-          msg = msg.Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-          decimal num;
-          if (decimal.TryParse(msg, out num))
+          string priceText = this.Mask.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+          priceText = priceText.Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+          decimal price;
+          if (decimal.TryParse(priceText, out price))
           {
-              this.InitForm(null, num, null, null, (int)stringTypeAp);
+              this.InitForm(null, price, null, null, (int)stringTypeAp);
           }
           break;
         case StringTypeAp.Text:
@@ -1279,7 +1279,7 @@ namespace ralraRex.ARMCasherNew
           this.InitForm(null, 0m, null, mask.Replace("~", ""), (int)stringTypeAp);
           break;
         case StringTypeAp.Kiz:
-          this.InitForm(null, 0m, mask2, null, (int)stringTypeAp);
+          this.InitForm(null, 0m, kizMask, null, (int)stringTypeAp);
           break;
       }
       return stringTypeAp;

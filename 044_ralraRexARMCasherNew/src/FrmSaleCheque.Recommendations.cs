@@ -199,8 +199,8 @@ namespace ralraRex.ARMCasherNew
 								t => {
                                     // Only replacements at least as available as the current line
                                     // are offered. An empty result clears the grid.
-                                    var s = t.Result.Where(x => x.ACCESSIBLE >= currentItem.ACCESSIBLE).ToList();
-                                    grdReplacement.DataSource = s.Count == 0 ? null : s;
+                                    var replacements = t.Result.Where(x => x.ACCESSIBLE >= currentItem.ACCESSIBLE).ToList();
+                                    grdReplacement.DataSource = replacements.Count == 0 ? null : replacements;
                                 }, 
 								token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
 					}

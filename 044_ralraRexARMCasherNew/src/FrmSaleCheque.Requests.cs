@@ -190,29 +190,29 @@ namespace ralraRex.ARMCasherNew
                 splitContainerControlChequeItems.SplitterPosition = tableLayoutPanelCheque.Height / 5;
             }
 
-            var col = grdChequeItems.DataGridView.Columns["MARGIN"];
-            if (col != null)
+            var marginColumn = grdChequeItems.DataGridView.Columns["MARGIN"];
+            if (marginColumn != null)
             {
                 // A margin column hidden by the layout stays hidden; a visible one stays visible
                 // only when its MarginCalculation mode matches, so MARGIN and MARGIN_LOT are never
                 // shown together by this code.
-                if (col.Visible)
-                    col.Visible = AppConfigurator.MarginCalculation == "MARGIN_ABC";
+                if (marginColumn.Visible)
+                    marginColumn.Visible = AppConfigurator.MarginCalculation == "MARGIN_ABC";
             }
-            var col2 = grdChequeItems.DataGridView.Columns["MARGIN_LOT"];
-            if (col2 != null)
+            var marginLotColumn = grdChequeItems.DataGridView.Columns["MARGIN_LOT"];
+            if (marginLotColumn != null)
             {
-                if (col2.Visible)
-                    col2.Visible = AppConfigurator.MarginCalculation == "MARGIN_LOT";
+                if (marginLotColumn.Visible)
+                    marginLotColumn.Visible = AppConfigurator.MarginCalculation == "MARGIN_LOT";
             }
-            var col3 = grdChequeItems.DataGridView.Columns["LOT_PRICE_VAT_WITH_DISCOUNT"];
-            if (col3 != null)
+            var discountPriceColumn = grdChequeItems.DataGridView.Columns["LOT_PRICE_VAT_WITH_DISCOUNT"];
+            if (discountPriceColumn != null)
             {
                 // Under the IsGardeliaLic licence the discounted lot price column is removed from
                 // the grid entirely, not only hidden.
                 if (AppConfigurator.IsGardeliaLic)
                 {
-                    col3.Visible = false;
+                    discountPriceColumn.Visible = false;
                     grdChequeItems.DataGridView.Columns.Remove("LOT_PRICE_VAT_WITH_DISCOUNT");
                 }
                     

@@ -443,10 +443,10 @@ namespace ralraRex.ARMCasherNew
 
         private static Guid FindCashSessionOnSaleDate(long idCashRegister, DateTime saleDate)
         {
-            object o = CustomDataService.ExecStoredProc("lgota_recipe_get_cash_session_on_sale_date",
+            object idCashSessionValue = CustomDataService.ExecStoredProc("lgota_recipe_get_cash_session_on_sale_date",
                                                         CustomDataService.CreateSqlParameter("@id_cash_register",SqlDbType.BigInt, idCashRegister),
                                                         CustomDataService.CreateSqlParameter("@sale_date", SqlDbType.DateTime, saleDate)).AsScalar();
-            return Utils.GetGuid(o);
+            return Utils.GetGuid(idCashSessionValue);
         }
 
         /// <summary>
@@ -604,8 +604,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
                 throw new Exception("Не удалось соединиться с сервисом для получения рецептов");
             string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
-            var queryResult = service.RecipePatientRequest(patientParam);
-            return queryResult;
+            return service.RecipePatientRequest(patientParam);
         }
         
         /// <summary>
@@ -638,8 +637,7 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
                     "Не удалось соединиться с сервисом для получения рецепта");
             string url = LgotaRecipeServiceUtils.GetLocalLgotaRecipeService(host.UpdateHost, host.UpdatePort);
             var service = (ILgotaRecipeService)Activator.GetObject(typeof(ILgotaRecipeService), url);
-            var n = service.QueryRecipe(seriaNumber, saleDate);
-            return n;
+            return service.QueryRecipe(seriaNumber, saleDate);
         }
 
         /// <summary>
@@ -740,8 +738,8 @@ where not exists(select top 1 1 from cheque where id_cheque_global = @id_cheque_
             // lists the goods names, one per line.
             if (!items.All(q => kkmStores.Contains(q.ID_STORE)))
             {
-                var s = items.Where(q => !kkmStores.Contains(q.ID_STORE)).Select(q => q.GOODS_NAME).ToArray();
-                throw new Exception("Следующие товары находятся на складах не подключенных к ККМ: "+ Environment.NewLine + string.Join(Environment.NewLine, s));
+                var goodsNames = items.Where(q => !kkmStores.Contains(q.ID_STORE)).Select(q => q.GOODS_NAME).ToArray();
+                throw new Exception("Следующие товары находятся на складах не подключенных к ККМ: "+ Environment.NewLine + string.Join(Environment.NewLine, goodsNames));
             }
 
             cheque.CHEQUE_ITEMS.AddRange(items);

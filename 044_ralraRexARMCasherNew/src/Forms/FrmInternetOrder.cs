@@ -406,20 +406,19 @@ namespace ralraRex.ARMCasherNew.Forms
                 return null;
             }
 
-            ERecipeSource recipeSource2;
+            ERecipeSource parsedRecipeSource;
             // An unrecognised source string falls back to Local instead of failing.
-            if (!Enum.TryParse(recipeSource, true, out recipeSource2))
+            if (!Enum.TryParse(recipeSource, true, out parsedRecipeSource))
             {
-                recipeSource2 = ERecipeSource.Local;
+                parsedRecipeSource = ERecipeSource.Local;
             }
 
-            var recipeType2 = (RetailRecipeType)EnumDescription.GetEnumFromDbStoreValue<int>(typeof(RetailRecipeType), recipeType);
+            var retailRecipeType = (RetailRecipeType)EnumDescription.GetEnumFromDbStoreValue<int>(typeof(RetailRecipeType), recipeType);
 
             // Any stored recipe type other than Electronic is treated as Paper.
-            var recipeType3 = recipeType2 == RetailRecipeType.Electronic ? ERecipeType.Electronic : ERecipeType.Paper;
+            var lotRecipeType = retailRecipeType == RetailRecipeType.Electronic ? ERecipeType.Electronic : ERecipeType.Paper;
 
-            var recipeSelectLotInfo = new ARMBusinessLogic.RetailRecipe.RetailRecipeSelectLotInfo(recipeSource2, recipeType3);
-            return recipeSelectLotInfo;
+            return new ARMBusinessLogic.RetailRecipe.RetailRecipeSelectLotInfo(parsedRecipeSource, lotRecipeType);
         }
 
         /// <summary>

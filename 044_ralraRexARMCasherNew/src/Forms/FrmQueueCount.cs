@@ -94,11 +94,10 @@ namespace ralraRex.ARMCasherNew.Forms
             this.txtQuantity.TabIndex = 1;
             this.txtQuantity.Text = "1";
             this.txtQuantity.TextAlign = HorizontalAlignment.Right;
-            decimal num = 1M;
-            this.txtQuantity.Value = num;
+            this.txtQuantity.Value = 1M;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.ClientSize = new System.Drawing.Size(193, 39);
-            this.Controls.Add((Control)this.txtQuantity);
+            this.Controls.Add(this.txtQuantity);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -106,7 +105,7 @@ namespace ralraRex.ARMCasherNew.Forms
             this.Padding = new Padding(5);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Длина очереди";
-            this.Controls.SetChildIndex((Control)this.txtQuantity, 0);
+            this.Controls.SetChildIndex(this.txtQuantity, 0);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

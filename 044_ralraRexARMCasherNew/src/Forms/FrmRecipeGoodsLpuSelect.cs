@@ -52,8 +52,7 @@ namespace ralraRex.ARMCasherNew.Forms {
         /// </summary>
         public RECIPE_GOODS RecipeDetail {
             get {
-                var recipeGoods = grdGoodsLpu.BindingSource.Current as RECIPE_GOODS;
-                return recipeGoods;
+                return grdGoodsLpu.BindingSource.Current as RECIPE_GOODS;
             }
         }
         public string Mask {

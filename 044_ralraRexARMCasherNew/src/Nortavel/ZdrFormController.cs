@@ -46,8 +46,7 @@ namespace ralraRex.ARMCasherNew.Nortavel
         {
             // The API is built with an empty settings argument each time a goods list is loaded.
             var api = new NortavelWebApi(new NortavelSettings(""));
-            var itmes = api.GetSearchResultAll(filter);
-            return itmes;
+            return api.GetSearchResultAll(filter);
         }
     }
 }

@@ -115,8 +115,8 @@ namespace ralraRex.ARMCasherNew.Notifications
 			if (_notifications.Count > 0)
 			{
 				Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
-				int num = workingArea.Bottom;
-				int num2 = Screen.PrimaryScreen.WorkingArea.Right - 4;
+				int bottom = workingArea.Bottom;
+				int right = Screen.PrimaryScreen.WorkingArea.Right - 4;
 				for (int i = 0; i < _notifications.Count; i++)
 				{
 					NotificationContainer notificationContainer = _notifications[i];
@@ -133,8 +133,8 @@ namespace ralraRex.ARMCasherNew.Notifications
 					{
 						// Example: on a 1040 px tall working area with 100 px forms, the first
 						// goes to top 936 and the second to 832 (4 px gaps).
-						form.SetDesktopLocation(num2 - form.Width, num - form.Height - 4);
-						num -= form.Height + 4;
+						form.SetDesktopLocation(right - form.Width, bottom - form.Height - 4);
+						bottom -= form.Height + 4;
 						if (form.Visible)
 						{
 							form.Refresh();

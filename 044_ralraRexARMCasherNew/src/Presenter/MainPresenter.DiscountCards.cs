@@ -330,7 +330,7 @@ namespace ralraRex.ARMCasherNew.Presenter
                 var code = Asterisk_Bl.GenerateCode(_asteriskSettings.CodeLenght);
                 // The waiting form closes after 60 even if sending is still in progress.
                 frmWaiting.WaitingTimeout = 60;
-                frmWaiting.Owner = (Form)View;
+                frmWaiting.Owner = View;
                 frmWaiting.StartPosition = FormStartPosition.CenterScreen;
 
                 frmWaiting.BkWorker.DoWork += (sender, e) =>

@@ -9,8 +9,7 @@ namespace ralraRex.ARMCasherNew.Reports
     {
         public static string GetSettingsFile()
         {
-            string fn = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Config");
-            return fn;
+            return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Config");
         }
 
         /// <summary>

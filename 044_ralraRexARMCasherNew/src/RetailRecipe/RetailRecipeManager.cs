@@ -233,8 +233,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             }
 
             SetInfoBaseRequest(request, patientParam.RecipeSource);
-            var response = ApiManager.GetRecipes(request);
-            return response;
+            return ApiManager.GetRecipes(request);
         }
 
         /// <summary>
@@ -738,14 +737,14 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                 foreach (var pair in recipeSeriaNumberChequeItemsCollection)
                 {
                     var recipeSeriaNumber = pair.SeriaNumber;
-                    var chequeItems2 = pair.ChequeItems;
+                    var recipeChequeItems = pair.ChequeItems;
 
                     try
                     {
-                        var recipe = chequeItems2.First().RecipeAndItemPair.Recipe;
+                        var recipe = recipeChequeItems.First().RecipeAndItemPair.Recipe;
                         var recipeItem2StockDetail = new Dictionary<SyvoVex.Interfaces.Interfaces.IERecipeItem, List<RetailRecipeLotTakeEventArgs>>();
 
-                        foreach (var chequeItem in chequeItems2)
+                        foreach (var chequeItem in recipeChequeItems)
                         {
                             // Готово к продаже
 
@@ -814,7 +813,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                             isClosed,
                             chequeGlobalId);
 
-                        result &= UpsertRetailRecipeSale(cheque, needSaveRecipe, chequeItems2);
+                        result &= UpsertRetailRecipeSale(cheque, needSaveRecipe, recipeChequeItems);
                     }
                     catch (Exception ex)
                     {
@@ -1035,8 +1034,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
 
             var orderQrCode = param.OrderQrCode;
             var recipeSource = param.RecipeSource;
-            var recipeOrderInfo = RetailRecipeOrderInfo(orderQrCode, recipeSource);
-            return recipeOrderInfo;
+            return RetailRecipeOrderInfo(orderQrCode, recipeSource);
         }
 
         /// <summary>
@@ -1044,13 +1042,13 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
         /// </summary>
         public static List<RetailRecipeSaleSaveArgument> RetailRecipeSaleSaveForPickup(CHEQUE cheque, string requestId)
         {
-            var retailRecipeSaleSaveArgument2 = new List<RetailRecipeSaleSaveArgument>();
+            var saveArguments = new List<RetailRecipeSaleSaveArgument>();
 
             // Из позиций чека формируем рецепты для сохранения в Call (только с ExchangeState = 3 Готов к выдаче/отпустить).
             var chequeItems = cheque.CHEQUE_ITEMS.Where(c => c.RecipeState == RetailRecipeState.ReadyToRelease).ToArray();
             if (chequeItems.Length == 0)
             {
-                return retailRecipeSaleSaveArgument2;
+                return saveArguments;
             }
 
             var contractorSelf = DataSyncBL.Instance.ContractorSelf;
@@ -1065,7 +1063,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             foreach (var pair in recipeSeriaNumberChequeItemsCollection)
             {
                 var recipeSeriaNumber = pair.SeriaNumber;
-                var chequeItems2 = pair.ChequeItems;
+                var recipeChequeItems = pair.ChequeItems;
 
                 try
                 {
@@ -1078,7 +1076,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                         RecipeGuid = Guid.NewGuid().ToString()
                     };
 
-                    var chequeItem = chequeItems2.First();
+                    var chequeItem = recipeChequeItems.First();
 
                     var recipeSource = chequeItem.InternetOrderRecipeSource;
                     var recipeType = chequeItem.InternetOrderRecipeType;
@@ -1102,11 +1100,11 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     var recipeItems = new List<ERecipeItem>();
                     // Within a recipe, each product name becomes one recipe item, and its fields
                     // come from the first line of that group.
-                    var chequeItemGroup = chequeItems2.GroupBy(i => i.INTERNET_ORDER_RECIPE_NAME, i => i).Select(p => new { RecipeItemName = p.Key, ChequeItems = p.ToArray() }).ToList();
+                    var chequeItemGroup = recipeChequeItems.GroupBy(i => i.INTERNET_ORDER_RECIPE_NAME, i => i).Select(p => new { RecipeItemName = p.Key, ChequeItems = p.ToArray() }).ToList();
                     foreach (var pair2 in chequeItemGroup)
                     {
                         var recipeItemName = pair2.RecipeItemName;
-                        var chequeItems3 = pair2.ChequeItems;
+                        var productChequeItems = pair2.ChequeItems;
 
                         var itemGuid = Guid.NewGuid();
                         var itemGuidString = itemGuid.ToString();
@@ -1114,30 +1112,30 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                         {
                             ItemGuid = itemGuidString
                         };
-                        var chequeItem2 = chequeItems3.First();
-                        recipeItem.MnnName = chequeItem2.INTERNET_ORDER_RECIPE_MNN;
+                        var productChequeItem = productChequeItems.First();
+                        recipeItem.MnnName = productChequeItem.INTERNET_ORDER_RECIPE_MNN;
                         recipeItem.ProductName = recipeItemName;
-                        recipeItem.Dosage = chequeItem2.INTERNET_ORDER_RECIPE_DOSAGE;
+                        recipeItem.Dosage = productChequeItem.INTERNET_ORDER_RECIPE_DOSAGE;
 
                         // A missing packing counts as 1. The quantity is packing times the summed
                         // line quantity, truncated to int, e.g. packing 10 with quantities 1 and
                         // 0.5 gives 15.
-                        var packing = chequeItem2.INTERNET_ORDER_RECIPE_PACKING ?? 1;
-                        var quantity = chequeItems3.Sum(c => c.QUANTITY);
+                        var packing = productChequeItem.INTERNET_ORDER_RECIPE_PACKING ?? 1;
+                        var quantity = productChequeItems.Sum(c => c.QUANTITY);
                         var quantityValue = (decimal)packing * quantity;
                         recipeItem.QuantityAtom = (int)quantityValue;
-                        recipeItem.BenefitPrice = chequeItem2.INTERNET_ORDER_RECIPE_BENEFIT_PRICE;
+                        recipeItem.BenefitPrice = productChequeItem.INTERNET_ORDER_RECIPE_BENEFIT_PRICE;
 
                         recipeItems.Add(recipeItem);
 
-                        var guids = chequeItems3.Select(c => c.ID_CHEQUE_ITEM_GLOBAL).ToList();
+                        var guids = productChequeItems.Select(c => c.ID_CHEQUE_ITEM_GLOBAL).ToList();
                         recipeSale2Items.Add(itemGuidString, guids);
 
                         var additionInfo = new AdditionInfoFromInternetOrder
                         {
-                            RECIPE_BENEFIT_ID = chequeItem2.INTERNET_ORDER_RECIPE_BENEFIT_ID,
-                            RECIPE_PACKING = chequeItem2.INTERNET_ORDER_RECIPE_PACKING,
-                            RECIPE_BENEFIT_AMOUNT = chequeItem2.INTERNET_ORDER_RECIPE_BENEFIT_AMOUNT
+                            RECIPE_BENEFIT_ID = productChequeItem.INTERNET_ORDER_RECIPE_BENEFIT_ID,
+                            RECIPE_PACKING = productChequeItem.INTERNET_ORDER_RECIPE_PACKING,
+                            RECIPE_BENEFIT_AMOUNT = productChequeItem.INTERNET_ORDER_RECIPE_BENEFIT_AMOUNT
                         };
                         additionInfoFromInternetOrder.Add(itemGuidString, additionInfo);
                     }
@@ -1161,7 +1159,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     // later.
                     if (RetailRecipeSaleSave(retailRecipeSaleSaveArgument))
                     {
-                        retailRecipeSaleSaveArgument2.Add(retailRecipeSaleSaveArgument);
+                        saveArguments.Add(retailRecipeSaleSaveArgument);
                     }
                 }
                 catch (Exception ex)
@@ -1170,7 +1168,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
                     ARMLogger.ErrorException(error, ex);
                 }
             }
-            return retailRecipeSaleSaveArgument2;
+            return saveArguments;
         }
 
         /// <summary>
@@ -1188,7 +1186,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
 
             SetInfoBaseRequest(completeRequest, recipeSource);
 
-            List<RetailRecipeSaleSaveArgument> retailRecipeSaleSaveArgument2 = null;
+            List<RetailRecipeSaleSaveArgument> saveArguments = null;
             var saleResult = true; string error = null;
             try
             {
@@ -1196,7 +1194,7 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
 
                 // Local records are saved before the completion request and share its RequestId.
                 // They are saved even if the server then refuses.
-                retailRecipeSaleSaveArgument2 = RetailRecipeSaleSaveForPickup(cheque, completeRequest.RequestId);
+                saveArguments = RetailRecipeSaleSaveForPickup(cheque, completeRequest.RequestId);
 
                 ARMLogger.Trace("Начинаем отправку запроса RetailRecipeOrderComplete.");
 
@@ -1237,15 +1235,15 @@ namespace ralraRex.ARMCasherNew.RetailRecipe
             {
                 // The list is null only if the save step itself threw; otherwise every saved
                 // record gets Released or Error.
-                if (retailRecipeSaleSaveArgument2 != null)
+                if (saveArguments != null)
                 {
                     if (saleResult)
                     {
-                        SetRetailRecipeStatusReleased(retailRecipeSaleSaveArgument2);
+                        SetRetailRecipeStatusReleased(saveArguments);
                     }
                     else
                     {
-                        SetRetailRecipeStatusError(retailRecipeSaleSaveArgument2, error);
+                        SetRetailRecipeStatusError(saveArguments, error);
                     }
                 }
             }

@@ -861,13 +861,13 @@ namespace ralraRex.ARMCasherNew.ScreenMultiManager
         /// </summary>
         private Font GetFont(int width, LabelControl lab, out float wText)
         {
-            string s = string.Empty;
+            string sampleText = string.Empty;
             if (lab == labelTotalBallMyHealth)
-                s = "Баллы \"Моё здоровье\": 10000";
+                sampleText = "Баллы \"Моё здоровье\": 10000";
             else if (lab == labelAccessedBallMyHealth)
-                s = "Доступно для списания баллов: 10000";
+                sampleText = "Доступно для списания баллов: 10000";
 
-            var size = TextRenderer.MeasureText(s, lab.Font);
+            var size = TextRenderer.MeasureText(sampleText, lab.Font);
                 
             wText = size.Width;
                 
