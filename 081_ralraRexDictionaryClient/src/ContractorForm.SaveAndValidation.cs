@@ -351,14 +351,14 @@ namespace ralraRex.Dictionary.Client
             string controlInn = SysOption.GetValue("CONTRACTOR_INN_CONTROL");
             if (controlInn != "Не проверять" && string.IsNullOrEmpty(txtINN.Value))
             {
-                string text = "Не заполнено поле ИНН.\r\n";
+                string message = "Не заполнено поле ИНН.\r\n";
                 if (controlInn == "Предупреждать")
                 {
-                    exceptionMessage.Append(text);
+                    exceptionMessage.Append(message);
                 }
                 else
                 {
-	                MessageBox.Show(text, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+	                MessageBox.Show(message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
 	                txtINN.Focus();
 	                return true;
                 }
@@ -543,8 +543,7 @@ namespace ralraRex.Dictionary.Client
                 return new PriceListExportSettings();
 
             var ids = settings.Ids == null ? Enumerable.Empty<Guid>() : settings.Ids.Where(i => i.IS_SELECTED).Select(i => i.ID_P_LIST);
-            var exportSettings = new PriceListExportSettings(settings.ACCESS_POINT, (ExportFormat)settings.EXPORT_FORMAT, ids);
-            return exportSettings;
+            return new PriceListExportSettings(settings.ACCESS_POINT, (ExportFormat)settings.EXPORT_FORMAT, ids);
         }
 
         void SavePriceListExportSettings(Guid idContractor, PriceListExportSettings settings)

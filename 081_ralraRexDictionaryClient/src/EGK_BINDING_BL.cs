@@ -26,8 +26,7 @@ namespace ralraRex.Dictionary.Client
             // prefix.
             string sql = string.Format("DECLARE @S VARCHAR(256) SELECT @S = '{3}' EXEC USP_EGK_BINDING_LIST {0} , {1} , {2} , @S", idStore, noEgkCode?1:0, onlyRemains?1:0, szGoodsName.Replace("'", "' + CHAR(39) + '")+"%");
             DataSet ds = dataService.Execute(sql);
-            List<EGK_BINDING> list = loader.GetList(ds.Tables[0]);
-            return list;
+            return loader.GetList(ds.Tables[0]);
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace ralraRex.Dictionary.Client
                     SqlDataAdapter da = new SqlDataAdapter(cmd.SqlCommand);
                     da.Fill(ds);
                     // Only the first result set is read.
-                    List<EGK_PATTERN> list = loader.GetList(ds.Tables[0]);
-                    return list;
+                    return loader.GetList(ds.Tables[0]);
                 }
             }
         }

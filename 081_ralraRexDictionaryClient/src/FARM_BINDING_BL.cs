@@ -47,8 +47,7 @@ namespace ralraRex.Dictionary.Client
                     SqlDataAdapter adapter = new SqlDataAdapter(sqlCommand.SqlCommand);
                     DataSet dataSet = new DataSet();
                     adapter.Fill(dataSet);
-                    List<FARM_BINDING> list = loader.GetList(dataSet.Tables[0]);
-                    return list;
+                    return loader.GetList(dataSet.Tables[0]);
                 }
             }
         }

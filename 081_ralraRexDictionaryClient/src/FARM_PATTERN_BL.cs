@@ -56,8 +56,7 @@ namespace ralraRex.Dictionary.Client
                     SqlDataAdapter adapter = new SqlDataAdapter(sqlCommand.SqlCommand);
                     DataSet dataSet = new DataSet();
                     adapter.Fill(dataSet);
-                    List<FARM_PATTERN> list = loader.GetList(dataSet.Tables[0]);
-                    return list;
+                    return loader.GetList(dataSet.Tables[0]);
                 }
             }
         }

@@ -522,8 +522,7 @@ namespace ralraRex.DownloadManager.Common
 
         public IRepService CreateRepService(string url, string user, string password)
         {
-            var repService = new LocalRepService(_runningSettings.ProxyConfig, url, user, password);
-            return repService;
+            return new LocalRepService(_runningSettings.ProxyConfig, url, user, password);
         }
 
         public ILgotaRecipeServiceConnector GetLgotaRecipeServiceConnector()

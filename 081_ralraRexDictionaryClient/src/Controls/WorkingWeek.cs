@@ -105,7 +105,7 @@ namespace ralraRex.Dictionary.Client.Controls
         private void ChangeAllBreak(object sender, EventArgs e)
         {
             WorkingDay day = (WorkingDay) sender;
-            bool flag = !day.DisableBreak;
+            bool disableBreak = !day.DisableBreak;
             // A sender found in _weekends updates only the weekend days. Any other sender updates
             // Monday to Friday.
             foreach (WorkingDay day2 in this._weekends.Contains<WorkingDay>(day) ? this._weekends : this._workingWeek)
@@ -114,7 +114,7 @@ namespace ralraRex.Dictionary.Client.Controls
                 // each day do not raise BreakEnabledChanged back into it and recurse across the
                 // group. It is reattached afterwards. The sender is detached this way too.
                 day2.BreakEnabledChanged -= new EventHandler(this.ChangeAllBreak);
-                day2.DisableBreak = flag;
+                day2.DisableBreak = disableBreak;
                 day2.BreakEnabledChange();
                 day2.BreakEnabledChanged += new EventHandler(this.ChangeAllBreak);
             }
@@ -149,11 +149,11 @@ namespace ralraRex.Dictionary.Client.Controls
         private void ChangeAllChecked(object sender, EventArgs e)
         {
             WorkingDay day = (WorkingDay) sender;
-            bool flag = day.Checked;
+            bool isChecked = day.Checked;
             foreach (WorkingDay day2 in this._weekends.Contains<WorkingDay>(day) ? this._weekends : this._workingWeek)
             {
                 day2.DayCheckedChanged -= new EventHandler(this.ChangeAllChecked);
-                day2.Checked = flag;
+                day2.Checked = isChecked;
                 day2.DayCheckedChanged += new EventHandler(this.ChangeAllChecked);
             }
         }
@@ -338,17 +338,17 @@ namespace ralraRex.Dictionary.Client.Controls
         /// </summary>
         public void Init(List<WorkingHours> days)
         {
-            List<WorkingDay> list = new List<WorkingDay>();
-            list.AddRange(this._workingWeek);
-            list.AddRange(this._weekends);
+            List<WorkingDay> dayControls = new List<WorkingDay>();
+            dayControls.AddRange(this._workingWeek);
+            dayControls.AddRange(this._weekends);
             foreach (WorkingHours hours in days)
             {
                 // DayOfWeek must run from 1 to 7 (1 is Monday, 7 is Sunday). A value of 0 or 8
                 // throws ArgumentOutOfRangeException. When two records share a day, the later one
                 // wins.
-                list[hours.DayOfWeek - 1].Init(hours);
+                dayControls[hours.DayOfWeek - 1].Init(hours);
             }
-            foreach (WorkingDay day in list)
+            foreach (WorkingDay day in dayControls)
             {
                 // After loading, any day still reporting DayOfWeek 0 gets Init(null).
                 if (day.DayOfWeek == 0)
@@ -368,20 +368,20 @@ namespace ralraRex.Dictionary.Client.Controls
         /// </summary>
         public List<WorkingHours> Value()
         {
-            bool flag;
+            bool error;
             WorkingHours hours;
-            List<WorkingDay> list = new List<WorkingDay>();
-            list.AddRange(this._workingWeek);
-            list.AddRange(this._weekends);
-            List<WorkingHours> list2 = new List<WorkingHours>();
-            byte num = 0;
-            foreach (WorkingDay day in list)
+            List<WorkingDay> dayControls = new List<WorkingDay>();
+            dayControls.AddRange(this._workingWeek);
+            dayControls.AddRange(this._weekends);
+            List<WorkingHours> hoursList = new List<WorkingHours>();
+            byte dayNumber = 0;
+            foreach (WorkingDay day in dayControls)
             {
                 // The counter is incremented before use, so Monday is 1 and Sunday is 7, matching
                 // the index rule in Init.
-                num = (byte) (num + 1);
-                day.Value(out hours, out flag);
-                if (flag)
+                dayNumber = (byte) (dayNumber + 1);
+                day.Value(out hours, out error);
+                if (error)
                 {
                     return null;
                 }
@@ -393,12 +393,12 @@ namespace ralraRex.Dictionary.Client.Controls
                     // kept as it is.
                     if (hours.DayOfWeek == 0)
                     {
-                        hours.DayOfWeek = num;
+                        hours.DayOfWeek = dayNumber;
                     }
-                    list2.Add(hours);
+                    hoursList.Add(hours);
                 }
             }
-            return list2;
+            return hoursList;
         }
     }
 }

@@ -85,14 +85,14 @@ namespace ralraRex.Dictionary.Client.Controls
           {
             // Double-checked lock on the holder array: the option is read from the database once
             // per process and then cached for every instance.
-            Monitor.Enter((object) ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder, ref lockTaken);
+            Monitor.Enter(ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder, ref lockTaken);
             if (!ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder[0].HasValue)
               ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder[0] = new bool?(ralraRexBarCodeGoodsSelectTextBox.GetGTINScanLanguageCorrectSysOption());
           }
           finally
           {
             if (lockTaken)
-              Monitor.Exit((object) ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder);
+              Monitor.Exit(ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder);
           }
         }
         return ralraRexBarCodeGoodsSelectTextBox.GTINScanLanguageCorrectSysOptionHolder[0].Value;
@@ -235,13 +235,13 @@ namespace ralraRex.Dictionary.Client.Controls
       // after the first space is searched again.
       if (goodsFoundSource == GoodsFoundSource.Empty)
       {
-        string[] strArray = text.Split(new char[1]
+        string[] parts = text.Split(new char[1]
         {
           ' '
         }, 2);
-        if (strArray.Length != 2)
+        if (parts.Length != 2)
           return goodsFoundSource;
-        if (!int.TryParse(strArray[0], out quantity))
+        if (!int.TryParse(parts[0], out quantity))
         {
           quantity = 1;
           return goodsFoundSource;
@@ -253,7 +253,7 @@ namespace ralraRex.Dictionary.Client.Controls
           quantity = 1;
           return goodsFoundSource;
         }
-        text = strArray[1];
+        text = parts[1];
         if (string.IsNullOrEmpty(text))
           return goodsFoundSource;
         goodsFoundSource = FindGoodsByBarcode(ce, text, kiz, out goods, out lots, out services);
@@ -306,7 +306,7 @@ namespace ralraRex.Dictionary.Client.Controls
         using (SqlCommand sqlCommand = new SqlCommand("USP_KIZ_GTIN_SGTIN_CHECK", cn))
         {
           sqlCommand.CommandType = CommandType.StoredProcedure;
-          sqlCommand.Parameters.AddWithValue("@GTIN_SGTIN", (object) gtinSgtin);
+          sqlCommand.Parameters.AddWithValue("@GTIN_SGTIN", gtinSgtin);
           // The procedure writes its error text into this parameter; NULL means the code passed
           // the check.
           SqlParameter parameter = sqlCommand.Parameters.Add("@ERROR", SqlDbType.NVarChar, 4000);

@@ -45,8 +45,7 @@ namespace ralraRex.Dictionary.Client.GoodsDuplicates
         public override IBusinessObject Load(DataRowItem dataRowItem, MetaData.Core.EEditMode editMode)
         {
             // The row and edit mode are ignored; every open starts with a new, empty comparer.
-            GoodsComparer goods = new GoodsComparer();
-            return goods;
+            return new GoodsComparer();
         }
 
         public override string LockResourceCode

@@ -482,8 +482,7 @@ namespace ralraRex.Dictionary.Client.ImportMarketContractExcel
 
                 // Identical messages, such as one missing good reported for several rows, are
                 // listed once; each line ends with CRLF.
-                var result = errors.Distinct().Aggregate(string.Empty, (current, message) => current + string.Format("{0}\r\n", message));
-                return result;
+                return errors.Distinct().Aggregate(string.Empty, (current, message) => current + string.Format("{0}\r\n", message));
             }, token);
         }
 

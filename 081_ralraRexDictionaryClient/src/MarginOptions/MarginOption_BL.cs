@@ -25,8 +25,7 @@ namespace ralraRex.Dictionary.Client.MarginOptions
             // result yields an empty list.
             DataSet ds = DataService.Execute("EXEC USP_MARGIN_OPTIONS_LOAD");
             SqlLoader<MarginOption> loader = new SqlLoader<MarginOption>();
-            List<MarginOption> list = loader.GetList(ds.Tables[0]);
-            return list;
+            return loader.GetList(ds.Tables[0]);
         }
 
         /// <summary>

@@ -275,8 +275,7 @@ namespace ralraRex.Dictionary.Client.MarketContract
             ValidationUtils.GetValidationItemSummaryWarnings(a3, mc.GoodsValue);
 
             // Returns false when any error is present. Warnings alone still let the save go on.
-            var r = ValidationUtils.ContinueWithWarningsAndBreakOnErrors(a1, a3);
-            return r;
+            return ValidationUtils.ContinueWithWarningsAndBreakOnErrors(a1, a3);
         }        
 
         #endregion Methods 

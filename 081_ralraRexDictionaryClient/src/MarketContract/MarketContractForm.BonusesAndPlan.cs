@@ -51,10 +51,10 @@ namespace ralraRex.Dictionary.Client.MarketContract
             // control update inside must be marshalled back with PerformSafely.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
            {
-               var obj = EditObject as MarketContract;
+               var contract = EditObject as MarketContract;
 
                var mc = _controller as MarketContractController;
-               var bonusStats = mc.RefreshMarketContractBonusStats(obj.DateFrom, obj.DateTo, obj.GoodsValue.ToArray(), obj.GetFullListOfMembers().ToArray(), PlanParameter.PurchaseQty, BonusUnit.Rub, obj);
+               var bonusStats = mc.RefreshMarketContractBonusStats(contract.DateFrom, contract.DateTo, contract.GoodsValue.ToArray(), contract.GetFullListOfMembers().ToArray(), PlanParameter.PurchaseQty, BonusUnit.Rub, contract);
                nbPurchaseBonusPlan.PerformSafely(() => nbPurchaseBonusPlan.Value = bonusStats.BonusPlan);
                nbPurchaseBonusFact.PerformSafely(() => nbPurchaseBonusFact.Value = bonusStats.BonusFact);
                nbPurchaseBonusProg.PerformSafely(() => nbPurchaseBonusProg.Value = bonusStats.BonusProg);
@@ -80,10 +80,10 @@ namespace ralraRex.Dictionary.Client.MarketContract
 
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                var obj = EditObject as MarketContract;
+                var contract = EditObject as MarketContract;
                 var mc = _controller as MarketContractController;
 
-                var bonusStats = mc.RefreshMarketContractBonusStats(obj.DateFrom, obj.DateTo, obj.GoodsValue.ToArray(), obj.GetFullListOfMembers().ToArray(), PlanParameter.SaleQty, obj.SaleBonusUnitValue, obj);
+                var bonusStats = mc.RefreshMarketContractBonusStats(contract.DateFrom, contract.DateTo, contract.GoodsValue.ToArray(), contract.GetFullListOfMembers().ToArray(), PlanParameter.SaleQty, contract.SaleBonusUnitValue, contract);
                 nbSaleBonusPlan.PerformSafely(() => nbSaleBonusPlan.Value = bonusStats.BonusPlan);
                 nbSaleBonusFact.PerformSafely(() => nbSaleBonusFact.Value = bonusStats.BonusFact);
                 nbSaleBonusProg.PerformSafely(() => nbSaleBonusProg.Value = bonusStats.BonusProg);

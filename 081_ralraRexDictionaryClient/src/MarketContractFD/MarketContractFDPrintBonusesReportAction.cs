@@ -24,55 +24,55 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             DataTable destination = null;
             // Both date bounds read @DATE_FROM, so the query and the date range in the title get
             // the same date twice.
-            MetaParameter parameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
-            MetaParameter parameter2 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
-            MetaParameter parameter3 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@NAME"));
-            MetaParameter parameter4 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@PRODUCER"));
-            MetaParameter parameter5 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@GUID_STORE"));
-            MetaParameter parameter6 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@LEGAL_NAME"));
+            MetaParameter dateFromParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
+            MetaParameter dateToParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
+            MetaParameter nameParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@NAME"));
+            MetaParameter producerParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@PRODUCER"));
+            MetaParameter storeParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@GUID_STORE"));
+            MetaParameter legalNameParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@LEGAL_NAME"));
             // Each parameter must exist and hold a value that parses: a missing name gives null
             // and throws, and @GUID_STORE must be a valid Guid string.
-            DataTable garroNexMarketingEventGroupByLegalName = GARRONEX_MARKETING_BL.GetGarroNexMarketingEventGroupByLegalName(DateTime.Parse(parameter.Value2.ToString()), DateTime.Parse(parameter2.Value2.ToString()), parameter3.Value2.ToString(), parameter4.Value2.ToString(), new Guid(parameter5.Value2.ToString()), parameter6.Value2.ToString());
-            string str = null;
+            DataTable garroNexMarketingEventGroupByLegalName = GARRONEX_MARKETING_BL.GetGarroNexMarketingEventGroupByLegalName(DateTime.Parse(dateFromParameter.Value2.ToString()), DateTime.Parse(dateToParameter.Value2.ToString()), nameParameter.Value2.ToString(), producerParameter.Value2.ToString(), new Guid(storeParameter.Value2.ToString()), legalNameParameter.Value2.ToString());
+            string legalName = null;
             FormProgressReport report = null;
             try
             {
                 // Splits the rows into one table per legal entity; a new table starts only when
                 // LEGAL_NAME changes from the previous row, so rows must come grouped by legal
                 // name or one entity is split into several tables.
-                foreach (DataRow row2 in garroNexMarketingEventGroupByLegalName.Rows)
+                foreach (DataRow entityRow in garroNexMarketingEventGroupByLegalName.Rows)
                 {
-                    if (str != row2["LEGAL_NAME"].ToString())
+                    if (legalName != entityRow["LEGAL_NAME"].ToString())
                     {
                         // Only the column schema is copied, so ItemArray below can fill the new
                         // row position by position.
                         destination = new DataTable();
                         foreach (DataColumn column in garroNexMarketingEventGroupByLegalName.Columns)
                         {
-                            DataColumn column2 = new DataColumn(column.ColumnName, column.DataType);
-                            destination.Columns.Add(column2);
+                            DataColumn newColumn = new DataColumn(column.ColumnName, column.DataType);
+                            destination.Columns.Add(newColumn);
                         }
                         source.Add(destination);
                     }
                     DataRow newRow = destination.NewRow();
-                    newRow.ItemArray = row2.ItemArray;
+                    newRow.ItemArray = entityRow.ItemArray;
                     destination.Rows.Add(newRow);
-                    str = row2["LEGAL_NAME"].ToString();
+                    legalName = entityRow["LEGAL_NAME"].ToString();
                 }
-                ReportFormNew new2 = new ReportFormNew();
-                new2.ReportViewer.LocalReport.ReportPath = Directory.GetCurrentDirectory() + @"\ReportMarketingFD.rdlc";
+                ReportFormNew reportForm = new ReportFormNew();
+                reportForm.ReportViewer.LocalReport.ReportPath = Directory.GetCurrentDirectory() + @"\ReportMarketingFD.rdlc";
                 PageSettings pageSettings = new PageSettings();
                 pageSettings.Landscape = true;
                 // Sizes are in hundredths of an inch; with Landscape set the long side lies
                 // horizontally.
                 pageSettings.PaperSize = new PaperSize("A4", 0x33b, 0x491);
-                pageSettings.PaperSize.RawKind = 0x4d;
-                new2.ReportViewer.SetPageSettings(pageSettings);
-                new2.ReportViewer.SetDisplayMode(DisplayMode.PrintLayout);
-                new2.AddParameter("ReportName", "Отчет по маркетинговым мероприятиям");
-                string str2 = string.Format(" {0} - {1}", DateTime.Parse(parameter.Value2.ToString()).ToShortDateString(), DateTime.Parse(parameter2.Value2.ToString()).ToShortDateString());
-                new2.AddParameter("ReportDate", str2);
-                new2.ReportViewer.LocalReport.SetParameters(new2.ReportParameters);
+                pageSettings.PaperSize.RawKind = (int)PaperKind.A4Rotated;
+                reportForm.ReportViewer.SetPageSettings(pageSettings);
+                reportForm.ReportViewer.SetDisplayMode(DisplayMode.PrintLayout);
+                reportForm.AddParameter("ReportName", "Отчет по маркетинговым мероприятиям");
+                string reportDate = string.Format(" {0} - {1}", DateTime.Parse(dateFromParameter.Value2.ToString()).ToShortDateString(), DateTime.Parse(dateToParameter.Value2.ToString()).ToShortDateString());
+                reportForm.AddParameter("ReportDate", reportDate);
+                reportForm.ReportViewer.LocalReport.SetParameters(reportForm.ReportParameters);
                 string pathDir = string.Empty;
                 FolderBrowserDialog dialog = new FolderBrowserDialog();
                 DialogResult result = dialog.ShowDialog();
@@ -98,27 +98,27 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
                 string path = string.Empty;
                 foreach (DataTable table in source)
                 {
-                    str = table.Rows[0]["LEGAL_NAME"].ToString();
+                    legalName = table.Rows[0]["LEGAL_NAME"].ToString();
                     if (report != null)
                     {
-                        report.labelReportContractor.Text = str;
+                        report.labelReportContractor.Text = legalName;
                     }
                     // Double quotes are not allowed in Windows file names, so they are replaced;
                     // other invalid characters pass through.
-                    str = str.Replace("\"", "_");
+                    legalName = legalName.Replace("\"", "_");
                     // The same viewer is reused for each entity, so the previous data source must
                     // be removed before the next one is added.
-                    new2.ReportViewer.LocalReport.DataSources.Clear();
-                    new2.ReportViewer.LocalReport.DataSources.Add(new ReportDataSource("BonusesReportDataSet", table));
+                    reportForm.ReportViewer.LocalReport.DataSources.Clear();
+                    reportForm.ReportViewer.LocalReport.DataSources.Add(new ReportDataSource("BonusesReportDataSet", table));
                     Warning[] warnings;
-                    string[] strArray;
-                    string str4;
-                    string str5;
-                    string str6;
-                    byte[] buffer = new2.ReportViewer.LocalReport.Render("PDF", null, out str5, out str6, out str4, out strArray, out warnings);
+                    string[] streamIds;
+                    string fileNameExtension;
+                    string mimeType;
+                    string encoding;
+                    byte[] buffer = reportForm.ReportViewer.LocalReport.Render("PDF", null, out mimeType, out encoding, out fileNameExtension, out streamIds, out warnings);
                     // FileMode.Create overwrites a file with the same name; entities whose names
                     // differ only in a quote versus an underscore write to the same file.
-                    path = string.Format(@"{0}\Отчет_по_ММ_{1}.pdf", pathDir, str);
+                    path = string.Format(@"{0}\Отчет_по_ММ_{1}.pdf", pathDir, legalName);
                     using (FileStream stream = new FileStream(path, FileMode.Create))
                     {
                         stream.Write(buffer, 0, buffer.Length);

@@ -26,31 +26,31 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
                 Cursor.Current = Cursors.WaitCursor;
                 // The value is read but not used; the query gets null where the event id would go.
                 Utils.GetInt(row["ID_MARKETING_EVENT"]);
-                MetaParameter parameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@NAME"));
-                MetaParameter parameter2 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@PRODUCER"));
-                MetaParameter parameter3 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@GUID_STORE"));
-                MetaParameter parameter4 = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@LEGAL_NAME"));
+                MetaParameter nameParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@NAME"));
+                MetaParameter producerParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@PRODUCER"));
+                MetaParameter storeParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@GUID_STORE"));
+                MetaParameter legalNameParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@LEGAL_NAME"));
                 // The parameters must exist and @GUID_STORE must parse as a Guid, or the exception
                 // is wrapped below.
-                DataTable garroNexGoodsMarketingEvent = GARRONEX_MARKETING_BL.GetGarroNexGoodsMarketingEvent(null, parameter.Value2.ToString(), parameter2.Value2.ToString(), new Guid(parameter3.Value2.ToString()), parameter4.Value2.ToString(), true);
-                ReportFormNew new2 = new ReportFormNew();
-                new2.ReportViewer.LocalReport.ReportPath = Directory.GetCurrentDirectory() + @"\ReportGoodsMarketingFD.rdlc";
+                DataTable garroNexGoodsMarketingEvent = GARRONEX_MARKETING_BL.GetGarroNexGoodsMarketingEvent(null, nameParameter.Value2.ToString(), producerParameter.Value2.ToString(), new Guid(storeParameter.Value2.ToString()), legalNameParameter.Value2.ToString(), true);
+                ReportFormNew reportForm = new ReportFormNew();
+                reportForm.ReportViewer.LocalReport.ReportPath = Directory.GetCurrentDirectory() + @"\ReportGoodsMarketingFD.rdlc";
                 PageSettings pageSettings = new PageSettings();
                 pageSettings.Landscape = true;
                 pageSettings.PaperSize = new PaperSize("A4", 0x33b, 0x491);
-                pageSettings.PaperSize.RawKind = 0x4d;
-                new2.ReportViewer.SetPageSettings(pageSettings);
-                new2.ReportViewer.SetDisplayMode(DisplayMode.PrintLayout);
-                new2.ReportViewer.LocalReport.DataSources.Clear();
-                new2.ReportViewer.LocalReport.DataSources.Add(new ReportDataSource("GoodsReportDataSet", garroNexGoodsMarketingEvent));
+                pageSettings.PaperSize.RawKind = (int)PaperKind.A4Rotated;
+                reportForm.ReportViewer.SetPageSettings(pageSettings);
+                reportForm.ReportViewer.SetDisplayMode(DisplayMode.PrintLayout);
+                reportForm.ReportViewer.LocalReport.DataSources.Clear();
+                reportForm.ReportViewer.LocalReport.DataSources.Add(new ReportDataSource("GoodsReportDataSet", garroNexGoodsMarketingEvent));
                 Warning[] warnings;
-                string[] strArray;
-                string str2;
-                string str3;
-                string str4;
+                string[] streamIds;
+                string fileNameExtension;
+                string mimeType;
+                string encoding;
                 // The report is rendered before the folder is chosen, so cancelling the dialog
                 // throws away work already done.
-                byte[] buffer = new2.ReportViewer.LocalReport.Render("Excel", null, out str3, out str4, out str2, out strArray, out warnings);
+                byte[] buffer = reportForm.ReportViewer.LocalReport.Render("Excel", null, out mimeType, out encoding, out fileNameExtension, out streamIds, out warnings);
                 string pathDir = string.Empty;
                 // The wait cursor is cleared while the dialog is open and set again for the file
                 // write.

@@ -102,10 +102,10 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             gridByKey = pluginForm.Grid("MARKETING_DISTRIBUTORS");
             if (gridByKey != null)
             {
-                int num = Utils.GetInt(row["ID_MARKETING_EVENT"]);
+                int idMarketingEvent = Utils.GetInt(row["ID_MARKETING_EVENT"]);
                 // Asks the business layer on every row change whether the event has distributors;
                 // with none, the tab is hidden.
-                if (!GARRONEX_MARKETING_BL.ExistsGarroNexMarketingEventDistributors(num))
+                if (!GARRONEX_MARKETING_BL.ExistsGarroNexMarketingEventDistributors(idMarketingEvent))
                 {
                     if (pluginForm.TabDetail.TabPages.ContainsKey("Рекомендуемые дистрибьюторы"))
                     {

@@ -111,10 +111,10 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
                 {
                     sessions = new XmlDocument();
                     sessions.AppendChild(sessions.CreateProcessingInstruction("xml", "version='1.0' encoding='utf-8'"));
-                    XmlNode node1 = Utils.AddNode(sessions, "xml", null);
-                    XmlNode node2 = sessions.CreateElement("FileName");
-                    node2.InnerText = string.Empty;
-                    node1.AppendChild(node2);
+                    XmlNode rootNode = Utils.AddNode(sessions, "xml", null);
+                    XmlNode fileNameNode = sessions.CreateElement("FileName");
+                    fileNameNode.InnerText = string.Empty;
+                    rootNode.AppendChild(fileNameNode);
                 }
 
                 // Saves only when the launched path differs from the stored one, so an unchanged

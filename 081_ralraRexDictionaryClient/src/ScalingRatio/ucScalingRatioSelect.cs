@@ -100,8 +100,7 @@ namespace ralraRex.Dictionary.Client.ScalingRatio
                 return null;
             }
 
-            var result = this.bl.LoadScalingRatio(id);
-            return result;
+            return this.bl.LoadScalingRatio(id);
         }
 
         private ralraRex.Dictionary.BusinessObjects.SCALING_RATIO_LITE scalingRatio;

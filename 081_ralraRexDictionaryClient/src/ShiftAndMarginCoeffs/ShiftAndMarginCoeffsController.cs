@@ -147,8 +147,7 @@ namespace ralraRex.Dictionary.Client.ShiftAndMarginCoeffs
         {
             get
             {
-                var form = new ShiftAndMarginCoeffsSettingsForm { WindowState = FormWindowState.Maximized };
-                return form;
+                return new ShiftAndMarginCoeffsSettingsForm { WindowState = FormWindowState.Maximized };
             }
         }
 

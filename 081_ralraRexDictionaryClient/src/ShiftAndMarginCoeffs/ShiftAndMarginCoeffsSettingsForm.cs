@@ -168,7 +168,7 @@ namespace ralraRex.Dictionary.Client.ShiftAndMarginCoeffs
         /// </summary>
         private void SaveChangestsBClick(object sender, System.EventArgs e)
         {
-            bSave_Click((object)this, System.EventArgs.Empty);
+            bSave_Click(this, System.EventArgs.Empty);
         }
 
         

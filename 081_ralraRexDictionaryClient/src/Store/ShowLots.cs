@@ -15,15 +15,15 @@ namespace ralraRex.Dictionary.Client.Store
     {
         public void Execute(IGridController gridController, DataRow row)
         {
-            string str = gridController.PluginForm.MetaPlugin.Mnemocode == "STOCK" ? "STOCK2" : "STOCK";
+            string mnemocode = gridController.PluginForm.MetaPlugin.Mnemocode == "STOCK" ? "STOCK2" : "STOCK";
             // The date is read before Close, while the current form still holds the filter
             // control.
             DateTime remainsOnDate = ((UCStockFilter) ((PluginFormView) gridController.PluginForm).FindControl(typeof(UCStockFilter))).RemainsOnDate;
             ((PluginFormView) gridController.PluginForm).Close();
-            PluginFormView pluginView = AppManager.GetPluginView(str);
+            PluginFormView pluginView = AppManager.GetPluginView(mnemocode);
             ((UCStockFilter) pluginView.FindControl(typeof(UCStockFilter))).RemainsOnDate = remainsOnDate;
             // Only the STOCK2 grid gets multi-row selection.
-            if (str == "STOCK2")
+            if (mnemocode == "STOCK2")
             {
                 ((GridController) pluginView.Grid(0)).GridView.OptionsSelection.MultiSelect = true;
             }

@@ -196,8 +196,7 @@ namespace ralraRex.Dictionary.Client.Store
 				// Needs pluginForm to be a PluginFormView; the file is per user, plugin and
 				// settings name.
 				var name = string.Format("{0}_{1}", pluginForm.MetaPlugin.Id, ((PluginFormView)pluginForm).SettingsName);
-				var file = Utils.ConfigFile(SecurityContextEx.Context.User, name);
-				return file;
+				return Utils.ConfigFile(SecurityContextEx.Context.User, name);
 			}
 		}
 

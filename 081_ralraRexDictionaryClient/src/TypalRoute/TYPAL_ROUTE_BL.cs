@@ -27,8 +27,7 @@ namespace ralraRex.Dictionary.Client.TypalRoute
         [OperationSecurityTypeAttribute(OperationSecurityTypes.View)]
         public ArrayList List(string filter)
         {
-            var retValue = (ArrayList)_dalc.List(filter);
-            return retValue;
+            return (ArrayList)_dalc.List(filter);
         }
 
         [OperationSecurityTypeAttribute(OperationSecurityTypes.View)]

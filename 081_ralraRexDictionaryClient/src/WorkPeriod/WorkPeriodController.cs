@@ -41,8 +41,7 @@ namespace ralraRex.Dictionary.Client.WorkPeriod {
             return CanClosePeriod(editObject);
         }
         public override IBusinessObject Load(DataRowItem dataRowItem, EEditMode editMode) {
-            var list = bl.List();
-            return list;
+            return bl.List();
         }
         /// <summary>
         /// Checks replication again at save time: when active, it creates a reply list for

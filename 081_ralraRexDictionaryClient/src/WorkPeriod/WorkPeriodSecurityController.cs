@@ -27,8 +27,7 @@ namespace ralraRex.Dictionary.Client.WorkPeriod {
         }
 
         public override IBusinessObject Load(DataRowItem dataRowItem, EEditMode editMode) {
-            var list = _bl.LoadRolesPermissions();
-            return list;
+            return _bl.LoadRolesPermissions();
         }
 
         public override void Save(IBusinessObject item) {

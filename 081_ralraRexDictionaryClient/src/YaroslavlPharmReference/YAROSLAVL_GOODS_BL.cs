@@ -52,8 +52,7 @@ namespace ralraRex.Dictionary.Client.YaroslavlPharmReference
 
                     // Only the first result table is mapped; any further result sets the procedure
                     // returns are ignored.
-                    var items = loader.GetList(dataset.Tables[0]);
-                    return items;
+                    return loader.GetList(dataset.Tables[0]);
                 }
             }
         }

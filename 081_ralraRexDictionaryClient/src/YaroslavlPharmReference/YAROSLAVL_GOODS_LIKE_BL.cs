@@ -56,8 +56,7 @@ namespace ralraRex.Dictionary.Client.YaroslavlPharmReference
                         adapter.Fill(dataset);
 
                         // Only the first result table is mapped into the list.
-                        var items = loader.GetList(dataset.Tables[0]);
-                        return items;
+                        return loader.GetList(dataset.Tables[0]);
                     }
                 }
         }

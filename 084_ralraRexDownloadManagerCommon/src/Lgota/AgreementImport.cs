@@ -95,8 +95,7 @@ namespace ralraRex.DownloadManager.Common.Lgota {
       {
         conn.OpenConnection();
         // Returns 0 when no state row exists, which asks the server for the full history.
-        long res = conn.QuerySingleOrDefault<long>(sql);
-        return res;
+        return conn.QuerySingleOrDefault<long>(sql);
       }
     }
 
@@ -112,8 +111,7 @@ namespace ralraRex.DownloadManager.Common.Lgota {
     }
 
     string ToXml(AgreementResult response) {
-      string xml = response.SerializeAsStoredProcParameter();
-      return xml;
+      return response.SerializeAsStoredProcParameter();
     }
   }
 }

@@ -167,8 +167,7 @@ namespace ralraRex.DownloadManager.Common.Lgota
 
         private string ToXml(OperationalOfferAgreementResult response)
         {
-            var xml = response.SerializeAsStoredProcParameter();
-            return xml;
+            return response.SerializeAsStoredProcParameter();
         }
     }
 
@@ -266,8 +265,7 @@ namespace ralraRex.DownloadManager.Common.Lgota
 
         private string ToXml(SupplierOfferResult response)
         {
-            var xml = response.SerializeAsStoredProcParameter();
-            return xml;
+            return response.SerializeAsStoredProcParameter();
         }
 
         private long LoadLastTimestamp()

@@ -29,10 +29,10 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 				throw new ArgumentNullException("Не передаются данные в DistrMatrixConsisPrepare");
 			}
 			SqlParameter param = CustomDataService.CreateSqlParameter("@XMLDATA", SqlDbType.NText, xml);
-			return (CustomDataService.ExecStoredProc("USP_GOODS_DISTRIBUTION_MATRIX_CONSIS_PREPARE_SAVE", new SqlParameter[]
+			return CustomDataService.ExecStoredProc("USP_GOODS_DISTRIBUTION_MATRIX_CONSIS_PREPARE_SAVE", new SqlParameter[]
 			{
 				param
-			}).AsDataSet() as DataSet);
+			}).AsDataSet();
 		}
 
 		/// <summary>
@@ -45,10 +45,10 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 				throw new ArgumentNullException("Не передаются данные в DistrMatrixConsisSave");
 			}
 			SqlParameter param = CustomDataService.CreateSqlParameter("@XMLDATA", SqlDbType.NText, xml);
-			return (CustomDataService.ExecStoredProc("USP_GOODS_DISTRIBUTION_MATRIX_CONSIS_SAVE", new SqlParameter[]
+			return CustomDataService.ExecStoredProc("USP_GOODS_DISTRIBUTION_MATRIX_CONSIS_SAVE", new SqlParameter[]
 			{
 				param
-			}).AsDataSet() as DataSet);
+			}).AsDataSet();
 		}
 
 		/// <summary>
@@ -72,13 +72,13 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 					streamWriter.WriteLine("--------------------------------------------------------------");
 					foreach (DataRow dataRow in dataTable.Rows)
 					{
-						string text = string.Empty;
+						string line = string.Empty;
 						foreach (object obj in dataTable.Columns)
 						{
 							DataColumn column = (DataColumn)obj;
-							text = text + dataRow[column] + " ";
+							line = line + dataRow[column] + " ";
 						}
-						streamWriter.WriteLine(text);
+						streamWriter.WriteLine(line);
 					}
 				}
 				streamWriter.WriteLine("Загрузка закончена в {0}", DateTime.Now);
@@ -129,10 +129,10 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 			{
 				return -1;
 			}
-			int num = where.IndexOf(search, StringComparison.Ordinal);
-			if (num != -1)
+			int index = where.IndexOf(search, StringComparison.Ordinal);
+			if (index != -1)
 			{
-				return num + search.Length;
+				return index + search.Length;
 			}
 			return -1;
 		}
@@ -148,7 +148,7 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 			{
 				return -1;
 			}
-			List<string> list = new List<string>
+			List<string> doseMarkers = new List<string>
 			{
 				"Test-poloski ",
 				" gran d/susp ",
@@ -188,15 +188,15 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 				" por fl ",
 				" "
 			};
-			using (List<string>.Enumerator enumerator = list.GetEnumerator())
+			using (List<string>.Enumerator enumerator = doseMarkers.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					string search = enumerator.Current;
-					int num = this.FindOneDose(search, from);
-					if (num != -1)
+					int doseStart = this.FindOneDose(search, from);
+					if (doseStart != -1)
 					{
-						return num;
+						return doseStart;
 					}
 				}
 			}
@@ -209,14 +209,14 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 		/// </summary>
 		private string ExtractDose(string from)
 		{
-			string text = null;
-			int num = this.FindDoseEnd(from);
-			if (num == -1)
+			string dose = null;
+			int doseStart = this.FindDoseEnd(from);
+			if (doseStart == -1)
 			{
 				return null;
 			}
-			bool flag = false;
-			for (int i = num; i < from.Length; i++)
+			bool dotFound = false;
+			for (int i = doseStart; i < from.Length; i++)
 			{
 				char c = from[i];
 				if (c == '¹')
@@ -225,18 +225,18 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 				}
 				if (c == '.')
 				{
-					if (flag)
+					if (dotFound)
 					{
 						break;
 					}
-					flag = true;
+					dotFound = true;
 					// The dose is null when no digit or dot follows the marker; it is never an
 					// empty string.
-					if (string.IsNullOrEmpty(text))
+					if (string.IsNullOrEmpty(dose))
 					{
-						text = "";
+						dose = "";
 					}
-					text += c;
+					dose += c;
 				}
 				else
 				{
@@ -244,14 +244,14 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 					{
 						break;
 					}
-					if (string.IsNullOrEmpty(text))
+					if (string.IsNullOrEmpty(dose))
 					{
-						text = "";
+						dose = "";
 					}
-					text += c;
+					dose += c;
 				}
 			}
-			return text;
+			return dose;
 		}
 
 		/// <summary>
@@ -299,20 +299,20 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 			{
 				return 0;
 			}
-			int num = articleName.IndexOf("¹", StringComparison.Ordinal);
-			if (num != -1)
+			int markIndex = articleName.IndexOf("¹", StringComparison.Ordinal);
+			if (markIndex != -1)
 			{
-				string text = "0";
-				for (int i = num + 1; i < articleName.Length; i++)
+				string digits = "0";
+				for (int i = markIndex + 1; i < articleName.Length; i++)
 				{
 					char value = articleName[i];
 					if (!char.IsNumber(value))
 					{
 						break;
 					}
-					text += value;
+					digits += value;
 				}
-				return Convert.ToInt32(text);
+				return Convert.ToInt32(digits);
 			}
 			return 0;
 		}
@@ -335,58 +335,58 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 			{
 				while (!streamReader.EndOfStream)
 				{
-					string text = streamReader.ReadLine();
-					if (!string.IsNullOrEmpty(text))
+					string line = streamReader.ReadLine();
+					if (!string.IsNullOrEmpty(line))
 					{
-						string[] array = text.Split(new char[]
+						string[] fields = line.Split(new char[]
 						{
 							';'
 						});
 						// Splitting is plain on ';', so a quoted field that contains ';' changes
 						// the field count and its row is dropped without notice.
-						if (array.Length == 14 && !(array[0] == "package_position"))
+						if (fields.Length == 14 && !(fields[0] == "package_position"))
 						{
-							string text2 = array[7].Trim().Trim(new char[]
+							string barcode = fields[7].Trim().Trim(new char[]
 							{
 								'"'
 							});
-							if (!string.IsNullOrEmpty(text2))
+							if (!string.IsNullOrEmpty(barcode))
 							{
 								int qp = 0;
-								string text3 = null;
-								string text4 = array[1].Trim().Trim(new char[]
+								string dose = null;
+								string articleName = fields[1].Trim().Trim(new char[]
 								{
 									'"'
 								});
-								if (!string.IsNullOrEmpty(text4))
+								if (!string.IsNullOrEmpty(articleName))
 								{
-									text4 = this.CorrectArticleNum(text4);
-									qp = this.ExtractArticleNum(text4);
-									text3 = this.ExtractDose(text4);
+									articleName = this.CorrectArticleNum(articleName);
+									qp = this.ExtractArticleNum(articleName);
+									dose = this.ExtractDose(articleName);
 								}
-								string addresses = array[9].Trim().Trim(new char[]
+								string addresses = fields[9].Trim().Trim(new char[]
 								{
 									'"'
 								});
 								// Fields 12 (max) and 6 (stock) must be integers; anything else,
 								// even an empty field, throws and stops the whole import.
-								int max = Convert.ToInt32(array[12].Trim().Trim(new char[]
+								int max = Convert.ToInt32(fields[12].Trim().Trim(new char[]
 								{
 									'"'
 								}));
-								int stock = Convert.ToInt32(array[6].Trim().Trim(new char[]
+								int stock = Convert.ToInt32(fields[6].Trim().Trim(new char[]
 								{
 									'"'
 								}));
-								if (!dictionary.ContainsKey(text2))
+								if (!dictionary.ContainsKey(barcode))
 								{
-									dictionary.Add(text2, new ImportPart
+									dictionary.Add(barcode, new ImportPart
 									{
 										Addresses = addresses,
 										Max = max,
 										Stock = stock,
 										Qp = qp,
-										Dose = text3
+										Dose = dose
 									});
 								}
 								else
@@ -394,7 +394,7 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 									// For a repeated barcode, addresses are joined with ';' and
 									// max and stock are added up; pack size and dose keep the
 									// first non-empty value.
-									ImportPart value = dictionary[text2];
+									ImportPart value = dictionary[barcode];
 									value.Addresses = value.Addresses + ";" + addresses;
 									value.Max += max;
 									value.Stock += stock;
@@ -404,9 +404,9 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 									}
 									if (string.IsNullOrEmpty(value.Dose))
 									{
-										value.Dose = text3;
+										value.Dose = dose;
 									}
-									dictionary[text2] = value;
+									dictionary[barcode] = value;
 								}
 							}
 						}
@@ -479,55 +479,55 @@ namespace ralraRex.Dictionary.Client.Actions.Goods
 				while (enumerator2.MoveNext())
 				{
 					IGrouping<Guid, ImportPartPrepare> grouping = enumerator2.Current;
-					int num = 0;
-					int num2 = 0;
-					string text = "";
-					string text2 = "";
-					int num3 = 0;
-					string text3 = null;
+					int maxSum = 0;
+					int stockSum = 0;
+					string addresses = "";
+					string barcodes = "";
+					int qp = 0;
+					string dose = null;
 					foreach (ImportPartPrepare importPartPrepare in grouping)
 					{
-						num += dict[importPartPrepare.Barcode].Max;
-						num2 += dict[importPartPrepare.Barcode].Stock;
-						if (string.IsNullOrEmpty(text))
+						maxSum += dict[importPartPrepare.Barcode].Max;
+						stockSum += dict[importPartPrepare.Barcode].Stock;
+						if (string.IsNullOrEmpty(addresses))
 						{
-							text = importPartPrepare.Addresses;
+							addresses = importPartPrepare.Addresses;
 						}
 						else
 						{
-							text = text + ";" + importPartPrepare.Addresses;
+							addresses = addresses + ";" + importPartPrepare.Addresses;
 						}
-						if (string.IsNullOrEmpty(text2))
+						if (string.IsNullOrEmpty(barcodes))
 						{
-							text2 = importPartPrepare.Barcode;
+							barcodes = importPartPrepare.Barcode;
 						}
 						else
 						{
-							text2 = text2 + "," + importPartPrepare.Barcode;
+							barcodes = barcodes + "," + importPartPrepare.Barcode;
 						}
 						// The first non-zero pack size and the first non-empty dose in the group
 						// win.
-						if (num3 == 0)
+						if (qp == 0)
 						{
-							num3 = dict[importPartPrepare.Barcode].Qp;
+							qp = dict[importPartPrepare.Barcode].Qp;
 						}
-						if (string.IsNullOrEmpty(text3))
+						if (string.IsNullOrEmpty(dose))
 						{
-							text3 = dict[importPartPrepare.Barcode].Dose;
+							dose = dict[importPartPrepare.Barcode].Dose;
 						}
 					}
 					XmlNode xmlNode = Utils.AddNode(parentNode, "ROW", null);
 					Utils.AddNode(xmlNode, "ID_STORE_GLOBAL", storeGuid);
 					Utils.AddNode(xmlNode, "GCODE", grouping.Key);
 					Utils.AddNode(xmlNode, "MIN", "0");
-					Utils.AddNode(xmlNode, "MAX", num.ToString());
-					Utils.AddNode(xmlNode, "CUR", num2.ToString());
-					Utils.AddNode(xmlNode, "STORE_ADDRESS", text);
-					Utils.AddNode(xmlNode, "BARCODES", text2);
+					Utils.AddNode(xmlNode, "MAX", maxSum.ToString());
+					Utils.AddNode(xmlNode, "CUR", stockSum.ToString());
+					Utils.AddNode(xmlNode, "STORE_ADDRESS", addresses);
+					Utils.AddNode(xmlNode, "BARCODES", barcodes);
 					Utils.AddNode(xmlNode, "STATUS", "Active");
-					Utils.AddNode(xmlNode, "QP", num3.ToString());
-					Utils.AddNode(xmlNode, "DOSE_DOTS1", (text3 != null) ? text3.Replace(',', '.') : null);
-					Utils.AddNode(xmlNode, "DOSE_COMMAS1", (text3 != null) ? text3.Replace('.', ',') : null);
+					Utils.AddNode(xmlNode, "QP", qp.ToString());
+					Utils.AddNode(xmlNode, "DOSE_DOTS1", (dose != null) ? dose.Replace(',', '.') : null);
+					Utils.AddNode(xmlNode, "DOSE_COMMAS1", (dose != null) ? dose.Replace('.', ',') : null);
 				}
 				return xmlDocument.InnerXml;
 			}

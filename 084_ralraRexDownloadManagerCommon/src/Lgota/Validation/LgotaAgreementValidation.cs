@@ -189,8 +189,7 @@ namespace ralraRex.DownloadManager.Common.Lgota.Validation
 
         private string ToXml(AgreementResult response)
         {
-            var xml = response.SerializeAsStoredProcParameter();
-            return xml;
+            return response.SerializeAsStoredProcParameter();
         }
     }
 

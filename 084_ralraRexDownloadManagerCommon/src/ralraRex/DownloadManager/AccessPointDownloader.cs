@@ -78,8 +78,7 @@ namespace ralraRex.DownloadManager
                 ap.FILE_DIRECTORY = uri.OriginalString;
             }
 
-            AccessPointManager apm = new AccessPointManager(ap);
-            return apm;
+            return new AccessPointManager(ap);
         }
 
         public string[] ListFolderContents(string url, string mask)

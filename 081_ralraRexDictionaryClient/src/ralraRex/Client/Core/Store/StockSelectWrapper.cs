@@ -80,8 +80,7 @@ namespace ralraRex.Client.Core.Store
                 _pluginForm.Show( selectMode );
                 // SelectResult is read after the form closes; true gives OK, anything else gives
                 // Cancel.
-                DialogResult _result = _pluginForm.SelectResult ? DialogResult.OK : DialogResult.Cancel;
-                return _result;
+                return _pluginForm.SelectResult ? DialogResult.OK : DialogResult.Cancel;
 
             }
             finally
