@@ -353,8 +353,7 @@ namespace ralraRex.Hosts
 		{
 			Debug.Assert(Host != null);
 			var src = new UpdateFilesSource(Host, this);
-			var updater = new ClientUpdater2(src, UpdaterExecutable);
-			return updater;
+			return new ClientUpdater2(src, UpdaterExecutable);
 		}
 
 		public virtual void StartUpdater()

@@ -21,8 +21,7 @@ namespace ralraRex.Hosts
         {
             unchecked
             {
-                var hashCode = _path.GetHashCode();
-                return hashCode;
+                return _path.GetHashCode();
             }
         }
 

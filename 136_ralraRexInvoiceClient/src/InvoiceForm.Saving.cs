@@ -261,7 +261,7 @@ namespace ralraRex.Invoice.Client
 
         private bool ValidateInvoice(ralraRex.Invoice.BusinessObjects.INVOICE invoice)
         {
-            var res = ProcInvoiceAction
+            return ProcInvoiceAction
                 .ValidateInvoice(
                     invoice, 
                     this.ucGosContract.Contract, 
@@ -271,7 +271,6 @@ namespace ralraRex.Invoice.Client
                     _supplierDataValidator,
                     false, // ignoreWarnings
                     isGardelia);
-            return res;
         }
 
         public DefaultBoolean IsCanBeSaved()
@@ -680,9 +679,7 @@ namespace ralraRex.Invoice.Client
                 return;
             }
 
-            INVOICE_ITEM invoiceItem = editingItem;
-
-            this._iic.PricingItem = invoiceItem;
+            this._iic.PricingItem = editingItem;
 
             PricingEntry pricingEntryRs = this._iic.Entries.Find("ЦРсНДС");
 

@@ -46,8 +46,7 @@ namespace ralraRex.Invoice.Client
             // Deep copies, so later edits to the lines do not reach this snapshot.
             List<ralraRex.Invoice.BusinessObjects.INVOICE_ITEM> original = EditObject.Items.Select(item =>
             {
-                ralraRex.Invoice.BusinessObjects.INVOICE_ITEM clonedINVOICE_ITEM = item.DeepBinaryClone();
-                return clonedINVOICE_ITEM;
+                return item.DeepBinaryClone();
             }).ToList();
 
             // Only lines with a non-empty GTIN count toward the number of codes the scan dialog
@@ -259,8 +258,7 @@ namespace ralraRex.Invoice.Client
         private ComparisonResult HasModifications()
         {
             // Compares the snapshot taken on load with the current object.
-            var difference = comparer.Compare(originalEditObject, EditObject);
-            return difference;
+            return comparer.Compare(originalEditObject, EditObject);
         }
 
         /// <summary>

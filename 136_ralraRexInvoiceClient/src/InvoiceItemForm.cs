@@ -74,9 +74,7 @@ namespace ralraRex.Invoice.Client
 				{
 					var i = this._form._invoice;
 
-					var date = RegisterPriceCache.Coalesce(i.INCOMING_BILL_DATE, i.INCOMING_DATE, i.DOCUMENT_DATE);
-
-					return date;
+					return RegisterPriceCache.Coalesce(i.INCOMING_BILL_DATE, i.INCOMING_DATE, i.DOCUMENT_DATE);
 				}
 			}
 

@@ -676,8 +676,7 @@ namespace ralraRex.InvoiceOut
             goodsStringList.Sort(delegate (string strA, string strB) { return string.CompareOrdinal(strA, strB); });
             // Header and goods are joined with ';'. With no items the result ends in a trailing
             // ';' after the header.
-            var result = string.Join(";", new string[] { headerString, string.Join(";" , goodsStringList) });
-            return result;
+            return string.Join(";", new string[] { headerString, string.Join(";" , goodsStringList) });
         }
 
         private static string CalculateMD5Hash(string input)

@@ -33,8 +33,7 @@ namespace ralraRex.InvoiceOut
         /// <returns>List of items</returns>
         public List<INVOICE_OUT_ITEM> List()
         {
-            List<INVOICE_OUT_ITEM> retVal = _loader.GetList();
-            return retVal;
+            return _loader.GetList();
         }
 
         /// <summary>
@@ -123,8 +122,7 @@ where l.ID_LOT_GLOBAL = @idLogGlobal
                     SqlDataAdapter da = new SqlDataAdapter(comm.SqlCommand);
                     DataSet ds = new DataSet();
                     da.Fill(ds);
-                    List<INVOICE_OUT_ITEM> retVal = _loader.GetList(ds.Tables[0]);
-                    return retVal;
+                    return _loader.GetList(ds.Tables[0]);
                 }
             }
         }
@@ -193,9 +191,7 @@ where l.ID_LOT_GLOBAL = @idLogGlobal
 
         public INVOICE_OUT_ITEM Load(Int64 itemId)
         {
-            INVOICE_OUT_ITEM retVal;
-            retVal = _loader.LoadById(itemId);
-            return retVal;
+            return _loader.LoadById(itemId);
         }
 
         /// <summary>
@@ -299,8 +295,7 @@ where l.ID_LOT_GLOBAL = @idLogGlobal
                     comm.CommandType = CommandType.StoredProcedure;
                     var dtData = new DataTable();
                     new SqlDataAdapter(comm).Fill(dtData);
-                    var itemsisted = _loader.GetList(dtData);
-                    return itemsisted;
+                    return _loader.GetList(dtData);
                 }
             }
         }

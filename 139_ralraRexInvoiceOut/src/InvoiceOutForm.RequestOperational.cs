@@ -523,7 +523,7 @@ namespace ralraRex.InvoiceOut
                 RecalcInvoiceOutItem(item, item.VAT_DISCOUNT);
 
                 form.InitForm(_invoiceOut, item, newItem, editMode, CanModifyDocument, GetPrice, this,
-                    (IReserveDocItem i) => { i.ACCESSIBLE = _reserve.UpdReserve(_invoiceOut, (IReserveDocItem)i); });
+                    (IReserveDocItem i) => { i.ACCESSIBLE = _reserve.UpdReserve(_invoiceOut, i); });
 
                 // On cancel the original line is left unchanged.
                 if (form.ShowDialog() != DialogResult.OK)

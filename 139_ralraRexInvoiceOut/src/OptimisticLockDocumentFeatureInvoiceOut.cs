@@ -11,8 +11,7 @@ namespace ralraRex.InvoiceOut
         public override long LoadTimestamp(object editObject)
         {
             INVOICE_OUT invoiceOut = (INVOICE_OUT)editObject;
-            long retVal = ralraRex.CommonEx.Base.ObjectController.OptimisticLockDocumentFeature.GetTimestamp(invoiceOut.ID_INVOICE_OUT_GLOBAL);
-            return retVal;
+            return ralraRex.CommonEx.Base.ObjectController.OptimisticLockDocumentFeature.GetTimestamp(invoiceOut.ID_INVOICE_OUT_GLOBAL);
         }
 
     }

@@ -53,8 +53,7 @@ namespace ralraRex.InternetOrder.BusinessObjects
     /// </summary>
     public object Clone()
     {
-      var obj = (INTERNET_ORDER_DP_ITEM)MemberwiseClone();
-      return obj;
+      return MemberwiseClone();
     }
 
     /// <summary>

@@ -276,8 +276,7 @@ namespace ralraRex.InternetOrder.Client
             }
             // Only the BENEFIT type, compared case-insensitively, counts as a benefit recipe.
             bool isBenefit = (string.Equals(type, "BENEFIT", StringComparison.InvariantCultureIgnoreCase));
-            var recipeLotInfo = new CommonEx.StockFilter.New.RetailRecipeSelectLotInfo(source, isBenefit);
-            return recipeLotInfo;
+            return new CommonEx.StockFilter.New.RetailRecipeSelectLotInfo(source, isBenefit);
         }
 
         /// <summary>
@@ -1166,7 +1165,7 @@ namespace ralraRex.InternetOrder.Client
             else if (e.Goods.Count > 0)
             {
                 mSaved = false;
-                var flag = false;
+                var merged = false;
                 foreach (var item in mInternetOrder.Items)
                 {
                     // Goods merge into the first lot-less line of the same goods. A new goods line
@@ -1174,11 +1173,11 @@ namespace ralraRex.InternetOrder.Client
                     if (item.ID_GOODS == itemChild.ID_GOODS && item.ID_LOT_GLOBAL == Guid.Empty)
                     {
                         item.QUANTITY += deltaQUANTITY;
-                        flag = true;
+                        merged = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!merged)
                 {
                     itemChild.QUANTITY = deltaQUANTITY;
                     mInternetOrder.Items.Add(itemChild);
@@ -1189,7 +1188,7 @@ namespace ralraRex.InternetOrder.Client
             else if (e.Services.Count > 0)
             {
                 mSaved = false;
-                var flag = false;
+                var merged = false;
                 foreach (var item in mInternetOrder.Items)
                 {
                     // Services merge into an existing line with the same non-empty ID_LOT_GLOBAL;
@@ -1197,11 +1196,11 @@ namespace ralraRex.InternetOrder.Client
                     if (item.ID_LOT_GLOBAL == itemChild.ID_LOT_GLOBAL && item.ID_LOT_GLOBAL != Guid.Empty)
                     {
                         item.QUANTITY += deltaQUANTITY;
-                        flag = true;
+                        merged = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!merged)
                 {
                     itemChild.QUANTITY = deltaQUANTITY;
                     mInternetOrder.Items.Add(itemChild);

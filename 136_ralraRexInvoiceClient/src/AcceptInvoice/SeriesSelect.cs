@@ -83,8 +83,7 @@ namespace ralraRex.Invoice.Client.AcceptInvoice
       if (loader.Collection.Count != 1)
         return null;
 
-      Series series = loader.Collection[0];
-      return series;
+      return loader.Collection[0];
     }
   }
 

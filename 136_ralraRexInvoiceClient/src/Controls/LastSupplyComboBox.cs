@@ -46,11 +46,11 @@ namespace ralraRex.Invoice.Client.Controls
 
 			using (StringReader reader = new StringReader(assortment.ToString()))
 			{
-				string str;
-				while ((str = reader.ReadLine()) != null)
+				string line;
+				while ((line = reader.ReadLine()) != null)
 				{
 					Size size = Graphics.FromHwnd(Handle)
-					                    .MeasureString(str,
+					                    .MeasureString(line,
 					                                   (bold) ? new Font(Font, FontStyle.Bold) : Font).ToSize();
 					height += size.Height;
 					if (width < size.Width)
@@ -108,17 +108,17 @@ namespace ralraRex.Invoice.Client.Controls
 
 			using (StringReader reader = new StringReader(str))
 			{
-				string str1;
+				string line;
 
 				// The rest of the first line starts right after the bold group name and steps down
 				// by its height; later lines step by their own measured height.
 				using(Brush textPen = new SolidBrush((selected) ? BackColor : Color.FromArgb(64, 64, 64)))
-				while ((str1 = reader.ReadLine()) != null)
+				while ((line = reader.ReadLine()) != null)
 				{
-					e.Graphics.DrawString(str1, Font, textPen,
+					e.Graphics.DrawString(line, Font, textPen,
 					                      (bold) ? e.Bounds.Left + assortmentSize.Width : e.Bounds.Left, top);
 
-					top += (bold) ? assortmentSize.Height : e.Graphics.MeasureString(str1, Font).ToSize().Height;
+					top += (bold) ? assortmentSize.Height : e.Graphics.MeasureString(line, Font).ToSize().Height;
 
 					bold = false;
 				}

@@ -180,8 +180,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport
 		private DigitalInvoiceItem2GoodsLink GetSelectedLink()
 		{
 			var index = gridGoods.View.FocusedRowHandle;
-			var link = (DigitalInvoiceItem2GoodsLink)gridGoods.View.GetRow(index);
-			return link;
+			return (DigitalInvoiceItem2GoodsLink)gridGoods.View.GetRow(index);
 		}
 
 		private void UpdateLinkButtonsStatus()

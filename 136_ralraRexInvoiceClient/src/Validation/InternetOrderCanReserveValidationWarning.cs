@@ -109,13 +109,13 @@ namespace ralraRex.Invoice.Client.Validation
             if (fromCache)
             {
                 // Получаем список товаров, по которым еще не получали данные из базы
-                var result1 = idGoodsList.AsQueryable().LeftOuterJoin(messages.AsQueryable(), x => x, x => x.Key, (x, y) => new Tuple<long, string>(x, y.Value)).ToList();
+                var goodsWithCachedMessages = idGoodsList.AsQueryable().LeftOuterJoin(messages.AsQueryable(), x => x, x => x.Key, (x, y) => new Tuple<long, string>(x, y.Value)).ToList();
 
                 // Cache hits go straight into the result; IDs whose join value is empty go on to
                 // the database query.
-                result = result1.Where(w => !string.IsNullOrEmpty(w.Item2)).ToDictionary(g => g.Item1, g => g.Item2);
+                result = goodsWithCachedMessages.Where(w => !string.IsNullOrEmpty(w.Item2)).ToDictionary(g => g.Item1, g => g.Item2);
 
-                idGoodsList = result1.Where(w => string.IsNullOrEmpty(w.Item2)).Select(s => s.Item1).ToList();
+                idGoodsList = goodsWithCachedMessages.Where(w => string.IsNullOrEmpty(w.Item2)).Select(s => s.Item1).ToList();
             }
 
             if (idGoodsList.Any())
@@ -145,7 +145,7 @@ namespace ralraRex.Invoice.Client.Validation
 
                     // Left join keeps goods with no orders so that they are cached as empty
                     // strings and are not queried again until the entry expires.
-                    var result2 = idGoodsList.AsQueryable().LeftOuterJoin(orderInfoList.AsQueryable(), x => x, x => x.Key,
+                    var goodsWithOrderMessages = idGoodsList.AsQueryable().LeftOuterJoin(orderInfoList.AsQueryable(), x => x, x => x.Key,
                         (x, y) => new Tuple<long, string>(x, string.IsNullOrEmpty(y.Value) ? string.Empty : string.Concat(messagePattern, y.Value)))
                         .ToList();
 
@@ -155,7 +155,7 @@ namespace ralraRex.Invoice.Client.Validation
 
                     var cache = Singleton.GetInstance().Cache;
 
-                    foreach (var item in result2)
+                    foreach (var item in goodsWithOrderMessages)
                     {
                         // Add does not overwrite an existing key, so an entry added by another
                         // line in the meantime is kept.

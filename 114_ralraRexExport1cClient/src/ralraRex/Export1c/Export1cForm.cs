@@ -67,12 +67,12 @@ namespace ralraRex.Export1c
         {
             // This key equals GetPrefix() + "Documents", which OnFormClosed writes, so both must
             // change together.
-            string test = Utils.RegistryLoad(this.GetType().Name + "_Documents", null);
-            if ((test == null) || (test.Trim() == "")) return;
-            string[] parts = test.Split(';');
+            string savedIds = Utils.RegistryLoad(this.GetType().Name + "_Documents", null);
+            if ((savedIds == null) || (savedIds.Trim() == "")) return;
+            string[] parts = savedIds.Split(';');
 
-            string text = string.Format("SELECT * FROM TABLE_DATA");
-            using (DataSet ds = dataService.Execute(text))
+            string sql = string.Format("SELECT * FROM TABLE_DATA");
+            using (DataSet ds = dataService.Execute(sql))
             {
                 // The outer loop follows the saved IDs, so the saved order is kept. An ID no
                 // longer present in TABLE_DATA is dropped.
@@ -170,8 +170,7 @@ namespace ralraRex.Export1c
         /// <returns></returns>
         private string GetPrefix()
         {
-            string prefixKey = this.GetType().Name + "_";
-            return prefixKey;
+            return this.GetType().Name + "_";
         }
 
 

@@ -42,8 +42,8 @@ namespace ralraRex.ServerScriptUtils
 
             using (var md5 = MD5.Create())
             {
-                var array = md5.ComputeHash(Encoding.Unicode.GetBytes(dataString));
-                return Convert.ToBase64String(array);
+                var hash = md5.ComputeHash(Encoding.Unicode.GetBytes(dataString));
+                return Convert.ToBase64String(hash);
             }
         }
     }

@@ -75,8 +75,7 @@ namespace ralraRex.InternetOrder.CourierService.Client
                 return null;
             // Copy loads the source row's Guid with the copy flag set, so the procedure decides
             // how the copy differs from the original.
-            CourierService.BusinessObjects.CourierService item = _bl.Load(id, editMode == EEditMode.Copy);
-            return item;
+            return _bl.Load(id, editMode == EEditMode.Copy);
         }
 
 

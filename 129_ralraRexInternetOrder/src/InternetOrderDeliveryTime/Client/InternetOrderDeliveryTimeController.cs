@@ -73,8 +73,7 @@ namespace ralraRex.InternetOrder.InternetOrderDeliveryTime.Client
                 return null;
             // Copy loads the source row's Guid with the copy flag set, so the procedure decides
             // how the copy differs from the original.
-            BusinessObjects.InternetOrderDeliveryTime item = _bl.Load(id, editMode == EEditMode.Copy);
-            return item;
+            return _bl.Load(id, editMode == EEditMode.Copy);
         }
 
 

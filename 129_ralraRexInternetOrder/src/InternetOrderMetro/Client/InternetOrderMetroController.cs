@@ -67,9 +67,7 @@ namespace ralraRex.InternetOrder.InternetOrderMetro.Client
 				return null;
 			}
 
-			var result = _bl.Load(guid, editMode == EEditMode.Copy);
-
-			return result;
+			return _bl.Load(guid, editMode == EEditMode.Copy);
 		}
 
         public override void Save(IBusinessObject item)

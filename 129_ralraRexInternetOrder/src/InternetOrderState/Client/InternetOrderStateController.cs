@@ -94,9 +94,7 @@ namespace ralraRex.InternetOrder.InternetOrderState.Client
             }
 
             // Copy mode sets the copy flag. Edit and Insert send false.
-            var data = _bl.Load(idValue, editMode == EEditMode.Copy);
-
-            return data;
+            return _bl.Load(idValue, editMode == EEditMode.Copy);
         }
 
         /// <summary>

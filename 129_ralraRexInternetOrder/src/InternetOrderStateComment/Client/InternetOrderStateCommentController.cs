@@ -79,8 +79,7 @@ namespace ralraRex.InternetOrder.InternetOrderStateComment.Client
 				return null;
 			}
 			// The copy flag is true only in Copy mode.
-			BusinessObjects.InternetOrderStateComment diagnosis = _bl.Load(objectId, editMode == EEditMode.Copy);
-			return diagnosis;
+			return _bl.Load(objectId, editMode == EEditMode.Copy);
 		}
 		/// <summary>
 		/// Сохранение объекта комментария.

@@ -954,9 +954,7 @@ namespace ralraRex.Invoice.Client.DigitalInvoicesImport.Import.CustomGoodsConcur
 
                 // With the difference box off, both sides are false and no line is dropped. With
                 // it on, only differing lines pass.
-                var res = (all || validateConcuded) && diff == diffSign;
-
-                return res;
+                return (all || validateConcuded) && diff == diffSign;
             });
 
             gridGoods.BindingSource.ResumeBinding();

@@ -182,8 +182,7 @@ namespace ralraRex.InvoiceOut.Bill.New.Server
                     string s = (string)command.ExecuteScalar();
                     // Any value other than "Нет", including no row at all, counts as true, so
                     // monitoring is on unless switched off explicitly.
-                    Boolean b = (string)command.ExecuteScalar() == "Нет" ? false : true;
-                    return b;
+                    return (string)command.ExecuteScalar() == "Нет" ? false : true;
                 }
             }
         }
