@@ -840,18 +840,18 @@ namespace ralraRex.ActDisassembling.Client
 
                     // A lot that is already in the document is edited in place rather than added a
                     // second time.
-                    var flag = false;
+                    var found = false;
                     foreach (var t in _editItem.Items)
                     {
                         if (item.ID_LOT_FROM == t.ID_LOT_FROM)
                         {
-                            flag = true;
+                            found = true;
                             item = t;
                             break;
                         }
                     }
 
-                    if (!flag)
+                    if (!found)
                     {
                         if (OnDoubleClick(item, EEditMode.emNew))
                         {

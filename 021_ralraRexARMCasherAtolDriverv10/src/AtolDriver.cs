@@ -1183,9 +1183,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
                 _driver.setParam(Constants.LIBFPTR_PARAM_DATA_TYPE, Constants.LIBFPTR_DT_STATUS);
                 CheckResult(_driver.queryData());
 
-                DateTime result = _driver.getParamDateTime(Constants.LIBFPTR_PARAM_DATE_TIME);
-
-                return result;
+                return _driver.getParamDateTime(Constants.LIBFPTR_PARAM_DATE_TIME);
             }
             set
             {
@@ -1207,9 +1205,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             {
                 _driver.setParam(Constants.LIBFPTR_PARAM_FN_DATA_TYPE, Constants.LIBFPTR_FNDT_LAST_RECEIPT);
                 CheckResult(_driver.fnQueryData());
-                DateTime result = _driver.getParamDateTime(Constants.LIBFPTR_PARAM_DATE_TIME);
-
-                return result;
+                return _driver.getParamDateTime(Constants.LIBFPTR_PARAM_DATE_TIME);
             }
         }
 
@@ -1454,8 +1450,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             {
                 _driver.setParam(Constants.LIBFPTR_PARAM_DATA_TYPE, Constants.LIBFPTR_DT_STATUS);
                 CheckResult(_driver.queryData());
-                int res = (int)_driver.getParamInt(Constants.LIBFPTR_PARAM_SHIFT_NUMBER);
-                return res;
+                return (int)_driver.getParamInt(Constants.LIBFPTR_PARAM_SHIFT_NUMBER);
             }
         }
 
@@ -1468,8 +1463,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
             {
                 _driver.setParam(Constants.LIBFPTR_PARAM_DATA_TYPE, Constants.LIBFPTR_DT_STATUS);
                 CheckResult(_driver.queryData());
-                int res = (int)_driver.getParamInt(Constants.LIBFPTR_PARAM_DOCUMENT_NUMBER);
-                return res;
+                return (int)_driver.getParamInt(Constants.LIBFPTR_PARAM_DOCUMENT_NUMBER);
             }
         }
 
@@ -1635,8 +1629,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10
                 _driver.setParam(Constants.LIBFPTR_PARAM_RECEIPT_TYPE, Constants.LIBFPTR_RT_SELL);
                 CheckResult(_driver.queryData());
 
-                decimal result = Convert.ToDecimal(_driver.getParamDouble(Constants.LIBFPTR_PARAM_SUM));
-                return result;
+                return Convert.ToDecimal(_driver.getParamDouble(Constants.LIBFPTR_PARAM_SUM));
             }
         }
 

@@ -556,9 +556,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                 _driver.setParam(1074, contractorInfo.Phone);//телефон оператора перевода
                 _driver.setParam(1075, contractorInfo.BankPhone);//телефон банка
                 _driver.utilFormTlv();
-                byte[] data = _driver.getParamByteArray(65624);
-
-                return data;
+                return _driver.getParamByteArray(65624);
             }
             return null;
         }
@@ -598,9 +596,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             _driver.setParam(1171, item.SupplierInfo.Phone);
             _driver.setParam(1225, item.SupplierInfo.Name);
             _driver.utilFormTlv();
-            byte[] data = _driver.getParamByteArray(65624);
-
-            return data;
+            return _driver.getParamByteArray(65624);
         }
 
         private void CloseCheck(KKM_CHEQUE cheque)
@@ -750,17 +746,14 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
 
             _driver.utilFormTlv();
 
-            byte[] data = _driver.getParamByteArray(65624);
-
-            return data;
+            return _driver.getParamByteArray(65624);
         }
 
         public long GetLastDocumentNUmber()
         {
             _driver.setParam(65622, 4u);
             _driver.fnQueryData();
-            uint num = _driver.getParamInt(65598);
-            return num;
+            return _driver.getParamInt(65598);
         }
 
         public override void RemoveKizMark(string kizBarcode)
@@ -1194,8 +1187,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             {
                 _driver.setParam(65587, 0u);
                 CheckResult(_driver.queryData());
-                DateTime date_time = _driver.getParamDateTime(65590);
-                return date_time;
+                return _driver.getParamDateTime(65590);
             }
             set
             {
@@ -1211,8 +1203,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                 _driver.setParam(65622, 4u);
                 CheckResult(_driver.fnQueryData());
 
-                DateTime date_time = _driver.getParamDateTime(65590);
-                return date_time;
+                return _driver.getParamDateTime(65590);
             }
         }
 
@@ -1243,9 +1234,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                 // последний номер документа смотри
                 _driver.setParam(65587, 0u);
                 CheckResult(_driver.queryData());
-                uint num = _driver.getParamInt(65597);
-                ARMLogger.Trace(string.Format("Номер чека от ККМ: {0}", num));
-                return num;
+                uint chequeNumber = _driver.getParamInt(65597);
+                ARMLogger.Trace(string.Format("Номер чека от ККМ: {0}", chequeNumber));
+                return chequeNumber;
             }
         }
 
@@ -1297,9 +1288,9 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             {
                 ThrowKKMOffException();
             }
-            string num = _driver.getParamString(65559);
-            ARMLogger.Trace("Заводской номер ККМ: {0}", num);
-            return num;
+            string serialNumber = _driver.getParamString(65559);
+            ARMLogger.Trace("Заводской номер ККМ: {0}", serialNumber);
+            return serialNumber;
         }
 
         public bool AllowPrintChequeWithoutOpenCashSession
@@ -1534,8 +1525,7 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
                 _driver.setParam(65564, 0u);
                 _driver.setParam(65545, 1u);
                 CheckResult(_driver.queryData());
-                decimal getParamDouble = Convert.ToDecimal(_driver.getParamDouble(65613));
-                return getParamDouble;
+                return Convert.ToDecimal(_driver.getParamDouble(65613));
             }
         }
 
@@ -1621,10 +1611,10 @@ namespace ralraRex.ARMCasher.AtolDriver_v10_FFD_1_2
             {
                 _driver.setParam(65587, 14u);
                 CheckResult(_driver.queryData());
-                uint obj = _driver.getParamInt(65592);
+                uint sessionState = _driver.getParamInt(65592);
                 // Any non-zero session state counts as open, unlike CheckKizMark, which tests for
                 // the opened state only.
-                if (obj == 0u)
+                if (sessionState == 0u)
                 {
                     return false;
                 }

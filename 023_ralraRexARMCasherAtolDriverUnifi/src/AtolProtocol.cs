@@ -81,8 +81,7 @@ namespace ralraRex.ARMCasher.AtolDriverUnified
                     // Stored so that GetResponseResult can skip error-code parsing for the state
                     // request.
                     _actionCommand = requestData.ActionCommand;
-                    var result = SendRequest(requestData);
-                    return result;
+                    return SendRequest(requestData);
                 }
                 catch (Exception ex)
                 {

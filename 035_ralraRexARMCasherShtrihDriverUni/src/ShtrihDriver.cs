@@ -577,8 +577,7 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
             byte[] tagNum = ArrayConverter.ConvertToArrayX(tagNumber, 2);
             byte[] tagValue = ArrayConverter.StringToBytesArray(encoding, tagValueStr);
             byte[] tagLen = ArrayConverter.ConvertToArrayX(tagValue.Length, sizeLength);
-            byte[] result = ArrayConverter.Combine(new[] { tagNum, tagLen, tagValue });
-            return result;
+            return ArrayConverter.Combine(new[] { tagNum, tagLen, tagValue });
         }
 
         /// <summary>
@@ -1189,15 +1188,13 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
         public KKMFullState GetKKMFullState()
         {
             ShtrihResponseData response = CreateRequest(ShtrihActionCommand.FullStateRequest);
-            var state = new KKMFullState(response.Data);
-            return state;
+            return new KKMFullState(response.Data);
         }
 
         public KKMShortState GetKKMShortState()
         {
             ShtrihResponseData response = CreateRequest(ShtrihActionCommand.ShortStateRequest);
-            var state = new KKMShortState(response.Data);
-            return state;
+            return new KKMShortState(response.Data);
         }
 
         /// <summary>
@@ -1506,11 +1503,11 @@ namespace ralraRex.ARMCasher.ShtrihDriverUnified
         {
             // The string goes into a fixed 40-byte field, and a flags byte is placed in front of
             // it. The flags are summed, so distinct bit values combine like a bitwise OR.
-            byte[] str = ArrayConverter.StringToBytesArray(_encoding, data, 40);
+            byte[] stringBytes = ArrayConverter.StringToBytesArray(_encoding, data, 40);
             byte flagsByte = 0;
             foreach (byte flag in flags) flagsByte += flag;
-            ArrayConverter.AddFirst(ref str, flagsByte);
-            CreateRequest(ShtrihActionCommand.PrintStandardString, str);
+            ArrayConverter.AddFirst(ref stringBytes, flagsByte);
+            CreateRequest(ShtrihActionCommand.PrintStandardString, stringBytes);
         }
         #endregion
 

@@ -69,7 +69,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver
         /// </summary>
         private bool DrawString(string str, bool isWide, bool wrap)
         {
-            List<string> list = new List<string>();
+            List<string> lines = new List<string>();
             if (str.Replace("%##%", "").Length > _chequeWidth)
             {
                 if (wrap)
@@ -79,76 +79,76 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver
                     ' ',
                     '\n'
                     }, StringSplitOptions.RemoveEmptyEntries);
-                    List<string> list2 = new List<string>();
-                    foreach (string text in source)
+                    List<string> pieces = new List<string>();
+                    foreach (string word in source)
                     {
                         // A single word longer than the width is cut into width-sized pieces. For
                         // example, a 23-character word at width 10 becomes pieces of 10, 10 and 3
                         // characters.
-                        if (text.Length > _chequeWidth)
+                        if (word.Length > _chequeWidth)
                         {
-                            string text2 = text;
+                            string rest = word;
                             do
                             {
-                                list2.Add(text2.Substring(0, (text2.Length > _chequeWidth) ? _chequeWidth : text2.Length));
-                                text2 = text2.Substring((text2.Length > _chequeWidth) ? _chequeWidth : text2.Length, text2.Length - ((text2.Length > _chequeWidth) ? _chequeWidth : text2.Length));
+                                pieces.Add(rest.Substring(0, (rest.Length > _chequeWidth) ? _chequeWidth : rest.Length));
+                                rest = rest.Substring((rest.Length > _chequeWidth) ? _chequeWidth : rest.Length, rest.Length - ((rest.Length > _chequeWidth) ? _chequeWidth : rest.Length));
                             }
-                            while (text2.Length > 0);
+                            while (rest.Length > 0);
                         }
                         else
                         {
-                            list2.Add(text);
+                            pieces.Add(word);
                         }
                     }
-                    string text3 = string.Empty;
-                    foreach (string text4 in list2)
+                    string line = string.Empty;
+                    foreach (string piece in pieces)
                     {
                         // Pieces are joined with one space until adding the next piece would
                         // exceed the width. That piece then starts the next line. The last line is
                         // added after the loop, so the output always has at least one line.
-                        if ((text3 + " " + text4).Length > _chequeWidth)
+                        if ((line + " " + piece).Length > _chequeWidth)
                         {
-                            list.Add(text3);
-                            text3 = text4;
+                            lines.Add(line);
+                            line = piece;
                         }
                         else
                         {
-                            text3 = text3 + " " + text4;
+                            line = line + " " + piece;
                         }
                     }
-                    list.Add(text3);
+                    lines.Add(line);
                 }
                 else
                 {
-                    list.Add(str.Substring(0, _chequeWidth));
+                    lines.Add(str.Substring(0, _chequeWidth));
                 }
             }
             else
             {
-                list.Add(str);
+                lines.Add(str);
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 // The "%##%" marker splits a line into a left part and a right part, and the right
                 // part is aligned to the right edge. At width 35, "Total%##%100.00" becomes
                 // "Total" padded to 29 characters plus "100.00", which is 35 in total. Any other
                 // number of markers just removes them.
-                if (list[i].IndexOf("%##%") != -1)
+                if (lines[i].IndexOf("%##%") != -1)
                 {
-                    string[] array = list[i].Split(new string[]
+                    string[] parts = lines[i].Split(new string[]
                     {
                     "%##%"
                     }, StringSplitOptions.None);
-                    if (array != null)
+                    if (parts != null)
                     {
-                        if (array.Length == 2)
-                            list[i] = array[0].PadRight(_chequeWidth - array[1].Length) + array[1];
+                        if (parts.Length == 2)
+                            lines[i] = parts[0].PadRight(_chequeWidth - parts[1].Length) + parts[1];
                         else
-                            list[i] = list[i].Replace("%##%", "");
+                            lines[i] = lines[i].Replace("%##%", "");
                     }
                 }
             }
-            foreach (string stringForPrinting in list)
+            foreach (string stringForPrinting in lines)
             {
 
                 _driver.StringForPrinting = stringForPrinting;

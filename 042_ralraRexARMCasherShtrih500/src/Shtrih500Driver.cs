@@ -421,8 +421,7 @@ namespace ralraRex.ARMCasher.Shtrih500
         public string GetKKMState()
         {
             _driver.GetECRStatus();
-            var ret = string.Format("Режим: {0}",_driver.ECRModeDescription);
-            return ret;
+            return string.Format("Режим: {0}",_driver.ECRModeDescription);
         }
 
         public void PrintSectionReport(List<KKM_SectionReportData> reportData, decimal summTotal)

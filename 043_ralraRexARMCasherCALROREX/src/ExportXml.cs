@@ -44,7 +44,7 @@ namespace ralraRex.ARMCasher_CALROREX
         public PEOPLES GetPeopleCallback(XmlNode doc)
         {
             DataSet tables = new DataSet();
-            SqlLoaderEx<PEOPLES> ex = new SqlLoaderEx<PEOPLES>();
+            SqlLoaderEx<PEOPLES> loader = new SqlLoaderEx<PEOPLES>();
             using (SqlConnection connection = new SqlConnection(AppConfig.ConnectionString))
             {
                 SqlCommand selectCommand = new SqlCommand("USP_CALROREX_GET_PEOPLES_CALLBACK_DATA", connection);
@@ -58,7 +58,7 @@ namespace ralraRex.ARMCasher_CALROREX
             {
                 throw new Exception("Ошибка при преобразовании ответки по полису");
             }
-            System.Collections.Generic.List<PEOPLES> list = ex.GetList(tables.Tables[0]);
+            System.Collections.Generic.List<PEOPLES> list = loader.GetList(tables.Tables[0]);
             if (list.Count == 0)
             {
                 // A reply that yields no rows is an error; when several rows come back, only the
@@ -71,8 +71,8 @@ namespace ralraRex.ARMCasher_CALROREX
         public RECIPE GetRecipeCallback(XmlNode doc)
         {
             DataSet tables = new DataSet();
-            SqlLoaderEx<RECIPE> ex = new SqlLoaderEx<RECIPE>();
-            SqlLoaderEx<RECIPE_ITEM> ex2 = new SqlLoaderEx<RECIPE_ITEM>();
+            SqlLoaderEx<RECIPE> recipeLoader = new SqlLoaderEx<RECIPE>();
+            SqlLoaderEx<RECIPE_ITEM> itemLoader = new SqlLoaderEx<RECIPE_ITEM>();
             using (SqlConnection connection = new SqlConnection(AppConfig.ConnectionString))
             {
                 SqlCommand selectCommand = new SqlCommand("USP_CALROREX_GET_RECIPE_CALLBACK_DATA", connection);
@@ -86,14 +86,14 @@ namespace ralraRex.ARMCasher_CALROREX
                 // prescription.
                 throw new Exception("Ошибка при преобразовании ответки по полису");
             }
-            System.Collections.Generic.List<RECIPE> list = ex.GetList(tables.Tables[0]);
+            System.Collections.Generic.List<RECIPE> list = recipeLoader.GetList(tables.Tables[0]);
             if (list.Count == 0)
             {
                 throw new Exception("Не удалось получить информацию по рецепту");
             }
             // The procedure must return a second result set with the prescription lines, or
             // indexing Tables[1] throws.
-            list[0].Items = ex2.GetList(tables.Tables[1]);
+            list[0].Items = itemLoader.GetList(tables.Tables[1]);
             return list[0];
         }
 

@@ -265,9 +265,9 @@ namespace ralraRex.ARMCasher_CALROREX
 			if (callbackResult)
 			{
 				bl.Save(callbackRecipe);
-				string text = String.IsNullOrWhiteSpace(callbackRecipe.DOC_NUM) ? "Сформирован рецепт без номера."
+				string message = String.IsNullOrWhiteSpace(callbackRecipe.DOC_NUM) ? "Сформирован рецепт без номера."
 					: String.Format("Сформирован рецепт № {0}{1}Не забудьте пронумеровать бланк!", callbackRecipe.DOC_NUM, Environment.NewLine);
-				return MessageBoxCustom.Show(text, parent);
+				return MessageBoxCustom.Show(message, parent);
 			}
 			// подтверждение от фонда так и не пришло - удаляем неотправленный файл подтверждения
 			var ap = new ACCESS_POINT_BL(MultiServerBL.ServerConnectionString);

@@ -130,14 +130,14 @@ namespace ralraRex.ARMPinpad.TaltaTo
         {
             res = res.Substring(res.IndexOf('|'), res.Length - res.IndexOf('|'));
             string pattern = @"[|][\+][+|=\s]*[=][|]";
-            bool flag = Regex.IsMatch(res, pattern, RegexOptions.IgnoreCase);
+            bool eofFound = Regex.IsMatch(res, pattern, RegexOptions.IgnoreCase);
             res = res.Substring(0, res.LastIndexOf("|") + 1);
             
-            if (flag && !eofPrinted)
+            if (eofFound && !eofPrinted)
             {
                 eofPrinted = true;
             }
-            else if (flag && eofPrinted)
+            else if (eofFound && eofPrinted)
             {
              
 
@@ -199,7 +199,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
                 Marshal.Copy(inBytes, 0, inBuffer, inBytes.Length);
                 self = eftp_create(path.ToPointer());
 
-                bool flag50 = false;
+                bool code31Received = false;
                 //создание библиотечного блока вызовом точки входа в dll
                 // метод возвращает указатель на объект , создаётся объект в памяти self
                 // с помощью eftp_do выполняется запрос
@@ -216,15 +216,15 @@ namespace ralraRex.ARMPinpad.TaltaTo
                         d.GetChars(outBytes, 0, outBytes.Length, outChars, 0);
                         Console.WriteLine(outChars);
 
-                        string result0 = new string(outChars);
-                        LogMessage(result0);
-                        if (result0.StartsWith("31"))
-                            flag50 = true;
+                        string response = new string(outChars);
+                        LogMessage(response);
+                        if (response.StartsWith("31"))
+                            code31Received = true;
 
                         Thread.Sleep(200);
                     } while (re == EFTP_SUCCESS);
 
-                    if (flag50 && re == EFTP_TRY_OPER_LATER)
+                    if (code31Received && re == EFTP_TRY_OPER_LATER)
                     {
                         inBytes = en.GetBytes("1000199993700C" + m_amount.ToString("D12") + "\0");
                         Marshal.Copy(inBytes, 0, inBuffer, inBytes.Length);
@@ -262,8 +262,8 @@ namespace ralraRex.ARMPinpad.TaltaTo
                 d.GetChars(outBytes, 0, outBytes.Length, outChars, 0);
                 Console.WriteLine(outChars);
 
-                string result1 = new string(outChars);
-                LogMessage(result1);            
+                string finalResponse = new string(outChars);
+                LogMessage(finalResponse);            
             }
             catch
             {
@@ -275,9 +275,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
                 eftp_destroy(self);
             }
 
-            ICardAuthorizeTransaction authorizeTransaction = new TaltaToCardAuthorizeTransaction(cheque.ID_CHEQUE_GLOBAL, m_amount, codeAuthOperation, message, this);
-
-            return authorizeTransaction;
+            return new TaltaToCardAuthorizeTransaction(cheque.ID_CHEQUE_GLOBAL, m_amount, codeAuthOperation, message, this);
         }
 
         /// <summary>

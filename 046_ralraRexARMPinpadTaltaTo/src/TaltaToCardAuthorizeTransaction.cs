@@ -42,8 +42,7 @@ namespace ralraRex.ARMPinpad.TaltaTo
             pars.REF_NUMBER = this.ReferenceNumber;
             pars.AUTHCODE = this.AuthorizationCode;
 
-            string result = pinpad.Abort(this.ChequeId, this.Sum, pars);
-            return result;
+            return pinpad.Abort(this.ChequeId, this.Sum, pars);
         }
 
     }

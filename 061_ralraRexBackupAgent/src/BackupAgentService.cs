@@ -233,8 +233,7 @@ namespace ralraRex.BackupAgent {
 			OnProgress(listener, "Упаковка резервной копии БД завершена");
 			fileName = archiveFileName;
 			OnProgress(listener, "Начинается передача архива с резервной копией БД");
-			Stream result = new FileStream(archiveFilePath, FileMode.Open, FileAccess.Read, FileShare.Read, 8192, FileOptions.DeleteOnClose);
-			return result;
+			return new FileStream(archiveFilePath, FileMode.Open, FileAccess.Read, FileShare.Read, 8192, FileOptions.DeleteOnClose);
 		}
 
 		#region IBackupAgentSettings Members
@@ -272,8 +271,7 @@ namespace ralraRex.BackupAgent {
 		}
 
 		public bool GetSqlServerSecurity(SqlServerInstance instance, out SqlServerSecurity security) {
-			var r = _settings.GetSqlServerSecurity(instance, out security);
-			return r;
+			return _settings.GetSqlServerSecurity(instance, out security);
 		}
 
 		public void SetSqlServerSecurity(SqlServerInstance instance, SqlServerSecurity security) {
@@ -281,13 +279,11 @@ namespace ralraRex.BackupAgent {
 		}
 
 		public SqlServerDatabase[] GetDatabases(SqlServerInstance instance, SqlServerSecurity security) {
-			var result = _settings.GetDatabases(instance, security);
-			return result;
+			return _settings.GetDatabases(instance, security);
 		}
 
 		public string[] ConfiguredDatabases(SqlServerInstance instance) {
-			var result = _settings.ConfiguredDatabases(instance);
-			return result;
+			return _settings.ConfiguredDatabases(instance);
 		}
 
 		public void AddConfiguredDatabase(SqlServerInstance instance, SqlServerDatabase database) {

@@ -833,8 +833,7 @@ namespace ralraRex.Cheque.BusinessObjects
         {
             get
             {
-                var res = CHEQUE_ITEMS.Sum(ci => ci.PREPAYMENTSOURCE == null ? 0 : ci.PREPAYMENTSOURCE.Summ);
-                return res;
+                return CHEQUE_ITEMS.Sum(ci => ci.PREPAYMENTSOURCE == null ? 0 : ci.PREPAYMENTSOURCE.Summ);
             }
         }
 

@@ -153,8 +153,7 @@ namespace ralraRex.Cheque.BusinessObjects
             {
                 // BONUS is an int that was already truncated, so this sum can fall short of the
                 // untruncated per-unit bonus times the quantity.
-                decimal val = BONUS + BONUS_PROVISOR + MARGIN_BONUS;
-                return val;
+                return BONUS + BONUS_PROVISOR + MARGIN_BONUS;
             }
         }
 
@@ -163,8 +162,7 @@ namespace ralraRex.Cheque.BusinessObjects
         {
             get
             {
-                decimal val = BONUS_UNIT + BONUS_PROVISOR_UNIT + MARGIN_BONUS_UNIT;
-                return val;
+                return BONUS_UNIT + BONUS_PROVISOR_UNIT + MARGIN_BONUS_UNIT;
             }
         }        
 
@@ -800,8 +798,8 @@ namespace ralraRex.Cheque.BusinessObjects
             // A marking code with an unseen BARCODE is linked to this cheque and line and
             // appended. A repeat of a known BARCODE only adds its quantity to the first matching
             // entry, so no second entry is created.
-            var tmp = _kiz.Where(x => x.BARCODE == aItem.BARCODE).FirstOrDefault();
-            if (tmp == null)
+            var existing = _kiz.Where(x => x.BARCODE == aItem.BARCODE).FirstOrDefault();
+            if (existing == null)
             {
                 aItem.ID_DOCUMENT = ID_CHEQUE_GLOBAL;
                 aItem.ID_DOCUMENT_ITEM = ID_CHEQUE_ITEM_GLOBAL;
@@ -815,7 +813,7 @@ namespace ralraRex.Cheque.BusinessObjects
                 var usedCnt = _kiz.Where(x => x.BARCODE == aItem.BARCODE).Select(x => x.QUANTITY).Sum();
                 if (aItem.DENOMINATOR <= usedCnt)
                     throw new Exception("Добавить киз нельзя (количество разукомплектованного товара меньше добавляемого)");
-                tmp.QUANTITY += aItem.QUANTITY;
+                existing.QUANTITY += aItem.QUANTITY;
             }
             var newQuantity = _kiz.Select(x => x.QUANTITY).Sum();
             // The line quantity only ever grows to cover the marked units and is never lowered
@@ -833,8 +831,8 @@ namespace ralraRex.Cheque.BusinessObjects
         {
             if (aItem == null)
                 return;
-            var tmp = _kiz.Where(x => x.GTIN_SGTIN == aItem.GTIN_SGTIN).FirstOrDefault();
-            if (tmp == null)
+            var existing = _kiz.Where(x => x.GTIN_SGTIN == aItem.GTIN_SGTIN).FirstOrDefault();
+            if (existing == null)
             {
                 aItem.ID_DOCUMENT = ID_CHEQUE_GLOBAL;
                 aItem.ID_DOCUMENT_ITEM = ID_CHEQUE_ITEM_GLOBAL;
@@ -845,7 +843,7 @@ namespace ralraRex.Cheque.BusinessObjects
                 var usedCnt = _kiz.Where(x => x.GTIN_SGTIN == aItem.GTIN_SGTIN).Select(x => x.QUANTITY).Sum();
                 if (aItem.DENOMINATOR <= usedCnt)
                     throw new Exception("Добавить киз нельзя (количество разукомплектованного товара меньше добавляемого)");
-                tmp.QUANTITY += aItem.QUANTITY;
+                existing.QUANTITY += aItem.QUANTITY;
             }
             var newQuantity = _kiz.Select(x => x.QUANTITY).Sum();
             QUANTITY = Math.Max(QUANTITY, newQuantity);

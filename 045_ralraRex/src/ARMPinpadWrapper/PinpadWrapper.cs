@@ -34,8 +34,7 @@ namespace ralraRex.ARMPinpadWrapper
             }
 
             PinpadWrapperCore.CardAutorize(track2, ref nativeData);
-            var answer = new AuthorizeAnswer(nativeData);
-            return answer;
+            return new AuthorizeAnswer(nativeData);
         }
 
         public static int ReadCardSber(ref string Last4Digit, ref string Hash)

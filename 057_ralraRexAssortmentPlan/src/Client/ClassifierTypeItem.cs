@@ -24,28 +24,28 @@ namespace ralraRex.AssortmentPlan.Client
             // delegate between read and write.
             add
             {
-                CorrectionItemAddEventHandler handler2;
+                CorrectionItemAddEventHandler previous;
                 CorrectionItemAddEventHandler handler = this.itemAdded;
                 do
                 {
-                    handler2 = handler;
-                    CorrectionItemAddEventHandler handler3 = (CorrectionItemAddEventHandler) Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemAddEventHandler>(ref this.itemAdded, handler3, handler2);
+                    previous = handler;
+                    CorrectionItemAddEventHandler updated = (CorrectionItemAddEventHandler) Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemAddEventHandler>(ref this.itemAdded, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             // Same retry loop as add, so a concurrent subscribe is not lost during removal.
             remove
             {
-                CorrectionItemAddEventHandler handler2;
+                CorrectionItemAddEventHandler previous;
                 CorrectionItemAddEventHandler handler = this.itemAdded;
                 do
                 {
-                    handler2 = handler;
-                    CorrectionItemAddEventHandler handler3 = (CorrectionItemAddEventHandler) Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemAddEventHandler>(ref this.itemAdded, handler3, handler2);
+                    previous = handler;
+                    CorrectionItemAddEventHandler updated = (CorrectionItemAddEventHandler) Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemAddEventHandler>(ref this.itemAdded, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
 
@@ -53,27 +53,27 @@ namespace ralraRex.AssortmentPlan.Client
         {
             add
             {
-                CorrectionItemDeleteEventHandler handler2;
+                CorrectionItemDeleteEventHandler previous;
                 CorrectionItemDeleteEventHandler handler = this.itemDeleted;
                 do
                 {
-                    handler2 = handler;
-                    CorrectionItemDeleteEventHandler handler3 = (CorrectionItemDeleteEventHandler) Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemDeleteEventHandler>(ref this.itemDeleted, handler3, handler2);
+                    previous = handler;
+                    CorrectionItemDeleteEventHandler updated = (CorrectionItemDeleteEventHandler) Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemDeleteEventHandler>(ref this.itemDeleted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                CorrectionItemDeleteEventHandler handler2;
+                CorrectionItemDeleteEventHandler previous;
                 CorrectionItemDeleteEventHandler handler = this.itemDeleted;
                 do
                 {
-                    handler2 = handler;
-                    CorrectionItemDeleteEventHandler handler3 = (CorrectionItemDeleteEventHandler) Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemDeleteEventHandler>(ref this.itemDeleted, handler3, handler2);
+                    previous = handler;
+                    CorrectionItemDeleteEventHandler updated = (CorrectionItemDeleteEventHandler) Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange<CorrectionItemDeleteEventHandler>(ref this.itemDeleted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
 

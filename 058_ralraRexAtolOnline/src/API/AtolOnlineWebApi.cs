@@ -13,8 +13,6 @@ namespace ralraRex.AtolOnline.API
     {
         private const string _POST = "POST";
         private const string _GET = "GET";
-        private const SecurityProtocolType _tls11 = (SecurityProtocolType)768;
-        private const SecurityProtocolType _tls12 = (SecurityProtocolType)3072;
 
         private Settings _settings;
         private ConnectionManager _connectionManager;
@@ -24,7 +22,7 @@ namespace ralraRex.AtolOnline.API
             {
                 if (_connectionManager == null)
                 {                    
-                    _connectionManager = new ConnectionManager(_tls12 | _tls11 | SecurityProtocolType.Tls);
+                    _connectionManager = new ConnectionManager(SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls);
                 }
                 return _connectionManager;
             }
@@ -138,9 +136,7 @@ namespace ralraRex.AtolOnline.API
                 Body = string.Empty
             };
 
-            var resultReg = GetResultV2<FiscalDocumentResult>(sr);
-
-            return resultReg;
+            return GetResultV2<FiscalDocumentResult>(sr);
         }
 
         public string GetRegistrationDocumentScheme()
@@ -155,8 +151,7 @@ namespace ralraRex.AtolOnline.API
             Logger.Trace(requestWrapper.ToString());
             var response = connectionManager.SendRequestAndGetResponse(requestWrapper);
             Logger.Trace(response.ToString());
-            var result = ProcessResponse<T>(response);
-            return result;
+            return ProcessResponse<T>(response);
         }
 
 

@@ -261,9 +261,7 @@ namespace ralraRex.AtolOnline.API
             // Math.Min keeps the share from ever exceeding the remaining sum. When quantity equals
             // fullQuantity the result is the whole remaining sum, as long as that sum has no more
             // than two decimals.
-            decimal result = signFullSum * Math.Min(absFullSum, Math.Floor(absFullSum * quantity * 100.0m / fullQuantity) / 100.0m);
-
-            return result;
+            return signFullSum * Math.Min(absFullSum, Math.Floor(absFullSum * quantity * 100.0m / fullQuantity) / 100.0m);
         }
 
         /// <summary>

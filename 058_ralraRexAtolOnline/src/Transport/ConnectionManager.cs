@@ -12,14 +12,9 @@ namespace ralraRex.AtolOnline.Transport
     public class ConnectionManager : MarshalByRefObject
     {
         /// <summary>
-        /// TLS 1.2 (в перечислении .NET Framework 4.0 отсутствует).
-        /// </summary>
-        private const SecurityProtocolType Tls12 = (SecurityProtocolType)3072;
-
-        /// <summary>
         /// This sets the process-wide protocol to TLS 1.2 by default.
         /// </summary>
-        public ConnectionManager() : this(Tls12)
+        public ConnectionManager() : this(SecurityProtocolType.Tls12)
         {
 
         }

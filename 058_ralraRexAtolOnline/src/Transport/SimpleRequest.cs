@@ -96,8 +96,7 @@ namespace ralraRex.AtolOnline.Transport
             sb.AppendLine(Environment.NewLine);
             sb.AppendLine(Body);
 
-            var result = $"{Name}[{Id}]: Выполняется запрос: {Helpers.Base64Encode(sb.ToString())}";
-            return result;
+            return $"{Name}[{Id}]: Выполняется запрос: {Helpers.Base64Encode(sb.ToString())}";
         }
 
         /// <summary>

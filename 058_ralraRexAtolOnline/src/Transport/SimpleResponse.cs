@@ -64,8 +64,7 @@ namespace ralraRex.AtolOnline.Transport
         public override string ToString()
         {
 
-            var result = $"{Name}[{Id}]: Запрос выполнен ({ElapsedMilliseconds}ms): {Helpers.Base64Encode(Body)}";
-            return result;
+            return $"{Name}[{Id}]: Запрос выполнен ({ElapsedMilliseconds}ms): {Helpers.Base64Encode(Body)}";
         }
 
         /// <summary>

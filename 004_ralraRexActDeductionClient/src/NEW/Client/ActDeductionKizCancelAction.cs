@@ -56,9 +56,9 @@ namespace ralraRex.ActDeduction.Client.NEW.Client
 
                 // A cancelled dialog or a blank reason aborts the recall before anything reaches
                 // the server.
-                var flag = GTINUtilsEx.ShowStringForm(Kiz.Extensions.Bases.Kz.UI, "Причина отзыва/отказа КИЗ", string.Empty, out reason);
+                var entered = GTINUtilsEx.ShowStringForm(Kiz.Extensions.Bases.Kz.UI, "Причина отзыва/отказа КИЗ", string.Empty, out reason);
 
-                if (!flag)
+                if (!entered)
                     return;
 
                 if (string.IsNullOrWhiteSpace(reason))

@@ -54,8 +54,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.Client
                        // to the caller.
                        using (var f = new FormDefectDetect(d))
                        {
-                           var res = f.ShowDialog();
-                           return res;
+                           return f.ShowDialog();
                        }
                    }
                     else

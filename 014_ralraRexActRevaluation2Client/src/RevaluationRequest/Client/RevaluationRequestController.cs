@@ -132,15 +132,15 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
 
                         var gridController2 = new GridController();
                         var actRevaluationController = new ActRevaluation2Controller(gridController2, true);
-                        var item1 = new DataRowItem();
-                        item1.Guid = revaluationGlobalGuid; 
-                        var tuple2 = new Tuple<DataRowItem, string>(item1, actRevaluationController.LockResourceCode);
+                        var actItem = new DataRowItem();
+                        actItem.Guid = revaluationGlobalGuid; 
+                        var lockedItem = new Tuple<DataRowItem, string>(actItem, actRevaluationController.LockResourceCode);
                         // The created act is tracked in LockedItems only while it is being posted.
                         // If Proc throws, the tuple is never removed.
-                        LockedItems.Add(tuple2);
-                        actRevaluationController.Proc(item1);
+                        LockedItems.Add(lockedItem);
+                        actRevaluationController.Proc(actItem);
 
-                        LockedItems.Remove(tuple2);
+                        LockedItems.Remove(lockedItem);
                     }
                     
                 }

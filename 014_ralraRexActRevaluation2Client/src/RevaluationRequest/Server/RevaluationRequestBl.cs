@@ -70,24 +70,24 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Server
         public List<RevaluationRequestItem> LoadItems(List<RevaluationRequestItemApTemplate> apTemplates)
         {
 			// A template with an empty lot id and a non-blank code selects goods by code.
-			var item1 = apTemplates.Where(item => item.IdLotGlobal == System.Guid.Empty && !string.IsNullOrWhiteSpace(item.ApCode));
+			var codeTemplates = apTemplates.Where(item => item.IdLotGlobal == System.Guid.Empty && !string.IsNullOrWhiteSpace(item.ApCode));
 			// A template with a lot id selects by lot, and its code is ignored. A template with
 			// neither matches no group and is dropped.
-			var item2 = apTemplates.Where(item => item.IdLotGlobal != System.Guid.Empty);
+			var lotTemplates = apTemplates.Where(item => item.IdLotGlobal != System.Guid.Empty);
 			
 			var doc = new XmlDocument();
 			var root = doc.AddNode("XML");
 			// With no matching templates the procedure still receives an XML root with no
 			// children.
-			if (item1.Any()) {
-				foreach (var item in item1)
+			if (codeTemplates.Any()) {
+				foreach (var item in codeTemplates)
 				{
 					var node = root.AddNode("AP_TEMPLATE");
 					item.ToXml(node);
 				}
 			}
-			if (item2.Any()) {
-				foreach (var item in item2)
+			if (lotTemplates.Any()) {
+				foreach (var item in lotTemplates)
 				{
 					var node = root.AddNode("LOT_TEMPLATE");
 					item.ToXml(node);

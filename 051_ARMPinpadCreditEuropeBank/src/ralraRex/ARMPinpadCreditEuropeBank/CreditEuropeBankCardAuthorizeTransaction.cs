@@ -38,8 +38,7 @@ namespace ralraRex.ARMPinpadCreditEuropeBank
         /// </summary>
         public override string Rollback()
         {
-            string text = this.pinpad.Abort(ChequeId, Sum, new ARMCasher.BusinessObjects.ACQUIRING_PARAMS { RRN = RRN, REF_NUMBER = ReferenceNumber, AUTHCODE = AuthorizationCode });
-            return text;
+            return this.pinpad.Abort(ChequeId, Sum, new ARMCasher.BusinessObjects.ACQUIRING_PARAMS { RRN = RRN, REF_NUMBER = ReferenceNumber, AUTHCODE = AuthorizationCode });
         }
 
         #endregion

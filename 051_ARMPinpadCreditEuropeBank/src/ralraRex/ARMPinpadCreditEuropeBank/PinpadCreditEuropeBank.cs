@@ -74,8 +74,7 @@ namespace ralraRex.ARMPinpadCreditEuropeBank
             }
             // Reached only when open and payment return 0. The rrn and authcode are the
             // values the plugin filled in.
-            ICardAuthorizeTransaction transaction = new CreditEuropeBankCardAuthorizeTransaction(chequeId, sum, authcode, rrn, this);
-            return transaction;
+            return new CreditEuropeBankCardAuthorizeTransaction(chequeId, sum, authcode, rrn, this);
         }
 
         ICardAuthorizeTransaction IPinpad.Charge(decimal amount, CHEQUE cheque)
@@ -101,8 +100,7 @@ namespace ralraRex.ARMPinpadCreditEuropeBank
                 if (closeResult != 0) ARMLogger.Trace(string.Format("КредитЕвропаБанк [{0}] Ошибка: {1}", OperationType.Close, ((ICEBPaymentPlugin)plugin).geterrstr(closeResult)));
             }
             // The transaction is keyed to the base cheque, not the refund cheque.
-            ICardAuthorizeTransaction transaction = new CreditEuropeBankCardAuthorizeTransaction(baseCheque.ID_CHEQUE_GLOBAL, sum, authcode, rrn, this);
-            return transaction;
+            return new CreditEuropeBankCardAuthorizeTransaction(baseCheque.ID_CHEQUE_GLOBAL, sum, authcode, rrn, this);
         }
 
         public string CloseDay()

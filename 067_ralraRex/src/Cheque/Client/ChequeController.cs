@@ -44,9 +44,7 @@ namespace ralraRex.Cheque.Client
 
     public override IBusinessObject Load(DataRowItem dataRowItem, EEditMode editMode)
     {
-      _CHEQUE obj = blCh.Load(dataRowItem.Guid);
-    
-      return obj;
+      return blCh.Load(dataRowItem.Guid);
     }
 
     public override void Save(IBusinessObject item)

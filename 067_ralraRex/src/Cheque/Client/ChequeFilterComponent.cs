@@ -444,11 +444,11 @@ namespace ralraRex.Cheque.Client
               // before they go into the XML.
               return ralraRex.MetaData.Core.Utils.SqlNumber(ralraRex.MetaData.Core.Utils.GetDecimal(_value));
             case ChequeFilterType.ID_CS:
-              long num;
+              long cashSessionId;
               // Text that does not parse as a long becomes 0, so "abc" is sent as "0". Leading or
               // trailing spaces are accepted, so " 12 " is sent as "12".
-              if (!long.TryParse(_value, out num)) num = 0;
-              return num.ToString();
+              if (!long.TryParse(_value, out cashSessionId)) cashSessionId = 0;
+              return cashSessionId.ToString();
             default:
               return _value;
           }

@@ -601,16 +601,14 @@ namespace ralraRex.Cheque.Client
             {
                 if (Lot == null) return string.Empty;
 
-                string name = string.Format("{0}: {1}, {2}", Lot.INTERNAL_BARCODE, Lot.GOODS_NAME, Lot.SCALE_NAME);
-                return name;
+                return string.Format("{0}: {1}, {2}", Lot.INTERNAL_BARCODE, Lot.GOODS_NAME, Lot.SCALE_NAME);
             }
 
             public string ServiceName()
             {
                 if (Service == null) return string.Empty;
 
-                string name = string.Format("{0}: {1}", Service.INTERNAL_BARCODE, Service.NAME);
-                return name;
+                return string.Format("{0}: {1}", Service.INTERNAL_BARCODE, Service.NAME);
             }
 
             public string OldLotName()
@@ -618,16 +616,14 @@ namespace ralraRex.Cheque.Client
                 if (OldLot == null)
                     return string.Empty;
 
-                string name = string.Format("{0}: {1}, {2}", OldLot.INTERNAL_BARCODE, OldLot.GOODS_NAME, OldLot.SCALE_NAME);
-                return name;
+                return string.Format("{0}: {1}, {2}", OldLot.INTERNAL_BARCODE, OldLot.GOODS_NAME, OldLot.SCALE_NAME);
             }
 
             public string OldServiceName()
             {
                 if (OldService == null) return string.Empty;
 
-                string name = string.Format("{0}: {1}", OldService.INTERNAL_BARCODE, OldService.NAME);
-                return name;
+                return string.Format("{0}: {1}", OldService.INTERNAL_BARCODE, OldService.NAME);
             }
         }
 

@@ -650,9 +650,7 @@ namespace ralraRex.MetaTest
                 return null;
 
             SqlLoaderEx<ContractorSelf> sqlLoader = new SqlLoaderEx<ContractorSelf>();
-            var self = sqlLoader.LoadItem(dataSet.Tables[0]);
-
-            return self;
+            return sqlLoader.LoadItem(dataSet.Tables[0]);
         }
 
         //Получает текст пояснения по статусу свяхи с ЕСЭ

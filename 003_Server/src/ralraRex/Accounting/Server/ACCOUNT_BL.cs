@@ -25,17 +25,14 @@ loader = new SqlLoader<ACCOUNT>("ACCOUNT", dataService);
 }
 
 public List<ACCOUNT> List() {
-var retVal = loader.GetList();
-return retVal;
+return loader.GetList();
 }
 public ACCOUNT Load(Int64 itemId) {
-var retVal = loader.LoadById(itemId);
-return retVal;
+return loader.LoadById(itemId);
 }
 
 public Int64 Insert(ACCOUNT item) {
-var retVal = loader.Insert(item);
-return retVal;
+return loader.Insert(item);
 }
 
 public void Update(ACCOUNT item) {

@@ -26,8 +26,7 @@ namespace ralraRex.Accounting.Server
 
         public List<CASH_ORDER> List()
         {
-            List<CASH_ORDER> retVal = loader.GetList();
-            return retVal;
+            return loader.GetList();
         }
 
         public CASH_ORDER Load(Int64 itemId)

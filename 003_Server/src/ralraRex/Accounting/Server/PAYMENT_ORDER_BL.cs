@@ -28,8 +28,7 @@ namespace ralraRex.Accounting.Server
 
         public List<PAYMENT_ORDER> List()
         {
-            List<PAYMENT_ORDER> retVal = loader.GetList();
-            return retVal;
+            return loader.GetList();
         }
 
         public PAYMENT_ORDER Load(Int64 itemId)

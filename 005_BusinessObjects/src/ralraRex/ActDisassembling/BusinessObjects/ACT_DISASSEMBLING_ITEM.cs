@@ -584,8 +584,7 @@ namespace ralraRex.ActDisassembling.BusinessObjects
         {
             get
             {
-                var error = objectValidator.Error;
-                return error;
+                return objectValidator.Error;
             }
         }
 

@@ -10,6 +10,7 @@ using ralraRex.MetaData.Core;
 using ralraRex.MetaData.Server;
 using ralraRex.Server.Core;
 using ralraRex.Common.Params;
+using ralraRex.Common;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Core.Interfaces;
 using System.Xml;
@@ -213,24 +214,18 @@ namespace ralraRex.ActDisassembling.Server
         /// </summary>
         public List<ACT_DISASSEMBLING> GetList(string filter)
         {
-            List<ACT_DISASSEMBLING> list = loader.GetList(filter);
-
-            return list;
+            return loader.GetList(filter);
         }
 
         public String GetDocumentNumber()
         {
-            String number = DOCUMENT_DALC.GetDocumentNumber(6);
-
-            return number;
+            return DOCUMENT_DALC.GetDocumentNumber(TABLE_DATA.ACT_DISASSEMBLING);
         }
 
         public IList GetScalingRatiosByGoodsID(long goodsId)
         {
             SCALING_RATIO_DALC dalc = new SCALING_RATIO_DALC();
-            IList list = dalc.ListByGoodsId(goodsId);
-
-            return list;
+            return dalc.ListByGoodsId(goodsId);
         }
 
         #endregion IPOS Methods
@@ -239,9 +234,7 @@ namespace ralraRex.ActDisassembling.Server
 
         public List<ACT_DISASSEMBLING_ITEM> LoadItems(string filter)
         {
-            List<ACT_DISASSEMBLING_ITEM> list = loaderItem.GetList(filter);
-
-            return list;
+            return loaderItem.GetList(filter);
         }
 
         public ACT_DISASSEMBLING Load(long id)
@@ -292,8 +285,7 @@ namespace ralraRex.ActDisassembling.Server
 
             SqlLoaderEx<ACT_DISASSEMBLING_ITEM> loaderLD = new SqlLoaderEx<ACT_DISASSEMBLING_ITEM>();
 
-            ACT_DISASSEMBLING_ITEM list = loaderLD.LoadItem(ds.Tables[0]);
-            return list;
+            return loaderLD.LoadItem(ds.Tables[0]);
         }
 
         public void LoadScalingRatio(ACT_DISASSEMBLING_ITEM item)

@@ -258,7 +258,7 @@ namespace ralraRex.ActReturn.Server
         public string GetDocumentNumber()
         {
             // Numbering sequence 3 is used for this document type.
-            return DOCUMENT_DALC.GetDocumentNumber(3);
+            return DOCUMENT_DALC.GetDocumentNumber(TABLE_DATA.ACT_RETURN_TO_CONTRACTOR);
         }
 
         public List<ActReturnToContractorItem> LoadItemsByInvoiceDocument(long documentId)
@@ -267,8 +267,7 @@ namespace ralraRex.ActReturn.Server
 
             using (var data = _dataService.Execute(select))
             {
-                var items = this._loaderItem.GetList(data.Tables[0]);
-                return items;
+                return this._loaderItem.GetList(data.Tables[0]);
             }
         }
 

@@ -34,14 +34,12 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
 
     public List<MV_ACT_RETURN_TO_BUYER> List(String pFilter)
     {
-      List<MV_ACT_RETURN_TO_BUYER> objList = (string.IsNullOrEmpty(pFilter)) ? loader.GetList() : loader.GetList(pFilter);
-      return objList;
+      return (string.IsNullOrEmpty(pFilter)) ? loader.GetList() : loader.GetList(pFilter);
     }
 
     public MV_ACT_RETURN_TO_BUYER Load(long itemId)
     {
-      MV_ACT_RETURN_TO_BUYER result = loader.LoadById(itemId);
-      return result;
+      return loader.LoadById(itemId);
     }
 
     public long Insert(MV_ACT_RETURN_TO_BUYER item)
@@ -94,9 +92,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
             conn.Open();
           }
           cmd.ExecuteNonQuery();
-          long returnValue = (long)cmd.Parameters["@ID_ROW"].Value;
-
-          return returnValue;
+          return (long)cmd.Parameters["@ID_ROW"].Value;
         }
       }
     }
@@ -335,8 +331,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
       if (ds.Tables.Count > 0)
       {
         var loader = new SqlLoader<MV_ACT_RETURN_TO_BUYER_ITEM>();
-        List<MV_ACT_RETURN_TO_BUYER_ITEM> retList = loader.GetList(ds.Tables[0]);
-        return retList;
+        return loader.GetList(ds.Tables[0]);
       }
       return new List<MV_ACT_RETURN_TO_BUYER_ITEM>();
     }

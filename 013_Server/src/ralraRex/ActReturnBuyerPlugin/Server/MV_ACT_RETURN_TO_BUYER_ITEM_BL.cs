@@ -28,14 +28,12 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
 
     public List<MV_ACT_RETURN_TO_BUYER_ITEM> List(String pFilter)
     {
-      List<MV_ACT_RETURN_TO_BUYER_ITEM> objList = (string.IsNullOrEmpty(pFilter)) ? loader.GetList() : loader.GetList(pFilter);
-      return objList;
+      return (string.IsNullOrEmpty(pFilter)) ? loader.GetList() : loader.GetList(pFilter);
     }
 
     public MV_ACT_RETURN_TO_BUYER_ITEM Load(long itemId)
     {
-      MV_ACT_RETURN_TO_BUYER_ITEM result = loader.LoadById(itemId);
-      return result;
+      return loader.LoadById(itemId);
     }
 
     public long Insert(MV_ACT_RETURN_TO_BUYER_ITEM item)
@@ -70,9 +68,7 @@ namespace ralraRex.ActReturnBuyerPlugin.Server
           SqlDataAdapter adapter = new SqlDataAdapter(cmd.SqlCommand);
           DataSet ds = new DataSet();
           adapter.Fill(ds);
-          long returnValue = Utils.GetLong(ds, 0, 0, 0);
-
-          return returnValue;
+          return Utils.GetLong(ds, 0, 0, 0);
         }
       }
     }

@@ -118,7 +118,7 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
 
         private void DrawString(string str, bool isWide, bool wrap)
         {
-            var list = new List<string>();
+            var lines = new List<string>();
             if (str.Replace("%##%", "").Length > _chequeWidth)
             {
                 if (wrap)
@@ -145,55 +145,55 @@ namespace ralraRex.ARMCasher.ShtrihFRDriver_FFD_1_2
                         }
                     }
 
-                    var str2 = string.Empty;
+                    var line = string.Empty;
                     foreach (var s in pieceCollection)
                     {
                         // Words are packed greedily. A piece that would push the line past the
                         // width starts a new line. The first line starts from an empty string, so
                         // it begins with a leading space.
-                        if ((str2 + " " + s).Length > _chequeWidth)
+                        if ((line + " " + s).Length > _chequeWidth)
                         {
-                            list.Add(str2);
-                            str2 = s;
+                            lines.Add(line);
+                            line = s;
                         }
                         else
                         {
-                            str2 += " " + s;
+                            line += " " + s;
                         }
                     }
                     // Flush the last partial line. It may be the only line, or just a single space
                     // when every word was dropped as empty.
-                    list.Add(str2);
+                    lines.Add(line);
                 }
                 else
                 {
                     // With no wrapping, anything past the cheque width is cut off, not carried to
                     // another line.
-                    list.Add(str.Substring(0, _chequeWidth));
+                    lines.Add(str.Substring(0, _chequeWidth));
                 }
             }
             else
             {
-                list.Add(str);
+                lines.Add(str);
             }
 
             int i;
-            for (i = 0; i < list.Count; i++)
+            for (i = 0; i < lines.Count; i++)
             { 
                 // "%##%" splits a line into a left part and a right part. The right part is pushed
                 // to the right edge. Example: with width 20, "ИТОГ%##%100.00" pads "ИТОГ" to 14
                 // characters and then adds "100.00".
-                if (list[i].IndexOf("%##%") != -1)
+                if (lines[i].IndexOf("%##%") != -1)
                 {
-                    string[] tt = list[i].Split(new string[] { "%##%" }, StringSplitOptions.None);
+                    string[] tt = lines[i].Split(new string[] { "%##%" }, StringSplitOptions.None);
                     if (tt != null) 
                         if (tt.Length == 2) 
-                            list[i] = tt[0].PadRight(_chequeWidth - tt[1].Length) + tt[1]; 
-                            else list[i] = list[i].Replace("%##%", ""); 
+                            lines[i] = tt[0].PadRight(_chequeWidth - tt[1].Length) + tt[1]; 
+                            else lines[i] = lines[i].Replace("%##%", ""); 
                     
                 }
             }
-            foreach (var t in list)
+            foreach (var t in lines)
             {
                 ARMLogger.Trace("Печать строки: {0}", t);
                 _driver.StringForPrinting = t;

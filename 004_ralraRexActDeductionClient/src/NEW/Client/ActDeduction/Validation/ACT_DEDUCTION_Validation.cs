@@ -132,10 +132,10 @@ namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
 			{
 				return;
 			}
-            foreach (MetaData.Client.DataRowItem item1 in reason.GoodsKinds)
+            foreach (MetaData.Client.DataRowItem goodsKind in reason.GoodsKinds)
             {
                 // Goods kinds are matched by display text, not by id.
-                if(item1.Text == item.GOODS_KIND_NAME)
+                if(goodsKind.Text == item.GOODS_KIND_NAME)
                    return;  
             }
             _message = "Указан неверный вид номенклатуры";
