@@ -63,9 +63,9 @@ namespace ralraRex.Client.Core
 			{
 				storeTypeInternetOrderLot = new StoreTypeInternetOrderLot();
 			}
-			foreach (DataRowItem item2 in storeTypeInternetOrderLot.Types)
+			foreach (DataRowItem storeType in storeTypeInternetOrderLot.Types)
 			{
-				this.storeTypes.AddRowItem(item2);
+				this.storeTypes.AddRowItem(storeType);
 			}
 		}
 

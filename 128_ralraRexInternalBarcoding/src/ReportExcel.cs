@@ -986,7 +986,7 @@ namespace ralraRex.InternalBarcoding
                         int num_col = (copiedCol - copiedCol % info.COLUMNS_IN_LABEL) / info.COLUMNS_IN_LABEL + 1;
                         // The label number counts row by row. With 6 across, num_row 2 and num_col
                         // 3 give label 9.
-                        int num = info.LABELS_ON_HORIZON * (num_row - 1) + num_col;
+                        int labelNumber = info.LABELS_ON_HORIZON * (num_row - 1) + num_col;
 
                         for (int j = 0; j < this.DataTable.Rows.Count; j++)
                         {
@@ -1009,7 +1009,7 @@ namespace ralraRex.InternalBarcoding
                             // Picks the first row whose running total reaches the label number.
                             // With counts 2 and 3, labels 1 and 2 use row 0 and labels 3 to 5 use
                             // row 1.
-                            if (totalLabels >= num)
+                            if (totalLabels >= labelNumber)
                             {
                                 this.tempDataRow = j;
                                 break;

@@ -36,8 +36,8 @@ namespace ralraRex.Client.Core.Constants
 		public Exception ValidateValues()
 		{
 			// Zero is rejected for both periods even when the option is switched off.
-			int num = decimal.ToInt32(this.editCheckPeriod.Value), num2 = decimal.ToInt32(this.editNotifyPeriod.Value);
-			if (num == 0 || num2 == 0)
+			int checkPeriod = decimal.ToInt32(this.editCheckPeriod.Value), notifyPeriod = decimal.ToInt32(this.editNotifyPeriod.Value);
+			if (checkPeriod == 0 || notifyPeriod == 0)
 			{
 				return new Exception("Нулевые значения недопустимы.");
 			}

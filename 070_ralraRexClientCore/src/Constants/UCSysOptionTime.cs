@@ -56,12 +56,12 @@ namespace ralraRex.Client.Core.Constants
         {
             settings.Enabled = this.chkEnabled.Checked;
             string[] strArray = this.mtbTime.Text.Split(new char[] { ':' });
-            int result = 0;
-            int.TryParse(strArray[0], out result);
-            settings.Hours = result;
-            int num2 = 0;
-            int.TryParse(strArray[1], out num2);
-            settings.Minutes = num2;
+            int hours = 0;
+            int.TryParse(strArray[0], out hours);
+            settings.Hours = hours;
+            int minutes = 0;
+            int.TryParse(strArray[1], out minutes);
+            settings.Minutes = minutes;
             settings.Seconds = 0;
         }
 

@@ -60,9 +60,9 @@ namespace ralraRex.Client.Core.OptionsEx
 			{
 				sysOptionSetKizReadyState.StoreTypes.Add(dataRowItem.Guid);
 			}
-			foreach (MetaData.Client.DataRowItem dataRowItem2 in this.kizErr702.Items)
+			foreach (MetaData.Client.DataRowItem kizErr702Item in this.kizErr702.Items)
 			{
-				sysOptionSetKizReadyState.KizErr702.Add(dataRowItem2.Guid);
+				sysOptionSetKizReadyState.KizErr702.Add(kizErr702Item.Guid);
 			}
 			// The store type selection is saved even when its picker is disabled.
 			item.VALUE = SysOption.Serialize<SysOptionSetKizReadyState2>(sysOptionSetKizReadyState);
@@ -71,19 +71,19 @@ namespace ralraRex.Client.Core.OptionsEx
 		public void Object2Control(SYS_OPTION item)
 		{
 			// A missing or unreadable value falls back to default settings.
-			SysOptionSetKizReadyState2 @default = SysOption.DeserializeOrDefault<SysOptionSetKizReadyState2>(item.VALUE) ?? new SysOptionSetKizReadyState2();
+			SysOptionSetKizReadyState2 settings = SysOption.DeserializeOrDefault<SysOptionSetKizReadyState2>(item.VALUE) ?? new SysOptionSetKizReadyState2();
 			// If this changes the check state, the handler fires and updates whether the store
 			// type picker is enabled.
-			this.checkBoxBeforeCompletedSuccessfully.Checked = @default.BeforeCompletedSuccessfully;
-			this.checkBoxUseDateEnterCirculation.Checked = @default.UseDateEnterCirculation;
+			this.checkBoxBeforeCompletedSuccessfully.Checked = settings.BeforeCompletedSuccessfully;
+			this.checkBoxUseDateEnterCirculation.Checked = settings.UseDateEnterCirculation;
 			// Entries are appended to whatever the picker already holds. Nothing is cleared first.
-			foreach (Guid item2 in ((@default.StoreTypes == null) ? new List<Guid>() : @default.StoreTypes))
+			foreach (Guid storeTypeId in ((settings.StoreTypes == null) ? new List<Guid>() : settings.StoreTypes))
 			{
-				this.storeTypes.AddItem(item2);
+				this.storeTypes.AddItem(storeTypeId);
 			}
-			foreach (Guid item3 in (@default.KizErr702 == null) ? new List<Guid>() : @default.KizErr702)
+			foreach (Guid kizErr702Id in (settings.KizErr702 == null) ? new List<Guid>() : settings.KizErr702)
 			{
-				this.kizErr702.AddItem(item3);
+				this.kizErr702.AddItem(kizErr702Id);
 			}
 		}
 

@@ -12,13 +12,13 @@ namespace ralraRex.Client.Core.TCD_Gardelia
 			{
 				return;
 			}
-			string text = Utils.AppDir("TCDErrorLogs");
-			if (!Directory.Exists(text))
+			string logFolder = Utils.AppDir("TCDErrorLogs");
+			if (!Directory.Exists(logFolder))
 			{
-				Directory.CreateDirectory(text);
+				Directory.CreateDirectory(logFolder);
 			}
 			// The name has second precision, so two logs in the same second overwrite each other.
-			string path = Path.Combine(text, string.Format("tcd_error_{0}.dat", DateTime.Now.ToString("dd_MM_yy_HH_mm_ss")));
+			string path = Path.Combine(logFolder, string.Format("tcd_error_{0}.dat", DateTime.Now.ToString("dd_MM_yy_HH_mm_ss")));
 			StreamWriter streamWriter = new StreamWriter(path);
 			try
 			{
@@ -28,7 +28,7 @@ namespace ralraRex.Client.Core.TCD_Gardelia
 			{
 				if (streamWriter != null)
 				{
-					((IDisposable)streamWriter).Dispose();
+					streamWriter.Dispose();
 				}
 			}
 			// The log is written even when there are no errors; the viewer opens only if ITEM

@@ -33,7 +33,7 @@ namespace ralraRex.Designer.MetaTest
 			foreach (XmlNode node in doc.SelectNodes("//NetType"))
 			{
 				// The value read here is not used afterwards.
-				string text = Utils.GetString(node, "./../../ActionButton");
+				string actionButton = Utils.GetString(node, "./../../ActionButton");
 				MetaNetType metaNetType = new MetaNetType();
 				metaNetType.Deserialize(node);
 

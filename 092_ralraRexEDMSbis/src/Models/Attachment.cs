@@ -124,8 +124,8 @@ namespace ralraRex.EDM.Sbis.Models
             var value = simpleObject.ReadObject("Файл");
             // A missing "Файл" or "Подпись" yields an empty object or list rather than null.
             this.File = value != null ? new File(value) : new File();
-            var value1 = simpleObject.ReadObjectList("Подпись");
-            this.SignatureList = value1 != null ? new DocflowObjectList<Signature>(value1) : new DocflowObjectList<Signature>();
+            var signatures = simpleObject.ReadObjectList("Подпись");
+            this.SignatureList = signatures != null ? new DocflowObjectList<Signature>(signatures) : new DocflowObjectList<Signature>();
 
             var del = simpleObject.Read("Удален");
             // Deleted is set only by a case-insensitive "Да"; any other value leaves it false.
@@ -150,10 +150,10 @@ namespace ralraRex.EDM.Sbis.Models
                 vesselCulture.NumberFormat.NumberDecimalSeparator = ".";
                 vesselCulture.NumberFormat.NumberGroupSeparator = " ";
                 vesselCulture.NumberFormat.NumberDecimalDigits = 2;
-                decimal num;
-                if (decimal.TryParse(sum, System.Globalization.NumberStyles.Any, vesselCulture, out num))
+                decimal parsedSum;
+                if (decimal.TryParse(sum, System.Globalization.NumberStyles.Any, vesselCulture, out parsedSum))
                 {
-                    this.Sum = num;
+                    this.Sum = parsedSum;
                 }
             }
 

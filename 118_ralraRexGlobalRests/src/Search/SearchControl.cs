@@ -21,9 +21,9 @@ namespace ralraRex.GlobalRests.Search
             // Defaults to on when nothing has been saved yet; a saved value overrides it.
             checkAuto.Checked = true;
 
-            string text = MetaData.Core.Utils.RegistryLoad("REST.AutoFilter", null);
-            if (!String.IsNullOrEmpty(text))
-                checkAuto.Checked = MetaData.Core.Utils.GetBool(text);
+            string savedAutoFilter = MetaData.Core.Utils.RegistryLoad("REST.AutoFilter", null);
+            if (!String.IsNullOrEmpty(savedAutoFilter))
+                checkAuto.Checked = MetaData.Core.Utils.GetBool(savedAutoFilter);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace ralraRex.Help.Server
             // GetEntryAssembly returns the host executable, so the version reported is the
             // application's, not this library's.
             System.Diagnostics.FileVersionInfo myFileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(myAssembly.Location);
-            string temp1 = myFileVersionInfo.FileVersion;
+            string fileVersion = myFileVersionInfo.FileVersion;
 
             DataSet ds = CustomDataService.ExecStoredProc(
                 "HELP_INFO").AsDataSet();
@@ -56,20 +56,20 @@ namespace ralraRex.Help.Server
                 return string.Empty;
             }
 
-            string temp2 = (string)ds.Tables[0].Rows[0]["db_version"];
+            string dbVersion = (string)ds.Tables[0].Rows[0]["db_version"];
             // These casts assume non-null columns of exactly these SQL types; a NULL or different
             // type throws.
-            int temp3 = (int)ds.Tables[0].Rows[0]["db_size"];
-            string temp4 = (string)ds.Tables[0].Rows[0]["sql_version"];
-            string temp5 = (string)ds.Tables[0].Rows[0]["sql_level"];
-            string temp6 = (string)ds.Tables[0].Rows[0]["sql_edition"];
+            int dbSize = (int)ds.Tables[0].Rows[0]["db_size"];
+            string sqlVersion = (string)ds.Tables[0].Rows[0]["sql_version"];
+            string sqlLevel = (string)ds.Tables[0].Rows[0]["sql_level"];
+            string sqlEdition = (string)ds.Tables[0].Rows[0]["sql_edition"];
 
 
             // Argument order differs from the placeholders: size is {5} so that the server fields
             // stay grouped, for example "Размер БД 512 МБ".
             return string.Format(
                 "(ПО {0}; Версия БД {1}; Сервер БД {2} {3} {4}; Размер БД {5} МБ; ОС {6})\n",
-                temp1, temp2, temp4, temp5, temp6, temp3,
+                fileVersion, dbVersion, sqlVersion, sqlLevel, sqlEdition, dbSize,
                 Environment.OSVersion.ToString());
         }
 

@@ -25,39 +25,39 @@ namespace ralraRex.Common.BarCodes
             if (Strings.Len(chaine) > 0)
             {
                 short len = (short)Strings.Len(chaine);
-                short num3 = 1;
-                while (num3 <= len)
+                short pos = 1;
+                while (pos <= len)
                 {
-                    int num4 = Strings.Asc(Strings.Mid(chaine, num3, 1));
-                    // Any disallowed character sets num3 to 0, which skips encoding below, so the
+                    int charCode = Strings.Asc(Strings.Mid(chaine, pos, 1));
+                    // Any disallowed character sets pos to 0, which skips encoding below, so the
                     // method returns "".
-                    if (((num4 < 0x20) || (num4 > 0x7e)) && (num4 != 0xc6))
+                    if (((charCode < 0x20) || (charCode > 0x7e)) && (charCode != 0xc6))
                     {
-                        num3 = 0;
+                        pos = 0;
                         break;
                     }
-                    num3 = (short)(num3 + 1);
+                    pos = (short)(pos + 1);
                 }
                 str = "";
-                bool flag = true;
-                if (num3 > 0)
+                bool inSetB = true;
+                if (pos > 0)
                 {
-                    int num8 = 0;
+                    int checksum = 0;
                     short num;
-                    num3 = 1;
-                    while (num3 <= Strings.Len(chaine))
+                    pos = 1;
+                    while (pos <= Strings.Len(chaine))
                     {
-                        if (flag)
+                        if (inSetB)
                         {
                             // Set C pays off only for a run of at least 4 digits at the start or
                             // end of the text, or 6 in the middle, so shorter runs stay in set B.
-                            num = Conversions.ToShort(Interaction.IIf(((num3 == 1) || ((num3 + 3) == Strings.Len(chaine))), 4, 6));
+                            num = Conversions.ToShort(Interaction.IIf(((pos == 1) || ((pos + 3) == Strings.Len(chaine))), 4, 6));
                             // After the call, num is negative only when every character in the
                             // window was a digit.
-                            TestNumNet(ref num, ref chaine, ref num3);
+                            TestNumNet(ref num, ref chaine, ref pos);
                             if (num < 0)
                             {
-                                if (num3 == 1)
+                                if (pos == 1)
                                 {
                                     // The start character chosen depends on whether the text
                                     // begins with digits; in the middle, a switch character is
@@ -68,63 +68,63 @@ namespace ralraRex.Common.BarCodes
                                 {
                                     str = str + Strings.Chr(0xc7);
                                 }
-                                flag = false;
+                                inSetB = false;
                             }
-                            else if (num3 == 1)
+                            else if (pos == 1)
                             {
                                 str = Conversions.ToString(Strings.Chr(0xcc));
                             }
                         }
-                        if (!flag)
+                        if (!inSetB)
                         {
                             num = 2;
-                            TestNumNet(ref num, ref chaine, ref num3);
+                            TestNumNet(ref num, ref chaine, ref pos);
                             if (num < 0)
                             {
                                 // Two digits are packed into one symbol. For example "42" gives
                                 // value 42, which is stored as character 42+32=74.
-                                num = Conversions.ToShort(Math.Round(Conversion.Val(Strings.Mid(chaine, num3, 2))));
+                                num = Conversions.ToShort(Math.Round(Conversion.Val(Strings.Mid(chaine, pos, 2))));
                                 // Values below 95 are shifted by 32 into printable ASCII, and
                                 // higher values by 100, matching the font's layout.
                                 num = Conversions.ToShort(Interaction.IIf((num < 0x5f), num + 0x20, num + 100));
                                 str = str + Strings.Chr(num);
-                                num3 = (short)(num3 + 2);
+                                pos = (short)(pos + 2);
                             }
                             else
                             {
                                 // Fewer than two digits remain, so a switch back to set B is
                                 // emitted and the loop continues with single characters.
                                 str = str + Strings.Chr(200);
-                                flag = true;
+                                inSetB = true;
                             }
                         }
-                        if (flag)
+                        if (inSetB)
                         {
-                            str = str + Strings.Mid(chaine, num3, 1);
-                            num3 = (short)(num3 + 1);
+                            str = str + Strings.Mid(chaine, pos, 1);
+                            pos = (short)(pos + 1);
                         }
                     }
-                    short num9 = (short)Strings.Len(str);
-                    num3 = 1;
-                    while (num3 <= num9)
+                    short symbolCount = (short)Strings.Len(str);
+                    pos = 1;
+                    while (pos <= symbolCount)
                     {
-                        checked { num = (short)Strings.Asc(Strings.Mid(str, (int)num3, 1)); }
+                        checked { num = (short)Strings.Asc(Strings.Mid(str, (int)pos, 1)); }
                         // This undoes the character shift to recover each symbol's value. The
                         // checksum is the start value plus the position-weighted sum of the
                         // values, mod 103.
                         num = Conversions.ToShort(Interaction.IIf((num < 0x7f), num - 0x20, num - 100));
-                        if (num3 == 1)
+                        if (pos == 1)
                         {
-                            // The first symbol's value is taken as is, because its weight (num3-1)
+                            // The first symbol's value is taken as is, because its weight (pos-1)
                             // is 0.
-                            num8 = num;
+                            checksum = num;
                         }
-                        num8 = ((num8 + ((num3 - 1) * num)) % 0x67);
-                        num3 = (short)(num3 + 1);
+                        checksum = ((checksum + ((pos - 1) * num)) % 0x67);
+                        pos = (short)(pos + 1);
                     }
                     // The checksum value is mapped to a character by the same shift rule, and the
                     // stop character is appended after it.
-                    checked { num8 = Conversions.ToInteger(Interaction.IIf((num8 < 0x5f), num8 + 0x20, num8 + 100)); return (str + Strings.Chr(num8) + Strings.Chr(0xce)); }
+                    checked { checksum = Conversions.ToInteger(Interaction.IIf((checksum < 0x5f), checksum + 0x20, checksum + 100)); return (str + Strings.Chr(checksum) + Strings.Chr(0xce)); }
                 }
             }
             return str;
@@ -138,26 +138,26 @@ namespace ralraRex.Common.BarCodes
         {
             string str = BuildBarCode128b(chain);
             Encoding encoding = Encoding.GetEncoding(0x4e3);
-            string str2 = "";
+            string result = "";
             foreach (char ch in str)
             {
-                byte num2 = encoding.GetBytes(ch.ToString())[0];
-                if (num2 <= 0x7e)
+                byte byteValue = encoding.GetBytes(ch.ToString())[0];
+                if (byteValue <= 0x7e)
                 {
-                    str2 = str2 + ch;
+                    result = result + ch;
                 }
                 else
                 {
                     // Only bytes 0xC3-0xCF have an entry in _unicodeMap; any other high byte
                     // throws.
-                    if ((num2 < 0xc3) || (num2 > 0xcf))
+                    if ((byteValue < 0xc3) || (byteValue > 0xcf))
                     {
                         throw new ArgumentException("Ошибка при преобразовании бар-кодов из Code128 в Code128Win (Unicode). Встретился недопустимый символ!");
                     }
-                    str2 = str2 + _unicodeMap[num2 - 0xc3];
+                    result = result + _unicodeMap[byteValue - 0xc3];
                 }
             }
-            return str2;
+            return result;
         }
 
         /// <summary>

@@ -225,8 +225,8 @@ namespace ralraRex.Common.BarCodes
                                         // are cleared so that leftover bytes do not leak into the
                                         // next scan.
                                         str = string.Empty;
-                                        uint num3 = 0;
-                                        ClearCommError(_hPort, out num3, IntPtr.Zero);
+                                        uint commErrors = 0;
+                                        ClearCommError(_hPort, out commErrors, IntPtr.Zero);
                                         PurgeComm(_hPort, 15);
                                     }
                                     else if ((lpBuffer[0] != 13) && (lpBuffer[0] != 10))
@@ -291,9 +291,9 @@ namespace ralraRex.Common.BarCodes
         {
             if (!WaitCommEvent(_hPort, ref _eventMask, ref _overlapped))
             {
-                int num = Marshal.GetLastWin32Error();
+                int errorCode = Marshal.GetLastWin32Error();
                 // 0x3E5 is ERROR_IO_PENDING, so the thread blocks until the event completes.
-                if (num == 0x3e5)
+                if (errorCode == 0x3e5)
                 {
                     signal.WaitOne();
                 }

@@ -50,7 +50,7 @@ namespace ralraRex.EDM.Diadoc.Mappings
 					{
 						// A Torg12 total wins; the first invoice total is used only when no Torg12
 						// exists or its total is null.
-						string text = (from document in src.Documents
+						string totalText = (from document in src.Documents
 							where document.Type == ComDocumentType.XmlTorg12
 							select document into xmlTorg12
 							select xmlTorg12.XmlTorg12Metadata.Total).FirstOrDefault() ?? (from document in src.Documents
@@ -59,21 +59,21 @@ namespace ralraRex.EDM.Diadoc.Mappings
 							select invoice.InvoiceMetadata.Total).FirstOrDefault();
 						// With invariant culture, "1,234.50" parses as 1234.50; null or
 						// unparseable text gives 0.
-						return decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal result) ? result : 0.0m;
+						return decimal.TryParse(totalText, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal result) ? result : 0.0m;
 					});
 				})
 				.ForMember((DocumentEntity d) => d.SupplierSumVat, opt =>
 				{
 					opt.MapFrom((DocumentList src, DocumentEntity dest) =>
 					{
-						string text = (from document in src.Documents
+						string vatText = (from document in src.Documents
 							where document.Type == ComDocumentType.XmlTorg12
 							select document into xmlTorg12
 							select xmlTorg12.XmlTorg12Metadata.Vat).FirstOrDefault() ?? (from document in src.Documents
 							where document.Type == ComDocumentType.Invoice
 							select document into invoice
 							select invoice.InvoiceMetadata.Vat).FirstOrDefault();
-						return decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal result) ? result : 0.0m;
+						return decimal.TryParse(vatText, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal result) ? result : 0.0m;
 					});
 				})
 				.ReverseMap();
