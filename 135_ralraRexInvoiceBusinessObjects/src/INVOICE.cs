@@ -893,8 +893,8 @@ namespace ralraRex.Invoice.BusinessObjects
 			ID_CHEQUE_GLOBAL = Utils.GetGuid(root, "ID_CHEQUE_GLOBAL");
 			// KIZ_ACCEPTION_TYPE stays null when its node is absent, so the nullable state is kept
 			// on the round trip.
-			string text = Utils.GetString(root, "KIZ_ACCEPTION_TYPE");
-			KIZ_ACCEPTION_TYPE = ((text == null) ? null : new short?(Utils.GetShort(text)));
+			string kizAcceptionType = Utils.GetString(root, "KIZ_ACCEPTION_TYPE");
+			KIZ_ACCEPTION_TYPE = ((kizAcceptionType == null) ? null : new short?(Utils.GetShort(kizAcceptionType)));
 			KIZ_CODE = Utils.GetString(root, "KIZ_CODE");
 			KIZ_CODE_SUP = Utils.GetString(root, "KIZ_CODE_SUP");
 			ID_DOC_BASE_GLOBAL = ((Utils.GetString(root, "ID_DOC_BASE_GLOBAL") == null) ? null : new Guid?(Utils.GetGuid(root, "ID_DOC_BASE_GLOBAL")));
@@ -989,7 +989,7 @@ namespace ralraRex.Invoice.BusinessObjects
 			select w.Item2).ToList();
 			// The expected quantity is summed over every line with this GTIN, because one product
 			// can span several lines.
-			decimal num = ((IEnumerable<INVOICE_ITEM>)Items).Where((INVOICE_ITEM w) => string.CompareOrdinal(w.GTIN, kizForValidation.GTIN) == 0).Sum((INVOICE_ITEM s) => s.QUANTITY);
+			decimal expectedQuantity = ((IEnumerable<INVOICE_ITEM>)Items).Where((INVOICE_ITEM w) => string.CompareOrdinal(w.GTIN, kizForValidation.GTIN) == 0).Sum((INVOICE_ITEM s) => s.QUANTITY);
 			// The line the scan was bound to, matched through ID_DOCUMENT_ITEM against
 			// ID_INVOICE_ITEM_GLOBAL.
 			INVOICE_ITEM documentItem = ((IEnumerable<INVOICE_ITEM>)Items).Where((INVOICE_ITEM item) => item.ID_INVOICE_ITEM_GLOBAL == kizForValidation.ID_DOCUMENT_ITEM).FirstOrDefault();
@@ -998,21 +998,21 @@ namespace ralraRex.Invoice.BusinessObjects
 			// it.
 			if (documentItem != null && string.IsNullOrWhiteSpace(documentItem.GTIN))
 			{
-				num += documentItem.QUANTITY;
+				expectedQuantity += documentItem.QUANTITY;
 			}
 			// Flags a scan only when more codes with this GTIN were scanned than the document
 			// holds. The scans are ranked by their Item1 order, and the rank of this code is
 			// compared with the last allowed rank, quantity minus one. Example: quantity 3 with 5
-			// scans, so num becomes 2 after the decrement. Ranks 0 to 2 pass and ranks 3 and 4 get
+			// scans, so expectedQuantity becomes 2 after the decrement. Ranks 0 to 2 pass and ranks 3 and 4 get
 			// the error. A fractional quantity of 2.5 leaves 1.5, so rank 2 is flagged.
-			if (num < (decimal)list.Count)
+			if (expectedQuantity < (decimal)list.Count)
 			{
 				// IndexOf matches by KizItem equality. If the code being checked is not in the Tag
 				// list, it returns -1 and never exceeds the limit.
-				int num2 = list.IndexOf(kizForValidation);
-				// The pre-decrement changes num before the comparison. Moving it into a separate
+				int scanRank = list.IndexOf(kizForValidation);
+				// The pre-decrement changes expectedQuantity before the comparison. Moving it into a separate
 				// statement after the check would let one extra scan through.
-				if (num2 > --num)
+				if (scanRank > --expectedQuantity)
 				{
 					return KizItemValidation.Error($"Отсканированный КИЗ = {kizForValidation.GTIN_SGTIN_SSCC} превышает количество товаров с GTIN = {kizForValidation.GTIN} в документе");
 				}
@@ -1028,10 +1028,10 @@ namespace ralraRex.Invoice.BusinessObjects
 			{
 				// KizSum and QUANTITY are cast to int, so fractional parts are dropped from the
 				// label. For example, 2.7 scanned of 3.0 shows as "2 из 3".
-				int num = (int)item.KizSum;
-				string text = num.ToString();
-				int num2 = (int)item.QUANTITY;
-				return text + " из " + num2;
+				int kizCount = (int)item.KizSum;
+				string kizCountText = kizCount.ToString();
+				int quantity = (int)item.QUANTITY;
+				return kizCountText + " из " + quantity;
 			}
 			return null;
 		}

@@ -25,7 +25,7 @@ namespace ralraRex.Server.Core
         /// </summary>
         public static string GetDocumentNumber(long tableId)
         {
-            string num = string.Empty;
+            string docNumber = string.Empty;
 
             using (SqlConnection conn = new SqlConnection(ConfigSystem.Configuration.ConnectionString))
             {
@@ -33,13 +33,13 @@ namespace ralraRex.Server.Core
                 SqlCommand cmd = new SqlCommand("USP_DOCUMENT_NUM", conn);
                 // @mnemocode is input-output and limited to 50 characters; it goes in empty and
                 // comes back holding the new number.
-                DalcUtils.AddParameterIO(cmd, "@mnemocode", SqlDbType.VarChar, 50, num);
+                DalcUtils.AddParameterIO(cmd, "@mnemocode", SqlDbType.VarChar, 50, docNumber);
                 DalcUtils.AddParameterIn(cmd, "@tableId", SqlDbType.BigInt, tableId);
 
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.ExecuteNonQuery();
-                num = cmd.Parameters["@mnemocode"].Value as string;
-                return num;
+                docNumber = cmd.Parameters["@mnemocode"].Value as string;
+                return docNumber;
             }
         }
 
@@ -49,21 +49,21 @@ namespace ralraRex.Server.Core
         /// </summary>
         public string GetNumber(long tableId)
         {
-            string num = string.Empty;
+            string docNumber = string.Empty;
 
             using (SqlConnection conn = new SqlConnection(ConfigSystem.Configuration.ConnectionString))
             {
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("USP_DOCUMENT_NUM", conn);
-                DalcUtils.AddParameterIO(cmd, "@mnemocode", SqlDbType.VarChar, 50, num);
+                DalcUtils.AddParameterIO(cmd, "@mnemocode", SqlDbType.VarChar, 50, docNumber);
                 DalcUtils.AddParameterIn(cmd, "@tableId", SqlDbType.BigInt, tableId);
 
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.ExecuteNonQuery();
                 // A direct cast throws InvalidCastException when the procedure returns DBNull
                 // here.
-                num = (string)cmd.Parameters["@mnemocode"].Value;
-                return num;
+                docNumber = (string)cmd.Parameters["@mnemocode"].Value;
+                return docNumber;
             }
         }
         public void CommitNumber(string number)

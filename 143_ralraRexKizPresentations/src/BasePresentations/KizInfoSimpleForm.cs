@@ -57,16 +57,16 @@ namespace ralraRex.Kiz.Presentations.BasePresentations
                 return;
 
             e.SuppressKeyPress = true;
-            string text = _tbKiz.Text.Trim();
+            string kizText = _tbKiz.Text.Trim();
             _tbKiz.Clear();
-            if (text.Length == 0)
+            if (kizText.Length == 0)
                 return;
 
-            var item = new KizItem { KIZ = GTINUtilsEx.KizCorrect(Kz.UI, text) };
+            var item = new KizItem { KIZ = GTINUtilsEx.KizCorrect(Kz.UI, kizText) };
             string code = item.GTIN_SGTIN_SSCC;
             if (string.IsNullOrWhiteSpace(code))
             {
-                WriteError("Код не распознан: " + text);
+                WriteError("Код не распознан: " + kizText);
                 return;
             }
             KizInfoReceived?.Invoke(code);

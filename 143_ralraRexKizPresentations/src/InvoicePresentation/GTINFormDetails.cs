@@ -464,9 +464,7 @@ namespace ralraRex.Kiz.Presentations.InvoicePresentation
             // input.
             if (e.KeyCode == Keys.F1 && GTINUtils.As<bool>(Kz<GTINDebugMode>.As))
             {
-                string text = Clipboard.GetText();
-
-                this.KizDelete(text, null);
+                this.KizDelete(Clipboard.GetText(), null);
 
                 this._sb.Length = 0;
 
@@ -500,9 +498,7 @@ namespace ralraRex.Kiz.Presentations.InvoicePresentation
 
             if (e.KeyCode == Keys.Return)
             {
-                string text = this._sb.ToString();
-
-                this.KizDelete(text, null);
+                this.KizDelete(this._sb.ToString(), null);
 
                 this._sb.Length = 0;
 

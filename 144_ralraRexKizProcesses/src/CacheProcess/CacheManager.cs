@@ -69,8 +69,7 @@ namespace ralraRex.Kiz.Processes.CacheProcess
             {
                 lock (locker)
                 {
-                    var res = File.ReadAllText(path);
-                    return res;
+                    return File.ReadAllText(path);
                 }
             }
             finally
@@ -81,14 +80,12 @@ namespace ralraRex.Kiz.Processes.CacheProcess
 
         private string Serialize(object obj)
         {
-            string str = JsonConvert.SerializeObject(obj);
-            return str;
+            return JsonConvert.SerializeObject(obj);
         }
 
         private T Deserialize<T>(string str)
         {
-            T obj = JsonConvert.DeserializeObject<T>(str);
-            return obj;
+            return JsonConvert.DeserializeObject<T>(str);
         }
 
         /// <summary>

@@ -141,14 +141,14 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
 
         protected override async Task<string> GetSendInfo(KizDocument kizDocument, IGTINFactory gtinFactory)
         {
-            string text;
+            string errorText;
             DocumentResolver documentResolver = DocumentResolver.Create(this, kizDocument);
 
             // Null means the document type has no resolver, and the caller gets null instead of a
             // message.
             if (documentResolver == null)
             {
-                text = null;
+                errorText = null;
             }
             else
             {
@@ -156,16 +156,16 @@ namespace ralraRex.Kiz.Processes.MarkingProcesses
                 // under code -6.
                 if (documentResolver.ResolveTicket(kizDocument, gtinFactory))
                 {
-                    text = ErrorOf(kizDocument);
+                    errorText = ErrorOf(kizDocument);
                 }
                 else
                 {
                     GTINGetTicketFault fault = new GTINGetTicketFault(kizDocument.DocumentOutId);
                     kizDocument.WriteError(-6, fault.Text, gtinFactory.CurrentState);
-                    text = fault.Text;
+                    errorText = fault.Text;
                 }
             }
-            return text;
+            return errorText;
         }
     }
 }

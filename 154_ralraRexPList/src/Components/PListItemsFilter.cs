@@ -72,8 +72,7 @@ namespace ralraRex.PList.Components
 				if (!File.Exists(path))
 					return;
 
-				string text = File.ReadAllText(path, Encoding.UTF8);
-				JObject json = JObject.Parse(text);
+				JObject json = JObject.Parse(File.ReadAllText(path, Encoding.UTF8));
 
 				if (json["ID_P_LIST"] != null)
 				{

@@ -75,9 +75,9 @@ namespace ralraRex.PriceList.PriceList.Client
         /// </summary>
         public override bool Equals(object obj)
         {
-            var obj2 = obj as PriceSaleDescription;
-            if (obj2 != null)
-                return obj2.Price == Price;
+            var other = obj as PriceSaleDescription;
+            if (other != null)
+                return other.Price == Price;
             return base.Equals(obj);
         }
     }

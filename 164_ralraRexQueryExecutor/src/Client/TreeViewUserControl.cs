@@ -973,18 +973,18 @@ namespace ralraRex.QueryExecutor.Client
 				return this.DefaultName;
 			}
 
-			string text;
+			string uniqueName;
 			var index = 1;
 
 			do
 			{
 				// Numbering starts at 2, so with "Новая папка" taken the next names are "Новая
 				// папка (2)", "Новая папка (3)", and so on.
-				text = string.Format("{0} ({1})", this.DefaultName, ++index);
+				uniqueName = string.Format("{0} ({1})", this.DefaultName, ++index);
 			}
-			while (dictionary.ContainsKey(text));
+			while (dictionary.ContainsKey(uniqueName));
 
-			return text;
+			return uniqueName;
 		}
 
 		/// <summary>

@@ -639,17 +639,16 @@ namespace ralraRex.Request.Client
 
         public void SetControlsState(bool canModify)
         {
-            bool flag = canModify;
-            this.beContractor.Enabled = flag;
+            this.beContractor.Enabled = canModify;
             // The number is always read-only here; canModify only enables or disables it.
             this.beNumber.ReadOnly = true;
-            this.beNumber.Enabled = flag;
-            this.dtpDate.Enabled = flag;
-            this.tbComment.Enabled = flag;
-            this.searchPanel.Enabled = flag;
-            this.toolStrip1.Enabled = flag;
-            this.chbGroup.Enabled = flag;
-            this.tecItems.DataGridView.ReadOnly = !flag;
+            this.beNumber.Enabled = canModify;
+            this.dtpDate.Enabled = canModify;
+            this.tbComment.Enabled = canModify;
+            this.searchPanel.Enabled = canModify;
+            this.toolStrip1.Enabled = canModify;
+            this.chbGroup.Enabled = canModify;
+            this.tecItems.DataGridView.ReadOnly = !canModify;
             this.tecItems.DataGridView.Refresh();
         }
 

@@ -1426,14 +1426,14 @@ namespace ralraRex.StockRobot.Consis
 
             foreach (DistributionMatrixArticle curArticle in articles)
             {
-                string text = "Try article " + curArticle;
-                Logger.LogMessage(String.Format("{2}:{0} {1}", LogType.Info, text, TypeName));
-                Utils.Logger.Instance.Add(Utils.LogType.Info, text);
+                string logMessage = "Try article " + curArticle;
+                Logger.LogMessage(String.Format("{2}:{0} {1}", LogType.Info, logMessage, TypeName));
+                Utils.Logger.Instance.Add(Utils.LogType.Info, logMessage);
                 if ((curArticle.Barcodes != null) && curArticle.Barcodes.Any())
                 {
                     bool found = false;
-                    string barcodes2 = "";
-                    string barcodes3 = "";
+                    string storeAddresses = "";
+                    string lotBarcodes = "";
                     int qnt = 0;
                     int qntExist = 0;
                     IEnumerable<string> articlesToGet = curArticle.Barcodes.Distinct();
@@ -1457,17 +1457,17 @@ namespace ralraRex.StockRobot.Consis
                         found = true;
                         recordFound = true;
 
-                        if (!String.IsNullOrEmpty(barcodes2))
+                        if (!String.IsNullOrEmpty(storeAddresses))
                         {
-                            barcodes2 += ";";
+                            storeAddresses += ";";
                         }
-                        barcodes2 += lot.Adresses;
+                        storeAddresses += lot.Adresses;
 
-                        if (!String.IsNullOrEmpty(barcodes3))
+                        if (!String.IsNullOrEmpty(lotBarcodes))
                         {
-                            barcodes3 += ",";
+                            lotBarcodes += ",";
                         }
-                        barcodes3 += lot.BarCode;
+                        lotBarcodes += lot.BarCode;
 
                         // MAX and CUR are sums over all found barcodes of the article. For
                         // example, barcodes with max 10 and 5 and stock 3 and 0 give MAX 15 and
@@ -1487,8 +1487,8 @@ namespace ralraRex.StockRobot.Consis
                         MetaData.Core.Utils.AddNode(xmlROW, "MIN", "0");
                         MetaData.Core.Utils.AddNode(xmlROW, "MAX", qnt.ToString());
                         MetaData.Core.Utils.AddNode(xmlROW, "CUR", qntExist.ToString());
-                        MetaData.Core.Utils.AddNode(xmlROW, "STORE_ADDRESS", barcodes2);
-                        MetaData.Core.Utils.AddNode(xmlROW, "BARCODES", barcodes3);
+                        MetaData.Core.Utils.AddNode(xmlROW, "STORE_ADDRESS", storeAddresses);
+                        MetaData.Core.Utils.AddNode(xmlROW, "BARCODES", lotBarcodes);
                     }
                 }
             }

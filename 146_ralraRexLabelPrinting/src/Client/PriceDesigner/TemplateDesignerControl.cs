@@ -783,8 +783,8 @@ namespace ralraRex.LabelPrinting.Client.PriceDesigner
         /// </summary>
         private void tbWidth_TextChanged(object sender, EventArgs e)
         {
-            string text = (sender as TextBox).Text;
-            if (IsRightSizeValue(text))
+            string sizeText = (sender as TextBox).Text;
+            if (IsRightSizeValue(sizeText))
             {
                 (sender as TextBox).ForeColor = Color.Black;
                 SetSizeToSpace(Convert.ToInt32(tbWidth.Text), Convert.ToInt32(tbHeight.Text));
