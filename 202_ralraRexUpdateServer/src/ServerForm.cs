@@ -65,7 +65,7 @@ namespace ralraRex.UpdateServer
 			HandleBusyStatus(args.BusyStatus);
 		}
 
-		private void OnClientConnectedChanged(EventArgs obj)
+		private void OnClientConnectedChanged(EventArgs e)
 		{
 			Syncronized(this, FormatCaption);
 			Syncronized(this, SetControlsState);
@@ -210,20 +210,20 @@ namespace ralraRex.UpdateServer
 
 		private void CreateNodes()
 		{
-			TreeNode tn = new TreeNode("Сервер");
-			tn.Name = "tnServer";
-			tn.Tag = ServerCategory.Server;
+			TreeNode serverNode = new TreeNode("Сервер");
+			serverNode.Name = "tnServer";
+			serverNode.Tag = ServerCategory.Server;
 
-			TreeNode tn1 = new TreeNode("Обновление");
-			tn1.Name = "tnUpdate";
-			tn1.Tag = ServerCategory.Update;
+			TreeNode updateNode = new TreeNode("Обновление");
+			updateNode.Name = "tnUpdate";
+			updateNode.Tag = ServerCategory.Update;
 
-			TreeNode tn3 = new TreeNode("Задания");
-			tn3.Name= "tnJobs";
-			tn3.Tag = ServerCategory.Jobs;
+			TreeNode jobsNode = new TreeNode("Задания");
+			jobsNode.Name= "tnJobs";
+			jobsNode.Tag = ServerCategory.Jobs;
 
-			tvServer.Nodes.AddRange(new TreeNode[] {tn, tn1, tn3});
-			tvServer.SelectedNode = tn;
+			tvServer.Nodes.AddRange(new TreeNode[] {serverNode, updateNode, jobsNode});
+			tvServer.SelectedNode = serverNode;
 		}
 
 		private void ServerForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -254,25 +254,25 @@ namespace ralraRex.UpdateServer
 
 		private void ApplySettings()
 		{
-			string value = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$Width", null);
-			int num;
+			string widthValue = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$Width", null);
+			int width;
 			// A value is used only if it parses as a positive integer. A missing or bad value
 			// keeps the designer size.
-			if (int.TryParse(value, out num) && (num > 0))
+			if (int.TryParse(widthValue, out width) && (width > 0))
 			{
-				this.Width = num;
+				this.Width = width;
 			}
-			string s2 = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$Height", null);
-			int num2;
-			if (int.TryParse(s2, out num2) && (num2 > 0))
+			string heightValue = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$Height", null);
+			int height;
+			if (int.TryParse(heightValue, out height) && (height > 0))
 			{
-				this.Height = num2;
+				this.Height = height;
 			}
-			string str3 = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$SplitterPos", null);
-			int num3;
-			if (int.TryParse(str3, out num3) && (num3 > 0))
+			string splitterValue = MetaData.Core.Utils.RegistryLoad("UpdateServer$Form$SplitterPos", null);
+			int splitterDistance;
+			if (int.TryParse(splitterValue, out splitterDistance) && (splitterDistance > 0))
 			{
-				this.scMain.SplitterDistance = num3;
+				this.scMain.SplitterDistance = splitterDistance;
 			}
 		}
 

@@ -37,25 +37,25 @@ namespace ralraRex.UpdateServer
 			var result = new CronShortCollection(this);
 			foreach (var part in field.Split(','))
 			{
-				var text = part;
+				var range = part;
 				var step = 1;
-				var slash = text.IndexOf('/');
+				var slash = range.IndexOf('/');
 				if (slash >= 0)
 				{
-					step = ParseValue(text.Substring(slash + 1), 1, int.MaxValue);
-					text = text.Substring(0, slash);
+					step = ParseValue(range.Substring(slash + 1), 1, int.MaxValue);
+					range = range.Substring(0, slash);
 				}
 				int from, to;
-				if (text == "*")
+				if (range == "*")
 				{
 					from = _min;
 					to = _max;
 				}
 				else
 				{
-					var dash = text.IndexOf('-');
-					from = ParseValue(dash >= 0 ? text.Substring(0, dash) : text, _min, _max);
-					to = dash >= 0 ? ParseValue(text.Substring(dash + 1), from, _max) : from;
+					var dash = range.IndexOf('-');
+					from = ParseValue(dash >= 0 ? range.Substring(0, dash) : range, _min, _max);
+					to = dash >= 0 ? ParseValue(range.Substring(dash + 1), from, _max) : from;
 				}
 				result.Add(new CronShort(from, to, step));
 			}

@@ -208,8 +208,7 @@ namespace ralraRex.UpdateServer
 
 		public IRepService CreateRepService(string url, string user, string password)
 		{
-			var wrapper = new RepServiceWrapper(this, url, user, password);
-			return wrapper;
+			return new RepServiceWrapper(this, url, user, password);
 		}
 
 		public void CreateRemoteFolder(string url, string folderName)

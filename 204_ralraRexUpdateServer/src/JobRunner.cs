@@ -185,19 +185,17 @@ namespace ralraRex.UpdateServer
         {
             // Error progress events carry document id and type, which are passed on; any other
             // progress becomes a plain TaskProgress message.
-            var text = e as TaskErrorEventArgs;
-            if (text != null)
+            var errorArgs = e as TaskErrorEventArgs;
+            if (errorArgs != null)
             {
-                var ex = text.ExceptionInfo;
-                var s = text.Message;
-                var guid = text.DocumentId;
-                var num = text.DocumentTypeId;
-                var e2 = new JobNotifyErrorEventArgs(job, settings, JobNotifyEvent.TaskProgress, ex, s, guid, num);
-                OnJobProgress(e2);
+                var ex = errorArgs.ExceptionInfo;
+                var message = errorArgs.Message;
+                var documentId = errorArgs.DocumentId;
+                var documentTypeId = errorArgs.DocumentTypeId;
+                OnJobProgress(new JobNotifyErrorEventArgs(job, settings, JobNotifyEvent.TaskProgress, ex, message, documentId, documentTypeId));
                 return;
             }
-            var e3 = new JobNotifyEventArgs(job, settings, JobNotifyEvent.TaskProgress, "{0}", new object[] { e.Message });
-            OnJobProgress(e3);
+            OnJobProgress(new JobNotifyEventArgs(job, settings, JobNotifyEvent.TaskProgress, "{0}", new object[] { e.Message }));
         }
 
         public event JobCompleteDelegate JobComplete;

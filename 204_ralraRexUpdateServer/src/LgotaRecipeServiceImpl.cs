@@ -188,8 +188,7 @@ namespace ralraRex.UpdateServer
                 throw new Exception("Не удалось подключиться к сервису");
 
             var connector = wrapper.GetLgotaRecipeServiceConnector();
-            var xmlAnswer = connector.RecipeCheck(seriaNumber, saleDate);
-            return xmlAnswer;
+            return connector.RecipeCheck(seriaNumber, saleDate);
         }
         #endregion
 

@@ -70,8 +70,7 @@ namespace ralraRex.UpdateServer
 		{
 			if (string.IsNullOrEmpty(_settings.RemoteUrl))
 				return null;
-			var files = this.Downloader.GetFilesNames(_settings.RemoteUrl, _settings.Mask);
-			return files;
+			return this.Downloader.GetFilesNames(_settings.RemoteUrl, _settings.Mask);
 		}
 
 		private Downloader _downloader;

@@ -521,8 +521,7 @@ namespace ralraRex.UpdateServer
                                           new DatedVersionNumber2[0]);
             var clientType = ClientTypeToClientType2.GetClientType( wrapper.GetClientType() );
 
-            string[] updateFiles = GetUpdateFiles(version, clientType);
-            return updateFiles;
+            return GetUpdateFiles(version, clientType);
         }
 
         /// <summary>
@@ -533,8 +532,7 @@ namespace ralraRex.UpdateServer
         public string[] GetUpdateFiles2(IUpdateHostClient2 client)
         {
             var wrapper = (UpdateHostClientWrapper2)HostClientWrapper.Create(client);
-            string[] updateFiles = GetUpdateFiles(client.Version, wrapper.ClientType);
-            return updateFiles;
+            return GetUpdateFiles(client.Version, wrapper.ClientType);
         }
 
         /// <summary>

@@ -662,8 +662,7 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
         {
             using (MD5CryptoServiceProvider lMd5 = new MD5CryptoServiceProvider())
             {
-                var md5 = lMd5.ComputeHash(bytes);
-                return md5;
+                return lMd5.ComputeHash(bytes);
             }
         }
 

@@ -28,8 +28,7 @@ namespace ralraRex.UpdateServer.Tasks.GarvoZo
             var origBytes = Encoding.Unicode.GetBytes(login + password);
             var hasher = MD5.Create();
             var hashBytes = hasher.ComputeHash(origBytes);
-            var result = Convert.ToBase64String(hashBytes);
-            return result;
+            return Convert.ToBase64String(hashBytes);
         }
 
         protected override string TempTableName

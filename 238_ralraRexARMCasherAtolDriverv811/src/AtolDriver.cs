@@ -585,16 +585,16 @@ namespace ralraRex.ARMCasher.AtolDriver_v8_11
                 driver.RegisterNumber = 1;
                 driver.CheckType = 1;
                 CheckResult(driver.GetRegister());
-                decimal result = Convert.ToDecimal(driver.Summ);
+                decimal salesSum = Convert.ToDecimal(driver.Summ);
 
                 driver.RegisterNumber = 1;
                 driver.CheckType = 2;
                 CheckResult(driver.GetRegister());
-                decimal result2 = Convert.ToDecimal(driver.Summ);
+                decimal returnsSum = Convert.ToDecimal(driver.Summ);
 
                 // Register 1 is read twice, once for sales (CheckType 1) and once for returns
                 // (CheckType 2). The result is their difference, for example 5000 - 300 = 4700.
-                return result - result2;
+                return salesSum - returnsSum;
             }
         }
 

@@ -160,8 +160,8 @@ namespace ralraRex.ARMCasher.AtolDriver_11022009
                 // positive sumSK with a zero discount prints nothing.
                 if (sumSK > 0)
                 {
-                    string text = registerCreditPayments ? "Из них к возмещению СК: {0:0.00}" : "Из них к возмещению по льготе: {0:0.00}";
-                    this.DrawString(String.Format(text, sumSK));
+                    string reimbursementFormat = registerCreditPayments ? "Из них к возмещению СК: {0:0.00}" : "Из них к возмещению по льготе: {0:0.00}";
+                    this.DrawString(String.Format(reimbursementFormat, sumSK));
                 }
             }
 
@@ -516,7 +516,7 @@ namespace ralraRex.ARMCasher.AtolDriver_11022009
                 {
                     throw new Exception(driver.ResultDescription);
                 }
-                decimal sum1 = Convert.ToDecimal(driver.Summ);
+                decimal salesSum = Convert.ToDecimal(driver.Summ);
 
                 // сумма возвратов наличными
                 driver.RegisterNumber = 1; // 1: Сумма продаж наличными
@@ -525,9 +525,9 @@ namespace ralraRex.ARMCasher.AtolDriver_11022009
                 {
                     throw new Exception(driver.ResultDescription);
                 }
-                decimal sum2 = Convert.ToDecimal(driver.Summ);
+                decimal returnsSum = Convert.ToDecimal(driver.Summ);
 
-                return sum1 - sum2;
+                return salesSum - returnsSum;
             }
         }
 

@@ -15,7 +15,7 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
     /// One driver instance is shared by every AtolDriver object, since all fields and helpers used
     /// with it are static; Initialize replaces it.
     /// </summary>
-    private static FprnM45Class driver = (FprnM45Class) null;
+    private static FprnM45Class driver = null;
     private static string _password = "30";
     /// <summary>
     /// Set only once all three rates are written; RegisterVAT does nothing while it is false.
@@ -216,30 +216,30 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           bool registerCreditPaymentsInKkm = cheque.RegisterCreditPaymentsInKKM;
           // Cash taken is the amount handed over when it exceeds the cheque total, so the register
           // can print change; otherwise the cash share of the payment is registered.
-          decimal num1 = cheque.Recive > cheque.SUMM ? cheque.Recive : cheque.SUM_CASH;
+          decimal sumCash = cheque.Recive > cheque.SUMM ? cheque.Recive : cheque.SUM_CASH;
           decimal sumCard = cheque.SUM_CARD;
           // Credit is registered as a payment only when the cheque asks for it; otherwise it goes
           // into the discount above.
-          decimal num2 = cheque.RegisterCreditPaymentsInKKM ? cheque.SUM_CREDIT : 0M;
+          decimal sumCreditPayment = cheque.RegisterCreditPaymentsInKKM ? cheque.SUM_CREDIT : 0M;
           // Credit not registered as its own payment type is folded into the discount, so the
           // cheque still closes at the paid amount. Example: discount 50, credit 30, flag off
           // gives a discount of 80 and no credit payment; flag on gives a discount of 50 and a
           // credit payment of 30.
-          decimal num3 = cheque.SUM_DISCOUNT + (cheque.RegisterCreditPaymentsInKKM ? 0M : cheque.SUM_CREDIT);
+          decimal sumDiscount = cheque.SUM_DISCOUNT + (cheque.RegisterCreditPaymentsInKKM ? 0M : cheque.SUM_CREDIT);
           decimal sumCredit = cheque.SUM_CREDIT;
           this.PrintIfNotEmpty(this.EndText);
-          if (num3 > 0M)
+          if (sumDiscount > 0M)
           {
             AtolDriver.driver.Destination = 0;
-            AtolDriver.driver.Summ = Convert.ToDouble(num3);
+            AtolDriver.driver.Summ = Convert.ToDouble(sumDiscount);
             ARMLogger.Trace("Скидки");
             AtolDriver.CheckResult(AtolDriver.driver.SummDiscount());
             // The reimbursable line uses the full credit sum in either mode, so the printed share
             // matches the credit part of the discount or of the payments.
             if (sumCredit > 0M)
             {
-              string str = registerCreditPaymentsInKkm ? "Из них к возмещению СК: {0:0.00}" : "Из них к возмещению по льготе: {0:0.00}";
-              this.DrawString(string.Format(str, (object) sumCredit));
+              string reimbursementFormat = registerCreditPaymentsInKkm ? "Из них к возмещению СК: {0:0.00}" : "Из них к возмещению по льготе: {0:0.00}";
+              this.DrawString(string.Format(reimbursementFormat, (object) sumCredit));
             }
           }
           // VAT goes after the discount and before any payment. RegisterVAT swallows its own
@@ -247,9 +247,9 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           this.RegisterVAT(cheque);
           // Payments of zero are skipped; the driver is never asked to register an empty payment.
           // The order is always cash, card, credit.
-          if (num1 != 0M)
+          if (sumCash != 0M)
           {
-            AtolDriver.driver.Summ = Convert.ToDouble(num1);
+            AtolDriver.driver.Summ = Convert.ToDouble(sumCash);
             AtolDriver.driver.TypeClose = 0;
             ARMLogger.Trace("Наличные");
             AtolDriver.CheckResult(AtolDriver.driver.Payment());
@@ -261,9 +261,9 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
             ARMLogger.Trace("Картой");
             AtolDriver.CheckResult(AtolDriver.driver.Payment());
           }
-          if (num2 != 0M)
+          if (sumCreditPayment != 0M)
           {
-            AtolDriver.driver.Summ = Convert.ToDouble(num2);
+            AtolDriver.driver.Summ = Convert.ToDouble(sumCreditPayment);
             AtolDriver.driver.TypeClose = 1;
             ARMLogger.Trace("Кредитом");
             AtolDriver.CheckResult(AtolDriver.driver.Payment());
@@ -446,12 +446,12 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
         AtolDriver.driver.Year = value.Year;
         AtolDriver.driver.Month = value.Month;
         AtolDriver.driver.Day = value.Day;
-        int num = AtolDriver.driver.SetDate();
+        int result = AtolDriver.driver.SetDate();
         // This one result code gets a single retry; any other nonzero result fails at once. The
         // time is set only after the date succeeds.
-        if (num == -3893)
+        if (result == -3893)
           AtolDriver.CheckResult(AtolDriver.driver.SetDate());
-        else if (num != 0)
+        else if (result != 0)
           throw new Exception(AtolDriver.driver.ResultDescription);
         AtolDriver.driver.Hour = value.Hour;
         AtolDriver.driver.Minute = value.Minute;
@@ -504,12 +504,12 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
         AtolDriver.driver.RegisterNumber = 1;
         AtolDriver.driver.CheckType = 1;
         AtolDriver.CheckResult(AtolDriver.driver.GetRegister());
-        decimal num1 = Convert.ToDecimal(AtolDriver.driver.Summ);
+        decimal salesSum = Convert.ToDecimal(AtolDriver.driver.Summ);
         AtolDriver.driver.RegisterNumber = 1;
         AtolDriver.driver.CheckType = 2;
         AtolDriver.CheckResult(AtolDriver.driver.GetRegister());
-        decimal num2 = Convert.ToDecimal(AtolDriver.driver.Summ);
-        return num1 - num2;
+        decimal returnsSum = Convert.ToDecimal(AtolDriver.driver.Summ);
+        return salesSum - returnsSum;
       }
     }
 
@@ -521,7 +521,7 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
       // is in.
       AtolDriver.ResetMode();
       AtolDriver.SetMode(1);
-      AtolDriver.driver.Caption = (string) null;
+      AtolDriver.driver.Caption = null;
       AtolDriver.driver.OpenSession();
     }
 
@@ -566,11 +566,11 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
     {
       get
       {
-        decimal num = 0M;
+        decimal notResetSum = 0M;
         // The cached value is used once and then cleared, so later reads go back to the register.
         if (this.notResetSumAfterZReport.HasValue)
         {
-          num = this.notResetSumAfterZReport.Value;
+          notResetSum = this.notResetSumAfterZReport.Value;
           this.notResetSumAfterZReport = new decimal?();
         }
         else
@@ -579,11 +579,11 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           AtolDriver.driver.CounterType = 1;
           AtolDriver.driver.OperationType = 0;
           if (AtolDriver.driver.GetRegister() == 0)
-            num = Convert.ToDecimal(AtolDriver.driver.Summ);
+            notResetSum = Convert.ToDecimal(AtolDriver.driver.Summ);
           else
             ARMLogger.Error(string.Format("Ошибка при получении необнуляемой суммы (регистр 14): {0}", (object) AtolDriver.driver.ResultDescription));
         }
-        return num;
+        return notResetSum;
       }
     }
 
@@ -607,7 +607,7 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           return AtolDriver.driver.SerialNumber;
         ARMLogger.Error(string.Format("Ошибка при получении серийного номера ЭКЛЗ (метод EKLZGetStatus): {0}", (object) AtolDriver.driver.ResultDescription));
         // Null when the status call fails.
-        return (string) null;
+        return null;
       }
     }
 
@@ -620,32 +620,32 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
         if (this.preZReport != null)
         {
           KKMZReport kkmzReport = new KKMZReport(this.ZReportNumber, this.NotResetSum, this.preZReport.SalesCount, this.preZReport.ReturnsCount, this.preZReport.CashInSum, this.preZReport.CashOutSum, this.preZReport.SalesSumCash, this.preZReport.SalesSumCard, this.preZReport.ReturnsSumCash, this.preZReport.ReturnsSumCard, this.preZReport.CashSum, this.preZReport.SalesSumVAT10, this.preZReport.SalesSumVAT18, this.preZReport.ReturnsSumVAT10, this.preZReport.ReturnsSumVAT18, this.preZReport.EKLZNum, (KKMOFDStatus) null);
-          this.preZReport = (KKMZReport) null;
+          this.preZReport = null;
           return kkmzReport;
         }
         int zReportNumber = 0;
         decimal notResetSum = 0M;
-        int num1 = 0;
-        int num2 = 0;
-        decimal num3 = 0M;
-        decimal num4 = 0M;
-        decimal num5 = 0M;
-        decimal num6 = 0M;
-        decimal num7 = 0M;
-        decimal num8 = 0M;
-        string str = (string) null;
+        int salesCount = 0;
+        int returnsCount = 0;
+        decimal cashInSum = 0M;
+        decimal cashOutSum = 0M;
+        decimal salesSumCash = 0M;
+        decimal salesSumCard = 0M;
+        decimal returnsSumCash = 0M;
+        decimal returnsSumCard = 0M;
+        string eklzNum = null;
         // Each register read logs and keeps zero on a failure result; an exception stops the
         // remaining reads, and whatever was read so far is still returned with zeros for the rest.
         try
         {
           zReportNumber = this.ZReportNumber;
           notResetSum = this.NotResetSum;
-          str = this.EKLZNum;
+          eklzNum = this.EKLZNum;
           AtolDriver.driver.RegisterNumber = 6;
           AtolDriver.driver.CheckType = 1;
           if (AtolDriver.driver.GetRegister() == 0)
           {
-            num1 = AtolDriver.driver.Count;
+            salesCount = AtolDriver.driver.Count;
           }
           else
           {
@@ -655,7 +655,7 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           AtolDriver.driver.CheckType = 2;
           if (AtolDriver.driver.GetRegister() == 0)
           {
-            num2 = AtolDriver.driver.Count;
+            returnsCount = AtolDriver.driver.Count;
           }
           else
           {
@@ -664,7 +664,7 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           AtolDriver.driver.RegisterNumber = 4;
           if (AtolDriver.driver.GetRegister() == 0)
           {
-            num3 = Convert.ToDecimal(AtolDriver.driver.Summ);
+            cashInSum = Convert.ToDecimal(AtolDriver.driver.Summ);
           }
           else
           {
@@ -673,29 +673,29 @@ namespace ralraRex.ARMCasher.AtolDriver_29072011
           AtolDriver.driver.RegisterNumber = 5;
           if (AtolDriver.driver.GetRegister() == 0)
           {
-            num4 = Convert.ToDecimal(AtolDriver.driver.Summ);
+            cashOutSum = Convert.ToDecimal(AtolDriver.driver.Summ);
           }
           else
           {
             ARMLogger.Error(string.Format("Ошибка при получении суммы выплат (регистр 5): {0}", (object) AtolDriver.driver.ResultDescription));
           }
-          num5 = this.SalesSumCash;
-          num6 = this.SalesSumCard;
-          num7 = this.ReturnsSumCash;
-          num8 = this.ReturnsSumCard;
+          salesSumCash = this.SalesSumCash;
+          salesSumCard = this.SalesSumCard;
+          returnsSumCash = this.ReturnsSumCash;
+          returnsSumCard = this.ReturnsSumCard;
         }
         catch (Exception ex)
         {
           ARMLogger.ErrorException("Ошибка получения значений регистров ККМ", ex);
         }
         // VAT totals are always zero on this path.
-        return new KKMZReport(zReportNumber, notResetSum, num1, num2, num3, num4, num5, num6, num7, num8, this.GetCashSumm(), 0M, 0M, 0M, 0M, str, (KKMOFDStatus) null);
+        return new KKMZReport(zReportNumber, notResetSum, salesCount, returnsCount, cashInSum, cashOutSum, salesSumCash, salesSumCard, returnsSumCash, returnsSumCard, this.GetCashSumm(), 0M, 0M, 0M, 0M, eklzNum, (KKMOFDStatus) null);
       }
     }
 
     public Func<long> GetKKMChequeNumber { get; set; }
 
-    public KKMOFDStatus OFDStatus => (KKMOFDStatus) null;
+    public KKMOFDStatus OFDStatus => null;
 
     private decimal SalesSumCash
     {

@@ -193,8 +193,7 @@ namespace ReplicationShared
                     saveLogOption = "NONE";
                 }
             }
-            bool result = saveLogOption == "SAVE";
-            return result;
+            return saveLogOption == "SAVE";
         }
     }
 }

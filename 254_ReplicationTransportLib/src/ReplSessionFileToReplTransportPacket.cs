@@ -121,8 +121,7 @@ namespace ReplicationTransportLib
 
             var content = JsonConvert.SerializeObject(entity, this.JsonSettings);
 
-            TransportContainer container = new TransportContainer(EContentFormat.Json, content);
-            return container;
+            return new TransportContainer(EContentFormat.Json, content);
         }
 
 

@@ -134,8 +134,7 @@ namespace ralraRex.NortaVel.Api
                 conn.Open();
                 var p = new DynamicParameters();
                 p.Add("@ID", name, DbType.String, ParameterDirection.Input);
-                var option = conn.Query<string>("select VALUE FROM SYS_OPTION where CODE=@ID", p).SingleOrDefault();
-                return option;
+                return conn.Query<string>("select VALUE FROM SYS_OPTION where CODE=@ID", p).SingleOrDefault();
             }
         }
 

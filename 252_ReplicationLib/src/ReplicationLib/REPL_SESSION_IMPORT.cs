@@ -156,8 +156,7 @@ GO
             string tableName = repTable.Name;
             // This removes only the current session's mappings. The @ID_REPLICATION_SESSION
             // variable must be declared in the template where this fragment is placed.
-            string sql = string.Format("DELETE DBO.REPL_{0}$MAP WHERE ID_REPLICATION_SESSION = @ID_REPLICATION_SESSION", tableName);
-            return sql;
+            return string.Format("DELETE DBO.REPL_{0}$MAP WHERE ID_REPLICATION_SESSION = @ID_REPLICATION_SESSION", tableName);
         }
 
         /// <summary>

@@ -13,8 +13,7 @@ namespace ReplicationLib
   {
     public object Clone()
     {
-      RepCommon newObject = (RepCommon)this.MemberwiseClone();
-      return newObject;
+      return (RepCommon)this.MemberwiseClone();
     }
 
     string name;

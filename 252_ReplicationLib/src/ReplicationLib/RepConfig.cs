@@ -829,8 +829,7 @@ namespace ReplicationLib
         /// </summary>
         public object Clone()
         {
-            RepTableExportStructure repExportStruct = (RepTableExportStructure)this.MemberwiseClone();
-            return repExportStruct;
+            return (RepTableExportStructure)this.MemberwiseClone();
         }
         [Browsable(false)]
         public RepConfiguration Parent
@@ -990,8 +989,7 @@ namespace ReplicationLib
         /// </summary>
         public object Clone()
         {
-            RepConfigTableImport repExportStruct = (RepConfigTableImport)this.MemberwiseClone();
-            return repExportStruct;
+            return (RepConfigTableImport)this.MemberwiseClone();
         }
         /// <summary>
         /// TableName has no setter, so the grid shows it as read-only and only code sets it.

@@ -76,8 +76,7 @@ namespace ReplicationLib
 			String key = UtilsEx.Key(tableName);
 			if (this.dictRepTableByName.ContainsKey(key))
 			{
-				RepTable result = this.dictRepTableByName[key];
-				return result;
+				return this.dictRepTableByName[key];
 			}
 			if (nullException)
 			{

@@ -252,8 +252,7 @@ namespace ReplicationLib
 
         public RepTableField GetRepTableField(string fieldName)
         {
-            RepTableField field = GetRepTableField(fieldName, false);
-            return field;
+            return GetRepTableField(fieldName, false);
         }
 
         public string TempTableRowsSuffix(EPrepareType prepareType)
@@ -300,8 +299,7 @@ namespace ReplicationLib
 
         public override string ToString()
         {
-            string s = String.Format("{0}, {1}", tableName, name);
-            return s;
+            return String.Format("{0}, {1}", tableName, name);
         }
 
         [Browsable(false)]
@@ -313,8 +311,7 @@ namespace ReplicationLib
                 {
                     throw new Exception(String.Format("Не здано имя таблицы: {0}", this));
                 }
-                string temp = String.Format("#REPL_{0}", tableName.ToUpper());
-                return temp;
+                return String.Format("#REPL_{0}", tableName.ToUpper());
             }
         }
 
@@ -942,8 +939,7 @@ namespace ReplicationLib
         {
             get
             {
-                RepTableField primaryKeyField = GetRepTableField(PrimaryKeyForTableROWS, false);
-                return primaryKeyField;
+                return GetRepTableField(PrimaryKeyForTableROWS, false);
             }
         }
 

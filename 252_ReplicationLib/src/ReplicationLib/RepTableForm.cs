@@ -121,8 +121,7 @@ namespace ReplicationLib
 
 		private object ucMetaGridColumns_CreateItem(object source)
 		{
-			RepTableRef item = new RepTableRef(editItem);
-			return item;
+			return new RepTableRef(editItem);
 		}
 
 		private string ucExportFields_TableNameEventHandler()

@@ -38,8 +38,7 @@ namespace ReplicationLib
         public override string ToString()
         {
             // A link from local field ID to Child.ParentID shows as "ID --> Child.ParentID".
-            string str = string.Format("{0} --> {1}.{2}", KeyFieldLocal, TableNameRemote, KeyFieldRemote);
-            return str;
+            return string.Format("{0} --> {1}.{2}", KeyFieldLocal, TableNameRemote, KeyFieldRemote);
         }
 
         /// <summary>

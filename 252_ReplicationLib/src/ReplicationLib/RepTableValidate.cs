@@ -354,8 +354,7 @@ namespace ReplicationLib
 
             if (sb.Length > 0)
             {
-                string err = string.Format("Ошибки настройки таблицы {0}:\n\n{1}", repTable.Name, sb);
-                return err;
+                return string.Format("Ошибки настройки таблицы {0}:\n\n{1}", repTable.Name, sb);
             }
 
             return null;

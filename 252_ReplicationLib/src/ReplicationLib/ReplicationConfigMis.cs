@@ -214,8 +214,7 @@ namespace ReplicationLib
         public static ReplicationConfig GetRcByGlobalCode( String aGlobalCode )
         {   
             // Matching ignores case; a config with a null GLOBAL_CODE would throw here.
-            var ret = RcList.Where( x => x.GLOBAL_CODE.Equals( aGlobalCode, StringComparison.OrdinalIgnoreCase ) ).FirstOrDefault();
-            return ret;
+            return RcList.Where( x => x.GLOBAL_CODE.Equals( aGlobalCode, StringComparison.OrdinalIgnoreCase ) ).FirstOrDefault();
 
         } 
 
@@ -418,8 +417,7 @@ namespace ReplicationLib
 
             // Unhandled combinations leave null parts and produce a pattern such as
             // "__XXXX_*.RAR".
-            String searchPattern = String.Format( "{0}_{1}_{2}_*.RAR", typePattern, fileNameFrom, fileNameTo );
-            return searchPattern;
+            return String.Format( "{0}_{1}_{2}_*.RAR", typePattern, fileNameFrom, fileNameTo );
         }
 
 

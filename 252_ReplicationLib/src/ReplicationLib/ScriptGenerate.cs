@@ -1083,8 +1083,7 @@ CREATE TABLE #SERIES_IN_LOT (
         /// <returns></returns>
         public string GetReplicationDummyScript()
         {
-            string s = GetTemplateString("REPLICATION_DUMMY.TSQL");
-            return s;
+            return GetTemplateString("REPLICATION_DUMMY.TSQL");
         }
 
         /// <summary>
@@ -1171,8 +1170,7 @@ CREATE TABLE #SERIES_IN_LOT (
             {
                 using (StreamReader sr = new StreamReader(path, Encoding.Default))
                 {
-                    string s = sr.ReadToEnd();
-                    return s;
+                    return sr.ReadToEnd();
                 }
             }
             else

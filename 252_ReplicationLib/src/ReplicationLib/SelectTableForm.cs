@@ -34,8 +34,7 @@ namespace ReplicationLib {
 
         public string Table {
             get {
-                string r = listTables.SelectedItem as string;
-                return r;
+                return listTables.SelectedItem as string;
             }
         }
 

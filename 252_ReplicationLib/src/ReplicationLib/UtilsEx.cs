@@ -13,15 +13,15 @@ namespace ReplicationLib
         private static string replSessionImportDebugToFile;
 
         /// <summary>
-        /// Forces bound controls to reread obj; a null source or a manager that is not a
+        /// Forces bound controls to reread dataSource; a null source or a manager that is not a
         /// CurrencyManager is ignored.
         /// </summary>
-        public static void BindingContextRefresh(Control control, object obj)
+        public static void BindingContextRefresh(Control control, object dataSource)
         {
-            if (obj == null)
+            if (dataSource == null)
                 return;
 
-            CurrencyManager manager = control.BindingContext[obj] as CurrencyManager;
+            CurrencyManager manager = control.BindingContext[dataSource] as CurrencyManager;
             if (manager != null)
                 manager.Refresh();
         }
@@ -66,16 +66,16 @@ namespace ReplicationLib
             return string.Format("-- {0}\r\n", comment);
         }
 
-        public static string Key(this string str1)
+        public static string Key(this string value)
         {
             // Case-insensitive lookup key; null maps to the empty string.
-            return str1 == null ? "" : str1.ToUpper();
+            return value == null ? "" : value.ToUpper();
         }
 
-        public static bool Equal(string str1, string str2)
+        public static bool Equal(string left, string right)
         {
             // Ignores case; two nulls compare as equal.
-            return string.Compare(str1, str2, true) == 0;
+            return string.Compare(left, right, true) == 0;
         }
 
         public static Guid GetGuid(XmlNode node, string nodeName)

@@ -117,10 +117,10 @@ namespace ReplicationShared.Exchangers
             var locResult = new StringBuilder();
             foreach (ReplExchangeColumnInfo locInfo in aColumnInfoArr)
             {
-                object obj = result.Tables[0].Rows[0][locInfo.FieldName];
-                if (obj != null && obj != DBNull.Value)
+                object value = result.Tables[0].Rows[0][locInfo.FieldName];
+                if (value != null && value != DBNull.Value)
                 {
-                    var procName = (String)obj;
+                    var procName = (String)value;
 
                     string procCode = GetProcCode(procName);
                     if (!String.IsNullOrEmpty(procCode))

@@ -31,27 +31,27 @@ namespace ReplicationShared.Exchangers
                 if (dbc.Tables[0].Rows.Count > 0)
                 {
                     //очтет
-                    string filePath = Path.Combine(workDir, string.Format("{0}_{1}", id.ToString(), "BASE_SETTINGS"));
-                    string text = Utils.GetString(dbc.Tables[0].Rows[0]["BASE_SETTINGS"]);
-                    using (var stream = new StreamWriter(filePath))
+                    string baseSettingsPath = Path.Combine(workDir, string.Format("{0}_{1}", id.ToString(), "BASE_SETTINGS"));
+                    string baseSettings = Utils.GetString(dbc.Tables[0].Rows[0]["BASE_SETTINGS"]);
+                    using (var stream = new StreamWriter(baseSettingsPath))
                     {
-                        stream.Write(text);
+                        stream.Write(baseSettings);
                         stream.Flush();
                         stream.Close();
                     }
                     // Import still works with the full path because it keeps only the file name.
-                    files.Add(filePath.ToString());
+                    files.Add(baseSettingsPath.ToString());
 
                     //настройки
-                    string filePath1 = Path.Combine(workDir, string.Format("{0}_{1}", id.ToString(), "CURRENT_SETTINGS"));
-                    string text1 = Utils.GetString(dbc.Tables[0].Rows[0]["CURRENT_SETTINGS"]);
-                    using (var stream = new StreamWriter(filePath1))
+                    string currentSettingsPath = Path.Combine(workDir, string.Format("{0}_{1}", id.ToString(), "CURRENT_SETTINGS"));
+                    string currentSettings = Utils.GetString(dbc.Tables[0].Rows[0]["CURRENT_SETTINGS"]);
+                    using (var stream = new StreamWriter(currentSettingsPath))
                     {
-                        stream.Write(text1);
+                        stream.Write(currentSettings);
                         stream.Flush();
                         stream.Close();
                     }
-                    files.Add(filePath1.ToString());
+                    files.Add(currentSettingsPath.ToString());
                 }
             }
             return files.ToArray();
@@ -63,7 +63,7 @@ namespace ReplicationShared.Exchangers
             foreach (string file in files)
             {
                 string columnName = null;
-                string text = null;
+                string settings = null;
                 string fileName = Path.GetFileNameWithoutExtension(file);
                 // Names follow "<36-char GUID>_<column>", for example "<guid>_CURRENT_SETTINGS"
                 // gives column CURRENT_SETTINGS.
@@ -77,11 +77,11 @@ namespace ReplicationShared.Exchangers
                     {
                         using (var stream = new StreamReader(pathFile))
                         {
-                            text = stream.ReadToEnd();
+                            settings = stream.ReadToEnd();
                             stream.Close();
                         }
                     }
-                    ImportData(idType, columnName, text);
+                    ImportData(idType, columnName, settings);
                 }
             }
         }

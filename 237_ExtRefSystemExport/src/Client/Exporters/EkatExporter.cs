@@ -154,8 +154,7 @@ namespace ExtRefSystemExport.Client.Exporters
 
         public IExportFilter CreateNewFilter()
         {
-            EkatExportFilter filter = new EkatExportFilter();
-            return filter;
+            return new EkatExportFilter();
         }
 
         public ExtRefSystemExport.BusinessObjects.ExportBindSetting[] SupportedBinds

@@ -100,8 +100,7 @@ namespace ExtRefSystemExport.Client.Exporters
 
         public IExportFilter CreateNewFilter()
         {
-            FarmSpravkaKrasnodarExportFilter filter = new FarmSpravkaKrasnodarExportFilter();
-            return filter;
+            return new FarmSpravkaKrasnodarExportFilter();
         }
 
         public ExtRefSystemExport.BusinessObjects.ExportBindSetting[] SupportedBinds

@@ -128,8 +128,7 @@ namespace ExtRefSystemExport.Client.Exporters
         /// </summary>
         public IExportFilter CreateNewFilter()
         {
-            GorSpravkaIrkutskExportFilter filter = new GorSpravkaIrkutskExportFilter();
-            return filter;
+            return new GorSpravkaIrkutskExportFilter();
         }
         /// <summary>
         /// получает описание связок, которые поддерживаются экспортом

@@ -103,8 +103,7 @@ namespace ExtRefSystemExport.Client.Exporters
 
         public IExportFilter CreateNewFilter()
         {
-            SamaraExportFilter filter = new SamaraExportFilter();
-            return filter;
+            return new SamaraExportFilter();
         }
 
         public ExportBindSetting[] SupportedBinds

@@ -30,8 +30,7 @@ namespace ReplicationLib.ClassUtils
 
         public static SingleLaunchConfig Create()
         {
-            var ret = new SingleLaunchConfig();
-            return ret;
+            return new SingleLaunchConfig();
         }
     }
 }

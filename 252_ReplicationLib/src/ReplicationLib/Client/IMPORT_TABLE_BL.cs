@@ -76,8 +76,7 @@ namespace ReplicationLib.Client
             da.Fill(ds);
             SqlLoaderEx<IMPORT_TABLE_ITEM> loader = new SqlLoaderEx<IMPORT_TABLE_ITEM>();
             // Only the first result set is read, and rows map to IMPORT_TABLE_ITEM by column name.
-            List<IMPORT_TABLE_ITEM> result = loader.GetList(ds.Tables[0]);
-            return result;
+            return loader.GetList(ds.Tables[0]);
         }
 
         /// <summary>
@@ -94,8 +93,7 @@ namespace ReplicationLib.Client
             da.SelectCommand = sqlCommand.SqlCommand;
             da.Fill(ds);
             SqlLoaderEx<ReplicationTable> loader = new SqlLoaderEx<ReplicationTable>();
-            List<ReplicationTable> result = loader.GetList(ds.Tables[0]);
-            return result;
+            return loader.GetList(ds.Tables[0]);
         }
 
         /// <summary>

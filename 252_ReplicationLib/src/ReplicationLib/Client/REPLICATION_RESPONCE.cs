@@ -132,8 +132,7 @@ namespace ReplicationLib.Client
             }
 
             var loader = new SqlLoaderEx<REPLICATION_RESPONCE>();
-            List<REPLICATION_RESPONCE> lst = loader.GetList(set.Tables[0]);
-            return lst;
+            return loader.GetList(set.Tables[0]);
         }
     }
 }

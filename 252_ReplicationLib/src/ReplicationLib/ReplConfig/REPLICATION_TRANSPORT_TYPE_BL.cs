@@ -42,8 +42,7 @@ namespace ReplicationLib.ReplConfig
             String sql = @"SELECT * FROM dbo.REPLICATION_TRANSPORT_TYPE ORDER BY NAME";
             // Dapper matches columns to properties by name, so a renamed column leaves its
             // property at its default value.
-            var list = ReplicationConnection.Connection.Query<REPLICATION_TRANSPORT_TYPE>(sql).ToList();
-            return list;
+            return ReplicationConnection.Connection.Query<REPLICATION_TRANSPORT_TYPE>(sql).ToList();
         }
 
         public static List<REPLICATION_TRANSPORT_TYPE> ListActive()
@@ -51,8 +50,7 @@ namespace ReplicationLib.ReplConfig
             // A non-null DELETED marks a type as deleted; such rows are left out, sorted the same
             // way as ListAll.
             String sql = @"SELECT * FROM dbo.REPLICATION_TRANSPORT_TYPE WHERE DELETED IS NULL ORDER BY NAME";
-            var list = ReplicationConnection.Connection.Query<REPLICATION_TRANSPORT_TYPE>(sql).ToList();
-            return list;
+            return ReplicationConnection.Connection.Query<REPLICATION_TRANSPORT_TYPE>(sql).ToList();
         }
 
     }

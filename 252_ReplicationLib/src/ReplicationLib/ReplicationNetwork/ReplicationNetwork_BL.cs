@@ -161,8 +161,7 @@ namespace ReplicationLib.ReplicationNetwork
                 object res = sqlStoredProc.ExecuteScalar();
 
                 int ires = (int)res;
-                bool bres = ires == 1;
-                return bres;
+                return ires == 1;
             }
         }
     }

@@ -196,14 +196,12 @@ namespace ralraRex.Replication
 
 		public DataRowItem LoadContractor(System.Guid itemGuid)
 		{
-			DataRowItem item = LoadContractor(itemGuid, null);
-			return item;
+			return LoadContractor(itemGuid, null);
 		}
 
 		public DataRowItem LoadContractor(string mnemocode)
 		{
-			DataRowItem item = LoadContractor(System.Guid.Empty, mnemocode);
-			return item;
+			return LoadContractor(System.Guid.Empty, mnemocode);
 		}
 
 		/// <summary>
@@ -217,8 +215,7 @@ namespace ralraRex.Replication
 			string sqlCode = string.Format("EXEC REPL_CONTRACTOR_LOAD {0}, {1}", guidCode, mnemocode);
 			System.Data.DataSet ds = dataService.Execute(sqlCode);
 			SqlLoaderEx<DataRowItem> loader = new SqlLoaderEx<DataRowItem>();
-			DataRowItem item = loader.LoadItem(ds.Tables[0]);
-			return item;
+			return loader.LoadItem(ds.Tables[0]);
 		}
 
 		private readonly DataService_BL dataService = new DataService_BL();

@@ -38,8 +38,7 @@ namespace ralraRex.Replication
         {
             // A shallow copy is enough because every field is a Guid, a bool or an immutable
             // string.
-            REPLICATION_CONFIG_NODE clone = (REPLICATION_CONFIG_NODE)this.MemberwiseClone();
-            return clone;
+            return (REPLICATION_CONFIG_NODE)this.MemberwiseClone();
         }
 
         #endregion

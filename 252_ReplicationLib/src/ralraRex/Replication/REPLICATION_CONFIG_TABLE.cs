@@ -16,8 +16,7 @@ namespace ralraRex.Replication
   {
     public Object Clone()
     {
-      REPLICATION_CONFIG_TABLE newObject = (REPLICATION_CONFIG_TABLE)this.MemberwiseClone();
-      return newObject;
+      return (REPLICATION_CONFIG_TABLE)this.MemberwiseClone();
     }
     int id_table;
 

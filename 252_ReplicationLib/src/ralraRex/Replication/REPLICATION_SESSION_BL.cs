@@ -28,8 +28,7 @@ namespace ralraRex.Replication
 
 		public List<REPLICATION_SESSION> List()
 		{
-			List<REPLICATION_SESSION> rez = loader.GetList();
-			return rez;
+			return loader.GetList();
 		}
 
     /// <summary>
@@ -44,8 +43,7 @@ namespace ralraRex.Replication
     AND ID_CONTRACTOR_TO_GLOBAL IN 
         (SELECT ID_CONTRACTOR_GLOBAL FROM REPLICATION_CONFIG WHERE IS_ACTIVE = 1 AND IS_SELF = 0)
 ORDER BY ID_CONTRACTOR_TO_GLOBAL, SESSION_NUMBER";
-      List<REPLICATION_SESSION> rez = loader.GetList(cond);
-      return rez;
+      return loader.GetList(cond);
     }
     /// <summary>
     /// Таймаут ожидания ответа
@@ -63,8 +61,7 @@ ORDER BY ID_CONTRACTOR_TO_GLOBAL, SESSION_NUMBER";
         (SELECT ID_CONTRACTOR_GLOBAL FROM REPLICATION_CONFIG WHERE IS_ACTIVE = 1 AND IS_SELF = 0)
 ORDER BY ID_CONTRACTOR_TO_GLOBAL, SESSION_NUMBER
 ";
-      List<REPLICATION_SESSION> rez = loader.GetList(cond);
-      return rez;
+      return loader.GetList(cond);
     }
 
 
@@ -77,8 +74,7 @@ ORDER BY ID_CONTRACTOR_TO_GLOBAL, SESSION_NUMBER
 			DataSet ds = dataService.Execute(cond);
 			SqlLoaderEx<REPLICATION_SESSION> loader = new SqlLoaderEx<REPLICATION_SESSION>();
 			// Only the first result set of the procedure is read.
-			List<REPLICATION_SESSION> rez = loader.GetList(ds.Tables[0]);
-			return rez;
+			return loader.GetList(ds.Tables[0]);
 		}
 
     /// <summary>
@@ -139,8 +135,7 @@ ORDER BY ID_CONTRACTOR_TO_GLOBAL, SESSION_NUMBER
 				String.Format("EXEC REPL_SESSION_LOAD '{0}'", sessionId);
 			DataSet ds = dataService.Execute(cond);
 			SqlLoaderEx<REPLICATION_SESSION> loader = new SqlLoaderEx<REPLICATION_SESSION>();
-			REPLICATION_SESSION rez = loader.LoadItem(ds.Tables[0]);
-			return rez;
+			return loader.LoadItem(ds.Tables[0]);
 		}
 
 

@@ -216,8 +216,7 @@ namespace ralraRex.Replication
         {
 			var resourceNameStr = resourceName.ToString().ToUpper();
 			var lS = Connection.Query<REPL_APPLOCK_ITEM>("REPL_APPLOCK_LIST", commandTimeout: 300, commandType: CommandType.StoredProcedure).ToList();
-			var has = lS.Any(i => i.RESOURCE.ToUpper() == resourceNameStr);
-			return has;
+			return lS.Any(i => i.RESOURCE.ToUpper() == resourceNameStr);
 		}
 
 		public static void ThrowAbortReplicationIfExistsRDwhAppLock()

@@ -95,8 +95,7 @@ namespace ralraRex.Replication
             {
                 scLocal.CommandType = CommandType.Text;
                 object r = scLocal.ExecuteScalar();
-                bool payload = (bool)r;
-                return payload;
+                return (bool)r;
             }
         }
 
@@ -106,8 +105,7 @@ namespace ralraRex.Replication
             {
                 sc.CommandType = CommandType.Text;
                 object r = sc.ExecuteScalar();
-                bool idSessionNumber = (bool)r;
-                return idSessionNumber;
+                return (bool)r;
             }
         }
 
@@ -117,8 +115,7 @@ namespace ralraRex.Replication
             {
                 sc.CommandType = CommandType.Text;
                 object r = sc.ExecuteScalar();
-                bool r1 = (bool)r;
-                return r1;
+                return (bool)r;
             }
         }
 
@@ -128,8 +125,7 @@ namespace ralraRex.Replication
             {
                 sc.CommandType = CommandType.Text;
                 object r = sc.ExecuteScalar();
-                bool r1 = (bool)r;
-                return r1;
+                return (bool)r;
             }
         }
 
@@ -199,8 +195,7 @@ namespace ralraRex.Replication
             sc.CommandType = CommandType.StoredProcedure;
             sc.AddParameterIO("@ID_REPLICATION_SESSION", SqlDbType.UniqueIdentifier, 36, null);
             sc.ExecuteNonQuery();
-            Guid res = sc.SqlCommand.GetGuid("@ID_REPLICATION_SESSION");
-            return res;
+            return sc.SqlCommand.GetGuid("@ID_REPLICATION_SESSION");
         }
 
         public void CreateSessions_GoodsCollapse()
@@ -255,8 +250,7 @@ namespace ralraRex.Replication
                 try
                 {
                     sc.ExecuteNonQuery();
-                    Guid r = sc.SqlCommand.GetGuid("@ID_REPLICATION_SESSION");
-                    return r;
+                    return sc.SqlCommand.GetGuid("@ID_REPLICATION_SESSION");
                 }
                 catch (Exception e)
                 {
@@ -1258,8 +1252,7 @@ namespace ralraRex.Replication
         public REPLICATION_CONFIG GetReplicationRcByIdReplicationSession(Guid aIdReplicationSession)
         {
             REPLICATION_CONFIG_BL replConfigBl = new REPLICATION_CONFIG_BL();
-            REPLICATION_CONFIG rc = replConfigBl.LoadByIdReplicationSession(aIdReplicationSession);
-            return rc;
+            return replConfigBl.LoadByIdReplicationSession(aIdReplicationSession);
 
         }
         
@@ -1290,8 +1283,7 @@ namespace ralraRex.Replication
 
             using (StreamReader reader = new StreamReader(fileName))
             {
-                string res = reader.ReadToEnd();
-                return res;
+                return reader.ReadToEnd();
             }
         }
 
@@ -1449,8 +1441,7 @@ namespace ralraRex.Replication
             {
                 sc.CommandType = CommandType.Text;
                 object r = sc.ExecuteScalar();
-                bool payload = (bool)r;
-                return payload;
+                return (bool)r;
             }
         }
 
@@ -1971,8 +1962,7 @@ namespace ralraRex.Replication
         public static string GetLocalStorePath()
         {
             string localStorePathSql = "SELECT LOCAL_REPOSITORY_FOLDER FROM dbo.REPLICATION_ERROR_SETTINGS";
-            string localStorePath = ReplicationConnection.Connection.ExecuteScalar<string>(localStorePathSql);
-            return localStorePath;
+            return ReplicationConnection.Connection.ExecuteScalar<string>(localStorePathSql);
         }
 
         // ===================================  SNAPSHOT   ==========================================
@@ -1988,8 +1978,7 @@ namespace ralraRex.Replication
                         dbo.REPLICATION_CONFIG RC( NOLOCK)
                         LEFT JOIN dbo.REPLICATION_NETWORK RN( NOLOCK) ON RN.ID_REPLICATION_CONFIG = RC.ID_REPLICATION_CONFIG ";
 
-            List<ReplicationConfig> ret = ReplicationConnection.Connection.Query<ReplicationConfig>(repConfigSql).ToList();
-            return ret;
+            return ReplicationConnection.Connection.Query<ReplicationConfig>(repConfigSql).ToList();
         }
 
         public static void ReplSnapshotExportCreateTempObject(Guid configId)
@@ -2074,8 +2063,7 @@ namespace ralraRex.Replication
         {
             string repConfigSql = "EXEC [PL_REPL_NETWORK_TREE_BY_CONTRACTOR]";
 
-            List<ReplicationConfig> ret = ReplicationConnection.Connection.Query<ReplicationConfig>(repConfigSql).ToList();
-            return ret;
+            return ReplicationConnection.Connection.Query<ReplicationConfig>(repConfigSql).ToList();
         }
     }
 }

@@ -97,18 +97,18 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
             var idInternetOrderGlobal = "";
 
             //разбор заказов из XML-документа
-            XmlNodeList list = mXml.SelectNodes("XML/ORDER");
-            if(list != null) {
+            XmlNodeList orders = mXml.SelectNodes("XML/ORDER");
+            if(orders != null) {
                 XmlDocument xmlDoc;
                 XmlNode xmlRoot;
                 XmlNode xmlOrder;
                 int rowCountInserted;
-                string text;
+                string errorText;
 
 
                 // Each order is saved on its own, so one failing order is counted and logged while
                 // the rest of the file still loads.
-                foreach(XmlNode order in list) {
+                foreach(XmlNode order in orders) {
                     try {
                         mOrderInXml++;
                         //формирование XML-доумента с одним заказом
@@ -131,18 +131,18 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                         else if(rowCountInserted == 0) mOrderMissing++;
                     }
                     catch(Exception ex) {
-                        text = ex.Message;
+                        errorText = ex.Message;
                         // SqlException number -2 is a client timeout; it is counted separately so
                         // the caller leaves the file in place to be read again on the next run.
                         if((ex is SqlException) && ((SqlException)ex).Number == -2) {
-                            text = string.Format("Ошибка: ошибка создания заявки в БД. Файл будет обработан повторно при следующем запуске задачи. Имя файла: {1}{0}Заказ:{2}{1}Ошибка: {3}", Environment.NewLine, aFileName, order.InnerXml, ex.Message);
+                            errorText = string.Format("Ошибка: ошибка создания заявки в БД. Файл будет обработан повторно при следующем запуске задачи. Имя файла: {1}{0}Заказ:{2}{1}Ошибка: {3}", Environment.NewLine, aFileName, order.InnerXml, ex.Message);
                             databaseTimeoutError++;
                         }
 
                         // Timeouts are counted as errors too, so HasError is also true whenever
                         // HasDatabaseTimeoutErrors is.
                         mOrderError++;
-                        mXmlLoadErrorList.Add(new XmlLoadErrorList(idInternetOrderGlobal, text));
+                        mXmlLoadErrorList.Add(new XmlLoadErrorList(idInternetOrderGlobal, errorText));
                     }
                 }
             }
@@ -177,23 +177,23 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
         #endregion
 
         public string ReportToString() {
-            var str = new StringBuilder();
+            var report = new StringBuilder();
 
             if(mOrderError > 0) {
-                str.Append("Error   ");
+                report.Append("Error   ");
             }
             else {
                 // With no errors, every order should be either saved or not saved; otherwise a
                 // negative row count came back and the file is marked Warning.
-                str.Append((mOrderInXml == mOrderInserted + mOrderMissing) ? "OK      " : "Warning ");
+                report.Append((mOrderInXml == mOrderInserted + mOrderMissing) ? "OK      " : "Warning ");
             }
-            str.Append(string.Format("Загружен файл: {0} (Заказов: Получено: {1} / Сохранено: {2} / Не сохранено: {3} / Ошибок: {4})", mFileName, mOrderInXml, mOrderInserted, mOrderMissing, mOrderError));
+            report.Append(string.Format("Загружен файл: {0} (Заказов: Получено: {1} / Сохранено: {2} / Не сохранено: {3} / Ошибок: {4})", mFileName, mOrderInXml, mOrderInserted, mOrderMissing, mOrderError));
 
             foreach(var errRow in mXmlLoadErrorList) {
-                str.Append(string.Format("\n\tЗаказ: {0} - Ошибка: {1}", errRow.IdInternetOrderGlobal, errRow.Text));
+                report.Append(string.Format("\n\tЗаказ: {0} - Ошибка: {1}", errRow.IdInternetOrderGlobal, errRow.Text));
             }
 
-            return str.ToString();
+            return report.ToString();
         }
 
         /// <summary>

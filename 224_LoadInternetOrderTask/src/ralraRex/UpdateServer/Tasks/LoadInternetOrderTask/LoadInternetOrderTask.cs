@@ -50,13 +50,13 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
             // AutoPreliminaryReserve goes to the saving procedure as @IS_GET_LOCK_TO_REQUEST.
             var xmlToDb = new LoadInternetOrderFromXmlFile(mLoadInternetOrderTaskSettings.AutoPreliminaryReserve);
             var isNewOrder = false;
-            string text;
+            string message;
             foreach(var fileName in files) {
                 try {
                     // Checked again because a file listed by GetFiles may have been moved or
                     // deleted since.
                     if(File.Exists(fileName)) {
-                        text = string.Format("Загрузка файла: {0}", fileName);          OnProgress(new TaskProgressEventArgs(text));
+                        message = string.Format("Загрузка файла: {0}", fileName);          OnProgress(new TaskProgressEventArgs(message));
 
                         //Загрузка файлов в INTERNET_ORDER_REQUEST
                         xmlToDb.StoreInternetOrderToDb(fileName);
@@ -68,7 +68,7 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                             StoreFileToArchive(fileName, xmlToDb.HasError);
 
                         //Write log file
-                        text = xmlToDb.ReportToString(); WriteToLog(text); OnProgress(new TaskProgressEventArgs(text));
+                        message = xmlToDb.ReportToString(); WriteToLog(message); OnProgress(new TaskProgressEventArgs(message));
                     }
                 }
                 catch(Exception ex) {
@@ -76,8 +76,8 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                     // parse, moves the whole file to Archive\WithError.
                     StoreFileToArchiveWithError(fileName);
 
-                    text = string.Format(@"Ошибка: При загрузке файла ({0}) возникло исключение:{1}", fileName, ex.Message);
-                    WriteToLog(text); OnProgress(new TaskProgressEventArgs(text));
+                    message = string.Format(@"Ошибка: При загрузке файла ({0}) возникло исключение:{1}", fileName, ex.Message);
+                    WriteToLog(message); OnProgress(new TaskProgressEventArgs(message));
                 }
             }
         }
@@ -88,8 +88,8 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                 storeFromRequestToDB.Execute();
             }
             catch(Exception ex) {
-                string text = string.Format(@"Ошибка: При загрузке данных из *Request* таблиц возникло исключение:{0}", ex.Message);
-                WriteToLog(text); OnProgress(new TaskProgressEventArgs(text));
+                string message = string.Format(@"Ошибка: При загрузке данных из *Request* таблиц возникло исключение:{0}", ex.Message);
+                WriteToLog(message); OnProgress(new TaskProgressEventArgs(message));
             }
         }
         private void RunAutoReserve() {
@@ -101,8 +101,8 @@ namespace ralraRex.UpdateServer.Tasks.LoadInternetOrderTask {
                 }
             }
             catch(Exception ex) {
-                string text = string.Format(@"Ошибка: При авторезервировании возникло исключение:{0}", ex.Message);
-                WriteToLog(text); OnProgress(new TaskProgressEventArgs(text));
+                string message = string.Format(@"Ошибка: При авторезервировании возникло исключение:{0}", ex.Message);
+                WriteToLog(message); OnProgress(new TaskProgressEventArgs(message));
             }
         }
 
