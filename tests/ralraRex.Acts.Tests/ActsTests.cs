@@ -102,6 +102,57 @@ namespace ralraRex.Acts.Tests
 			Assert.Null(InvalidDestructionValidationError.Validate(act, lax));
 		}
 
+		// With the act-number and act-date settings off (004), a destruction act without them passes.
+		[Fact]
+		public void DestructionActNumberAndDateAreNotNeededWhenTheSettingsAreOff()
+		{
+			var act = new ACT_DEDUCTION
+			{
+				KIZ_DESTRUCTION_OP = "DEL", ID_KIZ_MOVE_DESTRUCTION_CONTRACTOR = Guid.NewGuid(), ID_KIZ_DESTRUCTION_TYPE = 1,
+				KIZ_MOVE_DESTRUCTION_DOC_NUM = "12", KIZ_MOVE_DESTRUCTION_DOC_DATE = new DateTime(2024, 5, 1),
+				KIZ_MOVE_DESTRUCTION_FIAS_AOGUID = Guid.NewGuid().ToString()
+			};
+			var off = ActDeductionValidationSettings.FromXml("<XML><DestrMethod>false</DestrMethod><DestrActNum>false</DestrActNum><DestrDate>false</DestrDate></XML>");
+
+			Assert.Null(InvalidDestructionValidationError.Validate(act, off));
+			Assert.NotNull(InvalidDestructionValidationError.Validate(act, ActDeductionValidationSettings.FromXml(null)));
+		}
+
+		// A saved write-off line (004) carries its VAT rate in VAT_SAL, not the VAT per unit.
+		[Fact]
+		public void WriteOffLineSavesItsVatRate()
+		{
+			var doc = new System.Xml.XmlDocument();
+			var root = doc.AppendChild(doc.CreateElement("ITEM"));
+			new ACT_DEDUCTION_ITEM { VAT_SAL = 10m, PVAT_SAL = 1.5m, QUANTITY = 2 }.ToXml(root);
+
+			Assert.Equal("10", root["VAT_SAL"].InnerText);
+		}
+
+		// The contract check (074) of a buyer's return line (011) takes the retail price as the price.
+		[Fact]
+		public void ReturnToBuyerLineMarksItsRetailPriceAsTheContractPrice()
+		{
+			var attr = (ralraRex.Contracts.Client.ContractsDocItemAttribute)Attribute.GetCustomAttribute(
+				typeof(MV_ACT_RETURN_TO_BUYER_ITEM).GetProperty("PRICE_PER_UNIT"), typeof(ralraRex.Contracts.Client.ContractsDocItemAttribute));
+
+			Assert.Equal(ralraRex.Contracts.Client.ContractsDocItemField.Price, attr.Field);
+		}
+
+		// A saved line of the return from the buyer (012) carries its incoming number once, and no date it has not got.
+		[Fact]
+		public void ReturnFromBuyerLineWritesIncomingDetailsOnce()
+		{
+			var doc = new System.Xml.XmlDocument();
+			var root = doc.AppendChild(doc.CreateElement("ITEM"));
+			new ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject.ACT_RETURN_FROM_BUYER_ITEM
+				{ INCOMING_NUMBER = "Н-15", INCOMING_DATE = new DateTime(2024, 4, 3) }.ToXml(root);
+
+			Assert.Equal(1, root.SelectNodes("INCOMING_NUMBER").Count);
+			Assert.Equal(1, root.SelectNodes("INCOMING_DATE").Count);
+			Assert.Null(root["INCOMING_BILL_DATE"]);
+		}
+
 		// A clone of the buyer's return (011) is a document of its own: its own lines, each with every stored field.
 		[Fact]
 		public void ReturnToBuyerCloneHasItsOwnLinesWithAllTheirFields()

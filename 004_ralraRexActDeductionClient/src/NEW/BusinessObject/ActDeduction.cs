@@ -623,7 +623,7 @@ namespace ralraRex.ActDeduction.Client.NEW.BusinessObject
             if (this.ID_LOT_GLOBAL != Guid.Empty)
                 ralraRex.MetaData.Core.Utils.AddNode(root, "ID_LOT_GLOBAL", this.id_lot_global);
             ralraRex.MetaData.Core.Utils.AddNode(root, "QUANTITY", this.quantity);
-            ralraRex.MetaData.Core.Utils.AddNode(root, "VAT_SAL", this.pvat_sal);
+            ralraRex.MetaData.Core.Utils.AddNode(root, "VAT_SAL", this.vat_sal);
             ralraRex.MetaData.Core.Utils.AddNode(root, nameof(KIZ), this.KIZ);
             ralraRex.MetaData.Core.Utils.AddNode(root, nameof(IS_KIZ), this.IS_KIZ);
             if (ID_KIZ_GLOBAL != Guid.Empty)

@@ -907,11 +907,6 @@ namespace ralraRex.ActReturnBuyerPlugin.Client.NEW.BusinessObject
             if (System.Data.SqlTypes.SqlDateTime.MinValue.Value < INCOMING_DATE && INCOMING_DATE < System.Data.SqlTypes.SqlDateTime.MaxValue.Value) Utils.AddNode(root, "INCOMING_DATE", INCOMING_DATE);
             if (System.Data.SqlTypes.SqlDateTime.MinValue.Value < INCOMING_BILL_DATE && INCOMING_BILL_DATE < System.Data.SqlTypes.SqlDateTime.MaxValue.Value) Utils.AddNode(root, "INCOMING_BILL_DATE", INCOMING_BILL_DATE);
 
-            Utils.AddNode(root, "INCOMING_NUMBER", INCOMING_NUMBER);
-            Utils.AddNode(root, "INCOMING_DATE", INCOMING_DATE);
-            Utils.AddNode(root, "INCOMING_BILL_DATE", INCOMING_BILL_DATE);
-            Utils.AddNode(root, "INCOMING_BILL_NUMBER", INCOMING_BILL_NUMBER);
-
             Utils.AddNode(root, "REGISTER_PRICE", REGISTER_PRICE);
             // The storage place id is written even when it is Guid.Empty.
             Utils.AddNode(root, "ID_STORE_PLACE", ID_STORE_PLACE);

@@ -175,11 +175,8 @@ namespace ralraRex.ActReturnBuyerPlugin.BusinessObjects
         public decimal SUPPLIER_TAX_RATE { get { return supplier_tax_rate; } set { supplier_tax_rate = value; } }
         private decimal supplier_tax_rate = 0;
 
-        /// <summary>
-        /// This price carries the GOODS_NAME contract marker, the same one as GOODS_NAME itself.
-        /// </summary>
         [DisplayName("Розничная цена с НДС"), TableField]
-        [ContractsDocItem(ContractsDocItemField.GOODS_NAME)]
+        [ContractsDocItem(ContractsDocItemField.RETAIL_PRICE_VAT)]
         public decimal PRICE_PER_UNIT { get { return price_per_unit; } set { price_per_unit = value; } }
         private decimal price_per_unit = 0;
 

@@ -37,8 +37,8 @@ namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
                 return null;
 
             // Any single failing condition yields the same message, so the user is not told which
-            // field is missing. The settings-based checks can only add failures to the
-            // unconditional checks on act number and date.
+            // field is missing. The act number, act date and method are checked only when their
+            // settings are on.
             if (obj.ID_KIZ_MOVE_DESTRUCTION_CONTRACTOR == Guid.Empty 
                 || obj.ID_KIZ_DESTRUCTION_TYPE == 0 
                 || String.IsNullOrWhiteSpace(obj.KIZ_MOVE_DESTRUCTION_DOC_NUM) 
@@ -46,8 +46,6 @@ namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
                 || CheckDestructionActNumberIsInvalid(obj, validationSettings)
                 || CheckDestructionDateIsInvalid(obj, validationSettings)
                 || CheckDestructionMethodIsInvalid(obj, validationSettings)
-                || String.IsNullOrWhiteSpace(obj.KIZ_MOVE_DESTRUCTION_ACT_NUM)
-                || obj.KIZ_MOVE_DESTRUCTION_ACT_DATE == DateTime.MinValue
                 || CheckMoveDestructionFiasAoGuidIsInvalid(obj.KIZ_MOVE_DESTRUCTION_FIAS_AOGUID))
             {
                 return "Не внесены реквизиты для передачи на уничтожение";
@@ -76,8 +74,7 @@ namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
 
         private static bool CheckDestructionDateIsInvalid(ACT_DEDUCTION obj, ActDeductionValidationSettings validationSettings)
         {
-            // This applies only when the DestrDate setting is on; the same date is also checked
-            // unconditionally in Validate.
+            // This applies only when the DestrDate setting is on.
             return validationSettings.DestrDate
                    && obj.KIZ_MOVE_DESTRUCTION_ACT_DATE == DateTime.MinValue;
         }
@@ -90,8 +87,7 @@ namespace ralraRex.ActDeduction.Client.NEW.Client.ActDeduction.Validation
 
         private static bool CheckDestructionActNumberIsInvalid(ACT_DEDUCTION obj, ActDeductionValidationSettings validationSettings)
         {
-            // This applies only when the DestrActNum setting is on; the act number is also checked
-            // unconditionally in Validate.
+            // This applies only when the DestrActNum setting is on.
             return validationSettings.DestrActNum
                    && String.IsNullOrWhiteSpace(obj.KIZ_MOVE_DESTRUCTION_ACT_NUM);
         }
