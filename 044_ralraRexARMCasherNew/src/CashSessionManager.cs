@@ -235,9 +235,9 @@ namespace ralraRex.ARMCasherNew
 			// cash-in document is offered.
 			if (kkmcash != 0 && kkmcash < decimal.MaxValue)
 			{
-				// When AskBeforeCashIn is set, the cash-in is made without asking; otherwise the
-				// cashier must answer Yes.
-				if (AppConfigurator.AskBeforeCashIn || UtilsArm.ShowMessageQuestionYesNo("В кассе присутсвует неинкассированная наличность. Желаете оформить документ на внесение?") == DialogResult.Yes)
+				// When AskBeforeCashIn is set, the cashier must answer Yes; otherwise the cash-in is
+				// made without asking.
+				if (!AppConfigurator.AskBeforeCashIn || UtilsArm.ShowMessageQuestionYesNo("В кассе присутсвует неинкассированная наличность. Желаете оформить документ на внесение?") == DialogResult.Yes)
                 {
                     BusinessEventsLogger.Instance.SaveMessage(string.Format("Оформление документа внесения неинкассированной наличности на сумму {0}", kkmcash));
 					CHEQUE cheque = ChequeManager.CreateCheque(ChequeType.ExchangeCashNonmerch);

@@ -45,10 +45,13 @@ namespace ralraRex.ARMCasher.Drivers.CustomerDisplay
         }
 
         /// <summary>
-        /// Port settings are fixed at construction, so Init has nothing left to do for this
-        /// display.
+        /// The port is chosen at construction; Init applies the configured rate and parity to it.
         /// </summary>
-        public void Init(int portNumber, int dislpType, int baudRate, int parity) { }
+        public void Init(int portNumber, int dislpType, int baudRate, int parity)
+        {
+            _serialPort.BaudRate = baudRate;
+            _serialPort.Parity = (Parity)parity;
+        }
 
         /// <summary>
         /// Display errors are shown to the user instead of being rethrown, so a broken display
