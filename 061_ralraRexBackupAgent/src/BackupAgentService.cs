@@ -40,7 +40,8 @@ namespace ralraRex.BackupAgent {
 			var servicePort = (Utils.GetInt(runningSettings.GetValue("ServicePort")));
 			servicePort = servicePort != 0 ? servicePort : 670;
 
-			var serviceChannelProps = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
+			// Программа настройки передаёт службе только строки, числа и [Serializable]-объекты, без ссылок и делегатов.
+			var serviceChannelProps = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Low };
 			RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
 			RemotingConfiguration.CustomErrorsEnabled(false);
 			_serviceChannel = new TcpServerChannel("BackupAgentService", servicePort, serviceChannelProps);

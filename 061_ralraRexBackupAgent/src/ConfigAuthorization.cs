@@ -1,4 +1,5 @@
 using System;
+using ralraRex.MetaData.Core;
 
 namespace ralraRex.BackupAgent
 {
@@ -13,7 +14,8 @@ namespace ralraRex.BackupAgent
 
         /// <summary>
         /// Reads one key per SqlServerSecurityMember, named by the enum value. Missing keys read as
-        /// empty strings. Returns false when SqlServerSecurity.IsEmpty holds.
+        /// empty strings. The password is stored through Utils.Encrypt; one written before as plain
+        /// text (no leading '=') reads as it is. Returns false when SqlServerSecurity.IsEmpty holds.
         /// </summary>
         public bool Get(SqlServerInstance inst, out SqlServerSecurity security)
         {
@@ -22,7 +24,7 @@ namespace ralraRex.BackupAgent
             foreach (SqlServerSecurityMember value in values)
             {
                 string s = _settings.GetKey(inst, value.ToString());
-                security[value] = s;
+                security[value] = value == SqlServerSecurityMember.Password ? Utils.Decrypt(s) : s;
             }
             return !SqlServerSecurity.IsEmpty(security);
         }
@@ -40,7 +42,8 @@ namespace ralraRex.BackupAgent
             {
                 object o = security[value];
                 // A null member is stored as an empty string, so its key stays present.
-                _settings.SetKey(inst, value.ToString(), o == null ? string.Empty : o.ToString());
+                string s = o == null ? string.Empty : o.ToString();
+                _settings.SetKey(inst, value.ToString(), value == SqlServerSecurityMember.Password ? Utils.Encrypt(s) : s);
             }
         }
 

@@ -279,7 +279,8 @@ namespace ralraRex.DownloadManager.Common
             if (port == 0) port = 671;
 
             var binaryProvider = new BinaryServerFormatterSinkProvider();
-            binaryProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full; 
+            // Программа настройки передаёт службе только строки, числа и перечисления, без ссылок и делегатов.
+            binaryProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
             RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
             RemotingConfiguration.CustomErrorsEnabled(false);
             _serviceChannel = new TcpServerChannel("DownloadManagerService", port, binaryProvider);

@@ -48,5 +48,23 @@ namespace ralraRex.PartsA.Tests
             Assert.Equal("sa", read.UserId);
             Assert.Equal("pa=ss", read.Password);
         }
+
+        [Fact]
+        public void AStoredPasswordIsNotPlainTextInTheSettingsAndOneStoredBeforeStillReads()
+        {
+            var file = new MemorySettings();
+            var settings = new BackupAgentSettings(file);
+            var instance = new SqlServerInstance("SQLEXPRESS");
+            settings.SetSqlServerSecurity(instance, new SqlServerSecurity(false, "sa", "secret"));
+            Assert.DoesNotContain("secret", file.Values["SQLEXPRESS"]);
+
+            SqlServerSecurity read;
+            settings.GetSqlServerSecurity(instance, out read);
+            Assert.Equal("secret", read.Password);
+
+            file.Values["SQLEXPRESS"] = "IntegratedSecurity=False;UserId=sa;Password=old";
+            settings.GetSqlServerSecurity(instance, out read);
+            Assert.Equal("old", read.Password);
+        }
     }
 }
