@@ -52,5 +52,27 @@ namespace ralraRex.Replication.Tests
 				ReplicationLibTests.UseReplicationConfigs(null);
 			}
 		}
+
+		[System.Serializable]
+		public class SessionNote { public string Name; public System.Collections.Generic.List<string> Files; }
+
+		[System.Serializable]
+		public class OtherNote { public string Text; }
+
+		/// <summary>
+		/// The binary serializer reads back a message of the asked type and refuses bytes of another type
+		/// before building them.
+		/// </summary>
+		[Fact]
+		public void BinarySerializerReadsOnlyTheAskedMessageType()
+		{
+			var note = ReplTransportBinarySerializer.Deserialize<SessionNote>(ReplTransportBinarySerializer.Serialize(
+				new SessionNote { Name = "repl_B_A_3.rar", Files = new System.Collections.Generic.List<string> { "a", "b" } }));
+			Assert.Equal("repl_B_A_3.rar", note.Name);
+			Assert.Equal(new[] { "a", "b" }, note.Files);
+
+			byte[] other = ReplTransportBinarySerializer.Serialize(new OtherNote { Text = "x" });
+			Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ReplTransportBinarySerializer.Deserialize<SessionNote>(other));
+		}
 	}
 }
