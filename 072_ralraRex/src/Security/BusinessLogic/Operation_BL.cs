@@ -26,8 +26,7 @@ namespace ralraRex.Security.BusinessLogic
 
         public bool HasOperationAccess(string pluginName, string operationName, long userID, long idCatalog)
         {
-            // механизм доступа временно не действует на уровне операций
-            return true;
+            return dalc.HasOperationAccess(pluginName, operationName, userID, idCatalog);
         }
 
         #endregion

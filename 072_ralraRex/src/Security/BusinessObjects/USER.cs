@@ -129,7 +129,7 @@ namespace ralraRex.Security.BusinessObjects
 		{
 			get{ return !Utils.ValueIsNull(dateDeleted); }
 			set{
-				dateDeleted = DateTime.Now;
+				dateDeleted = value ? DateTime.Now : DateTime.MinValue;
 				}
 		}
       
