@@ -39,7 +39,7 @@ namespace ralraRex.Dictionary.Server
             return item;
             }
 
-        [OperationSecurityType(OperationSecurityTypes.Delete)]
+        [OperationSecurityType(OperationSecurityTypes.Save)]
         public long Save(ASSORT_PLAN_SUP_CORR item)
             {
             // Save always passes zero as the first DALC argument, which the DALC sends as the

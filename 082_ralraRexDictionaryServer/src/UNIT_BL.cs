@@ -82,7 +82,7 @@ namespace ralraRex.Dictionary.Server
         /// </summary>
         /// <param name="item">Сущность "Единица измерения" ("Ед. изм.")</param>
         /// <returns>ID сущности "Единица измерения" ("Ед. изм.")</returns>
-        [OperationSecurityType(OperationSecurityTypes.Delete)]
+        [OperationSecurityType(OperationSecurityTypes.Save)]
         public long Save(UNIT item)
         {
             var result = dalc.Save(0, item);

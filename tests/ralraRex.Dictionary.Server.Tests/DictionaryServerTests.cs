@@ -44,6 +44,16 @@ namespace ralraRex.Dictionary.Server.Tests
 		}
 
 		[Fact]
+		public void SavingAUnitOrAPriceCorrectionAsksForTheSaveRight()
+		{
+			foreach (Type type in new[] { typeof(UNIT_BL), typeof(ASSORT_PLAN_SUP_CORR_BL) })
+			{
+				var attr = (OperationSecurityTypeAttribute)System.Attribute.GetCustomAttribute(type.GetMethod("Save"), typeof(OperationSecurityTypeAttribute));
+				Assert.Equal("Save", attr.Name);
+			}
+		}
+
+		[Fact]
 		public void DeletingAnAtsClassifierLinkReachesTheDatabase()
 		{
 			// No database here: the delete fails at its SqlClient connection.
