@@ -135,6 +135,15 @@ namespace ralraRex.Kiz.Processes.Tests
             Assert.DoesNotContain(id, queue.GetList());
         }
 
+        [Fact]
+        public void DirectRequestTakesAGenericArgumentOnlyFromTheMarkingAssemblies()
+        {
+            var controller = new GTINEfApiController();
+            var ex = Assert.ThrowsAny<Exception>(() => controller.StartCustomRequest(
+                typeof(GTINSendService).FullName, "GetDocument<System.Text.StringBuilder>", Guid.NewGuid()));
+            Assert.Contains("Не найден тип \"System.Text.StringBuilder\"", ex.Message);
+        }
+
         private static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

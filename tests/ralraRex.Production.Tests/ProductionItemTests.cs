@@ -1,3 +1,5 @@
+using System;
+using ralraRex.Client.Core.Constants;
 using ralraRex.Contracts.Client.GosContract.Client;
 using ralraRex.Production.BusinessObjects;
 using Xunit;
@@ -49,6 +51,18 @@ namespace ralraRex.Production.Tests
             item.Lots.Remove(lot);
             lot.Quantity = 2;
             Assert.Equal(0m, item.Cost);
+        }
+
+        [Fact]
+        public void PriceFormulaIsArithmeticOnTheLineValuesOnly()
+        {
+            var context = new ProductionItemFormulaCalculationContext { Cost = 100, AdpriceSal = 20 };
+            double price;
+            Assert.True(ProductionItemFormulaCalculatator.TryCalculate(context, "Себестоимость * (1 + Наценка / 100)", out price));
+            Assert.Equal(120d, price);
+
+            // A formula naming anything but the line's values and Math is refused, not run.
+            Assert.ThrowsAny<Exception>(() => ProductionItemFormulaCalculatator.TryCalculate(context, "Environment.ProcessorCount", out price));
         }
     }
 }

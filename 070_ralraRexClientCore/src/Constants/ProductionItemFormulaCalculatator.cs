@@ -22,6 +22,7 @@ namespace ralraRex.Client.Core.Constants
         }
         private static Assembly GenerateFormulaAssembly(string formula)
         {
+            ValidateFormula(formula);
             var sourceCode = new StringBuilder($@"
 using System;
 
@@ -48,6 +49,41 @@ namespace ProductionItemFormulaCalculation
                 throw new Exception(string.Join("\r\n", t.Select(e => e.ToString())));
             }
             return result.CompiledAssembly;
+        }
+        // The formula is compiled as code, so it may hold only the context members, Math, numbers and operators.
+        private static void ValidateFormula(string formula)
+        {
+            var allowed = new HashSet<string>(ProductionItemFormulaCalculationContext.GetMembers(null));
+            allowed.UnionWith(typeof(Math).GetMembers(BindingFlags.Public | BindingFlags.Static).Select(m => m.Name));
+            allowed.UnionWith(new[] { "Math", "null", "double", "MidpointRounding", "Value", "HasValue", "GetValueOrDefault" });
+            allowed.UnionWith(Enum.GetNames(typeof(MidpointRounding)));
+            var i = 0;
+            while (i < formula.Length)
+            {
+                var c = formula[i];
+                if (char.IsLetter(c) || c == '_')
+                {
+                    var start = i;
+                    while (i < formula.Length && (char.IsLetterOrDigit(formula[i]) || formula[i] == '_'))
+                        i++;
+                    var word = formula.Substring(start, i - start);
+                    if (!allowed.Contains(word))
+                        throw new Exception("Формула содержит недопустимый элемент: " + word);
+                }
+                else if (char.IsDigit(c))
+                {
+                    while (i < formula.Length && (char.IsDigit(formula[i]) || formula[i] == '.' || "eEdDfFmM".IndexOf(formula[i]) >= 0))
+                        i++;
+                }
+                else if (char.IsWhiteSpace(c) || "+-*/%()<>=!?:&|,.".IndexOf(c) >= 0)
+                {
+                    i++;
+                }
+                else
+                {
+                    throw new Exception("Формула содержит недопустимый символ: " + c);
+                }
+            }
         }
         public static bool TryCalculate(ProductionItemFormulaCalculationContext context, string formula, out double price)
         {

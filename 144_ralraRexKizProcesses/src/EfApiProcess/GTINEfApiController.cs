@@ -78,6 +78,12 @@ namespace ralraRex.Kiz.Processes.EfApiProcess
 			if (!String.IsNullOrEmpty(hasGenericMethodName))
 			{
 				var targetParamType = Type.GetType(hasGenericMethodName);
+				//...Параметр типа - только из этой сборки или из сборки маркировки (ralraRex.Kiz.Extensions).
+				if (targetParamType == null
+					|| (targetParamType.Assembly != typeof(GTINEfApiController).Assembly && targetParamType.Assembly != typeof(Kz).Assembly))
+				{
+					throw Kz.Guard.Raise("Не найден тип \"{0}\"", hasGenericMethodName);
+				}
 				calleeMethod = calleeMethod.MakeGenericMethod(targetParamType);
 			}
 
