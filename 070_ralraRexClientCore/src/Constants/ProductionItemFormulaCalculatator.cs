@@ -22,7 +22,7 @@ namespace ralraRex.Client.Core.Constants
         }
         private static Assembly GenerateFormulaAssembly(string formula)
         {
-            ValidateFormula(formula);
+            ValidateFormula(formula, ProductionItemFormulaCalculationContext.GetMembers(null).Concat(new[] { "Value", "HasValue", "GetValueOrDefault" }));
             var sourceCode = new StringBuilder($@"
 using System;
 
@@ -50,12 +50,12 @@ namespace ProductionItemFormulaCalculation
             }
             return result.CompiledAssembly;
         }
-        // The formula is compiled as code, so it may hold only the context members, Math, numbers and operators.
-        private static void ValidateFormula(string formula)
+        // A formula is compiled as code, so it may hold only the given context members, Math, numbers and operators.
+        public static void ValidateFormula(string formula, IEnumerable<string> contextMembers)
         {
-            var allowed = new HashSet<string>(ProductionItemFormulaCalculationContext.GetMembers(null));
+            var allowed = new HashSet<string>(contextMembers);
             allowed.UnionWith(typeof(Math).GetMembers(BindingFlags.Public | BindingFlags.Static).Select(m => m.Name));
-            allowed.UnionWith(new[] { "Math", "null", "double", "MidpointRounding", "Value", "HasValue", "GetValueOrDefault" });
+            allowed.UnionWith(new[] { "Math", "null", "double", "MidpointRounding" });
             allowed.UnionWith(Enum.GetNames(typeof(MidpointRounding)));
             var i = 0;
             while (i < formula.Length)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using ralraRex.Client.Core.Constants;
 using ralraRex.MetaData.Client;
 using ralraRex.MetaData.Core;
 using ralraRex.Pricing.BusinessObjects;
@@ -61,7 +62,7 @@ namespace ralraRex.PriceList.PriceList.Client
         private Assembly GenerateFormulaCalculator()
         {
             if (string.IsNullOrWhiteSpace(_formula)) return null;
-            ValidateFormula(_formula);
+            ProductionItemFormulaCalculatator.ValidateFormula(_formula, FormulaCalculationContext.GetMembers(null));
 
             var code = new StringBuilder(@"
 using System;
@@ -95,41 +96,6 @@ namespace PriceListItemFormulaCalculation
             }
 
             return results.CompiledAssembly;
-        }
-
-        private static void ValidateFormula(string formula)
-        {
-            var allowed = new HashSet<string>(FormulaCalculationContext.GetMembers(null));
-            allowed.UnionWith(typeof(Math).GetMembers(BindingFlags.Public | BindingFlags.Static).Select(m => m.Name));
-            allowed.UnionWith(new[] { "Math", "null", "double", "MidpointRounding" });
-            allowed.UnionWith(Enum.GetNames(typeof(MidpointRounding)));
-            int i = 0;
-            while (i < formula.Length)
-            {
-                char c = formula[i];
-                if (char.IsLetter(c) || c == '_')
-                {
-                    int start = i;
-                    while (i < formula.Length && (char.IsLetterOrDigit(formula[i]) || formula[i] == '_'))
-                        i++;
-                    var word = formula.Substring(start, i - start);
-                    if (!allowed.Contains(word))
-                        throw new Exception("Formula contains unsupported element: " + word);
-                }
-                else if (char.IsDigit(c))
-                {
-                    while (i < formula.Length && (char.IsDigit(formula[i]) || formula[i] == '.' || "eEdDfFmM".IndexOf(formula[i]) >= 0))
-                        i++;
-                }
-                else if (char.IsWhiteSpace(c) || "+-*/%()<>=!?:&|,.".IndexOf(c) >= 0)
-                {
-                    i++;
-                }
-                else
-                {
-                    throw new Exception("Formula contains unsupported character: " + c);
-                }
-            }
         }
 
         public bool TryCalculateByFormula(out double price)
