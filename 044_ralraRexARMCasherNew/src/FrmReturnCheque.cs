@@ -1762,8 +1762,9 @@ namespace ralraRex.ARMCasherNew
 		{
 			List<CHEQUE_ITEM> sourceItemList = isReverseDirection ? refundItemList : saleItemList;
 
-			CHEQUE_ITEM saleItem = FindOrCreateItem(saleItemList, idLotGlobal);
-			CHEQUE_ITEM refundItem = FindOrCreateItem(refundItemList, idLotGlobal);
+			// A lot may have several rows: the row that holds the scanned code is moved from.
+			CHEQUE_ITEM saleItem = saleItemList.FirstOrDefault(i => i.ID_LOT_GLOBAL == idLotGlobal && i.Kiz.Any(k => k.GTIN_SGTIN == gtinSgtin)) ?? FindOrCreateItem(saleItemList, idLotGlobal);
+			CHEQUE_ITEM refundItem = refundItemList.FirstOrDefault(i => i.ID_LOT_GLOBAL == idLotGlobal && i.Kiz.Any(k => k.GTIN_SGTIN == gtinSgtin)) ?? FindOrCreateItem(refundItemList, idLotGlobal);
 			
 			CHEQUE_ITEM sourceItem = isReverseDirection ? refundItem : saleItem;
 			CHEQUE_ITEM destinationItem = isReverseDirection ? saleItem : refundItem;

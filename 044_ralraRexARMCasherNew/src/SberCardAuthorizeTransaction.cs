@@ -45,9 +45,9 @@ namespace ralraRex.ARMCasherNew
         }
 
         /// <summary>
-        /// The slips argument is not passed on, and TransactionType stays at its default value, so
-        /// Commit and Rollback throw unless that default is AUTH.
+        /// TransactionType stays at its default value, so Commit and Rollback throw unless that
+        /// default is AUTH.
         /// </summary>
-        public SberCardAuthorizeTransaction(List<string> slips) : base(PinpadType.Sber, Guid.Empty, 0, null, null, null, null, null, false, null, false) { }
+        public SberCardAuthorizeTransaction(List<string> slips) : base(PinpadType.Sber, Guid.Empty, 0, null, null, null, null, null, false, slips, false) { }
     }
 }

@@ -26,12 +26,10 @@ namespace ralraRex.ARMPinpad
         //необходимо переключить на протокол, который поддерживает .NET Framework 4.0
         public static void SwitchOnProtocols()
         {
-            // The first call only records the current setting and returns without switching;
-            // protocols change only from the second call on.
+            // The first call records the current setting, which RestoreToDefaultProtocol gives back.
             if (defaultProtocol == null)
             {
                 defaultProtocol = ServicePointManager.SecurityProtocol;
-                return;
             }
 
             // если случилась перезаписать протоколов
