@@ -676,11 +676,11 @@ namespace ralraRex.Cheque.BusinessObjects
             decimal docDiscount = 0;
             // сумма без скидки
             decimal docSumWithoutDisc = 0;
-            // Totals are rebuilt only for Return or Unknown cheques. For other types SUMM,
+            // Totals are rebuilt only for Sale, Return or Unknown cheques. For cash in and out SUMM,
             // SUM_DISCOUNT and the sum without discount keep whatever they already hold.
             if (items != null)
             {
-                if (CHEQUE_TYPE_ENUM == ChequeType.Return || CHEQUE_TYPE_ENUM == ChequeType.Unknown)
+                if (CHEQUE_TYPE_ENUM == ChequeType.Sale || CHEQUE_TYPE_ENUM == ChequeType.Return || CHEQUE_TYPE_ENUM == ChequeType.Unknown)
                 {
                     // Reservations are cleared before the items are walked, so repeated calls do
                     // not reserve the same prepayment twice.

@@ -59,6 +59,35 @@ namespace ralraRex.ChainStockDiscount.Tests
         }
 
         [Fact]
+        public void TwoLinesOfOneLotEachTakeOnlyTheirOwnRecord()
+        {
+            Guid lot = Guid.NewGuid(), program = Guid.NewGuid();
+            var cheque = new CHEQUE_ONLINE();
+            var first = new CHEQUE_ONLINE_ITEM { ID_LOT_GLOBAL = lot, ID_CHEQUE_ITEM_GLOBAL = Guid.NewGuid() };
+            var second = new CHEQUE_ONLINE_ITEM { ID_LOT_GLOBAL = lot, ID_CHEQUE_ITEM_GLOBAL = Guid.NewGuid() };
+            cheque.CHEQUE_ITEMS.Add(first);
+            cheque.CHEQUE_ITEMS.Add(second);
+
+            DiscountManager.ApplyDiscountToCheque(cheque, new[]
+            {
+                new DISCOUNT_VALUE_INFO { ID_LOT_GLOBAL = lot, ID_DISCOUNT2_GLOBAL = program, TYPE = "PROGRAM", VALUE = 10m },
+                new DISCOUNT_VALUE_INFO { ID_LOT_GLOBAL = lot, ID_DISCOUNT2_GLOBAL = program, TYPE = "PROGRAM", VALUE = 20m }
+            });
+
+            Assert.Equal(10m, Assert.Single(first.Discount2MakeItemList).AMOUNT);
+            Assert.Equal(20m, Assert.Single(second.Discount2MakeItemList).AMOUNT);
+        }
+
+        [Fact]
+        public void SaleChequeTotalsAreRecalculated()
+        {
+            var cheque = new CHEQUE_ONLINE { CHEQUE_TYPE_ENUM = ChequeType.Sale };
+            cheque.CHEQUE_ITEMS.Add(new CHEQUE_ONLINE_ITEM { LOT_PRICE_VAT = 10m, QUANTITY = 3m });
+            cheque.CalculateFields();
+            Assert.Equal(30m, cheque.SUMM);
+        }
+
+        [Fact]
         public void JsonRequestIsSentAndAnUnreachableServiceGivesAFailedResponse()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

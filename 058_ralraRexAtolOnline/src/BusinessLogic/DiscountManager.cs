@@ -67,7 +67,8 @@ namespace ralraRex.AtolOnline.BusinessLogic
 
         /// <summary>
         /// Only discounts whose lot appears on the receipt are used. Each one is copied onto every
-        /// receipt line of that lot, and the totals are then recalculated.
+        /// receipt line of that lot, unless the lot has one record of that discount per line; the
+        /// totals are then recalculated.
         /// </summary>
         public static void ApplyDiscountToCheque(CHEQUE_ONLINE cheque, IEnumerable<DISCOUNT_VALUE_INFO> sDiscountCardCollection)
         {
@@ -78,6 +79,11 @@ namespace ralraRex.AtolOnline.BusinessLogic
             foreach (var info in discountCardCollection)
             {
                 List<CHEQUE_ONLINE_ITEM> list = cheque.CHEQUE_ITEMS.Where(w => w.ID_LOT_GLOBAL.Equals(info.ID_LOT_GLOBAL)).ToList();
+                // Records of one discount made line by line for a lot (one per line) go each to its
+                // own line, in line order; a single record of the lot goes to every line of it.
+                List<DISCOUNT_VALUE_INFO> lotRecords = discountCardCollection.Where(w => w.ID_LOT_GLOBAL.Equals(info.ID_LOT_GLOBAL) && w.ID_DISCOUNT2_GLOBAL.Equals(info.ID_DISCOUNT2_GLOBAL)).ToList();
+                if (lotRecords.Count == list.Count)
+                    list = new List<CHEQUE_ONLINE_ITEM> { list[lotRecords.IndexOf(info)] };
 
                 foreach (var onlineItem in list)
                 {

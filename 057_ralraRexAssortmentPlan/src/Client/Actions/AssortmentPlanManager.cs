@@ -124,9 +124,9 @@ namespace ralraRex.AssortmentPlan.Client.Actions
 
                             foreach (long id in goodsIds)
                             {
-                                // Each plan is loaded by goods id and saved back. No field is
-                                // changed between the load and the save.
-                                BASE_ASSORTMENT_PLAN plan = bl.Load(id);
+                                // Each plan is loaded by goods id and saved back; goods with no
+                                // plan row get a new plan holding only the goods id.
+                                BASE_ASSORTMENT_PLAN plan = bl.Load(id) ?? new BASE_ASSORTMENT_PLAN { ID_GOODS = id };
                                 bl.Save(plan);
                             }
 
