@@ -38,5 +38,12 @@ namespace ralraRex.Common.Tests
 				Assert.Equal(1.5f, row.VAT_RATE);
 			}
 		}
+
+		[Fact]
+		public void BindingNeedsConvertOnlyWhenTypesDiffer()
+		{
+			Assert.True(new BindingInfo("F", "F", typeof(int), typeof(long)).NeedConvert);
+			Assert.False(new BindingInfo("F", "F", typeof(int), typeof(int)).NeedConvert);
+		}
 	}
 }

@@ -45,13 +45,13 @@ namespace ralraRex.Common
 			get{return _objectFieldType;}
 		}
 		/// <summary>
-		/// True when the object and database types are equal. _objectFieldType must not be null.
+		/// True when the object and database types differ. _objectFieldType must not be null.
 		/// </summary>
 		public bool NeedConvert
 		{
 			get
 			{
-				return _objectFieldType.Equals(_databaseFieldType);
+				return !_objectFieldType.Equals(_databaseFieldType);
 			}
 		}
 
