@@ -120,9 +120,9 @@ namespace ralraRex.Designer
 					permissionDict[key] = permission;
 				}
 			}
+			permissionTable = CreatePermissionTable(roleColumnList);
             InitializeCatalogTree(catalogList);
             InitializeDataGridView(dataGridView1, roleColumnList);
-			permissionTable = CreatePermissionTable(roleColumnList);
 			RefreshPermissionTable(CatalogId);
 			dataGridView1.DataSource = permissionTable;
 		}

@@ -1,6 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ralraRex.Controls.Extension;
@@ -81,6 +84,30 @@ namespace ralraRex.Controls.Tests
             {
                 Application.ThreadException -= handler;
             }
+            Assert.Null(raised);
+        }
+
+        [Fact]
+        public void ARequiredFrameStopsBlinkingWhenItsFormClosesDuringTheLastPause()
+        {
+            Exception raised = null;
+            Form form = new Form();
+            ralraRexTextEdit edit = new ralraRexTextEdit { ValueRequired = true };
+            form.Controls.Add(edit);
+            form.Show();
+            Graphics graphics = form.CreateGraphics();
+            MethodInfo blink = typeof(CommonControlBehavior).GetMethod("BlinkRequired", BindingFlags.NonPublic | BindingFlags.Instance);
+            Thread thread = new Thread(() =>
+            {
+                try { blink.Invoke(edit.Behavior, new object[] { graphics }); }
+                catch (TargetInvocationException e) { raised = e.InnerException; }
+            });
+            thread.Start();
+            // Five blinks of 2 x 500 ms: at 4.8 s the thread sleeps before its last redraw.
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 4800) { Application.DoEvents(); Thread.Sleep(5); }
+            form.Close();
+            thread.Join();
             Assert.Null(raised);
         }
 

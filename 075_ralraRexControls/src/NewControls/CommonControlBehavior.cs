@@ -183,6 +183,7 @@ namespace ralraRex.Controls.NewControls
                 control.Invoke(new DrawRequiredDelegate(DrawRequered), parentGraphics, color2);
                 Thread.Sleep(500);
             }
+            if (control.Disposing || controlHandleDestroyed) return;
             control.Invoke(new DrawRequiredSimpleDelegate(DrawRequered), parentGraphics);
         }
 
