@@ -32,10 +32,9 @@ namespace ralraRex.DeliveryList.Data.DataManagers.ExportToCourier
             using (var connection = new SqlConnection(_connectionStringProvider.ConnectionString))
             {
                 connection.OpenConnection();
-                // The LEFT JOINs to DELIVERY_LIST_ITEM and DELIVERY_LIST let NULL timestamps
-                // through the joins, but the WHERE comparison is false on NULL, so orders not on
-                // any list are left out unless the item timestamp alone matches. An order on
-                // several list items repeats its lines once per item. A service item shows a fixed
+                // The inner join to DELIVERY_LIST keeps only orders on lists in status 10, as the
+                // lists export does. An order on several such list items repeats its lines once
+                // per item. A service item shows a fixed
                 // name and a fixed 20.00% VAT instead of the goods tax rate. Style 108 cut to 5
                 // characters gives HH:MM, for example "09:00 - 13:00".
                 var raw = connection.Query<Models.ExportToCourier.DeliveryListDocumentProjection>(
@@ -67,7 +66,7 @@ FROM dbo.ESHOP_ORDER_ITEM AS DI
 	LEFT JOIN dbo.ESHOP_ORDER AS D ON DI.ID_ESHOP_ORDER = D.ID_ESHOP_ORDER
 	LEFT JOIN dbo.ESHOP_PERSON AS P ON P.ID_ESHOP_ORDER = D.ID_ESHOP_ORDER
 	LEFT JOIN dbo.DELIVERY_LIST_ITEM AS I ON I.ID_DOCUMENT = D.ID_ESHOP_ORDER
-	LEFT JOIN dbo.DELIVERY_LIST AS DL ON DL.ID_DELIVERY_LIST = I.ID_DELIVERY_LIST AND DL.STATUS = 10
+	INNER JOIN dbo.DELIVERY_LIST AS DL ON DL.ID_DELIVERY_LIST = I.ID_DELIVERY_LIST AND DL.STATUS = 10
 	LEFT JOIN dbo.SERVICE_PRICE_LIST_ITEM AS spli ON spli.ID_SERVICE_PRICE_LIST_ITEM = DI.ID_P_LIST_GOODS_ITEM AND DI.[TYPE] <> 1
 	LEFT JOIN dbo.P_LIST_GOODS_ITEM AS PG ON PG.ID_P_LIST_GOODS_ITEM = DI.ID_P_LIST_GOODS_ITEM
         AND DI.[TYPE] = 1 --Товар
@@ -86,8 +85,8 @@ WHERE DI.QUANTITY > 0 AND (DL.TIMESTAMP > @timestamp OR I.TIMESTAMP > @timestamp
 
         /// <summary>
         /// Filters on the order's creation date instead of the list timestamps and has no QUANTITY
-        /// &gt; 0 condition, so its rows can differ from the timestamp variant. Orders with no
-        /// delivery list item still appear if a cheque exists.
+        /// &gt; 0 condition, so its rows can differ from the timestamp variant. Only orders on lists
+        /// in status 10 are included.
         /// </summary>
         public System.Collections.Generic.IEnumerable<IDeliveryListDocumentProjection> GetDocumentsForExportByDate(DateTime from, DateTime to)
         {
@@ -123,7 +122,7 @@ FROM dbo.ESHOP_ORDER_ITEM AS DI
 	LEFT JOIN dbo.ESHOP_ORDER AS D ON DI.ID_ESHOP_ORDER = D.ID_ESHOP_ORDER
 	LEFT JOIN dbo.ESHOP_PERSON AS P ON P.ID_ESHOP_ORDER = D.ID_ESHOP_ORDER
 	LEFT JOIN dbo.DELIVERY_LIST_ITEM AS I ON I.ID_DOCUMENT = D.ID_ESHOP_ORDER
-	LEFT JOIN dbo.DELIVERY_LIST AS DL ON DL.ID_DELIVERY_LIST = I.ID_DELIVERY_LIST AND DL.STATUS = 10
+	INNER JOIN dbo.DELIVERY_LIST AS DL ON DL.ID_DELIVERY_LIST = I.ID_DELIVERY_LIST AND DL.STATUS = 10
 	LEFT JOIN dbo.SERVICE_PRICE_LIST_ITEM AS spli ON spli.ID_SERVICE_PRICE_LIST_ITEM = DI.ID_P_LIST_GOODS_ITEM AND DI.[TYPE] <> 1
 	LEFT JOIN dbo.P_LIST_GOODS_ITEM AS PG ON PG.ID_P_LIST_GOODS_ITEM = DI.ID_P_LIST_GOODS_ITEM
         AND DI.[TYPE] = 1 --Товар
