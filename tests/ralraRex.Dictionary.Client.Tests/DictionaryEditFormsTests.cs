@@ -127,5 +127,23 @@ namespace ralraRex.Dictionary.Client.Tests
             doc = read("<Value><PrintTypeOfDiscount>Unknown</PrintTypeOfDiscount></Value>");
             Assert.Equal(ArmDisplayDiscountInKkmChequeItem.None.ToString(), doc.SelectSingleNode("Value/PrintTypeOfDiscount").InnerText);
         }
+
+        /// <summary>
+        /// A working day loaded again with an empty start time (a day off) takes that record's day
+        /// and gives no working hours, not the hours loaded before.
+        /// </summary>
+        [Fact]
+        public void WorkingDayWithoutStartTimeIsADayOff()
+        {
+            var control = new ralraRex.Dictionary.Client.Controls.WorkingDay();
+            control.Init(new ralraRex.Dictionary.BusinessObjects.WorkingHours { DayOfWeek = 3, WorkTimeFrom = "9:00", WorkTimeTo = "18:00" });
+            control.Init(new ralraRex.Dictionary.BusinessObjects.WorkingHours { DayOfWeek = 4, WorkTimeFrom = "" });
+            ralraRex.Dictionary.BusinessObjects.WorkingHours day;
+            bool error;
+            control.Value(out day, out error);
+
+            Assert.Equal(4, control.DayOfWeek);
+            Assert.Null(day);
+        }
     }
 }

@@ -113,10 +113,13 @@ namespace ralraRex.Dictionary.Client.Controls
                 return;
             }
 
-            // With no start time, DayOfWeek and the times keep their previous values and the day
-            // stays checked.
-            if (string.IsNullOrWhiteSpace(day.WorkTimeFrom)) return;
             DayOfWeek = day.DayOfWeek;
+            // No start time: a day off.
+            if (string.IsNullOrWhiteSpace(day.WorkTimeFrom))
+            {
+                chkDay.Checked = false;
+                return;
+            }
             // Parsed with the current culture, the same culture ToShortTimeString uses in Value.
             // Unparsable text throws.
             timeWorkFrom.Time = DateTime.Parse(day.WorkTimeFrom, CultureInfo.CurrentCulture);

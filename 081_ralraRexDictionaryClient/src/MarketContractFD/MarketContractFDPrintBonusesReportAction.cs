@@ -22,10 +22,8 @@ namespace ralraRex.Dictionary.Client.MarketContractFD
             BonusesReportDataSet bonusesReportDataSet = new BonusesReportDataSet();
             List<DataTable> source = new List<DataTable>();
             DataTable destination = null;
-            // Both date bounds read @DATE_FROM, so the query and the date range in the title get
-            // the same date twice.
             MetaParameter dateFromParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
-            MetaParameter dateToParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_FROM"));
+            MetaParameter dateToParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@DATE_TO"));
             MetaParameter nameParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@NAME"));
             MetaParameter producerParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@PRODUCER"));
             MetaParameter storeParameter = gridController.MetaGrid.MetaFilterList.First<MetaFilter>().ParamList.Find(y => (y.Name == "@GUID_STORE"));
