@@ -11,9 +11,9 @@ namespace ralraRex.Export1c.Client
         {
             long id_rule_account = grid.RowId();
             SubcontoRuleAccountForm frm = new SubcontoRuleAccountForm();
-            // Pre-fills the names of the selected row; the save passes no id of that row, only the
-            // rule and the ids found by name.
-            frm.InitForm(Utils.GetLong(grid.PluginForm.Grid(grid.PluginForm.MetaPlugin.Mnemocode).SelectedRow()["ID_RULE_ACCOUNT"]), Utils.GetString(grid.SelectedRow()["SUBCONTO_NAME"]), Utils.GetString(grid.SelectedRow()["REPORT_GOODS_NAME"]));
+            // Pre-fills the names of the selected row; the save updates that row (the link's id is
+            // the grid's row id) with the ids found by name.
+            frm.InitForm(Utils.GetLong(grid.PluginForm.Grid(grid.PluginForm.MetaPlugin.Mnemocode).SelectedRow()["ID_RULE_ACCOUNT"]), Utils.GetString(grid.SelectedRow()["SUBCONTO_NAME"]), Utils.GetString(grid.SelectedRow()["REPORT_GOODS_NAME"]), id_rule_account);
             if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 grid.RefreshData();

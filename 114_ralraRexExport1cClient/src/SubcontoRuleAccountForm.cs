@@ -15,12 +15,14 @@ namespace ralraRex.Export1c.Client
     public partial class SubcontoRuleAccountForm : WindowBase
 	{
 		/// <summary>
-		/// Ids of the selected subconto, the rule and the goods-report field; zero means not chosen
-		/// yet, and Object2Control loads a name only for ids above zero.
+		/// Ids of the selected subconto, the rule, the goods-report field and the link being edited;
+		/// zero means not chosen yet (a new link), and Object2Control loads a name only for ids
+		/// above zero.
 		/// </summary>
 		private long _id_subconto;
 		private long _id_rule_account;
         private long _id_report_goods;
+        private long _id_subconto_2_rule_account;
 
 		public SubcontoRuleAccountForm()
 		{
@@ -52,10 +54,12 @@ namespace ralraRex.Export1c.Client
 		/// <param name="id_rule_account"></param>
 		/// <param name="subconto"></param>
 		/// <param name="field"></param>
-		public void InitForm(long id_rule_account, string subconto, string field)
+		/// <param name="id_subconto_2_rule_account">Связь, которая изменяется; 0 - новая связь</param>
+		public void InitForm(long id_rule_account, string subconto, string field, long id_subconto_2_rule_account = 0)
 		{
 
             _id_rule_account = id_rule_account;
+            _id_subconto_2_rule_account = id_subconto_2_rule_account;
             textSubconto.Text = subconto;
             textField.Text = field;
 		}
@@ -196,8 +200,8 @@ namespace ralraRex.Export1c.Client
         }
 
         /// <summary>
-        /// Returns true only if the stored procedure ran without an exception; exceptions inside it
-        /// are logged, not shown.
+        /// Returns true only if the stored procedure (for an edited link, the update of its row) ran
+        /// without an exception; exceptions inside it are logged, not shown.
         /// </summary>
         private bool Subconto2RuleAccountSave()
         {
@@ -207,7 +211,7 @@ namespace ralraRex.Export1c.Client
             using (SqlConnection conn = new SqlConnection(dataService.ConnectionString))
             {
                 conn.Open();
-                using (SqlCommandEx command = new ralraRex.MetaData.Server.SqlCommandEx("USP_SUBCONTO_2_RULE_ACCOUNT_SAVE", conn)
+                using (SqlCommandEx command = new ralraRex.MetaData.Server.SqlCommandEx(_id_subconto_2_rule_account > 0 ? "UPDATE SUBCONTO_2_RULE_ACCOUNT SET ID_REPORT_GOODS = @ID_REPORT_GOODS, ID_SUBCONTO = @ID_SUBCONTO WHERE ID_SUBCONTO_2_RULE_ACCOUNT = @ID_ROW" : "USP_SUBCONTO_2_RULE_ACCOUNT_SAVE", conn)
                 )
                 {
                     try
@@ -215,7 +219,9 @@ namespace ralraRex.Export1c.Client
                         command.AddParameterIn("@ID_RULE_ACCOUNT", SqlDbType.BigInt, _id_rule_account);
                         command.AddParameterIn("@ID_REPORT_GOODS", System.Data.SqlDbType.BigInt, _id_report_goods);
                         command.AddParameterIn("@ID_SUBCONTO", System.Data.SqlDbType.BigInt, _id_subconto);
-                        command.CommandType = CommandType.StoredProcedure;
+                        if (_id_subconto_2_rule_account > 0)
+                            command.AddParameterIn("@ID_ROW", SqlDbType.BigInt, _id_subconto_2_rule_account);
+                        command.CommandType = _id_subconto_2_rule_account > 0 ? CommandType.Text : CommandType.StoredProcedure;
                         command.ExecuteNonQuery();
 
                         bResult = true;

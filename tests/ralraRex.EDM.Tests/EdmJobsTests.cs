@@ -140,6 +140,28 @@ namespace ralraRex.EDM.Tests
             Assert.Same(transfer, policy.GetEdmDocument(certificate.Id, DocumentType.MovingBetweenUnitsAcceptanceCertificate));
         }
 
+        /// <summary>The search filter sends its dates as the service reads them, whatever the machine's regional settings.</summary>
+        [Fact]
+        public void SbisSearchFilterSendsDatesAsDayMonthYear()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                var filter = Activator.CreateInstance(typeof(ralraRex.EDM.Sbis.Providers.SbisProvider).Assembly.GetType("ralraRex.EDM.Sbis.Models.Filter"));
+                filter.GetType().GetProperty("FromDate").SetValue(filter, new DateTime(2021, 3, 5));
+                filter.GetType().GetProperty("ToDate").SetValue(filter, new DateTime(2021, 3, 25));
+                var sent = (DocflowAXLib.SimpleObject)filter.GetType().GetMethod("Create").Invoke(filter, new object[] { new DocflowAXLib.DocflowClass() });
+
+                Assert.Equal("05.03.2021", sent.Read("ДатаС"));
+                Assert.Equal("25.03.2021", sent.Read("ДатаПо"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private class Docs<T> : IIncomingInvoiceDataManager, IMovingBetweenUnitsDataManager, IMovingDataManager, IReturnToSupplierDataManager, ISalesInvoiceDataManager, IReturnFromBuyerDataManager, IMovingBetweenUnitsAcceptanceCertificateDataManager
             where T : DocumentBase
         {

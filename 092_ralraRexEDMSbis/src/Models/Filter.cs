@@ -23,10 +23,8 @@ namespace ralraRex.EDM.Sbis.Models
 
             var result = docflow.CreateSimpleObject();
 
-            // ToShortDateString uses the current culture, so the date format sent depends on the
-            // machine's regional settings.
-            result.Write("ДатаС", FromDate.ToShortDateString());
-            result.Write("ДатаПо", ToDate.ToShortDateString());
+            result.Write("ДатаС", FromDate.ToString("dd.MM.yyyy"));
+            result.Write("ДатаПо", ToDate.ToString("dd.MM.yyyy"));
             result.Write("Маска", Mask);
             result.Write("Тип", Type);
 
