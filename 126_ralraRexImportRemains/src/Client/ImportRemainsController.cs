@@ -281,13 +281,14 @@ namespace ralraRex.ImportRemains.Client
                     break;
 
                 case ValidationLevel.Summary:
+                    args.AddError(new BalanceOffBalanceValidationError(EBalanceOffBalanceDocument.IMPORT_REMAINS, obj.Items, item));
+
+                    args.AddError(new InvalidKizSerieValidationError(item));
+
                     // Запоминаем количество ошибок до проверок уровня документа,
                     // чтобы сохранить ошибки проверки контрактов
 
                     int itemErrorCount = args.Errors.Length;
-                    args.AddError(new BalanceOffBalanceValidationError(EBalanceOffBalanceDocument.IMPORT_REMAINS, obj.Items, item));
-
-                    args.AddError(new InvalidKizSerieValidationError(item));
 
                     // Contracts are rechecked only when marked as needing it; otherwise the stored
                     // errors are replayed so they are not lost when the check is skipped.
