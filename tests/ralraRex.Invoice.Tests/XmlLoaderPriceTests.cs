@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ralraRex.Invoice.Client.XmlLoader;
 using Xunit;
@@ -24,6 +25,21 @@ namespace ralraRex.Invoice.Tests
             Assert.Equal(220m, item.SUPPLIER_SUM);
             Assert.Equal(200m, item.SUPPLIER_SUM0);
             Assert.Equal(20m, item.SUPPLIER_SVAT);
+        }
+
+        /// <summary>
+        /// A best-before date in month/year form naming no month (13/25) is read as no date, by
+        /// both the XML and the Gardelia loaders.
+        /// </summary>
+        [Fact]
+        public void MonthYearDateOfNoSuchMonthIsNoDate()
+        {
+            var item = new InvoiceItem();
+            item.Fill(new Dictionary<string, string> { { "BEST_BEFORE", "13/25" } });
+            Assert.Equal(DateTime.MinValue, item.BEST_BEFORE);
+            var gardelia = new ralraRex.Invoice.Client.GardeliaLoader.InvoiceItem();
+            gardelia.Fill(new Dictionary<string, string> { { "BEST_BEFORE", "13/25" } }, 1);
+            Assert.Equal(DateTime.MinValue, gardelia.BEST_BEFORE);
         }
     }
 }

@@ -366,12 +366,11 @@ namespace ralraRex.Invoice.Client.GardeliaLoader
 						year = (DateTime.Now.ToString("yyyy")).Substring(0, 2) + year;
 						int y = int.Parse(year);
 						int month = int.Parse(match.Groups["Month"].Value);
-						// перестраховаться на случай отсутствия дня
-						int day = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetDaysInMonth(y, month); ;
-
 						DateTime dt = DateTime.MinValue;
 						try
 						{
+							// перестраховаться на случай отсутствия дня
+							int day = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetDaysInMonth(y, month); ;
 							dt = new DateTime(y, month, day);
 						}
 						catch (Exception ex)

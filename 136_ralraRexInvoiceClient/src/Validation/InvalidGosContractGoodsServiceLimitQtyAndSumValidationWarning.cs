@@ -62,9 +62,9 @@ namespace ralraRex.Invoice.Client.Validation
             // Лимит для услуги, сумма Подз. товара (ИС «МДЛП конечного участника оборота лекарственных средств») < (Поле «Кол-во (затребованное)» (Строка документа) + Доп. кол-во (Подз. товара Договора «Гос. ЛС»)) x Подз. товара Договора «Гос. ЛС» «Цена» (НДС вкл.).
             if (item.SERVICE_LIMIT_SUM > 0)
             {
-                // Compares against the invoice line's retail price, e.g. 10 × 50.00 = 500.00
+                // Compares against the contract goods' price, e.g. 10 × 50.00 = 500.00
                 // against a sum limit of 450.00 gives a warning.
-                if (quantity * item.RETAIL_PRICE > item.SERVICE_LIMIT_SUM)
+                if (quantity * gosContractGood.PRICE > item.SERVICE_LIMIT_SUM)
                 {
                     var message = SysMessage.GetMessage("INVOICE_INVALID_GOS_CONTRACT_GOODS_SERVICE_LIMIT_SUM_VALIDATION");
                     var summaryMessage = SysMessage.GetMessage("INVOICE_INVALID_GOS_CONTRACT_GOODS_SERVICE_LIMIT_SUM_VALIDATION_S");

@@ -654,13 +654,11 @@ namespace ralraRex.Invoice.Client.XmlLoader
                     int iyear = int.Parse(year);
                     int month = int.Parse(match.Groups["Month"].Value);
                     // A month/year value resolves to the last day of that month, for example
-                    // "02/24" gives 2024-02-29. A month outside 1-12 throws here, before the try
-                    // block.
-                    int day = CultureInfo.CurrentCulture.Calendar.GetDaysInMonth(iyear, month);
-
+                    // "02/24" gives 2024-02-29. A month outside 1-12 leaves MinValue.
                     DateTime dt = DateTime.MinValue;
                     try
                     {
+                        int day = CultureInfo.CurrentCulture.Calendar.GetDaysInMonth(iyear, month);
                         dt = new DateTime(iyear, month, day);
                     }
                     catch (Exception)
