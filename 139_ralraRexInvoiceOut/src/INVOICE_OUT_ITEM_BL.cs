@@ -49,7 +49,8 @@ namespace ralraRex.InvoiceOut
             }
 
             // Supplier price columns are stored with VAT included, so the net supplier price is
-            // PRICE_SUP minus VAT_SUP. A lot without a scaling ratio gets 1/1.
+            // PRICE_SUP minus VAT_SUP. A lot without a scaling ratio gets 1/1, and so does a line
+            // whose lot id matches no lot row (its lot figures stay zero).
             const string query =
                 @"
 select 
@@ -74,7 +75,8 @@ where l.ID_LOT_GLOBAL = @idLogGlobal
             InvoiceOutPricingItem retVal;
             using (var conn = new SqlConnection(_dataService.ConnectionString))
             {
-                retVal = conn.Query<InvoiceOutPricingItem>(query, new { idLogGlobal = item.ID_LOT_GLOBAL }).SingleOrDefault();
+                retVal = conn.Query<InvoiceOutPricingItem>(query, new { idLogGlobal = item.ID_LOT_GLOBAL }).SingleOrDefault()
+                    ?? new InvoiceOutPricingItem { NUMERATOR = 1, DENOMINATOR = 1 };
             }
 
             // Per-unit retail values are multiplied by the line quantity. For example, PRICE_SAL

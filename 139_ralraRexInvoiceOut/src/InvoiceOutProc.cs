@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using ralraRex.CommonEx.Base.ObjectController;
+using ralraRex.CommonEx.Base.Validation;
 using ralraRex.EDM.Actions;
 using ralraRex.MetaData;
 using ralraRex.MetaData.Client;
@@ -32,11 +33,6 @@ namespace ralraRex.InvoiceOut
         var mnemo = obj.MNEMOCODE;
 
         var kizDocType = bl.GetKizDocType(mnemo);
-        // Registrator response checks run only for the HealthCare document type.
-        if (kizDocType.CompareTo(@"HealthCare") == 0)
-        {
-          new InvalidRegistratorResponseValidationError(obj);
-        }
 
         // The full document is loaded before the checks, so item validation sees every line.
         objectController.LoadComplete(obj, false, EEditMode.emEdit);
@@ -51,6 +47,17 @@ namespace ralraRex.InvoiceOut
         // A failed check stops posting before anything is unloaded or changed.
         if (!procContext.CheckInvoiceOut(true))
           return;
+
+        // Registrator response checks run only for the HealthCare document type. The registrator
+        // registers disposal, so it runs once the other checks have passed; a rejected response
+        // stops posting.
+        if (kizDocType.CompareTo(@"HealthCare") == 0)
+        {
+          var registratorArgs = new ValidationArgs(obj);
+          registratorArgs.AddError(new InvalidRegistratorResponseValidationError(obj));
+          if (!ValidationUtils.ContinueWithWarningsAndBreakOnErrors(registratorArgs))
+            return;
+        }
 
         #region Выгрузка
         
