@@ -477,9 +477,12 @@ namespace ralraRex.Movement.Client
             Reserve.LoadComplete(movement, false, EEditMode.Edit);
 
             // Validation runs with proc = true, so the stricter processing-only errors apply:
-            // lgota movings error instead of warning, KIZ code error, registrator response and
-            // contract lock date checks.
+            // lgota movings error instead of warning, KIZ code error and contract lock date
+            // checks. The registrator registers disposal, so it runs only once they have passed.
             if (!Validate(movement, false, true)) return;
+            var registratorArgs = new ValidationArgs(movement);
+            registratorArgs.AddError(new InvalidRegistratorResponseValidationError(movement));
+            if (!ValidationUtils.ContinueWithWarningsAndBreakOnErrors(registratorArgs)) return;
             var unloadFuncTor = new MovementUnloadFunctor();
             // Items may have to be unloaded from the stock robot first; ValidateAndSave is passed
             // as the callback so the document can be saved during unloading. A refusal stops
@@ -813,11 +816,6 @@ namespace ralraRex.Movement.Client
             _gosContractDocValidator.ValidateDoc(gosContract, movement, e, proc);
             e.AddError(new InvalidMovementGosContractValidationError(this, movement));
 
-            if (proc)
-            {
-                e.AddError(new InvalidRegistratorResponseValidationError(movement));
-            }
-            
             var contract = GetContract(movement);
             ContractsController.CheckDocContracts(movement, contract, e);
 

@@ -83,8 +83,8 @@ namespace ralraRex.Movement.Client.Validation
                 document.Marks.Add(mark);
             }
 
-            // A validator calls this, so each validation pass registers disposal again. A null
-            // response is not treated as an error.
+            // Posting creates this only after the other checks have passed. A null response is
+            // not treated as an error.
             var regResponse = driver.MakeRegistrationOfDisposalByDocumentsRequisites(document, timeValue);
             if (regResponse == null)
                 return;
