@@ -46,11 +46,11 @@ namespace ralraRex.Pricing.Compilation
 			// lower; on ties the first item stays.
 			if(priceSelectRule == TypePriceSelectRule.FromMax)
 			{
-				return first.RETAIL_PRICE <= second.RETAIL_PRICE ? first : second;
+				return first.RETAIL_PRICE >= second.RETAIL_PRICE ? first : second;
 			}
 			else
 			{
-				return first.RETAIL_PRICE >= second.RETAIL_PRICE ? first : second;
+				return first.RETAIL_PRICE <= second.RETAIL_PRICE ? first : second;
 			}
 		}
 		public void CalculateEntry(TypePriceSelectRule priceSelectRule, IPricingItem original, PricingEntry entry, decimal value, bool hasAdpriceValue, bool hasRetailPrice)

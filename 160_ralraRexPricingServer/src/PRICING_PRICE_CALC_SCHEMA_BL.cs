@@ -27,45 +27,37 @@ namespace ralraRex.Pricing.Server
         /// </summary>
         public DomainObject Insert(DomainObject aDomainObject, bool insertFormulas)
         {
-            using (SqlConnection conn = new SqlConnection(Configuration.ConnectionString))
+            // The DALC writes the schema row on its provider's connection, so the transaction is
+            // begun on that provider and the formula command is taken from it too.
+            dalc.DbProvider.BeginTransaction();
+            try
             {
-                conn.Open();
+                // Runs before the formula procedure, which needs the new schema id.
+                DomainObject insertedObject = base.Insert(aDomainObject);
 
-                SqlTransaction trans = conn.BeginTransaction();
-                try
+                if (insertFormulas)
                 {
-                    // Runs before the formula procedure, which needs the new schema id.
-                    DomainObject insertedObject = base.Insert(aDomainObject);
+                    // Going through Int32 means an id above 2,147,483,647 makes
+                    // Convert.ToInt32 throw, which rolls the insert back.
+                    int insertedId =
+                        Convert.ToInt32((insertedObject as
+                            PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA);
 
-                    if (insertFormulas)
-                    {
-                        // Going through Int32 means an id above 2,147,483,647 makes
-                        // Convert.ToInt32 throw, which rolls the insert back.
-                        int insertedId =
-                            Convert.ToInt32((insertedObject as
-                                PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA);
+                    (aDomainObject as PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA
+                        = Convert.ToInt64(insertedId);
 
-                        (aDomainObject as PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA
-                            = Convert.ToInt64(insertedId);
-
-                        SqlCommand cmd = new SqlCommand("exec pl_pricing_price_calc_entry_formula_insert_set @schema_id", conn);
-                        cmd.Parameters.Add(new SqlParameter("@schema_id",
-                            (aDomainObject as PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA));
-                        // Without the transaction the command would fail, since the connection has
-                        // an open transaction.
-                        cmd.Transaction = trans;
-                        cmd.ExecuteNonQuery();
-                    }
-                    trans.Commit();
-                    conn.Close();
-                    return aDomainObject;
+                    SqlCommand cmd = (SqlCommand)dalc.DbProvider.GetCommand("exec pl_pricing_price_calc_entry_formula_insert_set @schema_id");
+                    cmd.Parameters.Add(new SqlParameter("@schema_id",
+                        (aDomainObject as PRICING_PRICE_CALC_SCHEMA).ID_PRICING_PRICE_CALC_SCHEMA));
+                    cmd.ExecuteNonQuery();
                 }
-                catch (Exception exc)
-                {
-                    trans.Rollback();
-                    conn.Close();
-                    throw exc;
-                }
+                dalc.DbProvider.CommitTransaction();
+                return aDomainObject;
+            }
+            catch (Exception exc)
+            {
+                dalc.DbProvider.RollBackTransaction();
+                throw exc;
             }
         }
 
