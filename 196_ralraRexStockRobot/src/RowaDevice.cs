@@ -329,6 +329,7 @@ namespace ralraRex.StockRobot
             if (isSuccess)
             {
                 var message = (BMessage)dialog;
+                result.ResultType = QuantityResultType.Valid;
                 result.Quantity = message.Quantity;
                 foreach (var liquid in message.Records)
                 {
@@ -396,6 +397,7 @@ namespace ralraRex.StockRobot
             if (isSuccess)
             {
                 var message = (VMessage)dialog;
+                result.ResultType = QuantityResultType.Valid;
                 // Each record of a V reply counts as one pack. For example, 3 records give
                 // Quantity 3, with three items of quantity 1.
                 result.Quantity = 0;

@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using ralraRex.CommonEx;
+using ralraRex.CommonEx.Base.Validation;
 using ralraRex.Request.BusinessObjects;
 using ralraRex.Request.Client;
 using Xunit;
@@ -35,6 +39,22 @@ namespace ralraRex.Movement.Tests
             request.Items.RemoveAt(1);
 
             Assert.Same(first, Assert.Single(request.FindByGoods(7, Guid.Empty)));
+        }
+
+        [Fact]
+        public void NewWaitingSelectionIsLastDays()
+        {
+            Assert.Equal(RequestWaitingSelection.LastDays, new REQUEST_WAITING().Selection);
+        }
+
+        [Fact]
+        public void RequestWithAStoreButNoLinesFailsTheItemsCountCheck()
+        {
+            var messages = typeof(SysMessage).GetField("_values", BindingFlags.NonPublic | BindingFlags.Static);
+            messages.SetValue(null, new Dictionary<string, string>());
+            var check = (BaseValidationError)Activator.CreateInstance(typeof(REQUEST).Assembly.GetType("ralraRex.Request.Client.Validation.InvalidItemsCountValidationError"), new REQUEST { ID_STORE = 1 });
+            messages.SetValue(null, null);
+            Assert.False(string.IsNullOrEmpty(check.Message));
         }
     }
 }

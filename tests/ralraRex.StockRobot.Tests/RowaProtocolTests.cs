@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using ralraRex.StockRobot.Common.Data.Business;
 using ralraRex.StockRobot.Common.Enum;
+using ralraRex.StockRobot.Common.Interfaces;
 using ralraRex.StockRobot.Rowa.Commands;
 using ralraRex.StockRobot.Rowa.Messages;
 using ralraRex.StockRobot.Utils;
@@ -55,6 +57,15 @@ namespace ralraRex.StockRobot.Tests
             Assert.Equal(17, message.OrderNumber);
             Assert.Equal(new[] { 2, 1 }, message.Records.Select(r => r.Quantity));
             Assert.Equal("2000000000024", message.Records[1].ExternalIdCode);
+        }
+
+        [Fact]
+        public void QuantityAskedOfAnUnconnectedRobotIsNotValid()
+        {
+            var assembly = typeof(RobotSettings).Assembly;
+            var device = (IDevice)Activator.CreateInstance(assembly.GetType("ralraRex.StockRobot.RowaDevice"), new RobotSettings { UseIPAddress = true, IPAddress = "127.0.0.1", Port = 1 });
+            var lot = (ILot)Activator.CreateInstance(assembly.GetType("ralraRex.StockRobot.Common.Data.Business.Lot"));
+            Assert.NotEqual(QuantityResultType.Valid, device.GetQuantity(lot).ResultType);
         }
 
         [Fact]

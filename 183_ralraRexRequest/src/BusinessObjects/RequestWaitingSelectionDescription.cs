@@ -24,13 +24,13 @@ namespace ralraRex.Request.BusinessObjects
 		}
 
 		/// <summary>
-		/// Matches the enum name without regard to case. Unknown codes fall back to LastDays, and a
-		/// null code throws.
+		/// Matches the enum name without regard to case. Unknown and null codes fall back to
+		/// LastDays.
 		/// </summary>
 		public static RequestWaitingSelection GetRequestWaitingSelection(string selectionCode)
 		{
 			foreach (RequestWaitingSelection value in Enum.GetValues(typeof(RequestWaitingSelection)))
-				if (value.ToString().ToLower().Equals(selectionCode.ToLower()))
+				if (selectionCode != null && value.ToString().ToLower().Equals(selectionCode.ToLower()))
 					return value;
 			return RequestWaitingSelection.LastDays;
 		}

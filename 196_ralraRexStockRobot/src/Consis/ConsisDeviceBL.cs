@@ -61,7 +61,7 @@ namespace ralraRex.StockRobot.Consis
 			SqlCommand sqlCmd = new SqlCommand("USP_ROBOT_CONSIS_CHEQUE_RETURN_LOT_INFO");
 			sqlCmd.Parameters.Add(new SqlParameter("@ID_CHEQUE", SqlDbType.BigInt)).Value = idCheque;
 			sqlCmd.Parameters.Add(new SqlParameter("@BARCODE", SqlDbType.VarChar)).Value = barcode;
-			var retParam = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Direction = ParameterDirection.Output };
+			var retParam = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Direction = ParameterDirection.Output, Precision = 18, Scale = 6 };
 			sqlCmd.Parameters.Add(retParam);
 
 			sqlCmd.CommandType = CommandType.StoredProcedure;
@@ -91,7 +91,7 @@ namespace ralraRex.StockRobot.Consis
 			SqlCommand sqlCmd = new SqlCommand("USP_ROBOT_CONSIS_ACT_RETURN_LOT_INFO");
 			sqlCmd.Parameters.Add(new SqlParameter("@ID_ACT", SqlDbType.BigInt)).Value = idAct;
 			sqlCmd.Parameters.Add(new SqlParameter("@BARCODE", SqlDbType.VarChar)).Value = barcode;
-			var retParam = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Direction = ParameterDirection.Output };
+			var retParam = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Direction = ParameterDirection.Output, Precision = 18, Scale = 6 };
 			sqlCmd.Parameters.Add(retParam);
 
 			sqlCmd.CommandType = CommandType.StoredProcedure;

@@ -81,7 +81,7 @@ namespace ralraRex.StockRobot.Dispenser
             SqlCommand cmd = new SqlCommand("USP_ROBOT_DISPENSER_CHEQUE_RETURN_LOT_INFO");
             cmd.Parameters.Add(new SqlParameter("@ID_CHEQUE", SqlDbType.BigInt)).Value = idCheque;
             cmd.Parameters.Add(new SqlParameter("@GOODS_CODE", SqlDbType.VarChar)).Value = goodsCode;
-            SqlParameter prmQuantity = new SqlParameter("@QUANTITY", SqlDbType.Decimal);
+            SqlParameter prmQuantity = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Precision = 18, Scale = 6 };
             prmQuantity.Direction = ParameterDirection.Output;
             cmd.Parameters.Add(prmQuantity);
 
@@ -112,7 +112,7 @@ namespace ralraRex.StockRobot.Dispenser
             SqlCommand cmd = new SqlCommand("USP_ROBOT_DISPENSER_ACT_RETURN_LOT_INFO");
             cmd.Parameters.Add(new SqlParameter("@ID_ACT", SqlDbType.BigInt)).Value = idAct;
             cmd.Parameters.Add(new SqlParameter("@GOODS_CODE", SqlDbType.VarChar)).Value = goodsCode;
-            SqlParameter prmQuantity = new SqlParameter("@QUANTITY", SqlDbType.Decimal);
+            SqlParameter prmQuantity = new SqlParameter("@QUANTITY", SqlDbType.Decimal) { Precision = 18, Scale = 6 };
             prmQuantity.Direction = ParameterDirection.Output;
             cmd.Parameters.Add(prmQuantity);
 

@@ -7,8 +7,8 @@ namespace ralraRex.Request.Client.Validation
     {
         public InvalidItemsCountValidationError(BusinessObjects.REQUEST request)
         {
-            // Checks the store, not the item count, though the message key speaks of items.
-            if (request.ID_STORE <= 0)
+            // A request without lines fails.
+            if (request.Items.Count == 0)
                 _message = SysMessage.GetMessage("REQUEST_INVALID_ITEMS_COUNT_VALIDATION");
         }
     }

@@ -6,10 +6,10 @@ namespace ralraRex.StockRobot.Common.Enum
     public enum QuantityResultType 
     {   
         /// <summary>
-        /// NotConnected and Valid share value 0, so comparing values cannot tell them apart.
+        /// Valid marks a quantity the robot answered; NotConnected and Timeout mark no answer.
         /// </summary>
         NotConnected = 0,
-        Valid = 0, 
+        Valid = 2, 
         Timeout = 1
     }
 }
