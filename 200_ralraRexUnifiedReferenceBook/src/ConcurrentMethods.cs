@@ -82,14 +82,11 @@ namespace ralraRex.UnifiedReferenceBook
         /// </summary>
         public static void Add<TKey, TValue>( IDictionary<TKey, TValue> dictionary , TKey key , Func<TKey, TValue> valueFactory )
         {
-            if( !dictionary.ContainsKey( key ) )
+            lock( dictionary )
             {
-                lock( dictionary )
+                if( !dictionary.ContainsKey( key ) )
                 {
-                    if( !dictionary.ContainsKey( key ) )
-                    {
-                        dictionary.Add( key , valueFactory( key ) );
-                    }
+                    dictionary.Add( key , valueFactory( key ) );
                 }
             }
         }
@@ -100,20 +97,15 @@ namespace ralraRex.UnifiedReferenceBook
         public static bool TryGet<TKey, TValue>( IDictionary<TKey, TValue> dictionary , TKey key , out TValue value )
         {
             value = default( TValue );
-            if( dictionary.ContainsKey( key ) )
+            lock( dictionary )
             {
-                lock( dictionary )
+                if( dictionary.ContainsKey( key ) )
                 {
-                    if( dictionary.ContainsKey( key ) )
-                    {
-                        value = dictionary[key];
-                    }
-
-                    return dictionary.ContainsKey( key );
+                    value = dictionary[key];
                 }
-            }
 
-            return false;
+                return dictionary.ContainsKey( key );
+            }
         }
 
         //получение ссылки на значание в словаре по ключу

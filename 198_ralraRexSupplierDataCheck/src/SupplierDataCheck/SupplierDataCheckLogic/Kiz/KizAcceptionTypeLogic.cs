@@ -18,7 +18,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.Ki
         }
 
         /// <summary>
-        /// Fails when the document acceptance type equals the supplier's stored type; a missing
+        /// Fails when the document acceptance type differs from the supplier's stored type; a missing
         /// supplier or a null stored type passes.
         /// </summary>
         public void Check(
@@ -46,7 +46,7 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic.Ki
                             var type = connection.QueryFirstOrDefault<short?>(SQL, new { IdContractor = details.IdSupplier });
                             if (type.HasValue)
                             {
-                                if (details.KizAcceptionType.Value == type.Value)
+                                if (details.KizAcceptionType.Value != type.Value)
                                 {
                                     message = SysMessage.GetMessage("DATA_CONTROL_CHK_KIZ_ACCEPTION_TYPE");
                                     summaryMessage = message;
