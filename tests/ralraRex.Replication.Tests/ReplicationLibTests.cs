@@ -162,6 +162,17 @@ namespace ralraRex.Replication.Tests
 			Assert.Contains("FROM DBO.[REPL_GOODS$MAP]", script);
 		}
 
+		[Fact]
+		public void TableListIsReadFromTheDatabaseTheFormIsGiven()
+		{
+			var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			server.Start();
+			using (var form = new SelectTableForm())
+				Record.Exception(() => form.InitForm("Data Source=127.0.0.1," + ((System.Net.IPEndPoint)server.LocalEndpoint).Port + ";Pooling=false;Connect Timeout=2"));
+			Assert.True(server.Pending());
+			server.Stop();
+		}
+
 		/// <summary>
 		/// Stands for the REPLICATION_CONFIG rows that ReplicationConfigManager reads once from the database;
 		/// null drops them.

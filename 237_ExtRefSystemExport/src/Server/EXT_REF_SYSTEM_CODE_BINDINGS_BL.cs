@@ -99,9 +99,8 @@ namespace ExtRefSystemExport.Server
                     list.Add(temp);
                 }
 
-            // Existing bindings are deleted before the new ones are saved, and not in one
-            // transaction, so a failed save leaves them partly written.
-            this.Delete(id_ext_ref_system_binds);
+            // Existing bindings are deleted and the new ones saved in one transaction (in the
+            // worker below), so a failed save keeps the old ones.
             this.Save(list, id_ext_ref_system_binds);
         }
 
@@ -127,18 +126,25 @@ namespace ExtRefSystemExport.Server
                     long count = 0;
                     long total = binds.Count;
 
-                    foreach (EXT_REF_SYSTEM_CODE_BINDINGS code in binds)
+                    using (CustomDataService session = new CustomDataService())
                     {
-                        System.Xml.XmlNode node = root.AddNode("BIND");
-                        code.ToXml(node);
-                        count++;
-                        // Flushes every 30th row and the last, e.g. 61 rows go as 30, 30 and 1.
-                        if (count % 30 == 0 || binds.IndexOf(code) == binds.Count - 1)
+                        session.OpenConnection();
+                        session.BeginTransaction();
+                        this.Delete(id_ext_ref_system_binds);
+                        foreach (EXT_REF_SYSTEM_CODE_BINDINGS code in binds)
                         {
-                            this.SavePacket(xml.InnerXml, id_ext_ref_system_binds);
-                            root.RemoveAll();
-                            bw.ReportProgress(ProgressDialog.GetPercent(count, total), "Сохранение сопоставлений: (" + count + "/" + total + ")");
+                            System.Xml.XmlNode node = root.AddNode("BIND");
+                            code.ToXml(node);
+                            count++;
+                            // Flushes every 30th row and the last, e.g. 61 rows go as 30, 30 and 1.
+                            if (count % 30 == 0 || binds.IndexOf(code) == binds.Count - 1)
+                            {
+                                this.SavePacket(xml.InnerXml, id_ext_ref_system_binds);
+                                root.RemoveAll();
+                                bw.ReportProgress(ProgressDialog.GetPercent(count, total), "Сохранение сопоставлений: (" + count + "/" + total + ")");
+                            }
                         }
+                        session.Commit();
                     }
                 };
                 dlg.ShowDialog();

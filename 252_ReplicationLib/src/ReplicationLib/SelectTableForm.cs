@@ -24,11 +24,11 @@ namespace ReplicationLib {
         #endregion
 
         /// <summary>
-        /// The connection string is not passed on here; the data service is created with defaults
-        /// and the list loaded at once.
+        /// The data service works on the given connection string (the default one when it is
+        /// null), and the list is loaded at once.
         /// </summary>
         public void InitForm(string connectionString) {
-            dataService = new DataService_BL();
+            dataService = new DataService_BL(connectionString);
             RefreshForm();
         }
 
