@@ -25,9 +25,6 @@ namespace ralraRex.InvoiceOut.RobotBl
             // Create the block form's handle first so the handler always marshals to this thread
             // and runs only once the modal loop of the block form is pumping.
             IntPtr blockFormHandle = _frmBlock.Handle;
-            // Subscribe before sending the pick so a fast completion is not missed; the handler
-            // removes itself after closing the block form.
-            StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
             List<INVOICE_OUT_ITEM> robotItems = InvoiceOutRobotBl.RobotPickInvoiceOutItems(invoiceOut);
             bool robotStoreExists = false;
             foreach (var item in robotItems)
@@ -45,6 +42,9 @@ namespace ralraRex.InvoiceOut.RobotBl
                 if (!repeat && MessageBox.Show("Выгрузить из робота?", "Вопрос", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     return false;
 
+                // Subscribe before sending the pick so a fast completion is not missed; the handler
+                // removes itself after closing the block form.
+                StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
                 InvoiceOutRobotBl.RobotPickItem(robotItems, invoiceOut);
                 // Blocks the user until the pick-complete handler sets DialogResult and closes
                 // this form.

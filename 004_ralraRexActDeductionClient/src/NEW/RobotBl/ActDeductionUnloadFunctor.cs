@@ -20,10 +20,6 @@ namespace ralraRex.ActDeduction.Client.NEW.RobotBl
 
         public bool UnloadFromRobot(ACT_DEDUCTION actDeduction, bool repeat)
         {
-            // Subscribed on every call, including recursive retries; the handler unsubscribes only
-            // when a pick-complete event arrives, so a call that ends before picking leaves the
-            // subscription in place.
-            StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
             List<ACT_DEDUCTION_ITEM> items = ActDeductionRobotBl.RobotPickActDeductionItems(actDeduction);
             // Nothing goes to the robot unless at least one item sits in a robot store; an empty
             // list also skips straight to true.
@@ -44,6 +40,9 @@ namespace ralraRex.ActDeduction.Client.NEW.RobotBl
                 // The block form's handle is created first, so the completion handler marshals to this
                 // thread and runs only once the block form's modal loop is pumping.
                 IntPtr blockFormHandle = _frmBlock.Handle;
+                // Subscribed only when a pick is sent, including recursive retries; the handler
+                // unsubscribes when the pick-complete event arrives.
+                StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
                 ActDeductionRobotBl.RobotPickItem(items, actDeduction);
 
                 // Blocks until the pick-complete handler sets DialogResult and closes the form.

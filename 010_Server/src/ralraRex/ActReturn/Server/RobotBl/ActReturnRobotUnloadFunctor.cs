@@ -14,9 +14,6 @@ namespace ralraRex.ActReturn.Server.RobotBl
 
        public bool UnloadFromRobot(ActReturnToContractor actReturnToContractor, bool repeat)
        {
-           // Subscribe before the pick is started so a completion raised during the pick still
-           // reaches the handler, which unsubscribes itself.
-           StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
            var itemList = ActReturnRobotBl.RobotPickReturnToContractorItems(actReturnToContractor);
            var containsRobotItems = itemList.Any(item => RobotManager.Instance.IsStockRobot(item.ID_STORE));
            if (containsRobotItems)
@@ -25,6 +22,9 @@ namespace ralraRex.ActReturn.Server.RobotBl
                // The block form's handle is created first, so the completion handler marshals to this
                // thread and runs only once the block form's modal loop is pumping.
                var blockFormHandle = _frmBlock.Handle;
+               // Subscribe before the pick is started so a completion raised during the pick still
+               // reaches the handler, which unsubscribes itself.
+               StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
                ActReturnRobotBl.RobotPickItem(itemList, actReturnToContractor);
                
                // Blocks until the completion handler sets DialogResult: Ignore means the robot had

@@ -23,10 +23,6 @@ namespace ralraRex.Movement.Server.RobotBl
 
         public bool UnloadFromRobot(MOVEMENT movement, bool repeat, Func<IBusinessObject, bool> saveMovementFunction)
         {
-            // Subscribes before any early return; the handler is only removed when a pick-complete
-            // event arrives.
-            StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
-
             // With no robots configured, the document goes through unchanged.
             if (!RobotManager.Instance.RobotsExists) return true;
 
@@ -45,6 +41,9 @@ namespace ralraRex.Movement.Server.RobotBl
                 // The block form's handle is created first, so the completion handler marshals to this
                 // thread and runs only once the block form's modal loop is pumping.
                 IntPtr blockFormHandle = _frmBlock.Handle;
+                // Subscribes only when a pick is sent; the handler is removed when the pick-complete
+                // event arrives.
+                StockRobotEvents.Instance.StockRobotPickCompleteEvent += OnStockRobotPickCompleteEvent;
                 //формирование запроса на выгрузку
                 MovementRobotBl.RobotPickItem(movementItemsList, movement);
 
