@@ -25,8 +25,7 @@ namespace ralraRex.Dictionary.Server
         }
 
         /// <summary>
-        /// Any database error is swallowed, and an empty list comes back, so callers cannot tell a
-        /// failure from no rows.
+        /// Any database error reaches the caller, as in the substitute loader.
         /// </summary>
         public List<PROMOTION_ADDITION> Load(long idPromotion, int type)
         {
@@ -42,6 +41,7 @@ namespace ralraRex.Dictionary.Server
             }
             catch (System.Exception)
             {
+                throw;
             }
             return result;
         }

@@ -37,8 +37,8 @@ namespace ralraRex.Dictionary.Server
         [OperationSecurityType(OperationSecurityTypes.Select)]
         public DomainObject Load(long itemId)
         {
-            // If the promotion load fails, an empty PROMOTION comes back, and the child lists are
-            // still loaded for itemId.
+            // If the promotion load fails, its error reaches the caller and the child lists are not
+            // loaded.
             var item = dalcPromotion.Load(itemId);
             // Types 1 and 2 pick substitutes and additions from the same item-list procedure;
             // swapping them mixes up the two lists.

@@ -33,7 +33,7 @@ namespace ralraRex.Dictionary.Server
 		}
 
 		/// <summary>
-		/// Never returns null: on any error the caller receives a new, unpopulated PROMOTION.
+		/// Never returns null: any error reaches the caller.
 		/// </summary>
 		public PROMOTION Load(long idPromotion)
 		{
@@ -42,13 +42,14 @@ namespace ralraRex.Dictionary.Server
             {
                 using (var c = new SqlConnection(ConfigSystem.Configuration.ConnectionString))
                 {
-                    // Single throws when there are zero or several rows; the catch turns that into
-                    // an empty PROMOTION with default fields.
+                    // Single throws when there are zero or several rows; the catch passes that on
+                    // to the caller.
                     result = c.Query<PROMOTION>("dbo.USP_GET_GARRONEX_PROMOTION", new { id_promotion = idPromotion }, commandType: CommandType.StoredProcedure).Single();
                 }
             }
             catch (Exception)
             {
+                throw;
             }
             return result;
         }

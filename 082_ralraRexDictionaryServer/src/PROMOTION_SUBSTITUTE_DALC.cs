@@ -27,7 +27,7 @@ namespace ralraRex.Dictionary.Server
         }
 
         /// <summary>
-        /// Unlike the addition loader, this catches nothing, so database errors reach the caller.
+        /// As in the addition loader, database errors reach the caller.
         /// </summary>
         public List<PROMOTION_SUBSTITUTE> Load(long idPromotion, int type)
         {

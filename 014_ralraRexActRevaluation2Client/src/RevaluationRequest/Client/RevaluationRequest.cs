@@ -298,8 +298,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
                         exc.Message.Contains("CHK_ACT_REVALUATION2_ITEM$RETAIL_PRICE_VAT"))
                     {
                         // If the constraint fires before the first act is loaded, revaluation is
-                        // still null, nothing is thrown here, the exception is swallowed and the
-                        // row is refreshed as if the call had succeeded.
+                        // still null and the database error is rethrown unchanged.
                         if (revaluation != null)
                         {
                             var itemsWithRetailPriceIncorrect = new List<string>();
@@ -360,6 +359,7 @@ namespace ralraRex.ActRevaluation2.Client.RevaluationRequest.Client
                             // of goods, names and lots whose retail price changed.
                             throw new Exception(sb.ToString());
                         }
+                        throw;
                     }
                     else
                     {
