@@ -34,8 +34,8 @@ namespace ralraRex.SupplierDataCheck
         }
 
         /// <summary>
-        /// Lock ranks 1, Warn 2, None 3. Validate keeps the higher rank, so among matches None
-        /// beats Warn and Warn beats Lock.
+        /// Lock ranks 1, Warn 2, None 3. Validate keeps the first rank, so among matches Lock
+        /// beats Warn and Warn beats None.
         /// </summary>
         private int RankOf(SupplierDataCheckAction action)
         {
@@ -84,14 +84,15 @@ namespace ralraRex.SupplierDataCheck
                     var work = Extensions.BuildDelegate(_factory, entity, item);
                     result = work(entity);
                 }
-                catch (NotSupportedException)
+                catch (NotSupportedException e)
                 {
+                    LogOnce(entity, projection, e);
                     result = false;
                 }
 
                 if (result)
                 {
-                    if (resultAction == null || RankOf(item.Action) > RankOf(resultAction.Value))
+                    if (resultAction == null || RankOf(item.Action) < RankOf(resultAction.Value))
                     {
                         resultAction = item.Action;
                     }

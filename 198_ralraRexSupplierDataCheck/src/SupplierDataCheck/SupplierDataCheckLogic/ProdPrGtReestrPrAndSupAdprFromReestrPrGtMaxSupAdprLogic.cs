@@ -61,13 +61,13 @@ namespace ralraRex.SupplierDataCheck.SupplierDataCheck.SupplierDataCheckLogic {
                 checkMessages.SummaryMessage = SysMessage.GetMessage("DATA_CONTROL_PRODPR>REESTRPR&SUPADPRFROMREESTRPR>MAXSUPADPR_REGISTER_PRICE_IS_ZERO_S");
                 return;
             }
-            // The markup is taken over the register price, not the producer price. For example, a
+            // The markup is taken over the register price, not the producer price, with the
+            // supplier price scaled to the package as the producer price is. For example, a
             // supplier price of 110 against a register price of 100 gives (110 − 100) / 100 × 100
             // = 10%.
-            decimal adpriceFromRegisterPrice = (item.SupplierPriceNoVat - item.RegisterPrice) / item.RegisterPrice * 100;
-            // The comparison uses the unscaled ProducerPrice here, unlike the banding step, which
-            // used the package-scaled price.
-            bool existsErrors = (item.ProducerPrice > item.RegisterPrice) && (adpriceFromRegisterPrice > maxScale.SupplierAdprice);
+            decimal adpriceFromRegisterPrice = (item.SupplierPriceNoVat * item.Denominator / item.Numerator - item.RegisterPrice) / item.RegisterPrice * 100;
+            // The comparison uses the package-scaled producer price, as the banding step does.
+            bool existsErrors = (price > item.RegisterPrice) && (adpriceFromRegisterPrice > maxScale.SupplierAdprice);
             if (existsErrors) {
                 checkMessages.Message = SysMessage.GetMessage("DATA_CONTROL_PRODPR>REESTRPR&SUPADPRFROMREESTRPR>MAXSUPADPR_REGISTER_PRICE", maxScale.SupplierAdprice, adpriceFromRegisterPrice);
                 checkMessages.SummaryMessage = SysMessage.GetMessage("DATA_CONTROL_PRODPR>REESTRPR&SUPADPRFROMREESTRPR>MAXSUPADPR_REGISTER_PRICE_S");
