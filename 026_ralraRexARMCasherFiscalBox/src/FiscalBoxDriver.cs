@@ -186,9 +186,10 @@ namespace ralraRex.ARMCasher.FiscalBox
 
         var order = new TransferDataObjects.RequestObjects.OrderRequest.Order {
           Number = cheque.KkmChequeNumber,
+          Products = products,
           Time = cheque.ChequeDateOfSale.ToString(@"yyyy-MM-dd HH:mm:ss"),
           Cashier = cheque.CashierInfo.Name,
-          ReceivedCash = (int) (cheque.SUMM * 100),
+          ReceivedCash = (int) ((cheque.Recive > cheque.SUM_CASH ? cheque.Recive : cheque.SUM_CASH) * 100),
           Change = (int) (cheque.ChangeSum * 100),
           ReceivedCard = (int) (cheque.SUM_CARD * 100),
           OpenCashBox = false,
@@ -217,6 +218,9 @@ namespace ralraRex.ARMCasher.FiscalBox
         } else {
           ARMLogger.LogMessage("Ответ от ККМ не получен");
         }
+
+        if (data == null || !data.IsSuccess)
+          throw new Exception(data?.Error?.Message ?? "Ответ от ККМ не получен");
 
         return 0;
     }
