@@ -191,9 +191,10 @@ namespace ralraRex.ARMCasherNew
 				cashCloseTimer.Start();
 			}
 
-			// Polls every 5 seconds. It auto-resets, so a shift over 24 hours old keeps triggering
-			// the block on every tick.
+			// Polls every 5 seconds. Each tick restarts it once its handler has returned, so a shift
+			// over 24 hours old keeps triggering the block, one waiting tick at a time.
 			System.Timers.Timer timer24h = new System.Timers.Timer();
+			timer24h.AutoReset = false;
 			timer24h.Elapsed += Timer24hOnElapsed;
 			timer24h.Interval = 5000;
 			timer24h.Start();
@@ -201,10 +202,17 @@ namespace ralraRex.ARMCasherNew
 
 		private static void Timer24hOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
 		{
-			if (_currentCashSession == null)
-				return;
-			if ((DateTime.Now - _currentCashSession.DATE_OPEN).TotalHours >= 24)
-				CashCloseTimerOnTick(sender, elapsedEventArgs);
+			try
+			{
+				if (_currentCashSession == null)
+					return;
+				if ((DateTime.Now - _currentCashSession.DATE_OPEN).TotalHours >= 24)
+					CashCloseTimerOnTick(sender, elapsedEventArgs);
+			}
+			finally
+			{
+				((System.Timers.Timer)sender).Start();
+			}
 		}
 
 		public static event EventHandler OnCashSessionBlock;

@@ -48,13 +48,16 @@ namespace ralraRex.AtolOnline.Jobs
                 while (true)
                 {
                     // Находим необработанные заказы
-                    var loadedIds = Orders.Select(io => io.ID_INTERNET_ORDER_ONLINE);
-                    // The list of IDs is built lazily from Orders, so it must be used before
-                    // Orders is changed by AddRange.
+                    List<long> loadedIds;
+                    // Orders is read and changed only under its own lock, since the save job
+                    // removes failed orders from it on its own thread.
+                    lock (Orders)
+                        loadedIds = Orders.Select(io => io.ID_INTERNET_ORDER_ONLINE).ToList();
                     var loadedOrders = BL.Load(loadedIds);
                     if (loadedOrders != null)
                     {
-                        Orders.AddRange(loadedOrders);
+                        lock (Orders)
+                            Orders.AddRange(loadedOrders);
 
                         // Only orders in register, registered or done state go on the queue. The
                         // rest are only remembered in Orders.

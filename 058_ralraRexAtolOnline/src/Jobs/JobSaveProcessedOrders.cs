@@ -208,12 +208,16 @@ namespace ralraRex.AtolOnline.Jobs
                 JobLoadUnprocessedOrders loadJob = Manager.Jobs.Where(job => job is JobLoadUnprocessedOrders).FirstOrDefault() as JobLoadUnprocessedOrders;
                 if (loadJob != null && loadJob.Orders != null)
                 {
-                    INTERNET_ORDER_ONLINE removingOrder = loadJob.Orders.Find(o => o.ID_INTERNET_ORDER_ONLINE_GLOBAL == order.ID_INTERNET_ORDER_ONLINE_GLOBAL);
-
-                    if (removingOrder != null)
+                    // The load job reads and appends to the same list on its own thread.
+                    lock (loadJob.Orders)
                     {
-                        loadJob.Orders.Remove(removingOrder);
-                        Logger.Trace(string.Format("Обновляем список доступных заказов, чтобы в нем был заказ ID_INTERNET_ORDER_ONLINE_GLOBAL = {0}", order.ID_INTERNET_ORDER_ONLINE_GLOBAL));
+                        INTERNET_ORDER_ONLINE removingOrder = loadJob.Orders.Find(o => o.ID_INTERNET_ORDER_ONLINE_GLOBAL == order.ID_INTERNET_ORDER_ONLINE_GLOBAL);
+
+                        if (removingOrder != null)
+                        {
+                            loadJob.Orders.Remove(removingOrder);
+                            Logger.Trace(string.Format("Обновляем список доступных заказов, чтобы в нем был заказ ID_INTERNET_ORDER_ONLINE_GLOBAL = {0}", order.ID_INTERNET_ORDER_ONLINE_GLOBAL));
+                        }
                     }
                 }
             }
