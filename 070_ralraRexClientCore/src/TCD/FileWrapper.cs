@@ -96,7 +96,7 @@ namespace ralraRex.Client.Core.TCD
 
                 //группировка данных, заполнение количества
 
-                dt = GroupData(dt, form.BarcodeFieldIndex, form.QuantityFieldIndex, form.DividerFieldIndex);
+                dt = GroupData(dt, form.BarcodeFieldIndex, form.QuantityFieldIndex, form.DividerFieldIndex, form.BestBeforeFieldIndex);
                 // GroupData adds a QUANTITY column when none was chosen, so the index is looked up
                 // in the grouped table.
                 var quantityFieldIndex = form.QuantityFieldIndex ?? dt.Columns.IndexOf("QUANTITY");
@@ -193,22 +193,23 @@ namespace ralraRex.Client.Core.TCD
         /// <summary>
         /// группировка данных
         /// </summary>
-        private DataTable GroupData(DataTable dt, int aBarcodeFieldIndex, int? aQuantityFieldIndex, int? aDividerFieldIndex)
+        private DataTable GroupData(DataTable dt, int aBarcodeFieldIndex, int? aQuantityFieldIndex, int? aDividerFieldIndex, int? aBestBeforeFieldIndex)
         {
-            // Merges rows with the same barcode and divider into one row carrying the summed
-            // quantity; other columns of the merged row stay empty. Groups come out in order of
-            // first appearance.
+            // Merges rows with the same barcode, divider and best-before date into one row carrying
+            // the summed quantity; other columns of the merged row stay empty. Groups come out in
+            // order of first appearance.
             var newResult = dt.Clone();
 
             // The query is lazy and runs in the loop below, after aQuantityFieldIndex is
             // reassigned; the copy keeps the original index for the sum.
             var index = aQuantityFieldIndex;
             var groupDataRow = from o in dt.AsEnumerable()
-                               group o by new { BarCodeField = o[aBarcodeFieldIndex], DividerField = aDividerFieldIndex != null ? o[(int)aDividerFieldIndex] : DBNull.Value } into g
+                               group o by new { BarCodeField = o[aBarcodeFieldIndex], DividerField = aDividerFieldIndex != null ? o[(int)aDividerFieldIndex] : DBNull.Value, BestBeforeField = aBestBeforeFieldIndex != null ? o[(int)aBestBeforeFieldIndex] : DBNull.Value } into g
                                select new
                                {
                                    BarCode = g.Key.BarCodeField,
                                    Divider = g.Key.DividerField,
+                                   BestBefore = g.Key.BestBeforeField,
                                    QuantitySum = g.Sum(n => GetQuantity(n, index))
                                };
 
@@ -230,6 +231,11 @@ namespace ralraRex.Client.Core.TCD
                 if (aDividerFieldIndex != null)
                 {
                     row[(int)aDividerFieldIndex] = o.Divider;
+                }
+
+                if (aBestBeforeFieldIndex != null)
+                {
+                    row[(int)aBestBeforeFieldIndex] = o.BestBefore;
                 }
 
                 row[(int)aQuantityFieldIndex] = o.QuantitySum;

@@ -202,15 +202,15 @@ namespace ralraRex.Common.Params
 
 		/// <summary>
 		/// MinValue or MaxValue on either bound counts as open and adds no condition. With both
-		/// bounds open the set is empty and its SQL text is empty. NotBetween swaps the operators,
-		/// giving "name &lt;= begin AND name &gt;= end".
+		/// bounds open the set is empty and its SQL text is empty. NotBetween takes what lies
+		/// outside the period, giving "name &lt; begin OR name &gt; end".
 		/// </summary>
 		private static IParamSet Between(string name, Period period, bool not)
 		{
 		    const Predicate b = Predicate.MoreOrEqual;
 		    const Predicate e = Predicate.LessOrEqual;
-            Predicate p1 = (not) ? e : b;
-            Predicate p2 = (not) ? b : e;
+            Predicate p1 = (not) ? Predicate.LESS : b;
+            Predicate p2 = (not) ? Predicate.GREATER : e;
 
 		    IParamSet result = new ParamSet();
 		    if (period.BeginDate != DateTime.MinValue && period.BeginDate != DateTime.MaxValue)
@@ -219,7 +219,7 @@ namespace ralraRex.Common.Params
             }
             if (period.EndDate != DateTime.MinValue && period.EndDate != DateTime.MaxValue)
             {
-                result = result.And(name, p2, period.EndDate);
+                result = (not) ? result.Or(name, p2, period.EndDate) : result.And(name, p2, period.EndDate);
             }
 		    return result;
 		}
