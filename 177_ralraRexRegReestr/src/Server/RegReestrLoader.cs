@@ -42,7 +42,8 @@ namespace ralraRex.RegReestr.Server
                 throw new Exception(String.Format("Не найдены листы в файле {0}", fileName));
             }
 
-            // Only the first sheet the provider reports is used, and 6 leading rows are skipped.
+            // Only the first worksheet the provider reports is used (it lists them by name, not in the
+            // workbook's order), and 6 leading rows are skipped.
             string sheetName = sheets[0];
             return new RegReestrLoadParams(
                 fileName,
@@ -104,8 +105,8 @@ namespace ralraRex.RegReestr.Server
         }
 
         /// <summary>
-        /// Returns table names as the provider reports them, with single quotes removed; rows with
-        /// empty or missing names are skipped.
+        /// Returns the worksheet names (those ending in $) in the order the provider reports them,
+        /// by name, with single quotes removed; named ranges and empty or missing names are skipped.
         /// </summary>
         public static List<string> GetSheetList(string uri)
         {
@@ -125,7 +126,7 @@ namespace ralraRex.RegReestr.Server
                 foreach (DataRow r in dt.Rows)
                 {
                     string sheetName = r["TABLE_NAME"] as string;
-                    if (!String.IsNullOrEmpty(sheetName))
+                    if (!String.IsNullOrEmpty(sheetName) && sheetName.TrimEnd('\'').EndsWith("$"))
                     {
                         // The provider quotes names with spaces, for example 'My Sheet$', which
                         // becomes My Sheet$ for use inside brackets.

@@ -26,7 +26,7 @@ namespace ralraRex.SyteTor.Client
 			Item.MaxAdprice = nbMaxAdprice.Value;
 			Item.Price = nbPrice.Value;
 			Item.Code = ucGoods2.Id;
-			Item.Goods = ucGoods2.CodeText;
+			Item.Goods = ucGoods2.Text;
 		}
 		public string DocumentType
 		{
