@@ -152,10 +152,9 @@ namespace ralraRex.UpdateServer.Tasks.BonusesCalculate
             _settingsValue.RESTORE_DESTINATION = cbRestoreDestination.SelectedIndex;
 
             // Empty pieces are dropped and spaces are kept, so "A;;B; C" gives "A", "B" and " C".
-            // With no codes the stored list is left unchanged.
+            // With no codes the stored list is emptied.
             string[] codeMM = this.tbCodeMM.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            if (codeMM.Any())
-                _settingsValue.MARKET_CODE_LIST = codeMM.ToList();
+            _settingsValue.MARKET_CODE_LIST = codeMM.ToList();
             
             // LoadSettings must run first, since _settings is set only there.
             _settings.ChequeItemProfitRestore = _settingsValue;

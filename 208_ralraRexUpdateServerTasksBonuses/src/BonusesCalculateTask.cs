@@ -39,12 +39,12 @@ namespace ralraRex.UpdateServer.Tasks.BonusesCalculate
             var dtTo = restore.AUTO_CALCULATE_DATE ? null : (DateTime?)restore.DATE_TO;
             var autoCalculateDate = restore.AUTO_CALCULATE_DATE;
 
-            var xml = new XmlDocument();
+            var xml = new XmlDocument().CreateDocumentFragment();
             foreach (var code in restore.MARKET_CODE_LIST)
             {
                 xml.AddNode("Code", code);
             }
-            // An empty market list leaves the document empty. In that case null is sent instead of
+            // An empty market list leaves the fragment empty. In that case null is sent instead of
             // an empty string.
             var marketCodeList = string.IsNullOrWhiteSpace(xml.InnerXml) ? null : xml.InnerXml;
 

@@ -156,9 +156,9 @@ namespace ralraRex.UpdateServer.Tasks.ImportDigitalInvoice
                 return;
             }
             
-            // The target is the source catalog plus the suffix of the Deleted (error) folder type, and that
+            // The target is the source catalog plus the suffix of the Archive folder type, and that
             // same combined path is passed both as the URL and as the folder name.
-            remoteUrl = Path.Combine(remoteUrl, (new InvoiceLoaderFolderTypeDescription(InvoiceLoaderFolderType.Error)).Suffix);
+            remoteUrl = Path.Combine(remoteUrl, (new InvoiceLoaderFolderTypeDescription(InvoiceLoaderFolderType.Archive)).Suffix);
             
             // A failure to create the folder is only logged, so the copy and delete below still
             // run and report their own errors per file.

@@ -824,9 +824,9 @@ namespace ralraRex.StockRobot.Dispenser {
 
                 _commands.Enqueue(command);
                 StockRobotEvents.Instance.OnStockRobotPickStartEvent(new StockRobotPickStartEventArgs(orders));
-                // WaitOne has no timeout, so this call blocks until a completed, canceled or
-                // queue-full answer arrives; the else branch is never reached.
-                if (_aDialogResetEvent.WaitOne())
+                // WaitOne blocks until a completed, canceled or queue-full answer arrives or the
+                // pick-order timeout passes.
+                if (_aDialogResetEvent.WaitOne(_robotSettings.PickOrderTimeout))
                 {
                     var message = (AMessageDispenser)_dialog;
                     switch (message.OrderState)
@@ -902,6 +902,10 @@ namespace ralraRex.StockRobot.Dispenser {
                     Logger.LogMessage(String.Format("{2}:{0} Pick order Timeout OrderNumber {1}", LogType.Info, orderNumber, TypeName));
                     Utils.Logger.Instance.Add(LogType.Info, string.Format("Pick order Timeout OrderNumber: {0}",
                                                                                      orderNumber));
+                    // The order is given up, so its number can be picked again.
+                    lock (ActiveOrders) {
+                        ActiveOrders.Remove(orderNumber);
+                    }
                 }
                 return result;
             }

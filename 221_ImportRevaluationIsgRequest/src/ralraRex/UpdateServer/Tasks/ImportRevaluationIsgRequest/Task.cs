@@ -192,7 +192,7 @@ namespace ralraRex.UpdateServer.Tasks.ImportRevaluationIsgRequest
 
                 CustomDataService.ExecStoredProc( storedProc, parameters ).AsNonQuery( );
             }
-            catch ( SqlException )
+            catch ( SqlException ex ) when ( ex.Number == 2627 || ex.Number == 2601 )
             {
                 throw new FileAlreadyImportedException( );
             }
